@@ -1,0 +1,106 @@
+namespace MELVERIX
+{
+    /// <summary>
+    /// Every value is set explicitly, so reordering members keeps each ID, but editing a number
+    /// changes the ID that member stands for. No member is 0, so default(FunctionId) names no
+    /// feature.
+    /// </summary>
+    public enum FunctionId
+    {
+        EQUIPMENT_Enhance = 210001,
+        EQUIPMENT_CuiLian = 210002,
+        EQUIPMENT_XiLian = 210003,
+        EQUIPMENT_Gem = 210004,
+        PET_EVOLUTION = 210005,
+        PET_COMPOSE = 210006,
+        PET_SKILLBOOK = 210007,
+        PET_SPIRIT = 210008,
+        FORMATION = 210009,
+        PET = 210010,
+        SKILL = 210011,
+        CHAPTER = 210012,
+        GUARDIAN = 210013,
+        LUCKY_TRIP = 210014,
+        FREIND = 210015,
+        TRADE = 210016,
+        GUILD = 210017,
+        TOTEM = 210018,
+        TONGLING = 210019,
+        BEAST = 210020,
+        PVP = 210021,
+        TEAM = 210022,
+        DAILY_TASK = 210023,
+        MAIL = 210024,
+        SHOP = 210025,
+        SECRET_SHOP = 210026,
+        EGG = 210027,
+        MARKET = 210028,
+        PAYMENT = 210029,
+        VIP = 210030,
+        SETTING = 210031,
+        HELP = 210032,
+        WORLD_BOSS = 210033,
+        REFRESH_MONSTER = 210034,
+        ACHIEVEMENT = 210035,
+        SLIME = 210036,
+        LV_UP_ACTIVITY = 210037,
+        REAL_PVP = 210038,
+        SEVEN_DAYS = 210039,
+        SHOP_MAIN = 210040,
+        EXPLORE = 210041,
+        GOLDEN_TOUCH = 210042,
+        DAY_SIGN = 210043,
+        ADVANCED_PVP = 210044,
+        STRONGER = 210045,
+        FIRST_PURCHASE = 210046,
+        DAILY_CHALLENGE = 210047,
+        TREASURE_CAT = 210048,
+        HUNT = 210049,
+        RANKING_LIST = 210050,
+        ACTIVITY_SUMMARY = 210051,
+        EQUIPMENT_RisingStar = 210052,
+        SHARE = 210053,
+        CITY_RUINS = 210054,
+        RECHARGEBONUS = 210055,
+        PET_SOUL_EXCHANGE = 210056,
+        VIRTUAL_BATTLE = 210057,
+        PET_DEPOSIT = 210058,
+        FALLEN_WELFARE = 210059,
+        SIGNET = 210060,
+        ANSWER_QUESTION = 210061,
+        GUILD_FIGHT = 210062,
+        BAG = 210063,
+        CHRISTMAS = 210064,
+        /// <summary>
+        /// 210065 and 210067 are skipped, so casting either number to FunctionId gives an unnamed
+        /// value.
+        /// </summary>
+        ACTIVITY_SUMMARY_2 = 210066,
+        MERGE_SERVER = 210068,
+        GET_NEW_TITLE = 210069,
+        POKEDEX_SHOW = 210070,
+        POKEDEX_UPGRADE = 210071,
+        MONSTER_NIAN = 210072,
+        NOVICE_PACKS = 210073,
+        ETERNAL_TOWER = 210074,
+        ROULETTE = 210075,
+        PET_TARGET = 210076,
+        HONOR_SHOP = 210077,
+        EXCHANGE_ACTIVITY = 210078,
+        HAIYAO_ACTIVITY = 210079,
+        BLESSING_ACTIVITY = 210080,
+        DAEMON_GUARDIAN = 210081,
+        PURCHASE_GIFT_BAG = 210082,
+        BACK_USER = 210083,
+        GUILD_CAMP_FIRE = 210084,
+        GROUP_PURCHASE = 210085,
+        /// <summary>
+        /// The 2100xx run ends here; the next entries start a separate 211xxx range.
+        /// </summary>
+        CUMULATIVE_LOGIN = 210086,
+
+        // More
+        PLAYER_INFO = 211001,
+        MORE = 211002,
+    }
+}

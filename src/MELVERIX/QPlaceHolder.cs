@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace MELVERIX
+{
+    /// <summary>
+    /// Marker component with no behaviour.
+    /// </summary>
+    public class QPlaceHolder : MonoBehaviour
+    {
+    }
+}

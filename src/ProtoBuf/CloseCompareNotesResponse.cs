@@ -1,0 +1,19 @@
+#pragma warning disable CS1591, CS0612, CS3021, IDE1006
+namespace ProtoBuf
+{
+
+    /// <summary>
+    /// Empty reply. Receiving it is the acknowledgement, and unknown fields go into
+    /// extensionObject.
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CloseCompareNotesResponse")]
+    public class CloseCompareNotesResponse : global::ProtoBuf.IExtensible
+    {
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+    }
+
+}
+
+#pragma warning restore CS1591, CS0612, CS3021, IDE1006

@@ -1,0 +1,18 @@
+#pragma warning disable CS1591, CS0612, CS3021, IDE1006
+namespace ProtoBuf
+{
+
+    /// <summary>
+    /// Empty reply acknowledging the invitation request. It carries no success or failure code.
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"CompareNotesResponse")]
+    public class CompareNotesResponse : global::ProtoBuf.IExtensible
+    {
+        private global::ProtoBuf.IExtension extensionObject;
+        global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            => global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+    }
+
+}
+
+#pragma warning restore CS1591, CS0612, CS3021, IDE1006

@@ -1,0 +1,20 @@
+using System;
+using ProtoBuf;
+
+namespace ProtoBuf
+{
+  /// <summary>
+  /// Empty acknowledgement; only its arrival carries meaning. Unknown fields are kept.
+  /// </summary>
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EquipPetSpiritResponse")]
+  public class EquipPetSpiritResponse : IExtensible
+  {
+    private IExtension extensionObject;
+
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+    {
+        return Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+    }
+  }
+  
+}

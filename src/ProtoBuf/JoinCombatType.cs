@@ -1,0 +1,17 @@
+using ProtoBuf;
+
+namespace ProtoBuf
+{
+  /// <summary>
+  /// NORMAL is 0, so a join request that omits the type is treated as a normal join.
+  /// </summary>
+  [ProtoContract(Name = @"JoinCombatType")]
+  public enum JoinCombatType
+  {
+    [ProtoEnum(Name = @"NORMAL", Value = 0)] NORMAL = 0,
+    [ProtoEnum(Name = @"INSERT", Value = 1)] INSERT = 1,
+    [ProtoEnum(Name = @"WATCH", Value = 2)] WATCH = 2,
+    [ProtoEnum(Name = @"ADVANCED_PVP", Value = 3)] ADVANCED_PVP = 3,
+    [ProtoEnum(Name = @"FIRST_COMBAT", Value = 4)] FIRST_COMBAT = 4
+  }
+}

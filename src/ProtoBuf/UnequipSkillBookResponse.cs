@@ -1,0 +1,17 @@
+using global::System;
+using ProtoBuf.Meta;
+using global::System.Collections.Generic;
+
+namespace ProtoBuf
+{
+    /// <summary>
+    /// Has no fields and encodes to zero bytes. It carries no result code.
+    /// </summary>
+    [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"UnequipSkillBookResponse")]
+    public class UnequipSkillBookResponse : global::ProtoBuf.IExtensible
+    {
+        private global::ProtoBuf.IExtension extensionObject;
+        IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+            { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+}
