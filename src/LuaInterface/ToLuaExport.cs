@@ -1,4 +1,3 @@
-using UnityEditor;
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -616,6 +615,18 @@ namespace LuaInterface
                     break;
                 case "ProtoBuf_SkillBookDtoWrap":
                     ProtoBuf_SkillBookDtoWrap.Register(L);
+                    break;
+                case "ProtoBuf_GuildDtoWrap":
+                    ProtoBuf_GuildDtoWrap.Register(L);
+                    break;
+                case "ProtoBuf_GuildMemberBasicDtoWrap":
+                    ProtoBuf_GuildMemberBasicDtoWrap.Register(L);
+                    break;
+                case "ProtoBuf_GuildMemberDtoWrap":
+                    ProtoBuf_GuildMemberDtoWrap.Register(L);
+                    break;
+                case "ProtoBuf_GuildTitleDtoWrap":
+                    ProtoBuf_GuildTitleDtoWrap.Register(L);
                     break;
             }
         }

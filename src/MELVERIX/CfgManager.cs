@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using QCommon;
-using QAsset;
 using System;
 using System.Threading;
 using System.Text;
@@ -260,7 +258,7 @@ namespace MELVERIX
 
 			// The handler is registered before any thread starts, so a finish event from a fast
 			// thread cannot arrive unhandled.
-			QEventCenter.Instance.RegisterEvent((int)EventEnum.FromThreadCall, ConfigFile_InitDone_Handler);
+			QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_CONFIG_THREAD_DONE, ConfigFile_InitDone_Handler);
 			for(var i = 0; i < contentDictList.Length; ++i)
 			{
 				ParameterizedThreadStart pts = new ParameterizedThreadStart(InitConfigSync);
@@ -356,7 +354,7 @@ namespace MELVERIX
 			QDebug.Log(DEBUG_LEVEL.INFO, "Finish Config Init  " + index, DEBUG_CATEGORY.CONFIG, true);
 			// The finish is reported through the event center with the thread index as its
 			// payload, rather than by calling ConfigFile_InitDone_Handler from this worker.
-			QEventCenter.Instance.SendTimerEvent((int)EventEnum.FromThreadCall, index, 0.01f, true, 1);
+			QEventCenter.Instance.SendTimerEvent((int)QEventType.CORE_CONFIG_THREAD_DONE, index, 0.01f, true, 1);
 		}
 
 		/// <summary>
@@ -375,7 +373,7 @@ namespace MELVERIX
 			// branch is never taken.
 			if((hasFinishThread & 3) == 1)
 			{
-				QEventCenter.Instance.SendEvent((int)EventEnum.InitDoneEvent, 1);
+				QEventCenter.Instance.SendEvent((int)QEventType.CORE_GAME_INIT_DONE, 1);
 			}
 			// Both bits are set (3), so every table has been stored. The raw paths or file texts
 			// can be dropped, and completion is published.
@@ -387,7 +385,7 @@ namespace MELVERIX
 					contentDictList[i] = null;
 				}
 				contentDictList = null;
-				QEventCenter.Instance.UnregisterEvent((int)EventEnum.FromThreadCall, ConfigFile_InitDone_Handler);
+				QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_CONFIG_THREAD_DONE, ConfigFile_InitDone_Handler);
 				// The per-file texts, which can be large, have just been released, so a collection
 				// is forced here while loading is still the current activity.
 				System.GC.Collect();

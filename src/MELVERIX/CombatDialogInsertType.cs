@@ -10,5 +10,6 @@ namespace MELVERIX
         COMBAT_EMIT_SKILL = 3,
         COMBAT_CHANGE_WAVE = 4,
         CUTSCENE = 5,
+        ARENA_SETTLE = 6
     }
 }

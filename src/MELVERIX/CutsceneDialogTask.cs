@@ -57,7 +57,7 @@ namespace MELVERIX
             QCombatDialogUIController tmpCtr = instance.objRoot.GetComponent<QCombatDialogUIController>();
             // The panel is only shown; this task never closes it, and the timeline moves on
             // without waiting for it.
-            tmpCtr.SetType(QCombatDialogUIController.DialogMode.UI_COMBAT_DIALOG_GUIDER, Param, null);
+            tmpCtr.SetType((int)CombatDialogInsertType.CUTSCENE, Param, null);
         }
         
 		protected override void OnProcess ()

@@ -2,6 +2,15 @@ namespace MELVERIX
 {
     public class CutsceneTaskBase
     {
+        /// <summary>
+        /// The priority CutsceneTimeLine.AddTask takes with a task.
+        /// </summary>
+        public enum TaskPriority
+        {
+            Low = 0,
+            Normal = 1,
+        }
+
         protected CutsceneTimeLine timeLine;
         public float startAt;
         protected float lifeTime;

@@ -12,6 +12,14 @@ namespace MELVERIX
 	public class GameConfig
 	{
 		/// <summary>
+		/// Destroy flags for QSceneManager.ChangeScene: Normal leaves every scene but the map.
+		/// </summary>
+		public enum ExitSceneType
+		{
+			Normal = ~(int)EScene.Map,
+		}
+
+		/// <summary>
 		/// 心跳时间
 		/// </summary>
 		public const float HEART_BEAT_TIME = 10f;

@@ -2064,6 +2064,11 @@ namespace MELVERIX
     
     public class RedPacketCfg : CfgBase
     {
+        public enum RedPacketType
+        {
+            GUILD = 1,
+        }
+
         
         public short Icon;
         

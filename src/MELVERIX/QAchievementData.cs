@@ -35,15 +35,15 @@ namespace MELVERIX {
 
         #region MsgHandler
         protected override void RegisterMsgHandler() {
-            QMessageService.Instance.RegisterMsg((int)MESSAGETYPESERVER.MST_ACHIEVEMENTINFO, this.GetAchievementList_Handler);
-            QMessageService.Instance.RegisterMsg((int)MESSAGETYPESERVER.MST_INT_ACHIEVEMENTREWARD, this.ClaimAchievementReward_Handler);
-            QMessageService.Instance.RegisterMsg((int)MESSAGETYPESERVER.MST_GAMEPUSH_ACHIEVEMNETREACH, this.ReachAchievementPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_ACHIEVEMENT_INFO, this.GetAchievementList_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_CLAIM_ACHIEVEMENT_REWARD, this.ClaimAchievementReward_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.PUSH_REACH_ACHIEVEMENT, this.ReachAchievementPush_Handler);
         }
 
         protected override void UnregisterMsgHandler() {
-            QMessageService.Instance.UnregisterMsg((int)MESSAGETYPESERVER.MST_ACHIEVEMENTINFO, this.GetAchievementList_Handler, null);
-            QMessageService.Instance.UnregisterMsg((int)MESSAGETYPESERVER.MST_INT_ACHIEVEMENTREWARD, this.ClaimAchievementReward_Handler, null);
-            QMessageService.Instance.UnregisterMsg((int)MESSAGETYPESERVER.MST_GAMEPUSH_ACHIEVEMNETREACH, this.ReachAchievementPush_Handler, null);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_ACHIEVEMENT_INFO, this.GetAchievementList_Handler, null);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_CLAIM_ACHIEVEMENT_REWARD, this.ClaimAchievementReward_Handler, null);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.PUSH_REACH_ACHIEVEMENT, this.ReachAchievementPush_Handler, null);
         }
         #endregion
 
@@ -98,7 +98,7 @@ namespace MELVERIX {
         #region Get AchievementList
         public void RequestGetAchievementList() {
             var request = new ProtoBuf.GetAchievementInfoRequest();
-            QMessageService.Instance.SendLogicMsg((int)MESSAGETYPESERVER.MST_ACHIEVEMENTINFO, request);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_ACHIEVEMENT_INFO, request);
         }
 
         private void GetAchievementList_Handler(QProtoMessage msg) {
@@ -337,7 +337,7 @@ namespace MELVERIX {
             var req = new ProtoBuf.ClaimAchievementRewardRequest {
                 id = id
             };
-            QMessageService.Instance.SendLogicMsg((int)MESSAGETYPESERVER.MST_INT_ACHIEVEMENTREWARD, req);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_CLAIM_ACHIEVEMENT_REWARD, req);
         }
 
         private void ClaimAchievementReward_Handler(QProtoMessage msg) {

@@ -155,7 +155,7 @@ namespace MELVERIX
 
         public override void Cleanup()
         {
-            QEventCenter.Instance.RemoveTimerEvent(QEventCenterTimerType.REQUEST_ACTIVITY_CHECK_HEARTBEAT);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.REQUEST_ACTIVITY_CHECK_HEARTBEAT);
         }
 
         public static void Destroy()
@@ -172,15 +172,15 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg(QLogicMsgType.GET_ACTIVITY_INFO, RequestActivityRecord_Handler);
-            QMessageService.Instance.RegisterMsg(QLogicMsgType.CHALLENGE_COMBAT_RESPONSE, ChallengeCombatResponse_Handler);
-            QMessageService.Instance.RegisterMsg(QLogicMsgType.CLAIM_LEVELING_ACTIVITY_REWARD, ClaimLevelingActivityReward_Handler);
-            QMessageService.Instance.RegisterMsg(QLogicMsgType.GET_ACTIVITY_TEAM_INFO, GetActivityTeamInfoResponse_Handler);
-            QMessageService.Instance.RegisterMsg(QLogicMsgType.LAUNCH_TEAM_CHALLENGE, LaunchTeamChallengeResponse_Handler);
-            QMessageService.Instance.RegisterMsg(QLogicMsgType.LANCH_ACTIVITY_CHALLENGE, LaunchTeamChallengePush_Handler);
-            QMessageService.Instance.RegisterMsg(QLogicMsgType.RESPONSE_CHALLENGE_ACTIVITY, ReplyTeamChallengePush_Handler);
-            QMessageService.Instance.RegisterMsg(QLogicMsgType.CLOSE_ACTIVITY_UI, CancelActivityPush_Handler);
-            QMessageService.Instance.RegisterMsg(QLogicMsgType.SWEEP_ACTIVITY_COMBAT, SweepActivityCombatResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_ACTIVITY_INFO, RequestActivityRecord_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeCombatResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD, ClaimLevelingActivityReward_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_ACTIVITY_TEAM_INFO, GetActivityTeamInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_LAUNCH_CHALLENGE_ACTIVITY, LaunchTeamChallengeResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_LAUNCH_CHALLENGE_ACTIVITY, LaunchTeamChallengePush_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_RESPONSE_CHALLENGE_ACTIVITY, ReplyTeamChallengePush_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_CLOSE_ACTIVITY_UI, CancelActivityPush_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_SWEEP_ACTIVITY_COMBAT, SweepActivityCombatResponse_Handler);
             
             QEventCenter.Instance.RegisterEvent(QEventType.UpdateTeamInfo, UpdateTeamInfo_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.LaunchCombatActivity, EternalTowerLaunchChallenge_Handler);
@@ -188,16 +188,16 @@ namespace MELVERIX
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg(QLogicMsgType.GET_ACTIVITY_INFO, RequestActivityRecord_Handler);
-            QMessageService.Instance.UnregisterMsg(QLogicMsgType.CHALLENGE_COMBAT_RESPONSE, ChallengeCombatResponse_Handler);
-            QMessageService.Instance.UnregisterMsg(QLogicMsgType.CLAIM_LEVELING_ACTIVITY_REWARD, ClaimLevelingActivityReward_Handler);
-            QMessageService.Instance.UnregisterMsg(QLogicMsgType.GET_ACTIVITY_TEAM_INFO, GetActivityTeamInfoResponse_Handler);
-            QMessageService.Instance.UnregisterMsg(QLogicMsgType.LAUNCH_TEAM_CHALLENGE, LaunchTeamChallengeResponse_Handler);
-            QMessageService.Instance.UnregisterMsg(QLogicMsgType.LANCH_ACTIVITY_CHALLENGE, LaunchTeamChallengePush_Handler);
-            QMessageService.Instance.UnregisterMsg(QLogicMsgType.RESPONSE_CHALLENGE_ACTIVITY, ReplyTeamChallengePush_Handler);
-            QMessageService.Instance.UnregisterMsg(QLogicMsgType.CLOSE_ACTIVITY_UI, CancelActivityPush_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_ACTIVITY_INFO, RequestActivityRecord_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeCombatResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD, ClaimLevelingActivityReward_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_ACTIVITY_TEAM_INFO, GetActivityTeamInfoResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_LAUNCH_CHALLENGE_ACTIVITY, LaunchTeamChallengeResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_LAUNCH_CHALLENGE_ACTIVITY, LaunchTeamChallengePush_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_RESPONSE_CHALLENGE_ACTIVITY, ReplyTeamChallengePush_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_CLOSE_ACTIVITY_UI, CancelActivityPush_Handler);
             
-            QMessageService.Instance.UnregisterMsg(QLogicMsgType.SWEEP_ACTIVITY_COMBAT, SweepActivityCombatResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_SWEEP_ACTIVITY_COMBAT, SweepActivityCombatResponse_Handler);
 
             QEventCenter.Instance.UnregisterEvent(QEventType.UpdateTeamInfo, UpdateTeamInfo_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.LaunchCombatActivity, EternalTowerLaunchChallenge_Handler);
@@ -382,10 +382,10 @@ namespace MELVERIX
         {
             // Removes the heartbeat while the request is in flight. The response schedules a new
             // one. param is unused and exists to match the timer callback.
-            QEventCenter.Instance.RemoveTimerEvent(QEventCenterTimerType.REQUEST_ACTIVITY_CHECK_HEARTBEAT);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.REQUEST_ACTIVITY_CHECK_HEARTBEAT);
 
             GetActivityInfoRequest req = new GetActivityInfoRequest();
-            QMessageService.Instance.SendLogicMsg(QLogicMsgType.GET_ACTIVITY_INFO, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_ACTIVITY_INFO, req);
         }
 
         void RequestActivityRecord_Handler(QProtoMessage msg)
@@ -423,13 +423,13 @@ namespace MELVERIX
                     }
                     break;
                 case CombatChallengeFailType.ACTIVITY_NOT_OPEN:
-                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_Not_Open"), (int)TipsType.CFG_TIPS, (int)TipsPos.TOP);
+                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_Not_Open"), (int)QCommon.TipsType.CFG_TIPS, (int)TipsPos.TOP);
                     break;
                 case CombatChallengeFailType.ACTIVITY_TIME_LIMIT:
-                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_Time_Limit"), (int)TipsType.CFG_TIPS, (int)TipsPos.TOP);
+                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_Time_Limit"), (int)QCommon.TipsType.CFG_TIPS, (int)TipsPos.TOP);
                     break;
                 case CombatChallengeFailType.ACTIVITY_LEVEL_NOT_ENOUGH:
-                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Common_Level_Not_Enough"), (int)TipsType.CFG_TIPS, (int)TipsPos.TOP);
+                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Common_Level_Not_Enough"), (int)QCommon.TipsType.CFG_TIPS, (int)TipsPos.TOP);
                     break;
             }
             
@@ -443,7 +443,7 @@ namespace MELVERIX
             SweepActivityCombatRequest req = new SweepActivityCombatRequest();
             req.activityId = activityId;
             req.difficulty = difficulty;
-            QMessageService.Instance.SendLogicMsg(QLogicMsgType.SWEEP_ACTIVITY_COMBAT, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_SWEEP_ACTIVITY_COMBAT, req);
             sweepWaveCount = waveCount;
         }
 
@@ -460,13 +460,13 @@ namespace MELVERIX
                 case SweepActivityCombatResponse.SweepActivityCombatResult.SWEEP_ROUND_NOT_ENOUGH:
                     // %1 is replaced by MIN_WAVE_COUNT, which comes from MiscCfg when that config
                     // exists and is 10 otherwise.
-                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("SweepActivity_WaveNotEnough").Replace("%1", MIN_WAVE_COUNT.ToString()), (int)TipsType.CFG_TIPS, (int)TipsPos.TOP);
+                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("SweepActivity_WaveNotEnough").Replace("%1", MIN_WAVE_COUNT.ToString()), (int)QCommon.TipsType.CFG_TIPS, (int)TipsPos.TOP);
                     break;
                 case SweepActivityCombatResponse.SweepActivityCombatResult.SWEEP_IN_TEAM:
-                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("SweepActivity_ForbidInTeam"), (int)TipsType.CFG_TIPS, (int)TipsPos.TOP);
+                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("SweepActivity_ForbidInTeam"), (int)QCommon.TipsType.CFG_TIPS, (int)TipsPos.TOP);
                     break;
                 case SweepActivityCombatResponse.SweepActivityCombatResult.SWEEP_TIME_NOT_ENOUGH:
-                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("EnterLevelERROR-2"), (int)TipsType.CFG_TIPS, (int)TipsPos.TOP);
+                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("EnterLevelERROR-2"), (int)QCommon.TipsType.CFG_TIPS, (int)TipsPos.TOP);
                     break;
                 default:
                     break;
@@ -483,7 +483,7 @@ namespace MELVERIX
             {
                 cfg_id = cfg_id
             };
-            QMessageService.Instance.SendLogicMsg(QLogicMsgType.CLAIM_LEVELING_ACTIVITY_REWARD, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD, req);
         }
 
         void ClaimLevelingActivityReward_Handler(QProtoMessage msg)
@@ -578,7 +578,7 @@ namespace MELVERIX
         void StartCoreTimedEventCheck()
         {
             // Drops any pending heartbeat so that only one timer is ever scheduled.
-            QEventCenter.Instance.RemoveTimerEvent(QEventCenterTimerType.REQUEST_ACTIVITY_CHECK_HEARTBEAT);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.REQUEST_ACTIVITY_CHECK_HEARTBEAT);
             UpdateAllRecords(false);
 
             // check nearest time (use timer to check refresh)
@@ -591,7 +591,7 @@ namespace MELVERIX
             // The timer fires RequestActivityRecord after _closestChk seconds. Its server response
             // rebuilds every record and calls back into this method, so the refresh keeps going
             // for as long as responses arrive.
-            QEventCenter.Instance.SendTimerHandlerEvent(QEventCenterTimerType.REQUEST_ACTIVITY_CHECK_HEARTBEAT, RequestActivityRecord, null, _closestChk, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.REQUEST_ACTIVITY_CHECK_HEARTBEAT, RequestActivityRecord, null, _closestChk, 1);
         }
 
         #endregion team
@@ -613,7 +613,7 @@ namespace MELVERIX
             // Fills the request's pet guard list in place before sending.
             QYPetData.Instance.SetProtectPetIdListForCombat(req.pet_guard_list);
 
-            QMessageService.Instance.SendLogicMsg(QLogicMsgType.CHALLENGE_COMBAT_RESPONSE, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_CHALLENGE_COMBAT, req);
         }
 
 
@@ -626,7 +626,7 @@ namespace MELVERIX
                 {
                     activity_id = curSelectedCfg.Id
                 };
-                QMessageService.Instance.SendLogicMsg(QLogicMsgType.GET_ACTIVITY_TEAM_INFO, req);
+                QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_ACTIVITY_TEAM_INFO, req);
             }
         }
 
@@ -649,7 +649,7 @@ namespace MELVERIX
                 activity_id = activityId,
                 difficulty = difficulty
             };
-            QMessageService.Instance.SendLogicMsg(QLogicMsgType.LAUNCH_TEAM_CHALLENGE, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_LAUNCH_CHALLENGE_ACTIVITY, req);
         }
 
         void LaunchTeamChallengeResponse_Handler(QProtoMessage msg)
@@ -722,7 +722,7 @@ namespace MELVERIX
                 challeng_type =ChallengeType
 
             };
-            QMessageService.Instance.SendLogicMsg(QLogicMsgType.LAUNCH_TEAM_CHALLENGE, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_LAUNCH_CHALLENGE_ACTIVITY, req);
         }
         public void RequestReplyTeamChallenge(bool agreed)
         {
@@ -737,7 +737,7 @@ namespace MELVERIX
             {
                 response = agreed ? ResponseChallengeActivityType.AGREE : ResponseChallengeActivityType.REJECT
             };
-            QMessageService.Instance.SendLogicMsg(QLogicMsgType.TEAM_CHALLENGE_RESPONSE, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_RESPONSE_CHALLENGE_ACTIVITY, req);
         }
         bool IsEternalTower()
         {
@@ -780,7 +780,7 @@ namespace MELVERIX
         public void RequestCancelActivity()
         {
             CloseActivityUiRequest cau = new CloseActivityUiRequest();
-            QMessageService.Instance.SendLogicMsg(QLogicMsgType.CANCEL_ACTIVITY, cau);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_CANCEL_ACTIVITY, cau);
         }
 
         void CancelActivityPush_Handler(QProtoMessage msg)
@@ -794,7 +794,7 @@ namespace MELVERIX
             // Any team change during a pending launch cancels it for everyone.
             if (QTeamData.Instance.IsInTeam() && waitingForTeamReply)      // exists when already inside a team
             {
-                QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_UI_TeamChanged_Cancel_Invitation"), (int)TipsType.CFG_TIPS, (int)TipsPos.TOP);
+                QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_UI_TeamChanged_Cancel_Invitation"), (int)QCommon.TipsType.CFG_TIPS, (int)TipsPos.TOP);
                 waitingForTeamReply = false;
                 RequestCancelActivity();
             }
@@ -1173,24 +1173,24 @@ namespace MELVERIX
             switch (msg)
             {
                 case ENTER_FAIL_MSG_CAPABLE_PEOPLE:
-                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_Member_Incapable"), (int)TipsType.CFG_TIPS, (int)TipsPos.TOP);
+                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_Member_Incapable"), (int)QCommon.TipsType.CFG_TIPS, (int)TipsPos.TOP);
                     break;
                 case ENTER_FAIL_MSG_SHOULD_OUT_TEAM:
-                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_Should_Not_In_Team"), (int)TipsType.CFG_TIPS, (int)TipsPos.TOP);
+                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_Should_Not_In_Team"), (int)QCommon.TipsType.CFG_TIPS, (int)TipsPos.TOP);
                     break;
                 case ENTER_FAIL_MSG_ACTIVITY_CFG_ERROR:
                     break;
                 case ENTER_FAIL_MSG_SHOULD_INTO_TEAM:
-                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_Should_In_Team"), (int)TipsType.CFG_TIPS, (int)TipsPos.TOP);
+                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_Should_In_Team"), (int)QCommon.TipsType.CFG_TIPS, (int)TipsPos.TOP);
                     break;
                 case ENTER_FAIL_MSG_LEVEL_NOT_ENOUGH:
-                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Common_Level_Not_Enough"), (int)TipsType.CFG_TIPS, (int)TipsPos.TOP);
+                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Common_Level_Not_Enough"), (int)QCommon.TipsType.CFG_TIPS, (int)TipsPos.TOP);
                     break;
                 case ENTER_FAIL_MSG_TIME_LIMITED:
-                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_Time_Limit"), (int)TipsType.CFG_TIPS, (int)TipsPos.TOP);
+                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_Time_Limit"), (int)QCommon.TipsType.CFG_TIPS, (int)TipsPos.TOP);
                     break;
                 case ENTER_FAIL_MSG_NOT_OPENED:
-                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_Not_Open"), (int)TipsType.CFG_TIPS, (int)TipsPos.TOP);
+                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Activity_Not_Open"), (int)QCommon.TipsType.CFG_TIPS, (int)TipsPos.TOP);
                     break;
                 default:
                     break;

@@ -67,16 +67,16 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent((int)ENUM_EVENT.QACTIVITY_CONTENT_UPDATE, UpdateContent_Handler);
-			QEventCenter.Instance.RegisterEvent((int)ENUM_EVENT.TEAM_INVITE_ACTIVITY, InviteTeam_Handler);
-			QEventCenter.Instance.RegisterEvent((int)ENUM_EVENT.TEAM_INVITE_CANCEL, CancelInviteTeam_Handler);
+			QEventCenter.Instance.RegisterEvent((int)QEventType.QACTIVITY_CONTENT_UPDATE, UpdateContent_Handler);
+			QEventCenter.Instance.RegisterEvent((int)QEventType.TEAM_INVITE_ACTIVITY, InviteTeam_Handler);
+			QEventCenter.Instance.RegisterEvent((int)QEventType.TEAM_INVITE_CANCEL, CancelInviteTeam_Handler);
 		}
 
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent((int)ENUM_EVENT.QACTIVITY_CONTENT_UPDATE, UpdateContent_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)ENUM_EVENT.TEAM_INVITE_ACTIVITY, InviteTeam_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)ENUM_EVENT.TEAM_INVITE_CANCEL, CancelInviteTeam_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.QACTIVITY_CONTENT_UPDATE, UpdateContent_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.TEAM_INVITE_ACTIVITY, InviteTeam_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.TEAM_INVITE_CANCEL, CancelInviteTeam_Handler);
 		}
 
 		public void SetParam(int function_id)

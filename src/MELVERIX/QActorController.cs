@@ -9,6 +9,16 @@ namespace MELVERIX
     [ExportToLua]
     public class QActorController : QBaseController
     {
+        /// <summary>
+        /// playerState values beyond those ProtoBuf.PlayerState sends (SharedGamedata.ECharacterState
+        /// holds the others).
+        /// </summary>
+        public static class ActorState
+        {
+            public const int Loading = 103;
+            public const int Harbour = 104;
+        }
+
         [ExportToLua]
         public int ID;
         public int ActorTransferCfgId;
@@ -585,7 +595,7 @@ namespace MELVERIX
                 if (fxProtection == null)
                 {
                     fxProtection = QFxManager.Instance.CreateFxWithPool("6_hudun_01_fx",
-                       QFxManager.FxType.Common,
+                       QFxType.Common,
                        transRootBone,
                        Vector3.zero, Quaternion.identity,
                        false, 0f);
@@ -1451,7 +1461,7 @@ namespace MELVERIX
                     QActorManager.Instance.ReleaseActor(mountBase, true);
                     mountBase = null;
                 }
-                mountBase = QActorManager.Instance.CreateActor(ACTOR_CREATE_TYPE.MOUNT, mountCfgId, AnimationCullingType.BasedOnRenderers);
+                mountBase = QActorManager.Instance.CreateActor((int)QActorType.MOUNT, mountCfgId, AnimationCullingType.BasedOnRenderers);
                 
                 if (mountBase != null)
                 {
@@ -1463,7 +1473,7 @@ namespace MELVERIX
                     if (showFx && mountCfg.RideFxNameList != null && mountCfg.RideFxNameList.Count == 2 && QYPlayerInfoData.Instance.PlayerId == ID)
                     {
                         QFxManager.Instance.CreateFxWithPool(mountCfg.RideFxNameList[0], 
-                                                     QFxManager.FxType.Common,
+                                                     QFxType.Common,
                                                      transform,
                                                      Vector3.zero,
                                                      Quaternion.identity,
@@ -1502,7 +1512,7 @@ namespace MELVERIX
                 if (mountCfg.RideFxNameList != null && mountCfg.RideFxNameList.Count == 2 && QYPlayerInfoData.Instance.PlayerId == ID)
                 {
                     QFxManager.Instance.CreateFxWithPool(mountCfg.RideFxNameList[1],
-                                                 QFxManager.FxType.Common,
+                                                 QFxType.Common,
                                                  transform,
                                                  Vector3.zero,
                                                  Quaternion.identity,
@@ -1560,7 +1570,7 @@ namespace MELVERIX
             if (transfer_cfg_id > 0)
             {
                 TransformationCfg cfg = CfgManager.GetConfigById<TransformationCfg>(transfer_cfg_id);
-                _actor_base = QActorManager.Instance.CreateActor(ACTOR_CREATE_TYPE.TRANSFORMATION, transfer_cfg_id, AnimationCullingType.BasedOnRenderers);
+                _actor_base = QActorManager.Instance.CreateActor((int)QActorType.TRANSFORMATION, transfer_cfg_id, AnimationCullingType.BasedOnRenderers);
                 if (cfg != null)
                 {
                     fx_name = cfg.StartFx;
@@ -1621,7 +1631,7 @@ namespace MELVERIX
                 if (ID == QYPlayerInfoData.Instance.PlayerId)
                 {
                     QFxManager.Instance.CreateFxWithPool(fx_name,
-                                                 QFxManager.FxType.Common,
+                                                 QFxType.Common,
                                                  _actor_base.Instance.transform,
                                                  Vector3.zero,
                                                  Quaternion.identity,

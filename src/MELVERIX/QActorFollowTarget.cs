@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using PelsaTra.Model;
 
 namespace MELVERIX
 {

@@ -36,7 +36,7 @@ namespace MELVERIX
             _onFinish = onFinish;
             if (_cfg != null)
             {
-                _fxBigEmo = QFxManager.Instance.CreateFx(_cfg.Effect, QFxManager.QFxType.BasicFX, tBasic, Vector3.zero, Quaternion.identity);
+                _fxBigEmo = QFxManager.Instance.CreateFx(_cfg.Effect, QFxType.BasicFX, tBasic, Vector3.zero, Quaternion.identity);
                 if (_fxBigEmo != null && _fxBigEmo.fxObject != null)
                 {
                     var transform = _fxBigEmo.fxObject.transform;

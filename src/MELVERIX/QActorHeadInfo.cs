@@ -27,6 +27,7 @@ namespace MELVERIX
             SOUL_EXCHANGE,
             DEPOSIT,
             MARRY,
+            CityRuins_failure
         }
 
         private const int Title_Count = 6;
@@ -232,7 +233,7 @@ namespace MELVERIX
                 // Every head info registers for _4150, and ShowBtnPk sends it with this actor's
                 // id. Every other head info then hides its own challenge button, so at most one
                 // stays visible.
-                QEventCenter.Instance.RegisterEvent((QEventType)QMsgType._4150, ShowPKBtn_Handler); 
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_HEADINFO_SHOW_PK, ShowPKBtn_Handler); 
                 Transform cityRuinsTrans = transComponent.Find("CityRuins");
                 Transform cityRuinsRoot = NGUITools.AddChild(cachedTransform.gameObject, cityRuinsTrans.gameObject).transform;
                 cityRuinsRoot.name = "CityRuins";
@@ -281,7 +282,7 @@ namespace MELVERIX
                 // The local player gets no guild fight challenge button and no listener here.
                 if (!actorController.IsPlayer)
                 {
-                    QEventCenter.Instance.RegisterEvent((QEventType)QMsgType._4150, ShowPKBtn_Handler); 
+                    QEventCenter.Instance.RegisterEvent(QEventType.EVENT_HEADINFO_SHOW_PK, ShowPKBtn_Handler); 
                     Transform guildFightTrans = transComponent.Find("GuildFightHead");
                     Transform root = NGUITools.AddChild(cachedTransform.gameObject, guildFightTrans.gameObject).transform;
                     root.gameObject.SetActive(true);
@@ -369,7 +370,7 @@ namespace MELVERIX
                 UnityEngine.Object.Destroy(cachedTransform.gameObject);
             }           
 
-            QEventCenter.Instance.UnregisterEvent((QEventType)QMsgType._4150, ShowPKBtn_Handler);            
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_HEADINFO_SHOW_PK, ShowPKBtn_Handler);            
         }
 
         [ExportToLuaAttribute]
@@ -611,7 +612,7 @@ namespace MELVERIX
 
             if (fxName != null)
             {
-                fxPlayerState = QFxManager.Instance.CreateFx(fxName, QFxManager.FxType.UI, cachedTransform, new Vector3(0, 59, 0), Quaternion.identity, false, 0);
+                fxPlayerState = QFxManager.Instance.CreateFx(fxName, QFxType.UI, cachedTransform, new Vector3(0, 59, 0), Quaternion.identity, false, 0);
                 if (fxPlayerState != null && fxPlayerState.fxObject != null)
                 {
                     Transform fxTrans = fxPlayerState.fxObject.transform;
@@ -648,27 +649,27 @@ namespace MELVERIX
             {
                 return ActorState.COMBAT;
             }
-            else if (npcCfg.Type == NpcCfgType.HUNT)
+            else if (npcCfg.Type == (int)QNpcType.HUNT)
             {
                 return ActorState.HUNT;
             }
-            else if (npcCfg.Type == NpcCfgType.GUARDIANGOD)
+            else if (npcCfg.Type == (int)QNpcType.MAP_GUARDIAN)
             {
                 return ActorState.GUARDIAN;
             }
-            else if (npcCfg.Type ==NpcCfgType.EXCHANGE_SPIRIT)
+            else if (npcCfg.Type ==(int)QNpcType.PET_SOUL_EXCHANGE)
             {
                 return  ActorState.SOUL_EXCHANGE;
             }
-            else if (npcCfg.Type ==NpcCfgType.PET_COMMISSION)
+            else if (npcCfg.Type ==(int)QNpcType.PET_DEPOSIT)
             {
                 return  ActorState.DEPOSIT;
             }
-            else if (npcCfg.Type ==NpcCfgType.ATTEND)
+            else if (npcCfg.Type ==(int)QNpcType.ATTEND)
             {
                 return ActorState.MARRY;            
             }
-            else if (npcCfg.Type == NpcCfgType.COLLECTION)
+            else if (npcCfg.Type == (int)QNpcType.COLLECTION)
             {
 
                 if (QTaskDataNew.Instance.IsTaskCollectNpc(pointId, npcCfg.Id))
@@ -688,7 +689,7 @@ namespace MELVERIX
 
                 return ActorState.None;
             }
-            else if(npcCfg.Type == NpcCfgType.GUILD_NPC)
+            else if(npcCfg.Type == (int)QNpcType.GUILD)
             {
                 return ActorState.GUILD;
             }
@@ -708,7 +709,7 @@ namespace MELVERIX
             }
             else if (IsInGuildFight)
             {
-                QEventCenter.Instance.SendEvent((QEventType)QMsgType._4311, actorController.ID);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_GUILD_FIGHT_CLICK_OPP, actorController.ID);
             }
         }
 
@@ -735,7 +736,7 @@ namespace MELVERIX
 
                 if (actorController.IsPlayer && show_effect)
                 {
-                    QFxManager.Instance.CreateFxWithPool("6_huixue_01_fx", QFxManager.FxType.SCENE, actorController.transform, Vector3.zero, Quaternion.identity, true, 0);
+                    QFxManager.Instance.CreateFxWithPool("6_huixue_01_fx", QFxType.SCENE, actorController.transform, Vector3.zero, Quaternion.identity, true, 0);
                 }
             }
         }
@@ -752,8 +753,8 @@ namespace MELVERIX
             // schedules the alpha to go back to 0 after 3, passing BtnPk as the timer value.
             if (show)
             {
-                QEventCenter.Instance.SendEvent((QEventType)QMsgType._4150, actorController.ID);
-                QEventCenter.Instance.SendTimerActionEvent((QEventType)QMsgType._1001, (newValue) =>
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_HEADINFO_SHOW_PK, actorController.ID);
+                QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (newValue) =>
                 {
                     Transform trans = (Transform)newValue;
                     trans.GetComponent<UIWidget>().alpha = 0;
@@ -881,7 +882,7 @@ namespace MELVERIX
             {
                 // The effect is parented to the head info root and placed at the title row's
                 // position, so it is not destroyed when the row is.
-                QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx(titleCfg.Effect, QFxManager.FxType.UI, titleTrans.parent, Vector3.zero, Quaternion.identity);
+                QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx(titleCfg.Effect, QFxType.UI, titleTrans.parent, Vector3.zero, Quaternion.identity);
                 if (fxInfo != null && fxInfo.fxObject != null)
                 {
                     Transform trans = fxInfo.fxObject.transform;

@@ -60,14 +60,14 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QEventCenter.Instance.RegisterEvent(EGameEvent.eGameEvent_Show_PushNotice, OnReceivePushNotice_Handler);
-            QEventCenter.Instance.RegisterEvent(EGameEvent.eGameEvent_Show_PushNotice_Fly, OnReceivePushNoticeFly_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.eGameEvent_Show_PushNotice, OnReceivePushNotice_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.eGameEvent_Show_PushNotice_Fly, OnReceivePushNoticeFly_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QEventCenter.Instance.UnregisterEvent(EGameEvent.eGameEvent_Show_PushNotice, OnReceivePushNotice_Handler);
-            QEventCenter.Instance.UnregisterEvent(EGameEvent.eGameEvent_Show_PushNotice_Fly, OnReceivePushNoticeFly_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.eGameEvent_Show_PushNotice, OnReceivePushNotice_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.eGameEvent_Show_PushNotice_Fly, OnReceivePushNoticeFly_Handler);
         }
 
        public void ChangScenePlayNotice()

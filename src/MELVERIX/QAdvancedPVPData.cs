@@ -68,10 +68,10 @@ namespace MELVERIX
                     FunctionId.ADVANCED_PVP,
                     true }
                 };
-                QEventCenter.Instance.SendEvent(EventID.FUNCSHOW_CHANGED, param);
+                QEventCenter.Instance.SendEvent(QEventType.FUNCSHOW_CHANGED, param);
             }
             this.NewAdvancedRemind();
-            QEventCenter.Instance.SendEvent(EventID.ADVANCEDPVP_INFO_CHANGED, null);
+            QEventCenter.Instance.SendEvent(QEventType.ADVANCEDPVP_INFO_CHANGED, null);
         }
 
         public void CancelMatch()
@@ -140,7 +140,7 @@ namespace MELVERIX
             // The initial pass only prunes tasks already met, without announcing them.
             if (!IsInit)
             {
-                QEventCenter.Instance.SendEvent(EventID.ADVANCEDPVP_COMPLETETASK, NeedRemoveTasks);
+                QEventCenter.Instance.SendEvent(QEventType.ADVANCEDPVP_COMPLETETASK, NeedRemoveTasks);
             }
         }
 
@@ -224,7 +224,7 @@ namespace MELVERIX
         {
             GetAdvancedPvpRankResponse rsp = msg.Msg as GetAdvancedPvpRankResponse;
             this.mMyRank = rsp.my_rank;
-            QEventCenter.Instance.SendEvent(EventID.ADVANCEDPVP_RANK_CHANGED, rsp);
+            QEventCenter.Instance.SendEvent(QEventType.ADVANCEDPVP_RANK_CHANGED, rsp);
         }
 
         private void GetAdvancedPvpWinnersResponse_Handler(QProtoMessage msg)
@@ -306,17 +306,17 @@ namespace MELVERIX
             // ENTER_FIGHTING_UI with type 3 can come only from STEP_3.
             if ((type == -1) || (this.PvpStatus == AdvancedPvpStatue.ADVANCED_PVP_STATUE_WAIT_ALL_COMBAT))
             {
-                QEventCenter.Instance.SendEvent(EventID.ADVANCEDPVP_WINNERS_CHANGED, null);
+                QEventCenter.Instance.SendEvent(QEventType.ADVANCEDPVP_WINNERS_CHANGED, null);
             }
             else
             {
-                QEventCenter.Instance.SendEvent(EventID.ADVANCEDPVP_ENTER_FIGHTING_UI, type);
+                QEventCenter.Instance.SendEvent(QEventType.ADVANCEDPVP_ENTER_FIGHTING_UI, type);
             }
         }
 
         private void GetJoinAdvancedPVPCombatResponse_Handler(QProtoMessage msg)
         {
-            QEventCenter.Instance.SendEvent(EventID.ADVANCEDPVP_JOIN_COMBAT_CHANGED, null);
+            QEventCenter.Instance.SendEvent(QEventType.ADVANCEDPVP_JOIN_COMBAT_CHANGED, null);
         }
 
         /// <summary>
@@ -334,10 +334,10 @@ namespace MELVERIX
 
         private void BuyCreditItemResponse_Handler(QProtoMessage msg)
         {
-            QCommon.CreateAutoTips(QLanguage.GetLangCustom("Shop_BuySuccess"), 3, (AUTOTIPS_BG_TYPE) 1, 0f);
+            QCommon.CreateAutoTips(QLanguage.GetLangCustom("Shop_BuySuccess"), 3, 1, 0f);
             BuyCreditItemResponse rsp = msg.Msg as BuyCreditItemResponse;
             this.mTotalscore = rsp.score;
-            QEventCenter.Instance.SendEvent(EventID.ADVANCEDPVP_MALL_SCORE_CHANGED, null);
+            QEventCenter.Instance.SendEvent(QEventType.ADVANCEDPVP_MALL_SCORE_CHANGED, null);
         }
 
         /// <summary>
@@ -427,7 +427,7 @@ namespace MELVERIX
             {
                 string tips = QLanguage.GetLangCustom("Please_Up_Level");
                 tips = tips.Replace("%1", this.OpenFunctionLevel.ToString());
-                QCommon.CreateAutoTips(tips, 3, (AUTOTIPS_BG_TYPE) 1, 0f);
+                QCommon.CreateAutoTips(tips, 3, 1, 0f);
             }
             else if ((this.nType == AdvancedPvpType.AdvancedPvpType_Unknown) && (this.mSelectType == AdvancedPvpType.AdvancedPvpType_Unknown))
             {
@@ -460,7 +460,7 @@ namespace MELVERIX
                             // Hides the entry. The info reply shows it again through IsShowBtn,
                             // which only ever sends true.
                             funcShow[FunctionId.ADVANCED_PVP] = false;
-                            QEventCenter.Instance.SendEvent(EventID.FUNCSHOW_CHANGED, funcShow);
+                            QEventCenter.Instance.SendEvent(QEventType.FUNCSHOW_CHANGED, funcShow);
                             break;
 
                         case AdvancedPvpStatue.ADVANCED_PVP_STATUE_STEP_1:
@@ -480,7 +480,7 @@ namespace MELVERIX
                                 {
                                     QUIManager.Instance.CreateUI("UI_AdvancedPVPSelectMode");
                                 }
-                                QEventCenter.Instance.SendEvent(EventID.ADVANCEDPVP_COLSEUI, null);
+                                QEventCenter.Instance.SendEvent(QEventType.ADVANCEDPVP_COLSEUI, null);
                             }
                             break;
 
@@ -515,19 +515,19 @@ namespace MELVERIX
                     }
                     if (showNotice)
                     {
-                        QEventCenter.Instance.SendEvent(EventID.SYSTEM_NOTIFICATION, notice);
+                        QEventCenter.Instance.SendEvent(QEventType.SYSTEM_NOTIFICATION, notice);
                     }
                     // Falling from STEP_3 to WAIT_ALL_COMBAT raises SEASON_OVER instead of
                     // STATUE_CHANGED. In both branches PvpStatus takes the pushed state.
                     if ((sub_state == AdvancedPvpStatue.ADVANCED_PVP_STATUE_WAIT_ALL_COMBAT) && (this.PvpStatus == AdvancedPvpStatue.ADVANCED_PVP_STATUE_STEP_3))
                     {
                         this.PvpStatus = sub_state;
-                        QEventCenter.Instance.SendEvent(EventID.ADVANCEDPVP_SEASON_OVER, null);
+                        QEventCenter.Instance.SendEvent(QEventType.ADVANCEDPVP_SEASON_OVER, null);
                     }
                     else
                     {
                         this.PvpStatus = sub_state;
-                        QEventCenter.Instance.SendEvent(EventID.ADVANCEDPVP_STATUE_CHANGED, sub_state);
+                        QEventCenter.Instance.SendEvent(QEventType.ADVANCEDPVP_STATUE_CHANGED, sub_state);
                     }
                     this.NewAdvancedRemind();
                     break;
@@ -921,7 +921,7 @@ namespace MELVERIX
             MatchAdvancedPvpResponse rsp = msg.Msg as MatchAdvancedPvpResponse;
             // The reply's is_match overwrites the local flag, whatever CancelMatch set before.
             this.IsInMatch = rsp.is_match;
-            QEventCenter.Instance.SendEvent(EventID.ADVANCEDPVP_MATCH_CHANGED, null);
+            QEventCenter.Instance.SendEvent(QEventType.ADVANCEDPVP_MATCH_CHANGED, null);
         }
 
         private void NewAdvancedRemind()

@@ -82,7 +82,7 @@ namespace MELVERIX
         /// </summary>
         private int GetCutDownTime()
         {
-            QTimeStruct openTime = QActivitySummaryData.Instance.ActivityOpenTimeDic[QActivitySummaryData.QActivitySummaryType.Advaned_PVP][0];
+            QTimeStruct openTime = QActivitySummaryData.Instance.ActivityOpenTimeDic[(int)FunctionId.ADVANCED_PVP][0];
             // Seconds after midnight of the first configured opening time. For example, 20:30
             // gives 20 * 3600 + 30 * 60 = 73800.
             int fromOpenTime = openTime.Hour * 3600 + openTime.Minute * 60;
@@ -599,39 +599,39 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(QEventId.UPDATE_ADVANCED_PVP_INFO, UpDateAdvancePvpInfo_handler);
-            QEventCenter.Instance.RegisterEvent(QEventId.UPDATE_ADVANCED_PVP_TOTAL_SCORE, UpDateTotalScore_handler);
-            QEventCenter.Instance.RegisterEvent(QEventId.UPDATE_GAME_MODE, UpdateGameMode_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventId.UPDATE_ADVANCED_OPEN_INFO, UpdateAdvancedOpenInfo_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventId.UPDATE_ADVANCED_PVP_WINNERS, UpdateAdvancedPVPWinners_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventId.UPDATE_ADVANCED_PVP_WINNERS_INFO, UpdateWinnersInfo_Handle);
-            QEventCenter.Instance.RegisterEvent(QEventId.CANCEL_JOIN_COMBAT, CancelJoinAdvancedPVPCombat_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventId.ADVANCEDPVP_TASK_COMPLETE, AdvancedPVPShowTaskCompleteEffect_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventId.SHOW_PROMOTION_EFFECT, ShowPromotionEffect_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventId.ADVANCED_PVP_SELECT_MODE, ShowAdvanceShowSelectMode_Handler);   
-            QEventCenter.Instance.RegisterEvent(QEventId.ADVANCE_PVP_REFRESH_SELECT_MODE, RefreshSelectMode_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.ADVANCEDPVP_INFO_CHANGED, UpDateAdvancePvpInfo_handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_ADVANCED_PVP_TOTAL_SCORE, UpDateTotalScore_handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_GAME_MODE_CHANGE, UpdateGameMode_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_ADWANCED_OPEN_INFO, UpdateAdvancedOpenInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.ADVANCEDPVP_WINNERS_CHANGED, UpdateAdvancedPVPWinners_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_ADVANCED_PVP_WINNERS_INFO, UpdateWinnersInfo_Handle);
+            QEventCenter.Instance.RegisterEvent(QEventType.CANCEL_JOIN_COMBAT, CancelJoinAdvancedPVPCombat_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.ADVANCEDPVP_COMPLETETASK, AdvancedPVPShowTaskCompleteEffect_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SHOW_PROMOTION_EFFECT, ShowPromotionEffect_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_ADVANCEDPVP_SHOW_SELECT_MODE, ShowAdvanceShowSelectMode_Handler);   
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_ADVANCED_REFRESH_SELECTE_MODE, RefreshSelectMode_Handler);
             
-            QEventCenter.Instance.RegisterEvent(QEventId.UPDATE_ADVANCED_PVP_REFRESH_RANK, UpdateAdvanceRank_handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_ADVANCED_PVP_REFRESH_RANK, UpdateAdvanceRank_handler);
 
-            QEventCenter.Instance.RegisterEvent(QEventId.REFRESH_PRIVATE_COUNT, RefreshPrivateChatCount_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.REFRESH_PRIVATE_COUNT, RefreshPrivateChatCount_Handler);
         }
 
         protected override void UnregisterEvent()
         {
 
-            QEventCenter.Instance.UnregisterEvent(QEventId.UPDATE_ADVANCED_PVP_INFO, UpDateAdvancePvpInfo_handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.UPDATE_ADVANCED_PVP_TOTAL_SCORE, UpDateTotalScore_handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.UPDATE_GAME_MODE, UpdateGameMode_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.UPDATE_ADVANCED_OPEN_INFO, UpdateAdvancedOpenInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.UPDATE_ADVANCED_PVP_WINNERS, UpdateAdvancedPVPWinners_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.UPDATE_ADVANCED_PVP_WINNERS_INFO, UpdateWinnersInfo_Handle);
-            QEventCenter.Instance.UnregisterEvent(QEventId.CANCEL_JOIN_COMBAT, CancelJoinAdvancedPVPCombat_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.ADVANCEDPVP_TASK_COMPLETE, AdvancedPVPShowTaskCompleteEffect_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.SHOW_PROMOTION_EFFECT, ShowPromotionEffect_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.ADVANCED_PVP_SELECT_MODE, ShowAdvanceShowSelectMode_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.ADVANCE_PVP_REFRESH_SELECT_MODE, RefreshSelectMode_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.UPDATE_ADVANCED_PVP_REFRESH_RANK, UpdateAdvanceRank_handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.REFRESH_PRIVATE_COUNT, RefreshPrivateChatCount_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.ADVANCEDPVP_INFO_CHANGED, UpDateAdvancePvpInfo_handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_ADVANCED_PVP_TOTAL_SCORE, UpDateTotalScore_handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_GAME_MODE_CHANGE, UpdateGameMode_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_ADWANCED_OPEN_INFO, UpdateAdvancedOpenInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.ADVANCEDPVP_WINNERS_CHANGED, UpdateAdvancedPVPWinners_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_ADVANCED_PVP_WINNERS_INFO, UpdateWinnersInfo_Handle);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CANCEL_JOIN_COMBAT, CancelJoinAdvancedPVPCombat_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.ADVANCEDPVP_COMPLETETASK, AdvancedPVPShowTaskCompleteEffect_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SHOW_PROMOTION_EFFECT, ShowPromotionEffect_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_ADVANCEDPVP_SHOW_SELECT_MODE, ShowAdvanceShowSelectMode_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_ADVANCED_REFRESH_SELECTE_MODE, RefreshSelectMode_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_ADVANCED_PVP_REFRESH_RANK, UpdateAdvanceRank_handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.REFRESH_PRIVATE_COUNT, RefreshPrivateChatCount_Handler);
         }
         private void UpdateAdvanceRank_handler(object param)
         {

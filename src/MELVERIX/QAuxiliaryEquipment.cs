@@ -126,7 +126,7 @@ namespace MELVERIX
             if (config != null && anim != null)
             {
                 Vector3 pos = QCommon.GetVector3FromString(config.Position);
-                result = QActorManager.Instance.CreateActor(ActorType.TYPE_AUXILIARYPET, config, anim, 
+                result = QActorManager.Instance.CreateActor((int)QActorType.AUXILIARY, config, anim, 
                     parent.lossyScale.x * config.Scale * scale, COLLIDER_LAYER.ACTOR_MONSTER, ITEM_COLLIDER.NO_COLLIDER);
 
                 if (result != null && result.Instance != null)
@@ -163,7 +163,7 @@ namespace MELVERIX
 
                 if (parent != null)
                 {
-                    result = QActorManager.Instance.CreateActor(ActorType.TYPE_AUXILIARYPET, config, anim, 
+                    result = QActorManager.Instance.CreateActor((int)QActorType.AUXILIARY, config, anim, 
                         parent.lossyScale.x, COLLIDER_LAYER.ACTOR_MONSTER, ITEM_COLLIDER.NO_COLLIDER);
 
                     if (result != null && result.Instance != null)

@@ -1,6 +1,5 @@
 using UnityEngine;
 #region usifdef
-using Public.Conf;
 #endregion
 
 namespace MELVERIX {

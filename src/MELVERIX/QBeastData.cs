@@ -41,19 +41,19 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgId.EnumGetBeastInfoResponse, GetBeastInfoResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgId.EnumUnlockBeastResponse, UnlockBeastResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgId.EnumPleaseBeastResponse, PleaseBeastResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgId.EnumLevelUpBeastResponse, LevelUpBeastResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgId.EnumBeastGoFrontResponse, BeastGoFrontResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_BEAST_INFO, GetBeastInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_UNLOCK_BEAST, UnlockBeastResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_PLEASE_BEAST, PleaseBeastResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_LEVEL_UP_BEAST, LevelUpBeastResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_BEAST_GO_FRONT, BeastGoFrontResponse_Handler);
         }
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgId.EnumGetBeastInfoResponse, GetBeastInfoResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgId.EnumUnlockBeastResponse, UnlockBeastResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgId.EnumPleaseBeastResponse, PleaseBeastResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgId.EnumLevelUpBeastResponse, LevelUpBeastResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgId.EnumBeastGoFrontResponse, BeastGoFrontResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_BEAST_INFO, GetBeastInfoResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_UNLOCK_BEAST, UnlockBeastResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_PLEASE_BEAST, PleaseBeastResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_LEVEL_UP_BEAST, LevelUpBeastResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_BEAST_GO_FRONT, BeastGoFrontResponse_Handler);
         }
 
         public ProtoBuf.BeastDto BeastInfo
@@ -64,14 +64,14 @@ namespace MELVERIX
             set
             {
                 beastInfo = value;
-                QEventCenter.Instance.SendEvent((int)QEventId.BEAST_DATA_UPDATE);
+                QEventCenter.Instance.SendEvent((int)QEventType.BEAST_DATA_UPDATE);
                 CheckNewBeastCanBeUnlocked();
             }
         }
         public void RequestGetBeastInfo()
         {
             ProtoBuf.GetBeastInfoRequest req = new ProtoBuf.GetBeastInfoRequest();
-            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgId.EnumGetBeastInfoRequest, req);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_BEAST_INFO, req);
         }
         private void GetBeastInfoResponse_Handler(QProtoMessage msg)
         {
@@ -82,7 +82,7 @@ namespace MELVERIX
         public void RequestLevelUpBeast()//一键升级
         {
             ProtoBuf.LevelUpBeastRequest req = new ProtoBuf.LevelUpBeastRequest();
-            QMessageService.Instance.SendLogicMsg((int)MsgId.EnumLevelUpBeastRequest, req);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_LEVEL_UP_BEAST, req);
         }
         private void LevelUpBeastResponse_Handler(QProtoMessage msg)
         {
@@ -94,11 +94,11 @@ namespace MELVERIX
             beastInfo.soul_level = res.new_soul_level;
             Refresh();
 
-            QEventCenter.Instance.SendEvent((int)QEventId.BEAST_SOUL_UPDATE);
+            QEventCenter.Instance.SendEvent((int)QEventType.BEAST_SOUL_UPDATE);
             if (levelUp)
             {
                 QSoundManager.Instance.PlaySfx(12007);
-                QEventCenter.Instance.SendEvent((int)QEventId.BEAST_LEVELUP);
+                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_UI_BEAST_MOOD_LEVEL_UP);
                 CheckNewBeastCanBeUnlocked();
                 QYGlobalData.Instance.UpdateTotalCombatEffect(true);
             }
@@ -113,7 +113,7 @@ namespace MELVERIX
                 beast_cfg_id = beast_cfg_id,
             };
             req.ate_soul.AddRange(ate_soul);
-            QMessageService.Instance.SendLogicMsg((int)MsgId.EnumPleaseBeastRequest, req);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_PLEASE_BEAST, req);
         }
         private void PleaseBeastResponse_Handler(QProtoMessage msg)
         {
@@ -127,7 +127,7 @@ namespace MELVERIX
             if (levelUp)
             {
                 QSoundManager.Instance.PlaySfx(12009);
-                QEventCenter.Instance.SendEvent((int)QEventId.BEAST_HARDNESS_LEVELUP);
+                QEventCenter.Instance.SendEvent((int)QEventType.BEAST_HARDNESS_LEVELUP);
             }
         }
         public void RequestUnlockBeast(int beast_cfg_id)
@@ -136,7 +136,7 @@ namespace MELVERIX
             {
                 beast_cfg_id = beast_cfg_id,
             };
-            QMessageService.Instance.SendLogicMsg((int)MsgId.EnumUnlockBeastRequest, req);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_UNLOCK_BEAST, req);
         }
         private void UnlockBeastResponse_Handler(QProtoMessage msg)
         {
@@ -147,7 +147,7 @@ namespace MELVERIX
             // Unlocking a beast also makes it the front beast.
             beastInfo.front_beast_id = res.unlocked_beast_cfg_id;
             Refresh();
-            QEventCenter.Instance.SendEvent((int)QEventId.BEAST_UNLOCK);
+            QEventCenter.Instance.SendEvent((int)QEventType.BEAST_UNLOCK);
         }
 
         public void RequestBeastGoFront(int beast_cfg_id)
@@ -157,7 +157,7 @@ namespace MELVERIX
             {
                 beast_cfg_id = beast_cfg_id,
             };
-            QMessageService.Instance.SendLogicMsg((int)MsgId.EnumBeastGoFrontRequest, req);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_BEAST_GO_FRONT, req);
         }
         private void BeastGoFrontResponse_Handler(QProtoMessage msg)
         {
@@ -165,7 +165,7 @@ namespace MELVERIX
             // call, so if two requests overlap, both replies apply the most recent id.
             beastInfo.front_beast_id = goFrontBeastId;
             Refresh();
-            QEventCenter.Instance.SendEvent((int)QEventId.BEAST_CHANGE_FRONT);
+            QEventCenter.Instance.SendEvent((int)QEventType.BEAST_CHANGE_FRONT);
         }
 
         #endregion

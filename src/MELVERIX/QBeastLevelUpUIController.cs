@@ -1,4 +1,3 @@
-using Protocol;
 using ProtoTable;
 using System.Collections.Generic;
 using UnityEngine;

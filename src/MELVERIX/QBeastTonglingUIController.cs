@@ -57,7 +57,7 @@ namespace MELVERIX
             // The rotating effect is created under the point anchor and then moved under the UI
             // effect root at the button position, so it does not follow the moving point.
             QFxManager.FxInfo fx = QFxManager.Instance.CreateFx("8_tonglingxuanzhuan_01",
-                                                       QFxSortType.UI, PointFxTrans, Vector3.zero, Quaternion.identity,
+                                                       QFxType.UI, PointFxTrans, Vector3.zero, Quaternion.identity,
                                                        false, 999999);
 
             if (fx != null && fx.fxObject != null)
@@ -72,7 +72,7 @@ namespace MELVERIX
         {
             // The hold timer is owned by this screen and must be removed on destroy, or it would
             // keep calling into a destroyed controller.
-            QEventCenter.Instance.RemoveTimerEvent(QEventIdTimer.BEAST_TONGLING_ING);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.BEAST_TONGLING_ING);
         }
 
         void OnClickBtnHelp(GameObject obj)
@@ -82,17 +82,17 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(QZhuDongEvent.UPDATE_BEAST_TONGLING, UpdateBeastTonglingUI_Handler);
-            QEventCenter.Instance.RegisterEvent(QQieCuoEvent.UI_BEAST_TONGLING_UPDATE_LEVEL, TonglingLevelUp_Handler);
-            QEventCenter.Instance.RegisterEvent(QQieCuoEvent.BEAST_TONGLING_SUCESS, TonglingSuccess_Handler);
-            QEventCenter.Instance.RegisterEvent(QBagEvent.BEAST_TONGLING_REFRESH_STONE, UpdateBeastStoneNum_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_BEAST_TONGLING, UpdateBeastTonglingUI_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UI_BEAST_TONGLING_UPDATE_LEVEL, TonglingLevelUp_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_BEAST_TONGLING_SUCCESS, TonglingSuccess_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.BEAST_TONGLING_REFRESH_STONE, UpdateBeastStoneNum_Handler);
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(QZhuDongEvent.UPDATE_BEAST_TONGLING, UpdateBeastTonglingUI_Handler);
-            QEventCenter.Instance.UnregisterEvent(QQieCuoEvent.UI_BEAST_TONGLING_UPDATE_LEVEL, TonglingLevelUp_Handler);
-            QEventCenter.Instance.UnregisterEvent(QQieCuoEvent.BEAST_TONGLING_SUCESS, TonglingSuccess_Handler);
-            QEventCenter.Instance.UnregisterEvent(QBagEvent.BEAST_TONGLING_REFRESH_STONE, UpdateBeastStoneNum_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_BEAST_TONGLING, UpdateBeastTonglingUI_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UI_BEAST_TONGLING_UPDATE_LEVEL, TonglingLevelUp_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_BEAST_TONGLING_SUCCESS, TonglingSuccess_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.BEAST_TONGLING_REFRESH_STONE, UpdateBeastStoneNum_Handler);
         }
 
         protected override void DoSleepUI()
@@ -165,7 +165,7 @@ namespace MELVERIX
             CreateLevelUpUI();
             // A level-up stops the repeating hold so the player sees the level-up screen before
             // spending more stones.
-            QEventCenter.Instance.RemoveTimerEvent(QEventIdTimer.BEAST_TONGLING_ING);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.BEAST_TONGLING_ING);
         }
 
         void TonglingSuccess_Handler(object param)
@@ -194,7 +194,7 @@ namespace MELVERIX
                 QCommon.CreateAutoTips(QLanguage.GetLangCustom("Beast_Tongling_Level_Max"), AutoTipsType.TEXT);
                 // Stopping the timer here ends a held press once the cap is reached instead of
                 // repeating the tip every tick.
-                QEventCenter.Instance.RemoveTimerEvent(QEventIdTimer.BEAST_TONGLING_ING);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.BEAST_TONGLING_ING);
                 return;
             }
 
@@ -209,7 +209,7 @@ namespace MELVERIX
                     Content = content
                 };
                 QUIManager.Instance.CreateQuickBuyUI(info);
-                QEventCenter.Instance.RemoveTimerEvent(QEventIdTimer.BEAST_TONGLING_ING);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.BEAST_TONGLING_ING);
                 return;
             }
 
@@ -224,7 +224,7 @@ namespace MELVERIX
                 StartPressTime = Time.time;
                 // Holding the button repeats an upgrade attempt every 0.1 seconds through the
                 // timer, until release or until a stop condition removes the timer.
-                QEventCenter.Instance.SendTimerHandlerEvent(QEventIdTimer.BEAST_TONGLING_ING, OnClick_BtnTongling, null, 0.1f, 10000);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.BEAST_TONGLING_ING, OnClick_BtnTongling, null, 0.1f, 10000);
             }
             else
             {
@@ -235,7 +235,7 @@ namespace MELVERIX
                     OnClick_BtnTongling(null);
                     StartPressTime = 0f;
                 }
-                QEventCenter.Instance.RemoveTimerEvent(QEventIdTimer.BEAST_TONGLING_ING);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.BEAST_TONGLING_ING);
             }
         }
 
@@ -244,7 +244,7 @@ namespace MELVERIX
             QUIManager.Instance.RemoveUIByName("UI_BeastTongling");
             // Sent on close so other listeners refresh their beast link info after upgrades made
             // here.
-            QEventCenter.Instance.SendEvent(QZhuDongEvent.UPDATE_BEAST_TONGLING);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_BEAST_TONGLING);
         }
 
         void CreateLevelUpUI()
@@ -380,7 +380,7 @@ namespace MELVERIX
                     // burst and schedules the reset to the true value.
                     if (Mathf.Abs(newValue - 1) < float.Epsilon)
                     {
-                        QFxManager.Instance.CreateFxWithPool("8_xinqingdian_03", QFxSortType.UI, PointFxTrans, Vector3.zero, Quaternion.identity,
+                        QFxManager.Instance.CreateFxWithPool("8_xinqingdian_03", QFxType.UI, PointFxTrans, Vector3.zero, Quaternion.identity,
                                                             true, 0.5f);
 
                         // The delay matches the 0.5 second lifetime of the burst effect before the
@@ -395,7 +395,7 @@ namespace MELVERIX
                 // the fill point on later frames.
                 if (PointEffectTransform == null)
                 {
-                    QFxManager.FxInfo fx = QFxManager.Instance.CreateFxWithPool("8_yuanmao_01", QFxSortType.UI,
+                    QFxManager.FxInfo fx = QFxManager.Instance.CreateFxWithPool("8_yuanmao_01", QFxType.UI,
                                                                PointFxTrans, Vector3.zero, Quaternion.identity,
                                                                true, 999999);
                     PointEffectTransform = fx.fxObject.transform;
@@ -410,7 +410,7 @@ namespace MELVERIX
                 // arrival effect plays once per animation.
                 if (!isOnChange)
                 {
-                    QFxManager.Instance.CreateFxWithPool("8_xinqingdian_04", QFxSortType.UI, PointFxTrans, Vector3.zero, Quaternion.identity,
+                    QFxManager.Instance.CreateFxWithPool("8_xinqingdian_04", QFxType.UI, PointFxTrans, Vector3.zero, Quaternion.identity,
                                                             true, 0.5f);
                 }
             }

@@ -199,18 +199,18 @@ public class QBeastUIController : QBaseController {
 
     protected override void RegisterEvent()
     {
-        QEventCenter.Instance.RegisterEvent(QEventType.Beast_UpdateBeastUI, this.UpdateBeastUI_Handler);
+        QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_BEAST_UPDATE_BEAST_UI, this.UpdateBeastUI_Handler);
         QEventCenter.Instance.RegisterEvent(QEventType.Beast_Dialog, this.DisplayDialog_Handler);
-        QEventCenter.Instance.RegisterEvent(QEventType.Beast_UnlockSuccess, this.UnlockSuccess_Handler);
-        QEventCenter.Instance.RegisterEvent(QEventType.Beast_AwakeSuccess, this.AwakeSuccess_Handler);
+        QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_BEAST_UNLOCK_SUCCESS, this.UnlockSuccess_Handler);
+        QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_BEAST_AWAKE_SUCCESS, this.AwakeSuccess_Handler);
     }
 
     protected override void UnregisterEvent()
     {
-        QEventCenter.Instance.UnregisterEvent(QEventType.Beast_UpdateBeastUI, this.UpdateBeastUI_Handler);
+        QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_BEAST_UPDATE_BEAST_UI, this.UpdateBeastUI_Handler);
         QEventCenter.Instance.UnregisterEvent(QEventType.Beast_Dialog, this.DisplayDialog_Handler);
-        QEventCenter.Instance.UnregisterEvent(QEventType.Beast_UnlockSuccess, this.UnlockSuccess_Handler);
-        QEventCenter.Instance.UnregisterEvent(QEventType.Beast_AwakeSuccess, this.AwakeSuccess_Handler);
+        QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_BEAST_UNLOCK_SUCCESS, this.UnlockSuccess_Handler);
+        QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_BEAST_AWAKE_SUCCESS, this.AwakeSuccess_Handler);
     }
 
     protected override void DoAwakeUI()
@@ -312,7 +312,7 @@ public class QBeastUIController : QBaseController {
 
         // 播放解锁特效
         QFxManager.FxInfo fx = QFxManager.Instance.CreateFx(
-            EffectName[Effect_Unlock], (int)QFxManager.FxOrder.BeastFxLevel, this.TouchBg.transform, Vector3.zero, Quaternion.identity,false,0.0f);
+            EffectName[Effect_Unlock], QFxType.UI, this.TouchBg.transform, Vector3.zero, Quaternion.identity,false,0.0f);
         if (fx != null && fx.fxObject != null)
         {
             fx.fxObject.transform.localPosition = new Vector3(0, 0, FX_Z);
@@ -515,7 +515,7 @@ public class QBeastUIController : QBaseController {
 
             // 播放锁住的Beast特效
             QFxManager.FxInfo fx = QFxManager.Instance.CreateFx(
-                EffectName[Effect_Lock], (int)QFxManager.FxOrder.BeastFxLevel, this.TouchBg.transform, Vector3.zero, Quaternion.identity, false, 0.0f);
+                EffectName[Effect_Lock], QFxType.UI, this.TouchBg.transform, Vector3.zero, Quaternion.identity, false, 0.0f);
             if (fx != null && fx.fxObject != null)
             {
                 fx.fxObject.transform.localPosition = new Vector3(0, 0, FX_Z);

@@ -53,12 +53,12 @@ namespace MELVERIX
             DragRecognizer rec = GetComponent<DragRecognizer>();
             rec.OnGesture += OnDrag;
 
-            QEventCenter.Instance.RegisterEvent(ConstDefineGM2.OpenChangeProfile_MoveCamera, MoveCamera_Handler);
-            QEventCenter.Instance.RegisterEvent(ConstDefineGM2.OpenChangeProfile_SwitchPro, ChangePro_Handler);
-            QEventCenter.Instance.RegisterEvent(ConstDefineGM2.OpenChangeProfile_SwitchRole, ChangeRole_Handler);
-            QEventCenter.Instance.RegisterEvent(ConstDefineGM2.OpenChangeProfile_PlayAction, PlayAction_Handler);
-            QEventCenter.Instance.RegisterEvent(ConstDefineGM2.OpenChangeProfile_PlayerRot, PlayerRot_Handler);
-			QEventCenter.Instance.RegisterEvent(ConstDefineGM2.OpenChangeProfile_PlayerSkillUI, PlayerCreateUIOnClickSkill_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.OpenChangeProfile_MoveCamera, MoveCamera_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.OpenChangeProfile_SwitchPro, ChangePro_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.OpenChangeProfile_SwitchRole, ChangeRole_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.OpenChangeProfile_PlayAction, PlayAction_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.OpenChangeProfile_PlayerRot, PlayerRot_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.OpenChangeProfile_PlayerSkillUI, PlayerCreateUIOnClickSkill_Handler);
         }
 
         protected override void UnregisterEvent()
@@ -68,15 +68,15 @@ namespace MELVERIX
             DragRecognizer rec = GetComponent<DragRecognizer>();
             rec.OnGesture -= OnDrag;
 
-            QEventCenter.Instance.RemoveTimerEvent(ConstDefineGM2.ID_TIMER_CHANGEPROFILE_SPECIAL_POS0);
-            QEventCenter.Instance.RemoveTimerEvent(ConstDefineGM2.ID_TIMER_CHANGEPROFILE_SPECIAL_POS1);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.ID_TIMER_CHANGEPROFILE_SPECIAL_POS0);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.ID_TIMER_CHANGEPROFILE_SPECIAL_POS1);
 
-            QEventCenter.Instance.UnregisterEvent(ConstDefineGM2.OpenChangeProfile_MoveCamera, MoveCamera_Handler);
-            QEventCenter.Instance.UnregisterEvent(ConstDefineGM2.OpenChangeProfile_SwitchPro, ChangePro_Handler);
-            QEventCenter.Instance.UnregisterEvent(ConstDefineGM2.OpenChangeProfile_SwitchRole, ChangeRole_Handler);
-            QEventCenter.Instance.UnregisterEvent(ConstDefineGM2.OpenChangeProfile_PlayAction, PlayAction_Handler);
-            QEventCenter.Instance.UnregisterEvent(ConstDefineGM2.OpenChangeProfile_PlayerRot, PlayerRot_Handler);
-            QEventCenter.Instance.UnregisterEvent(ConstDefineGM2.OpenChangeProfile_PlayerSkillUI, PlayerCreateUIOnClickSkill_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.OpenChangeProfile_MoveCamera, MoveCamera_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.OpenChangeProfile_SwitchPro, ChangePro_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.OpenChangeProfile_SwitchRole, ChangeRole_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.OpenChangeProfile_PlayAction, PlayAction_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.OpenChangeProfile_PlayerRot, PlayerRot_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.OpenChangeProfile_PlayerSkillUI, PlayerCreateUIOnClickSkill_Handler);
         }
 
         protected override void DoDestroy()
@@ -232,11 +232,11 @@ namespace MELVERIX
                 IsPlayAnimation = true;
                 // Cancels a pending showcase finish so it cannot switch to idle mid-skill; the
                 // isSPAnimPlaying flag is not cleared though.
-                QEventCenter.Instance.RemoveTimerEvent(ConstDefineGM2.ID_TIMER_CHANGEPROFILE_SPECIAL_POS0);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.ID_TIMER_CHANGEPROFILE_SPECIAL_POS0);
                 // Overwrites RecycleList; RemoveParticle above already destroyed the previous
                 // effects, so none are lost.
                 RecycleList = QActorManager.Instance.CreateActorFx(characterModels[0], characterModels[0].AnimConfig, DefaultFX);
-                QEventCenter.Instance.SendTimerHandlerEvent(ConstDefineGM2.ID_TIMER_CLCIKSKILLUI, OnClickSkillPlayFinished, null, delaySeconds);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.ID_TIMER_CLCIKSKILLUI, OnClickSkillPlayFinished, null, delaySeconds);
             }
         }
 
@@ -310,7 +310,7 @@ namespace MELVERIX
                 RecycleList = QActorManager.Instance.CreateActorFx(characterModels[posID], characterModels[posID].AnimConfig, DefaultFX);
             }
 
-            int event_id = (posID == 0) ? ConstDefineGM2.ID_TIMER_CHANGEPROFILE_SPECIAL_POS0 : ConstDefineGM2.ID_TIMER_CHANGEPROFILE_SPECIAL_POS1;
+            int event_id = (posID == 0) ? QEventType.ID_TIMER_CHANGEPROFILE_SPECIAL_POS0 : QEventType.ID_TIMER_CHANGEPROFILE_SPECIAL_POS1;
             PlaySPParam param = new PlaySPParam(posID, animID);
             // The timer id is per position, letting ClearCharacters and UnregisterEvent cancel
             // pending callbacks before the actors are released.
@@ -436,9 +436,9 @@ namespace MELVERIX
         private void ClearCharacters()
         {
             // Pending timers are cancelled first so no callback touches actors released below.
-            QEventCenter.Instance.RemoveTimerEvent(ConstDefineGM2.ID_TIMER_CHANGEPROFILE_SPECIAL_POS0);
-            QEventCenter.Instance.RemoveTimerEvent(ConstDefineGM2.ID_TIMER_CHANGEPROFILE_SPECIAL_POS1);
-            QEventCenter.Instance.RemoveTimerEvent(ConstDefineGM2.ID_TIMER_CLCIKSKILLUI);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.ID_TIMER_CHANGEPROFILE_SPECIAL_POS0);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.ID_TIMER_CHANGEPROFILE_SPECIAL_POS1);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.ID_TIMER_CLCIKSKILLUI);
             IsPlayAnimation = false;
             RemoveParticle();
             ReleaseAuxiliaryPet();
@@ -525,20 +525,20 @@ namespace MELVERIX
             {
                 _logic.controlStep = QChangeProfileLogic.ControlStep.Create;
                 SetMainCameraPos(posCamera[0]);
-                QEventCenter.Instance.SendEvent(ConstDefineGM2.ChangeProfile_MoveFinish, QChangeProfileLogic.ControlStep.CreateCancelDetail);
+                QEventCenter.Instance.SendEvent(QEventType.ChangeProfile_MoveFinish, QChangeProfileLogic.ControlStep.CreateCancelDetail);
             }
             else if (_logic.IsInControlStep(QChangeProfileLogic.ControlStep.CreateDetailToSelect))
             {
                 _logic.controlStep = QChangeProfileLogic.ControlStep.Select;
                 SetMainCameraPos(posCamera[0]);
-                QEventCenter.Instance.SendEvent(ConstDefineGM2.ChangeProfile_MoveFinish, QChangeProfileLogic.ControlStep.CreateDetailToSelect);
+                QEventCenter.Instance.SendEvent(QEventType.ChangeProfile_MoveFinish, QChangeProfileLogic.ControlStep.CreateDetailToSelect);
             }
             else if (_logic.IsInControlStep(QChangeProfileLogic.ControlStep.CreateGotoDetail))
             {
                 _logic.controlStep = QChangeProfileLogic.ControlStep.CreateDetail;
                 SetMainCameraPos(posCamera[1]);
                 ShowLitFX(true);
-                QEventCenter.Instance.SendEvent(ConstDefineGM2.ChangeProfile_MoveFinish, QChangeProfileLogic.ControlStep.CreateGotoDetail);
+                QEventCenter.Instance.SendEvent(QEventType.ChangeProfile_MoveFinish, QChangeProfileLogic.ControlStep.CreateGotoDetail);
             }
         }
 

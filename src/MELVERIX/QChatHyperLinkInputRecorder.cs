@@ -1,7 +1,6 @@
 using ProtoBuf;
 using UnityEngine;
 using System.Collections.Generic;
-using AppDefine;
 using MELVERIX;
 
 namespace MELVERIX

@@ -912,12 +912,12 @@ namespace MELVERIX
 		{
 			// Removing the pending timeout first keeps only one timer active, so a new clip is not
 			// unmuted early by the previous clip's timer.
-			QEventCenter.Instance.RemoveTimerEvent((int)TimerActionIDs.ID_Voice_Action_Timeout);
+			QEventCenter.Instance.RemoveTimerEvent((int)QEventType.ID_Voice_Action_Timeout);
 			chatService.voiceController.PlayVoice(snd);
 			QSoundManager.Instance.SetMute(true);
 			// The timeout fires 0.5 s after the clip's length. A 3 s clip unmutes sound and
 			// releases auto-play at 3.5 s.
-			QEventCenter.Instance.SendTimerActionEvent((int)TimerActionIDs.ID_Voice_Action_Timeout, Handler_OnPlayVoiceOver, null, lengthOfTime + 0.5f, false, 1);
+			QEventCenter.Instance.SendTimerActionEvent((int)QEventType.ID_Voice_Action_Timeout, Handler_OnPlayVoiceOver, null, lengthOfTime + 0.5f, false, 1);
 		}
 
 		/* 停止声音播放 */
@@ -965,7 +965,7 @@ namespace MELVERIX
 
 		private void ClearVoiceCache()
 		{
-			QEventCenter.Instance.RemoveTimerEvent((int)TimerActionIDs.ID_Voice_Action_Timeout);
+			QEventCenter.Instance.RemoveTimerEvent((int)QEventType.ID_Voice_Action_Timeout);
 			QSoundManager.Instance.SetMute(false);
 			_cachedVoices.Clear();
 			_cachedOtherVoices.Clear();

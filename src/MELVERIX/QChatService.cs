@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using MELVERIX.Net;
-using MELVERIX.QChatDIY;
 using UnityEngine;
-using UnityEngine.Assertions;
 using ProtoBuf;
 
 namespace MELVERIX

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using Framework;
-using UI;
 using UnityEngine;
-using Newbie;
 using ProtoBuf;
 
 namespace MELVERIX
@@ -740,13 +737,13 @@ namespace MELVERIX
         {
             // The trade list only fills through this event, so it must stay registered for the
             // trade tab to show items.
-            QEventCenter.Instance.RegisterEvent(EventID.UPDATE_MY_TRADE_INFO,
+            QEventCenter.Instance.RegisterEvent(QEventType.ID_ON_MARKET_MYTRADE_INFO,
                 MyTradeInfoUpdate_Handler);
 
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(EventID.UPDATE_MY_TRADE_INFO,
+            QEventCenter.Instance.UnregisterEvent(QEventType.ID_ON_MARKET_MYTRADE_INFO,
                 MyTradeInfoUpdate_Handler);
 
         }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using ProtoBuf;
-using ProtoTable;
 
 namespace MELVERIX
 {
@@ -53,20 +52,20 @@ namespace MELVERIX
 
 		protected override void RegisterMsgHandler()
 		{
-			QEventCenter.Instance.RegisterEvent((int)QEventCenter.EEvents.eEvent_OnGetServerOpenActivity,new QEventCenter.Event_Handler(GetTimeOpenActivityState_Handler));
-			QEventCenter.Instance.RegisterEvent((int)QEventCenter.EEvents.eEvent_OnPushServerOpenActivityOpen,new QEventCenter.Event_Handler(PushTimeOpenActivityState_Handler));
-			QEventCenter.Instance.RegisterEvent((int)QEventCenter.EEvents.eEvent_OnTimeChaneNpc,new QEventCenter.Event_Handler(UpgradeChristNpc_Handler));
-			QEventCenter.Instance.RegisterEvent((int)QEventCenter.EEvents.eEvent_LoginLevelUp,new QEventCenter.Event_Handler(LoginPlayerLevelUp_Handler));
-			QMessageService.Instance.RegisterMsg((int)Message_IdDefine.MSG_GET_SNOW_RSP,GetSnowResponse_Handler);
+			QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_OnGetServerOpenActivity,new QEventCenter.Event_Handler(GetTimeOpenActivityState_Handler));
+			QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_OnPushServerOpenActivityOpen,new QEventCenter.Event_Handler(PushTimeOpenActivityState_Handler));
+			QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_OnTimeChaneNpc,new QEventCenter.Event_Handler(UpgradeChristNpc_Handler));
+			QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_LoginLevelUp,new QEventCenter.Event_Handler(LoginPlayerLevelUp_Handler));
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_SNOW,GetSnowResponse_Handler);
 		}
 
 		protected override void UnregisterMsgHandler()
 		{
-			QEventCenter.Instance.UnregisterEvent((int)QEventCenter.EEvents.eEvent_OnGetServerOpenActivity,new QEventCenter.Event_Handler(GetTimeOpenActivityState_Handler));
-			QEventCenter.Instance.UnregisterEvent((int)QEventCenter.EEvents.eEvent_OnPushServerOpenActivityOpen,new QEventCenter.Event_Handler(PushTimeOpenActivityState_Handler));
-			QEventCenter.Instance.UnregisterEvent((int)QEventCenter.EEvents.eEvent_OnTimeChaneNpc,new QEventCenter.Event_Handler(UpgradeChristNpc_Handler));
-			QEventCenter.Instance.UnregisterEvent((int)QEventCenter.EEvents.eEvent_LoginLevelUp,new QEventCenter.Event_Handler(LoginPlayerLevelUp_Handler));
-			QMessageService.Instance.UnregisterMsg((int)Message_IdDefine.MSG_GET_SNOW_RSP,GetSnowResponse_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_OnGetServerOpenActivity,new QEventCenter.Event_Handler(GetTimeOpenActivityState_Handler));
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_OnPushServerOpenActivityOpen,new QEventCenter.Event_Handler(PushTimeOpenActivityState_Handler));
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_OnTimeChaneNpc,new QEventCenter.Event_Handler(UpgradeChristNpc_Handler));
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_LoginLevelUp,new QEventCenter.Event_Handler(LoginPlayerLevelUp_Handler));
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_SNOW,GetSnowResponse_Handler);
 		}
 
 		/// <summary>
@@ -116,7 +115,7 @@ namespace MELVERIX
 		{
 			isUnlock = QActivitySummaryData.Instance.IsActivity2Unlock (210064);
 			if (isUnlock && isOpen) {
-				QEventCenter.Instance.SendEvent((int)QEventCenter.EEvents.eEvent_CheckChristActivityIconActive);
+				QEventCenter.Instance.SendEvent((int)QEventType.eEvent_CheckChristActivityIconActive);
 				InitChristNpc();
 
 			}
@@ -134,7 +133,7 @@ namespace MELVERIX
 		{
 			GetSnowRequest data = new GetSnowRequest ();
 			data.type = 1;
-			QMessageService.Instance.SendLogicMsg((int)Message_IdDefine.MSG_GET_SNOW_REQ,data);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_SNOW,data);
 		}
 
 		private void GetSnowResponse_Handler(QProtoMessage msg)

@@ -66,18 +66,18 @@ namespace MELVERIX
 		protected override void RegisterEvent()
 		{
 			base.RegisterEvent();
-			QMessageService.Instance.RegisterMsg ((int)(MsgDefine.GET_CITY_RUINS_INFO_RESPONSE), this.GetCityRuinsInfoResponse_Handler);
-			QMessageService.Instance.RegisterMsg ((int)(MsgDefine.REFRESH_CITY_RUINS_MONSTER_PUSH), this.RefreshCityRuinsMonsterPush_Handler);
-			QMessageService.Instance.RegisterMsg ((int)(MsgDefine.CHALLENGE_CITY_RUINS_RESPONSE), this.ChallengeCityRuinsResponse_Handler);
-			QMessageService.Instance.RegisterMsg ((int)(MsgDefine.CHANGE_CITY_RUINS_PLAYER_KEY), this.ChangeCityRuinsPlayerKey_Handler);
+			QMessageService.Instance.RegisterMsg ((int)(MsgIdEnum.MSG_GET_CITY_RUINS_INFO), this.GetCityRuinsInfoResponse_Handler);
+			QMessageService.Instance.RegisterMsg ((int)(MsgIdEnum.PUSH_REFRESH_CITY_RUINS_MONSTER), this.RefreshCityRuinsMonsterPush_Handler);
+			QMessageService.Instance.RegisterMsg ((int)(MsgIdEnum.MSG_CHALLENGE_COMBAT), this.ChallengeCityRuinsResponse_Handler);
+			QMessageService.Instance.RegisterMsg ((int)(MsgIdEnum.MSG_CHANGE_PLAYER_CITY_RUINS_KEY), this.ChangeCityRuinsPlayerKey_Handler);
 
 			// These handlers are registered only without the script. UnregisterEvent must test the
 			// same flag, which is fixed once in PreInit, so the two always match.
 			if(!this.IsUsingLua)
 			{
-				QMessageService.Instance.RegisterMsg ((int)(MsgDefine.CHANGE_CITY_RUINS_NPC_STATE_PUSH), this.ChangeCityRuinsNpcStatePush_Handler);
-				QMessageService.Instance.RegisterMsg((int)(MsgDefine.CHANGE_PLAYER_CITY_RUINS_KEY_PUSH), this.ChangePlayerCityRuinsKeyPush_Handler);
-				QMessageService.Instance.RegisterMsg ((int)(MsgDefine.CITY_RUINS_OPEN_TREASURE_BOX_RESPONSE), this.OpenCityRuinsTreasureBox_Handler);
+				QMessageService.Instance.RegisterMsg ((int)(MsgIdEnum.PUSH_CHANGE_CITY_RUINS_NPC_STATE), this.ChangeCityRuinsNpcStatePush_Handler);
+				QMessageService.Instance.RegisterMsg((int)(MsgIdEnum.PUSH_CHANGE_PLAYER_CITY_RUINS_KEY), this.ChangePlayerCityRuinsKeyPush_Handler);
+				QMessageService.Instance.RegisterMsg ((int)(MsgIdEnum.MSG_OPEN_CITY_RUINS_TREASURE_BOX), this.OpenCityRuinsTreasureBox_Handler);
 				QEventCenter.Instance.RegisterEvent (4105, this.IsExiting_Handler);
 			}
 		}
@@ -85,16 +85,16 @@ namespace MELVERIX
 		protected override void UnregisterEvent()
 		{
 			base.UnregisterEvent();
-			QMessageService.Instance.UnregisterMsg ((int)(MsgDefine.GET_CITY_RUINS_INFO_RESPONSE), this.GetCityRuinsInfoResponse_Handler);
-			QMessageService.Instance.UnregisterMsg ((int)(MsgDefine.REFRESH_CITY_RUINS_MONSTER_PUSH), this.RefreshCityRuinsMonsterPush_Handler);
-			QMessageService.Instance.UnregisterMsg ((int)(MsgDefine.CHANGE_CITY_RUINS_PLAYER_KEY), this.ChangeCityRuinsPlayerKey_Handler);
-			QMessageService.Instance.UnregisterMsg ((int)(MsgDefine.CHALLENGE_CITY_RUINS_RESPONSE), this.ChallengeCityRuinsResponse_Handler);
+			QMessageService.Instance.UnregisterMsg ((int)(MsgIdEnum.MSG_GET_CITY_RUINS_INFO), this.GetCityRuinsInfoResponse_Handler);
+			QMessageService.Instance.UnregisterMsg ((int)(MsgIdEnum.PUSH_REFRESH_CITY_RUINS_MONSTER), this.RefreshCityRuinsMonsterPush_Handler);
+			QMessageService.Instance.UnregisterMsg ((int)(MsgIdEnum.MSG_CHANGE_PLAYER_CITY_RUINS_KEY), this.ChangeCityRuinsPlayerKey_Handler);
+			QMessageService.Instance.UnregisterMsg ((int)(MsgIdEnum.MSG_CHALLENGE_COMBAT), this.ChallengeCityRuinsResponse_Handler);
 
 			if(!this.IsUsingLua)
 			{
-				QMessageService.Instance.UnregisterMsg ((int)(MsgDefine.CHANGE_CITY_RUINS_NPC_STATE_PUSH), this.ChangeCityRuinsNpcStatePush_Handler);
-				QMessageService.Instance.UnregisterMsg ((int)(MsgDefine.CHANGE_PLAYER_CITY_RUINS_KEY_PUSH), this.ChangePlayerCityRuinsKeyPush_Handler);
-				QMessageService.Instance.UnregisterMsg ((int)(MsgDefine.CITY_RUINS_OPEN_TREASURE_BOX_RESPONSE), this.OpenCityRuinsTreasureBox_Handler);
+				QMessageService.Instance.UnregisterMsg ((int)(MsgIdEnum.PUSH_CHANGE_CITY_RUINS_NPC_STATE), this.ChangeCityRuinsNpcStatePush_Handler);
+				QMessageService.Instance.UnregisterMsg ((int)(MsgIdEnum.PUSH_CHANGE_PLAYER_CITY_RUINS_KEY), this.ChangePlayerCityRuinsKeyPush_Handler);
+				QMessageService.Instance.UnregisterMsg ((int)(MsgIdEnum.MSG_OPEN_CITY_RUINS_TREASURE_BOX), this.OpenCityRuinsTreasureBox_Handler);
 				QEventCenter.Instance.UnregisterEvent (4105, this.IsExiting_Handler);
 			}
 		}
@@ -127,7 +127,7 @@ namespace MELVERIX
 			{
 				map_id = this.globalData.CurrentMapId
 			};
-			QMessageService.Instance.SendLogicMsg ((int)(MsgDefine.GET_CITY_RUINS_INFO_REQUEST), msg);
+			QMessageService.Instance.SendLogicMsg ((int)(MsgIdEnum.MSG_GET_CITY_RUINS_INFO), msg);
 		}
 
 		private void GetCityRuinsInfoResponse_Handler(QProtoMessage msg)
@@ -557,7 +557,7 @@ namespace MELVERIX
 		            // actor type returns false.
 		            if (actorClicked.HeadInfo.getActorState() == QActorHeadInfo.ActorState.COMBAT)
 		            {
-		                QCommon.CreateAutoTips(QLanguage.GetLangCustom("Is_fighting"), QCommon.AutoTipType.info);
+		                QCommon.CreateAutoTips(QLanguage.GetLangCustom("Is_fighting"), (int)QCommon.TipsType.COMMON);
 		                stopMove = true;
 		            }
 		            else
@@ -584,17 +584,17 @@ namespace MELVERIX
 			switch (actorClicked.playerState)
 			{
 			case (int)(PlayerState.COMBATTING):
-				QCommon.CreateAutoTips(QLanguage.GetLangCustom("ForbidPk_PlayerIsCombating"), QCommon.AutoTipType.info);
+				QCommon.CreateAutoTips(QLanguage.GetLangCustom("ForbidPk_PlayerIsCombating"), (int)QCommon.TipsType.COMMON);
 				break;
 			case (int)(PlayerState.PROTECT):
-				QCommon.CreateAutoTips(QLanguage.GetLangCustom("ForbidPk_PlayerIsProtecting"), QCommon.AutoTipType.info);
+				QCommon.CreateAutoTips(QLanguage.GetLangCustom("ForbidPk_PlayerIsProtecting"), (int)QCommon.TipsType.COMMON);
 				break;
 			case (int)(PlayerState.FREE):
 				// A floor config with IsPvp 0 forbids fighting other players on that floor, even
 				// free ones.
 				if(this.curCityRuinsCfg.IsPvp == 0)
 				{
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("ForbidPk_InScene"), QCommon.AutoTipType.info);
+					QCommon.CreateAutoTips(QLanguage.GetLangCustom("ForbidPk_InScene"), (int)QCommon.TipsType.COMMON);
 				}
 				else
 				{
@@ -602,7 +602,7 @@ namespace MELVERIX
 					// being treated as guild mates.
 					if (QYPlayerInfoData.Instance.GuildId > 0 && actorClicked.GuildId == QYPlayerInfoData.Instance.GuildId)
 					{
-						QCommon.CreateAutoTips(QLanguage.GetLangCustom("ForbidPk_InSameGuild"), QCommon.AutoTipType.info);
+						QCommon.CreateAutoTips(QLanguage.GetLangCustom("ForbidPk_InSameGuild"), (int)QCommon.TipsType.COMMON);
 					}
 					else
 					{
@@ -701,7 +701,7 @@ namespace MELVERIX
 							// and warps.
 							this.globalData.CityRuinsLayer --;
 							CityruinsCfg nextStoryCityRuinsCfg = CfgManager.GetConfigById<CityruinsCfg>(this.globalData.CityRuinsLayer, false);
-							QSceneManager.Instance.ChangeScene ((int)QScenesConfig.SCENE_EXTERIOR, -1, nextStoryCityRuinsCfg.Map);
+							QSceneManager.Instance.ChangeScene ((int)EScene.Map, -1, nextStoryCityRuinsCfg.Map);
 						}
 					}
 					else if (refreshDistance <= QCityRuinsController.EFFECTIVE_EXITS_RADIUS) 
@@ -725,7 +725,7 @@ namespace MELVERIX
 								this.globalData.CityRuinsLayer ++;
 
 								CityruinsCfg nextStoryCityRuinsCfg1 = CfgManager.GetConfigById<CityruinsCfg>(this.globalData.CityRuinsLayer, false);
-								QSceneManager.Instance.ChangeScene((int)QScenesConfig.SCENE_EXTERIOR, -1, nextStoryCityRuinsCfg1.Map);
+								QSceneManager.Instance.ChangeScene((int)EScene.Map, -1, nextStoryCityRuinsCfg1.Map);
 							}
 						}
 					}
@@ -760,7 +760,7 @@ namespace MELVERIX
 				}
 				else
 				{
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("CityRuins_Key_Not_Enough"), QCommon.AutoTipType.info);
+					QCommon.CreateAutoTips(QLanguage.GetLangCustom("CityRuins_Key_Not_Enough"), (int)QCommon.TipsType.COMMON);
 				}
 			}
 		}
@@ -777,7 +777,7 @@ namespace MELVERIX
 				treasure_box_id = collect_id
 			};
 			
-			QMessageService.Instance.SendLogicMsg((int)(MsgDefine.CITY_RUINS_OPEN_TREASURE_BOX_REQUEST), msg);
+			QMessageService.Instance.SendLogicMsg((int)(MsgIdEnum.MSG_OPEN_CITY_RUINS_TREASURE_BOX), msg);
 			
 			// The head state returns to free as soon as the request is sent, without waiting for
 			// the response.
@@ -792,7 +792,7 @@ namespace MELVERIX
 			// The success text uses the box from the last CollectBox call.
 			if(rsp.result == 2)
 			{
-				QCommon.CreateAutoTips(QLanguage.GetLangCustom("CityRuins_Box_Collect_Fail"), QCommon.AutoTipType.info);
+				QCommon.CreateAutoTips(QLanguage.GetLangCustom("CityRuins_Box_Collect_Fail"), (int)QCommon.TipsType.COMMON);
 			}
 			else if(rsp.result == 1)
 			{
@@ -848,7 +848,7 @@ namespace MELVERIX
 		    {
 		        switch (rsp.fail_type)
 		        {
-		            case CombatChallengeFailType.SUCCESS:
+		            case CombatChallengeFailType.CHALLENGE_OK:
 		                int combatId = rsp.combat_cfg_id;
 		                // A combat config id of 0 or less falls back to the one from
 		                // QCityRuinsData. Failure types other than SUCCESS do nothing here.

@@ -112,14 +112,14 @@ namespace MELVERIX
         #region msgHandle
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((uint) ProtoBuf.MsgCode.GetCityRuinsStateResponse, GetCityRuinsStateResponse_Handler);
-            QMessageService.Instance.RegisterMsg((uint) ProtoBuf.MsgCode.CityRuinsStatePush, CityRuinsStatePush_Handler);
+            QMessageService.Instance.RegisterMsg((ushort)ProtoBuf.MsgIdEnum.MSG_GET_CITY_RUINS_STATE, GetCityRuinsStateResponse_Handler);
+            QMessageService.Instance.RegisterMsg((ushort)ProtoBuf.MsgIdEnum.PUSH_CITY_RUINS_STATE, CityRuinsStatePush_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((uint) MsgCode.GetCityRuinsStateResponse, GetCityRuinsStateResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((uint) ProtoBuf.MsgCode.CityRuinsStatePush, CityRuinsStatePush_Handler);
+            QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_GET_CITY_RUINS_STATE, GetCityRuinsStateResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((ushort)ProtoBuf.MsgIdEnum.PUSH_CITY_RUINS_STATE, CityRuinsStatePush_Handler);
         }
 
         /// <summary>
@@ -129,7 +129,7 @@ namespace MELVERIX
         public void RequestGetCityRuinsState()
         {
             ProtoBuf.GetCityRuinsStateRequest msg = new GetCityRuinsStateRequest();
-            QMessageService.Instance.SendLogicMsg((uint) ProtoBuf.MsgCode.GetCityRuinsStateRequest, msg);
+            QMessageService.Instance.SendLogicMsg((ushort)ProtoBuf.MsgIdEnum.MSG_GET_CITY_RUINS_STATE, msg);
         }
 
         void GetCityRuinsStateResponse_Handler(QProtoMessage msg)
@@ -139,7 +139,7 @@ namespace MELVERIX
             // already see the new state.
             IsOpen = state.is_open;
             QCityRuinsStateParam param = new QCityRuinsStateParam() { IsOpen = state.is_open, BoxRefreshTime = state.box_refresh, MonsterRefreshTime = state.monster_refresh };
-            QEventCenter.Instance.SendEvent((int) QEventIdSet.City_Ruins_State_Chg, param);
+            QEventCenter.Instance.SendEvent((int) QEventType.EVENT_CITY_RUINS_UPDATE_STATE, param);
             
         }
 
@@ -157,7 +157,7 @@ namespace MELVERIX
                     RecordList.Clear();
                     if (null != QYGlobalData.Instance.CurrentMap)
                     {
-                        QSceneManager.Instance.ChangeScene((int) MapType.CityRuins_Layer);
+                        QSceneManager.Instance.ChangeScene((int) EScene.Map);
                     }
                 }
             }
@@ -165,7 +165,7 @@ namespace MELVERIX
             {
                 // This event is sent with a null parameter, unlike the response handler's event,
                 // so listeners must accept null. A close push sends no event.
-                QEventCenter.Instance.SendEvent((int) QEventIdSet.City_Ruins_State_Chg, null); // 通知刷新扫荡按钮
+                QEventCenter.Instance.SendEvent((int) QEventType.EVENT_CITY_RUINS_UPDATE_STATE, null); // 通知刷新扫荡按钮
             }
         }
         /// <summary>
@@ -182,7 +182,7 @@ namespace MELVERIX
                 RecordList.RemoveAt(RecordList.Count - 1);
             }
             RecordList.Insert(0,content);
-            QEventCenter.Instance.SendEvent((int)QEventIdSet.City_Ruins_OnRecordChg); // 通知刷新遗迹记录面板
+            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_CITY_RUINS_UPDATE_RECORD); // 通知刷新遗迹记录面板
         }
         #endregion
 
@@ -199,7 +199,7 @@ namespace MELVERIX
                 combat.player_id = (ulong) id;
          
             QYPetData.Instance.SetProtectPetIdListForCombat(combat.pet_guard_list);
-            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgCode.ChallengeCombatRequest, combat);  //进入战斗
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_CHALLENGE_COMBAT, combat);  //进入战斗
         }
         #endregion
         #region 钥匙数量检查
@@ -218,7 +218,7 @@ namespace MELVERIX
             // The layer is stored globally first, because GetCityRuinsCombatId reads it later.
             QYGlobalData.Instance.CityRuinsLayer = layer;
             CityruinsCfg tempCityRuins = CfgManager.GetConfigById<CityruinsCfg>(QYGlobalData.Instance.CityRuinsLayer);
-            QSceneManager.Instance.ChangeScene((int) MapType.CityRuins_Layer, (int) MapGroup.CityRuins_Layer, tempCityRuins.Map);
+            QSceneManager.Instance.ChangeScene((int) EScene.Map, ~(int)EScene.Map, tempCityRuins.Map);
         }
         #endregion
         #region 刷新玩家遗迹钥匙数量
@@ -232,7 +232,7 @@ namespace MELVERIX
             if (CityRuinsKeyId == cfg_id)
             {
                 ChangePlayerCityRuinsKeyRequest keyReq = new ChangePlayerCityRuinsKeyRequest() { key_num = keyNum };
-                QMessageService.Instance.SendLogicMsg((uint) MsgCode.ChangePlayerCityRuinsKeyRequest, keyReq);
+                QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_CHANGE_PLAYER_CITY_RUINS_KEY, keyReq);
             }
         }
         #endregion

@@ -206,7 +206,7 @@ namespace MELVERIX{
 				dialog1Name.text = name;
 				dialog1Content.text = content;
 				
-				if(_insertType == (int)QCombatDialogManager.COMBATDIALOG_INSERT_TYPE.ARENA_SETTLE)
+				if(_insertType == (int)CombatDialogInsertType.ARENA_SETTLE)
 				{
 					float arenaSettlePos = 0f;
 					Transform __panelTrans = transform.Find("Root/Panel/Dialog1");
@@ -269,7 +269,7 @@ namespace MELVERIX{
 				// The timer carries the index of the line it was started for. A click can advance
 				// the dialog before the timer fires, so the callback only advances when that index
 				// still matches. This stops a stale timer from skipping a line.
-				QEventCenter.Instance.SendTimerActionEvent((int)QEvent.OnTimerAction.Param_CombatDialog,
+				QEventCenter.Instance.SendTimerActionEvent((int)QEventType.OnTimerAction.Param_CombatDialog,
 				                                            (newValue) =>
 				                                            {
 					int dialogIndexValue = (int)newValue;
@@ -316,7 +316,7 @@ namespace MELVERIX{
 			QUIManager.Instance.RemoveUIByName("UI_CombatDialog");
 			// The finish event echoes the insert type and the caller's param, so the starter can
 			// match this overlay's completion to its request.
-			QEventCenter.Instance.SendEvent((int)QEvent.OnCombatDialog_Finish, new Dictionary<string, object>(){{"insert_type", _insertType}, {"param", _callbackParam}});
+			QEventCenter.Instance.SendEvent((int)QEventType.EVENT_COMBAT_DIALOG_FINISH, new Dictionary<string, object>(){{"insert_type", _insertType}, {"param", _callbackParam}});
 		}
 
 		ActorBase CreateActor(int type, int cfgId)

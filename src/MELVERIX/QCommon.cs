@@ -17,6 +17,13 @@ namespace MELVERIX
             COMMON = 1,
             SINGAL_LINE,
             FLY,
+            CFG_TIPS = COMMON,
+            NORMAL_TIPS_ROOT = COMMON,
+            RED = COMMON,
+            NORMAL = COMMON,
+            PET_SPIRIT = 4,
+            Common = COMMON,
+            TT_NORMAL = COMMON
         }
 
         private enum emGemMaterial
@@ -279,7 +286,7 @@ namespace MELVERIX
             };
             // The looping animation is scheduled to start when the one-shot ends. playTime is the
             // length returned by PlayAnimation and is used as the timer delay.
-            QEventCenter.Instance.SendTimerActionEvent(Timer_ACTION.ActionEvent_FadeAnimationPlay, delegate (object o)
+            QEventCenter.Instance.SendTimerActionEvent(QEventType.ActionEvent_FadeAnimationPlay, delegate (object o)
             {
                 Dictionary<string, object> param1 = (Dictionary<string, object>)o;
                 ActorBase actorBase1 = (ActorBase)param1["actorBase"];
@@ -322,7 +329,7 @@ namespace MELVERIX
                                 {
                                     if (tmpFxList[i].delay > 0)
                                     {
-                                        QEventCenter.Instance.SendTimerActionEvent(Timer_ACTION.ActionEvent_PlayFx, delegate (object o)
+                                        QEventCenter.Instance.SendTimerActionEvent(QEventType.ActionEvent_PlayFx, delegate (object o)
                                         {
                                             AnimationEffectStruct temp_info = (AnimationEffectStruct)o;
                                             if (temp_info != null && temp_info.fxInfo != null && temp_info.fxInfo.fxObject != null)
@@ -362,7 +369,7 @@ namespace MELVERIX
                                         // duration plus delay has passed. A restart after
                                         // scheduling moves lastStartTime forward, so the old timer
                                         // leaves the new run alone.
-                                        QEventCenter.Instance.SendTimerActionEvent(Timer_ACTION.ActionEvent_PlayFx, delegate (object o)
+                                        QEventCenter.Instance.SendTimerActionEvent(QEventType.ActionEvent_PlayFx, delegate (object o)
                                         {
                                             AnimationEffectStruct temp_info = (AnimationEffectStruct)o;
                                             if (temp_info != null
@@ -440,7 +447,7 @@ namespace MELVERIX
                     // Shorter delays play at once, because they are too small to need a timer.
                     if (sounds[i].Delay > 0.05f)
                     {
-                        QEventCenter.Instance.SendTimerActionEvent(Timer_ACTION.ActionEvent_PlayAnimationSound_ForCommon,
+                        QEventCenter.Instance.SendTimerActionEvent(QEventType.ActionEvent_PlayAnimationSound_ForCommon,
                             delegate (object newValue)
                             {
                                 AnimationSoundStruct animStruct = (AnimationSoundStruct)newValue;
@@ -1821,7 +1828,7 @@ namespace MELVERIX
                     OpenFunctionUi(210041);
                     break;
                 case 10:
-                    QEventCenter.Instance.SendEvent(EventId.OPEN_RANDOM_PLAYER_INFO, null);
+                    QEventCenter.Instance.SendEvent(QEventType.OPEN_RANDOM_PLAYER_INFO, null);
                     break;
                 case 11:
                     QUIManager.Instance.CreateUI("UI_PlayerInfo");
@@ -1875,7 +1882,7 @@ namespace MELVERIX
                             pageIndex = 4;
                         }
                         QUIManager.Instance.CreateUI("UI_Trade");
-					    QEventCenter.Instance.SendEvent(EventId.OPEN_RACE_TRADING_DETAIL, pageIndex); 
+					    QEventCenter.Instance.SendEvent(QEventType.OPEN_RACE_TRADING_DETAIL, pageIndex); 
                     }
 
                     break;
@@ -2020,7 +2027,7 @@ namespace MELVERIX
             // The NPC talk flag is cleared before the scene change so that the new scene does not
             // start in a talking state.
             QYGlobalData.Instance.IsTalkingToNpc = false;
-            QSceneManager.Instance.ChangeScene(QSceneType.TOTEM, 0);
+            QSceneManager.Instance.ChangeScene((int)EScene.Totem, 0);
         }
 
         public static void OpenUiPlayerInfo()
@@ -3342,7 +3349,7 @@ namespace MELVERIX
         public static bool CanOpenGuildTaskUI()
         {
             if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.GUILD_TASK, 0, 0, QTaskDataNew.UnlockType.OnlyId)
-                && QYPlayerInfoData.Instance.GuildStatus >= (int)QGuildData.PlayerStatus.GuardianOrPrepare)
+                && QYPlayerInfoData.Instance.GuildStatus >= (int)GuildStatus.GUILD_STATUS_FINISHED)
             {
                 QUIManager.Instance.CreateUI("UI_GuildTask");
                 return true;
@@ -4210,7 +4217,7 @@ namespace MELVERIX
             }
             // All personal-zone UIs are closed first. A matching instance is then brought back to
             // the top instead of being created again.
-            QEventCenter.Instance.SendEvent(EventId.CloseAllUIPersonalZone);
+            QEventCenter.Instance.SendEvent(QEventType.CloseAllUIPersonalZone);
             if (exist_instance != null)
             {//如果有同一个ID的UI则导出来
                 QUIManager.Instance.AddUIToStackTop(exist_instance);

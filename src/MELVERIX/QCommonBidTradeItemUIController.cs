@@ -123,12 +123,12 @@ namespace MELVERIX
         {
             // The bid result comes back as an event rather than through the callback. That is why
             // the handler is registered for the whole lifetime of this controller.
-            QEventCenter.Instance.RegisterEvent(QEvent.BidTradeItem, BidResult_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.BidTradeItem, BidResult_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(QEvent.BidTradeItem, BidResult_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.BidTradeItem, BidResult_Handler);
         }
 
         /// <summary>
@@ -400,7 +400,7 @@ namespace MELVERIX
                     QCommon.CreateAutoTips(QLanguage.GetLangCustom("Trade_Bid_Success"), QAutoTipsStackCtrl.AUTOTIPS_POSITION.P_CENTER_SCALING, 1);
                     CloseUI();
 
-                    QEventCenter.Instance.SendEvent(QEvent.RefreshAuction);
+                    QEventCenter.Instance.SendEvent(QEventType.RefreshAuction);
                     break;
 
                 case 1:
@@ -410,7 +410,7 @@ namespace MELVERIX
                     QCommon.CreateAutoTips(QLanguage.GetLangCustom("Trade_Auction_end"), QAutoTipsStackCtrl.AUTOTIPS_POSITION.P_CENTER_SCALING, 1);
                     CloseUI();
 
-                    QEventCenter.Instance.SendEvent(QEvent.RefreshAuction);
+                    QEventCenter.Instance.SendEvent(QEventType.RefreshAuction);
                     break;
 
                 case 3:

@@ -26,7 +26,7 @@ namespace MELVERIX
 
             // Removes this tip through the event center timer; the same removal runs on every
             // enable.
-            QEventCenter.Instance.SendTimerActionEvent(QEventCenter.TimerActionType.ETimerAction_commonTipsAutoRemove, (newValue) =>
+            QEventCenter.Instance.SendTimerActionEvent(QEventType.ETimerAction_commonTipsAutoRemove, (newValue) =>
             {
                 QUIManager.Instance.RemoveUIByName("UI_CommonTipsAuto");
             }, null, 1, false, 1);

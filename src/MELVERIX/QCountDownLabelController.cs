@@ -51,12 +51,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(QEventCenter.EventType.ReceiveGetServerTime_Msg, this.ResetServerTime_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.ReceiveGetServerTime_Msg, this.ResetServerTime_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(QEventCenter.EventType.ReceiveGetServerTime_Msg, this.ResetServerTime_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.ReceiveGetServerTime_Msg, this.ResetServerTime_Handler);
         }
 
         protected override void DoEnable()

@@ -96,14 +96,14 @@ namespace MELVERIX
         #region event handler
         protected override void RegisterEvent()
         {
-            QMessageService.Instance.RegisterMsg((ushort)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_GET_DAILY_CHALLENGE_INFO_RESPONSE, DailyChallengeInfoResponse_Handler);
-            QMessageService.Instance.RegisterMsg((ushort)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_PK_DAILY_CHALLENGE_RESPONSE, PkDailyChallengeResponse_Handler);
+            QMessageService.Instance.RegisterMsg((ushort)ProtoBuf.MsgIdEnum.MSG_GET_DAILY_CHALLENGE_INFO, DailyChallengeInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((ushort)ProtoBuf.MsgIdEnum.MSG_PK_DAILY_CHALLENGE, PkDailyChallengeResponse_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QMessageService.Instance.UnregisterMsg((ushort)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_GET_DAILY_CHALLENGE_INFO_RESPONSE, DailyChallengeInfoResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((ushort)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_PK_DAILY_CHALLENGE_RESPONSE, PkDailyChallengeResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((ushort)ProtoBuf.MsgIdEnum.MSG_GET_DAILY_CHALLENGE_INFO, DailyChallengeInfoResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((ushort)ProtoBuf.MsgIdEnum.MSG_PK_DAILY_CHALLENGE, PkDailyChallengeResponse_Handler);
         }
         #endregion
 
@@ -111,7 +111,7 @@ namespace MELVERIX
         void RequestDailyChallengeInfo()
         {
             ProtoBuf.GetDailyChallengeInfoRequest _msgbody = new ProtoBuf.GetDailyChallengeInfoRequest();
-            QMessageService.Instance.SendLogicMsg((ushort)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_GET_DAILY_CHALLENGE_INFO_REQUEST, _msgbody);
+            QMessageService.Instance.SendLogicMsg((ushort)ProtoBuf.MsgIdEnum.MSG_GET_DAILY_CHALLENGE_INFO, _msgbody);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace MELVERIX
         {
             ProtoBuf.PkDailyChallengeRequest _msgbody = new ProtoBuf.PkDailyChallengeRequest();
             _msgbody.player_id = playerId;
-            QMessageService.Instance.SendLogicMsg((ushort)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_PK_DAILY_CHALLENGE_REQUEST, _msgbody);
+            QMessageService.Instance.SendLogicMsg((ushort)ProtoBuf.MsgIdEnum.MSG_PK_DAILY_CHALLENGE, _msgbody);
         }
 
         void PkDailyChallengeResponse_Handler(QProtoMessage msg)

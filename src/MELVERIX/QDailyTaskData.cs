@@ -50,21 +50,21 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int) Message_IdDefine.MSG_GET_DAILY_TASK_INFO_RSP,
+            QMessageService.Instance.RegisterMsg((int) MsgIdEnum.MSG_GET_DAILY_TASK_INFO,
                 GetDailyTaskInfoInfoResponse_Handler);
 
             //推送每日的事件
-            QMessageService.Instance.RegisterMsg((int) Message_IdDefine.MSG_DAILY_TASK_INFO_PUSH,
+            QMessageService.Instance.RegisterMsg((int) MsgIdEnum.PUSH_DAILY_TASK_INFO,
                 PushDailyInfoResponse_handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int) Message_IdDefine.MSG_GET_DAILY_TASK_INFO_RSP,
+            QMessageService.Instance.UnregisterMsg((int) MsgIdEnum.MSG_GET_DAILY_TASK_INFO,
                 GetDailyTaskInfoInfoResponse_Handler);
 
             //推送每日的事件
-            QMessageService.Instance.UnregisterMsg((int) Message_IdDefine.MSG_DAILY_TASK_INFO_PUSH,
+            QMessageService.Instance.UnregisterMsg((int) MsgIdEnum.PUSH_DAILY_TASK_INFO,
                 PushDailyInfoResponse_handler);
         }
 
@@ -172,7 +172,7 @@ namespace MELVERIX
         public void RequestDailyTaskInfo()
         {
             var req = new GetDailyTaskInfoRequest();
-            QMessageService.Instance.SendLogicMsg((int) Message_IdDefine.MSG_GET_DAILY_TASK_INFO_REQ, req);
+            QMessageService.Instance.SendLogicMsg((int) MsgIdEnum.MSG_GET_DAILY_TASK_INFO, req);
         }
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace MELVERIX
             IsNeedShowTaskIcon();
             NewRemindState();
 
-            QEventCenter.Instance.SendEvent((int) QEventCenter.EEvents.RefreshDailyTask);
+            QEventCenter.Instance.SendEvent((int) QEventType.RefreshDailyTask);
         }
 
         /// <summary>
@@ -345,7 +345,7 @@ namespace MELVERIX
             mIsShowBtn = show;
 
             // Sent on every recompute so the activity icon can re-check mIsShowBtn.
-            QEventCenter.Instance.SendEvent((int) QEventCenter.EEvents.eEvent_CheckChristActivityIconActive);
+            QEventCenter.Instance.SendEvent((int) QEventType.eEvent_CheckChristActivityIconActive);
         }
 
         /// <summary>
@@ -363,13 +363,13 @@ namespace MELVERIX
 
             private void RegisterMsgHandler()
             {
-                QMessageService.Instance.RegisterMsg((int) Message_IdDefine.MSG_CLAIM_DAILY_TASK_PRIZE_RSP,
+                QMessageService.Instance.RegisterMsg((int) MsgIdEnum.MSG_CLAIM_DAILY_TASK_PRIZE,
                     GetDrawDailyPrizeResponse_handler);
             }
 
             private void UnregisterMsgHandler()
             {
-                QMessageService.Instance.UnregisterMsg((int) Message_IdDefine.MSG_CLAIM_DAILY_TASK_PRIZE_RSP,
+                QMessageService.Instance.UnregisterMsg((int) MsgIdEnum.MSG_CLAIM_DAILY_TASK_PRIZE,
                     GetDrawDailyPrizeResponse_handler);
             }
 
@@ -384,7 +384,7 @@ namespace MELVERIX
             public void RequestGetDailyTaskPrizeInfo(int cfg_id)
             {
                 var req = new ClaimDailyTaskPrizeRequest {cfg_id = cfg_id};
-                QMessageService.Instance.SendLogicMsg((int) Message_IdDefine.MSG_CLAIM_DAILY_TASK_PRIZE_REQ, req);
+                QMessageService.Instance.SendLogicMsg((int) MsgIdEnum.MSG_CLAIM_DAILY_TASK_PRIZE, req);
             }
 
             /// <summary>
@@ -407,7 +407,7 @@ namespace MELVERIX
                     QYGlobalData.Instance.SetBackUserRemindEffectState();
                 }
 
-                QEventCenter.Instance.SendEvent((int) QEventCenter.EEvents.GetDailyTaskPrize, rsp.cfg_id);
+                QEventCenter.Instance.SendEvent((int) QEventType.GetDailyTaskPrize, rsp.cfg_id);
             }
         }
     }

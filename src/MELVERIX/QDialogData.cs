@@ -226,15 +226,15 @@ namespace MELVERIX
                     {
                         return;
                     }
-                    if (config.Type == (int)NpcType.NPC_TYPE_PET && QTaskDataNew.IsFunctionUnlock((int)FunctionUnLockDefine.PET_SYSTEM))      //点击为宠物NPC
+                    if (config.Type == (int)QNpcType.PET_DEPOSIT && QTaskDataNew.IsFunctionUnlock((int)FunctionId.PET))      //点击为宠物NPC
                     {
                         QGuardianData.Instance.CreateGuardianInfoUI();
                     }
-                    else if (config.Type == (int)NpcType.NPC_TYPE_GUILD && QTaskDataNew.IsFunctionUnlock((int)FunctionUnLockDefine.GUILD_OPEN))
+                    else if (config.Type == (int)QNpcType.GUILD && QTaskDataNew.IsFunctionUnlock((int)FunctionId.GUILD))
                     {
                         QUIManager.Instance.CreateUI("UI_GuildMainNew");
                     }
-                    else if(config.Type == (int)NpcType.NPC_TYPE_GUILD_TASK && QTaskDataNew.IsFunctionUnlock((int)FunctionUnLockDefine.GUILD_OPEN))       // 检测是否点击了公会交易员
+                    else if(config.Type == (int)QNpcType.GUILDTASK && QTaskDataNew.IsFunctionUnlock((int)FunctionId.GUILD))       // 检测是否点击了公会交易员
                     {
                         if (QGameModeManager.Instance.CanDoGuildTask)
                         {

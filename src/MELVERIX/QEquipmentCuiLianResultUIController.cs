@@ -57,7 +57,7 @@ namespace MELVERIX
 		override protected void RegisterEvent()
 		{
 
-			QEventCenter.Instance.RegisterEvent((int)QEventDefine.EEvent.EEvent_EquipmentCuiLianResult, ShowCuiLianResult_Handler);
+			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_CUILIAN_RESULT, ShowCuiLianResult_Handler);
 		}
 		
 		/// <summary>
@@ -66,7 +66,7 @@ namespace MELVERIX
 		override protected void UnregisterEvent()
 		{
 
-			QEventCenter.Instance.UnregisterEvent((int)QEventDefine.EEvent.EEvent_EquipmentCuiLianResult, ShowCuiLianResult_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_CUILIAN_RESULT, ShowCuiLianResult_Handler);
 		}
 		
 
@@ -85,7 +85,7 @@ namespace MELVERIX
 
 			// Created once at init and moved to the screen's position so it sits behind the
 			// result.
-			fxInfoBg = QFxManager.Instance.CreateFxWithPool("8_UI_cuilianbeijing", (int)QFxManager.EFxList.EFxList_UiFront, transUiFx, Vector3.zero,
+			fxInfoBg = QFxManager.Instance.CreateFxWithPool("8_UI_cuilianbeijing", QFxType.UI, transUiFx, Vector3.zero,
 			                                              Quaternion.identity, false, 0f);
 			if (fxInfoBg != null && fxInfoBg.fxObject != null)
 			{
@@ -108,7 +108,7 @@ namespace MELVERIX
 
 			// A new icon effect is created on every result event, but fxInfoIcon keeps only the
 			// latest one, and only that one is released in DoDestroy.
-			fxInfoIcon = QFxManager.Instance.CreateFxWithPool("8_UI_cuilian02", (int)QFxManager.EFxList.EFxList_UiFront, transUiFx, Vector3.zero,
+			fxInfoIcon = QFxManager.Instance.CreateFxWithPool("8_UI_cuilian02", QFxType.UI, transUiFx, Vector3.zero,
 			                                                  Quaternion.identity, false, 0f);
 			if (fxInfoIcon != null && fxInfoIcon.fxObject != null)
 			{
@@ -127,7 +127,7 @@ namespace MELVERIX
 		{
 			// Announce the close before removing the screen so listeners react while it still
 			// exists.
-			QEventCenter.Instance.SendEvent((int)QEventDefine.EEvent.EEvent_CuiLianResultClose);
+			QEventCenter.Instance.SendEvent((int)QEventType.EEvent_CuiLianResultClose);
 			QUIManager.Instance.RemoveUIByName("UI_EquipmentCuiLianResult");
 		}
 		

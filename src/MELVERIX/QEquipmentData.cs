@@ -73,26 +73,26 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.Msg.MSG_ENHANCE_EQUIPMENT_RES, EnhanceEquipmentResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.Msg.MSG_LEVELUP_EQUIPMENT_RES, LevelUpEquipmentResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.Msg.MSG_REFINE_EQUIPMENT_RES, RefineEquipmentResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.Msg.MSG_SAVE_EQUIPMENT_REFINEMENT_RES, SaveEquipmentRefinementResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_ENHANCE_EQUIPMENT, EnhanceEquipmentResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_LEVEL_UP_EQUIPMENT, LevelUpEquipmentResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_REFINE_EQUIPMENT, RefineEquipmentResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_SAVE_EQUIPMENT_REFINEMENT, SaveEquipmentRefinementResponse_Handler);
             // Unregister must use exactly these ids for each handler, or a destroyed instance
             // keeps receiving messages.
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.Msg.MSG_EQUIP_GEM_REQ, EquipGemResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.Msg.MSG_UNEQUIP_GEM_REQ, UnequipGemResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.Msg.MSG_EQUIPMENT_RISING_STAR_RES, EquipmentRisingStarResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_EQUIP_GEM, EquipGemResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_UNEQUIP_GEM, UnequipGemResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_EQUIPMENT_RISING_STAR, EquipmentRisingStarResponse_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.Msg.MSG_ENHANCE_EQUIPMENT_RES, EnhanceEquipmentResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.Msg.MSG_LEVELUP_EQUIPMENT_RES, LevelUpEquipmentResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.Msg.MSG_REFINE_EQUIPMENT_RES, RefineEquipmentResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.Msg.MSG_SAVE_EQUIPMENT_REFINEMENT_RES, SaveEquipmentRefinementResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.Msg.MSG_EQUIP_GEM_REQ, EquipGemResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.Msg.MSG_UNEQUIP_GEM_REQ, UnequipGemResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.Msg.MSG_EQUIPMENT_RISING_STAR_RES, EquipmentRisingStarResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_ENHANCE_EQUIPMENT, EnhanceEquipmentResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_LEVEL_UP_EQUIPMENT, LevelUpEquipmentResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_REFINE_EQUIPMENT, RefineEquipmentResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_SAVE_EQUIPMENT_REFINEMENT, SaveEquipmentRefinementResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_EQUIP_GEM, EquipGemResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_UNEQUIP_GEM, UnequipGemResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_EQUIPMENT_RISING_STAR, EquipmentRisingStarResponse_Handler);
         }
 
         public List<EquipmentDto> EquippedEquipments
@@ -147,7 +147,7 @@ namespace MELVERIX
         {
             EnhanceEquipmentRequest request = new EnhanceEquipmentRequest();
             request.equipment_id = equipment_id;
-            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.Msg.MSG_ENHANCE_EQUIPMENT_REQ, request);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_ENHANCE_EQUIPMENT, request);
         }
         private void EnhanceEquipmentResponse_Handler(QProtoMessage msg)
         {
@@ -174,7 +174,7 @@ namespace MELVERIX
         {
             EquipmentRisingStarRequest request = new EquipmentRisingStarRequest();
             request.equipment_id = equipmentId;
-            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.Msg.MSG_EQUIPMENT_RISING_STAR_REQ, request);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_EQUIPMENT_RISING_STAR, request);
         }
         private void EquipmentRisingStarResponse_Handler(QProtoMessage msg)
         {
@@ -202,7 +202,7 @@ namespace MELVERIX
         {
             LevelUpEquipmentRequest request = new LevelUpEquipmentRequest();
             request.equipment_id = equipment_id;
-            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.Msg.MSG_LEVELUP_EQUIPMENT_REQ, request);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_LEVEL_UP_EQUIPMENT, request);
         }
         private void LevelUpEquipmentResponse_Handler(QProtoMessage msg)
         {
@@ -220,7 +220,7 @@ namespace MELVERIX
             request.equipment_id = equipment_id;
             // lock_list must not be null. Its entries are copied into the request in order.
             request.locked.AddRange(lock_list);
-            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.Msg.MSG_REFINE_EQUIPMENT_REQ, request);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_REFINE_EQUIPMENT, request);
         }
         private void RefineEquipmentResponse_Handler(QProtoMessage msg)
         {
@@ -237,7 +237,7 @@ namespace MELVERIX
             SaveEquipmentRefinementRequest request = new SaveEquipmentRefinementRequest();
             request.equipment_id = equipment_id;
             request.save = save;
-            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.Msg.MSG_SAVE_EQUIPMENT_REFINEMENT_REQ, request);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_SAVE_EQUIPMENT_REFINEMENT, request);
         }
         private void SaveEquipmentRefinementResponse_Handler(QProtoMessage msg)
         {
@@ -253,7 +253,7 @@ namespace MELVERIX
             ChangeAchievementRequest request = new ChangeAchievementRequest();
             request.equipment_id = id;
             request.achievement_id = achievement_id;
-            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.Msg.MSG_CHANGE_ACHIEVEMENT_REQ, request);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_CHANGE_ACHIEVEMENT, request);
         }
 
         public void GetGemList()
@@ -305,7 +305,7 @@ namespace MELVERIX
             // Remembered because the reply carries no slot, and the response handler writes to
             // this index.
             OperateGemSlot = slot;
-            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.Msg.MSG_EQUIP_GEM_REQ, request);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_EQUIP_GEM, request);
         }
         private void EquipGemResponse_Handler(QProtoMessage msg)
         {
@@ -326,7 +326,7 @@ namespace MELVERIX
             // Shares the remembered slot with equip requests, so the latest request of either kind
             // decides which socket the reply clears.
             OperateGemSlot = slot;
-            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.Msg.MSG_UNEQUIP_GEM_REQ, request);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_UNEQUIP_GEM, request);
         }
         private void UnequipGemResponse_Handler(QProtoMessage msg)
         {

@@ -66,12 +66,12 @@ namespace MELVERIX
         /// </summary>
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(eEvents.Event_EquipmentEquipGem_Success, EquipGemSuccess_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_EQUIPMENT_EQUIP_GEM_SUCCESS, EquipGemSuccess_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(eEvents.Event_EquipmentEquipGem_Success, EquipGemSuccess_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_EQUIPMENT_EQUIP_GEM_SUCCESS, EquipGemSuccess_Handler);
         }
 
         /// <summary>

@@ -222,11 +222,11 @@ namespace MELVERIX
         /// </summary>
         private void DoRefine()
         {
-            if (!QCommon.IsMoneyEnough((int)QMONEYTYPE.MONEY, this._refineCostMoney))
+            if (!QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_GOLD, this._refineCostMoney))
             {
                 this.DoAutoBuy();
             }
-            else if (!QCommon.IsMoneyEnough((int)QMONEYTYPE.DIAMOND, this._refineCostDiamond))
+            else if (!QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_BLUE_DIAMOND, this._refineCostDiamond))
             {
                 this.DoAutoBuy();
             }
@@ -405,7 +405,7 @@ namespace MELVERIX
                 {
                     EquipmentDto dto = list[this._data.SelectedEquipmentIndex];
 
-                    if (!QCommon.IsMoneyEnough((int)QMONEYTYPE.MONEY, this._refineCostMoney))
+                    if (!QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_GOLD, this._refineCostMoney))
                     {
                         // buy gold
 
@@ -414,7 +414,7 @@ namespace MELVERIX
 
                         this.DoFinishRefine(dto);
                     }
-                    else if (!QCommon.IsMoneyEnough((int)QMONEYTYPE.DIAMOND, this._refineCostDiamond))
+                    else if (!QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_BLUE_DIAMOND, this._refineCostDiamond))
                     {
                         // quick recharge
 

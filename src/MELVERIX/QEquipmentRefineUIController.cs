@@ -452,11 +452,11 @@ namespace MELVERIX
         {
             QSoundManager.Instance.PlaySfx(12027);
             // Gold is checked before diamonds, so at most one shortfall prompt appears per click.
-            if (!QCommon.IsMoneyEnough((int)Money_Type.MT_GOLD, RefineCostMoney))
+            if (!QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_GOLD, RefineCostMoney))
             {
                 QCommon.CreateBuyGold();
             }
-            else if (!QCommon.IsMoneyEnough((int)Money_Type.MT_DIAMOND, RefineCostDiamond))
+            else if (!QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_BLUE_DIAMOND, RefineCostDiamond))
             {
                 QCommon.CreateQuickRechargeUI("");
             }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ProtoBuf;
 using UnityEngine;
 
 namespace MELVERIX
@@ -129,7 +130,7 @@ namespace MELVERIX
         {
             QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFxWithPool(
                 "8_starup",
-                QFxManager.FxOption.UIPosMask,
+                QFxType.UI,
                 transform,
                 Vector3.zero,
                 Quaternion.identity, true, 1.0f);
@@ -355,7 +356,7 @@ namespace MELVERIX
             // otherwise a tip is shown and nothing is sent.
             if (!hasEnoughMaterial)
             {
-                QCommon.CreateAutoTips(QLanguage.GetLangCustom("Common_Material_Not_Enough"), QCommon.AutoTipsType.TRADITIONAL);
+                QCommon.CreateAutoTips(QLanguage.GetLangCustom("Common_Material_Not_Enough"), AutoTipsType.TRADITIONAL);
             }
             else
             {

@@ -124,21 +124,21 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)EEvents.ON_ENHANCE_SUCCESS, EnhanceSuccess_Handler);
-            QEventCenter.Instance.RegisterEvent((int)EEvents.ON_ENHANCE_LEVELUP, EnhanceLevelUp_Handler);
-            QEventCenter.Instance.RegisterEvent((int)EEvents.ON_ENHANCE_FINISH, EnhanceFinish_Handler);
-            QEventCenter.Instance.RegisterEvent((int)EEvents.ON_STOP_AUTO_ENHANCE, StopAutoEnhance_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.ON_ENHANCE_SUCCESS, EnhanceSuccess_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_ENHANCE_LEVEL_UP, EnhanceLevelUp_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_ENHANCE_FINISH, EnhanceFinish_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.ON_STOP_AUTO_ENHANCE, StopAutoEnhance_Handler);
         }
 
         protected override void UnregisterEvent()
         {
             // The pending crit-display timer event is dropped before the handlers are removed.
-            QEventCenter.Instance.RemoveTimerEvent((int)EEvents.ON_WAIT_CRIT_DISPLAY_FINISH);
+            QEventCenter.Instance.RemoveTimerEvent((int)QEventType.ON_WAIT_CRIT_DISPLAY_FINISH);
 
-            QEventCenter.Instance.UnregisterEvent((int)EEvents.ON_ENHANCE_SUCCESS, EnhanceSuccess_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)EEvents.ON_ENHANCE_LEVELUP, EnhanceLevelUp_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)EEvents.ON_ENHANCE_FINISH, EnhanceFinish_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)EEvents.ON_STOP_AUTO_ENHANCE, StopAutoEnhance_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.ON_ENHANCE_SUCCESS, EnhanceSuccess_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_ENHANCE_LEVEL_UP, EnhanceLevelUp_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_ENHANCE_FINISH, EnhanceFinish_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.ON_STOP_AUTO_ENHANCE, StopAutoEnhance_Handler);
         }
 
         #endregion
@@ -596,7 +596,7 @@ namespace MELVERIX
 
         private void DisplayLevelUp()
         {
-            QSoundManager.Instance.PlaySfx((int)ESfxType.Upgrade);
+            QSoundManager.Instance.PlaySfx((int)QSound.UI_zb_qh_03);
 
             LevelUp.gameObject.SetActive(true);
             LevelUp.localPosition = Vector3.zero;

@@ -1,6 +1,6 @@
 namespace MELVERIX
 {
-    using MELVERIX.ProtoBuf;
+    using ProtoBuf;
     using System.Collections.Generic;
 
     /// <summary>

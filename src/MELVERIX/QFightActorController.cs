@@ -12,6 +12,14 @@ namespace MELVERIX
     /// </summary>
     public class QFightActorController : QActorController
     {
+        // Clip names of the fight animations; idle variants are named "fight_idle_<n>".
+        private const string ANIM_FIGHT_IDLE = "fight_idle";
+        private const string ANIM_ICE_IDLE = "ice_idle";
+        private const string ANIM_RUN = "run";
+        private const string ANIM_HURT_NORMAL = "hurt_normal";
+        private const string ANIM_ATTACK = "attack";
+        private const string ANIM_DEAD = "dead";
+
         /// <summary>
         /// One displayed buff effect, shared by every buff that uses the same display id. RefBuffId
         /// and RefBuffType list those buffs, so the effect is released only when the last one goes.
@@ -74,7 +82,7 @@ namespace MELVERIX
                 }
                 if (IsLeadingActor)
                 {
-                    QEventCenter.Instance.SendEvent(EventEnum.OnRefreshImageFixedArea);
+                    QEventCenter.Instance.SendEvent(QEventType.OnRefreshImageFixedArea);
                 }
             }
         }
@@ -87,7 +95,7 @@ namespace MELVERIX
                 actorState = value;
                 if (IsLeadingActor)
                 {
-                    QEventCenter.Instance.SendEvent(EventEnum.OnRefreshImageFixedArea);
+                    QEventCenter.Instance.SendEvent(QEventType.OnRefreshImageFixedArea);
                 }
             }
         }
@@ -128,7 +136,7 @@ namespace MELVERIX
                 tolerance = value;
                 if (IsLeadingActor)
                 {
-                    QEventCenter.Instance.SendEvent(EventEnum.QFIGHT_UP_TOLERANCE, tolerance);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_TOLERANCE, tolerance);
                 }
             }
         }
@@ -211,7 +219,7 @@ namespace MELVERIX
 
                 // Death fires only when both displayed and real health are gone and this is the
                 // last stage. The Dead check stops Dead_Api running twice.
-                if (disHp <= 0 && RealHp <= 0 && CanDead() && ActorState != (int)ActorStateEnum.Dead)
+                if (disHp <= 0 && RealHp <= 0 && CanDead() && ActorState != (int)QActorCombatState.DEAD)
                 {
                     Dead_Api();
                 }
@@ -229,7 +237,7 @@ namespace MELVERIX
             set
             {
                 multiStageIndex = value;
-                QEventCenter.Instance.SendEvent(EventEnum.QFIGHT_UPDATE_STAGE_INDEX, multiStageIndex);
+                QEventCenter.Instance.SendEvent(QEventType.QFIGHT_UPDATE_STAGE_INDEX, multiStageIndex);
             }
         }
 
@@ -293,7 +301,7 @@ namespace MELVERIX
                 refreshInfo["actorId"] = PositionId;
                 refreshInfo["state"] = state;
 
-                QEventCenter.Instance.SendEvent(EventEnum.QFIGHT_UPDATE_ACTOR_SPEED,refreshInfo);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_SPEED_STATE,refreshInfo);
             }
         }
 
@@ -379,14 +387,14 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(EventEnum.QFIGHT_DISPLAY_ACTOR, DisplayActor_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventTypeEnum.SyncEventAttackState, SyncEventAttackState_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FIGHT_DISPLAY_ACTOR, DisplayActor_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FIGHT_SYNC_EVENT_ATTACK_STATE, SyncEventAttackState_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(EventEnum.QFIGHT_DISPLAY_ACTOR, DisplayActor_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventTypeEnum.SyncEventAttackState, SyncEventAttackState_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FIGHT_DISPLAY_ACTOR, DisplayActor_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FIGHT_SYNC_EVENT_ATTACK_STATE, SyncEventAttackState_Handler);
         }
 
         /// <summary>
@@ -453,7 +461,7 @@ namespace MELVERIX
                 MaxHP = MultiStageHp[MultiStageIndex];
             }
 
-            ActorState = (int) ActorStateEnum.Ready;
+            ActorState = (int) QActorCombatState.ALIVE;
             Tolerance = 0;
             SummonAttackCount = -1;
             IsBoss = false;
@@ -550,7 +558,7 @@ namespace MELVERIX
                     {"actor",this},
                     {"percent",percent}
                 };
-                QEventCenter.Instance.SendEvent(EventEnum.QFIGHT_REFRESH_BOSS_INFO, refreshInfo);
+                QEventCenter.Instance.SendEvent(QEventType.QFIGHT_REFRESH_BOSS_INFO, refreshInfo);
             }
         }
 
@@ -569,7 +577,7 @@ namespace MELVERIX
                     {"energy",Energy},
                     {"percent",percent}
                 };
-                QEventCenter.Instance.SendEvent(EventEnum.QFIGHT_REFRESH_LEADING, refreshInfo);
+                QEventCenter.Instance.SendEvent(QEventType.QFIGHT_REFRESH_LEADING, refreshInfo);
             }
         }
 
@@ -583,7 +591,7 @@ namespace MELVERIX
         {
             // The order matters. The state is set to Dead first, so setter checks and
             // UpdateProgressBar see it before buffs are removed.
-            ActorState = (int)ActorStateEnum.Dead;
+            ActorState = (int)QActorCombatState.DEAD;
             EnterState(FSMState.Fight_Dead);
             RemoveAllBuff();
             ResetData();
@@ -737,7 +745,7 @@ namespace MELVERIX
 
         public bool IsLimitSummonDeath()
         {
-            return ActorState == (int)ActorStateEnum.Summon && SummonAttackCount >= 0;
+            return ActorState == (int)QActorCombatState.SUMMON && SummonAttackCount >= 0;
         }
 
         public void AddBuff(QBuffInfo buff)
@@ -768,9 +776,9 @@ namespace MELVERIX
                                 { "actor",this }
                             };
 
-                            QEventCenter.Instance.SendTimerActionEvent(EventEnum.QFIGHT_CHANGE_OBJECT, (o) =>
+                            QEventCenter.Instance.SendTimerActionEvent(QEventType.QFIGHT_CHANGE_OBJECT, (o) =>
                             {
-                                QEventCenter.Instance.SendEvent(EventEnum.QFIGHT_EXCUTE_EMO, o);
+                                QEventCenter.Instance.SendEvent(QEventType.QFIGHT_EXCUTE_EMO, o);
                             }, param, p);
                         }
                     }
@@ -849,14 +857,14 @@ namespace MELVERIX
             Dictionary<int, string> dic = buff.buffCfg.DicSpecialEffect;
             if (dic != null)
             {
-                if (dic.ContainsKey((int)QBuffSpecialType.SCALE))
+                if (dic.ContainsKey((int)QSpecialBuffDisType.SCALE))
                 {
                     // The scale resets to 1 only when the last scale buff is gone. The Split
                     // fields 1 and 2 are the duration and delay.
                     ScaleRefCount--;
                     if (ScaleRefCount <= 0)
                     {
-                        string[] scale = dic[(int) QBuffSpecialType.SCALE].Split(',');
+                        string[] scale = dic[(int) QSpecialBuffDisType.SCALE].Split(',');
                         float s = 1;
                         float duration = float.Parse(scale[1]);
                         float delay = float.Parse(scale[2]);
@@ -866,11 +874,11 @@ namespace MELVERIX
                 }
                 // A color buff only restores the materials when no frozen or petrified look has to
                 // stay.
-                if (dic.ContainsKey((int)QBuffSpecialType.COLOR) && FrozenRefCount <= 0 && PetrifactionRefCount <= 0)
+                if (dic.ContainsKey((int)QSpecialBuffDisType.COLOR) && FrozenRefCount <= 0 && PetrifactionRefCount <= 0)
                 {
                     ResetActorMaterial();
                 }
-                if (dic.ContainsKey((int)QBuffSpecialType.FROZEN))
+                if (dic.ContainsKey((int)QSpecialBuffDisType.FROZEN))
                 {
                     FrozenRefCount--;
                     if (FrozenRefCount <= 0)
@@ -886,7 +894,7 @@ namespace MELVERIX
                         }   
                      }
                 }
-                if (dic.ContainsKey((int)QBuffSpecialType.PETRIFACTION))
+                if (dic.ContainsKey((int)QSpecialBuffDisType.PETRIFACTION))
                 {
                     PetrifactionRefCount--;
                     if (PetrifactionRefCount <= 0)
@@ -908,7 +916,7 @@ namespace MELVERIX
                         }
                     }
                 }
-                if (dic.ContainsKey((int) QBuffSpecialType.HOLD_PERSON))
+                if (dic.ContainsKey((int) QSpecialBuffDisType.HOLD_PERSON))
                 {
                     HoldPersonRefCount--;
                     if (HoldPersonRefCount <= 0)
@@ -920,7 +928,7 @@ namespace MELVERIX
                         }
                     }
                 }
-                if (dic.ContainsKey((int) QBuffSpecialType.CHANGE_IDLE))
+                if (dic.ContainsKey((int) QSpecialBuffDisType.CHANGE_ANIMATION_WITH_IDLE))
                 {
                     if (IsDead == false)
                     {
@@ -928,7 +936,7 @@ namespace MELVERIX
                         PlayAnimWithSuffix(ANIM_FIGHT_IDLE, true);
                     }
                 }
-                if (dic.ContainsKey((int) QBuffSpecialType.CHANGE_ANIM))
+                if (dic.ContainsKey((int) QSpecialBuffDisType.CHANGE_ANIMATION_WITHOUT_IDLE))
                 {
                     if (IsDead == false)
                     {
@@ -961,7 +969,7 @@ namespace MELVERIX
                             PlayAnimWithSuffix(ANIM_FIGHT_IDLE, true);
                         }
                         IsPlayingSpecialIdle = false;
-                        QEventCenter.Instance.RemoveBuffTimerEvent(EventEnum.QFIGHT_BOSS_SPECIAL_IDLE);
+                        QEventCenter.Instance.RemoveBuffTimerEvent(QEventType.QFIGHT_BOSS_SPECIAL_IDLE);
                         QFightData.ShowWarning(false, string.Empty);
                     }break;
                 case ProtoBuf.BuffType.BUFF_WILL_BREAK_BOSS_ON_DEATH:
@@ -997,7 +1005,7 @@ namespace MELVERIX
                     {"actor",this},
                     {"buff_list",AllBuffList}
                 };
-                QEventCenter.Instance.SendEvent(EventEnum.QFIGHT_REFRESH_BUFF, refreshInfo);
+                QEventCenter.Instance.SendEvent(QEventType.QFIGHT_REFRESH_BUFF, refreshInfo);
             }
             HeadInfo.UpdateBuffIcon(AllBuffList);
         }
@@ -1204,7 +1212,7 @@ namespace MELVERIX
         public void UpdateProgressBar(float deltaTime)
         {
             // The turn bar does not advance while the actor is dead or transforming.
-            if (ActorState != (int)ActorStateEnum.Dead && ActorState != (int)ActorStateEnum.Transform)
+            if (ActorState != (int)QActorCombatState.DEAD && ActorState != (int)QActorCombatState.TRANSFORM)
             {
                 Distance += Speed * deltaTime;
             }
@@ -1301,7 +1309,7 @@ namespace MELVERIX
                     SkillEffectStruct effectStruct = new SkillEffectStruct((int) cfg.DeadDropEffect, 0, 5);
                     QShowEffectParam param = ObjectPool<QShowEffectParam>.Get();
                     param.Reset((int) EffectOpType.OPTION_SKILL, this, this, effectStruct);
-                    QEventCenter.Instance.SendEvent(EventEnum.QFIGHT_PLAY_FX, param);
+                    QEventCenter.Instance.SendEvent(QEventType.QFIGHT_PLAY_FX, param);
                     QFightData.Instance.SetNeedWaitWhenCombatEnd(5);
                 }
                 
@@ -1398,7 +1406,7 @@ namespace MELVERIX
             label.text = dialog.content;
 
             // The duration is floored at 0.1 seconds before the bubble is hidden.
-            QEventCenter.Instance.SendTimerHandlerEvent(EventEnum.FadeAnimation, HiddenDialog, cloneNode,
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.FadeAnimation, HiddenDialog, cloneNode,
                 dialog.duration>0.1f?dialog.duration:0.1f);
         }
 

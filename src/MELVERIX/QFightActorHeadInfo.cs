@@ -298,7 +298,7 @@ namespace MELVERIX
                                     SkillEffectStruct effectStruct = new SkillEffectStruct(skilleEffectId, 0f, 0f);
                                     QShowEffectParam param =  ObjectPool<QShowEffectParam>.Get();
                                     param.Reset(1, actorController, actorController, effectStruct);
-                                    QEventCenter.Instance.SendEvent(EEvent.OnSceneShowSkillEffect, param);
+                                    QEventCenter.Instance.SendEvent(QEventType.OnSceneShowSkillEffect, param);
                                 }
                             }
                         }
@@ -311,7 +311,7 @@ namespace MELVERIX
                 }
                 // The effect is created as a UI resource and parented under FloatFx so it follows
                 // the fighter.
-                var fxInfo = QFxManager.Instance.CreateFx(fxName, (int)FxResourceType.UI, true, 3f);
+                var fxInfo = QFxManager.Instance.CreateFx(fxName, (int)QFxType.UI, true, 3f);
                 if (fxInfo != null && fxInfo.fxObject != null)
                 {
                     Transform tempTrans = fxInfo.fxObject.transform;
@@ -386,7 +386,7 @@ namespace MELVERIX
                     label.text = ctx;
                     // Hiding after the duration is done through a timer rather than here; a later
                     // show does not cancel an earlier timer.
-                    QEventCenter.Instance.SendTimerActionEvent(EEvent.OnBuildEffect, delegate (object o)
+                    QEventCenter.Instance.SendTimerActionEvent(QEventType.OnBuildEffect, delegate (object o)
                     {
                         UILabel tempLabel = (UILabel)o;
                         tempLabel.alpha = 0;

@@ -233,7 +233,7 @@ namespace MELVERIX
             {
                 AllActorLoaded(null);
             }
-            QEventCenter.Instance.SendEvent(QEventIdDefine.OPEN_BATTLE_COMBAT_UI, null);
+            QEventCenter.Instance.SendEvent(QEventType.OPEN_BATTLE_COMBAT_UI, null);
         }
 
         protected override void DoEnable()
@@ -529,44 +529,44 @@ namespace MELVERIX
         protected override void RegisterEvent()
         {
             QEventCenter eventCenter = QEventCenter.Instance;
-            eventCenter.RegisterEvent(QEventIdDefine.START_SKILL, new QEventCenter.Event_Handler(StartSkill_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.SKILL_SELECTED, new QEventCenter.Event_Handler(SelectSkill_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.CREATE_SUMMON_MONSTER, new QEventCenter.Event_Handler(CreateSummonMonster_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.DESTROY_SUMMON_MONSTER, new QEventCenter.Event_Handler(DestroySummonMonster_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.START_NEXT_WAVE_COMBAT, new QEventCenter.Event_Handler(StartNextWaveCombat_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.DISABLE_GESTURE, new QEventCenter.Event_Handler(DisableGesture_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.SYNC_COMBAT_STATE, new QEventCenter.Event_Handler(SyncCombatState_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.SYNC_COMBATER_PASSIVE_SKILL, new QEventCenter.Event_Handler(SyncCombaterPassiveSkill_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.WATCHER_ENTER_OR_EXIT, new QEventCenter.Event_Handler(WatcherEnterOrExit_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.BATTLE_OVER, new QEventCenter.Event_Handler(OnBattleOver_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.TEST_COMBAT_CREATE_DIALOG, new QEventCenter.Event_Handler(FirstCombatCreateDialog_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.TEST_COMBAT_ON_FINISHED, new QEventCenter.Event_Handler(FirstCombatEnd_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.TEST_COMBAT_SELECT_TARGET, new QEventCenter.Event_Handler(FirstCombatSelectTarget_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.SHOW_BIG_EXPRESSION, new QEventCenter.Event_Handler(ShowBigExpression_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.BATTLE_SPECIAL_SCENE_END, new QEventCenter.Event_Handler(PlaySpecialSceneEnd_Handler));
-            eventCenter.RegisterEvent(QEventIdDefine.ADD_BUFF_EMO_OR_DIALOG, new QEventCenter.Event_Handler(AddBuffEmoOrDialog_Handler));
+            eventCenter.RegisterEvent(QEventType.START_SKILL, new QEventCenter.Event_Handler(StartSkill_Handler));
+            eventCenter.RegisterEvent(QEventType.SKILL_SELECTED, new QEventCenter.Event_Handler(SelectSkill_Handler));
+            eventCenter.RegisterEvent(QEventType.EVENT_FIGHT_CREATE_SUMMON_MONSTER, new QEventCenter.Event_Handler(CreateSummonMonster_Handler));
+            eventCenter.RegisterEvent(QEventType.EVENT_FIGHT_DESTROY_SUMMON_MONSTER, new QEventCenter.Event_Handler(DestroySummonMonster_Handler));
+            eventCenter.RegisterEvent(QEventType.START_NEXT_WAVE_COMBAT, new QEventCenter.Event_Handler(StartNextWaveCombat_Handler));
+            eventCenter.RegisterEvent(QEventType.DISABLE_GESTURE, new QEventCenter.Event_Handler(DisableGesture_Handler));
+            eventCenter.RegisterEvent(QEventType.EVENT_FIGHT_SYNC_COMBAT_STATE, new QEventCenter.Event_Handler(SyncCombatState_Handler));
+            eventCenter.RegisterEvent(QEventType.EVENT_FIGHT_SYNC_COMBATER_PASSIVE_SKILL, new QEventCenter.Event_Handler(SyncCombaterPassiveSkill_Handler));
+            eventCenter.RegisterEvent(QEventType.EVENT_FIGHT_WATCHER_ENTER_OR_EXIT, new QEventCenter.Event_Handler(WatcherEnterOrExit_Handler));
+            eventCenter.RegisterEvent(QEventType.BATTLE_OVER, new QEventCenter.Event_Handler(OnBattleOver_Handler));
+            eventCenter.RegisterEvent(QEventType.EVENT_FIRST_COMBAT_CREATE_DIALOG, new QEventCenter.Event_Handler(FirstCombatCreateDialog_Handler));
+            eventCenter.RegisterEvent(QEventType.TEST_COMBAT_ON_FINISHED, new QEventCenter.Event_Handler(FirstCombatEnd_Handler));
+            eventCenter.RegisterEvent(QEventType.EVENT_FIRST_COMBAT_SELECT_TARGET, new QEventCenter.Event_Handler(FirstCombatSelectTarget_Handler));
+            eventCenter.RegisterEvent(QEventType.EVENT_SHOW_BIG_EXPRESSION, new QEventCenter.Event_Handler(ShowBigExpression_Handler));
+            eventCenter.RegisterEvent(QEventType.BATTLE_SPECIAL_SCENE_END, new QEventCenter.Event_Handler(PlaySpecialSceneEnd_Handler));
+            eventCenter.RegisterEvent(QEventType.EVENT_FIGHT_ADD_BUFF_EMO_OR_DIALOG, new QEventCenter.Event_Handler(AddBuffEmoOrDialog_Handler));
 
         }
 
         protected override void UnregisterEvent()
         {
             QEventCenter eventCenter = QEventCenter.Instance;
-            eventCenter.UnregisterEvent(QEventIdDefine.START_SKILL, new QEventCenter.Event_Handler(StartSkill_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.SKILL_SELECTED, new QEventCenter.Event_Handler(SelectSkill_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.CREATE_SUMMON_MONSTER, new QEventCenter.Event_Handler(CreateSummonMonster_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.DESTROY_SUMMON_MONSTER, new QEventCenter.Event_Handler(DestroySummonMonster_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.START_NEXT_WAVE_COMBAT, new QEventCenter.Event_Handler(StartNextWaveCombat_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.DISABLE_GESTURE, new QEventCenter.Event_Handler(DisableGesture_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.SYNC_COMBAT_STATE, new QEventCenter.Event_Handler(SyncCombatState_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.SYNC_COMBATER_PASSIVE_SKILL, new QEventCenter.Event_Handler(SyncCombaterPassiveSkill_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.WATCHER_ENTER_OR_EXIT, new QEventCenter.Event_Handler(WatcherEnterOrExit_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.BATTLE_OVER, new QEventCenter.Event_Handler(OnBattleOver_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.TEST_COMBAT_CREATE_DIALOG, new QEventCenter.Event_Handler(FirstCombatCreateDialog_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.TEST_COMBAT_ON_FINISHED, new QEventCenter.Event_Handler(FirstCombatEnd_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.TEST_COMBAT_SELECT_TARGET, new QEventCenter.Event_Handler(FirstCombatSelectTarget_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.SHOW_BIG_EXPRESSION, new QEventCenter.Event_Handler(ShowBigExpression_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.BATTLE_SPECIAL_SCENE_END, new QEventCenter.Event_Handler(PlaySpecialSceneEnd_Handler));
-            eventCenter.UnregisterEvent(QEventIdDefine.ADD_BUFF_EMO_OR_DIALOG, new QEventCenter.Event_Handler(AddBuffEmoOrDialog_Handler));
+            eventCenter.UnregisterEvent(QEventType.START_SKILL, new QEventCenter.Event_Handler(StartSkill_Handler));
+            eventCenter.UnregisterEvent(QEventType.SKILL_SELECTED, new QEventCenter.Event_Handler(SelectSkill_Handler));
+            eventCenter.UnregisterEvent(QEventType.EVENT_FIGHT_CREATE_SUMMON_MONSTER, new QEventCenter.Event_Handler(CreateSummonMonster_Handler));
+            eventCenter.UnregisterEvent(QEventType.EVENT_FIGHT_DESTROY_SUMMON_MONSTER, new QEventCenter.Event_Handler(DestroySummonMonster_Handler));
+            eventCenter.UnregisterEvent(QEventType.START_NEXT_WAVE_COMBAT, new QEventCenter.Event_Handler(StartNextWaveCombat_Handler));
+            eventCenter.UnregisterEvent(QEventType.DISABLE_GESTURE, new QEventCenter.Event_Handler(DisableGesture_Handler));
+            eventCenter.UnregisterEvent(QEventType.EVENT_FIGHT_SYNC_COMBAT_STATE, new QEventCenter.Event_Handler(SyncCombatState_Handler));
+            eventCenter.UnregisterEvent(QEventType.EVENT_FIGHT_SYNC_COMBATER_PASSIVE_SKILL, new QEventCenter.Event_Handler(SyncCombaterPassiveSkill_Handler));
+            eventCenter.UnregisterEvent(QEventType.EVENT_FIGHT_WATCHER_ENTER_OR_EXIT, new QEventCenter.Event_Handler(WatcherEnterOrExit_Handler));
+            eventCenter.UnregisterEvent(QEventType.BATTLE_OVER, new QEventCenter.Event_Handler(OnBattleOver_Handler));
+            eventCenter.UnregisterEvent(QEventType.EVENT_FIRST_COMBAT_CREATE_DIALOG, new QEventCenter.Event_Handler(FirstCombatCreateDialog_Handler));
+            eventCenter.UnregisterEvent(QEventType.TEST_COMBAT_ON_FINISHED, new QEventCenter.Event_Handler(FirstCombatEnd_Handler));
+            eventCenter.UnregisterEvent(QEventType.EVENT_FIRST_COMBAT_SELECT_TARGET, new QEventCenter.Event_Handler(FirstCombatSelectTarget_Handler));
+            eventCenter.UnregisterEvent(QEventType.EVENT_SHOW_BIG_EXPRESSION, new QEventCenter.Event_Handler(ShowBigExpression_Handler));
+            eventCenter.UnregisterEvent(QEventType.BATTLE_SPECIAL_SCENE_END, new QEventCenter.Event_Handler(PlaySpecialSceneEnd_Handler));
+            eventCenter.UnregisterEvent(QEventType.EVENT_FIGHT_ADD_BUFF_EMO_OR_DIALOG, new QEventCenter.Event_Handler(AddBuffEmoOrDialog_Handler));
 
         }
 
@@ -623,7 +623,7 @@ namespace MELVERIX
                 }
             }
             skillManager.StartRound(currentRoundData);
-            QEventCenter.Instance.SendEvent(QEventIdDefine.COMBAT_PLAY_HP_CHANGED_SFX, null);
+            QEventCenter.Instance.SendEvent(QEventType.COMBAT_PLAY_HP_CHANGED_SFX, null);
         }
 
         private void InitDtoActors(List<ProtoBuf.CombaterDto> listHost, List<ProtoBuf.CombaterDto> listGuest)
@@ -642,7 +642,7 @@ namespace MELVERIX
                     combaterDtoArray[listHost[i].position_id] = listHost[i];
                     // 加载位置底效果
                     Transform actorParent = GetRespawnTrans(listHost[i].position_id);
-                    QFxManager.FxInfo fi = QFxManager.Instance.CreateFx("2_zhandoujiaodi02", QFxManager.FxParent.PosMask, true);
+                    QFxManager.FxInfo fi = QFxManager.Instance.CreateFx("2_zhandoujiaodi02", QFxType.Scene, true);
                     if (fi != null && fi.fxObject != null)
                     {
                         fi.fxObject.transform.parent = actorParent;
@@ -701,10 +701,10 @@ namespace MELVERIX
                 beast = combatInfo.host_beast_id;
                 percent = combatInfo.init_host_anger;
             }
-            QEventCenter.Instance.SendEvent(QEventIdDefine.BATTLE_COMBAT_SPAWN_BEAST, beast);
+            QEventCenter.Instance.SendEvent(QEventType.BATTLE_COMBAT_SPAWN_BEAST, beast);
             if (beast > 0)
             {
-                QEventCenter.Instance.SendEvent(QEventIdDefine.UI_BATTLE_BEAST_POWER_CHANGED, percent);
+                QEventCenter.Instance.SendEvent(QEventType.UI_BATTLE_BEAST_POWER_CHANGED, percent);
             }
         }
 
@@ -935,7 +935,7 @@ namespace MELVERIX
                             {
                                 fxName = this.ActorControllerArray[i].AnimConfig.RefreshEffect;
                             }
-                            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx(fxName, QFxManager.FxParent.Pos);
+                            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx(fxName, QFxType.Common);
 
                             if (fxInfo != null && fxInfo.fxObject != null)
                             {
@@ -1093,7 +1093,7 @@ namespace MELVERIX
 
                 // UI 显示
                 float uiShowInterval = battleEffectCfg.CameraRestoreDelay + battleEffectCfg.CameraRestoreTime;
-                QEventCenter.Instance.SendTimerEvent(QEventIdDefine.BATTLE_SPECIAL_SCENE_END, showUI,
+                QEventCenter.Instance.SendTimerEvent(QEventType.BATTLE_SPECIAL_SCENE_END, showUI,
                     (uiShowInterval > 1f ? uiShowInterval : 1f), false);
             }
 
@@ -1107,10 +1107,10 @@ namespace MELVERIX
             bool showUI = (bool)param;
             if (showUI)
             {
-                QEventCenter.Instance.SendEvent(QEventIdDefine.SHOW_BATTLE_UI);
+                QEventCenter.Instance.SendEvent(QEventType.SHOW_BATTLE_UI);
                 if (!QFightConfig.IsInSkillEditor)
                 {
-                    QEventCenter.Instance.SendTimerHandlerEvent(QEventIdDefine.GAME_START_COMBAT, DoStartCombat, true, (globalData.CombatInfo.joinCombatType == JoinCombatType.IsMoving ? 1.5f : 0.5f));
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.GAME_START_COMBAT, DoStartCombat, true, (globalData.CombatInfo.joinCombatType == JoinCombatType.IsMoving ? 1.5f : 0.5f));
                 }
             }
             EnableGesture();
@@ -1136,7 +1136,7 @@ namespace MELVERIX
             if (fx != null && fx.pos >= 0 && fx.pos < transEffectArray.Length)
             {
                 Transform t = transEffectArray[fx.pos];
-                QFxManager.Instance.CreateFx(fx.fxName, QFxManager.FxParent.Nest, t, new Vector3(fx.offset[0], fx.offset[1], fx.offset[2]),
+                QFxManager.Instance.CreateFx(fx.fxName, QFxType.Common, t, new Vector3(fx.offset[0], fx.offset[1], fx.offset[2]),
                     Quaternion.Euler(fx.rotation[0], fx.rotation[1], fx.rotation[2]), false, 0f);
             }
         }
@@ -1149,7 +1149,7 @@ namespace MELVERIX
             Transform t = GetRespawnTrans(fx.pos);
             if (t != null)
             {
-                QFxManager.Instance.CreateFx(fx.fxName, QFxManager.FxParent.Pos, t, new Vector3(fx.offset[0], fx.offset[1], fx.offset[2]),
+                QFxManager.Instance.CreateFx(fx.fxName, QFxType.Common, t, new Vector3(fx.offset[0], fx.offset[1], fx.offset[2]),
                     Quaternion.Euler(fx.rotation[0], fx.rotation[1], fx.rotation[2]), false, 0f);
             }
         }
@@ -1236,7 +1236,7 @@ namespace MELVERIX
                     // Slot 9 is hard-coded for this decorative monster. No controller is
                     // registered for it, so it cannot be targeted.
                     int positionId = 9;
-                    ActorBase monsterActor = QActorManager.Instance.CreateActor((int)ActorType.TYPE_MONSTER, self_monsterId, AnimationCullingType.AlwaysAnimate, 0);
+                    ActorBase monsterActor = QActorManager.Instance.CreateActor((int)QActorType.MONSTER, self_monsterId, AnimationCullingType.AlwaysAnimate, 0);
                     QCommon.PlayAnimation(monsterActor, "ice_idle", true);
                     MonsterDescCfg monsterDesc = (MonsterDescCfg)monsterActor.Config;
                     float scale = monsterDesc.Scale;
@@ -1283,7 +1283,7 @@ namespace MELVERIX
             String name = combaterDto.name;
             QActorType actorType = (QActorType)combaterDto.type;
             bool isSelf = combaterDto.position_id == playerPosition;
-            if (combaterDto.type == (int)ActorType.TYPE_HERO)
+            if (combaterDto.type == (int)QActorType.PLAYER)
             {
                 actorBase = QActorManager.Instance.CreateHero(combaterDto.config_id, combaterDto.clothes_cfg_id, combaterDto.weapon_cfg_id, (int)QAnimationCullingType.N02, true);
                 QActorManager.Instance.AddColliderBox(actorBase, 1.0f);
@@ -1296,7 +1296,7 @@ namespace MELVERIX
                     }
                 }
             }
-            else if (combaterDto.type == (int)ActorType.TYPE_MONSTER || combaterDto.type == (int)ActorType.TYPE_PET)
+            else if (combaterDto.type == (int)QActorType.MONSTER || combaterDto.type == (int)QActorType.PET)
             {
                 int modelId = 0;
                 if (combaterDto.pet_model_index == 0)
@@ -1311,7 +1311,7 @@ namespace MELVERIX
                 QActorManager.Instance.AddColliderBox(actorBase, 2.5f);
                 QCommon.PlayAnimation(actorBase, "fight_idle", true);
                 float scale = 0;
-                if (combaterDto.type == (int)ActorType.TYPE_MONSTER)// monster
+                if (combaterDto.type == (int)QActorType.MONSTER)// monster
                 {
                     MonsterDescCfg monsterDesc = (MonsterDescCfg)actorBase.Config;
                     scale = monsterDesc.Scale;
@@ -1351,7 +1351,7 @@ namespace MELVERIX
 
                 if (isSelf)
                 {
-                    QEventCenter.Instance.SendEvent(QEventIdDefine.SELECT_MAIN_TARGET, fa);
+                    QEventCenter.Instance.SendEvent(QEventType.SELECT_MAIN_TARGET, fa);
                 }
 
                 fa.IsBoss = isBoss >= 1;
@@ -1412,7 +1412,7 @@ namespace MELVERIX
             {
                 // On later waves combat resumes with isResume false, so RESUME combats send a
                 // start request and not a resume request.
-                QEventCenter.Instance.SendTimerHandlerEvent(QEventIdDefine.GAME_START_COMBAT, DoStartCombat, false, 1f);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.GAME_START_COMBAT, DoStartCombat, false, 1f);
             }
             TestCameraMoved(true);
         }
@@ -1432,7 +1432,7 @@ namespace MELVERIX
             actor.actorBase = null;
 
             QFightActorController summonActor = CreateActor(combaterData);
-            summonActor.ActorState = (int)ActorState.Summon;
+            summonActor.ActorState = (int)QActorCombatState.SUMMON;
             summonActor.gameObject.SetActive(true);
             summonActor.PlayAnimation("fight_idle", true);
             summonActor.IsSeal = false;
@@ -1451,7 +1451,7 @@ namespace MELVERIX
             {
                 summonActor.HeadInfo.SetActive(true);
             }
-            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("6_shuaxin_fx", QFxManager.FxParent.Pos, true, 2.0f);
+            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("6_shuaxin_fx", QFxType.Common, true, 2.0f);
             if (fxInfo != null && fxInfo.fxObject != null)
             {
                 fxInfo.fxObject.transform.position = summonActor.transform.position;
@@ -1468,7 +1468,7 @@ namespace MELVERIX
             CombaterDto combaterData = this.FindCombaterDtoByPosId(monsterPos);
             QFightActorController deadActor = CreateActor(combaterData);
             deadActor.gameObject.SetActive(true);
-            deadActor.ActorState = (int)ActorState.Dead;
+            deadActor.ActorState = (int)QActorCombatState.DEAD;
             deadActor.PlayAnimation("dead", false);
             deadActor.RealHp = 0;
         }
@@ -1642,11 +1642,11 @@ namespace MELVERIX
 
             if (!isPlayingChangeSpecialScene)
             {
-                QEventCenter.Instance.SendEvent(QEventIdDefine.SHOW_BATTLE_UI);
+                QEventCenter.Instance.SendEvent(QEventType.SHOW_BATTLE_UI);
                 EnableGesture();
                 if (!QFightConfig.IsInSkillEditor)
                 {
-                    QEventCenter.Instance.SendTimerHandlerEvent(QEventIdDefine.GAME_START_COMBAT, DoStartCombat, true,
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.GAME_START_COMBAT, DoStartCombat, true,
                     (globalData.CombatInfo.joinCombatType == JoinCombatType.IsMoving ? 1.5f : 0.5f));
                 }
             }
@@ -1768,7 +1768,7 @@ namespace MELVERIX
 
                     if (actor.IsLeadingActor)
                     {
-                        QEventCenter.Instance.SendEvent(QEventIdDefine.UPDATE_SKILL_CD, data.skill_cd_info);
+                        QEventCenter.Instance.SendEvent(QEventType.UPDATE_SKILL_CD, data.skill_cd_info);
                     }
                 }
             }
@@ -1828,7 +1828,7 @@ namespace MELVERIX
             if (this.Fx_SkillTargetSelected == null || this.Fx_SkillTargetSelected.fxObject == null || !this.Fx_SkillTargetSelected.fxObject.name.Contains("2_SkillSelect"))
             {
                 QFxManager.Instance.ReleaseFx(this.Fx_SkillTargetSelected);
-                this.Fx_SkillTargetSelected = QFxManager.Instance.CreateFx("2_SkillSelect", QFxManager.FxParent.Nest);
+                this.Fx_SkillTargetSelected = QFxManager.Instance.CreateFx("2_SkillSelect", QFxType.Common);
             }
             Transform t = this.Fx_SkillTargetSelected.fxObject.transform;
             if (selectPos == -1)
@@ -1892,7 +1892,7 @@ namespace MELVERIX
                 }
                 for (Int32 i = 0; i < ActorControllerArray.Length; i++)
                 {
-                    if (ActorControllerArray[i] != null && ActorControllerArray[i].ActorState != (Int32)ActorState.Dead && ActorControllerArray[i].ActorState != (Int32)ActorState.Depart)
+                    if (ActorControllerArray[i] != null && ActorControllerArray[i].ActorState != (Int32)QActorCombatState.DEAD && ActorControllerArray[i].ActorState != (Int32)QActorCombatState.DEPART)
                     {
                         ActorControllerArray[i].UpdateProgressBar(deltaTime);
                     }
@@ -1924,11 +1924,11 @@ namespace MELVERIX
 
                                 if(!myController.IsDead && myController.SneerId != -1 && myController.SneerId != controller.PositionId)
                                 {
-                                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Buff_CanNotBeMainTargetBySneer"), (int)TipsType.NORMAL_TIPS_ROOT, 1);
+                                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Buff_CanNotBeMainTargetBySneer"), (int)QCommon.TipsType.NORMAL_TIPS_ROOT, 1);
                                 }
                                 else if(!controller.IsDead && controller.IsHide)
                                 {
-                                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Buff_CanNotBeMainTargetByHide"), (int)TipsType.NORMAL_TIPS_ROOT, 1);
+                                    QCommon.CreateAutoTips(QLanguage.GetLangCustom("Buff_CanNotBeMainTargetByHide"), (int)QCommon.TipsType.NORMAL_TIPS_ROOT, 1);
                                 }
                                 else
                                 {
@@ -1972,7 +1972,7 @@ namespace MELVERIX
         /// </summary>
         private bool CanBeSelectedAsTarget(QFightActorController actor)
         {
-            return actor != null && actor.ActorState != (Int32)ActorState.Dead && actor.ActorState != (Int32)ActorState.Depart
+            return actor != null && actor.ActorState != (Int32)QActorCombatState.DEAD && actor.ActorState != (Int32)QActorCombatState.DEPART
                 && !actor.IsLimitSummonDeath() && actor.CanBeSelected && !actor.IsDead;
         }
         #endregion

@@ -166,10 +166,10 @@ namespace MELVERIX
 			instance.RegisterMsg(5927, PushSyncCombatRun_Handler);
 			instance.RegisterMsg(5937, PushWatcherEnterIn_Handler);
 			instance.RegisterMsg(5939, PushNotifyWatcherEndCombat_Handler);
-			QEventCenter.Instance.RegisterEvent(EGameEvent.EventID_ReEnterGameSuccess, ReEnterGameSuccess_Handler);
-			QEventCenter.Instance.RegisterEvent(EGameEvent.EventID_FirstCombat_ChangeWave, FirstCombatChangeWave_Handler);
-			QEventCenter.Instance.RegisterEvent(EGameEvent.EventID_CombatDialog_Finish, CombatDialogFinish_Handler);
-			QEventCenter.Instance.RegisterEvent(EGameEvent.EventID_Player_ExitCutscene, ExitCutscene_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_REENTER_GAME_SUCCESS, ReEnterGameSuccess_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FIRST_COMBAT_CHANGE_WAVE, FirstCombatChangeWave_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_COMBAT_DIALOG_FINISH, CombatDialogFinish_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EventID_Player_ExitCutscene, ExitCutscene_Handler);
 		}
 
 		/// <summary>
@@ -197,10 +197,10 @@ namespace MELVERIX
 			instance.UnregisterMsg(5927, PushSyncCombatRun_Handler);
 			instance.UnregisterMsg(5937, PushWatcherEnterIn_Handler);
 			instance.UnregisterMsg(5939, PushNotifyWatcherEndCombat_Handler);
-			QEventCenter.Instance.UnregisterEvent(EGameEvent.EventID_ReEnterGameSuccess, ReEnterGameSuccess_Handler);
-			QEventCenter.Instance.UnregisterEvent(EGameEvent.EventID_FirstCombat_ChangeWave, FirstCombatChangeWave_Handler);
-			QEventCenter.Instance.UnregisterEvent(EGameEvent.EventID_CombatDialog_Finish, CombatDialogFinish_Handler);
-			QEventCenter.Instance.UnregisterEvent(EGameEvent.EventID_Player_ExitCutscene, ExitCutscene_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_REENTER_GAME_SUCCESS, ReEnterGameSuccess_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FIRST_COMBAT_CHANGE_WAVE, FirstCombatChangeWave_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_COMBAT_DIALOG_FINISH, CombatDialogFinish_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EventID_Player_ExitCutscene, ExitCutscene_Handler);
 		}
 
 		private void InitCombatDialog()
@@ -420,7 +420,7 @@ namespace MELVERIX
 					{
 						if (!InsertCombatDialog(4, WaveIndex, o1))
 						{
-							QEventCenter.Instance.SendEvent(EGameEvent.EventID_FightRoundScript_StartRound, o1);
+							QEventCenter.Instance.SendEvent(QEventType.EventID_FightRoundScript_StartRound, o1);
 						}
 					}, param3, duration2);
 				}
@@ -443,7 +443,7 @@ namespace MELVERIX
 				case 1:
 					if (QFirstCombat.CombatInstance != null)
 					{
-						QEventCenter.Instance.SendEvent(EGameEvent.EventID_FirstCombat_StartCombat, null);
+						QEventCenter.Instance.SendEvent(QEventType.EVENT_FIRST_COMBAT_START, null);
 					}
 					else
 					{
@@ -463,7 +463,7 @@ namespace MELVERIX
 				case 4:
 					if (!InsertCombatDialog(4, WaveIndex, dictionary["param"]))
 					{
-						QEventCenter.Instance.SendEvent(EGameEvent.EventID_FightRoundScript_StartRound, dictionary["param"]);
+						QEventCenter.Instance.SendEvent(QEventType.EventID_FightRoundScript_StartRound, dictionary["param"]);
 					}
 					break;
 				case 3:
@@ -473,7 +473,7 @@ namespace MELVERIX
 					}
 					else
 					{
-						QEventCenter.Instance.SendEvent(EGameEvent.EventID_Fight_StartRound, dictionary["param"]);
+						QEventCenter.Instance.SendEvent(QEventType.EventID_Fight_StartRound, dictionary["param"]);
 					}
 					break;
 				}
@@ -532,7 +532,7 @@ namespace MELVERIX
 			private set
 			{
 				waveIndex = value;
-				QEventCenter.Instance.SendEvent(EGameEvent.EventID_Text_Color, waveIndex.ToString());
+				QEventCenter.Instance.SendEvent(QEventType.EventID_Text_Color, waveIndex.ToString());
 			}
 		}
 
@@ -591,7 +591,7 @@ namespace MELVERIX
 			StartRunPush startRunPush = (StartRunPush)msg.Msg;
 			if (WaveIndex == 1)
 			{
-				QEventCenter.Instance.SendEvent(EGameEvent.EventID_FightStart, startRunPush.ready_state);
+				QEventCenter.Instance.SendEvent(QEventType.EventID_FightStart, startRunPush.ready_state);
 			}
 			// The first start-run push of a phase sets the start time, opens skill selection and
 			// reports the main target. The flag is cleared again on a push whose ready_state is
@@ -641,7 +641,7 @@ namespace MELVERIX
 						};
 					}
 				}
-				QEventCenter.Instance.SendEvent(EGameEvent.EventID_Fight_PassiveSkillBuff, startRunPush.passive_skill_buff);
+				QEventCenter.Instance.SendEvent(QEventType.EventID_Fight_PassiveSkillBuff, startRunPush.passive_skill_buff);
 				DoStartRun();
 			}
 			else
@@ -662,7 +662,7 @@ namespace MELVERIX
 			// Clients that rejoined a running combat (INSERT) skip the opening skill selection.
 			if (WaveIndex == 1 && QYGlobalData.Instance.CombatInfo.joinCombatType != JoinCombatType.INSERT)
 			{
-				QEventCenter.Instance.SendEvent(EGameEvent.EventID_FightRoundScript_StartSelectSkill, null);
+				QEventCenter.Instance.SendEvent(QEventType.EventID_FightRoundScript_StartSelectSkill, null);
 			}
 		}
 
@@ -693,7 +693,7 @@ namespace MELVERIX
 				};
 				if (!InsertCombatDialog(3, startRoundPush.skill_emitter.skill_id, param))
 				{
-					QEventCenter.Instance.SendEvent(EGameEvent.EventID_Fight_StartRound, param);
+					QEventCenter.Instance.SendEvent(QEventType.EventID_Fight_StartRound, param);
 				}
 			}
 			else
@@ -726,11 +726,11 @@ namespace MELVERIX
 			}
 			if (QFirstCombat.CombatInstance != null)
 			{
-				QEventCenter.Instance.SendTimerEvent(EGameEvent.EventID_Fight_RequestEndRound, null, 0.5f);
+				QEventCenter.Instance.SendTimerEvent(QEventType.EventID_Fight_RequestEndRound, null, 0.5f);
 			}
 			else if (b_delay)
 			{
-				QEventCenter.Instance.SendTimerHandlerEvent(EGameEvent.EventID_Fight_RequestEndRoundWithDelay, DoEndRoundRequest, null, 2f);
+				QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EventID_Fight_RequestEndRoundWithDelay, DoEndRoundRequest, null, 2f);
 			}
 			else
 			{
@@ -761,7 +761,7 @@ namespace MELVERIX
 			EndRoundResponse endRoundResponse = (EndRoundResponse)msg.Msg;
 			// The progress bar runs only when the server reports that the combat is still running.
 			IsUpdateProgressBar = endRoundResponse.running;
-			QEventCenter.Instance.SendEvent(EGameEvent.EventID_Fight_EndRoundResponse, null);
+			QEventCenter.Instance.SendEvent(QEventType.EventID_Fight_EndRoundResponse, null);
 		}
 
 		public void RequestUseSkill(int position_id, int skill_id)
@@ -783,7 +783,7 @@ namespace MELVERIX
 			UseSkillResponse useSkillResponse = (UseSkillResponse)msg.Msg;
 			if (useSkillResponse.result != 0)
 			{
-				QEventCenter.Instance.SendEvent(EGameEvent.EventID_FightUI_SelectSkillFailed, useSkillResponse);
+				QEventCenter.Instance.SendEvent(QEventType.EVENT_FIGHT_USE_SKILL_FAILED, useSkillResponse);
 			}
 		}
 
@@ -795,7 +795,7 @@ namespace MELVERIX
 		private void DoUseSkillPush(QProtoMessage msg)
 		{
 			UseSkillPush useSkillPush = (UseSkillPush)msg.Msg;
-			QEventCenter.Instance.SendEvent(EGameEvent.EventID_FightCast_UseSkill, useSkillPush);
+			QEventCenter.Instance.SendEvent(QEventType.EventID_FightCast_UseSkill, useSkillPush);
 		}
 
 		public void RequestUseCombatItem(int positionId, int combatItemCfgId, int targetPosId)
@@ -817,7 +817,7 @@ namespace MELVERIX
 			UseCombatItemResponse useCombatItemResponse = (UseCombatItemResponse)msg.Msg;
 			if (useCombatItemResponse.result != 0)
 			{
-				QEventCenter.Instance.SendEvent(EGameEvent.EventID_Fight_UseOwnItemFailed, useCombatItemResponse);
+				QEventCenter.Instance.SendEvent(QEventType.EVENT_FIGHT_USE_COMBAT_ITEM_FAILED, useCombatItemResponse);
 			}
 		}
 
@@ -829,7 +829,7 @@ namespace MELVERIX
 		private void DoUseCombatItemPush(QProtoMessage msg)
 		{
 			UseCombatItemPush useCombatItemPush = (UseCombatItemPush)msg.Msg;
-			QEventCenter.Instance.SendEvent(EGameEvent.EventID_FightCast_UseCombatItem, useCombatItemPush);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_FIGHT_PUSH_USE_COMBAT_ITEM, useCombatItemPush);
 		}
 
 		private void PushSyncEventAttackState_Handler(QProtoMessage msg)
@@ -840,7 +840,7 @@ namespace MELVERIX
 		private void DoSyncEventAttackState(QProtoMessage msg)
 		{
 			SyncEventAttackStatePush syncEventAttackStatePush = (SyncEventAttackStatePush)msg.Msg;
-			QEventCenter.Instance.SendEvent(EGameEvent.EventID_Fight_SyncAttackState, syncEventAttackStatePush);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_FIGHT_SYNC_EVENT_ATTACK_STATE, syncEventAttackStatePush);
 		}
 		
 		public void RequestChangeMainTarget()
@@ -922,7 +922,7 @@ namespace MELVERIX
 			if (NeedWaitWhenCombatEnd)
 			{
 				NeedWaitWhenCombatEnd = false;
-				QEventCenter.Instance.SendTimerHandlerEvent(EGameEvent.EventID_Fight_EndCombatPush, DoEndCombatPush, endCombatPush, 1f);
+				QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_FIGHT_END_COMBAT_PUSH, DoEndCombatPush, endCombatPush, 1f);
 			}
 			else
 			{
@@ -961,7 +961,7 @@ namespace MELVERIX
 				CacheCombatInfo(endCombatPush.combat_cfg_id);
 				if (!InsertCombatDialog(4, WaveIndex, endCombatPush.guest_team))
 				{
-					QEventCenter.Instance.SendEvent(EGameEvent.EventID_FightRoundScript_StartRound, endCombatPush.guest_team);
+					QEventCenter.Instance.SendEvent(QEventType.EventID_FightRoundScript_StartRound, endCombatPush.guest_team);
 				}
 			}
 		}
@@ -992,7 +992,7 @@ namespace MELVERIX
 				WaveIndex++;
 				if (!InsertCombatDialog(4, WaveIndex, combatTeamDto))
 				{
-					QEventCenter.Instance.SendEvent(EGameEvent.EventID_FightRoundScript_StartRound, combatTeamDto);
+					QEventCenter.Instance.SendEvent(QEventType.EventID_FightRoundScript_StartRound, combatTeamDto);
 				}
 			}
 		}
@@ -1039,7 +1039,7 @@ namespace MELVERIX
 					syncFakeDeathBuffPush.buff_id
 				}
 			};
-			QEventCenter.Instance.SendEvent(EGameEvent.EventID_ASRustyCastle_InitHPUIData, infoDic);
+			QEventCenter.Instance.SendEvent(QEventType.EventID_ASRustyCastle_InitHPUIData, infoDic);
 		}
 
 		private void PushSyncBuffEffect_Handler(QProtoMessage msg)
@@ -1050,7 +1050,7 @@ namespace MELVERIX
 		private void DoSyncBuffEffectPush(QProtoMessage msg)
 		{
 			SyncBuffEffectPush param = (SyncBuffEffectPush)msg.Msg;
-			QEventCenter.Instance.SendEvent(EGameEvent.EventID_FightCast_BuffEffect, param);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_FIGHT_SYNC_BUFF_EFFECT, param);
 		}
 
 		private void PushSyncRemoveBuff_Handler(QProtoMessage msg)
@@ -1072,7 +1072,7 @@ namespace MELVERIX
 		private void DoWatcherEnterInPush(QProtoMessage msg)
 		{
 			WatcherEnterInPush watcherEnterInPush = (WatcherEnterInPush)msg.Msg;
-			QEventCenter.Instance.SendEvent(EGameEvent.EventID_ObserverBattle_UpdateLoadingView, watcherEnterInPush);
+			QEventCenter.Instance.SendEvent(QEventType.EventID_ObserverBattle_UpdateLoadingView, watcherEnterInPush);
 		}
 
 		private void PushNotifyWatcherEndCombat_Handler(QProtoMessage msg)
@@ -1143,8 +1143,8 @@ namespace MELVERIX
 				{
 					CacheCombatInfo(resumeCombatResponse.combat_cfg_id);
 				}
-				QEventCenter.Instance.SendEvent(EGameEvent.EventID_Fight_SyncCombatState, resumeCombatResponse);
-				QEventCenter.Instance.SendEvent(EGameEvent.EventID_FightRoundScript_StartSelectSkill, null);
+				QEventCenter.Instance.SendEvent(QEventType.EVENT_FIGHT_SYNC_COMBAT_STATE, resumeCombatResponse);
+				QEventCenter.Instance.SendEvent(QEventType.EventID_FightRoundScript_StartSelectSkill, null);
 				break;
 			case ResumeCombatResultType.RESUME_COMBAT_TIME_OUT:
 				SetEndCombat();
@@ -1182,7 +1182,7 @@ namespace MELVERIX
 		{
 			SetEndCombat();
 			// Leaving the scene waits 1.2 s.
-			QEventCenter.Instance.SendTimerHandlerEvent(EGameEvent.EventID_FightUI_ExitCombat, ExitCombat_Handler, null, 1.2f);
+			QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_FIGHT_EXIT_COMBAT, ExitCombat_Handler, null, 1.2f);
 		}
 
 		private void ExitCombat_Handler(object param)
@@ -1395,7 +1395,7 @@ namespace MELVERIX
 					desc
 				}
 			};
-			QEventCenter.Instance.SendEvent(EGameEvent.EventID_Fight_Warning, param);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_SHOW_WARNING, param);
 		}
 
 		private void ResetFlag(object param)
@@ -1408,9 +1408,9 @@ namespace MELVERIX
 		/// </summary>
 		public void SetNeedWaitWhenCombatEnd(float time)
 		{
-			QEventCenter.Instance.RemoveTimerEvent(EGameEvent.EventID_BUFF_WaitClean);
+			QEventCenter.Instance.RemoveTimerEvent(QEventType.EventID_BUFF_WaitClean);
 			NeedWaitWhenCombatEnd = true;
-			QEventCenter.Instance.SendTimerHandlerEvent(EGameEvent.EventID_BUFF_WaitClean, ResetFlag, null, time);
+			QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EventID_BUFF_WaitClean, ResetFlag, null, time);
 		}
 
 		/// <summary>

@@ -32,12 +32,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(EEvents.Event_ExitCutscene, new QEventCenter.Event_Handler(this.ExitCutscene_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_EXIT_CUTSCENE, new QEventCenter.Event_Handler(this.ExitCutscene_Handler));
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(EEvents.Event_ExitCutscene, new QEventCenter.Event_Handler(this.ExitCutscene_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_EXIT_CUTSCENE, new QEventCenter.Event_Handler(this.ExitCutscene_Handler));
         }
 
         private void ExitCutscene_Handler(object param)

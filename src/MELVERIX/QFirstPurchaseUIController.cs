@@ -195,7 +195,7 @@ namespace MELVERIX
             if (cfg != null)
             {
                 AnimationCfg animCfg = CfgManager.GetConfigById<AnimationCfg>((int)cfg.Model);
-                actorBase = QActorManager.Instance.CreateActor(ActorType.AUX_PET, cfg, animCfg, cfg.Scale);
+                actorBase = QActorManager.Instance.CreateActor((int)QActorType.AUXILIARY, cfg, animCfg, cfg.Scale);
                 if (actorBase != null && actorBase.Instance != null)
                 {
                     actorBase.Instance.name = "AuxPetObj";

@@ -34,13 +34,13 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)OpType.RECMD_PLAY_PUSH, PushRecieveFlower_Handler);
-            QMessageService.Instance.RegisterMsg((int)OpType.DIAMOND_FLOWER_PUSH, PushFlowerEffect_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_RECMD_PLAY, PushRecieveFlower_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_DIAMOND_FLOWER, PushFlowerEffect_Handler);
         }
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)OpType.RECMD_PLAY_PUSH, PushRecieveFlower_Handler);
-            QMessageService.Instance.UnregisterMsg((int)OpType.DIAMOND_FLOWER_PUSH, PushFlowerEffect_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_RECMD_PLAY, PushRecieveFlower_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_DIAMOND_FLOWER, PushFlowerEffect_Handler);
         }
 
         public static void Destroy()
@@ -83,13 +83,13 @@ namespace MELVERIX
                 {
                     UnityEngine.Object.Destroy(flowerEffect.gameObject);
                     flowerEffect = null;
-                    QEventCenter.Instance.RemoveTimerEvent(QEventIds.DestoryFlowerEffect);
+                    QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_UI_DESTORY_FLOWER_EFFECT);
                 }
                 var ui = QUIManager.Instance.CreateUI("UI_FlowerEffect");
             
                 if (ui != null)
                 {
-                    QFxManager.FxInfo fx = QFxManager.Instance.CreateFx(strFxName, (int)QFxConventionType.Collision, true, 10.0f);
+                    QFxManager.FxInfo fx = QFxManager.Instance.CreateFx(strFxName, (int)QFxType.UI, true, 10.0f);
                     if (fx != null && fx.fxObject != null)
                     {
                         // The UI must contain "Root/Panel". Otherwise Find returns null and
@@ -98,7 +98,7 @@ namespace MELVERIX
                         flowerEffect = fx.fxObject.transform;
                     }
                     // The UI is closed after the same 10 seconds as the 10.0f given to CreateFx.
-                    QEventCenter.Instance.SendTimerHandlerEvent(QEventIds.DestoryFlowerEffect, new QEventCenter.Event_Handler(DestoryFlowerEffect_Handler), null, 10.0f, 1);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_UI_DESTORY_FLOWER_EFFECT, new QEventCenter.Event_Handler(DestoryFlowerEffect_Handler), null, 10.0f, 1);
                 }
             }
 
@@ -113,14 +113,14 @@ namespace MELVERIX
                 string strAdd = QLanguage.GetLangCustom(LangCustomIds.Friend_Relation_Add_Score);
                 strAdd = strAdd.Replace("%1", data.send_name);
                 strAdd = strAdd.Replace("%2", data.add_relation.ToString());
-                QCommon.SendSelfMessage((int)QFriendData.ChatType.TYPE_SELF, strAdd);
+                QCommon.SendSelfMessage((int)ChannelType.CHANNEL_FRIEND, strAdd);
 
                 QFriendData.Instance.SetFriendRelationById(data.sender_id, data.total_relation);
 
                 // The limit message appears only when the total equals that score exactly.
                 if (cfg.NeedScore == data.total_relation)
                 {
-                    QCommon.SendSelfMessage((int)QFriendData.ChatType.TYPE_SELF, QLanguage.GetLangCustom(LangCustomIds.Friend_Relation_Total_Limit));
+                    QCommon.SendSelfMessage((int)ChannelType.CHANNEL_FRIEND, QLanguage.GetLangCustom(LangCustomIds.Friend_Relation_Total_Limit));
                 }
             }
         }
@@ -187,7 +187,7 @@ namespace MELVERIX
                     string strFxName = GetFlowerFxName(data.cfg_id);
                     if (string.IsNullOrEmpty(strFxName) == false)
                     {
-                        QFxManager.FxInfo fx = QFxManager.Instance.CreateFx(strFxName, (int)QFxConventionType.Behind, true, (float)(data.remain_time));
+                        QFxManager.FxInfo fx = QFxManager.Instance.CreateFx(strFxName, (int)QFxType.UI, true, (float)(data.remain_time));
                         if (fx != null && fx.fxObject != null)
                         {
                             // A child with the effect's name is destroyed first, so a repeated

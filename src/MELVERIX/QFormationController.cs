@@ -136,22 +136,22 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)MessageDef.FORMATION_UPDATEINFO, OnUpdataFormationInfo_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_FORMATION_UPDATE, OnUpdataFormationInfo_Handler);
 
             //pet icon drag,  selecting pet in pet list
-            QEventCenter.Instance.RegisterEvent((int)MessageDef.FORMATION_DRAG, OnMovePetIcon_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_FORMATION_DRAG_PET, OnMovePetIcon_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)MessageDef.FORMATION_SELECTEDPET, OnSelectpet_Hanler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_FORMATION_SELECT_PET, OnSelectpet_Hanler);
 
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)MessageDef.FORMATION_UPDATEINFO, OnUpdataFormationInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_FORMATION_UPDATE, OnUpdataFormationInfo_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)MessageDef.FORMATION_DRAG, OnMovePetIcon_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_FORMATION_DRAG_PET, OnMovePetIcon_Handler);
 
-              QEventCenter.Instance.UnregisterEvent((int)MessageDef.FORMATION_SELECTEDPET, OnSelectpet_Hanler);
+              QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_FORMATION_SELECT_PET, OnSelectpet_Hanler);
 
         }
 
@@ -561,7 +561,7 @@ namespace MELVERIX
                                 {
                                     ReplaceHold(target, selectTarget);
                                     PlayDownEffect(target);
-                                    QEventCenter.Instance.SendEvent((int)MessageDef.FORMATION_PETINFORM);
+                                    QEventCenter.Instance.SendEvent((int)QEventType.FORMATION_PETINFORM);
                                 }
                             }
 
@@ -589,7 +589,7 @@ namespace MELVERIX
                             // formation. Moves between slots do not change the roster.
                             if (originSlot < 0)
                             {
-                                QEventCenter.Instance.SendEvent((int)MessageDef.FORMATION_PETINFORM);
+                                QEventCenter.Instance.SendEvent((int)QEventType.FORMATION_PETINFORM);
                             }
                         }
 
@@ -633,7 +633,7 @@ namespace MELVERIX
                 else
                 {
                     ReturnToCandidate(target);
-                    QEventCenter.Instance.SendEvent((int)MessageDef.FORMATION_PETINFORM);
+                    QEventCenter.Instance.SendEvent((int)QEventType.FORMATION_PETINFORM);
                 }
 
             }
@@ -641,7 +641,7 @@ namespace MELVERIX
             // Every release clears the selection and sends the release event, whatever the
             // outcome.
             currentSelect = null;
-            QEventCenter.Instance.SendEvent((int)MessageDef.FORMATION_RELEASE);
+            QEventCenter.Instance.SendEvent((int)QEventType.FORMATION_RELEASE);
 
 
         }

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System;
 using ProtoBuf;
-using UnityEngine.UI;
-using Melverix;
 
 namespace MELVERIX
 {
@@ -79,14 +77,14 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)EGameEvent.EGameEvent_RefreshFormationInfo, OnUpdataFormationInfo);
-            QEventCenter.Instance.RegisterEvent((int)EGameEvent.EGameEvent_PetReleaseDone, OnPetReleaseDone_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EGameEvent_RefreshFormationInfo, OnUpdataFormationInfo);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EGameEvent_PetReleaseDone, OnPetReleaseDone_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)EGameEvent.EGameEvent_RefreshFormationInfo, OnUpdataFormationInfo);
-            QEventCenter.Instance.UnregisterEvent((int)EGameEvent.EGameEvent_PetReleaseDone, OnPetReleaseDone_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EGameEvent_RefreshFormationInfo, OnUpdataFormationInfo);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EGameEvent_PetReleaseDone, OnPetReleaseDone_Handler);
         }
 
         private void InitUI()
@@ -100,11 +98,11 @@ namespace MELVERIX
             BtnSelectPet = formationInfo.Find("BtnPet");
             UIEventListener.Get(BtnSelectPet.gameObject).onClick = OnClick_BtnSelectPet;
             LblSelectPet = BtnSelectPet.Find("Label").GetComponent<UILabel>();
-            QCommon.SetBtnEnabled(BtnSelectPet, QTaskDataNew.IsFunctionUnlock((int)FunctionUnLock.FUNCTION_PET));
+            QCommon.SetBtnEnabled(BtnSelectPet, QTaskDataNew.IsFunctionUnlock((int)FunctionId.PET));
 
             BtnSelectSkill = formationInfo.Find("BtnSkill");
             UIEventListener.Get(BtnSelectSkill.gameObject).onClick = OnClick_BtnSelectSkill;
-            QCommon.SetBtnEnabled(BtnSelectSkill, QTaskDataNew.IsFunctionUnlock((int)FunctionUnLock.FUNCTION_PET_SKILL));
+            QCommon.SetBtnEnabled(BtnSelectSkill, QTaskDataNew.IsFunctionUnlock((int)FunctionId.PET_SKILLBOOK));
             LblSelectSkill = BtnSelectSkill.Find("Label").GetComponent<UILabel>();
 
             LblTitle = panel.Find("LabelTitle").GetComponent<UILabel>();
@@ -285,7 +283,7 @@ namespace MELVERIX
                 // line-up cannot be dragged in twice.
                 if(curPetDto.formation_slot < 0)
                 {
-                    QEventCenter.Instance.SendEvent((int)EGameEvent.EGameEvent_PetDrag, curPetDto);
+                    QEventCenter.Instance.SendEvent((int)QEventType.EGameEvent_PetDrag, curPetDto);
                     var widget = obj.transform.parent.GetComponent<UIWidget>();
                     // The cell is dimmed to half alpha while its pet is being dragged;
                     // OnPetReleaseDone_Handler restores it.
@@ -303,7 +301,7 @@ namespace MELVERIX
             {
                 var petInfoList = qyData.ExceptSlimeAPetList;
                 var curPetDto = petInfoList[selectIndex];
-                QEventCenter.Instance.SendEvent((int)EGameEvent.EGameEvent_OnSelectFormation, curPetDto);
+                QEventCenter.Instance.SendEvent((int)QEventType.EGameEvent_OnSelectFormation, curPetDto);
             }
         }
 
@@ -339,7 +337,7 @@ namespace MELVERIX
                 var lang = QLanguage.GetLangCustom("Pet_ProtectOpen");
                 // "%1" in the localised text is replaced with the level at which protection opens.
                 lang = lang.Replace("%1", qyData.ProtectFunctionOpenLevel.ToString());
-                QCommon.CreateAutoTips(lang, 3, QCommon.AutoTipsType.AUTO_TIPS_COMMON_ERROR_CODE, 0f);
+                QCommon.CreateAutoTips(lang, 3, AutoTipsType.AUTO_TIPS_COMMON_ERROR_CODE, 0f);
             }
         }
 

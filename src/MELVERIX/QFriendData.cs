@@ -37,26 +37,26 @@ namespace MELVERIX
 
             private void RegisterMsgHandler()
             {
-                QMessageService.Instance.RegisterMsg((int)NetDefine.GET_PRIVATE_CHAT_INFO_RESPONSE, GetPrivateChatInfo_Handler);
-                QMessageService.Instance.RegisterMsg((int)NetDefine.GET_PRIVATE_CHAT_SOUND_RESPONSE, GetPrivateChatVoice_Handler);
-                QMessageService.Instance.RegisterMsg((int)NetDefine.GET_MOMENTS_AUTOGRAPH_RESPONSE, GetSignatureResponse_Handler);
-                QMessageService.Instance.RegisterMsg((int)NetDefine.TOP_FRIEND_RESPONSE, TopFriendResponse_Handler);
-                QMessageService.Instance.RegisterMsg((int)NetDefine.SEND_PRIVATE_CHAT_RESPONSE, SendPrivateChatResponse_Handler);
-                QMessageService.Instance.RegisterMsg((int)NetDefine.FIND_FRIEND_RESPONSE, SearchFriendResponse_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_PRIVATE_CHAT_INFO, GetPrivateChatInfo_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_PRIVATE_CHAT_SOUND, GetPrivateChatVoice_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_MOMENTS_AUTOGRAGH, GetSignatureResponse_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_TOP_FRIEND, TopFriendResponse_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_SEND_PRIVATE_CHAT, SendPrivateChatResponse_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_FIND_FRIEND, SearchFriendResponse_Handler);
 
-                QEventCenter.Instance.RegisterEvent((int)QEventDefine.VoiceTransResult, VoiceTransResult_Handler);
+                QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIC_CHAT_VOICE_ONTRANS_RESULT, VoiceTransResult_Handler);
             }
 
             private void UnregisterMsgHandler()
             {
-                QMessageService.Instance.UnregisterMsg((int)NetDefine.GET_PRIVATE_CHAT_INFO_RESPONSE, GetPrivateChatInfo_Handler);
-                QMessageService.Instance.UnregisterMsg((int)NetDefine.GET_PRIVATE_CHAT_SOUND_RESPONSE, GetPrivateChatVoice_Handler);
-                QMessageService.Instance.UnregisterMsg((int)NetDefine.GET_MOMENTS_AUTOGRAPH_RESPONSE, GetSignatureResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((int)NetDefine.TOP_FRIEND_RESPONSE, TopFriendResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((int)NetDefine.SEND_PRIVATE_CHAT_RESPONSE, SendPrivateChatResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((int)NetDefine.FIND_FRIEND_RESPONSE, SearchFriendResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_PRIVATE_CHAT_INFO, GetPrivateChatInfo_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_PRIVATE_CHAT_SOUND, GetPrivateChatVoice_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_MOMENTS_AUTOGRAGH, GetSignatureResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_TOP_FRIEND, TopFriendResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_SEND_PRIVATE_CHAT, SendPrivateChatResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_FIND_FRIEND, SearchFriendResponse_Handler);
 
-                QEventCenter.Instance.UnregisterEvent((int)QEventDefine.VoiceTransResult, VoiceTransResult_Handler);
+                QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIC_CHAT_VOICE_ONTRANS_RESULT, VoiceTransResult_Handler);
             }
 
             public void Destroy()
@@ -71,7 +71,7 @@ namespace MELVERIX
             public void RequestGetPrivateChatInfo()
             {
                 GetPrivateChatInfoRequest reqMsg = new GetPrivateChatInfoRequest();
-                QMessageService.Instance.SendLogicMsg((int)NetDefine.GET_PRIVATE_CHAT_INFO_REQUEST, reqMsg);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_PRIVATE_CHAT_INFO, reqMsg);
             }
             private void GetPrivateChatInfo_Handler(QProtoMessage msg)
             {
@@ -97,8 +97,8 @@ namespace MELVERIX
                     QFriendData.Instance.numNotRead += plyDto.no_read_num;
                 }
 
-                QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_NumUnreadUpdate, QFriendData.Instance.numNotRead);
-                QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_TotalUpdate, -1);
+                QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_NumUnreadUpdate, QFriendData.Instance.numNotRead);
+                QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate, -1);
             }
 
             public void RequestPrivateChatVoice(PrivateChatMessage chatMsg)
@@ -107,7 +107,7 @@ namespace MELVERIX
 
                 GetPrivateChatSoundRequest reqMsg = new GetPrivateChatSoundRequest();
                 reqMsg.sound_id = chatMsg.chat.sound_id;
-                QMessageService.Instance.SendLogicMsg((int)NetDefine.GET_PRIVATE_CHAT_SOUND_REQUEST, reqMsg);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_PRIVATE_CHAT_SOUND, reqMsg);
             }
 
             private void GetPrivateChatVoice_Handler(QProtoMessage msg)
@@ -136,7 +136,7 @@ namespace MELVERIX
                 this.viewListType = typeList;
                 GetMomentsAutograghRequest reqMsg = new GetMomentsAutograghRequest();
                 reqMsg.player_id.AddRange(playerId);
-                QMessageService.Instance.SendLogicMsg((int)NetDefine.GET_MOMENTS_AUTOGRAPH_REQUEST, reqMsg);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_MOMENTS_AUTOGRAGH, reqMsg);
             }
             private void GetSignatureResponse_Handler(QProtoMessage msg)
             {
@@ -183,7 +183,7 @@ namespace MELVERIX
                         }
                     }
                 }
-                QEventCenter.Instance.SendEvent(QEventDefine.FriendList_ContractSingleUpdate, this.viewListType);
+                QEventCenter.Instance.SendEvent(QEventType.FriendList_ContractSingleUpdate, this.viewListType);
             }
 
             public void RequestTopFriend(int playerId, bool isTop)
@@ -191,7 +191,7 @@ namespace MELVERIX
                 TopFriendRequest reqMsg = new TopFriendRequest();
                 reqMsg.player_id = playerId;
                 reqMsg.is_top = isTop;
-                QMessageService.Instance.SendLogicMsg((int)NetDefine.TOP_FRIEND_REQUEST, reqMsg);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_TOP_FRIEND, reqMsg);
             }
             private void TopFriendResponse_Handler(QProtoMessage msg)
             {
@@ -205,7 +205,7 @@ namespace MELVERIX
                         QFriendData.Instance.RemoveContractFromList(contract);
                         contract.friendDto.operate_time = resMsg.operate_time;
                         int pos = QFriendData.Instance.InsertContractToList(contract);
-                        QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_TotalUpdate, pos);
+                        QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate, pos);
                     }
                 }
             }
@@ -228,7 +228,7 @@ namespace MELVERIX
             {
                 FindFriendRequest reqMsg = new FindFriendRequest();
                 reqMsg.player_name = name;
-                QMessageService.Instance.SendLogicMsg((int)NetDefine.FIND_FRIEND_REQUEST, reqMsg);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_FIND_FRIEND, reqMsg);
             }
             private void SearchFriendResponse_Handler(QProtoMessage msg)
             {
@@ -253,7 +253,7 @@ namespace MELVERIX
                         QFriendData.Instance._listSearch.Add(new Contract(resMsg.find_players[i]));
                     }
                 }
-                QEventCenter.Instance.SendEvent(QEventDefine.FriendList_SearchSingleUpdate);
+                QEventCenter.Instance.SendEvent(QEventType.FriendList_SearchSingleUpdate);
             }
 
             private void VoiceTransResult_Handler(object param)
@@ -494,7 +494,7 @@ namespace MELVERIX
 				File.Delete(fileName);
 
 				DeletePrivateChatRequest reqMsg = new DeletePrivateChatRequest();
-				QMessageService.Instance.SendLogicMsg((int)NetDefine.DELETE_PRIVATE_CHAT_REQUEST, reqMsg);
+				QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_DELETE_PRIVATE_CHAT, reqMsg);
 			}
 
 			public int TopTime 
@@ -760,7 +760,7 @@ namespace MELVERIX
             }
             else
             {
-                QEventCenter.Instance.RemoveTimerEvent(QEventDefine.FriendDestroyInternalData);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.FriendDestroyInternalData);
             }
             this.internalData.ReferenceCount++;
         }
@@ -772,7 +772,7 @@ namespace MELVERIX
                 this.internalData.ReferenceCount--;
                 if (this.internalData.ReferenceCount <= 0)
                 {
-                    QEventCenter.Instance.SendTimerHandlerEvent(QEventDefine.FriendDestroyInternalData,
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.FriendDestroyInternalData,
                         (o) => { this.internalData.Destroy(); this.internalData = null; },
                         null,
                         8);
@@ -790,36 +790,36 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)NetDefine.GET_FRIEND_INFO_RESPONSE, GetFriendInfoResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)NetDefine.PUSH_RECEIVE_PRIVATE_CHAT, PrivateChatPushResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)NetDefine.GET_PRIVATE_CHAT_DETAIL_RESPONSE, GetPrivateChatDetailResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)NetDefine.GET_PRIVATE_CHAT_PLAYER_INFO_RESPONSE, GetPrivateChatPlayerInfoResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)NetDefine.enter_game_push, PushEnterGame_Handler);
-            QMessageService.Instance.RegisterMsg((int)NetDefine.ADD_FRIEND_RESPONSE, AddFriendResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)NetDefine.ADD_BLACKLIST_RESPONSE, AddBlackResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)NetDefine.FRIEND_PUSH, FriendPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)NetDefine.REMOVE_FRIEND_RESPONSE, RemoveFriendResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)NetDefine.REMOVE_BLACKLIST_RESPONSE, RemoveBlacklistResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)NetDefine.rename_push, PushRename_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_FRIEND_INFO, GetFriendInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_RECEIVE_PRIVATE_CHAT, PrivateChatPushResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_PRIVATE_CHAT_DETAIL, GetPrivateChatDetailResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_PRIVATE_CHAT_PLAYER_INFO, GetPrivateChatPlayerInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_ENTER_GAME, PushEnterGame_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_ADD_FRIEND, AddFriendResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_ADD_BLACKLIST, AddBlackResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_FRIEND, FriendPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_REMOVE_FRIEND, RemoveFriendResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_REMOVE_BLACKLIST, RemoveBlacklistResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_RENAME, PushRename_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)QEventDefine.FriendRelationModified, UpdateFriendRelation_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.FriendRelationModified, UpdateFriendRelation_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)NetDefine.GET_FRIEND_INFO_RESPONSE, GetFriendInfoResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)NetDefine.PUSH_RECEIVE_PRIVATE_CHAT, PrivateChatPushResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)NetDefine.GET_PRIVATE_CHAT_DETAIL_RESPONSE, GetPrivateChatDetailResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)NetDefine.GET_PRIVATE_CHAT_PLAYER_INFO_RESPONSE, GetPrivateChatPlayerInfoResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)NetDefine.enter_game_push, PushEnterGame_Handler);
-            QMessageService.Instance.UnregisterMsg((int)NetDefine.ADD_FRIEND_RESPONSE, AddFriendResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)NetDefine.ADD_BLACKLIST_RESPONSE, AddBlackResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)NetDefine.FRIEND_PUSH, FriendPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)NetDefine.REMOVE_FRIEND_RESPONSE, RemoveFriendResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)NetDefine.REMOVE_BLACKLIST_RESPONSE, RemoveBlacklistResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)NetDefine.rename_push, PushRename_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_FRIEND_INFO, GetFriendInfoResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_RECEIVE_PRIVATE_CHAT, PrivateChatPushResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_PRIVATE_CHAT_DETAIL, GetPrivateChatDetailResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_PRIVATE_CHAT_PLAYER_INFO, GetPrivateChatPlayerInfoResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_ENTER_GAME, PushEnterGame_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_ADD_FRIEND, AddFriendResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_ADD_BLACKLIST, AddBlackResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_FRIEND, FriendPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_REMOVE_FRIEND, RemoveFriendResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_REMOVE_BLACKLIST, RemoveBlacklistResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_RENAME, PushRename_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)QEventDefine.FriendRelationModified, UpdateFriendRelation_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.FriendRelationModified, UpdateFriendRelation_Handler);
         }
 
         public Contract GetContractById(int playerId)
@@ -1182,7 +1182,7 @@ namespace MELVERIX
 		public void RequestGetFriendInfo()
 		{
 			GetFriendInfoRequest reqMsg = new GetFriendInfoRequest();
-            QMessageService.Instance.SendLogicMsg((int)NetDefine.GET_FRIEND_INFO_REQUEST, reqMsg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_FRIEND_INFO, reqMsg);
 		}
         private void GetFriendInfoResponse_Handler(QProtoMessage msg)
         {
@@ -1256,7 +1256,7 @@ namespace MELVERIX
 
             AddFriendRequest reqMsg = new AddFriendRequest();
             reqMsg.player_id = playerId;
-            QMessageService.Instance.SendLogicMsg((int)NetDefine.ADD_FRIEND_REQUEST, reqMsg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ADD_FRIEND, reqMsg);
         }
 		private ViewListType typeAddFriend = ViewListType.None;
         private void AddFriendResponse_Handler(QProtoMessage msg)
@@ -1272,16 +1272,16 @@ namespace MELVERIX
                 text = text.Replace("%1", newFriend.name);
                 QCommon.CreateAutoTips(text, (int)AutoTipsType.ChatAuto, 1);
 
-                QEventCenter.Instance.SendEvent(QEventDefine.FriendList_ContractUpdate);    // 加入好友，更新分页显示
-                QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_TotalUpdate); // 加入了好友，添加好友回复，需要更新显示
+                QEventCenter.Instance.SendEvent(QEventType.FriendList_ContractUpdate);    // 加入好友，更新分页显示
+                QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate); // 加入了好友，添加好友回复，需要更新显示
 
                 if (this._listSearch != null && this.typeAddFriend == ViewListType.Search)
                 {
-                    QEventCenter.Instance.SendEvent(QEventDefine.FriendList_SearchSingleUpdate);
+                    QEventCenter.Instance.SendEvent(QEventType.FriendList_SearchSingleUpdate);
                 }
                 if (this._listNear != null && this.typeAddFriend == ViewListType.Near)
                 {
-                    QEventCenter.Instance.SendEvent(QEventDefine.FriendList_NearSingleUpdate);
+                    QEventCenter.Instance.SendEvent(QEventType.FriendList_NearSingleUpdate);
                 }
             }
         }
@@ -1321,7 +1321,7 @@ namespace MELVERIX
 
             AddBlacklistRequest reqMsg = new AddBlacklistRequest();
             reqMsg.player_id = player_id;
-            QMessageService.Instance.SendLogicMsg((int)NetDefine.ADD_BLACKLIST_REQUEST, reqMsg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ADD_BLACKLIST, reqMsg);
         }
         private void AddBlackResponse_Handler(QProtoMessage msg)
         {
@@ -1338,13 +1338,13 @@ namespace MELVERIX
 
                 this.InsertToBlacks(newBlack);
 
-                QEventCenter.Instance.SendEvent(QEventDefine.QRefreshBlacklistDlg);
-                QEventCenter.Instance.SendEvent(QEventDefine.FriendList_BlackSingleUpdate);
+                QEventCenter.Instance.SendEvent(QEventType.QRefreshBlacklistDlg);
+                QEventCenter.Instance.SendEvent(QEventType.FriendList_BlackSingleUpdate);
 
                 if (find)
                 {
-                    QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_TotalUpdate);
-                    QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_ItemPosUpdate, -1);
+                    QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate);
+                    QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_ItemPosUpdate, -1);
                 }
             }
         }
@@ -1353,7 +1353,7 @@ namespace MELVERIX
         {
             RemoveFriendRequest reqMsg = new RemoveFriendRequest();
             reqMsg.player_id = player_id;
-            QMessageService.Instance.SendLogicMsg((int)NetDefine.REMOVE_FRIEND_REQUEST, reqMsg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_REMOVE_FRIEND, reqMsg);
         }
         private void RemoveFriendResponse_Handler(QProtoMessage msg)
         {
@@ -1372,12 +1372,12 @@ namespace MELVERIX
 
                     bool update = this.RemoveFromContracts(find.uid);
 
-                    QEventCenter.Instance.SendEvent(QEventDefine.FriendList_ContractRemove);       // 解除好友关系，更新选中项 
+                    QEventCenter.Instance.SendEvent(QEventType.FriendList_ContractRemove);       // 解除好友关系，更新选中项 
 
                     if (update)
                     {
-                        QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_TotalUpdate);
-                        QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_ItemPosUpdate, -1);
+                        QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate);
+                        QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_ItemPosUpdate, -1);
                     }
                 }
             }
@@ -1388,7 +1388,7 @@ namespace MELVERIX
 		{
             RemoveBlacklistRequest reqMsg = new RemoveBlacklistRequest();
             reqMsg.player_id = player_id;
-            QMessageService.Instance.SendLogicMsg((int)NetDefine.REMOVE_BLACKLIST_REQUEST, reqMsg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_REMOVE_BLACKLIST, reqMsg);
         }
         private void RemoveBlacklistResponse_Handler(QProtoMessage msg)
         {
@@ -1406,8 +1406,8 @@ namespace MELVERIX
                         QCommon.CreateAutoTips(text, (int)AutoTipsType.ChatAuto, 1);
 
                         this._listBlacks.RemoveAt(i);
-                        QEventCenter.Instance.SendEvent(QEventDefine.FriendList_BlackRemove);
-                        QEventCenter.Instance.SendEvent(QEventDefine.FriendList_BlackSingleUpdate);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_FRIEND_REMOVE_BLACK);
+                        QEventCenter.Instance.SendEvent(QEventType.FriendList_BlackSingleUpdate);
                     }
                 }
             }
@@ -1452,7 +1452,7 @@ namespace MELVERIX
 				}
 			}
 
-			QEventCenter.Instance.SendEvent(QEventDefine.FriendList_NearSingleUpdate);
+			QEventCenter.Instance.SendEvent(QEventType.FriendList_NearSingleUpdate);
 		}
 
         private void PushRename_Handler(QProtoMessage msg)
@@ -1530,7 +1530,7 @@ namespace MELVERIX
                 }
                 this.InsertContractToList(contract);
 
-                QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_TotalUpdate, -1);
+                QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate, -1);
 			}
 		}
 
@@ -1540,7 +1540,7 @@ namespace MELVERIX
             this.isAfterSelect = select;
 			GetPrivateChatPlayerInfoRequest reqMsg = new GetPrivateChatPlayerInfoRequest();
 			reqMsg.player_id = playerId;
-            QMessageService.Instance.SendLogicMsg((int)NetDefine.GET_PRIVATE_CHAT_PLAYER_INFO_REQUEST, reqMsg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_PRIVATE_CHAT_PLAYER_INFO, reqMsg);
 		}
 		private bool isAfterSelect = false;
 		private void GetPrivateChatPlayerInfoResponse_Handler(QProtoMessage msg)
@@ -1554,11 +1554,11 @@ namespace MELVERIX
                 {
                     pos = this.InsertPrivateToContracts(chatDto);
                 }
-                QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_TotalUpdate, pos);
+                QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate, pos);
 
                 if (this.isAfterSelect)
                 {
-                    QEventCenter.Instance.SendTimerEvent(QEventDefine.FriendListUpdate_ItemPosUpdate, pos, 0.2f);
+                    QEventCenter.Instance.SendTimerEvent(QEventType.FriendListUpdate_ItemPosUpdate, pos, 0.2f);
                 }
             }
 		}
@@ -1580,13 +1580,13 @@ namespace MELVERIX
             {
                 this.numNotRead -= this.CurrentSelected.numUnread;
                 this.CurrentSelected.numUnread = 0;
-                QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_NumUnreadUpdate, this.numNotRead);
+                QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_NumUnreadUpdate, this.numNotRead);
             }
 
             GetPrivateChatDetailRequest reqMsg = new GetPrivateChatDetailRequest();
             reqMsg.other_id = playerId;
             reqMsg.is_to_confirm = isFeedback;
-            QMessageService.Instance.SendLogicMsg((int)NetDefine.GET_PRIVATE_CHAT_DETAIL_REQUEST, reqMsg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_PRIVATE_CHAT_DETAIL, reqMsg);
         }
 		private void GetPrivateChatDetailResponse_Handler(QProtoMessage msg)
 		{
@@ -1610,18 +1610,18 @@ namespace MELVERIX
                     if (this.CurrentSelected != null && this.CurrentSelected.uid == contract.uid)
                     {
                         this.RequestPrivateChatDetail(chatDto.player_id, true);
-                        QEventCenter.Instance.SendEvent(QEventDefine.FriendList_ChatDetailUpdate);
+                        QEventCenter.Instance.SendEvent(QEventType.FriendList_ChatDetailUpdate);
                     }
                     else
                     {
                         contract.numUnread += resMsg.chats.Count;
                         this.numNotRead += resMsg.chats.Count;
 
-                        QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_NumUnreadUpdate, this.numNotRead);
+                        QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_NumUnreadUpdate, this.numNotRead);
                     }
 
                     int pos = this.InsertContractToList(contract);
-                    QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_TotalUpdate, pos);
+                    QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate, pos);
 
                     contract.WriteToCache();
                 }
@@ -1634,13 +1634,13 @@ namespace MELVERIX
             msg.isOther = false;
             msg.hasLocalVoice = hasVoice;
 
-            QEventCenter.Instance.SendEvent(QEventDefine.FriendList_ChatDetailUpdate);
+            QEventCenter.Instance.SendEvent(QEventType.FriendList_ChatDetailUpdate);
 
             this.RemoveContractFromList(contract);
 
             contract.timeLastReceive = chatDto.speak_time;
             int pos = this.InsertContractToList(contract);
-            QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_TotalUpdate, pos);
+            QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate, pos);
         }
         private PrivateChatMessage AddMsgToList(Contract contract, PrivateChatDto chatDto, bool isOther, bool needWrite)
         {
@@ -1712,7 +1712,7 @@ namespace MELVERIX
                     }
 
                     this.RequestPrivateChatDetail(chatDto.player_id, true);
-                    QEventCenter.Instance.SendEvent(QEventDefine.FriendList_ChatDetailUpdate);
+                    QEventCenter.Instance.SendEvent(QEventType.FriendList_ChatDetailUpdate);
                 }
                 else
                 {
@@ -1722,8 +1722,8 @@ namespace MELVERIX
 
                 int pos = this.InsertContractToList(contract);
 
-                QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_NumUnreadUpdate, this.numNotRead);
-                QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_TotalUpdate, -1);
+                QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_NumUnreadUpdate, this.numNotRead);
+                QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate, -1);
             }
 		}
 
@@ -1797,7 +1797,7 @@ namespace MELVERIX
                         this.RemoveContractFromList(friendContract);
                         friendContract.relation += score;
                         this.InsertContractToList(friendContract);
-                        QEventCenter.Instance.SendEvent(QEventDefine.QRefreshSceneFrdPlayerHud);
+                        QEventCenter.Instance.SendEvent(QEventType.QRefreshSceneFrdPlayerHud);
                     }
                 }
             }
@@ -1837,7 +1837,7 @@ namespace MELVERIX
                 }
                 this.InsertContractToList(friendContract);
 
-                QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_TotalUpdate);
+                QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate);
             }
         }
 
@@ -1905,8 +1905,8 @@ namespace MELVERIX
 
                 pos = this.InsertPrivateToContracts(playerDto);
             }
-            QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_TotalUpdate, pos);
-            QEventCenter.Instance.SendTimerEvent(QEventDefine.FriendListUpdate_ItemPosUpdate, pos, 0.2f);
+            QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate, pos);
+            QEventCenter.Instance.SendTimerEvent(QEventType.FriendListUpdate_ItemPosUpdate, pos, 0.2f);
         }
 
         [ExportToLua]
@@ -1929,8 +1929,8 @@ namespace MELVERIX
             if (contract != null)
             {
                 contract.timeLastReceive = QYGlobalData.Instance.GetCurrTime();
-                QEventCenter.Instance.SendEvent(QEventDefine.FriendListUpdate_TotalUpdate, pos);
-                QEventCenter.Instance.SendTimerEvent(QEventDefine.FriendListUpdate_ItemPosUpdate, pos, 0.2f);
+                QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate, pos);
+                QEventCenter.Instance.SendTimerEvent(QEventType.FriendListUpdate_ItemPosUpdate, pos, 0.2f);
             }
             else
             {

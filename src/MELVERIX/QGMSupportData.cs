@@ -33,12 +33,12 @@ namespace MELVERIX
         {
             noticeList = new List<GMNoticeData>();
             // This one-second repeating tick drives the timed notices, and Cleanup removes it.
-            QEventCenter.Instance.SendTimerHandlerEvent(QEventIds.TickSecond, TickSecond, null, 1.0f, -1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.TickSecond, TickSecond, null, 1.0f, -1);
         }
 
         public override void Cleanup()
         {
-            QEventCenter.Instance.RemoveTimerEvent(QEventIds.TickSecond);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.TickSecond);
         }
 
         public void ClearData()
@@ -61,14 +61,14 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)OpType.TIMED_NOTICE_PUSH, TimeNoticePush_Handler);
-            QMessageService.Instance.RegisterMsg((int)OpType.GM_NOTICE_CANCEL_PUSH, CancelGmNoticePush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_TIMED_NOTICE, TimeNoticePush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_CANCEL_GM_NOTICE, CancelGmNoticePush_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)OpType.TIMED_NOTICE_PUSH, TimeNoticePush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)OpType.GM_NOTICE_CANCEL_PUSH, CancelGmNoticePush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_TIMED_NOTICE, TimeNoticePush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_CANCEL_GM_NOTICE, CancelGmNoticePush_Handler);
         }
 
         void TimeNoticePush_Handler(QProtoMessage msg)
@@ -165,18 +165,18 @@ namespace MELVERIX
                     if (notice.notice_id == 1 || notice.notice_id == 2)
                     {
                         QWorldBossData.Instance.worldBossState = QWorldBossData.WorldBossState.WorldBossActiveEnd;
-                        QEventCenter.Instance.SendEvent(QEventIds.WorldBoss_WillOpen);
+                        QEventCenter.Instance.SendEvent(QEventType.WorldBoss_WillOpen);
                     }
                     else if (notice.notice_id == 31 && QChristmasData.Instance.isUnlock)
                     {
-                        QEventCenter.Instance.SendEvent(QEventIds.AntiDuplicatePlayerEnterShengdan, (object)data);
+                        QEventCenter.Instance.SendEvent(QEventType.AntiDuplicatePlayerEnterShengdan, (object)data);
                     }
                     NoticeCfg cfg2 = CfgManager.GetConfigById<NoticeCfg>(notice.notice_id);
                     if (cfg2 != null)
                     {
                         // Type 1 shows as a top notice and any other type as a banner. An id with
                         // no NoticeCfg row is not broadcast.
-                        QEventCenter.Instance.SendEvent((cfg2.Type == 1) ? QEventIds.Top_Notice : QEventIds.Banner_Broadcast, value);
+                        QEventCenter.Instance.SendEvent((cfg2.Type == 1) ? QEventType.Top_Notice : QEventType.Banner_Broadcast, value);
                     }
                 }
             }
@@ -245,7 +245,7 @@ namespace MELVERIX
                             if ((currTime - notice.startTime) % notice.space == 0)
                             {
                                 QChatService.Instance.SendSelfNotice(ChannelType.CHANNEL_SYSTEM, notice.content);
-                                QEventCenter.Instance.SendEvent(QEventIds.Top_Notice, notice.content);
+                                QEventCenter.Instance.SendEvent(QEventType.Top_Notice, notice.content);
                             }
                         }
                     }

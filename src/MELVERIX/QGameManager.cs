@@ -679,7 +679,7 @@ namespace MELVERIX
                 case QNetworkConnectState.SERVER_MAINTENANCE:
                     // The tip chosen depends on whether the selected server is flagged as under
                     // maintenance.
-                    if (QLoginData.Instance.SelectedServer.state == (int)ServerState.Maintence)
+                    if (QLoginData.Instance.SelectedServer.state == (int)QLoginData.ServerState.Maintenance)
                         QCommon.CreateAutoTips(QLanguage.GetLangCustom("Login_ServerMaintain"), 3, 1, 0f);
                     else
                         QCommon.CreateAutoTips(QLanguage.GetLangCustom("Network_NotReachable"), 3, 1, 0f);

@@ -183,7 +183,7 @@ public class QGameModeManager
         {
             if (newMode == QGameMode.EXPLORE_MODE)
             {
-                QYGlobalData.Instance.ChangePlayerHeadState((int)QYGlobalData.NavigationHeadState.Explore);
+                QYGlobalData.Instance.ChangePlayerHeadState(PlayerHeadState.Explore);
             }
             else
             {
@@ -191,7 +191,7 @@ public class QGameModeManager
                 // other modes leaves it untouched.
                 if (oldMode == QGameMode.EXPLORE_MODE)
                 {
-                    QYGlobalData.Instance.ChangePlayerHeadState((int)QYGlobalData.NavigationHeadState.Normal);
+                    QYGlobalData.Instance.ChangePlayerHeadState(PlayerHeadState.NORMAL);
                 }
 
                 // Leaving auto treasure map mode for FREE_MODE clears its use counter, stops the
@@ -212,7 +212,7 @@ public class QGameModeManager
             // Sent after gameMode and the head state are updated but before the switch fills the
             // flags and forbidden list, so a listener that reads CanX or calls IsForbidden during
             // this event sees the freshly reset defaults, not the new mode's restrictions.
-            QEventCenter.Instance.SendEvent((int)EEvent.ChangeGameMode, newMode);
+            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_GAME_MODE_CHANGE, newMode);
         }
 
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ProtoBuf;
-using Cyrera;
 
 namespace MELVERIX
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ProtoBuf;
 using UnityEngine;
-using Wing;
 
 namespace MELVERIX
 {
@@ -130,24 +129,24 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QMessageService.Instance.RegisterMsg((ushort)MessageIdCode.GetMarketGemInfoResponse_ID, GetMarketGemInfoResponse_Handler);
-            QMessageService.Instance.RegisterMsg((ushort)MessageIdCode.QuickComposeGemResponse_ID, QuickComposeGemResponse_Handler);
+            QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_GET_MARKET_GEM_INFO, GetMarketGemInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_QUICK_COMPOSE_GEM, QuickComposeGemResponse_Handler);
 
-            QEventCenter.Instance.RegisterEvent(QEventId.Gem_QUpdateGemQuickCompose, Update_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_GEM_QUICKCOMPOSE, Update_Handler);
 
 
-            QEventCenter.Instance.RegisterEvent(QEventId.QCommon__RefreshDiamondData, RefreshDiamondShow_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.QCommon__RefreshDiamondData, RefreshDiamondShow_Handler);
         }
 
         protected override void UnregisterEvent()
         {
 
-            QMessageService.Instance.UnregisterMsg((ushort)MessageIdCode.GetMarketGemInfoResponse_ID, GetMarketGemInfoResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((ushort)MessageIdCode.QuickComposeGemResponse_ID, QuickComposeGemResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_GET_MARKET_GEM_INFO, GetMarketGemInfoResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_QUICK_COMPOSE_GEM, QuickComposeGemResponse_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(QEventId.Gem_QUpdateGemQuickCompose, Update_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_GEM_QUICKCOMPOSE, Update_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(QEventId.QCommon__RefreshDiamondData, RefreshDiamondShow_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.QCommon__RefreshDiamondData, RefreshDiamondShow_Handler);
         }
 
         void Update_Handler(object param)
@@ -189,7 +188,7 @@ namespace MELVERIX
         {
             GetMarketGemInfoRequest msg = new GetMarketGemInfoRequest();
             msg.gem_type = GemCfg.Id;
-            QMessageService.Instance.SendLogicMsg((ushort)MessageIdCode.GetMarketGemInfoRequest_ID, msg);
+            QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_GET_MARKET_GEM_INFO, msg);
         }
 
 
@@ -952,7 +951,7 @@ namespace MELVERIX
             }
 
             // If diamonds are short, this opens recharge instead of the confirm popup.
-            if (!QCommon.IsMoneyEnough((int)RewardType.REWARD_TYPE_DIAMOND, compose_cost))
+            if (!QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_BLUE_DIAMOND, compose_cost))
             {
                 QCommon.CreateQuickRechargeUI();
                 return;
@@ -1031,7 +1030,7 @@ namespace MELVERIX
                 }
                 msg.cost_gem_on_equipment = costGemOnEquip;
             }
-            QMessageService.Instance.SendLogicMsg((ushort)MessageIdCode.QuickComposeGemRequest_ID, msg);
+            QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_QUICK_COMPOSE_GEM, msg);
         }
 
 
@@ -1069,7 +1068,7 @@ namespace MELVERIX
             }
 
             // The effect and sound play on both success and failure.
-            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("8_UI_GemQuickCompose_01", (int)FxRenderQueue.QueueCountInPanel_1, fx, Vector3.zero, Quaternion.identity, true, 1);
+            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("8_UI_GemQuickCompose_01", (int)QFxType.UI, fx, Vector3.zero, Quaternion.identity, true, 1);
             Transform t_fx = fxInfo.fxObject.transform;
             t_fx.LocalNormalize();
             QCommon.ChangeParticleRenderQueue(t_fx, 3100);
@@ -1077,7 +1076,7 @@ namespace MELVERIX
             QSoundManager.Instance.PlaySfx(13014);
 
             // Waits 1.2 seconds before closing, so the effect can play first.
-            QEventCenter.Instance.SendTimerHandlerEvent(QEventId.Gem_QUpdateGemQuickCompose_Timer, closeUI, null, 1.2f);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.Gem_QUpdateGemQuickCompose_Timer, closeUI, null, 1.2f);
         }
 
 

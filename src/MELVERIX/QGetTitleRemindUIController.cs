@@ -1,4 +1,3 @@
-using Att;
 using UnityEngine;
 
 namespace MELVERIX
@@ -32,14 +31,14 @@ namespace MELVERIX
         #region Event Region
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(EGameEvent.EGE_GetTitleRemind, ReceiveGetTitleInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_GET_TITLE_REMIND, ReceiveGetTitleInfo_Handler);
         }
 
 
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(EGameEvent.EGE_GetTitleRemind, ReceiveGetTitleInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_GET_TITLE_REMIND, ReceiveGetTitleInfo_Handler);
         }
         #endregion Event end
 

@@ -256,7 +256,7 @@ namespace MELVERIX
             }
 
             // Sent even when the tier did not change, so listeners re-apply on every call.
-            QEventCenter.Instance.SendEvent(QEventId.GFXQUALITY_CHANGE, null);
+            QEventCenter.Instance.SendEvent(QEventType.GFXQUALITY_CHANGE, null);
         }
 
         [ExportToLua]

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using HXSDK;
 using ProtoBuf;
 
 namespace MELVERIX
@@ -444,7 +443,7 @@ namespace MELVERIX
 
                 NeedCostMoney = cfg.NeedMoney;
 
-                if (QCommon.IsMoneyEnough((int)MoneyType.BLUE_DIAMOND, cfg.NeedMoney))
+                if (QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_BLUE_DIAMOND, cfg.NeedMoney))
                 {
                     return true;
                 }
@@ -501,7 +500,7 @@ namespace MELVERIX
             if (CheckCanClick(ref NeedCostMoney))
             {
                 cachedNeedMoney = NeedCostMoney;
-                QCommon.ShowCostRemind(NeedCostMoney, this.DoBuyAfterRemind, (int)MoneyType.BLUE_DIAMOND);
+                QCommon.ShowCostRemind(NeedCostMoney, this.DoBuyAfterRemind, (int)QAttributeType.CFG_ID_BLUE_DIAMOND);
 
             }
         }

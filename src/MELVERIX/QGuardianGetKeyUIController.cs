@@ -1,4 +1,3 @@
-using QCharacter;
 using UnityEngine;
 
 namespace MELVERIX

@@ -51,17 +51,17 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(ECommandEvent.UpdategTeamGuardianState, UpdategTeamGuardianState_Handler);
-            QEventCenter.Instance.RegisterEvent(ECommandEvent.UpdateGuardianInfo, UpdateGuardianInfo_Handler);
-            QEventCenter.Instance.RegisterEvent(ECommandEvent.RequestOperateTeamGuardian, RequestOperateTeamGuardian_Handler);
-            QEventCenter.Instance.RegisterEvent(ECommandEvent.UpdateTeamInfo, UpdateTeamInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UpdategTeamGuardianState, UpdategTeamGuardianState_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_GUARDIAN_UPDATE_INFO, UpdateGuardianInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.RequestOperateTeamGuardian, RequestOperateTeamGuardian_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UpdateTeamInfo, UpdateTeamInfo_Handler);
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(ECommandEvent.UpdategTeamGuardianState, UpdategTeamGuardianState_Handler);
-            QEventCenter.Instance.UnregisterEvent(ECommandEvent.UpdateGuardianInfo, UpdateGuardianInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent(ECommandEvent.RequestOperateTeamGuardian, RequestOperateTeamGuardian_Handler);
-            QEventCenter.Instance.UnregisterEvent(ECommandEvent.UpdateTeamInfo, UpdateTeamInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UpdategTeamGuardianState, UpdategTeamGuardianState_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_GUARDIAN_UPDATE_INFO, UpdateGuardianInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.RequestOperateTeamGuardian, RequestOperateTeamGuardian_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UpdateTeamInfo, UpdateTeamInfo_Handler);
         }
 
         #region 界面初始化

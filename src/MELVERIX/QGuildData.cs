@@ -71,7 +71,7 @@ namespace MELVERIX
             set
             {
                 _guildTaskStatus = value;
-                QEventCenter.Instance.SendEvent(QEventId.UI_EVENT_GUILD_TASK_CHANGED, null);
+                QEventCenter.Instance.SendEvent(QEventType.UI_EVENT_GUILD_TASK_CHANGED, null);
             }
         }
 
@@ -185,72 +185,72 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg(MessageId.IdMerge_guild_cs, ResponseMergeGuild_Handler);
-            QMessageService.Instance.RegisterMsg(MessageId.IdAgreeInviteJoinGuildCs, AgreeInviteJoinGuild_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_MERGE_GUILD, ResponseMergeGuild_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_AGREE_INVITE_JOIN_GUILD, AgreeInviteJoinGuild_Handler);
 
-            QMessageService.Instance.RegisterMsg(MessageId.IdGetGuildInfoCs, GetGuildInfo_Handler);
-            QMessageService.Instance.RegisterMsg(MessageId.IdGetGuildApplyMemberCs, GetApplyList_Handler);
-            QMessageService.Instance.RegisterMsg(MessageId.IdInviteJoinGuildCs, InviteJoinGuild_Handler);
-            QMessageService.Instance.RegisterMsg(MessageId.IdGetGuildTaskInfoCs, GetGuildTaskInfo_Handler);
-            QMessageService.Instance.RegisterMsg(MessageId.IdChallengeCombatGuildTaskSc, ChallengeCombatGuildTaskResponse_Handler);
-            QMessageService.Instance.RegisterMsg(MessageId.IdCollectNpcSc, ResponseCollectNpc_Handler);
-            QMessageService.Instance.RegisterMsg(MessageId.IdInvitedJoinGuildSc, InvitedJoinGuild_PushHandler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_INFO, GetGuildInfo_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_APPLY_MEMBER_INFO, GetApplyList_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_INVITE_JOIN_GUILD, InviteJoinGuild_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_TASK_INFO, GetGuildTaskInfo_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeCombatGuildTaskResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_COLLECT_NPC, ResponseCollectNpc_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_INVITE_JOIN_GUILD, InvitedJoinGuild_PushHandler);
 
-            QMessageService.Instance.RegisterMsg(MessageId.IdGuildStatusUpdateSc, OnGuildStatusUpdate_Handler);
-            QMessageService.Instance.RegisterMsg(MessageId.IdMerge_guild_success_sc, MergeGuildPush_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_GUILD_STATUS, OnGuildStatusUpdate_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_MERGE_GUILD, MergeGuildPush_Handler);
 
-            QMessageService.Instance.RegisterMsg(MessageId.IdPushCreateGuildRedPacket, CreateGuildRedPacketPush_Handler);
-            QMessageService.Instance.RegisterMsg(MessageId.IdApplyJoinGuildPush, ApplyJoinGuildPush_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_CREATE_GUILD_RED_PACKET, CreateGuildRedPacketPush_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_APPLY_JOIN_GUILD, ApplyJoinGuildPush_Handler);
 
-            QMessageService.Instance.RegisterMsg(MessageId.IdRenameGuildSc, GetRenameGuildResult_Handler);
-            QMessageService.Instance.RegisterMsg(MessageId.IdGuildRenamePush, GetPushRenameGuild_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_RENAME_GUILD, GetRenameGuildResult_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_RENAME_GUILD, GetPushRenameGuild_Handler);
 
-            QMessageService.Instance.RegisterMsg(MessageId.IdGetCampfireInfoSc, GetCampFire_Handler);
-            QMessageService.Instance.RegisterMsg(MessageId.IdGuildCampfirePush, GetCampFirePush_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_CAMPFIRE_INFO, GetCampFire_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_GUILD_CAMPFIRE, GetCampFirePush_Handler);
 
-            QMessageService.Instance.RegisterMsg(MessageId.IdGuildEventPush, PushGuildEvent_Handler);
-            QMessageService.Instance.RegisterMsg(MessageId.IdUpdateGuildTitlePushs, GuildTitleChangePush_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_GUILD_EVENT, PushGuildEvent_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_GUILD_TITLE_CHANGE, GuildTitleChangePush_Handler);
 
-            QMessageService.Instance.RegisterMsg(MessageId.IdGetGuildBasicInfoSc, GetGuildBasicInfo_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_BASIC_INFO, GetGuildBasicInfo_Handler);
 
-            QEventCenter.Instance.RegisterEvent(QEventId.QMAP_PLAYER_AUTO_MOVE_END, PlayerAutoMoveEnd_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END, PlayerAutoMoveEnd_Handler);
 
-            QEventCenter.Instance.RegisterEvent(QEventId.GUILD_RED_PACKET_DISAPPEAR, GetRedPacketDisappear_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_GET_RED_PACKET_DISAPPEAR, GetRedPacketDisappear_Handler);
         }
 
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg(MessageId.IdMerge_guild_cs, ResponseMergeGuild_Handler);
-            QMessageService.Instance.UnregisterMsg(MessageId.IdAgreeInviteJoinGuildCs, AgreeInviteJoinGuild_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_MERGE_GUILD, ResponseMergeGuild_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_AGREE_INVITE_JOIN_GUILD, AgreeInviteJoinGuild_Handler);
 
-            QMessageService.Instance.UnregisterMsg(MessageId.IdGetGuildInfoCs, GetGuildInfo_Handler);
-            QMessageService.Instance.UnregisterMsg(MessageId.IdGetGuildApplyMemberCs, GetApplyList_Handler);
-            QMessageService.Instance.UnregisterMsg(MessageId.IdGetGuildTaskInfoCs, GetGuildTaskInfo_Handler);
-            QMessageService.Instance.UnregisterMsg(MessageId.IdInviteJoinGuildCs, InviteJoinGuild_Handler);
-            QMessageService.Instance.UnregisterMsg(MessageId.IdChallengeCombatGuildTaskSc, ChallengeCombatGuildTaskResponse_Handler);
-            QMessageService.Instance.UnregisterMsg(MessageId.IdCollectNpcSc, ResponseCollectNpc_Handler);
-            QMessageService.Instance.UnregisterMsg(MessageId.IdInvitedJoinGuildSc, InvitedJoinGuild_PushHandler);
-            QMessageService.Instance.UnregisterMsg(MessageId.IdGuildStatusUpdateSc, OnGuildStatusUpdate_Handler);
-            QMessageService.Instance.UnregisterMsg(MessageId.IdMerge_guild_success_sc, MergeGuildPush_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_INFO, GetGuildInfo_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_APPLY_MEMBER_INFO, GetApplyList_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_TASK_INFO, GetGuildTaskInfo_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_INVITE_JOIN_GUILD, InviteJoinGuild_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeCombatGuildTaskResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_COLLECT_NPC, ResponseCollectNpc_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_INVITE_JOIN_GUILD, InvitedJoinGuild_PushHandler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_GUILD_STATUS, OnGuildStatusUpdate_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_MERGE_GUILD, MergeGuildPush_Handler);
 
-            QMessageService.Instance.UnregisterMsg(MessageId.IdPushCreateGuildRedPacket, CreateGuildRedPacketPush_Handler);
-            QMessageService.Instance.UnregisterMsg(MessageId.IdApplyJoinGuildPush, ApplyJoinGuildPush_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_CREATE_GUILD_RED_PACKET, CreateGuildRedPacketPush_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_APPLY_JOIN_GUILD, ApplyJoinGuildPush_Handler);
 
-            QMessageService.Instance.UnregisterMsg(MessageId.IdRenameGuildSc, GetRenameGuildResult_Handler);
-            QMessageService.Instance.UnregisterMsg(MessageId.IdGuildRenamePush, GetPushRenameGuild_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_RENAME_GUILD, GetRenameGuildResult_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_RENAME_GUILD, GetPushRenameGuild_Handler);
 
-            QMessageService.Instance.UnregisterMsg(MessageId.IdGetCampfireInfoSc, GetCampFire_Handler);
-            QMessageService.Instance.UnregisterMsg(MessageId.IdGuildCampfirePush, GetCampFirePush_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_CAMPFIRE_INFO, GetCampFire_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_GUILD_CAMPFIRE, GetCampFirePush_Handler);
 
-            QMessageService.Instance.UnregisterMsg(MessageId.IdGuildEventPush, PushGuildEvent_Handler);
-            QMessageService.Instance.UnregisterMsg(MessageId.IdUpdateGuildTitlePushs, GuildTitleChangePush_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_GUILD_EVENT, PushGuildEvent_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_GUILD_TITLE_CHANGE, GuildTitleChangePush_Handler);
 
-            QMessageService.Instance.UnregisterMsg(MessageId.IdGetGuildBasicInfoSc, GetGuildBasicInfo_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_BASIC_INFO, GetGuildBasicInfo_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(QEventId.QMAP_PLAYER_AUTO_MOVE_END, PlayerAutoMoveEnd_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END, PlayerAutoMoveEnd_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(QEventId.GUILD_RED_PACKET_DISAPPEAR, GetRedPacketDisappear_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_GET_RED_PACKET_DISAPPEAR, GetRedPacketDisappear_Handler);
         }
 
         private void CreateGuildRedPacketPush_Handler(QProtoMessage msg)
@@ -492,7 +492,7 @@ namespace MELVERIX
             RespondMergeGuildRequest req = new RespondMergeGuildRequest();
             req.guild_id = Instance.mergedDto[0].id;
             req.agree = agree;
-            QMessageService.Instance.SendLogicMsg(MessageId.IdMerge_guild_cs, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_MERGE_GUILD, req);
         }
 
         private void ResponseMergeGuild_Handler(QProtoMessage msg)
@@ -516,7 +516,7 @@ namespace MELVERIX
         {
             AgreeInviteJoinGuildRequest req = new AgreeInviteJoinGuildRequest();
             req.guild_id = guildId;
-            QMessageService.Instance.SendLogicMsg(MessageId.IdAgreeInviteJoinGuildCs, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_AGREE_INVITE_JOIN_GUILD, req);
         }
 
         private void AgreeInviteJoinGuild_Handler(QProtoMessage msg)
@@ -548,7 +548,7 @@ namespace MELVERIX
             }
             else
             {
-                QEventCenter.Instance.RemoveTimerEvent(QEventId.UI_EVENT_EXIT_GUILD);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.UI_EVENT_EXIT_GUILD);
             }
             internalData.ReferenceCount++;
         }
@@ -563,7 +563,7 @@ namespace MELVERIX
                     // At zero references the cache is destroyed after 8 seconds under the
                     // UI_EVENT_EXIT_GUILD timer. That is the same timer CreateInternalData removes
                     // to cancel it.
-                    QEventCenter.Instance.SendTimerHandlerEvent(QEventId.UI_EVENT_EXIT_GUILD, delegate (object o)
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.UI_EVENT_EXIT_GUILD, delegate (object o)
                     {
                         internalData.Destroy();
                         internalData = null;
@@ -576,7 +576,7 @@ namespace MELVERIX
         {
             GetGuildInfoRequest req = new GetGuildInfoRequest();
             req.guild_id = guildId;
-            QMessageService.Instance.SendLogicMsg(MessageId.IdGetGuildInfoCs, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_INFO, req);
         }
 
         private void GetGuildInfo_Handler(QProtoMessage msg)
@@ -626,7 +626,7 @@ namespace MELVERIX
 
             UpdateGuildRemind();
 
-            QEventCenter.Instance.SendEvent(QEventId.UI_EVENT_GET_GUILD_INFO);
+            QEventCenter.Instance.SendEvent(QEventType.UI_EVENT_GET_GUILD_INFO);
         }
 
         public void RequestGetApplyList()
@@ -634,7 +634,7 @@ namespace MELVERIX
             GetGuildApplyMemberInfoRequest req = new GetGuildApplyMemberInfoRequest();
             req.start_index = 0;
             req.end_index = 2;
-            QMessageService.Instance.SendLogicMsg(MessageId.IdGetGuildApplyMemberCs, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_APPLY_MEMBER_INFO, req);
         }
 
         private void GetApplyList_Handler(QProtoMessage msg)
@@ -743,7 +743,7 @@ namespace MELVERIX
             InviteJoinGuildRequest req = new InviteJoinGuildRequest();
             req.guild_id = guildId;
             req.invitee_id = playerId;
-            QMessageService.Instance.SendLogicMsg(MessageId.IdInviteJoinGuildCs, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_INVITE_JOIN_GUILD, req);
         }
 
         private void InviteJoinGuild_Handler(QProtoMessage msg)
@@ -758,8 +758,8 @@ namespace MELVERIX
             if (taskId != 0)
             {
 
-                QEventCenter.Instance.SendEvent(QEventId.UI_UPDATE_GUILD_TASK);
-                QEventCenter.Instance.SendEvent(QEventId.UI_UPDATE_GUILD_MAIN);
+                QEventCenter.Instance.SendEvent(QEventType.UI_UPDATE_GUILD_TASK);
+                QEventCenter.Instance.SendEvent(QEventType.UI_UPDATE_GUILD_MAIN);
                 return;
             }
 
@@ -767,7 +767,7 @@ namespace MELVERIX
             if (playerData.GuildId > 0 && playerData.GuildStatus > 1)
             {
                 GetGuildTaskInfoRequest req = new GetGuildTaskInfoRequest();
-                QMessageService.Instance.SendLogicMsg(MessageId.IdGetGuildTaskInfoCs, req);
+                QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_TASK_INFO, req);
             }
         }
 
@@ -845,8 +845,8 @@ namespace MELVERIX
                 hasClaimReward[(rsp.guild_count_reward[i] - 5 * (guildTaskDifficult - 1)) - 1] = true;
             }
 
-            QEventCenter.Instance.SendEvent(QEventId.UI_UPDATE_GUILD_TASK);
-            QEventCenter.Instance.SendEvent(QEventId.UI_UPDATE_GUILD_MAIN);
+            QEventCenter.Instance.SendEvent(QEventType.UI_UPDATE_GUILD_TASK);
+            QEventCenter.Instance.SendEvent(QEventType.UI_UPDATE_GUILD_MAIN);
         }
 
         public bool CheckCanInviteJoinGuild()
@@ -872,7 +872,7 @@ namespace MELVERIX
 
         public void GuildTaskMove()
         {
-            if (guildTaskStatus != (int)GuildTaskStatus.GUILD_TASK_STATUS_UNFINISHED)
+            if (guildTaskStatus != (int)GuildTaskStatus.UNFINISHED_GUILD_TASK)
             {
                 return;
             }
@@ -926,7 +926,7 @@ namespace MELVERIX
             ChallengeCombatResponse rsp = (ChallengeCombatResponse)msg.Msg;
             if (rsp.combat_type == CombatType.COMBAT_GUILD_TASK)
             {
-                if (rsp.fail_type != ChallengeCombatFailType.CHALLENGE_COMBAT_FAIL_TYPE_NONE) return;
+                if (rsp.fail_type != CombatChallengeFailType.CHALLENGE_OK) return;
 
                 QMapData.Instance.EnterCombat(rsp.combat_type, rsp.combat, rsp.combat_stage_count, rsp.combat_cfg_id);
             }
@@ -960,7 +960,7 @@ namespace MELVERIX
 
                     if ((GuildTaskType)cfg.Type == GuildTaskType.GUILD_TASK_TYPE_COLLECT_NPC)
                     {
-                        guildTaskStatus = taskProgress >= cfg.Para2 ? (int)GuildTaskStatus.GUILD_TASK_STATUS_FINISHED : (int)GuildTaskStatus.GUILD_TASK_STATUS_UNFINISHED;
+                        guildTaskStatus = taskProgress >= cfg.Para2 ? (int)GuildTaskStatus.FINISHED_GUILD_TASK : (int)GuildTaskStatus.UNFINISHED_GUILD_TASK;
                     }
                 }
             }
@@ -1001,7 +1001,7 @@ namespace MELVERIX
             req.combat_type = CombatType.COMBAT_GUILD_TASK;
             req.challenge_cfg_id = Instance.taskId;
             QYPetData.Instance.SetProtectPetIdListForCombat(req.pet_guard_list);
-            QMessageService.Instance.SendLogicMsg(MessageId.IdChallengeCombatGuildTaskCs, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_CHALLENGE_COMBAT, req);
         }
 
         public bool IsGuildTaskCollectNpc(int mapId, int npcId)
@@ -1110,7 +1110,7 @@ namespace MELVERIX
             // The dialog request must carry the current location, so it goes out before
             // taskProgress is advanced.
             req.npc_location = GetCurrentDialogNpcId();
-            QMessageService.Instance.SendLogicMsg(MessageId.IdNpcDialog, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_NPC_DIALOG, req);
 
             Instance.taskProgress++;
             int nextLocationId = GetCurrentDialogNpcId();
@@ -1118,13 +1118,13 @@ namespace MELVERIX
             // Otherwise the task is marked finished locally.
             if (nextLocationId > 0)
             {
-                Instance.guildTaskStatus = (int)GuildTaskStatus.GUILD_TASK_STATUS_UNFINISHED;
+                Instance.guildTaskStatus = (int)GuildTaskStatus.UNFINISHED_GUILD_TASK;
 
                 Instance.GuildTaskMove();
             }
             else
             {
-                Instance.guildTaskStatus = (int)GuildTaskStatus.GUILD_TASK_STATUS_FINISHED;
+                Instance.guildTaskStatus = (int)GuildTaskStatus.FINISHED_GUILD_TASK;
             }
 
             QDialogData.Instance.m_GuildDialog = false;
@@ -1216,7 +1216,7 @@ namespace MELVERIX
                 // status 1 or lower skips the fetch.
                 playerData.GuildId = guildId;
                 playerData.GuildStatus = (int)status;
-                QEventCenter.Instance.SendEvent(QEventId.UI_EVENT_UPDATE_GUILDINFO);
+                QEventCenter.Instance.SendEvent(QEventType.UI_EVENT_UPDATE_GUILDINFO);
                 if (playerData.GuildId > 0 && playerData.GuildStatus > 1)
                 {
                     QGuildData.Instance.RequestGuildInfo(playerData.GuildId);
@@ -1249,7 +1249,7 @@ namespace MELVERIX
                     guildPosition = guildPosition,
                     guildTitle = guildTitle
                 };
-                QEventCenter.Instance.SendEvent(QEventId.UPDATE_ROLE_GUILD_INFO, info);
+                QEventCenter.Instance.SendEvent(QEventType.UPDATE_ROLE_GUILD_INFO, info);
             }
         }
 
@@ -1266,7 +1266,7 @@ namespace MELVERIX
             {
                 case 1:
                     QCommon.CreateAutoTips(QLanguage.GetLangCustom("Rename_Guild_Success"), QAutoTipsData.AutoTipsType.AUTO_TIPS_TYPE_MIDDLE, QAutoTipsData.AUTOTIPS_DURATION);
-                    QEventCenter.Instance.SendEvent(QEventId.UI_EVENT_UPDATE_GUILDINFO);
+                    QEventCenter.Instance.SendEvent(QEventType.UI_EVENT_UPDATE_GUILDINFO);
                     break;
                 case 2:
                     QCommon.CreateAutoTips(QLanguage.GetLangCustom("Rename_Guild_Has_Used"), QAutoTipsData.AutoTipsType.AUTO_TIPS_TYPE_MIDDLE, QAutoTipsData.AUTOTIPS_DURATION);
@@ -1285,7 +1285,7 @@ namespace MELVERIX
         private void GetPushRenameGuild_Handler(QProtoMessage msg)
         {
             RenameGuildPush rsp = (RenameGuildPush)msg.Msg;
-            QEventCenter.Instance.SendEvent(QEventId.GUILD_RENAME_UPDATE, rsp);
+            QEventCenter.Instance.SendEvent(QEventType.GUILD_RENAME_UPDATE, rsp);
         }
 
         private void GetCampFire_Handler(QProtoMessage msg)
@@ -1312,7 +1312,7 @@ namespace MELVERIX
                 UpadateCampFireShow();
                 UpdateGuildRemind();
                 object[] param = new object[] { null, 3, isOpenCampFire };
-                QEventCenter.Instance.SendEvent(QEventId.UI_UPDATE_GUILD_TAB, param);
+                QEventCenter.Instance.SendEvent(QEventType.UI_UPDATE_GUILD_TAB, param);
             }
         }
 
@@ -1320,7 +1320,7 @@ namespace MELVERIX
         {
             isNeedUpdate = true;
             GetCampfireInfoRequest req = new GetCampfireInfoRequest();
-            QMessageService.Instance.SendLogicMsg(MessageId.IdGetCampfireInfoCs, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_CAMPFIRE_INFO, req);
         }
 
         private void UpdateCampFireExpReward()
@@ -1334,8 +1334,8 @@ namespace MELVERIX
 
                 // The repeating timer is removed before it is re-added, so repeated opens or
                 // level-ups keep a single exp timer.
-                QEventCenter.Instance.RemoveTimerEvent(QEventId.AUTOGAINEXP_UPDATE8);
-                QEventCenter.Instance.SendTimerActionEvent(QEventId.AUTOGAINEXP_UPDATE8, delegate (object newValue)
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.AUTOGAINEXP_UPDATE8);
+                QEventCenter.Instance.SendTimerActionEvent(QEventType.AUTOGAINEXP_UPDATE8, delegate (object newValue)
                 {
                     QFallenWelfareData.Instance.RequestGetFallenWelfareExp();
                 }, null, expCfg.Frequency);
@@ -1345,11 +1345,11 @@ namespace MELVERIX
                     {"is_show", expCfg.ShowType == 1},
                     {"duration", expCfg.Frequency}
                 };
-                QEventCenter.Instance.SendEvent(QEventId.UI_FALLEN_CAMPFIRE_UPDATE, param);
+                QEventCenter.Instance.SendEvent(QEventType.UI_FALLEN_CAMPFIRE_UPDATE, param);
             }
             else
             {
-                QEventCenter.Instance.RemoveTimerEvent(QEventId.AUTOGAINEXP_UPDATE8);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.AUTOGAINEXP_UPDATE8);
             }
         }
 
@@ -1465,7 +1465,7 @@ namespace MELVERIX
             GetGuildBasicInfoRequest req = new GetGuildBasicInfoRequest();
             req.guild_id = guild_id;
             req.player_id = player_id;
-            QMessageService.Instance.SendLogicMsg(MessageId.IdGetGuildBasicInfoCs, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_BASIC_INFO, req);
         }
 
         private void GetGuildBasicInfo_Handler(QProtoMessage msg)
@@ -1477,7 +1477,7 @@ namespace MELVERIX
             }
             else
             {
-                QEventCenter.Instance.SendEvent(QEventId.GUILD_GET_BASIC_INFO, rsp);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_GUILD_BASIC_INFO, rsp);
                 if (ShowGuildInfo)
                 {
                     QUIManager.UI_Instance uiInst = QUIManager.Instance.CreateUI("UI_GuildInfoTips");
@@ -1514,11 +1514,11 @@ namespace MELVERIX
                     if (QYGlobalData.Instance.CurrentMapId == 400)
                     {
                         RequesetCampFireInfo();
-                        QEventCenter.Instance.SendEvent(QEventId.UI_GUILD_SHOW_RED_INFO, CampFireRemind.INSIDE_GUILD_OPEN);
+                        QEventCenter.Instance.SendEvent(QEventType.UI_GUILD_SHOW_RED_INFO, CampFireRemind.INSIDE_GUILD_OPEN);
                     }
                     else
                     {
-                        QEventCenter.Instance.SendEvent(QEventId.UI_GUILD_SHOW_RED_INFO, CampFireRemind.OUTSIDE_GUILD_OPEN);
+                        QEventCenter.Instance.SendEvent(QEventType.UI_GUILD_SHOW_RED_INFO, CampFireRemind.OUTSIDE_GUILD_OPEN);
                     }
                     break;
                 case (int)GuildEventType.GUILD_EVENT_TYPE_CAMPFIRE_END:
@@ -1530,11 +1530,11 @@ namespace MELVERIX
                     if (QYGlobalData.Instance.CurrentMapId == 400)
                     {
                         RequesetCampFireInfo();
-                        QEventCenter.Instance.SendEvent(QEventId.UI_GUILD_SHOW_RED_INFO, CampFireRemind.INSIDE_GUILD_END);
+                        QEventCenter.Instance.SendEvent(QEventType.UI_GUILD_SHOW_RED_INFO, CampFireRemind.INSIDE_GUILD_END);
                     }
                     else
                     {
-                        QEventCenter.Instance.SendEvent(QEventId.UI_GUILD_SHOW_RED_INFO, CampFireRemind.OUTSIDE_GUILD_END);
+                        QEventCenter.Instance.SendEvent(QEventType.UI_GUILD_SHOW_RED_INFO, CampFireRemind.OUTSIDE_GUILD_END);
                     }
                     break;
                 // A level-up push applies the level directly, with no campfire info request.
@@ -1607,18 +1607,18 @@ namespace MELVERIX
 
             private void RegisterMsgHandler()
             {
-                QMessageService.Instance.RegisterMsg(MessageId.IdCompleteGuildTaskCs, GetCompleteGuildTask_Handler);
-                QMessageService.Instance.RegisterMsg(MessageId.IdRefreshGuildTaskCs, GetRefreshGuildTask_Handler);
-                QMessageService.Instance.RegisterMsg(MessageId.IdLevelUpTaskStarCs, ResponseLevelUpTaskStar_Handler);
-                QMessageService.Instance.RegisterMsg(MessageId.IdClaimGuildTaskCountReward, ClaimGuildTaskCountReward_Handler);
+                QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_COMPLETE_GUILD_TASK, GetCompleteGuildTask_Handler);
+                QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_REFRESH_GUILD_TASK, GetRefreshGuildTask_Handler);
+                QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_LEVEL_UP_TASK_STAR, ResponseLevelUpTaskStar_Handler);
+                QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_CLAIM_TASK_COUNT_REWARD, ClaimGuildTaskCountReward_Handler);
             }
 
             private void UnregisterMsgHandler()
             {
-                QMessageService.Instance.UnregisterMsg(MessageId.IdCompleteGuildTaskCs, GetCompleteGuildTask_Handler);
-                QMessageService.Instance.UnregisterMsg(MessageId.IdRefreshGuildTaskCs, GetRefreshGuildTask_Handler);
-                QMessageService.Instance.UnregisterMsg(MessageId.IdLevelUpTaskStarCs, ResponseLevelUpTaskStar_Handler);
-                QMessageService.Instance.UnregisterMsg(MessageId.IdClaimGuildTaskCountReward, ClaimGuildTaskCountReward_Handler);
+                QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_COMPLETE_GUILD_TASK, GetCompleteGuildTask_Handler);
+                QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_REFRESH_GUILD_TASK, GetRefreshGuildTask_Handler);
+                QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_LEVEL_UP_TASK_STAR, ResponseLevelUpTaskStar_Handler);
+                QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_CLAIM_TASK_COUNT_REWARD, ClaimGuildTaskCountReward_Handler);
             }
 
             public void Destroy()
@@ -1630,7 +1630,7 @@ namespace MELVERIX
             public void RequestRefreshGuildTask()
             {
                 RefreshGuildTaskRequest req = new RefreshGuildTaskRequest();
-                QMessageService.Instance.SendLogicMsg(MessageId.IdRefreshGuildTaskCs, req);
+                QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_REFRESH_GUILD_TASK, req);
             }
 
             private void GetRefreshGuildTask_Handler(QProtoMessage msg)
@@ -1644,7 +1644,7 @@ namespace MELVERIX
                 // replaces it on the next task info load.
                 Instance.refreshCount++;
 
-                QEventCenter.Instance.SendEvent(QEventId.UI_UPDATE_GUILD_MAIN);
+                QEventCenter.Instance.SendEvent(QEventType.UI_UPDATE_GUILD_MAIN);
 
                 QCommon.CreateAutoTips(QLanguage.GetLangCustom("Guild_Task_Refresh"), QAutoTipsData.AutoTipsType.AUTO_TIPS_TYPE_MIDDLE, QAutoTipsData.AUTOTIPS_DURATION);
             }
@@ -1667,7 +1667,7 @@ namespace MELVERIX
                 req.quick_complete = IsQuick_complete;
                 req.guild_task_id = Instance.taskId;
 
-                QMessageService.Instance.SendLogicMsg(MessageId.IdCompleteGuildTaskCs, req);
+                QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_COMPLETE_GUILD_TASK, req);
             }
 
             private void GetCompleteGuildTask_Handler(QProtoMessage msg)
@@ -1682,15 +1682,15 @@ namespace MELVERIX
                 Instance.weekly_finishedTaskCount++;
                 Instance.guildTaskStar = rsp.star;
 
-                QEventCenter.Instance.SendEvent(QEventId.UI_UPDATE_GUILD_MAIN);
-                QEventCenter.Instance.SendEvent(QEventId.UI_REFRESH_GUILD_LIST);
+                QEventCenter.Instance.SendEvent(QEventType.UI_UPDATE_GUILD_MAIN);
+                QEventCenter.Instance.SendEvent(QEventType.UI_REFRESH_GUILD_LIST);
             }
 
             public void RequestLevelUpTaskStar()
             {
                 LevelUpTaskStarRequest req = new LevelUpTaskStarRequest();
                 req.current_star = Instance.guildTaskStar;
-                QMessageService.Instance.SendLogicMsg(MessageId.IdLevelUpTaskStarCs, req);
+                QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_LEVEL_UP_TASK_STAR, req);
             }
 
             private void ResponseLevelUpTaskStar_Handler(QProtoMessage msg)
@@ -1698,7 +1698,7 @@ namespace MELVERIX
                 LevelUpTaskStarResponse rsp = (LevelUpTaskStarResponse)msg.Msg;
                 Instance.guildTaskStar = rsp.star;
 
-                QEventCenter.Instance.SendEvent(QEventId.UI_UPDATE_GUILD_MAIN);
+                QEventCenter.Instance.SendEvent(QEventType.UI_UPDATE_GUILD_MAIN);
             }
 
             /// <summary>
@@ -1711,13 +1711,13 @@ namespace MELVERIX
                 ClaimTaskCountRewardRequest req = new ClaimTaskCountRewardRequest();
                 req.index = index;
                 tempIndex = index;
-                QMessageService.Instance.SendLogicMsg(MessageId.IdClaimGuildTaskCountReward, req);
+                QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_CLAIM_TASK_COUNT_REWARD, req);
             }
 
             void ClaimGuildTaskCountReward_Handler(QProtoMessage msg)
             {
                 Instance.hasClaimReward[tempIndex - 1] = true;
-                QEventCenter.Instance.SendEvent(QEventId.REFRESH_LOOP_REWARD_STATUS);
+                QEventCenter.Instance.SendEvent(QEventType.REFRESH_LOOP_REWARD_STATUS);
             }
         }
     }

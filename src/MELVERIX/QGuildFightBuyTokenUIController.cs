@@ -30,12 +30,12 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent(EEventId.Custom_Guild_Task_Limit_Count_Change, refreshLimitCount);
+			QEventCenter.Instance.RegisterEvent(QEventType.Custom_Guild_Task_Limit_Count_Change, refreshLimitCount);
 		}
 
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent(EEventId.Custom_Guild_Task_Limit_Count_Change, refreshLimitCount);
+			QEventCenter.Instance.UnregisterEvent(QEventType.Custom_Guild_Task_Limit_Count_Change, refreshLimitCount);
 		}
 
 		private void InitUI()

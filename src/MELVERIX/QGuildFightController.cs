@@ -329,7 +329,7 @@ namespace MELVERIX
 		{
 			ChallengeCombatResponse challengeCombatResponse = (ChallengeCombatResponse)msg.Msg;
 			// Responses for other combat types or with a failure are ignored.
-			if (challengeCombatResponse.combat_type == CombatType.COMBAT_GUILD_BATTLE && challengeCombatResponse.fail_type == FailType.FAIL_NONE)
+			if (challengeCombatResponse.combat_type == CombatType.COMBAT_GUILD_BATTLE && challengeCombatResponse.fail_type == CombatChallengeFailType.CHALLENGE_OK)
 			{
 				int num = challengeCombatResponse.combat_cfg_id;
 				// Non-positive config id falls back to the default guild battle combat.

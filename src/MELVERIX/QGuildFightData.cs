@@ -59,7 +59,7 @@ namespace MELVERIX
                 args[0] = null;
                 args[1] = 3;
                 args[2] = isOpen;
-                QEventCenter.Instance.SendEvent(EventID.GUILD_INNER_ADD_REMIND, args);
+                QEventCenter.Instance.SendEvent(QEventType.GUILD_INNER_ADD_REMIND, args);
             }
         }
 
@@ -132,43 +132,43 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int) LogicMsgType.GetGuildFightTopGuildInfo,
+            QMessageService.Instance.RegisterMsg((int) MsgIdEnum.MSG_GET_GUILD_FIGHT_TOP_GUILD_INFO,
                 GuildFightTopGuildInfo_Handler);
 
-            QMessageService.Instance.RegisterMsg((int) LogicMsgType.GetGuildFightRivalInfo,
+            QMessageService.Instance.RegisterMsg((int) MsgIdEnum.MSG_GET_GUILD_FIGHT_RIVAL_INFO,
                 GuildFightRivalInfo_Handler);
 
-            QMessageService.Instance.RegisterMsg((int) LogicMsgType.GetGuildFightFirstGuildId,
+            QMessageService.Instance.RegisterMsg((int) MsgIdEnum.MSG_GET_GUILD_FIGHT_FIRST_GUILD_ID,
                 GuildFightWeeklyTop1Response_Handler);
-            QMessageService.Instance.RegisterMsg((int) LogicMsgType.SendGuildFightFirstGuildId,
+            QMessageService.Instance.RegisterMsg((int) MsgIdEnum.PUSH_SEND_GUILD_FIGHT_FIRST_GUILD_ID,
                 GuildFightWeeklyTop1Push_Handler);
 
-            QEventCenter.Instance.RegisterEvent(EventID.GAME_FIGHT_OPEN_RESPONSE, GuildFightOpenStateResponse_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.GAME_FIGHT_OPEN_PUSH, GuildFightOpenStatePush_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.GAME_FIGHT_OPEN_RESPONSE, GuildFightOpenStateResponse_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.GAME_FIGHT_OPEN_PUSH, GuildFightOpenStatePush_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int) LogicMsgType.GetGuildFightTopGuildInfo,
+            QMessageService.Instance.UnregisterMsg((int) MsgIdEnum.MSG_GET_GUILD_FIGHT_TOP_GUILD_INFO,
                 GuildFightTopGuildInfo_Handler);
 
-            QMessageService.Instance.UnregisterMsg((int) LogicMsgType.GetGuildFightRivalInfo,
+            QMessageService.Instance.UnregisterMsg((int) MsgIdEnum.MSG_GET_GUILD_FIGHT_RIVAL_INFO,
                 GuildFightRivalInfo_Handler);
 
-            QMessageService.Instance.UnregisterMsg((int) LogicMsgType.GetGuildFightFirstGuildId,
+            QMessageService.Instance.UnregisterMsg((int) MsgIdEnum.MSG_GET_GUILD_FIGHT_FIRST_GUILD_ID,
                 GuildFightWeeklyTop1Response_Handler);
-            QMessageService.Instance.UnregisterMsg((int) LogicMsgType.SendGuildFightFirstGuildId,
+            QMessageService.Instance.UnregisterMsg((int) MsgIdEnum.PUSH_SEND_GUILD_FIGHT_FIRST_GUILD_ID,
                 GuildFightWeeklyTop1Push_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(EventID.GAME_FIGHT_OPEN_RESPONSE,
+            QEventCenter.Instance.UnregisterEvent(QEventType.GAME_FIGHT_OPEN_RESPONSE,
                 GuildFightOpenStateResponse_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.GAME_FIGHT_OPEN_PUSH, GuildFightOpenStatePush_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.GAME_FIGHT_OPEN_PUSH, GuildFightOpenStatePush_Handler);
         }
 
         public void RequestGuildFightRivalInfo()
         {
             GetGuildFightRivalInfoRequest msg = new GetGuildFightRivalInfoRequest();
-            QMessageService.Instance.SendLogicMsg((int) LogicMsgType.GetGuildFightRivalInfo, msg);
+            QMessageService.Instance.SendLogicMsg((int) MsgIdEnum.MSG_GET_GUILD_FIGHT_RIVAL_INFO, msg);
         }
 
         private void GuildFightRivalInfo_Handler(QProtoMessage msg)
@@ -220,7 +220,7 @@ namespace MELVERIX
                     else
                         notice = QLanguage.GetLangCustom("GuildFight_Notice_Normal_Start");
 
-                    QEventCenter.Instance.SendEvent(EventID.ScrollText, notice);
+                    QEventCenter.Instance.SendEvent(QEventType.ScrollText, notice);
                 }
                 else
                 {
@@ -230,7 +230,7 @@ namespace MELVERIX
                     if (warmupRivalEndDay == day)
                     {
                         string notice = QLanguage.GetLangCustom("GuildFight_Notice_Warmup_End");
-                        QEventCenter.Instance.SendEvent(EventID.ScrollText, notice);
+                        QEventCenter.Instance.SendEvent(QEventType.ScrollText, notice);
                     }
                     else
                     {
@@ -269,7 +269,7 @@ namespace MELVERIX
         {
             if (!IsOpen && QYGlobalData.Instance.IsInGuildFightScene && !QYGlobalData.Instance.encounteredBattle)
             {
-                QSceneManager.Instance.ChangeScene(SceneID.HOME, -1, 0); 
+                QSceneManager.Instance.ChangeScene((int)EScene.Map, -1, 0); 
             }
         }
 
@@ -301,7 +301,7 @@ namespace MELVERIX
         public void RequestGuildFightWeeklyTop1()
         {
             GetGuildFightFirstGuildIdRequest msg = new GetGuildFightFirstGuildIdRequest();
-            QMessageService.Instance.SendLogicMsg((int) LogicMsgType.GetGuildFightFirstGuildId, msg);
+            QMessageService.Instance.SendLogicMsg((int) MsgIdEnum.MSG_GET_GUILD_FIGHT_FIRST_GUILD_ID, msg);
         }
         
         private void GuildFightWeeklyTop1Response_Handler(QProtoMessage msg)
@@ -323,7 +323,7 @@ namespace MELVERIX
             {
                 type = type
             };
-            QMessageService.Instance.SendLogicMsg((int) LogicMsgType.GetGuildFightTopGuildInfo, msg);
+            QMessageService.Instance.SendLogicMsg((int) MsgIdEnum.MSG_GET_GUILD_FIGHT_TOP_GUILD_INFO, msg);
         }
 
         private void GuildFightTopGuildInfo_Handler(QProtoMessage msg)
@@ -335,7 +335,7 @@ namespace MELVERIX
             {
                 string notice = QLanguage.GetLangCustom("GuildFight_Notice_Normal_End");
                 notice = notice.Replace("%1", response.guild_info[0].guild_name);
-                QEventCenter.Instance.SendEvent(EventID.ScrollText, notice);
+                QEventCenter.Instance.SendEvent(QEventType.ScrollText, notice);
                 // Clearing the flag limits the winner notice to one per close.
                 NeedShowNotice = false;
             }

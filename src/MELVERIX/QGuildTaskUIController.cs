@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ProtoBuf;
-using QMiniMap;
 using UnityEngine;
 namespace MELVERIX{  
     public class QGuildTaskUIController:QBaseController{
@@ -71,18 +70,18 @@ namespace MELVERIX{
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(EventEnum.QEVENT_GUILD_TASK_INFO_UPDATE,InitTaskValue);
-            QEventCenter.Instance.RegisterEvent(EventEnum.QEVENT_CHOOSE_PET_FROM_LIST,OnChoicePetDone);
-            QEventCenter.Instance.RegisterEvent(EventEnum.QEVENT_GUILD_BOX_INFO_UPDATE,InitBoxValue);
-            QEventCenter.Instance.RegisterEvent(EventEnum.QEVENT_COMPLETE_TASK,OnTaskComplete_Handler);  
+            QEventCenter.Instance.RegisterEvent(QEventType.QEVENT_GUILD_TASK_INFO_UPDATE,InitTaskValue);
+            QEventCenter.Instance.RegisterEvent(QEventType.QEVENT_CHOOSE_PET_FROM_LIST,OnChoicePetDone);
+            QEventCenter.Instance.RegisterEvent(QEventType.QEVENT_GUILD_BOX_INFO_UPDATE,InitBoxValue);
+            QEventCenter.Instance.RegisterEvent(QEventType.QEVENT_COMPLETE_TASK,OnTaskComplete_Handler);  
         }
         
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(EventEnum.QEVENT_GUILD_TASK_INFO_UPDATE,InitTaskValue);
-            QEventCenter.Instance.UnregisterEvent(EventEnum.QEVENT_CHOOSE_PET_FROM_LIST,OnChoicePetDone);
-            QEventCenter.Instance.UnregisterEvent(EventEnum.QEVENT_GUILD_BOX_INFO_UPDATE,InitBoxValue);
-            QEventCenter.Instance.UnregisterEvent(EventEnum.QEVENT_COMPLETE_TASK,OnTaskComplete_Handler);  
+            QEventCenter.Instance.UnregisterEvent(QEventType.QEVENT_GUILD_TASK_INFO_UPDATE,InitTaskValue);
+            QEventCenter.Instance.UnregisterEvent(QEventType.QEVENT_CHOOSE_PET_FROM_LIST,OnChoicePetDone);
+            QEventCenter.Instance.UnregisterEvent(QEventType.QEVENT_GUILD_BOX_INFO_UPDATE,InitBoxValue);
+            QEventCenter.Instance.UnregisterEvent(QEventType.QEVENT_COMPLETE_TASK,OnTaskComplete_Handler);  
         }
 
         protected override void DoAwakeUI()
@@ -279,7 +278,7 @@ namespace MELVERIX{
             
             // Only the client-side gold check happens here. When gold is short, the buy-gold
             // screen opens and nothing is sent.
-            if (QCommon.IsMoneyEnough(MoneyType.GOLD, refreshCreningCost.NeedGold))
+            if (QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_GOLD, refreshCreningCost.NeedGold))
             {
                 data.internalData.RequestRefreshGuildTask();
             }
@@ -294,12 +293,12 @@ namespace MELVERIX{
            
             var quickCof = CfgManager.GetConfigById<GuildTaskStarQuickDownCfg>(data.guildTaskDifficult);
             
-            bool rmbEnough = QCommon.IsMoneyEnough(MoneyType.BLUE_DIAMOND, quickCof.RisingStarCost);
+            bool rmbEnough = QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_BLUE_DIAMOND, quickCof.RisingStarCost);
             if (rmbEnough)
             {
                 // Blue diamonds are spent only after the player confirms the cost reminder. The
                 // request goes out from DoAfterRemind.
-                QCommon.ShowCostRemind(quickCof.RisingStarCost,DoAfterRemind,(int)MoneyType.BLUE_DIAMOND);
+                QCommon.ShowCostRemind(quickCof.RisingStarCost,DoAfterRemind,(int)QAttributeType.CFG_ID_BLUE_DIAMOND);
             }
             else
             {
@@ -330,7 +329,7 @@ namespace MELVERIX{
         {
             // Pets can only be chosen while the task is in the HASNEWER status. Otherwise a tip
             // explains why.
-            if (data.guildTaskStatus == (int)QGuildData.GuildTaskStatus.TASKSTATUS_HASNEWER)
+            if (data.guildTaskStatus == (int)GuildTaskStatus.UNFINISHED_GUILD_TASK)
             {
                 var go =QUIManager.Instance.CreateUI("UI_PetList");
                
@@ -404,7 +403,7 @@ namespace MELVERIX{
 
         private bool CheckBattleComplete()
         {
-            if(data.guildTaskStatus != (int) QGuildData.GuildTaskStatus.TASKSTATUS_HASNEWER)
+            if(data.guildTaskStatus != (int) GuildTaskStatus.UNFINISHED_GUILD_TASK)
             {
                 return false;
             }       
@@ -422,7 +421,7 @@ namespace MELVERIX{
         }
         private bool CheckNpcDialogComplete()
         {
-            if(data.guildTaskStatus != (int) QGuildData.GuildTaskStatus.TASKSTATUS_HASNEWER)
+            if(data.guildTaskStatus != (int) GuildTaskStatus.UNFINISHED_GUILD_TASK)
             {
                 return false;
             }
@@ -483,7 +482,7 @@ namespace MELVERIX{
             var miscCof = CfgManager.GetConfigById<MiscCfg>(230032);
             // The money check comes first. If either config row is missing or diamonds are short,
             // the player is offered the recharge screen instead.
-            if (miscCof!= null && quickCof!= null && QCommon.IsMoneyEnough(MoneyType.BLUE_DIAMOND, quickCof.QuickDownCost))
+            if (miscCof!= null && quickCof!= null && QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_BLUE_DIAMOND, quickCof.QuickDownCost))
             {
                 var cof = CfgManager.GetConfigById<GuildTaskCfg>(data.taskId);
                 if (IsOneKeyComplete(miscCof.Para1, cof.Type))
@@ -491,7 +490,7 @@ namespace MELVERIX{
                    
                     // The instant-complete request goes out only after the player confirms the
                     // diamond cost.
-                    QCommon.ShowCostRemind(quickCof.QuickDownCost,DoOneKeyAfterRemind,(int)MoneyType.BLUE_DIAMOND);
+                    QCommon.ShowCostRemind(quickCof.QuickDownCost,DoOneKeyAfterRemind,(int)QAttributeType.CFG_ID_BLUE_DIAMOND);
                 }
                 else
                 {
@@ -634,7 +633,7 @@ namespace MELVERIX{
             transCollectPet.gameObject.SetActive(false);
             labelDialogTaskDesc.gameObject.SetActive(false);
             labelCollectTaskDesc.gameObject.SetActive(false);
-            labelTaskDesc.text = data.guildTaskStatus == (int)QGuildData.GuildTaskStatus.TASKSTATUS_HASNEWER ? QLanguage.GetLangCustom("Guild_Task_Complete") : QLanguage.GetLang(LangConfig.GUILDTASKDESC_GOAL,cof.GulidTaskDesc);
+            labelTaskDesc.text = data.guildTaskStatus == (int)GuildTaskStatus.UNFINISHED_GUILD_TASK ? QLanguage.GetLangCustom("Guild_Task_Complete") : QLanguage.GetLang(LangConfig.GUILDTASKDESC_GOAL,cof.GulidTaskDesc);
         }
 
         private void InitDialogUI()
@@ -645,7 +644,7 @@ namespace MELVERIX{
             transCollectPet.gameObject.SetActive(false);
             labelDialogTaskDesc.gameObject.SetActive(false);
             labelCollectTaskDesc.gameObject.SetActive(false);
-            labelTaskDesc.text = data.guildTaskStatus == (int)QGuildData.GuildTaskStatus.TASKSTATUS_HASNEWER ? QLanguage.GetLangCustom("Guild_Task_Complete") : QLanguage.GetLang(LangConfig.GUILDTASKDESC_GOAL,cof.GulidTaskDesc);
+            labelTaskDesc.text = data.guildTaskStatus == (int)GuildTaskStatus.UNFINISHED_GUILD_TASK ? QLanguage.GetLangCustom("Guild_Task_Complete") : QLanguage.GetLang(LangConfig.GUILDTASKDESC_GOAL,cof.GulidTaskDesc);
         }
         private void InitBattleUI()
         {
@@ -655,7 +654,7 @@ namespace MELVERIX{
             transCollectPet.gameObject.SetActive(false);
             labelCollectTaskDesc.gameObject.SetActive(false);
             labelDialogTaskDesc.gameObject.SetActive(false);
-            labelTaskDesc.text = data.guildTaskStatus == (int)QGuildData.GuildTaskStatus.TASKSTATUS_HASNEWER ? QLanguage.GetLangCustom("Guild_Task_Complete") : QLanguage.GetLang(LangConfig.GUILDTASKDESC_GOAL,cof.GulidTaskDesc);     
+            labelTaskDesc.text = data.guildTaskStatus == (int)GuildTaskStatus.UNFINISHED_GUILD_TASK ? QLanguage.GetLangCustom("Guild_Task_Complete") : QLanguage.GetLang(LangConfig.GUILDTASKDESC_GOAL,cof.GulidTaskDesc);     
         }
         private void InitCollectPetUI()
         {
@@ -690,7 +689,7 @@ namespace MELVERIX{
             QCommon.SetBtnEnabled(refreshTaskBtn,true);
             // With no active task, both action buttons are hidden and instant completion is
             // disabled.
-            if(data.guildTaskStatus == (int) QGuildData.GuildTaskStatus.TASKSTATUS_NONE)
+            if(data.guildTaskStatus == (int) GuildTaskStatus.NEW_GUILD_TASK)
             {
                 btnComplete.gameObject.SetActive(false);
                 btnGo.gameObject.SetActive(false);
@@ -921,7 +920,7 @@ namespace MELVERIX{
             go.transform.localScale = Vector3.one *100f;
             go.transform.ChangeLayerRecursively(GameConfig.LAYER_UI);
             // The effect is destroyed after one second through the timer event.
-            QEventCenter.Instance.SendTimerHandlerEvent(EventEnum.QEVENT_COMMON_DESSTROY_FX_BY_UIOBJECT, DestroyGameObject, go, 1f);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.QEVENT_COMMON_DESSTROY_FX_BY_UIOBJECT, DestroyGameObject, go, 1f);
             QCommon.CreateAutoTips(QLanguage.GetLangCustom("Guild_Task_Complete"));
 
         }

@@ -90,31 +90,31 @@ namespace MELVERIX
 		/// </summary>
 		protected override void RegisterMsgHandler()
 		{
-			QMessageService.Instance.RegisterMsg((int)MSGID.C2S_ACCEPT_HUNT_TASK_REQUEST, AcceptHuntTaskResponse_Handler);
-			QMessageService.Instance.RegisterMsg((int)MSGID.S2C_ACCEPT_HUNT_LIB_PUSH, AcceptHuntTaskPush_Handler);
-			QMessageService.Instance.RegisterMsg((int)MSGID.S2C_ADD_NPC_PUSH, AddNpcResponse_Handler);
-			QMessageService.Instance.RegisterMsg((int)MSGID.S2C_REMOVE_NPC_PUSH, RemoveNpcResponse_Handler);
-			QMessageService.Instance.RegisterMsg((int)MSGID.S2C_CLOSE_HUNT_LIB_UI_PUSH, CloseHuntUiPush_Handler);
-			QMessageService.Instance.RegisterMsg((int)MSGID.C2S_ENTER_HUNT_REQUEST, StartHuntCombatResponse_Handler);
-			QEventCenter.Instance.RegisterEvent(QEventDefine.MapScene_OnRequestHuntNavigation, NavigateHunt_Handler);
-			QEventCenter.Instance.RegisterEvent(QEventDefine.UIEvent_SelectOption, HuntSelectResult_Handler);
-			QEventCenter.Instance.RegisterEvent(QEventDefine.MapScene_NavigateHunt, HuntNavigate_Handler);
-			QEventCenter.Instance.RegisterEvent(QEventDefine.MapSceneEnterFovDone,MapSceneEnterFovDone_Handler);
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_ACCEPT_HUNT_TASK, AcceptHuntTaskResponse_Handler);
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_ACCEPT_HUNT_TASK, AcceptHuntTaskPush_Handler);
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_ADD_NPC, AddNpcResponse_Handler);
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_REMOVE_NPC, RemoveNpcResponse_Handler);
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_CLOSE_HUNT_UI, CloseHuntUiPush_Handler);
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_ENTER_HUNT, StartHuntCombatResponse_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.MapScene_OnRequestHuntNavigation, NavigateHunt_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.UIEvent_SelectOption, HuntSelectResult_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.MapScene_NavigateHunt, HuntNavigate_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.MAP_SCENE_ENTER_FOVDONE,MapSceneEnterFovDone_Handler);
 		}
 
 		protected override void UnregisterMsgHandler()
 		{
-			QMessageService.Instance.UnregisterMsg((int)MSGID.C2S_ACCEPT_HUNT_TASK_REQUEST, AcceptHuntTaskResponse_Handler);
-			QMessageService.Instance.UnregisterMsg((int)MSGID.S2C_ACCEPT_HUNT_LIB_PUSH, AcceptHuntTaskPush_Handler);
-			QMessageService.Instance.UnregisterMsg((int)MSGID.S2C_ADD_NPC_PUSH, AddNpcResponse_Handler);
-			QMessageService.Instance.UnregisterMsg((int)MSGID.S2C_REMOVE_NPC_PUSH, RemoveNpcResponse_Handler);
-			QMessageService.Instance.UnregisterMsg((int)MSGID.S2C_CLOSE_HUNT_LIB_UI_PUSH, CloseHuntUiPush_Handler);
-			QMessageService.Instance.UnregisterMsg((int)MSGID.C2S_ENTER_HUNT_REQUEST, StartHuntCombatResponse_Handler);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_ACCEPT_HUNT_TASK, AcceptHuntTaskResponse_Handler);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_ACCEPT_HUNT_TASK, AcceptHuntTaskPush_Handler);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_ADD_NPC, AddNpcResponse_Handler);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_REMOVE_NPC, RemoveNpcResponse_Handler);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_CLOSE_HUNT_UI, CloseHuntUiPush_Handler);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_ENTER_HUNT, StartHuntCombatResponse_Handler);
 
-			QEventCenter.Instance.UnregisterEvent(QEventDefine.MapScene_OnRequestHuntNavigation, NavigateHunt_Handler);
-			QEventCenter.Instance.UnregisterEvent(QEventDefine.UIEvent_SelectOption, HuntSelectResult_Handler);
-			QEventCenter.Instance.UnregisterEvent(QEventDefine.MapScene_NavigateHunt, HuntNavigate_Handler);
-			QEventCenter.Instance.UnregisterEvent(QEventDefine.MapSceneEnterFovDone,MapSceneEnterFovDone_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.MapScene_OnRequestHuntNavigation, NavigateHunt_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.UIEvent_SelectOption, HuntSelectResult_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.MapScene_NavigateHunt, HuntNavigate_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.MAP_SCENE_ENTER_FOVDONE,MapSceneEnterFovDone_Handler);
 		}
 
 		/// <summary>
@@ -178,7 +178,7 @@ namespace MELVERIX
 		{
 			if (QTeamData.Instance.IsInTeam() && HasTask())
 			{
-				QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Already_Accept"), (int)QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_TYPE_CENTRE, (int)(QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_PRIORITY_LOW), 0);
+				QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Already_Accept"), (int)QCommon.TipsType.COMMON, (int)1, 0);
 				return;
 			}
 
@@ -194,7 +194,7 @@ namespace MELVERIX
 			}
 			else
 			{
-				QCommon.CreateAutoTips(QLanguage.GetLangCustom("Team_Can_Not_Invite"), (int)QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_TYPE_CENTRE, (int)(QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_PRIORITY_LOW), 0);
+				QCommon.CreateAutoTips(QLanguage.GetLangCustom("Team_Can_Not_Invite"), (int)QCommon.TipsType.COMMON, (int)1, 0);
 			}
 		}
 
@@ -211,7 +211,7 @@ namespace MELVERIX
 			{
 				if(showTips)
 				{
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Not_Enough_Member"), (int)QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_TYPE_CENTRE, (int)(QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_PRIORITY_LOW), 0);
+					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Not_Enough_Member"), (int)QCommon.TipsType.COMMON, (int)1, 0);
 				}
 				return HuntTeamErrorCode.TeamCountLess;
 
@@ -228,7 +228,7 @@ namespace MELVERIX
 
 					if (showTips)
 					{
-						QCommon.CreateAutoTips(strMsg, (int)QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_TYPE_CENTRE, (int)(QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_PRIORITY_LOW), 0);
+						QCommon.CreateAutoTips(strMsg, (int)QCommon.TipsType.COMMON, (int)1, 0);
 					}
 					return HuntTeamErrorCode.LvLess;
 				}
@@ -237,7 +237,7 @@ namespace MELVERIX
 				{
 					if (showTips)
 					{
-						QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Member_Offline"), (int)QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_TYPE_CENTRE, (int)(QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_PRIORITY_LOW), 0);
+						QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Member_Offline"), (int)QCommon.TipsType.COMMON, (int)1, 0);
 					}
 					return HuntTeamErrorCode.MemeberIsOffLine;
 				}
@@ -249,7 +249,7 @@ namespace MELVERIX
 		void RequestAcceptHuntTask()
 		{
 			AcceptHuntTaskRequest req = new AcceptHuntTaskRequest();
-			QMessageService.Instance.SendLogicMsg((int)MSGID.C2S_ACCEPT_HUNT_TASK_REQUEST, req);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ACCEPT_HUNT_TASK, req);
 		}
 
 		/// <summary>
@@ -294,9 +294,9 @@ namespace MELVERIX
 					QHuntInfoUIController huntInfoUI = uiInstance.objRoot.GetComponent<QHuntInfoUIController>();
 					huntUI.enabled = true;
 					huntInfoUI.enabled = false;
-					huntUI.InitUIByType((int)QHuntUIController.UIType.TaskInfo);
+					huntUI.InitUIByType((int)Teaming_Type.MAP);
 
-					QEventCenter.Instance.SendEvent(QEventDefine.UIEvent_ChangeHuntTaskInfoState, null);
+					QEventCenter.Instance.SendEvent(QEventType.UIEvent_ChangeHuntTaskInfoState, null);
 				}
 			}
 			else
@@ -305,7 +305,7 @@ namespace MELVERIX
 			}
 
 			//刷新狩猎任务提示状态
-			QEventCenter.Instance.SendEvent(QEventDefine.UIEvent_UpdateMainTaskUI, null);
+			QEventCenter.Instance.SendEvent(QEventType.UIEvent_UpdateMainTaskUI, null);
 		}
 
 		void AddNpcResponse_Handler(QProtoMessage msg)
@@ -344,7 +344,7 @@ namespace MELVERIX
 
 		void CloseHuntUiPush_Handler(QProtoMessage msg)
 		{
-			QEventCenter.Instance.SendEvent(QEventDefine.UIEvent_ChangeMainTaskInfoState, null);
+			QEventCenter.Instance.SendEvent(QEventType.UIEvent_ChangeMainTaskInfoState, null);
 		}
 
 		void HuntNavigate_Handler(object obj)
@@ -391,7 +391,7 @@ namespace MELVERIX
 			};
 			// The guard pet list is filled into the request before it is sent.
 			QYPetData.Instance.SetProtectPetIdListForCombat(req.pet_guard_list);
-			QMessageService.Instance.SendLogicMsg((int)MSGID.C2S_ENTER_HUNT_REQUEST, req);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ENTER_HUNT, req);
 		}
 
 		void StartHuntCombatResponse_Handler(QProtoMessage msg)
@@ -406,11 +406,11 @@ namespace MELVERIX
 				}
 				else if (resp.fail_type == CombatChallengeFailType.HUNT_TEAMATE_OFFLINE)
 				{
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Team_HuntOffLineTooLong"), (int)QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_TYPE_CENTRE, (int)(QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_PRIORITY_LOW), 0);
+					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Team_HuntOffLineTooLong"), (int)QCommon.TipsType.COMMON, (int)1, 0);
 				}
 				else
 				{
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Enter_Battle_Error"), (int)QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_TYPE_CENTRE, (int)(QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_PRIORITY_LOW), 0);
+					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Enter_Battle_Error"), (int)QCommon.TipsType.COMMON, (int)1, 0);
 				}
 			}
 		}
@@ -444,7 +444,7 @@ namespace MELVERIX
 			{
 				if(QTeamData.Instance.IsInTeam() && !QTeamData.Instance.IsTeamLeader())
 				{
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("TeamMember_HuntFail"), (int)QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_TYPE_CENTRE, (int)(QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_PRIORITY_LOW), 0);
+					QCommon.CreateAutoTips(QLanguage.GetLangCustom("TeamMember_HuntFail"), (int)QCommon.TipsType.COMMON, (int)1, 0);
 				}
 				else
 				{
@@ -477,7 +477,7 @@ namespace MELVERIX
 					}
 					else
 					{
-						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_TYPE_CENTRE, (int)(QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_PRIORITY_LOW), 0);
+						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsType.COMMON, (int)1, 0);
 					}
 
 					break;
@@ -488,7 +488,7 @@ namespace MELVERIX
 					}
 					else
 					{
-						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_TYPE_CENTRE, (int)(QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_PRIORITY_LOW), 0);
+						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsType.COMMON, (int)1, 0);
 					}
 
 					break;
@@ -500,15 +500,15 @@ namespace MELVERIX
 					}
 					else
 					{
-						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_TYPE_CENTRE, (int)(QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_PRIORITY_LOW), 0);
+						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsType.COMMON, (int)1, 0);
 					}
 
 					break;
 				case HuntState.LEVELLESS:
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Not_Enough_Level").Replace("%1", REQUIRED_MIN_LEVEL.ToString()), (int)QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_TYPE_CENTRE, (int)(QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_PRIORITY_LOW), 0);
+					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Not_Enough_Level").Replace("%1", REQUIRED_MIN_LEVEL.ToString()), (int)QCommon.TipsType.COMMON, (int)1, 0);
 					break;
 				case HuntState.MEMEBEROFFLINE:
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Member_Offline"), (int)QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_TYPE_CENTRE, (int)(QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_PRIORITY_LOW), 0);
+					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Member_Offline"), (int)QCommon.TipsType.COMMON, (int)1, 0);
 					break;
 				// Raising MapScene_NavigateHunt reaches HuntNavigate_Handler in this class, which
 				// starts pathfinding to m_stHuntVar.
@@ -518,11 +518,11 @@ namespace MELVERIX
 					    QYGlobalData.Instance.IsTalkingToNpc = true;
 
 					    QDialogData.Instance.SetTargetNpcInfo(m_stHuntVar.MapId, m_stHuntVar.PointId, m_stHuntVar.NpcId, QActorType.NPC);
-					    QEventCenter.Instance.SendEvent(QEventDefine.MapScene_NavigateHunt, null);
+					    QEventCenter.Instance.SendEvent(QEventType.MapScene_NavigateHunt, null);
 					}
 					else
 					{
-						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_TYPE_CENTRE, (int)(QCommon.TipsDefine.ENUM_TIPS_TYPE.TIPS_PRIORITY_LOW), 0);
+						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsType.COMMON, (int)1, 0);
 					}
 
 					break;
@@ -547,9 +547,9 @@ namespace MELVERIX
 			{
 				huntUI.enabled = true;
 				huntInfoUI.enabled = false;
-				huntUI.InitUIByType((int)QHuntUIController.UIType.HuntInfo);
+				huntUI.InitUIByType((int)Teaming_Type.WORLD);
 
-				QEventCenter.Instance.SendEvent(QEventDefine.UIEvent_ChangeHuntTaskInfoState, null);
+				QEventCenter.Instance.SendEvent(QEventType.UIEvent_ChangeHuntTaskInfoState, null);
 			}
 		}
 

@@ -44,20 +44,20 @@ namespace MELVERIX
         protected override void DoDestroy()
         {
 			// The timer events are also cleared in DestroyResource; this call comes before it.
-			QEventCenter.Instance.RemoveTimerEvent(QEventCenter.eTimerEvent.AnimPlayFinish_Level);
+			QEventCenter.Instance.RemoveTimerEvent(QEventType.AnimPlayFinish_Level);
             DestroyResource();
         }
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(QEventCenter.eEvent.ClaimLevelingReward, ClaimLevelingRewardReponse_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventCenter.eEvent.UpdatePlayerInfo, UpdatePlayerInfoData_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_CLAIM_LEVELING_REWARD, ClaimLevelingRewardReponse_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_PLAYER_INFO_DATA, UpdatePlayerInfoData_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(QEventCenter.eEvent.ClaimLevelingReward, ClaimLevelingRewardReponse_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventCenter.eEvent.UpdatePlayerInfo, UpdatePlayerInfoData_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_CLAIM_LEVELING_REWARD, ClaimLevelingRewardReponse_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_PLAYER_INFO_DATA, UpdatePlayerInfoData_Handler);
         }
 
         private void InitUI()
@@ -436,7 +436,7 @@ namespace MELVERIX
         {
             // Queues the next rotation 5 seconds after each full turn. The idle clip and effects
             // below play during that pause.
-            QEventCenter.Instance.SendTimerHandlerEvent(QEventCenter.eTimerEvent.AnimPlayFinish_Level, StartRotaionModel, null, 5.0f, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.AnimPlayFinish_Level, StartRotaionModel, null, 5.0f, 1);
 
             LvUpActiveCfg cfg = (LvUpActiveCfg)cfgs[id - 1];
             Animation anim = actorModel.Instance.animation;
@@ -446,7 +446,7 @@ namespace MELVERIX
                 AnimationAnimStruct animStruct = QCommon.GetAnimationStruct(animationCfg.Id, cfg.Idle);
                 float clipTime = anim.PlayAnim(cfg.Idle, animStruct.Speed, false);
                 // Returns to the looping "idle" clip 0.2 s after the configured clip ends.
-                QEventCenter.Instance.SendTimerHandlerEvent(QEventCenter.eTimerEvent.AnimPlayFinish_Level, PlayAnim, animationCfg, clipTime + 0.2f, 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.AnimPlayFinish_Level, PlayAnim, animationCfg, clipTime + 0.2f, 1);
             }
 
             if (string.IsNullOrEmpty(cfg.IdleFx))
@@ -471,7 +471,7 @@ namespace MELVERIX
                 // Every entry shares the AnimPlayFinish_Level timer id, so one RemoveTimerEvent
                 // call cancels the rotation restart, the idle return and all pending effects
                 // together.
-                QEventCenter.Instance.SendTimerHandlerEvent(QEventCenter.eTimerEvent.AnimPlayFinish_Level, PlayModelFx, dic, float.Parse(array[11]), 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.AnimPlayFinish_Level, PlayModelFx, dic, float.Parse(array[11]), 1);
             }
         }
 
@@ -531,7 +531,7 @@ namespace MELVERIX
             {
                 QActorManager.Instance.ReleaseActor(actorModel);
             }
-            QEventCenter.Instance.RemoveTimerEvent(QEventCenter.eTimerEvent.AnimPlayFinish_Level);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.AnimPlayFinish_Level);
             iTween.StopByName("iTweenRotaion");
         }
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using TABLE;
 using ProtoBuf;
 
 /// <summary>

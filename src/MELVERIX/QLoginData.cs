@@ -114,6 +114,7 @@ namespace MELVERIX
 			Hot = 2,
 			Recommend = 3,
 			Maintenance = 4,
+			Fluency = 5,
 		}
 
 		protected override void DoInit()
@@ -184,7 +185,7 @@ namespace MELVERIX
 			set
 			{
 				cachedUserName = value;
-				QEventCenter.Instance.SendEvent(QEventId.ReturnCacheUserName);
+				QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_UPDATE_USER_NAME);
 			}
 		}
 
@@ -194,7 +195,7 @@ namespace MELVERIX
 			set
 			{
 				cachedPwd = value;
-				QEventCenter.Instance.SendEvent(QEventId.ReturnCachePwd);
+				QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_UPDATE_PWD);
 			}
 		}
 
@@ -204,7 +205,7 @@ namespace MELVERIX
 			set
 			{
 				cachedUserId = value;
-				QEventCenter.Instance.SendEvent(QEventId.ReturnCacheUserId);
+				QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_UPDATE_USERID);
 			}
 		}
 
@@ -296,7 +297,7 @@ namespace MELVERIX
         void UpdateQueueWaitNum(int total_num, int my_pos)
         {
             Dictionary<string, int> dic = new Dictionary<string, int> { { "total_num", total_num }, { "my_pos", my_pos } };
-            QEventCenter.Instance.SendEvent(QEventId.RefreshWaitQueue, dic);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_UPDATE_LINEUP, dic);
         }
 
         public bool IsValidUserId()
@@ -472,7 +473,7 @@ namespace MELVERIX
 			private set
 			{
 				_randName = value;
-				QEventCenter.Instance.SendEvent(QEventId.GetRoleName, _randName);
+				QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_GET_RAND_NAME, _randName);
 			}
 		}
 
@@ -484,7 +485,7 @@ namespace MELVERIX
 			private set
 			{
 				_roleList = value;
-				QEventCenter.Instance.SendEvent(QEventId.GetRoleList, _roleList);
+				QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_GET_ROLE_LIST, _roleList);
 			}
 		}
 
@@ -554,13 +555,13 @@ namespace MELVERIX
 				}
 				else
 				{
-					QEventCenter.Instance.SendEvent(QEventId.EnterRoleGame);
+					QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_CREATE_ROLE_SUCCESS);
 				}
 
 			}
 			else
 			{
-				QEventCenter.Instance.SendEvent(QEventId.CreateRoleIsShield, res.result);
+				QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_CREATE_ROLE_FAILED, res.result);
 			}
 
 		}
@@ -568,13 +569,13 @@ namespace MELVERIX
 		private void DeleteRoleResponse_Handler(QProtoMessage msg)
 		{
 			DeletePlayerResponse res = (DeletePlayerResponse)msg.Msg;
-			QEventCenter.Instance.SendEvent(QEventId.DeleteRole, res);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_DELETE_ROLE, res);
 		}
 
 		private void CancelDeleteRoleResponse_Handler(QProtoMessage msg)
 		{
 			CancelDeletePlayerResponse res = (CancelDeletePlayerResponse)msg.Msg;
-			QEventCenter.Instance.SendEvent(QEventId.CancelDeleteRole, res);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_CANCEL_DELETE_ROLE, res);
 		}
 
 		/// <summary>
@@ -659,7 +660,7 @@ namespace MELVERIX
 					case QGameState.IN_GAME:
 						ReconnectGetInfo();
 						QUIManager.Instance.RemoveWaitingUI();
-                        QEventCenter.Instance.SendEvent(QEventId.HideUIForReconn);
+                        QEventCenter.Instance.SendEvent(QEventType.HideUIForReconn);
 						break;
 				}
 
@@ -676,7 +677,7 @@ namespace MELVERIX
                 {
                     QLanguage.GetLangCustom("Common_OK")
                 };
-                var callbackList = new List<QCommonPopupUIController.Callback> { delegate() { QEventCenter.Instance.SendEvent(QEventId.DisconnectForFatal); } };
+                var callbackList = new List<QCommonPopupUIController.Callback> { delegate() { QEventCenter.Instance.SendEvent(QEventType.DisconnectForFatal); } };
                 QCommon.CreateCommonPopup(str, buttonTextList, callbackList);
 			}
 		}
@@ -790,7 +791,7 @@ namespace MELVERIX
                 QUIManager.UI_Instance uiInstance = QUIManager.Instance.GetUIByName("UI_VirtualBattle");
                 if (uiInstance == null)
                 {
-                    QEventCenter.Instance.SendTimerEvent(QEventId.VirtualBattleOpen, null, 1.0f);
+                    QEventCenter.Instance.SendTimerEvent(QEventType.EVENT_VIRTUAL_BATTLE_OPEN_UI, null, 1.0f);
                 }
 		    }
 
@@ -805,7 +806,7 @@ namespace MELVERIX
             if (uiInstance != null)
             {
                 QVirtualBattleData.Instance.SetVirtualBattleMatchState(false);
-                QEventCenter.Instance.RemoveTimerEvent(QEventId.VirtualBattleOpen);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_VIRTUAL_BATTLE_OPEN_UI);
                 QUIManager.Instance.CreateUI("UI_VirtualBattle");
                 QTaskFunctionData.Instance.IsNeedOpenVirtualBattleUI = false;
             }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using ProtoBuf;
-using PelsaTra.Model;
 
 namespace MELVERIX
 {
@@ -28,12 +27,12 @@ namespace MELVERIX
 
 		protected override void PostInit()
 		{
-			QEventCenter.Instance.RegisterEvent((int)EEvent.Login_ShowWaiting, ShowWaiting_Handler);
+			QEventCenter.Instance.RegisterEvent((int)QEventType.Login_ShowWaiting, ShowWaiting_Handler);
 		}
 
 		protected override void DoDestroy()
 		{
-			QEventCenter.Instance.UnregisterEvent((int)EEvent.Login_ShowWaiting, ShowWaiting_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.Login_ShowWaiting, ShowWaiting_Handler);
 		}
 
 		private void InitUI()

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
 using ProtoBuf;
-using PelsaTra.Model;
 
 namespace MELVERIX
 {
@@ -36,12 +35,12 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent((int)EEvent.World_PlayMovie, PlayMovie_Handler);
+			QEventCenter.Instance.RegisterEvent((int)QEventType.World_PlayMovie, PlayMovie_Handler);
 		}
 
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent((int)EEvent.World_PlayMovie, PlayMovie_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.World_PlayMovie, PlayMovie_Handler);
 		}
 
 		private void PlayMovie_Handler(object param)
@@ -92,7 +91,7 @@ namespace MELVERIX
 			{
 				if (enterGameDirectly)
 				{
-					if (QGfxManager.Instance.QualityLevel == EQualityLevel.Low)
+					if (QGfxManager.Instance.QualityLevel == QGfxManager.GfxLevel.Low)
 					{
 						QLoginData.Instance.EnterSelectRoleScene();
 					}

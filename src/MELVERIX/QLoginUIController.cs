@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using UnityEngine;
 using ProtoBuf;
-using PelsaTra.Model;
 
 namespace MELVERIX
 {
@@ -76,30 +75,30 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent((int)EEvent.Login_UpdateUserName, UpdateUserName_Handler);
-			QEventCenter.Instance.RegisterEvent((int)EEvent.Login_UpdateServer, UpdateServer_Handler); 
+			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIN_UPDATE_USER_NAME, UpdateUserName_Handler);
+			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIN_UPDATE_SELECTED, UpdateServer_Handler); 
 
-			QEventCenter.Instance.RegisterEvent((int)EEvent.Login_LoginFailed, LoginFailed_Handler);
-			QEventCenter.Instance.RegisterEvent((int)EEvent.Login_OnUserIdGet, OnUserIdGet_Handler);
-			QEventCenter.Instance.RegisterEvent((int)EEvent.Login_GetRoleList, GetRoleList_Handler);
+			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIN_FAILED, LoginFailed_Handler);
+			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIN_UPDATE_USERID, OnUserIdGet_Handler);
+			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIN_GET_ROLE_LIST, GetRoleList_Handler);
 			// SceneChanged_Complete reuses the server handler, so that event's parameter is
 			// treated as a server id.
-			QEventCenter.Instance.RegisterEvent((int)EEvent.SceneChanged_Complete, UpdateServer_Handler);
+			QEventCenter.Instance.RegisterEvent((int)QEventType.SceneChanged_Complete, UpdateServer_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)EEvent.Login_SdkResult, LoginSdkResult_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_LOGIN_SDK_RESULT, LoginSdkResult_Handler);
 		}
 
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent((int)EEvent.Login_UpdateUserName, UpdateUserName_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)EEvent.Login_UpdateServer, UpdateServer_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIN_UPDATE_USER_NAME, UpdateUserName_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIN_UPDATE_SELECTED, UpdateServer_Handler);
 
-			QEventCenter.Instance.UnregisterEvent((int)EEvent.Login_LoginFailed, LoginFailed_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)EEvent.Login_OnUserIdGet, OnUserIdGet_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)EEvent.Login_GetRoleList, GetRoleList_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)EEvent.SceneChanged_Complete, UpdateServer_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIN_FAILED, LoginFailed_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIN_UPDATE_USERID, OnUserIdGet_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIN_GET_ROLE_LIST, GetRoleList_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.SceneChanged_Complete, UpdateServer_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)EEvent.Login_SdkResult, LoginSdkResult_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_LOGIN_SDK_RESULT, LoginSdkResult_Handler);
 		}
 
 		private void InitUI()
@@ -174,8 +173,8 @@ namespace MELVERIX
 		{
 			// Fluency and Maintenance both show the maintenance tip, and every other state shows
 			// the generic failure. This reads SelectedServer without a null check.
-			if (data.SelectedServer.state == (int)EServerState.Fluency ||
-				data.SelectedServer.state == (int)EServerState.Maintenance)
+			if (data.SelectedServer.state == (int)QLoginData.ServerState.Fluency ||
+				data.SelectedServer.state == (int)QLoginData.ServerState.Maintenance)
 			{
 				QCommon.CreateAutoTips(QLanguage.GetLangCustom("Login_ServerMaintain"), 3, 1);
 			}
@@ -230,11 +229,11 @@ namespace MELVERIX
 
 		private void UpdateServer(object param = null)
 		{
-			// Only LOGIN_SDK_QYWL takes the second branch. It shows the current selection without
+			// Only LOGIN_SDK_LANMETIA takes the second branch. It shows the current selection without
 			// a list lookup and hides the area and maintenance marks.
 			bool isWindows = true;
 			{
-				if (GameConfig.platformType == LoginPlatformType.LOGIN_SDK_QYWL)
+				if (GameConfig.platformType == LoginPlatformType.LOGIN_SDK_LANMETIA)
 				{
 					isWindows = false;
 				}
@@ -275,7 +274,7 @@ namespace MELVERIX
 					LabelServerName.text = data.SelectedServer.name;
 					LabelServerArea.text = data.SelectedServer.name1;
 
-					if (data.SelectedServer.state == (byte)EServerState.Maintenance)
+					if (data.SelectedServer.state == (byte)QLoginData.ServerState.Maintenance)
 					{
 						spMaintenance.gameObject.SetActive(true);
 					}
@@ -352,7 +351,7 @@ namespace MELVERIX
 					// No roles: false is sent to World_PlayMovie. QLoginScene then skips the movie
 					// and goes straight to DoPlayOver.
 					bool flag = false;
-					QEventCenter.Instance.SendEvent((int)EEvent.World_PlayMovie, flag);
+					QEventCenter.Instance.SendEvent((int)QEventType.World_PlayMovie, flag);
 				}
 			}
 		}
@@ -421,7 +420,7 @@ namespace MELVERIX
 
 			//timer替代Update
 			waitForStartGame = true;
-			QEventCenter.Instance.SendTimerHandlerEvent((int)EEvent.Timer_OneTimesOneMs , ResetFlag, null , 3.0f);
+			QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.Timer_OneTimesOneMs , ResetFlag, null , 3.0f);
 		}
 
 		private void CloseUI()

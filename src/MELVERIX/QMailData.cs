@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using ProtoBuf;
-using UnityEngine.UI;
 
 namespace MELVERIX
 {
@@ -63,11 +62,11 @@ namespace MELVERIX
             // cursor of 0.
             ClearMailList();
 
-            QEventCenter.Instance.SendTimerHandlerEvent(EEvent.QMaliData_RequestMailInfo, new QEventCenter.Event_Handler(RequestMailInfo), null, m_RequestNewMailSecond, -1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.QMaliData_RequestMailInfo, new QEventCenter.Event_Handler(RequestMailInfo), null, m_RequestNewMailSecond, -1);
         }
         public override void Cleanup()
         {
-            QEventCenter.Instance.RemoveTimerEvent(EEvent.QMaliData_RequestMailInfo);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.QMaliData_RequestMailInfo);
 
             if (internalData != null)
             {
@@ -89,15 +88,15 @@ namespace MELVERIX
         }
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)MessageId.EMsgId_GetMailNumResponse, new QMessageService.Message_Handler(this.GetMailNumResponse_Handler));
-            QMessageService.Instance.RegisterMsg((int)MessageId.EMsgId_GetMailListResponse, new QMessageService.Message_Handler(this.GetMailListResponse_Handler));
-            QMessageService.Instance.RegisterMsg((int)MessageId.MID_DeleteUselessMailPush, new QMessageService.Message_Handler(this.DeleteUselessMail_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_MAIL_NUM, new QMessageService.Message_Handler(this.GetMailNumResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_MAIL_LIST, new QMessageService.Message_Handler(this.GetMailListResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_DELETE_USELESS_MAIL, new QMessageService.Message_Handler(this.DeleteUselessMail_Handler));
         }
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)MessageId.EMsgId_GetMailNumResponse, new QMessageService.Message_Handler(this.GetMailNumResponse_Handler));
-            QMessageService.Instance.UnregisterMsg((int)MessageId.EMsgId_GetMailListResponse, new QMessageService.Message_Handler(this.GetMailListResponse_Handler));
-            QMessageService.Instance.UnregisterMsg((int)MessageId.MID_DeleteUselessMailPush, new QMessageService.Message_Handler(this.DeleteUselessMail_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_MAIL_NUM, new QMessageService.Message_Handler(this.GetMailNumResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_MAIL_LIST, new QMessageService.Message_Handler(this.GetMailListResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_DELETE_USELESS_MAIL, new QMessageService.Message_Handler(this.DeleteUselessMail_Handler));
         }
 
         public void CreateInternalData()
@@ -110,7 +109,7 @@ namespace MELVERIX
             {
                 // Reuse within the delay cancels the pending deferred teardown. The existing
                 // instance and its registered handlers are kept.
-                QEventCenter.Instance.RemoveTimerEvent(EEvent.QMail_Destory);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.QMail_Destory);
             }
             internalData.ReferenceCount++;
         }
@@ -124,7 +123,7 @@ namespace MELVERIX
                     // Teardown is deferred through the QMail_Destory timer with 8f and 1. A
                     // CreateInternalData call before it fires cancels it. Each release that leaves
                     // the count at 0 or below schedules it again.
-                    QEventCenter.Instance.SendTimerHandlerEvent(EEvent.QMail_Destory, delegate
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.QMail_Destory, delegate
                     {
                         internalData.Destroy();
                         internalData = null;
@@ -141,7 +140,7 @@ namespace MELVERIX
         {
             var req = new GetMailNumRequest();
 
-            QMessageService.Instance.SendLogicMsg(MessageId.EMsgId_GetMailNumRequest, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_MAIL_NUM, req);
         }
         void RequestMailInfo(object param)
         {
@@ -154,7 +153,7 @@ namespace MELVERIX
             {
                 // Sent only when the count changes. The argument is true when the count is 99 or
                 // more.
-                QEventCenter.Instance.SendEvent(EEvent.QMail_Unreadmail,res.num >= 99 ? true : false);
+                QEventCenter.Instance.SendEvent(QEventType.QMail_Unreadmail,res.num >= 99 ? true : false);
             }
 
             totalMailCount = res.num;
@@ -179,7 +178,7 @@ namespace MELVERIX
             var req = new GetMailListRequest();
             req.last_id = localLastId;
             req.num = num;
-            QMessageService.Instance.SendLogicMsg(MessageId.EMsgId_GetMailListRequest,req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_MAIL_LIST,req);
         }
         void AddToMailList(List<MailDto> new_list)//将新邮件添加进邮件列表
         {
@@ -198,7 +197,7 @@ namespace MELVERIX
 
             if (isLoadNewMails)
             {
-                QEventCenter.Instance.SendEvent(EEvent.QMail_MailListDataChange);
+                QEventCenter.Instance.SendEvent(QEventType.QMail_MailListDataChange);
                 CheckHaveUnreadMails();
             }
 
@@ -228,7 +227,7 @@ namespace MELVERIX
             bool isMail = HaveMarkableMail();
             if (isLoadNewMails)
             {
-                QEventCenter.Instance.SendEvent(EEvent.QMail_MailRemindMethod, isMail);
+                QEventCenter.Instance.SendEvent(QEventType.QMail_MailRemindMethod, isMail);
             }
             
             // The remind state is updated even when the events above are suppressed.
@@ -268,14 +267,14 @@ namespace MELVERIX
 
             if (isLoadNewMails)
             {
-                QEventCenter.Instance.SendEvent(EEvent.QMail_GetMailListDataDone);
+                QEventCenter.Instance.SendEvent(QEventType.QMail_GetMailListDataDone);
             }
 
             // While isLoadNewMails is false, the response is treated as the end of a load:
             // AddToMailList and the steps above raised no events. The flag is restored afterwards.
             if (!isLoadNewMails)
             {
-                QEventCenter.Instance.SendEvent(EEvent.QMail_MailListDataDone, (int)2);
+                QEventCenter.Instance.SendEvent(QEventType.QMail_MailListDataDone, (int)2);
                 isLoadNewMails = true;
             }
 
@@ -344,16 +343,16 @@ namespace MELVERIX
 
             void RegisterMsgHandler()
             {
-                QMessageService.Instance.RegisterMsg((int)MessageId.EMsgId_DeleteReadMailsResponse, new QMessageService.Message_Handler(this.DeleteReadMailsResponse_Handler));
-                QMessageService.Instance.RegisterMsg((int)MessageId.EMsgId_MarkMailsReadResponse, new QMessageService.Message_Handler(this.MarkReadMailsResponse_Handler));
-                QMessageService.Instance.RegisterMsg((int)MessageId.MID_OpenAttachmentResponse, new QMessageService.Message_Handler(this.OpenAttachmentResponse_Handler));
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_DELETE_READ_MAILS, new QMessageService.Message_Handler(this.DeleteReadMailsResponse_Handler));
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_MARK_MAILS_READ, new QMessageService.Message_Handler(this.MarkReadMailsResponse_Handler));
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_OPEN_ATTACHMENT, new QMessageService.Message_Handler(this.OpenAttachmentResponse_Handler));
             }
 
             void UnregisterMsgHandler()
             {
-                QMessageService.Instance.UnregisterMsg((int)MessageId.EMsgId_DeleteReadMailsResponse, new QMessageService.Message_Handler(this.DeleteReadMailsResponse_Handler));
-                QMessageService.Instance.UnregisterMsg((int)MessageId.EMsgId_MarkMailsReadResponse, new QMessageService.Message_Handler(this.MarkReadMailsResponse_Handler));
-                QMessageService.Instance.UnregisterMsg((int)MessageId.MID_OpenAttachmentResponse, new QMessageService.Message_Handler(this.OpenAttachmentResponse_Handler));
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_DELETE_READ_MAILS, new QMessageService.Message_Handler(this.DeleteReadMailsResponse_Handler));
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_MARK_MAILS_READ, new QMessageService.Message_Handler(this.MarkReadMailsResponse_Handler));
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_OPEN_ATTACHMENT, new QMessageService.Message_Handler(this.OpenAttachmentResponse_Handler));
             }
 
             public void Destroy()
@@ -391,7 +390,7 @@ namespace MELVERIX
                 {
                     if (!QMailData.instance.isLoadNewMails)
                     {
-                        QEventCenter.Instance.SendEvent(EEvent.QMail_MailListDataDone, (int)1);
+                        QEventCenter.Instance.SendEvent(QEventType.QMail_MailListDataDone, (int)1);
                         QMailData.instance.isLoadNewMails = true;
                     }
                 }
@@ -403,7 +402,7 @@ namespace MELVERIX
             public void RequestDeleteReadMail()
             {
                 var req = new DeleteReadMailsRequest();
-                QMessageService.Instance.SendLogicMsg((int)MessageId.EMsgId_DeleteReadMailsRequest, req);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_DELETE_READ_MAILS, req);
             }
 
             void DeleteReadMailsResponse_Handler(QProtoMessage msg)
@@ -431,7 +430,7 @@ namespace MELVERIX
                     Instance.m_MailList.Remove(list[i]);
                 }
 
-                QEventCenter.Instance.SendEvent(EEvent.QMail_MailListDataChange);
+                QEventCenter.Instance.SendEvent(QEventType.QMail_MailListDataChange);
 
                 QCommon.CreateAutoTips(QLanguage.GetLangCustom("Main_Delete_All_Read_Mail_Confirm"), (int)CommonTipszpLevel.LEVEL3, (int)CommonTipsPosition.SCREENCENTER, 0);
             }
@@ -455,7 +454,7 @@ namespace MELVERIX
                     req.mail_id.Add(m_SelectedMailDto.id);
                 }
 
-                QMessageService.Instance.SendLogicMsg((int)MessageId.MID_OpenAttachmentRequest, req);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_OPEN_ATTACHMENT, req);
             }
 
             List<int> CheckGetatableAttachment()
@@ -503,7 +502,7 @@ namespace MELVERIX
                     // are updated here.
                     m_SelectedMailDto.has_attachment = false;
                     MarkOpenAttachment(m_SelectedMailDto.id);
-                    QEventCenter.Instance.SendEvent(EEvent.QMail_MessageDetailDataChange);
+                    QEventCenter.Instance.SendEvent(QEventType.QMail_MessageDetailDataChange);
                     Instance.CheckHaveUnreadMails();
                 }
             }
@@ -528,13 +527,13 @@ namespace MELVERIX
             {
                 var req = new MarkMailsReadRequest();
                 req.mail_id.Add(m_SelectedMailDto.id);
-                QMessageService.Instance.SendLogicMsg((int)MessageId.EMsgId_MarkMailsReadRequest, req);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_MARK_MAILS_READ, req);
             }
 
             void MarkReadMailsResponse_Handler(QProtoMessage msg)
             {
                 MarkMailToRead(m_SelectedMailDto );
-                QEventCenter.Instance.SendEvent(EEvent.QMail_MessageDetailMarkReadTsk);
+                QEventCenter.Instance.SendEvent(QEventType.QMail_MessageDetailMarkReadTsk);
                 Instance.CheckHaveUnreadMails();
             }
 

@@ -10,6 +10,14 @@ namespace MELVERIX
     public class QMapData : QBaseData
     {
         /// <summary>
+        /// Where the player left a battle from, sent with EVENT_LEAVE_BATTLE.
+        /// </summary>
+        public enum eLeaveBattlePlace
+        {
+            LeaveBattlePlace_Battle = 1,
+        }
+
+        /// <summary>
         /// Replaced by the per-quality count on every RequestEnterScene.
         /// </summary>
         public int mapPlayerNumber = 10;
@@ -62,54 +70,54 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_ENTER_SCENE_RES, EnterSceneResponse_Handler);
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_OTHER_PLAYER_MOVE_PUSH, OtherPlayerMovePush_Handler);
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_OTHER_PLAYER_ENTER_SCENE_PUSH, OtherPlayerEnterScene_Handler);
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_OTHER_PLAYER_EXIT_SCENE_PUSH, OtherPlayerExitScene_Handler);
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_CHANGE_PLAYER_STATE_RES, ChangePlayerStateResponse_Handler);
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_CHANGE_PLAYER_STATE_PUSH, ChangePlayerStatePush_Handler);
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_CHANGE_LIGHT_MONSTER_STATE_PUSH, ChangeLightMonsterStatePush_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_ENTER_SCENE, EnterSceneResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_PLAYER_MOVE, OtherPlayerMovePush_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_OTHER_PLAYER_ENTER_SCENE, OtherPlayerEnterScene_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_OTHER_PLAYER_EXIT_SCENE, OtherPlayerExitScene_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_CHANGE_PLAYER_STATE, ChangePlayerStateResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_CHANGE_PLAYER_STATE, ChangePlayerStatePush_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_CHANGE_LIGHT_MONSTER_STATE, ChangeLightMonsterStatePush_Handler);
 
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_RESET_PLAYER_POSITION_PUSH, ResetPlayerPosition_Handler);
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_NEW_RARE_MONSTER_STATE_PUSH, NewRareMonsterState_Handler);
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_CHANGE_RARE_MONSTER_STATE_PUSH, ChangeRareMonsterState_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_RESET_PLAYER_POSITION, ResetPlayerPosition_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_NEW_RARE_MONSTER_STATE, NewRareMonsterState_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_CHANGE_RARE_MONSTER_STATE, ChangeRareMonsterState_Handler);
 
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_WATCH_COMBAT_RES, WatchCombatResponse_Handler);
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_RENAME_PUSH, PushRename_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_WATCH_COMBAT, WatchCombatResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_RENAME, PushRename_Handler);
 
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_CHALLENGE_COMBAT_RES, ChallengeMonsterNian_Handler);
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_GET_MONSTER_NIAN_STATE_RES, GetMonsterNianState_Handler);
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_RIDE_MOUNT_RES, RideMountResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeMonsterNian_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_MONSTER_NIAN_STATE, GetMonsterNianState_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_RIDE_MOUNT, RideMountResponse_Handler);
 
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_TRANSFORMATION_PUSH, TransformationPush_Handler);
-            QMessageService.Instance.RegisterMsg((UInt32)BusinessMessageIDs.MSG_CANCEL_TRANSFORMATION_RES, CancelTransformation_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.TIMER_EVENT_COUNT_DOWN, TrandformationEndCountDown_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_TRANSFORMATION, TransformationPush_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_CANCEL_TRANSFORMATION, CancelTransformation_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.TIMER_EVENT_COUNT_DOWN, TrandformationEndCountDown_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_ENTER_SCENE_RES, EnterSceneResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_OTHER_PLAYER_MOVE_PUSH, OtherPlayerMovePush_Handler);
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_OTHER_PLAYER_ENTER_SCENE_PUSH, OtherPlayerEnterScene_Handler);
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_OTHER_PLAYER_EXIT_SCENE_PUSH, OtherPlayerExitScene_Handler);
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_CHANGE_PLAYER_STATE_RES, ChangePlayerStateResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_CHANGE_PLAYER_STATE_PUSH, ChangePlayerStatePush_Handler);
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_CHANGE_LIGHT_MONSTER_STATE_PUSH, ChangeLightMonsterStatePush_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_ENTER_SCENE, EnterSceneResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_PLAYER_MOVE, OtherPlayerMovePush_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_OTHER_PLAYER_ENTER_SCENE, OtherPlayerEnterScene_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_OTHER_PLAYER_EXIT_SCENE, OtherPlayerExitScene_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_CHANGE_PLAYER_STATE, ChangePlayerStateResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_CHANGE_PLAYER_STATE, ChangePlayerStatePush_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_CHANGE_LIGHT_MONSTER_STATE, ChangeLightMonsterStatePush_Handler);
 
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_RESET_PLAYER_POSITION_PUSH, ResetPlayerPosition_Handler);
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_NEW_RARE_MONSTER_STATE_PUSH, NewRareMonsterState_Handler);
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_CHANGE_RARE_MONSTER_STATE_PUSH, ChangeRareMonsterState_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_RESET_PLAYER_POSITION, ResetPlayerPosition_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_NEW_RARE_MONSTER_STATE, NewRareMonsterState_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_CHANGE_RARE_MONSTER_STATE, ChangeRareMonsterState_Handler);
 
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_WATCH_COMBAT_RES, WatchCombatResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_RENAME_PUSH, PushRename_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_WATCH_COMBAT, WatchCombatResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_RENAME, PushRename_Handler);
 
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_CHALLENGE_COMBAT_RES, ChallengeMonsterNian_Handler);
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_GET_MONSTER_NIAN_STATE_RES, GetMonsterNianState_Handler);
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_RIDE_MOUNT_RES, RideMountResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeMonsterNian_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_MONSTER_NIAN_STATE, GetMonsterNianState_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_RIDE_MOUNT, RideMountResponse_Handler);
 
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_TRANSFORMATION_PUSH, TransformationPush_Handler);
-            QMessageService.Instance.UnregisterMsg((UInt32)BusinessMessageIDs.MSG_CANCEL_TRANSFORMATION_RES, CancelTransformation_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.TIMER_EVENT_COUNT_DOWN, TrandformationEndCountDown_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_TRANSFORMATION, TransformationPush_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_CANCEL_TRANSFORMATION, CancelTransformation_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.TIMER_EVENT_COUNT_DOWN, TrandformationEndCountDown_Handler);
         }
 
         #region Watch
@@ -119,7 +127,7 @@ namespace MELVERIX
         public void RequestCombatInfo()
         {
             GetCombatInfoRequest req = new GetCombatInfoRequest();
-            QMessageService.Instance.SendLogicMsg((UInt32)BusinessMessageIDs.MSG_GET_COMBAT_INFO_REQ, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_COMBAT_INFO, req);
         }
 
         /// <summary>
@@ -133,7 +141,7 @@ namespace MELVERIX
                 player_id = player_id,
                 watch_combat_type = Type,
             };
-            QMessageService.Instance.SendLogicMsg((UInt32)BusinessMessageIDs.MSG_WATCH_COMBAT_REQ, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_WATCH_COMBAT, req);
         }
         /// <summary>
         /// 观战战斗
@@ -155,7 +163,7 @@ namespace MELVERIX
             // rename.
             if (QYPlayerInfoData.Instance.IsSelf(renamePush.player_id))
                 QYPlayerInfoData.Instance.Name = renamePush.player_name;
-            QEventCenter.Instance.SendEvent(EventID.GUILD_NEW_NAME_PUSH, renamePush);
+            QEventCenter.Instance.SendEvent(QEventType.GUILD_NEW_NAME_PUSH, renamePush);
         }
         #endregion
 
@@ -163,13 +171,13 @@ namespace MELVERIX
         private void ChangeRareMonsterState_Handler(QProtoMessage msg)
         {
             ChangeRareMonsterStatePush response = (ChangeRareMonsterStatePush)msg.Msg;
-            QEventCenter.Instance.SendEvent(EventID.ROBBER_STATE_CHANGE, response);
+            QEventCenter.Instance.SendEvent(QEventType.ROBBER_STATE_CHANGE, response);
         }
 
         private void NewRareMonsterState_Handler(QProtoMessage msg)
         {
             NewRareMonsterStatePush response = (NewRareMonsterStatePush)msg.Msg;
-            QEventCenter.Instance.SendEvent(EventID.NEW_CHANGE_ROBBER_PUSH, response);
+            QEventCenter.Instance.SendEvent(QEventType.NEW_CHANGE_ROBBER_PUSH, response);
         }
         #endregion
 
@@ -181,7 +189,7 @@ namespace MELVERIX
             request.challenge_cfg_id = cfgId;
             // The guard pet list is filled into the request before it is sent.
             QYPetData.Instance.SetProtectPetIdListForCombat(request.pet_guard_list);
-            QMessageService.Instance.SendLogicMsg((UInt32)BusinessMessageIDs.MSG_CHALLENGE_COMBAT_REQ, request);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_CHALLENGE_COMBAT, request);
         }
 
         private void ChallengeMonsterNian_Handler(QProtoMessage msg)
@@ -193,7 +201,7 @@ namespace MELVERIX
 
             switch (response.fail_type)
             {
-                case CombatChallengeFailType.COMBAT_CHALLENGE_SUCCESS:
+                case CombatChallengeFailType.CHALLENGE_OK:
                     // A Nian challenge always saves the map state and uses join type 0.
                     EnterCombat(response.combat_type,
                         response.combat,
@@ -207,7 +215,7 @@ namespace MELVERIX
         public void RequestGetMonsterNianState()
         {
             GetMonsterNianStateRequest request = new GetMonsterNianStateRequest();
-            QMessageService.Instance.SendLogicMsg((UInt32)BusinessMessageIDs.MSG_GET_MONSTER_NIAN_STATE_REQ, request);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_MONSTER_NIAN_STATE, request);
         }
         private void GetMonsterNianState_Handler(QProtoMessage msg)
         {
@@ -246,12 +254,12 @@ namespace MELVERIX
 
             PlayerMoveRequest request = new PlayerMoveRequest();
             request.position = new PositionDto { x = pos.x, y = pos.y, z = pos.z };
-            QMessageService.Instance.SendLogicMsg((uint)BusinessMessageIDs.MSG_PLAYER_MOVE_REQ, request);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_PLAYER_MOVE, request);
         }
         private void OtherPlayerMovePush_Handler(QProtoMessage msg)
         {
             PlayerMovePush push = (PlayerMovePush)msg.Msg;
-            QEventCenter.Instance.SendEvent(EventID.PLAYER_MOVE_PUSHED, push);
+            QEventCenter.Instance.SendEvent(QEventType.PLAYER_MOVE_PUSHED, push);
 
         }
         #endregion Position
@@ -365,7 +373,7 @@ namespace MELVERIX
                     data.ChangePlayerHeadState(PlayerHeadState.NORMAL);
                 }
             }
-            QMessageService.Instance.SendLogicMsg((uint)BusinessMessageIDs.MSG_ENTER_SCENE_REQ, request);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_ENTER_SCENE, request);
             // The move is sent after the enter request, with needJudgeActivity set to true so the
             // guild-fight skip in RequestRoleMove is bypassed. The beginner-map and team-leader
             // checks still apply.
@@ -380,7 +388,7 @@ namespace MELVERIX
         {
             EnterSceneResponse response = (EnterSceneResponse)msg.Msg;
             CachedEnterSceneData = response;
-            QEventCenter.Instance.SendEvent(EventID.ENTER_SCENE_RESPONSED, response);
+            QEventCenter.Instance.SendEvent(QEventType.ENTER_SCENE_RESPONSED, response);
             // A player who enters while still in a multi-player combat also asks for that combat's
             // info.
             if (response.is_in_multi_player_combat)
@@ -398,7 +406,7 @@ namespace MELVERIX
         public void RequestChangePlayerState(PlayerState player_state)
         {
             ChangePlayerStateRequest request = new ChangePlayerStateRequest { state = player_state };
-            QMessageService.Instance.SendLogicMsg((uint)BusinessMessageIDs.MSG_CHANGE_PLAYER_STATE_REQ, request);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_CHANGE_PLAYER_STATE, request);
         }
         void ChangePlayerStateResponse_Handler(QProtoMessage msg)
         {
@@ -407,13 +415,13 @@ namespace MELVERIX
         void ChangePlayerStatePush_Handler(QProtoMessage msg)
         {
             ChangePlayerStatePush push = (ChangePlayerStatePush)msg.Msg;
-            QEventCenter.Instance.SendEvent(EventID.PLAYER_STATE_PUSHED, push);
+            QEventCenter.Instance.SendEvent(QEventType.PLAYER_STATE_PUSHED, push);
         }
 
         void ChangeLightMonsterStatePush_Handler(QProtoMessage msg)
         {
             ChangeLightMonsterStatePush push = (ChangeLightMonsterStatePush)msg.Msg;
-            QEventCenter.Instance.SendEvent(EventID.MONSTER_STATE_PUSHED, push);
+            QEventCenter.Instance.SendEvent(QEventType.MONSTER_STATE_PUSHED, push);
         }
 
         void OtherPlayerEnterScene_Handler(QProtoMessage msg)
@@ -427,16 +435,16 @@ namespace MELVERIX
             if (QYGlobalData.Instance.IsInGuildFightScene)  // current scene is a guild fight scene, only if it is also an guild fight sence, then do something
             {
                 if(push.scene_id == QYGlobalData.Instance.GuildFightSceneId)
-                    QEventCenter.Instance.SendEvent(EventID.OTHER_PLAYER_ENTER_SCENE, push.player);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_OTHER_PLAYER_ENTER_SCENE, push.player);
             }
             else if (QYGlobalData.Instance.IsGuildScene(push.scene_id))
             {
-                QEventCenter.Instance.SendEvent(EventID.OTHER_PLAYER_ENTER_SCENE, push.player);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_OTHER_PLAYER_ENTER_SCENE, push.player);
             }
             else
             {
                 if (push.scene_id == QYGlobalData.Instance.CurrentMapId)
-                    QEventCenter.Instance.SendEvent(EventID.OTHER_PLAYER_ENTER_SCENE, push.player);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_OTHER_PLAYER_ENTER_SCENE, push.player);
             }
         }
 
@@ -446,12 +454,12 @@ namespace MELVERIX
                 return;
             OtherPlayerExitScenePush push = (OtherPlayerExitScenePush)msg.Msg;
             // Exits are not filtered by scene, only skipped on the beginner map.
-            QEventCenter.Instance.SendEvent(EventID.OTHER_PLAYER_EXIT_SCENE, push.player_id);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_OTHER_PLAYER_EXIT_SCENE, push.player_id);
         }
         void ResetPlayerPosition_Handler(QProtoMessage msg)
         {
             ResetPlayerPositionPush push = (ResetPlayerPositionPush)msg.Msg;
-            QEventCenter.Instance.SendEvent(EventID.RESET_PLAYER_POSITION, push.player_id);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_RESET_PLAYER_POSITION, push.player_id);
         }
         #endregion Scene
 
@@ -463,7 +471,7 @@ namespace MELVERIX
             {
                 is_ride = isRide
             };
-            QMessageService.Instance.SendLogicMsg((UInt32)BusinessMessageIDs.MSG_RIDE_MOUNT_REQ, request);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_RIDE_MOUNT, request);
         }
         void RideMountResponse_Handler(QProtoMessage msg)
         {
@@ -475,7 +483,7 @@ namespace MELVERIX
         public void RequestCancelTransformation()
         {
             CancelTransformationRequest request = new CancelTransformationRequest();
-            QMessageService.Instance.SendLogicMsg((UInt32)BusinessMessageIDs.MSG_CANCEL_TRANSFORMATION_REQ, request);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_CANCEL_TRANSFORMATION, request);
         }
         void CancelTransformation_Handler(QProtoMessage msg)
         { 
@@ -494,7 +502,7 @@ namespace MELVERIX
                 QYPlayerInfoData.Instance.TransformationInfo = response.now_statues;
                 SetEndTransformationCountDown();
             }
-            QEventCenter.Instance.SendEvent(EventID.TRANSFORMATION_PUSH, response);
+            QEventCenter.Instance.SendEvent(QEventType.TRANSFORMATION_PUSH, response);
         }
 
         public void SetEndTransformationCountDown()
@@ -502,13 +510,13 @@ namespace MELVERIX
             TransFormationDto tr = QYPlayerInfoData.Instance.TransformationInfo;
             // Any running countdown is removed first, so at most one transformation end timer
             // exists.
-            QEventCenter.Instance.RemoveTimerEvent(EventID.TIMER_EVENT_COUNT_DOWN);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.TIMER_EVENT_COUNT_DOWN);
             // A timer is scheduled only for an active transformation that has not yet ended. The
             // delay is finish_time minus now, for example 1000 - 940 = 60, and 0 when they are
             // equal. When it fires, a cancel request is sent.
             if (tr.transfer_cfg_id > 0 && tr.finish_time >= QYGlobalData.Instance.GetCurrTime())
             {
-                QEventCenter.Instance.SendTimerEvent(EventID.TIMER_EVENT_COUNT_DOWN, null, tr.finish_time - QYGlobalData.Instance.GetCurrTime(), false, 1);
+                QEventCenter.Instance.SendTimerEvent(QEventType.TIMER_EVENT_COUNT_DOWN, null, tr.finish_time - QYGlobalData.Instance.GetCurrTime(), false, 1);
             }
         }
         /// <summary>
@@ -676,7 +684,7 @@ namespace MELVERIX
                 }
                 else if ("UI_EternalTower" == ins.uiName)
                 {
-                    QEventCenter.Instance.SendEvent(EventID.ETERNAL_TOWER_NEXT_BATTLE, QResultData.Instance.m_EternalTowerNextBattle);
+                    QEventCenter.Instance.SendEvent(QEventType.ETERNAL_TOWER_NEXT_BATTLE, QResultData.Instance.m_EternalTowerNextBattle);
                 }
             }
         }

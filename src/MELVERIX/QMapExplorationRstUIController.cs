@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ProtoBuf;
-using GF_DEFINES;
 
 namespace MELVERIX
 {
@@ -201,12 +200,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(EGameEvent.eEvent_RewardClaimed, Handler_RewardClaimed);
+            QEventCenter.Instance.RegisterEvent(QEventType.eEvent_RewardClaimed, Handler_RewardClaimed);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(EGameEvent.eEvent_RewardClaimed, Handler_RewardClaimed);
+            QEventCenter.Instance.UnregisterEvent(QEventType.eEvent_RewardClaimed, Handler_RewardClaimed);
         }
 
         void OnClick_BtnRewardItemTips(GameObject obj)
@@ -248,7 +247,7 @@ namespace MELVERIX
                     QMapExploringData.Instance.RequestClaimExplorationReward(_mp3);
                     // The purchase is reported when the request is sent, not when the server
                     // confirms it.
-                    SDKManager.Instance.SDKOnPurchase(SDKPurchaseType.eSDKPT_MapExplore, _totalCost3, 1);
+                    SDKManager.Instance.SDKOnPurchase((int)SDKManager.SDKPurchaseType.eSDKPT_MapExplore, _totalCost3, 1);
                 }
                 else
                 {
@@ -264,7 +263,7 @@ namespace MELVERIX
                 if (QCommon.IsMoneyEnough(5, _totalCost2))
                 {
                     QMapExploringData.Instance.RequestClaimExplorationReward(_mp2);
-                    SDKManager.Instance.SDKOnPurchase(SDKPurchaseType.eSDKPT_MapExplore, _totalCost2, 1);
+                    SDKManager.Instance.SDKOnPurchase((int)SDKManager.SDKPurchaseType.eSDKPT_MapExplore, _totalCost2, 1);
                 }
                 else
                 {
@@ -341,7 +340,7 @@ namespace MELVERIX
                 if (s2.Length >= 2)
                 {
                     float time = QCommon.PlayAnimation(actorBase, s2[0], false, -1f, false);
-                    QEventCenter.Instance.SendTimerHandlerEvent(EGameTimerEvent.eTimerEvent_PlayEndlessStaticSE, PlayAnimation, s2[1], time, 1);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.eTimerEvent_PlayEndlessStaticSE, PlayAnimation, s2[1], time, 1);
                 }
             }
         }

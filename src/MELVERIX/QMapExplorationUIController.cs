@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using ProtoBuf;
-using GF_DEFINES;
 
 namespace MELVERIX
 {
@@ -180,13 +179,13 @@ namespace MELVERIX
         protected override void RegisterEvent()
         {
 
-            QEventCenter.Instance.RegisterEvent(EGameEvent.eEvent_MapExploreStart, HandleMapExpStart);
+            QEventCenter.Instance.RegisterEvent(QEventType.eEvent_MapExploreStart, HandleMapExpStart);
         }
 
         protected override void UnregisterEvent()
         {
 
-            QEventCenter.Instance.UnregisterEvent(EGameEvent.eEvent_MapExploreStart, HandleMapExpStart);
+            QEventCenter.Instance.UnregisterEvent(QEventType.eEvent_MapExploreStart, HandleMapExpStart);
         }
 
         /// <summary>
@@ -234,7 +233,7 @@ namespace MELVERIX
                     //切换场景                
                     QYGlobalData.Instance.CurrentMapId = _selectedMapId;
 
-                    QSceneManager.Instance.ChangeScene((int)EAutomaticState.AS_MapExploration, cfg.MapRes, -1, false);
+                    QSceneManager.Instance.ChangeScene((int)EScene.Map, cfg.MapRes, -1, false);
                 }
             }
         }

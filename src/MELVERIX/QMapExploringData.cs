@@ -118,8 +118,8 @@ namespace MELVERIX
             QMessageService.Instance.RegisterMsg(MSG_GET_OFFLINE_EXPLORATION_REWARD, HandleMapExplorationOfflineRewardResponse);
             QMessageService.Instance.RegisterMsg(MSG_CLAIM_OFFLINE_EXPLORATION_REWARD, HandleClaimExplorationOfflineRewardResponse);
 
-            QEventCenter.Instance.RegisterEvent((EEvent)QEventDefine.EVENT_LEAVE_BATTLE, LeaveBattle_Handler);
-            QEventCenter.Instance.RegisterEvent(EEvent.MapScene_EnterFov_Done, MapSceneEnterFovDone_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LEAVE_BATTLE, LeaveBattle_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.MAP_SCENE_ENTER_FOVDONE, MapSceneEnterFovDone_Handler);
         }
 
         protected override void UnregisterMsgHandler()
@@ -129,8 +129,8 @@ namespace MELVERIX
             QMessageService.Instance.UnregisterMsg(MSG_CHALLENGE_COMBAT, HandleMapExplorationCombatResponse);
             QMessageService.Instance.UnregisterMsg(MSG_GET_OFFLINE_EXPLORATION_REWARD, HandleMapExplorationOfflineRewardResponse);
             QMessageService.Instance.UnregisterMsg(MSG_CLAIM_OFFLINE_EXPLORATION_REWARD, HandleClaimExplorationOfflineRewardResponse);
-            QEventCenter.Instance.UnregisterEvent((EEvent)QEventDefine.EVENT_LEAVE_BATTLE, LeaveBattle_Handler);
-            QEventCenter.Instance.UnregisterEvent(EEvent.MapScene_EnterFov_Done, MapSceneEnterFovDone_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LEAVE_BATTLE, LeaveBattle_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.MAP_SCENE_ENTER_FOVDONE, MapSceneEnterFovDone_Handler);
         }
 
         private bool canExplore
@@ -248,7 +248,7 @@ namespace MELVERIX
                 // acts in explore mode and reads them straight away.
                 QGameModeManager.Instance.ChangeGameMode(QGameMode.EXPLORE_MODE);
 
-                QEventCenter.Instance.SendEvent(QEventDefine.EVENT_START_EXPLORATION);//< send custom event 
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_START_EXPLORATION);//< send custom event 
             }
             else
             {
@@ -262,7 +262,7 @@ namespace MELVERIX
         {
             StopExploreActions();
 
-            QEventCenter.Instance.SendEvent(QEventDefine.EVENT_EXIT_EXPLORATION);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_EXIT_EXPLORATION);
         }
 
         void HandleMapExplorationCombatResponse(QProtoMessage msg)
@@ -270,7 +270,7 @@ namespace MELVERIX
             ChallengeCombatResponse rsq = ((ChallengeCombatResponse)msg.Msg);
             if (rsq.combat_type == CombatType.COMBAT_MAP_EXPLORATION)
             {
-                if (rsq.fail_type == FailType.FAIL_OK)
+                if (rsq.fail_type == CombatChallengeFailType.CHALLENGE_OK)
                 {
                     this.isInBattle = true;
                     // Remembers the waypoint the player was heading to, so LeaveBattle_Handler can
@@ -302,7 +302,7 @@ namespace MELVERIX
 
             IsOfflineRewardClaimed = true;
 
-            QEventCenter.Instance.SendEvent(QEventDefine.EVENT_CLAIM_OFFLINE_EXPLORATION_REWARD);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_CLAIM_OFFLINE_EXPLORATION_REWARD);
         }
         #endregion
 

@@ -5,7 +5,6 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Collections.Generic;
 using System.IO;
-using MELVERIX.Utility;
 
 namespace MELVERIX
 {
@@ -111,8 +110,8 @@ namespace MELVERIX
 			QMessageRegister.RegisterAllMessage();
 			
 			// 基本功能协议
-            RegisterMsg((UInt16)ProtoBuf.MsgIdEnum.ID_ForceOfflinePush, ForceOfflinePush_Handler);
-		    RegisterMsg((UInt16) ProtoBuf.MsgIdEnum.ID_HeartBeatResponse, HeartBeatResponse_Handler);
+            RegisterMsg((UInt16)ProtoBuf.MsgIdEnum.PUSH_FORCE_OFFLINE_WHEN_OTHERS_LOGIN, ForceOfflinePush_Handler);
+		    RegisterMsg((UInt16) ProtoBuf.MsgIdEnum.MSG_HEART_BEAT, HeartBeatResponse_Handler);
 		}
 		
 		/// <summary>
@@ -121,8 +120,8 @@ namespace MELVERIX
 		/// </summary>
 		public void Destroy()
 		{
-            UnregisterMsg((UInt16)ProtoBuf.MsgIdEnum.ID_ForceOfflinePush, ForceOfflinePush_Handler);
-            UnregisterMsg((UInt16)ProtoBuf.MsgIdEnum.ID_HeartBeatResponse, HeartBeatResponse_Handler);
+            UnregisterMsg((UInt16)ProtoBuf.MsgIdEnum.PUSH_FORCE_OFFLINE_WHEN_OTHERS_LOGIN, ForceOfflinePush_Handler);
+            UnregisterMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_HEART_BEAT, HeartBeatResponse_Handler);
 	        DisconnectServer(CHAT);
             DisconnectServer(GAME);
             DisconnectServer(LOGIN);
@@ -160,7 +159,7 @@ namespace MELVERIX
 					{
 						lastSendHeartBeatTime = nowTime;
 						ProtoBuf.HeartBeatRequest heartBeat = new ProtoBuf.HeartBeatRequest();
-						SendLogicMsg((UInt16)ProtoBuf.MsgIdEnum.ID_HeartBeatResponse, heartBeat);
+						SendLogicMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_HEART_BEAT, heartBeat);
 					}
 					// lastRevHeartBeatTime starts at 0 and is set to -1 by the IsInReconnecting
 					// setter, so the timeout is armed only after a heartbeat response or Cleanup.
@@ -169,7 +168,7 @@ namespace MELVERIX
 					{
 						lastRevHeartBeatTime = -1f;
 						DisconnectServer(GAME);
-						QEventCenter.Instance.SendEvent((int)QEventDefine.ECM_ConnectState, QNetworkConnectState.GAME_SERVER_DISCONNECTED);
+						QEventCenter.Instance.SendEvent((int)QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.GAME_SERVER_DISCONNECTED);
 					}
 				}
 			}
@@ -227,27 +226,27 @@ namespace MELVERIX
                 IAsyncResult result = _tcpClient[type].BeginConnect(host, port, ConnectServer_Handler, type);
 
                 // 连接超时处理
-                QEventCenter.Instance.RemoveTimerEvent((int)QEventDefine.ECM_ConnectServerTimeOut);
+                QEventCenter.Instance.RemoveTimerEvent((int)QEventType.ECM_ConnectServerTimeOut);
                 // There is only one connect timeout timer id, so starting any connect cancels the
                 // pending timeout of any other server. CHAT gets no timeout. A LOGIN timeout after
                 // 3 s reports maintenance, and a GAME timeout after 3 s schedules a reconnect 1 s
                 // later.
                 if (type == LOGIN)
                 {
-                    QEventCenter.Instance.SendTimerActionEvent((int)QEventDefine.ECM_ConnectServerTimeOut, (state) =>
+                    QEventCenter.Instance.SendTimerActionEvent((int)QEventType.ECM_ConnectServerTimeOut, (state) =>
                     {
                         IAsyncResult rs = state as IAsyncResult;
                         rs.AsyncWaitHandle.Close();
-                        QEventCenter.Instance.SendEvent((int)QEventDefine.ECM_ConnectState, QNetworkConnectState.SERVER_MAINTENANCE);
+                        QEventCenter.Instance.SendEvent((int)QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.SERVER_MAINTENANCE);
                     }, result, 3f);
                 }
                 else if (type == GAME)
                 {
-                    QEventCenter.Instance.SendTimerActionEvent((int)QEventDefine.ECM_ConnectServerTimeOut, (state) =>
+                    QEventCenter.Instance.SendTimerActionEvent((int)QEventType.ECM_ConnectServerTimeOut, (state) =>
                     {
                         IAsyncResult rs = state as IAsyncResult;
                         rs.AsyncWaitHandle.Close();
-                        QEventCenter.Instance.SendTimerHandlerEvent((int)QEventDefine.ECM_ReconnectServer, new QEventCenter.Event_Handler(ReconnectServer), type, 1f);
+                        QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.ECM_ReconnectServer, new QEventCenter.Event_Handler(ReconnectServer), type, 1f);
                     }, result, 3f);
                 }
 			}
@@ -266,7 +265,7 @@ namespace MELVERIX
 		{
 		    try
 		    {
-		        QEventCenter.Instance.RemoveTimerEvent((int) QEventDefine.ECM_ConnectServerTimeOut);
+		        QEventCenter.Instance.RemoveTimerEvent((int) QEventType.ECM_ConnectServerTimeOut);
                 int type = (int)asyncresult.AsyncState;
                 if (_tcpClient[type].Client != null && _tcpClient[type].Connected)
                 {
@@ -313,13 +312,13 @@ namespace MELVERIX
                         _threadSend[type].Start();
                         connectState = QNetworkConnectState.CHAT_SERVER_CONNECTED;
                     }
-                    QEventCenter.Instance.SendTimerEvent((int)QEventDefine.ECM_ConnectState, connectState, 0.01f);
+                    QEventCenter.Instance.SendTimerEvent((int)QEventType.CORE_CONNECTION_STATUS, connectState, 0.01f);
                 }
                 else
                 {
                     if (type == LOGIN)
                     {
-                        QEventCenter.Instance.SendTimerEvent((int)QEventDefine.ECM_ConnectState, QNetworkConnectState.SERVER_MAINTENANCE, 0.01f, false);
+                        QEventCenter.Instance.SendTimerEvent((int)QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.SERVER_MAINTENANCE, 0.01f, false);
                     }
                     else if (type == GAME || type == CHAT)
                     {
@@ -327,7 +326,7 @@ namespace MELVERIX
                         // Outside the game it just stops.
                         if (QGameManager.Instance.GameState == QGameState.IN_GAME)
                         {
-                            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventDefine.ECM_ReconnectServer, new QEventCenter.Event_Handler(ReconnectServer), type, 1f);
+                            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.ECM_ReconnectServer, new QEventCenter.Event_Handler(ReconnectServer), type, 1f);
                         }
                     }
                 }
@@ -459,7 +458,7 @@ namespace MELVERIX
             try
             {
                 // 断线重连时，放弃消息的发送
-                if (IsInReconnecting && (msgId != (UInt16)ProtoBuf.MsgIdEnum.ID_JoinRequest && msgId != (UInt16)ProtoBuf.MsgIdEnum.ID_GetSceneSyncDataRequest))
+                if (IsInReconnecting && (msgId != (UInt16)ProtoBuf.MsgIdEnum.MSG_LOGIN_GS && msgId != (UInt16)ProtoBuf.MsgIdEnum.MSG_ENTER_GAME))
                     return;
 
                 // 放弃消息发送
@@ -516,7 +515,7 @@ namespace MELVERIX
 			try
 			{
                 // 断线重连时，放弃消息的发送
-                if (IsInReconnecting && (msgId != (UInt16)ProtoBuf.MsgIdEnum.ID_JoinRequest && msgId != (UInt16)ProtoBuf.MsgIdEnum.ID_GetSceneSyncDataRequest))
+                if (IsInReconnecting && (msgId != (UInt16)ProtoBuf.MsgIdEnum.MSG_LOGIN_GS && msgId != (UInt16)ProtoBuf.MsgIdEnum.MSG_ENTER_GAME))
                     return;
 
 			    // 放弃的消息
@@ -651,7 +650,7 @@ namespace MELVERIX
                     {
                         // An Id 0 entry is the marker queued by a failed send or receive thread.
                         DisconnectServer(GAME);
-                        QEventCenter.Instance.SendEvent((int)QEventDefine.ECM_ConnectState, QNetworkConnectState.GAME_SERVER_DISCONNECTED);
+                        QEventCenter.Instance.SendEvent((int)QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.GAME_SERVER_DISCONNECTED);
                     }
 		        }
 		    }
@@ -671,7 +670,7 @@ namespace MELVERIX
                     else if(QProtoMessage.Id == 0)//断线触发
                     {
                         DisconnectServer(CHAT);
-                        QEventCenter.Instance.SendEvent((int)QEventDefine.ECM_ConnectState, QNetworkConnectState.CHAT_SERVER_DISCONNECTED);
+                        QEventCenter.Instance.SendEvent((int)QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.CHAT_SERVER_DISCONNECTED);
                     }
 		        }
 		    }
@@ -691,7 +690,7 @@ namespace MELVERIX
                     else if(QProtoMessage.Id == 0)//断线触发
                     {
                         DisconnectServer(LOGIN);
-                        QEventCenter.Instance.SendEvent((int)QEventDefine.ECM_ConnectState, QNetworkConnectState.LOGIN_SERVER_DISCONNECTED);
+                        QEventCenter.Instance.SendEvent((int)QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.LOGIN_SERVER_DISCONNECTED);
                     }
 			    }
 			}
@@ -786,7 +785,7 @@ namespace MELVERIX
 		{
 			try
 			{
-				if (proto.Id == (UInt16) ProtoBuf.MsgIdEnum.ID_HeartBeatResponse)
+				if (proto.Id == (UInt16) ProtoBuf.MsgIdEnum.MSG_HEART_BEAT)
 					return;
 
                 DateTime dt = DateTime.UtcNow;
@@ -814,7 +813,7 @@ namespace MELVERIX
 			try
 			{
 				// heart beat
-				if (proto.Id == (UInt16) ProtoBuf.MsgIdEnum.ID_HeartBeatResponse)
+				if (proto.Id == (UInt16) ProtoBuf.MsgIdEnum.MSG_HEART_BEAT)
 					return;
 
 				DateTime dt = DateTime.UtcNow;
@@ -896,7 +895,7 @@ namespace MELVERIX
 					    int msgId = proto.Id;
 						//TCP_NODELAY = true，表示不开启Nagle算法，不管包大小，直接发；
 						//TCP_NODELAY = false，开启Nagle算法，避免大量小包truncated包的出现；TCP/IP默认的设置为 false
-						if (msgId == (Int32)ProtoBuf.MsgIdEnum.ID_AddRoleRequest)
+						if (msgId == (Int32)ProtoBuf.MsgIdEnum.MSG_CREATE_PLAYER)
 						    _tcpClient[GAME].NoDelay = false;
 						else
 						    _tcpClient[GAME].NoDelay = true;
@@ -1168,7 +1167,7 @@ namespace MELVERIX
 
 			// 更新最近一次心跳响应时间
             lastRevHeartBeatTime = Time.unscaledTime;
-			QEventCenter.Instance.SendEvent((int)QEventDefine.ECM_HeartBeat);
+			QEventCenter.Instance.SendEvent((int)QEventType.ECM_HeartBeat);
 		}
         #endregion
 
@@ -1241,7 +1240,7 @@ namespace MELVERIX
                     case 3055: //QJADE_BUY_BUFF
                     case 3059: //QJADE_BUY_RANK
                     case 3063: //QJADE_REFRESH_OPPONENT
-                        QEventCenter.Instance.SendEvent((int)QEventDefine.ECM_JadeResult, true);
+                        QEventCenter.Instance.SendEvent((int)QEventType.ECM_JadeResult, true);
                         break;
                 }
             }

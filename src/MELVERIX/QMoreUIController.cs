@@ -271,7 +271,7 @@ namespace MELVERIX
                 return null;
             }
 
-            var fx = QFxManager.Instance.CreateFx("8_fenxiang02", FxPosType.UI, new_trans, Vector3.zero, Quaternion.identity, false);
+            var fx = QFxManager.Instance.CreateFx("8_fenxiang02", QFxType.UI, new_trans, Vector3.zero, Quaternion.identity, false);
             if (fx != null && fx.fxObject != null)
             {
                 Transform tf = fx.fxObject.transform;

@@ -33,9 +33,9 @@ namespace MELVERIX
 
 	  public void Init()
 	  {
-	    QEventCenter.Instance.RegisterEvent (QEventId.EQUIPMENTDATA_UPDATEPLAYERINFOPANEL, new QEventCenter.Event_Handler (UpdatePlayerInfoData_Handler));
-		QEventCenter.Instance.RegisterEvent (QEventId.BAG_DATA_RSP, new QEventCenter.Event_Handler (UpdateBagData_Handler));
-        QEventCenter.Instance.RegisterEvent(QEventId.SEARCHTARGET_UPDATE_RESULT, new QEventCenter.Event_Handler(UpdatePokedex_Handler));
+	    QEventCenter.Instance.RegisterEvent (QEventType.EQUIPMENTDATA_UPDATEPLAYERINFOPANEL, new QEventCenter.Event_Handler (UpdatePlayerInfoData_Handler));
+		QEventCenter.Instance.RegisterEvent (QEventType.BAG_DATA_RSP, new QEventCenter.Event_Handler (UpdateBagData_Handler));
+        QEventCenter.Instance.RegisterEvent(QEventType.SEARCHTARGET_UPDATE_RESULT, new QEventCenter.Event_Handler(UpdatePokedex_Handler));
 	  }
 
 	  public void Cleanup()
@@ -60,9 +60,9 @@ namespace MELVERIX
 	  {
 	    // A new delegate still matches the registered one, because delegates compare equal by
 	    // target and method.
-	    QEventCenter.Instance.UnregisterEvent (QEventId.EQUIPMENTDATA_UPDATEPLAYERINFOPANEL, new QEventCenter.Event_Handler (UpdatePlayerInfoData_Handler));
-		QEventCenter.Instance.UnregisterEvent (QEventId.BAG_DATA_RSP, new QEventCenter.Event_Handler (UpdateBagData_Handler));
-        QEventCenter.Instance.UnregisterEvent(QEventId.SEARCHTARGET_UPDATE_RESULT, new QEventCenter.Event_Handler(UpdatePokedex_Handler));
+	    QEventCenter.Instance.UnregisterEvent (QEventType.EQUIPMENTDATA_UPDATEPLAYERINFOPANEL, new QEventCenter.Event_Handler (UpdatePlayerInfoData_Handler));
+		QEventCenter.Instance.UnregisterEvent (QEventType.BAG_DATA_RSP, new QEventCenter.Event_Handler (UpdateBagData_Handler));
+        QEventCenter.Instance.UnregisterEvent(QEventType.SEARCHTARGET_UPDATE_RESULT, new QEventCenter.Event_Handler(UpdatePokedex_Handler));
 	  }
 
 	  private void UpdatePlayerInfoData_Handler (object param)
@@ -105,7 +105,7 @@ namespace MELVERIX
 		  // The ref lists are updated before the event, so listeners see current HasMoreRef and
 		  // HasActivityRef values.
 		  JudgeRef (param);
-		  QEventCenter.Instance.SendEvent (QEventId.EVENT_REMIND_CHANGE, param);
+		  QEventCenter.Instance.SendEvent (QEventType.EVENT_REMIND_CHANGE, param);
 		    switch (tempType) 
 			{
 			case QRemindType.EXCHANGEFB: 

@@ -71,7 +71,7 @@ namespace MELVERIX
         {
             //播放前置特效
             var tmpMgr = QFxManager.Instance;
-            var fxInfo = tmpMgr.CreateFx("8_JM_kaiqibaodian_01", FxPosType.UI,
+            var fxInfo = tmpMgr.CreateFx("8_JM_kaiqibaodian_01", QFxType.UI,
                             transUiFx, Vector3.zero, Quaternion.identity, false);
 
             if (fxInfo != null && fxInfo.fxObject != null)
@@ -99,7 +99,7 @@ namespace MELVERIX
 
             //播放功能成功开启特效
             var tmpMgr = QFxManager.Instance;
-            var fxInfo = tmpMgr.CreateFx("8_JM_kaiqi_02", FxPosType.UI, transUiFx, Vector3.zero, Quaternion.identity, false);
+            var fxInfo = tmpMgr.CreateFx("8_JM_kaiqi_02", QFxType.UI, transUiFx, Vector3.zero, Quaternion.identity, false);
 
             if (fxInfo != null && fxInfo.fxObject != null)
             {
@@ -185,7 +185,7 @@ namespace MELVERIX
                 break;
             }
 
-            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx(path, FxPosType.UI, parent, Vector3.zero,
+            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx(path, QFxType.UI, parent, Vector3.zero,
                 Quaternion.identity, false);
 
             // The effect is offset and scaled up to fit the UI-space button.

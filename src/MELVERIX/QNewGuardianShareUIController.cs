@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using ProtoBuf;
-using SA;
 
 namespace MELVERIX
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Config;
 using ProtoBuf;
 namespace MELVERIX
 {
@@ -70,24 +69,24 @@ namespace MELVERIX
         }
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)QMessageType.GetNewbieGuideInfoRes, new QMessageService.Message_Handler(Handler_GetNewGuides));
-            QMessageService.Instance.RegisterMsg((int)QMessageType.CompleteTaskRes, new QMessageService.Message_Handler(Handler_CompleteTaskResponse));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EnterSceneFinish, new QEventCenter.Event_Handler(Handler_EnterSceneDone));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_NEWBIE_GUIDE_INFO, new QMessageService.Message_Handler(Handler_GetNewGuides));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_COMPLETE_TASK, new QMessageService.Message_Handler(Handler_CompleteTaskResponse));
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_GUIDE_SCENE_ENTER, new QEventCenter.Event_Handler(Handler_EnterSceneDone));
             QEventCenter.Instance.RegisterEvent((int)QEventType.UiOpenFinish, new QEventCenter.Event_Handler(Handler_UIOpenedEvents));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.UiAwake, new QEventCenter.Event_Handler(Handler_UIAwakeEvents));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.UiSleep, new QEventCenter.Event_Handler(Handler_UICloseEvents));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.GuideInform, new QEventCenter.Event_Handler(Handler_InformEvents));
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_GUIDE_UI_AWAKE, new QEventCenter.Event_Handler(Handler_UIAwakeEvents));
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_GUIDE_UI_CLOSE, new QEventCenter.Event_Handler(Handler_UICloseEvents));
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_NEWBIE_GUIDE_INFORM, new QEventCenter.Event_Handler(Handler_InformEvents));
 
         }
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)QMessageType.GetNewbieGuideInfoRes, new QMessageService.Message_Handler(Handler_GetNewGuides), null);
-            QMessageService.Instance.UnregisterMsg((int)QMessageType.CompleteTaskRes, new QMessageService.Message_Handler(Handler_CompleteTaskResponse), null);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EnterSceneFinish, new QEventCenter.Event_Handler(Handler_EnterSceneDone));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_NEWBIE_GUIDE_INFO, new QMessageService.Message_Handler(Handler_GetNewGuides), null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_COMPLETE_TASK, new QMessageService.Message_Handler(Handler_CompleteTaskResponse), null);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_GUIDE_SCENE_ENTER, new QEventCenter.Event_Handler(Handler_EnterSceneDone));
             QEventCenter.Instance.UnregisterEvent((int)QEventType.UiOpenFinish, new QEventCenter.Event_Handler(Handler_UIOpenedEvents));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.UiAwake, new QEventCenter.Event_Handler(Handler_UIAwakeEvents));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.UiSleep, new QEventCenter.Event_Handler(Handler_UICloseEvents));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.GuideInform, new QEventCenter.Event_Handler(Handler_InformEvents));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_GUIDE_UI_AWAKE, new QEventCenter.Event_Handler(Handler_UIAwakeEvents));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_GUIDE_UI_CLOSE, new QEventCenter.Event_Handler(Handler_UICloseEvents));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_NEWBIE_GUIDE_INFORM, new QEventCenter.Event_Handler(Handler_InformEvents));
 
         }
         /// <summary>
@@ -153,7 +152,7 @@ namespace MELVERIX
         {
             GetNewbieGuideInfoRequest req = new GetNewbieGuideInfoRequest();
 
-            QMessageService.Instance.SendLogicMsg((int)QMessageType.GetNewbieGuideInfo, req);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_NEWBIE_GUIDE_INFO, req);
         }
         private void Handler_GetNewGuides(QProtoMessage msg)
         {
@@ -177,7 +176,7 @@ namespace MELVERIX
         {
             CompleteNewbieGuideRequest req = new CompleteNewbieGuideRequest();
             req.guide_id = id;
-            QMessageService.Instance.SendLogicMsg((int)QMessageType.GuideComplete, req);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_COMPLETE_NEWBIE_GUIDE, req);
         }
        
         private void Handler_CompleteTaskResponse(QProtoMessage msg)
@@ -623,7 +622,7 @@ namespace MELVERIX
             // guide.
             if (IsGuideRunning())
             {
-                QEventCenter.Instance.SendEvent((int)QEventType.GuideInform, eventName);
+                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_UI_NEWBIE_GUIDE_INFORM, eventName);
             }
         }
     }

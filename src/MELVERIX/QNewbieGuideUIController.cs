@@ -614,7 +614,7 @@ namespace MELVERIX
                         break;
                 }
 
-                QFxManager.FxInfo fx = QFxManager.Instance.CreateFx(fxName, (int)QFxManager.eFxType.UICommon, false, 0);
+                QFxManager.FxInfo fx = QFxManager.Instance.CreateFx(fxName, (int)QFxType.UICommon, false, 0);
                 if (fx != null && fx.fxObject != null)
                 {
                     GameObject go = fx.fxObject;
@@ -778,7 +778,7 @@ namespace MELVERIX
                         return;
                     }
                 }
-                QEventCenter.Instance.SendEvent(EGameEvent.eGameEvent_ConfirmTouch, null);
+                QEventCenter.Instance.SendEvent(QEventType.eGameEvent_ConfirmTouch, null);
                 QUIManager.Instance.RemoveUIByName("UI_NewbieGuide");
             }
         }

@@ -75,18 +75,18 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_GET_LADDER_RIVAL_LIST_RESPONSE, HandleGetLadderRivalListResponse);
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_PK_LADDER_RIVAL_RESPONSE, HandlePkLadderRivalResponse);
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_GET_PK_LOG_LIST_RESPONSE, HandleGetPkLogListResponse);
-            QEventCenter.Instance.RegisterEvent((int)EEvents.REFRESH_PLAYER_INFO, PlayerDataChange_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_LADDER_RIVAL_LIST, HandleGetLadderRivalListResponse);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_PK_LADDER_RIVAL, HandlePkLadderRivalResponse);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_PK_LOG_LIST, HandleGetPkLogListResponse);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.REFRESH_PLAYER_INFO, PlayerDataChange_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_GET_LADDER_RIVAL_LIST_RESPONSE, HandleGetLadderRivalListResponse);
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_PK_LADDER_RIVAL_RESPONSE, HandlePkLadderRivalResponse);
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_GET_PK_LOG_LIST_RESPONSE, HandleGetPkLogListResponse);
-            QEventCenter.Instance.UnregisterEvent((int)EEvents.REFRESH_PLAYER_INFO, PlayerDataChange_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_LADDER_RIVAL_LIST, HandleGetLadderRivalListResponse);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_PK_LADDER_RIVAL, HandlePkLadderRivalResponse);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_PK_LOG_LIST, HandleGetPkLogListResponse);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.REFRESH_PLAYER_INFO, PlayerDataChange_Handler);
         }
         #endregion
 
@@ -101,7 +101,7 @@ namespace MELVERIX
         public void RequestGetLadderRivalList()
         {
             ProtoBuf.GetLadderRivalListRequest req = new ProtoBuf.GetLadderRivalListRequest();
-            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_GET_LADDER_RIVAL_LIST_REQUEST, req);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_LADDER_RIVAL_LIST, req);
         }
         /// <summary>
         /// Credits, rank and stamina are stored before the UI event is raised, so listeners see the
@@ -118,7 +118,7 @@ namespace MELVERIX
             rank = res.my_rank;
             QYPlayerInfoData.Instance.Stamina = res.my_stamina;
 
-            QEventCenter.Instance.SendEvent((int)EEvents.UI_GetLadderRivalListResponse, res);
+            QEventCenter.Instance.SendEvent((int)QEventType.UI_GetLadderRivalListResponse, res);
 
             // A new best is a smaller rank number, or any rank when none is stored yet. For
             // example, best 12 and new rank 8 opens the reward screen and sets the best to 8. The
@@ -141,14 +141,14 @@ namespace MELVERIX
             ProtoBuf.PkLadderRivalRequest req = new ProtoBuf.PkLadderRivalRequest();
             req.rival_id = playerID;
             req.revenge = revenge;
-            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_PK_LADDER_RIVAL_REQUEST, req);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_PK_LADDER_RIVAL, req);
 
         }
         private void HandlePkLadderRivalResponse(QProtoMessage msg)
         {
             ProtoBuf.PkLadderRivalResponse res = (ProtoBuf.PkLadderRivalResponse)msg.Msg;
             // The event is raised for every response; combat starts only when ok is set.
-            QEventCenter.Instance.SendEvent((int)EEvents.Pk_Ladder_Response, res);
+            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_UI_PVP_LADDER_PK_RESPONSE, res);
 
             if (res.ok)
             {
@@ -161,13 +161,13 @@ namespace MELVERIX
         public void RequestGetPkLogList()
         {
             ProtoBuf.GetPkLogListRequest req = new ProtoBuf.GetPkLogListRequest();
-            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.ClientMsgType.CLIENT_MSG_TYPE_GET_PK_LOG_LIST_REQUEST, req);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_PK_LOG_LIST, req);
         }
         private void HandleGetPkLogListResponse(QProtoMessage msg)
         {
             ProtoBuf.GetPkLogListResponse res = (ProtoBuf.GetPkLogListResponse)msg.Msg;
 
-            QEventCenter.Instance.SendEvent((int)EEvents.UI_Get_Ladder_Log, res);
+            QEventCenter.Instance.SendEvent((int)QEventType.UI_Get_Ladder_Log, res);
         }
         #endregion
 

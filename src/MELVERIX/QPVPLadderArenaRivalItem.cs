@@ -1,8 +1,5 @@
 using UnityEngine;
-using GameSystem;
-using GamePool;
 using ProtoBuf;
-using Utils;
 
 namespace MELVERIX
 {

@@ -213,20 +213,20 @@ namespace MELVERIX
         }
         protected override void RegisterEvent()
         {
-            QMessageService.Instance.RegisterMsg(MsgID_Inner.GET_LADDER_REWARD_INFO, this.GetLadderRewardInfoResponse_Handler);
-            QMessageService.Instance.RegisterMsg(MsgID_Inner.CLAIM_LADDER_REWARD, this.ClaimLadderRewardResponse_Handle);
-            QEventCenter.Instance.RegisterEvent(QEventDefine.QPVPLadderArenaRivalListUpdate, new QEventCenter.Event_Handler(this.UpdateRivalList_Handler));
-            QEventCenter.Instance.RegisterEvent(QEventDefine.QPVPLadderArenaPkLogUpdate, new QEventCenter.Event_Handler(UpdateLogList_Handler));
-            QEventCenter.Instance.RegisterEvent(QEventDefine.QPVPLadderArenaPKResponseReceived, new QEventCenter.Event_Handler(this.PKResponse_Handler));
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_LADDER_REWARD_INFO, this.GetLadderRewardInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_CLAIM_LADDER_REWARD, this.ClaimLadderRewardResponse_Handle);
+            QEventCenter.Instance.RegisterEvent(QEventType.QPVPLadderArenaRivalListUpdate, new QEventCenter.Event_Handler(this.UpdateRivalList_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.QPVPLadderArenaPkLogUpdate, new QEventCenter.Event_Handler(UpdateLogList_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.QPVPLadderArenaPKResponseReceived, new QEventCenter.Event_Handler(this.PKResponse_Handler));
         }
 
         protected override void UnregisterEvent()
         {
-            QMessageService.Instance.UnregisterMsg(MsgID_Inner.GET_LADDER_REWARD_INFO, this.GetLadderRewardInfoResponse_Handler);
-            QMessageService.Instance.UnregisterMsg(MsgID_Inner.CLAIM_LADDER_REWARD, this.ClaimLadderRewardResponse_Handle);
-            QEventCenter.Instance.UnregisterEvent(QEventDefine.QPVPLadderArenaRivalListUpdate, new QEventCenter.Event_Handler(this.UpdateRivalList_Handler));
-            QEventCenter.Instance.UnregisterEvent(QEventDefine.QPVPLadderArenaPkLogUpdate, new QEventCenter.Event_Handler(UpdateLogList_Handler));
-            QEventCenter.Instance.UnregisterEvent(QEventDefine.QPVPLadderArenaPKResponseReceived, new QEventCenter.Event_Handler(this.PKResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_LADDER_REWARD_INFO, this.GetLadderRewardInfoResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_CLAIM_LADDER_REWARD, this.ClaimLadderRewardResponse_Handle);
+            QEventCenter.Instance.UnregisterEvent(QEventType.QPVPLadderArenaRivalListUpdate, new QEventCenter.Event_Handler(this.UpdateRivalList_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.QPVPLadderArenaPkLogUpdate, new QEventCenter.Event_Handler(UpdateLogList_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.QPVPLadderArenaPKResponseReceived, new QEventCenter.Event_Handler(this.PKResponse_Handler));
 
             // Removes timer 2306 on teardown so it cannot fire into a destroyed controller.
             QEventCenter.Instance.RemoveTimerEvent(2306);
@@ -236,7 +236,7 @@ namespace MELVERIX
         private void RequestGetLadderRewardInfo()
         {
             GetLadderRewardInfoRequest data = new GetLadderRewardInfoRequest();
-            QMessageService.Instance.SendLogicMsg(MsgID_Inner.GET_LADDER_REWARD_INFO, data);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_LADDER_REWARD_INFO, data);
         }
 
         // 收到天梯奖励信息返回
@@ -259,7 +259,7 @@ namespace MELVERIX
             {
                 item_cfg_id = cfgId
             };
-            QMessageService.Instance.SendLogicMsg(MsgID_Inner.CLAIM_LADDER_REWARD, data);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_CLAIM_LADDER_REWARD, data);
         }
 
         // 收到领取后的信息返回

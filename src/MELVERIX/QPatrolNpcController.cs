@@ -267,20 +267,20 @@ public class QPatrolNpcController : QActorController
 
     protected override void RegisterEvent()
     {
-        QEventCenter.Instance.RegisterEvent(EEvent.PATROLNPCDIALOG, Handler_PatrolNpcStop);
+        QEventCenter.Instance.RegisterEvent(QEventType.PATROLNPCDIALOG, Handler_PatrolNpcStop);
 
-        QEventCenter.Instance.RegisterEvent(EEvent.PATROLNPCDIALOGCOMPLETE, Handler_PatrolContinueRun);
+        QEventCenter.Instance.RegisterEvent(QEventType.PATROLNPCDIALOGCOMPLETE, Handler_PatrolContinueRun);
 
-        QEventCenter.Instance.RegisterEvent(EEvent.PATROLNPCMOVEEND, Handler_PatrolNpcMoveEnd);
+        QEventCenter.Instance.RegisterEvent(QEventType.PATROLNPCMOVEEND, Handler_PatrolNpcMoveEnd);
     }
 
     protected override void UnregisterEvent()
     {
-        QEventCenter.Instance.UnregisterEvent(EEvent.PATROLNPCDIALOG, Handler_PatrolNpcStop);
+        QEventCenter.Instance.UnregisterEvent(QEventType.PATROLNPCDIALOG, Handler_PatrolNpcStop);
 
-        QEventCenter.Instance.UnregisterEvent(EEvent.PATROLNPCDIALOGCOMPLETE, Handler_PatrolContinueRun);
+        QEventCenter.Instance.UnregisterEvent(QEventType.PATROLNPCDIALOGCOMPLETE, Handler_PatrolContinueRun);
 
-        QEventCenter.Instance.UnregisterEvent(EEvent.PATROLNPCMOVEEND, Handler_PatrolNpcMoveEnd);
+        QEventCenter.Instance.UnregisterEvent(QEventType.PATROLNPCMOVEEND, Handler_PatrolNpcMoveEnd);
     }
 
     /// <summary>

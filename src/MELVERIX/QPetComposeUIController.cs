@@ -88,17 +88,17 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)EventID.UPDATE_PET_COMPOSE_LIST, UpdatePetComposeList_Handler);
-            QEventCenter.Instance.RegisterEvent((int)EventID.COMPOSE_PET_RESPONSE, ComposePetResult_Handler);
-			QEventCenter.Instance.RegisterEvent((int)EventID.CLOSE_PET_INFO_TIPS, ClosePetInfoTips_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.PET_COMPOSELIST, UpdatePetComposeList_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.COMPOSE_PET_RESPONSE, ComposePetResult_Handler);
+			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_PET_CLOSE_PET_INFO_TIPS, ClosePetInfoTips_Handler);
         }
 
         protected override void UnregisterEvent() 
         {
             EventDelegate.Remove(UnuseHighQualification.onChange, OnChange_UnuseHighQualification);	
-			QEventCenter.Instance.UnregisterEvent((int)EventID.UPDATE_PET_COMPOSE_LIST, UpdatePetComposeList_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)EventID.COMPOSE_PET_RESPONSE, ComposePetResult_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)EventID.CLOSE_PET_INFO_TIPS, ClosePetInfoTips_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.PET_COMPOSELIST, UpdatePetComposeList_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.COMPOSE_PET_RESPONSE, ComposePetResult_Handler);
+			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_PET_CLOSE_PET_INFO_TIPS, ClosePetInfoTips_Handler);
         }
 
         /// <summary>
@@ -199,7 +199,7 @@ namespace MELVERIX
                 OtherPetTrans[i].gameObject.SetActive(false);
             }
             PetInfoTips.gameObject.SetActive(false);
-            QFxManager.FxInfo fxInfoQing = QFxManager.Instance.CreateFx("8_CW_ronglian_03", QN_NomalMonoSingleton_FxPool.eFxPoolType.eFxPoolType_Normal, 
+            QFxManager.FxInfo fxInfoQing = QFxManager.Instance.CreateFx("8_CW_ronglian_03", QFxType.UI, 
                 transEffect, Vector3.zero, Quaternion.identity, false, 0f);
             if (fxInfoQing != null && fxInfoQing.fxObject != null)
             {
@@ -1035,7 +1035,7 @@ namespace MELVERIX
             // This effect's render queue is 3105, above the 3005 used for the circle effect, so it
             // draws over it.
             QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFxWithPool("8_JM_kaiqibaodian_01", 
-                QN_NomalMonoSingleton_FxPool.eFxPoolType.eFxPoolType_Normal, 
+                QFxType.UI, 
                 transEffect, Vector3.zero, Quaternion.identity, true, 0f);
             if (fxInfo != null && fxInfo.fxObject != null)
             {
@@ -1049,7 +1049,7 @@ namespace MELVERIX
             MainPetIco.spriteName = "icon" + petcfg.Icon;
 
             // The result window opens 0.5 s later, once the effect has had time to show.
-            QEventCenter.Instance.SendTimerHandlerEvent((int)EventID.OPEN_PET_COMPOSE_RESULT, OpenComposeResultUI, null, 0.5f, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.EVENT_PET_COMPOSE_RESULT, OpenComposeResultUI, null, 0.5f, 1);
         }
 
         /// <summary>
@@ -1083,7 +1083,7 @@ namespace MELVERIX
             // as for the toggle.
             int objIndex = QCommon.GetIntFromStringEnding(obj.transform.parent.name);
 
-            QEventCenter.Instance.SendEvent((int)EventID.OPEN_PET_COMPOSE_INFO_TIPS,QYPetData.Instance.PetComposeList[objIndex]);
+            QEventCenter.Instance.SendEvent((int)QEventType.OPEN_PET_COMPOSE_INFO_TIPS,QYPetData.Instance.PetComposeList[objIndex]);
 		}
 
 		private void ClosePetInfoTips_Handler(object param)

@@ -7,6 +7,22 @@ namespace MELVERIX
     [ExportToLua]
     public class QPetData : QBaseData
     {
+        /// <summary>
+        /// Values of SelectedDepositOrUnDeposit; Null is the 0 it is reset to.
+        /// </summary>
+        public static class DepositOrUnDeposit
+        {
+            public const int Null = 0;
+            public const int DepositPet = 1;
+            public const int UnDepositPet = 2;
+        }
+
+        public enum PetUpgradeStatus
+        {
+            Promotion = 1,
+            Evolution = 2,
+        }
+
         #region Constant
         public const int MAX_POKDEX_STAR_NUM = 12;
 
@@ -214,58 +230,58 @@ namespace MELVERIX
         /// </summary>
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_EQUIP_SKILLBOOK, EquipSkillBookResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_UNEQUIP_SKILLBOOK, UnequipSkillBookResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_ADD_STAR_SKILLBOOK, AddStarSkillBookResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_COMPOSE_SKILLBOOK, ComposeSkillBookResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_COMPOSE_PET, ComposePetResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_EVOLVE_PET, EvolvePetResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_CHANGE_PET_NAME, ChangePetNameResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_SET_PET_LOCK, SetPetLockResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_EQUIP_PET_SPIRIT, EquipPetSpiritResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_UNEQUIP_PET_SPIRIT, UnequipPetSpiritResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_DECOMPOSE_PET_SPIRIT, DecomposePetSpiritResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_LEVELUP_PET_SPIRIT, LevelUpPetSpiritResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_LEVELUP_QUALIFICATION, LevelUpQualificationResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_PET_SOUL_EXCHANGE, PetSoulExchangeResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_NOT_SAME_PET_SOUL_EXCHANGE, DiffPetSoulExchangeResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_POKE_DEX_INFO_PUSH, UpdatePetDtoPokePush_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_OPEN_PET_TARGET_PANEL, OpenPetTargetPanelReponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_EQUIP_SKILL_BOOK, EquipSkillBookResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_UNEQUIP_SKILL_BOOK, UnequipSkillBookResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_ADD_STAR_SKILL_BOOK, AddStarSkillBookResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_COMPOSE_SKILL_BOOK, ComposeSkillBookResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_COMPOSE_PET, ComposePetResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_EVOLVE_PET, EvolvePetResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CHANGE_PET_NAME, ChangePetNameResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CHANGE_PROTECTION_LOCK, SetPetLockResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_EQUIP_PET_SPIRIT, EquipPetSpiritResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_UNEQUIP_PET_SPIRIT, UnequipPetSpiritResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_DECOMPOSE_PET_SPIRIT, DecomposePetSpiritResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_LEVEL_UP_PET_SPIRIT, LevelUpPetSpiritResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_LEVEL_UP_QUALIFICATION, LevelUpQualificationResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_PET_SOUL_EXCHANGE, PetSoulExchangeResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_NOT_SAME_PET_SOUL_EXCHANGE, DiffPetSoulExchangeResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_POKE_DEX_INFO, UpdatePetDtoPokePush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_OPEN_PET_TARGET_PANEL, OpenPetTargetPanelReponse_Handler);
 
-            QEventCenter.Instance.RegisterEvent(QEventId.UPDATE_SELECT_PET, UpdateSelectPet_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventId.CHANGE_MONEY_TYPE, PlayerDataChange_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventId.UPDATE_SELECT_DEPOSIT_OR_UN_DEPOSIT_PET, UpdateSelectedDepositOrUnDepositPet_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventId.CLAIM_PET_TARGET_REWARD, Claim_PetTargetReward_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_SELECT_PET, UpdateSelectPet_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CHANGE_MONEY_TYPE, PlayerDataChange_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_SELECT_DEPOSIT_OR_UN_DEPOSIT_PET, UpdateSelectedDepositOrUnDepositPet_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UPDATE_CLAIM_PET_TARGET_REWARD, Claim_PetTargetReward_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_EQUIP_SKILLBOOK, this.EquipSkillBookResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_UNEQUIP_SKILLBOOK, this.UnequipSkillBookResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_ADD_STAR_SKILLBOOK, this.AddStarSkillBookResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_COMPOSE_SKILLBOOK, this.ComposeSkillBookResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_COMPOSE_PET, this.ComposePetResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_EVOLVE_PET, this.EvolvePetResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_CHANGE_PET_NAME, this.ChangePetNameResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_SET_PET_LOCK, this.SetPetLockResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_EQUIP_PET_SPIRIT, this.EquipPetSpiritResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_UNEQUIP_PET_SPIRIT, this.UnequipPetSpiritResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_DECOMPOSE_PET_SPIRIT, this.DecomposePetSpiritResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_LEVELUP_PET_SPIRIT, this.LevelUpPetSpiritResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_LEVELUP_QUALIFICATION, this.LevelUpQualificationResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_PET_SOUL_EXCHANGE, this.PetSoulExchangeResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_NOT_SAME_PET_SOUL_EXCHANGE, this.DiffPetSoulExchangeResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_POKE_DEX_INFO_PUSH, UpdatePetDtoPokePush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMessageService.GAME_MSG_TYPE.QZB_OPEN_PET_TARGET_PANEL, OpenPetTargetPanelReponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_EQUIP_SKILL_BOOK, this.EquipSkillBookResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_UNEQUIP_SKILL_BOOK, this.UnequipSkillBookResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_ADD_STAR_SKILL_BOOK, this.AddStarSkillBookResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_COMPOSE_SKILL_BOOK, this.ComposeSkillBookResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_COMPOSE_PET, this.ComposePetResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_EVOLVE_PET, this.EvolvePetResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CHANGE_PET_NAME, this.ChangePetNameResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CHANGE_PROTECTION_LOCK, this.SetPetLockResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_EQUIP_PET_SPIRIT, this.EquipPetSpiritResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_UNEQUIP_PET_SPIRIT, this.UnequipPetSpiritResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_DECOMPOSE_PET_SPIRIT, this.DecomposePetSpiritResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_LEVEL_UP_PET_SPIRIT, this.LevelUpPetSpiritResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_LEVEL_UP_QUALIFICATION, this.LevelUpQualificationResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_PET_SOUL_EXCHANGE, this.PetSoulExchangeResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_NOT_SAME_PET_SOUL_EXCHANGE, this.DiffPetSoulExchangeResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_POKE_DEX_INFO, UpdatePetDtoPokePush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_OPEN_PET_TARGET_PANEL, OpenPetTargetPanelReponse_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(QEventId.UPDATE_SELECT_PET, this.UpdateSelectPet_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.CHANGE_MONEY_TYPE, this.PlayerDataChange_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.UPDATE_SELECT_DEPOSIT_OR_UN_DEPOSIT_PET, this.UpdateSelectedDepositOrUnDepositPet_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.CLAIM_PET_TARGET_REWARD, this.Claim_PetTargetReward_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_SELECT_PET, this.UpdateSelectPet_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CHANGE_MONEY_TYPE, this.PlayerDataChange_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_SELECT_DEPOSIT_OR_UN_DEPOSIT_PET, this.UpdateSelectedDepositOrUnDepositPet_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UPDATE_CLAIM_PET_TARGET_REWARD, this.Claim_PetTargetReward_Handler);
 
             // The pet target timer is removed here as well, so it does not keep calling
             // UpdatePetTarget after Destroy.
-            QEventCenter.Instance.RemoveTimerEvent(QEventId.PET_TARGET_TIMER);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.PET_TARGET_TIMER);
         }
         #endregion
 
@@ -436,7 +452,7 @@ namespace MELVERIX
                 // event, so UPDATE_SKILLBOOK_LIST listeners read the fresh SelectedSkillBook.
                 UpdateSelectedSkillBook();
 
-                QEventCenter.Instance.SendEvent(QEventId.UPDATE_SKILLBOOK_LIST, null);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UPDATE_SKILLBOOK_LIST, null);
             }
         }
         private List<SkillBookDto> UnEquipSkillBookList
@@ -459,7 +475,7 @@ namespace MELVERIX
             {
                 skill_xp_book_list = value;
 
-                QEventCenter.Instance.SendEvent(QEventId.UPDATE_SKILLBOOK_XP_LIST, null);
+                QEventCenter.Instance.SendEvent(QEventType.UPDATE_SKILLBOOK_XP_LIST, null);
             }
         }
 
@@ -473,7 +489,7 @@ namespace MELVERIX
             {
                 up_star_skill_book_list = value;
 
-                QEventCenter.Instance.SendEvent(QEventId.UPDATE_UP_STAR_SKILLBOOK_LIST, null);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UPDATE_UPSTAR_SKILLBOOK_LIST, null);
             }
         }
 
@@ -583,7 +599,7 @@ namespace MELVERIX
             ChangeProtectionLockRequest request = new ChangeProtectionLockRequest();
             request.change_pet_protection.Add(protectionLockDto);
             changeProtectionStatus = protectionLockDto.protection_status;
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_SET_PET_LOCK, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CHANGE_PROTECTION_LOCK, request);
         }
 
         private void SetPetLockResponse_Handler(QProtoMessage msg)
@@ -591,7 +607,7 @@ namespace MELVERIX
             // The response applies the cached status to SelectedPet, so the pet whose lock is
             // changed must be the selected one when the response arrives.
             SelectedPet.petDto.protection_status = changeProtectionStatus;
-            QEventCenter.Instance.SendEvent(QEventId.SET_PET_PROTECT_LOCK, changeProtectionStatus);
+            QEventCenter.Instance.SendEvent(QEventType.SET_PET_PROTECT_LOCK, changeProtectionStatus);
         }
 
         // 宠物合成
@@ -603,12 +619,12 @@ namespace MELVERIX
                 requestData.pet_id.Add(pet_id[i]);
             }
             requestData.pet_quality = pet_quality;
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_COMPOSE_PET, requestData);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_COMPOSE_PET, requestData);
         }
 
         private void ComposePetResponse_Handler(QProtoMessage msg)
         {
-            QEventCenter.Instance.SendEvent(QEventId.COMPOSE_PET_SUCCESS);
+            QEventCenter.Instance.SendEvent(QEventType.COMPOSE_PET_SUCCESS);
         }
 
         // 宠物合成后获得的结果宠物
@@ -618,7 +634,7 @@ namespace MELVERIX
         {
             PlayerChangePush push = (PlayerChangePush)param;
 
-            if (push.msg_id == (int)QMessageService.GAME_MSG_TYPE.QZB_COMPOSE_PET)
+            if (push.msg_id == (int)MsgIdEnum.MSG_COMPOSE_PET)
             {
                 List<PetDto> petDtoList = QYGameDataManager.Instance.GetDropPetList(push.change);
 
@@ -655,7 +671,7 @@ namespace MELVERIX
                     }
                 }
             }
-            else if (push.msg_id == (int)QMessageService.GAME_MSG_TYPE.QZB_DECOMPOSE_PET_SPIRIT)
+            else if (push.msg_id == (int)MsgIdEnum.MSG_DECOMPOSE_PET_SPIRIT)
             {
                 int ticketCount = 0;
                 string finalString = QLanguage.GetLangCustom("Pet_Spirit_Decompose_Result");
@@ -679,10 +695,10 @@ namespace MELVERIX
                 // The four skill book results are cleared before any of them is filled, so a push
                 // for one operation never shows a result left over from an earlier one.
                 // EffectSkillBook is not part of this reset.
-                if (push.msg_id == (int)QMessageService.GAME_MSG_TYPE.QZB_EQUIP_SKILLBOOK
-                    || push.msg_id == (int)QMessageService.GAME_MSG_TYPE.QZB_UNEQUIP_SKILLBOOK
-                    || push.msg_id == (int)QMessageService.GAME_MSG_TYPE.QZB_ADD_STAR_SKILLBOOK
-                    || push.msg_id == (int)QMessageService.GAME_MSG_TYPE.QZB_COMPOSE_SKILLBOOK)
+                if (push.msg_id == (int)MsgIdEnum.MSG_EQUIP_SKILL_BOOK
+                    || push.msg_id == (int)MsgIdEnum.MSG_UNEQUIP_SKILL_BOOK
+                    || push.msg_id == (int)MsgIdEnum.MSG_ADD_STAR_SKILL_BOOK
+                    || push.msg_id == (int)MsgIdEnum.MSG_COMPOSE_SKILL_BOOK)
                 {
                     EquipSkillBook = null;
                     UnEuipSkillBook = null;
@@ -693,7 +709,7 @@ namespace MELVERIX
                 // This branch reads skillbookOpt, which each skill book response handler sets back
                 // to Null. The resource push for an operation has to be handled before its
                 // response, or no result is captured.
-                if (push.msg_id == (int)QMessageService.GAME_MSG_TYPE.QZB_EQUIP_SKILLBOOK)
+                if (push.msg_id == (int)MsgIdEnum.MSG_EQUIP_SKILL_BOOK)
                 {
                     if (skillbookOpt == SkillBookOpt.SkillBook_Equip
                         || skillbookOpt == SkillBookOpt.SkillBook_ManualEquip)
@@ -725,7 +741,7 @@ namespace MELVERIX
                         }
                     }
                 }
-                else if (push.msg_id == (int)QMessageService.GAME_MSG_TYPE.QZB_UNEQUIP_SKILLBOOK)
+                else if (push.msg_id == (int)MsgIdEnum.MSG_UNEQUIP_SKILL_BOOK)
                 {
                     if (skillbookOpt == SkillBookOpt.SkillBook_UnEquip)
                     {
@@ -737,7 +753,7 @@ namespace MELVERIX
                         }
                     }
                 }
-                else if (push.msg_id == (int)QMessageService.GAME_MSG_TYPE.QZB_ADD_STAR_SKILLBOOK)
+                else if (push.msg_id == (int)MsgIdEnum.MSG_ADD_STAR_SKILL_BOOK)
                 {
                     if (skillbookOpt == SkillBookOpt.SkillBook_UpStar)
                     {
@@ -748,7 +764,7 @@ namespace MELVERIX
                         }
                     }
                 }
-                else if (push.msg_id == (int)QMessageService.GAME_MSG_TYPE.QZB_COMPOSE_SKILLBOOK)
+                else if (push.msg_id == (int)MsgIdEnum.MSG_COMPOSE_SKILL_BOOK)
                 {
                     if (skillbookOpt == SkillBookOpt.SkillBook_Compose)
                     {
@@ -779,13 +795,13 @@ namespace MELVERIX
             }
             request.eater_pet_id = pet_id;
 
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_EVOLVE_PET, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_EVOLVE_PET, request);
         }
 
         private void EvolvePetResponse_Handler(QProtoMessage msg)
         {
             EvolvePetResponse response = (EvolvePetResponse)msg.Msg;
-            QEventCenter.Instance.SendEvent(QEventId.EVOLVE_PET_SUCCESS, response);
+            QEventCenter.Instance.SendEvent(QEventType.EVOLVE_PET_SUCCESS, response);
 
             // The total combat effect is recalculated only when the selected pet is in formation.
             if (response.is_success && QPetData.Instance.SelectedPet != null && QPetData.Instance.SelectedPet.petDto != null
@@ -813,7 +829,7 @@ namespace MELVERIX
             request.pet_id = SelectedPet.petDto.pet_id;
             request.pet_sprit_id = pet_spirit_dto.id;
             request.type = spritType;
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_EQUIP_PET_SPIRIT, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_EQUIP_PET_SPIRIT, request);
         }
 
         private void EquipPetSpiritResponse_Handler(QProtoMessage msg)
@@ -838,7 +854,7 @@ namespace MELVERIX
 
             SelectedPet.petDto.bound = true;
 
-            QEventCenter.Instance.SendEvent(QEventId.EQUIP_PET_SPIRIT_SUCCESS);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_EQUIP_SPIRIT_SUCCESS);
         }
 
 
@@ -860,7 +876,7 @@ namespace MELVERIX
             UnequipPetSpiritRequest request = new UnequipPetSpiritRequest();
             request.pet_id = SelectedPet.petDto.pet_id;
             request.type = spiritType;
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_UNEQUIP_PET_SPIRIT, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_UNEQUIP_PET_SPIRIT, request);
         }
 
         private void UnequipPetSpiritResponse_Handler(QProtoMessage msg)
@@ -868,7 +884,7 @@ namespace MELVERIX
             oldEquippedSpiritDto.is_equipped = false;
             SelectedPet.petDto.pet_spirit = null;
 
-            QEventCenter.Instance.SendEvent(QEventId.UNEQUIP_PET_SPIRIT_SUCCESS);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UNEQUIP_SPIRIT_SUCCESS);
         }
 
         //  分解灵契
@@ -876,7 +892,7 @@ namespace MELVERIX
         {
             DecomposePetSpiritRequest request = new DecomposePetSpiritRequest();
             request.pet_sprit_id = spiritId;
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_DECOMPOSE_PET_SPIRIT, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_DECOMPOSE_PET_SPIRIT, request);
         }
 
         private void DecomposePetSpiritResponse_Handler(QProtoMessage msg)
@@ -886,7 +902,7 @@ namespace MELVERIX
             PetSpiritList.Remove(m_DecomposeSpirit);
             m_DecomposeSpirit = null;
 
-            QEventCenter.Instance.SendEvent(QEventId.DECOMPOSE_PET_SPIRIT_SUCCESS);
+            QEventCenter.Instance.SendEvent(QEventType.DECOMPOSE_PET_SPIRIT_SUCCESS);
         }
 
         // 升级灵契
@@ -900,7 +916,7 @@ namespace MELVERIX
             LevelUpPetSpiritRequest request = new LevelUpPetSpiritRequest();
             request.pet_sprit_id = spiritId;
             request.cost_pet_id = costPetId;
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_LEVELUP_PET_SPIRIT, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_LEVEL_UP_PET_SPIRIT, request);
         }
 
         private void LevelUpPetSpiritResponse_Handler(QProtoMessage msg)
@@ -947,8 +963,8 @@ namespace MELVERIX
 
             // The decompose event is sent here too, so its listeners also refresh after a
             // level-up.
-            QEventCenter.Instance.SendEvent(QEventId.DECOMPOSE_PET_SPIRIT_SUCCESS, m_UpgradeSpiritDto);
-            QEventCenter.Instance.SendEvent(QEventId.LEVELUP_PET_SPIRIT, m_UpgradeSpiritDto);
+            QEventCenter.Instance.SendEvent(QEventType.DECOMPOSE_PET_SPIRIT_SUCCESS, m_UpgradeSpiritDto);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_LEVELUP_SPIRIT, m_UpgradeSpiritDto);
             QSevenGoalData.Instance.UpdateSevenGoalProgress(QSevenGoalData.SevenGoalType.SPIRIT_UPGRADE, 1);
 
             if (QPetData.Instance.SelectedPet != null && QPetData.Instance.SelectedPet.petDto != null
@@ -964,7 +980,7 @@ namespace MELVERIX
             LevelUpQualificationRequest request = new LevelUpQualificationRequest();
             request.pet_id = petId;
             request.ate_pet_id = costPetId;
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_LEVELUP_QUALIFICATION, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_LEVEL_UP_QUALIFICATION, request);
 
             if (QPetData.Instance.SelectedPet != null && QPetData.Instance.SelectedPet.petDto != null
                 && QPetData.Instance.SelectedPet.petDto.formation_slot != -1)
@@ -975,7 +991,7 @@ namespace MELVERIX
 
         private void LevelUpQualificationResponse_Handler(QProtoMessage msg)
         {
-            QEventCenter.Instance.SendEvent(QEventId.LEVELUP_QUALIFICATION_SUCCESS);
+            QEventCenter.Instance.SendEvent(QEventType.LEVELUP_QUALIFICATION_SUCCESS);
 
             QTaskDataNew.Instance.UpdateCountTaskProgress(TaskType.TASK_PET_GROW);
             QSevenGoalData.Instance.UpdateSevenGoalProgress(QSevenGoalData.SevenGoalType.PET_MAX_LEVEL,1);
@@ -998,12 +1014,12 @@ namespace MELVERIX
                 dest_pet_id = dest_pet_id
             };
 
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_PET_SOUL_EXCHANGE, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_PET_SOUL_EXCHANGE, request);
         }
 
         private void PetSoulExchangeResponse_Handler(QProtoMessage msg)
         {
-            QEventCenter.Instance.SendEvent(QEventId.PET_SOUL_EXCHANGE);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_EXCHANGE_SOUL);
         }
 
         //  宠物不同种族替身
@@ -1015,12 +1031,12 @@ namespace MELVERIX
                 dest_pet_id = dest_pet_id
             };
 
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_NOT_SAME_PET_SOUL_EXCHANGE, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_NOT_SAME_PET_SOUL_EXCHANGE, request);
         }
 
         private void DiffPetSoulExchangeResponse_Handler(QProtoMessage msg)
         {
-            QEventCenter.Instance.SendEvent(QEventId.PET_SOUL_EXCHANGE);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_EXCHANGE_SOUL);
         }
 
         //  宠物改名
@@ -1047,7 +1063,7 @@ namespace MELVERIX
             ChangePetNameRequest request = new ChangePetNameRequest();
             request.pet_id = pet_id;
             request.pet_name = name;
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_CHANGE_PET_NAME, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CHANGE_PET_NAME, request);
         }
 
         private void ChangePetNameResponse_Handler(QProtoMessage msg)
@@ -1697,7 +1713,7 @@ namespace MELVERIX
             request.pet_id = pet_id;
             request.skill_book_id = equip_skill_book.id;
             request.replace_slot = slot;
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_EQUIP_SKILLBOOK, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_EQUIP_SKILL_BOOK, request);
         }
 
         [ExportToLua]
@@ -1721,13 +1737,13 @@ namespace MELVERIX
             request.pet_id = pet_id;
             request.skill_book_id = skill_book_id;
             request.replace_slot = slot;
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_EQUIP_SKILLBOOK, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_EQUIP_SKILL_BOOK, request);
         }
 
         private void EquipSkillBookResponse_Handler(QProtoMessage msg)
         {
             EquipSkillBookResponse response = (EquipSkillBookResponse)msg.Msg;
-            QEventCenter.Instance.SendEvent(QEventId.EQUIP_SKILLBOOK_SUCCESS, response);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_EQUIP_SKILLBOOK, response);
 
             QTaskDataNew.Instance.UpdateCountTaskProgress(TaskType.TASK_EQUIP_SKILL_BOOK);
             if (QPetData.Instance.SelectedPet != null && QPetData.Instance.SelectedPet.petDto != null
@@ -1739,7 +1755,7 @@ namespace MELVERIX
             //带N镶嵌一个1星技能书漂浮字提示
             if (skillbookOpt == SkillBookOpt.SkillBook_Equip)
             {
-                QEventCenter.Instance.SendEvent(QEventId.OPEN_EQUIP_SUCCESS_TIPS, 1);
+                QEventCenter.Instance.SendEvent(QEventType.OPEN_EQUIP_SUCCESS_TIPS, 1);
             }
             else if (skillbookOpt == SkillBookOpt.SkillBook_ManualEquip)
             {
@@ -1760,12 +1776,12 @@ namespace MELVERIX
             UnequipSkillBookRequest request = new UnequipSkillBookRequest();
             request.pet_id = pet_id;
             request.skill_book_id = skill_book_id;
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_UNEQUIP_SKILLBOOK, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_UNEQUIP_SKILL_BOOK, request);
         }
 
         private void UnequipSkillBookResponse_Handler(QProtoMessage msg)
         {
-            QEventCenter.Instance.SendEvent(QEventId.UNEQUIP_SKILLBOOK_SUCCESS);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UNEQUIP_SKILLBOOK);
 
             if (QPetData.Instance.SelectedPet != null && QPetData.Instance.SelectedPet.petDto != null
                 && QPetData.Instance.SelectedPet.petDto.formation_slot != -1)
@@ -1773,7 +1789,7 @@ namespace MELVERIX
                 QYGlobalData.Instance.UpdateTotalCombatEffect(true);
             }
             /// 带N镶嵌一个1星技能书漂浮字提示
-            QEventCenter.Instance.SendEvent(QEventId.OPEN_EQUIP_SUCCESS_TIPS,3);
+            QEventCenter.Instance.SendEvent(QEventType.OPEN_EQUIP_SUCCESS_TIPS,3);
 
             skillbookOpt = SkillBookOpt.Null;
             IsNeedRereshAllSkillBook = true;
@@ -1796,7 +1812,7 @@ namespace MELVERIX
             {
                 request.ate_skill_book_id = ate_skill_book_id;
             }
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_ADD_STAR_SKILLBOOK, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ADD_STAR_SKILL_BOOK, request);
         }
 
         private void AddStarSkillBookResponse_Handler(QProtoMessage msg)
@@ -1808,7 +1824,7 @@ namespace MELVERIX
             SelectedSkillBook.xp = response.xp;
             QYBagData.Instance.RefreshBag(4096);
 
-            QEventCenter.Instance.SendEvent(QEventId.UPSTAR_SKILLBOOK_SUCCESS);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UPSTAR_SKILLBOOK_SUCCESS);
             /// 带N镶嵌一个1星技能书漂浮字提示
             QEventCenter.Instance.SendEvent(5108, 4);
 
@@ -1826,7 +1842,7 @@ namespace MELVERIX
             ComposeSkillBookRequest request = new ComposeSkillBookRequest();
             request.skill_book_id_1 = skill_book_id_1;
             request.skill_book_id_2 = skill_book_id_2;
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_COMPOSE_SKILLBOOK, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_COMPOSE_SKILL_BOOK, request);
         }
 
         private void ComposeSkillBookResponse_Handler(QProtoMessage msg)
@@ -3266,7 +3282,7 @@ namespace MELVERIX
             if (remindFlag)
             {
                 showPanel = true;
-                QEventCenter.Instance.SendEvent(QEventId.NEW_INFO,true);
+                QEventCenter.Instance.SendEvent(QEventType.NEW_INFO,true);
             }
         }
 
@@ -3363,7 +3379,7 @@ namespace MELVERIX
         public void RequestOpenPetTargetPanel()
         {
             OpenPetTargetPanelRequest msg = new OpenPetTargetPanelRequest();
-            QMessageService.Instance.SendLogicMsg((int)QMessageService.GAME_MSG_TYPE.QZB_OPEN_PET_TARGET_PANEL, msg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_OPEN_PET_TARGET_PANEL, msg);
         }
 
         private void OpenPetTargetPanelReponse_Handler(QProtoMessage msg)
@@ -3383,7 +3399,7 @@ namespace MELVERIX
                     hasNew = CheckPetTargetCompleted()
                 });
                 // The timer is started only while some target rewards remain unclaimed.
-                QEventCenter.Instance.SendTimerHandlerEvent(QEventId.PET_TARGET_TIMER, UpdatePetTarget, null, 30f);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.PET_TARGET_TIMER, UpdatePetTarget, null, 30f);
             }
         }
 
@@ -3407,16 +3423,16 @@ namespace MELVERIX
                     hasNew = CheckPetTargetCompleted()
                 });
                 // update sevengoal.
-                QEventCenter.Instance.SendEvent(QEventId.UPDATE_SEVENGOAL_FOR_SERVER_PUSH);
+                QEventCenter.Instance.SendEvent(QEventType.UPDATE_SEVENGOAL_FOR_SERVER_PUSH);
                 // to create op effect.
-                QEventCenter.Instance.SendEvent(QEventId.CLAIM_PET_TARGET_REWARD_FINISHED, id);
+                QEventCenter.Instance.SendEvent(QEventType.CLAIM_PET_TARGET_REWARD_FINISHED, id);
 
                 petTargetFinished = CheckPetTargetFinish();
                 if (petTargetFinished)
                 {
                     // The timer stops once every target reward is claimed. UnregisterMsgHandler
                     // also removes it.
-                    QEventCenter.Instance.RemoveTimerEvent(QEventId.PET_TARGET_TIMER);
+                    QEventCenter.Instance.RemoveTimerEvent(QEventType.PET_TARGET_TIMER);
                 }
             }
         }

@@ -87,7 +87,7 @@ namespace MELVERIX
         // 检查货币是否足够
         private void CheckIsEnough(ref int costNum)
         {
-            if (!QCommon.IsMoneyEnough((int)zFreeMoneyType.enFreeMoney_Gas, costNum))
+            if (!QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_GOLD, costNum))
             {
                 QCommon.CreateBuyGold();
             }

@@ -415,16 +415,16 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(QEventId.UI_PETDEPOSIT_PETDETAIL, CreatPetDetail_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventId.UI_PETDEPOSIT_UPDATE, UpdateUI_Hanlder);
-            QEventCenter.Instance.RegisterEvent(QEventId.UI_PETDEPOSIT_LEFTUPDATE, UpdateLeftUI_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_DEPOSITPET_DETAIL, CreatPetDetail_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UI_PETDEPOSIT_UPDATE, UpdateUI_Hanlder);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_DEPOSITPET_LEFTUPDATE, UpdateLeftUI_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(QEventId.UI_PETDEPOSIT_PETDETAIL, CreatPetDetail_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.UI_PETDEPOSIT_UPDATE, UpdateUI_Hanlder);
-            QEventCenter.Instance.UnregisterEvent(QEventId.UI_PETDEPOSIT_LEFTUPDATE, UpdateLeftUI_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_DEPOSITPET_DETAIL, CreatPetDetail_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UI_PETDEPOSIT_UPDATE, UpdateUI_Hanlder);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_DEPOSITPET_LEFTUPDATE, UpdateLeftUI_Handler);
         }
 
         /// <summary>
@@ -439,7 +439,7 @@ namespace MELVERIX
                 QUIManager.UI_Instance ui = QUIManager.Instance.CreateUI("UI_PetTips");
                 Transform root = ui.objRoot.transform.Find("Root");
                 QUIManager.Instance.CreatePetInfoTipsUiController(root.Find("Panel"), false);
-                QEventCenter.Instance.SendEvent(QEventId.UI_PETINFOTIPS_UPDATE, dto);
+                QEventCenter.Instance.SendEvent(QEventType.UI_PETINFOTIPS_UPDATE, dto);
             }
         }
 

@@ -95,25 +95,25 @@ namespace MELVERIX
 
 		protected override void RegisterEvent ()
 		{
-			QEventCenter.Instance.RegisterEvent (QEventId.UPDATE_PET_LIST, new QEventCenter.Event_Handler (UpdatePetList_Handler));
+			QEventCenter.Instance.RegisterEvent (QEventType.EVENT_PET_UPDATE_PET_LIST, new QEventCenter.Event_Handler (UpdatePetList_Handler));
 			// 图鉴筛选条件
-			QEventCenter.Instance.RegisterEvent (QEventId.SET_PET_LIST_FILTER, new QEventCenter.Event_Handler (SetFilterSelectPetList_Handler));
+			QEventCenter.Instance.RegisterEvent (QEventType.SET_PET_LIST_FILTER, new QEventCenter.Event_Handler (SetFilterSelectPetList_Handler));
 
 			// 图鉴进来筛选时，使用的PetPokedexid
-			QEventCenter.Instance.RegisterEvent (QEventId.SET_POKEDEX_PET_ID, new QEventCenter.Event_Handler (GetPokedexSelectPetId_Handler));
+			QEventCenter.Instance.RegisterEvent (QEventType.SET_POKEDEX_PET_ID, new QEventCenter.Event_Handler (GetPokedexSelectPetId_Handler));
 
-			QEventCenter.Instance.RegisterEvent(QEventId.SET_PET_LIST_PARAM, new QEventCenter.Event_Handler(SetPetListParam_Handler));
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_SET_PET_LIST_PARAM, new QEventCenter.Event_Handler(SetPetListParam_Handler));
 		}
 
         protected override void UnregisterEvent()
         {
 			// Unregistering passes a fresh delegate for the same method. Removal is correct only
 			// if the event centre compares delegates by value.
-			QEventCenter.Instance.UnregisterEvent (QEventId.UPDATE_PET_LIST, new QEventCenter.Event_Handler (UpdatePetList_Handler));
-			QEventCenter.Instance.UnregisterEvent (QEventId.SET_PET_LIST_FILTER, new QEventCenter.Event_Handler (SetFilterSelectPetList_Handler));
+			QEventCenter.Instance.UnregisterEvent (QEventType.EVENT_PET_UPDATE_PET_LIST, new QEventCenter.Event_Handler (UpdatePetList_Handler));
+			QEventCenter.Instance.UnregisterEvent (QEventType.SET_PET_LIST_FILTER, new QEventCenter.Event_Handler (SetFilterSelectPetList_Handler));
 
-			QEventCenter.Instance.UnregisterEvent (QEventId.SET_POKEDEX_PET_ID, new QEventCenter.Event_Handler (GetPokedexSelectPetId_Handler));
-			QEventCenter.Instance.UnregisterEvent (QEventId.SET_PET_LIST_PARAM, new QEventCenter.Event_Handler (SetPetListParam_Handler));
+			QEventCenter.Instance.UnregisterEvent (QEventType.SET_POKEDEX_PET_ID, new QEventCenter.Event_Handler (GetPokedexSelectPetId_Handler));
+			QEventCenter.Instance.UnregisterEvent (QEventType.EVENT_SET_PET_LIST_PARAM, new QEventCenter.Event_Handler (SetPetListParam_Handler));
         }
 
 		private void InitUI ()
@@ -402,7 +402,7 @@ namespace MELVERIX
 			// 直接选定这个宠物
 			if (pokedexSelectPetId == SelectedPetDto.pet_id) {
 				// 发送选定宠物
-				QEventCenter.Instance.SendEvent (QEventId.RESPONSE_PET_SELECTED, null);
+				QEventCenter.Instance.SendEvent (QEventType.RESPONSE_PET_SELECTED, null);
 				CloseCurrentUi ();
 				return;
 			}
@@ -456,7 +456,7 @@ namespace MELVERIX
 		{
 			CloseCurrentUi ();
             // 发送选定宠物
-            QEventCenter.Instance.SendEvent (QEventId.RESPONSE_PET_SELECTED, SelectedPetDto);
+            QEventCenter.Instance.SendEvent (QEventType.RESPONSE_PET_SELECTED, SelectedPetDto);
 		}
 
 		private class ListCell
@@ -522,7 +522,7 @@ namespace MELVERIX
 
             int num = new_petList.Count;
             // The match count is broadcast on every filter pass, including when it is zero.
-            QEventCenter.Instance.SendEvent(QEventId.SYNC_PET_COUNT_TO_CARD, num);
+            QEventCenter.Instance.SendEvent(QEventType.SYNC_PET_COUNT_TO_CARD, num);
 
 			return new_petList;
 		}

@@ -83,7 +83,7 @@ namespace MELVERIX
 
         #endregion
 
-        private System.Collections.Generic.List<MELVERIX.ProtoBuf.PetDto> PromotionList;
+        private System.Collections.Generic.List<ProtoBuf.PetDto> PromotionList;
         //初始化
         protected override void PreInit()
         {
@@ -113,18 +113,18 @@ namespace MELVERIX
         {
             // The promotion-info event and the bag event share one handler; each must be
             // unregistered with the same pairing below.
-            QEventCenter.Instance.RegisterEvent((int)EGameEvent.eEvent_Pet_Update_PromotionInfo, new QEventCenter.Event_Handler(UpdateBagData_Handler));           //强化宠物后更新界面
-            QEventCenter.Instance.RegisterEvent((int)EGameEvent.eEvent_Pet_Select_Cost_Pet, new QEventCenter.Event_Handler(SelectedCostPet_Handler));     //选择消耗的宠物
-            QEventCenter.Instance.RegisterEvent((int)EGameEvent.eEvent_Pet_PromotionSuccess, new QEventCenter.Event_Handler(PromotionSuccess_Handler));    //宠物升级资质成功          
-            QEventCenter.Instance.RegisterEvent((int)EGameEvent.eEvent_BagItemData_Update, new QEventCenter.Event_Handler(UpdateBagData_Handler));         //背包更新
+            QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_Pet_Update_PromotionInfo, new QEventCenter.Event_Handler(UpdateBagData_Handler));           //强化宠物后更新界面
+            QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_Pet_Select_Cost_Pet, new QEventCenter.Event_Handler(SelectedCostPet_Handler));     //选择消耗的宠物
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_PET_PROMOTION_SUCCESS, new QEventCenter.Event_Handler(PromotionSuccess_Handler));    //宠物升级资质成功          
+            QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_BagItemData_Update, new QEventCenter.Event_Handler(UpdateBagData_Handler));         //背包更新
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)EGameEvent.eEvent_Pet_Update_PromotionInfo, new QEventCenter.Event_Handler(UpdateBagData_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)EGameEvent.eEvent_Pet_Select_Cost_Pet, new QEventCenter.Event_Handler(SelectedCostPet_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)EGameEvent.eEvent_Pet_PromotionSuccess, new QEventCenter.Event_Handler(PromotionSuccess_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)EGameEvent.eEvent_BagItemData_Update, new QEventCenter.Event_Handler(UpdateBagData_Handler));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_Pet_Update_PromotionInfo, new QEventCenter.Event_Handler(UpdateBagData_Handler));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_Pet_Select_Cost_Pet, new QEventCenter.Event_Handler(SelectedCostPet_Handler));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_PET_PROMOTION_SUCCESS, new QEventCenter.Event_Handler(PromotionSuccess_Handler));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_BagItemData_Update, new QEventCenter.Event_Handler(UpdateBagData_Handler));
         }
         #endregion
 
@@ -347,7 +347,7 @@ namespace MELVERIX
             QFxManager.FxInfo[] effect = new QFxManager.FxInfo[count];
             for (int i = 0; i < count; ++i)
             {
-                effect[i] = QFxManager.Instance.CreateFxWithPool("8_SJ_tuowei_01", (int)QFxManager.FxLoadLayer.UI, MainPetIco.transform.parent);
+                effect[i] = QFxManager.Instance.CreateFxWithPool("8_SJ_tuowei_01", (int)QFxType.UI, MainPetIco.transform.parent);
                 if (effect[i] != null && effect[i].fxObject != null)
                 {
                     QSoundManager.Instance.PlaySfx(12010);
@@ -370,7 +370,7 @@ namespace MELVERIX
             for (int i = 0; i < count; i++)
                 QFxManager.Instance.ReleaseFx(effect[i]);
 
-            var effect1 = QFxManager.Instance.CreateFxWithPool("8_SJ_baodian_01", (int)QFxManager.FxLoadLayer.UI, MainPetIco.transform.parent, Vector3.zero, Quaternion.identity, true, 3.0f);
+            var effect1 = QFxManager.Instance.CreateFxWithPool("8_SJ_baodian_01", (int)QFxType.UI, MainPetIco.transform.parent, Vector3.zero, Quaternion.identity, true, 3.0f);
             if (effect1 != null && effect1.fxObject != null)
             {
                 QSoundManager.Instance.PlaySfx(12011);
@@ -380,7 +380,7 @@ namespace MELVERIX
                 var dur = QFxManager.GetParticleDuration(transFx) + 0.2f;
                 // Finishing is deferred through a timer for the particle length plus 0.2 s;
                 // effect1 is passed along so the handler can release it.
-                QEventCenter.Instance.SendTimerHandlerEvent((int)EGameEvent.eEvent_Pet_PromotionSuccess_Effect, PlayEffectFinish, effect1, dur);
+                QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.eEvent_Pet_PromotionSuccess_Effect, PlayEffectFinish, effect1, dur);
             }
             yield return null;
         }
@@ -459,9 +459,9 @@ namespace MELVERIX
         /// AllowShowInList rejects. Because &amp;&amp; binds tighter than ||, when the selected
         /// pet's quality is 5, any pet that IsBBW accepts is added without those checks.
         /// </summary>
-        System.Collections.Generic.List<MELVERIX.ProtoBuf.PetDto> SortPetPromotionList(int min_pet_id, int max_pet_id)
+        System.Collections.Generic.List<ProtoBuf.PetDto> SortPetPromotionList(int min_pet_id, int max_pet_id)
         {
-            System.Collections.Generic.List<MELVERIX.ProtoBuf.PetDto> dtoLst = new System.Collections.Generic.List<MELVERIX.ProtoBuf.PetDto>();
+            System.Collections.Generic.List<ProtoBuf.PetDto> dtoLst = new System.Collections.Generic.List<ProtoBuf.PetDto>();
             QPetData data = QPetData.Instance;
             for (int i = 0; i < QYPetData.Instance.PetList.Count; ++i)
             {

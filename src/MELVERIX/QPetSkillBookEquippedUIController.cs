@@ -29,12 +29,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(EGameEventType.SkillBook_Equiped, SkillbookEquipped_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_SKILLBOOL_EQUIPPED, SkillbookEquipped_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(EGameEventType.SkillBook_Equiped, SkillbookEquipped_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_SKILLBOOL_EQUIPPED, SkillbookEquipped_Handler);
         }
 
         void InitUI()
@@ -119,7 +119,7 @@ namespace MELVERIX
 
         void OnClick_BtnUnequip(GameObject obj)
         {
-            QSoundManager.Instance.PlaySfx(QSoundEffectType.Button_General, 1f, false, true);
+            QSoundManager.Instance.PlaySfx((int)QSound.UI_dianji_01, 1f, false, true);
 
             // The unequip request uses the currently selected pet's id together with this book's
             // id, so a pet must be selected when the panel is open.

@@ -195,7 +195,7 @@ namespace MELVERIX
             
             UIEventListener.Get(btnHelp.gameObject).onClick = OnClickBtnHelp;
 
-            var firDisappear = QFxManager.Instance.CreateFx("8_CW_ronglian_02", QFxManager.EFxType.UI, transUiFx);
+            var firDisappear = QFxManager.Instance.CreateFx("8_CW_ronglian_02", QFxType.UI, transUiFx);
             if (firDisappear != null && firDisappear.fxObject != null)
             {
                 Transform firDTrans = firDisappear.fxObject.transform;
@@ -557,7 +557,7 @@ namespace MELVERIX
 
         private void PlayEffect_IcoChapped()
         {
-            var iconFilling = QFxManager.Instance.CreateFx("8_CW_fushiposui_01", QFxManager.EFxType.UI, transUiFx);
+            var iconFilling = QFxManager.Instance.CreateFx("8_CW_fushiposui_01", QFxType.UI, transUiFx);
             if (iconFilling != null && iconFilling.fxObject != null)
             {
                 Transform iconFillingTrans = iconFilling.fxObject.transform;
@@ -576,7 +576,7 @@ namespace MELVERIX
 
         private void PlayEffect_IcoExplode(object param)
         {
-            var iconTurn = QFxManager.Instance.CreateFx("8_CW_fushiposui_02", QFxManager.EFxType.UI, transUiFx);
+            var iconTurn = QFxManager.Instance.CreateFx("8_CW_fushiposui_02", QFxType.UI, transUiFx);
             if (iconTurn != null && iconTurn.fxObject != null)
             {
                 Transform iconTurnTrans = iconTurn.fxObject.transform;

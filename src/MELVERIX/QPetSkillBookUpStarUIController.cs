@@ -119,16 +119,16 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(EEvents.On_Update_UpStarSkillBookList, UpdateUpStarSkillBookList_Handler);
-            QEventCenter.Instance.RegisterEvent(EEvents.On_Update_XpBookList, UpdateXpBookList_Handler);
-            QEventCenter.Instance.RegisterEvent(EEvents.On_SkillBookUpStar_Success, SkillBookUpStarSuccess_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_UPDATE_UPSTAR_SKILLBOOK_LIST, UpdateUpStarSkillBookList_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_SKILLBOOK_XP_LIST, UpdateXpBookList_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_SKILLBOOK_UPSTAR, SkillBookUpStarSuccess_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(EEvents.On_Update_UpStarSkillBookList, UpdateUpStarSkillBookList_Handler);
-            QEventCenter.Instance.UnregisterEvent(EEvents.On_Update_XpBookList, UpdateXpBookList_Handler);
-            QEventCenter.Instance.UnregisterEvent(EEvents.On_SkillBookUpStar_Success, SkillBookUpStarSuccess_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_UPDATE_UPSTAR_SKILLBOOK_LIST, UpdateUpStarSkillBookList_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_SKILLBOOK_XP_LIST, UpdateXpBookList_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_SKILLBOOK_UPSTAR, SkillBookUpStarSuccess_Handler);
         }
 
         void InitUI()
@@ -674,7 +674,7 @@ namespace MELVERIX
             selectedItemIndex = QCommon.GetIntFromStringEnding(obj.name);
             if (SelectedSkillBookDto.star >= SelectedSkillBookCfg.MaxLevel)
             {
-                QCommon.CreateAutoTips(QLanguage.GetLangCustom("SkillBook_MaxLevel"), (byte)MELVERIX.QCommon.TipsLevel.Warning, 1);               
+                QCommon.CreateAutoTips(QLanguage.GetLangCustom("SkillBook_MaxLevel"), (int)QCommon.TipsType.COMMON, 1);               
                 return;
             }
             // The star and tab from before the request are kept, so the success handler can tell

@@ -61,14 +61,14 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(E_EventId.EVENT_REQUEST_PET_UPGRADE_LIST, new QEventCenter.Event_Handler(UpdatePetUpgradeList_Handler));
-            QEventCenter.Instance.RegisterEvent(E_EventId.EVENT_LEVEL_UP_PET_SPIRIT, new QEventCenter.Event_Handler(LevelUpPetSpirit_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_REQUEST_PET_UPGRADE_LIST, new QEventCenter.Event_Handler(UpdatePetUpgradeList_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_LEVELUP_SPIRIT, new QEventCenter.Event_Handler(LevelUpPetSpirit_Handler));
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(E_EventId.EVENT_REQUEST_PET_UPGRADE_LIST, new QEventCenter.Event_Handler(UpdatePetUpgradeList_Handler));
-            QEventCenter.Instance.UnregisterEvent(E_EventId.EVENT_LEVEL_UP_PET_SPIRIT, new QEventCenter.Event_Handler(LevelUpPetSpirit_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_REQUEST_PET_UPGRADE_LIST, new QEventCenter.Event_Handler(UpdatePetUpgradeList_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_LEVELUP_SPIRIT, new QEventCenter.Event_Handler(LevelUpPetSpirit_Handler));
         }
 
         private void InitUI()
@@ -328,7 +328,7 @@ namespace MELVERIX
         {
             m_PetInfoTipsUIController.gameObject.SetActive(true);
             int index = int.Parse(obj.transform.parent.name);
-            QEventCenter.Instance.SendEvent(E_EventId.EVENT_UPDATE_PET_INFO_TIP, spiritUpgradePetList[index]);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UPDATE_PET_INFO_TIP, spiritUpgradePetList[index]);
         }
 
         private void OnClick_BtnGetPet(GameObject obj)

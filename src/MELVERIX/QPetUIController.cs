@@ -97,7 +97,7 @@ namespace MELVERIX
             if (QYPetData.Instance.PetList.Count > 0 && data.SelectedPet != null)
             {
                 //打开面板后默认选择宠物
-                QEventCenter.Instance.SendEvent((int)EEvents.PetInfo_Update, QYPetData.Instance.PetList[data.SelectedPet.index]);
+                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_PET_UPDATE_INFO, QYPetData.Instance.PetList[data.SelectedPet.index]);
             }
         }
 
@@ -110,29 +110,29 @@ namespace MELVERIX
         {
             QEventCenter eventCenter = QEventCenter.Instance;
             //装备宠物与卸载宠物
-            eventCenter.RegisterEvent((int)EEvents.OnPetFrontOpen, UpdatePetList_Handler);
+            eventCenter.RegisterEvent((int)QEventType.OnPetFrontOpen, UpdatePetList_Handler);
 
-            eventCenter.RegisterEvent((int)EEvents.Refresh_Pet_CombatEffect, UpdatePetList_Handler);
+            eventCenter.RegisterEvent((int)QEventType.UPDATE_COMBAT_EFFECT, UpdatePetList_Handler);
 
             //更新宠物名字
-            eventCenter.RegisterEvent((int)EEvents.Pet_OnNameChange, UpdatePetName_Handler);
+            eventCenter.RegisterEvent((int)QEventType.EVENT_PET_CHANGE_NAME, UpdatePetName_Handler);
 
             //宠物锁定
-            eventCenter.RegisterEvent((int)EEvents.Pet_Lock, UpdatePetLock_Handler);
+            eventCenter.RegisterEvent((int)QEventType.Pet_Lock, UpdatePetLock_Handler);
         }
 
         protected override void UnregisterEvent()
         {
             QEventCenter eventCenter = QEventCenter.Instance;
             //装备宠物与卸载宠物
-            eventCenter.UnregisterEvent((int)EEvents.OnPetFrontOpen, UpdatePetList_Handler);
+            eventCenter.UnregisterEvent((int)QEventType.OnPetFrontOpen, UpdatePetList_Handler);
 
-            eventCenter.UnregisterEvent((int)EEvents.Refresh_Pet_CombatEffect, UpdatePetList_Handler);
+            eventCenter.UnregisterEvent((int)QEventType.UPDATE_COMBAT_EFFECT, UpdatePetList_Handler);
 
             //更新宠物名字
-            eventCenter.UnregisterEvent((int)EEvents.Pet_OnNameChange, UpdatePetName_Handler);
+            eventCenter.UnregisterEvent((int)QEventType.EVENT_PET_CHANGE_NAME, UpdatePetName_Handler);
 
-            eventCenter.UnregisterEvent((int)EEvents.Pet_Lock, UpdatePetLock_Handler);
+            eventCenter.UnregisterEvent((int)QEventType.Pet_Lock, UpdatePetLock_Handler);
         }
 
         //激活的时候
@@ -141,7 +141,7 @@ namespace MELVERIX
             if (QYPetData.Instance.PetList.Count > 0 && data.SelectedPet != null)
             {
                 //打开面板后默认选择宠物
-                QEventCenter.Instance.SendEvent((int)EEvents.PetInfo_Update, QYPetData.Instance.PetList[data.SelectedPet.index]);
+                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_PET_UPDATE_INFO, QYPetData.Instance.PetList[data.SelectedPet.index]);
             }
         }
 
@@ -399,7 +399,7 @@ namespace MELVERIX
                 // within petList.
                 if (exist)
                 {
-                    QEventCenter.Instance.SendEvent((int)EEvents.PetInfo_Update, petList[data.SelectedPet.index]);
+                    QEventCenter.Instance.SendEvent((int)QEventType.EVENT_PET_UPDATE_INFO, petList[data.SelectedPet.index]);
 
                     SetSelectedItemLight();
                 }
@@ -566,7 +566,7 @@ namespace MELVERIX
             SetSelectedItemLight(SelectedItem);
 
 
-            QEventCenter.Instance.SendEvent((int)EEvents.PetInfo_Update, petList[index]);
+            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_PET_UPDATE_INFO, petList[index]);
 
             PetCfg petCfg = CfgManager.GetConfigById<PetCfg>(data.SelectedPet.petDto.cfg_id, false);
             if (petCfg != null)
@@ -674,7 +674,7 @@ namespace MELVERIX
                 page = InPokedex(data.SelectedPet.petDto.cfg_id);
             }
 
-            QEventCenter.Instance.SendEvent((int)EEvents.Pokedex_OpenById, page);
+            QEventCenter.Instance.SendEvent((int)QEventType.Pokedex_OpenById, page);
         }
 
         /// <summary>

@@ -37,13 +37,13 @@ namespace MELVERIX
         #region Function
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)MsgID.eCheckOtherPlayerInfo_Response, QueryOtherPlayerInfoResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgID.eRefusedToBeQueriedByPlayers_Response, RefusedToBeQueriedByOthersResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_QUERY_OTHER_PLAYER_INFO, QueryOtherPlayerInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_REFUSED_TO_BE_QUERIED_BY_OTHERS, RefusedToBeQueriedByOthersResponse_Handler);
         }
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)MsgID.eCheckOtherPlayerInfo_Response, QueryOtherPlayerInfoResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgID.eRefusedToBeQueriedByPlayers_Response, RefusedToBeQueriedByOthersResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_QUERY_OTHER_PLAYER_INFO, QueryOtherPlayerInfoResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_REFUSED_TO_BE_QUERIED_BY_OTHERS, RefusedToBeQueriedByOthersResponse_Handler);
         }
 
         #endregion Function
@@ -63,7 +63,7 @@ namespace MELVERIX
         {
             QueryOtherPlayerInfoRequest msg = new QueryOtherPlayerInfoRequest();
             msg.player_id = player_id;
-            QMessageService.Instance.SendLogicMsg((int)MsgID.eCheckOtherPlayerInfo_Request, msg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_QUERY_OTHER_PLAYER_INFO, msg);
         }
 
         private void QueryOtherPlayerInfoResponse_Handler(QProtoMessage msg)
@@ -106,7 +106,7 @@ namespace MELVERIX
         {
             RefusedToBeQueriedByOthersRequest msg = new RefusedToBeQueriedByOthersRequest();
             msg.is_refused = is_refused;
-            QMessageService.Instance.SendLogicMsg((int)MsgID.eRefusedToBeQueriedByPlayers_Request, msg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_REFUSED_TO_BE_QUERIED_BY_OTHERS, msg);
         }
 
         private void RefusedToBeQueriedByOthersResponse_Handler(QProtoMessage msg)

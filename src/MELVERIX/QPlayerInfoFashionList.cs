@@ -129,11 +129,11 @@ namespace MELVERIX
 						}
 					}
 
-					if (_typeTabIndex == (int)XItemType.XIT_Clothes)
+					if (_typeTabIndex == (int)FashionItemType.Clothes)
 					{
 						fashionTypeNameLabel.text = QLanguage.GetLangCustom("Common_Clothes");
 					}
-					else if (_typeTabIndex == (int)XItemType.XIT_Weapon)
+					else if (_typeTabIndex == (int)FashionItemType.Weapon)
 					{
 						fashionTypeNameLabel.text = QLanguage.GetLangCustom("Common_Weapons");
 					}
@@ -177,7 +177,7 @@ namespace MELVERIX
             if (_opTabIndex == 0)//拥有
             {
                 int equippedID = GetEquippedItemID(_typeTabIndex);
-                if (_typeTabIndex == (int)XItemType.XIT_Clothes || _typeTabIndex == (int)XItemType.XIT_Weapon)
+                if (_typeTabIndex == (int)FashionItemType.Clothes || _typeTabIndex == (int)FashionItemType.Weapon)
                 {
                     List<QBagFashionItem> fashionItemList = QYBagData.Instance.BagGoods.FashionList;
                     // This sorts the shared bag list in place, so other readers of the list see
@@ -190,7 +190,7 @@ namespace MELVERIX
                         if (cfg != null && cfg.FashionType == _typeTabIndex)
                         {
                             _listItemData.Add(fashionItem);
-                            if (cfg.FashionType == (int)XItemType.XIT_Clothes)
+                            if (cfg.FashionType == (int)FashionItemType.Clothes)
                             {
                                 // A saved preview of an owned item takes precedence over the
                                 // equipped one when choosing the highlight. Only when nothing is
@@ -224,7 +224,7 @@ namespace MELVERIX
                         }
                     }
                 }
-                else if (_typeTabIndex == (int)XItemType.XIT_AuxiliaryPetFashion)
+                else if (_typeTabIndex == (int)FashionItemType.Pet)
                 {
                     List<QBagFashionItem> petList = QYBagData.Instance.BagGoods.AuxiliaryPetList;
                     petList.Sort(QBagFashionItem.SortFunc);
@@ -245,7 +245,7 @@ namespace MELVERIX
                         }
                     }
                 }
-                else if (_typeTabIndex == (int)XItemType.XIT_Wing)
+                else if (_typeTabIndex == (int)FashionItemType.Wing)
                 {
                     List<QBagFashionItem> wingList = QYBagData.Instance.BagGoods.WingList;
                     wingList.Sort(QBagFashionItem.SortFunc);
@@ -266,7 +266,7 @@ namespace MELVERIX
                         }
                     }
                 }
-                else if (_typeTabIndex == (int)XItemType.XIT_Mount)
+                else if (_typeTabIndex == (int)FashionItemType.Mount)
                 {
                     List<QBagFashionItem> mountList = QYBagData.Instance.BagGoods.MountList;
                     mountList.Sort(QBagFashionItem.SortFunc);
@@ -326,11 +326,11 @@ namespace MELVERIX
 		{
 			switch (tabIndex)
 			{
-				case (int)XItemType.XIT_Clothes: return QYPlayerInfoData.Instance.PlayerInfo.fashion_clothes_id;
-				case (int)XItemType.XIT_Weapon: return QYPlayerInfoData.Instance.PlayerInfo.fashion_weapon_id;
-				case (int)XItemType.XIT_AuxiliaryPetFashion: return QYPlayerInfoData.Instance.PlayerInfo.auxiliary_pet_id;
-				case (int)XItemType.XIT_Wing: return QYPlayerInfoData.Instance.PlayerInfo.equip_wing_id;
-				case (int)XItemType.XIT_Mount: return QYPlayerInfoData.Instance.PlayerInfo.equip_mount_id;
+				case (int)FashionItemType.Clothes: return QYPlayerInfoData.Instance.PlayerInfo.fashion_clothes_id;
+				case (int)FashionItemType.Weapon: return QYPlayerInfoData.Instance.PlayerInfo.fashion_weapon_id;
+				case (int)FashionItemType.Pet: return QYPlayerInfoData.Instance.PlayerInfo.auxiliary_pet_id;
+				case (int)FashionItemType.Wing: return QYPlayerInfoData.Instance.PlayerInfo.equip_wing_id;
+				case (int)FashionItemType.Mount: return QYPlayerInfoData.Instance.PlayerInfo.equip_mount_id;
 			}
 			return -1;
 		}
@@ -501,19 +501,19 @@ namespace MELVERIX
                 SavePerview(cfg.FashionType, cfg.ItemId, -1);
                 switch (cfg.FashionType)
                 {
-                    case (int)XItemType.XIT_Clothes:
+                    case (int)FashionItemType.Clothes:
                         PreviewFashion(false, cfg.ItemId, -1, -1, -1, -1);
                         break;
-                    case (int)XItemType.XIT_Weapon:
+                    case (int)FashionItemType.Weapon:
                         PreviewFashion(false, -1, cfg.ItemId, -1, -1, -1);
                         break;
-                    case (int)XItemType.XIT_AuxiliaryPetFashion:
+                    case (int)FashionItemType.Pet:
                         PreviewFashion(false, -1, -1, cfg.ItemId, -1, -1);
                         break;
-                    case (int)XItemType.XIT_Wing:
+                    case (int)FashionItemType.Wing:
                         PreviewFashion(false, -1, -1, -1, cfg.ItemId, -1);
                         break;
-                    case (int)XItemType.XIT_Mount:
+                    case (int)FashionItemType.Mount:
                         PreviewFashion(true, -1, -1, -1, -1, cfg.ItemId);
                         break;
                 }
@@ -527,19 +527,19 @@ namespace MELVERIX
                     SavePerview(cfg.FashionType, cfg.ItemId, fItem.id);
                     switch (cfg.FashionType)
                     {
-                        case (int)XItemType.XIT_Clothes:
+                        case (int)FashionItemType.Clothes:
                             PreviewFashion(false, cfg.ItemId, -1, -1, -1, -1);
                             break;
-                        case (int)XItemType.XIT_Weapon:
+                        case (int)FashionItemType.Weapon:
                             PreviewFashion(false, -1, cfg.ItemId, -1, -1, -1);
                             break;
-                        case (int)XItemType.XIT_AuxiliaryPetFashion:
+                        case (int)FashionItemType.Pet:
                             PreviewFashion(false, -1, -1, cfg.ItemId, -1, -1);
                             break;
-                        case (int)XItemType.XIT_Wing:
+                        case (int)FashionItemType.Wing:
                             PreviewFashion(false, -1, -1, -1, cfg.ItemId, -1);
                             break;
-                        case (int)XItemType.XIT_Mount:
+                        case (int)FashionItemType.Mount:
                             PreviewFashion(true, -1, -1, -1, -1, cfg.ItemId);
                             break;
                     }
@@ -563,23 +563,23 @@ namespace MELVERIX
 		{
 			switch (cfgType)
 			{
-				case (int)XItemType.XIT_Clothes:
+				case (int)FashionItemType.Clothes:
 					this._previewClothes = cfgID;
 					this._previewClothesID = id;
 					break;
-				case (int)XItemType.XIT_Weapon:
+				case (int)FashionItemType.Weapon:
 					_previewWeapon = cfgID;
 					_previewWeaponID = id;
 					break;
-				case (int)XItemType.XIT_AuxiliaryPetFashion:
+				case (int)FashionItemType.Pet:
 					_previewPet = cfgID;
 					_previewPetID = id;
 					break;
-				case (int)XItemType.XIT_Wing:
+				case (int)FashionItemType.Wing:
 					_previewWing = cfgID;
 					_previewWingID = id;
 					break;
-				case (int)XItemType.XIT_Mount:
+				case (int)FashionItemType.Mount:
 					_previewMount = cfgID;
 					_previewMountID = id;
 					break;
@@ -591,27 +591,27 @@ namespace MELVERIX
 		/// </summary>
 		public void ClearPerview(bool all)
 		{
-			if (all || _typeTabIndex == (int)XItemType.XIT_Clothes)
+			if (all || _typeTabIndex == (int)FashionItemType.Clothes)
 			{
 				_previewClothesID = -1;
 				_previewClothes = -1;
 			}
-			if (all || _typeTabIndex == (int)XItemType.XIT_Weapon)
+			if (all || _typeTabIndex == (int)FashionItemType.Weapon)
 			{
 				_previewWeaponID = -1;
 				_previewWeapon = -1;
 			}
-			if (all || _typeTabIndex == (int)XItemType.XIT_AuxiliaryPetFashion)
+			if (all || _typeTabIndex == (int)FashionItemType.Pet)
 			{
 				_previewPetID = -1;
 				_previewPet = -1;
 			}
-			if (all || _typeTabIndex == (int)XItemType.XIT_Wing)
+			if (all || _typeTabIndex == (int)FashionItemType.Wing)
 			{
 				_previewWingID = -1;
 				_previewWing = -1;
 			}
-			if (all || _typeTabIndex == (int)XItemType.XIT_Mount)
+			if (all || _typeTabIndex == (int)FashionItemType.Mount)
 			{
 				_previewMount = -1;
 				_previewMountID = -1;
@@ -720,8 +720,8 @@ namespace MELVERIX
             int getGold = 0;
             switch (_typeTabIndex)
             {
-                case (int)XItemType.XIT_Clothes:
-                case (int)XItemType.XIT_Weapon:
+                case (int)FashionItemType.Clothes:
+                case (int)FashionItemType.Weapon:
                     var priceCfg = CfgManager.GetConfigById<FashionPriceCfg>(fItem.cfgId);
                     // The price config's GroupId is used as the FashionCfg id, and that
                     // FashionCfg's ItemId names the item in the prompt. Any missing config gives 0
@@ -730,17 +730,17 @@ namespace MELVERIX
                     titleId = fashionCfg == null ? 0 : fashionCfg.ItemId;
                     getGold = priceCfg == null ? 0 : priceCfg.SoldGold;
                     break;
-                case (int)XItemType.XIT_AuxiliaryPetFashion:
+                case (int)FashionItemType.Pet:
                     titleId = fItem.cfgId;
                     var petCfg = CfgManager.GetConfigById<AuxiliaryPetCfg>(fItem.cfgId);
                     getGold = petCfg == null ? 0 : petCfg.SoldGold;
                     break;
-                case (int)XItemType.XIT_Wing:
+                case (int)FashionItemType.Wing:
                     titleId = fItem.cfgId;
                     var wingCfg = CfgManager.GetConfigById<WingCfg>(fItem.cfgId);
                     getGold = wingCfg == null ? 0 : wingCfg.SoldGold;
                     break;
-                case (int)XItemType.XIT_Mount:
+                case (int)FashionItemType.Mount:
                     titleId = fItem.cfgId;
                     var mountCfg = CfgManager.GetConfigById<MountCfg>(fItem.cfgId);
                     getGold = mountCfg == null ? 0 : mountCfg.SoldGold;
@@ -750,7 +750,7 @@ namespace MELVERIX
             string msg = QLanguage.GetLangCustom("Sell_Fashion_Confirm");
             msg = msg.Replace("%1", iconParam.Name);
             msg = msg.Replace("%2", getGold.ToString());
-            msg = msg.Replace("%3", QCommon.GetCostTextByType((int)GoodType.GOODT_GOLD));
+            msg = msg.Replace("%3", QCommon.GetCostTextByType((int)QAttributeType.CFG_ID_GOLD));
             List<string> labels;
             List<QCommonPopupUIController.Callback> callbacks;
             labels = new List<string>() { QLanguage.GetLangCustom("Common_Cancel"), QLanguage.GetLangCustom("Common_OK") };

@@ -650,7 +650,7 @@ namespace MELVERIX
             this.ReleaseMount();
             if (mountCfgId > 0)
             {
-                _mountBase = QActorManager.Instance.CreateActor(QActorType.ACTOR_MOUNT, mountCfgId, AnimationCullingType.BasedOnRenderers);
+                _mountBase = QActorManager.Instance.CreateActor((int)QActorType.ACTOR_MOUNT, mountCfgId, AnimationCullingType.BasedOnRenderers);
                 if (null != _mountBase)
                 {
                     MountCfg mountCfg = CfgManager.GetConfigById<MountCfg>(mountCfgId);
@@ -839,17 +839,17 @@ namespace MELVERIX
                     UIEventListener.Get(kv.Value.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_BtnEquipmentOperation);
                 }
 
-                QEventCenter.Instance.RegisterEvent(EventTypeEnum.PlayerUpdateData.ToInt(), new QEventCenter.Event_Handler(this.UpdatePlayerInfoData_Handler));
-                QEventCenter.Instance.RegisterEvent(EventTypeEnum.UpdateBagData.ToInt(), new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
-                QEventCenter.Instance.RegisterEvent(EventTypeEnum.PlayerChangeClothes.ToInt(), new QEventCenter.Event_Handler(this.PlayerChangeClothes_Handler));
-                QEventCenter.Instance.RegisterEvent(EventTypeEnum.RefreshCombatEffectiveness.ToInt(), new QEventCenter.Event_Handler(this.UpdateRefreshCombatEffectineness_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.PlayerUpdateData, new QEventCenter.Event_Handler(this.UpdatePlayerInfoData_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_BAG_DATA, new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_CLOTHES, new QEventCenter.Event_Handler(this.PlayerChangeClothes_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_REFRESH_COMBAT_EFFECTIVENESS, new QEventCenter.Event_Handler(this.UpdateRefreshCombatEffectineness_Handler));
 
-                QEventCenter.Instance.RegisterEvent(EventTypeEnum.PlayerChangePet.ToInt(), new QEventCenter.Event_Handler(this.PlayerChangePet_Handler));
-                QEventCenter.Instance.RegisterEvent(EventTypeEnum.PlayerChangeWing.ToInt(), new QEventCenter.Event_Handler(this.PlayerChangeWing_Handler));
-                QEventCenter.Instance.RegisterEvent(EventTypeEnum.PlayerChangeMount.ToInt(), new QEventCenter.Event_Handler(this.PlayerChangeMount_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.PlayerChangePet, new QEventCenter.Event_Handler(this.PlayerChangePet_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_WING, new QEventCenter.Event_Handler(this.PlayerChangeWing_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_MOUNT, new QEventCenter.Event_Handler(this.PlayerChangeMount_Handler));
             }
 
-            QEventCenter.Instance.RegisterEvent(EventTypeEnum.Refresh_Remind.ToInt(), new QEventCenter.Event_Handler(this.UpdateTitleRemind_Hanlder));
+            QEventCenter.Instance.RegisterEvent(QEventType.Refresh_Remind, new QEventCenter.Event_Handler(this.UpdateTitleRemind_Hanlder));
         }
 
         /// <summary>
@@ -862,16 +862,16 @@ namespace MELVERIX
             // Mine
             if (otherPlayerInfo == null)
             {
-                QEventCenter.Instance.UnregisterEvent(EventTypeEnum.PlayerUpdateData.ToInt(), new QEventCenter.Event_Handler(this.UpdatePlayerInfoData_Handler));
-                QEventCenter.Instance.UnregisterEvent(EventTypeEnum.UpdateBagData.ToInt(), new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
-                QEventCenter.Instance.UnregisterEvent(EventTypeEnum.PlayerChangeClothes.ToInt(), new QEventCenter.Event_Handler(this.PlayerChangeClothes_Handler));
-                QEventCenter.Instance.UnregisterEvent(EventTypeEnum.RefreshCombatEffectiveness.ToInt(), new QEventCenter.Event_Handler(this.UpdateRefreshCombatEffectineness_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.PlayerUpdateData, new QEventCenter.Event_Handler(this.UpdatePlayerInfoData_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_BAG_DATA, new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_CLOTHES, new QEventCenter.Event_Handler(this.PlayerChangeClothes_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_REFRESH_COMBAT_EFFECTIVENESS, new QEventCenter.Event_Handler(this.UpdateRefreshCombatEffectineness_Handler));
 
-                QEventCenter.Instance.UnregisterEvent(EventTypeEnum.PlayerChangePet.ToInt(), new QEventCenter.Event_Handler(this.PlayerChangePet_Handler));
-                QEventCenter.Instance.UnregisterEvent(EventTypeEnum.PlayerChangeWing.ToInt(), new QEventCenter.Event_Handler(this.PlayerChangeWing_Handler));
-                QEventCenter.Instance.UnregisterEvent(EventTypeEnum.PlayerChangeMount.ToInt(), new QEventCenter.Event_Handler(this.PlayerChangeMount_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.PlayerChangePet, new QEventCenter.Event_Handler(this.PlayerChangePet_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_WING, new QEventCenter.Event_Handler(this.PlayerChangeWing_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_MOUNT, new QEventCenter.Event_Handler(this.PlayerChangeMount_Handler));
             }
-            QEventCenter.Instance.UnregisterEvent(EventTypeEnum.Refresh_Remind.ToInt(), new QEventCenter.Event_Handler(this.UpdateTitleRemind_Hanlder));
+            QEventCenter.Instance.UnregisterEvent(QEventType.Refresh_Remind, new QEventCenter.Event_Handler(this.UpdateTitleRemind_Hanlder));
         }
 
         /// <summary>
@@ -1231,7 +1231,7 @@ namespace MELVERIX
         private void UpdateBagData_Handler(object param)
         {
             this._MainUICamera.enabled = true;
-            QEventCenter.Instance.RemoveTimerEvent(QEventCenter.Timer_EuipEquipment);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.Timer_EuipEquipment);
             this.equipmentData.RefreshEquipmentOperationState();
             this.UpdateEquippedEquipments(this.equipmentData.EquippedEquipmentList);
 
@@ -1553,7 +1553,7 @@ namespace MELVERIX
             PlayEquipAnimation(playerInfoEquipmentList.GetIcon(index));
             // The server request is delayed 1.25s so it lands after the animation. The index was
             // stored in EquipmentEquipIndex beforehand.
-            QEventCenter.Instance.SendTimerHandlerEvent(QEventCenter.Timer_EuipEquipment, new QEventCenter.Event_Handler(this.EuipEquipment_Handler), null, 1.25f, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.Timer_EuipEquipment, new QEventCenter.Event_Handler(this.EuipEquipment_Handler), null, 1.25f, 1);
         }
 
         void EuipEquipment_Handler(object param)
@@ -1571,14 +1571,14 @@ namespace MELVERIX
         {
             if (null != _actorBase)
             {
-                QEventCenter.Instance.RemoveTimerEvent(QEventCenter.Timer_PlayIdleAct);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.Timer_PlayIdleAct);
 
                 // Cycles through the show actions in order, then returns to idle once the clip
                 // length has passed. The counter only grows, and the modulo keeps it in range.
                 string act = this._showActions[showActIndex++ % this._showActions.Length];
                 float len = QCommon.PlayAnimation(_actorBase, act, false);
 
-                QEventCenter.Instance.SendTimerHandlerEvent(QEventCenter.Timer_PlayIdleAct, new QEventCenter.Event_Handler(this.PlayIdleAct), null, len, 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.Timer_PlayIdleAct, new QEventCenter.Event_Handler(this.PlayIdleAct), null, len, 1);
             }
         }
 
@@ -2209,7 +2209,7 @@ namespace MELVERIX
             this._MainUICamera.enabled = false;
             PlayEquipAnimation(fashionList.GetIcon());
             // 添加穿脱装备动画，这里延迟1.25秒穿戴衣服
-            QEventCenter.Instance.SendTimerHandlerEvent(QEventCenter.Timer_EuipEquipment, new QEventCenter.Event_Handler(this.EquipFashion_Handler), itemID, 1.25f, 1); // 这里需要让UI不能点击，动态修改时装对人物的模型会出错
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.Timer_EuipEquipment, new QEventCenter.Event_Handler(this.EquipFashion_Handler), itemID, 1.25f, 1); // 这里需要让UI不能点击，动态修改时装对人物的模型会出错
         }
 
         private void EquipFashion_Handler(object param)
@@ -2366,7 +2366,7 @@ namespace MELVERIX
                     {
                         if (cfg.Effect.Length > 0)
                         {
-                            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx(cfg.Effect, QFxManager.CameraIndex.UI_CAMERA, false);
+                            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx(cfg.Effect, QFxType.UI, false);
                             if (null != fxInfo && null != fxInfo.fxObject)
                             {
                                 fxInfo.fxObject.transform.parent = titleInfo;
@@ -2406,7 +2406,7 @@ namespace MELVERIX
 
             if (null == this.transTitleFxBase)
             {
-                QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("UI_PlayerInfo_fx", QFxManager.CameraIndex.UI_CAMERA, false);
+                QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("UI_PlayerInfo_fx", QFxType.UI, false);
                 if (null != fxInfo && null != fxInfo.fxObject)
                 {
                     fxInfo.fxObject.transform.parent = titleInfo;
@@ -2483,7 +2483,7 @@ namespace MELVERIX
                 QNewEventRemindManager.Instance.UpdateRemind(new QRemindParam { type = QRemindType.PLAYER_INFO, hasNew = remind });
 
                 QUIManager.Instance.CreateUI("UI_Title");
-                QEventCenter.Instance.SendTimerEvent(QEventCenter.Timer_Title_ShowNewTitle, QYGlobalData.Instance.getNewTitleId, 0.5f);
+                QEventCenter.Instance.SendTimerEvent(QEventType.Timer_Title_ShowNewTitle, QYGlobalData.Instance.getNewTitleId, 0.5f);
             }
             else
             {

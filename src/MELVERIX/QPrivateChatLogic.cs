@@ -83,7 +83,7 @@ namespace MELVERIX
                 req.sound = sound;
                 req.sound_time = recordLength;
             }
-            QMessageService.Instance.SendLogicMsg((ushort)Protocol.C2S_SendPrivateChatRequest, req);
+            QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_SEND_PRIVATE_CHAT, req);
         }
         
         #endregion

@@ -12,6 +12,14 @@ namespace MELVERIX
 	/// </summary>
 	public class QQuickMatchTeamUIController : QBaseController
 	{
+		/// <summary>
+		/// Tab indexes for SetActiveTab.
+		/// </summary>
+		public enum UIType
+		{
+			Team = 0,
+		}
+
 		const int MATCH_TYPE_NUM = 3;
 		const int TAB_NUM = 3;
 		/// <summary>

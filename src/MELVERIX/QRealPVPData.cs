@@ -1,7 +1,5 @@
 using System;
 using ProtoBuf;
-using ProtoBuf.Battle;
-using Pathfinding.Serialization.JsonFx;
 using System.Linq;
 
 namespace MELVERIX
@@ -43,26 +41,26 @@ namespace MELVERIX
 		
 		protected override void RegisterMsgHandler()
 		{
-			QMessageService.Instance.RegisterMsg((ushort)SID.RID_GET_REAL_PVP_INFO, GetRealPvpInfoResponse_Handler);
-			QMessageService.Instance.RegisterMsg((ushort)SID.RID_CHANGE_REAL_PVP_PET, ChangeRealPvpPetResponse_Handler);
-			QMessageService.Instance.RegisterMsg((ushort)SID.RID_START_REAL_PVP_MATCH, StartRealPvpMatchResponse_Handler);
-			QMessageService.Instance.RegisterMsg((ushort)SID.RID_CANCEL_REAL_PVP_MATCH, CancelRealPvpMatchResponse_Handler);
-			QMessageService.Instance.RegisterMsg((ushort)SID.RID_SWAP_REAL_PVP_POS, SwapRealPvpPosResponse_Handler);
-			QMessageService.Instance.RegisterMsg((ushort)SID.RID_REAL_PVP_MATCH_PUSH, RealPvpMatchPush_Handler);
-			QMessageService.Instance.RegisterMsg((ushort)ProtoBuf.SID.RID_GET_REAL_PVP_STATE, GetRealPvpStateResponse_Handler);
-			QMessageService.Instance.RegisterMsg((ushort)ProtoBuf.SID.RID_REAL_PVP_STATE_PUSH, RealPvpStatePush_Handler);
+			QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_GET_REAL_PVP_INFO, GetRealPvpInfoResponse_Handler);
+			QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_CHANGE_REAL_PVP_PET, ChangeRealPvpPetResponse_Handler);
+			QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_START_REAL_PVP_MATCH, StartRealPvpMatchResponse_Handler);
+			QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_CANCEL_REAL_PVP_MATCH, CancelRealPvpMatchResponse_Handler);
+			QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_SWAP_REAL_PVP_POS, SwapRealPvpPosResponse_Handler);
+			QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.PUSH_REAL_PVP_MATCH, RealPvpMatchPush_Handler);
+			QMessageService.Instance.RegisterMsg((ushort)ProtoBuf.MsgIdEnum.MSG_GET_REAL_PVP_STATE, GetRealPvpStateResponse_Handler);
+			QMessageService.Instance.RegisterMsg((ushort)ProtoBuf.MsgIdEnum.PUSH_REAL_PVP_STATE, RealPvpStatePush_Handler);
 		}
 		
 		protected override void UnregisterMsgHandler()
 		{
-			QMessageService.Instance.UnregisterMsg((ushort)SID.RID_GET_REAL_PVP_INFO, GetRealPvpInfoResponse_Handler);
-			QMessageService.Instance.UnregisterMsg((ushort)SID.RID_CHANGE_REAL_PVP_PET, ChangeRealPvpPetResponse_Handler);
-			QMessageService.Instance.UnregisterMsg((ushort)SID.RID_START_REAL_PVP_MATCH, StartRealPvpMatchResponse_Handler);
-			QMessageService.Instance.UnregisterMsg((ushort)SID.RID_CANCEL_REAL_PVP_MATCH, CancelRealPvpMatchResponse_Handler);
-			QMessageService.Instance.UnregisterMsg((ushort)SID.RID_SWAP_REAL_PVP_POS, SwapRealPvpPosResponse_Handler);
-			QMessageService.Instance.UnregisterMsg((ushort)SID.RID_REAL_PVP_MATCH_PUSH, RealPvpMatchPush_Handler);
-			QMessageService.Instance.UnregisterMsg((ushort)ProtoBuf.SID.RID_GET_REAL_PVP_STATE, GetRealPvpStateResponse_Handler);
-			QMessageService.Instance.UnregisterMsg((ushort)ProtoBuf.SID.RID_REAL_PVP_STATE_PUSH, RealPvpStatePush_Handler);
+			QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_GET_REAL_PVP_INFO, GetRealPvpInfoResponse_Handler);
+			QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_CHANGE_REAL_PVP_PET, ChangeRealPvpPetResponse_Handler);
+			QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_START_REAL_PVP_MATCH, StartRealPvpMatchResponse_Handler);
+			QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_CANCEL_REAL_PVP_MATCH, CancelRealPvpMatchResponse_Handler);
+			QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_SWAP_REAL_PVP_POS, SwapRealPvpPosResponse_Handler);
+			QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.PUSH_REAL_PVP_MATCH, RealPvpMatchPush_Handler);
+			QMessageService.Instance.UnregisterMsg((ushort)ProtoBuf.MsgIdEnum.MSG_GET_REAL_PVP_STATE, GetRealPvpStateResponse_Handler);
+			QMessageService.Instance.UnregisterMsg((ushort)ProtoBuf.MsgIdEnum.PUSH_REAL_PVP_STATE, RealPvpStatePush_Handler);
 		}
 		
 		private int matchedPlayerCount;
@@ -76,7 +74,7 @@ namespace MELVERIX
 			set
 			{
 				this.matchedPlayerCount = value;
-				QEventCenter.Instance.SendEvent(EGameEvent.REAL_PVP_MATCHED_PLAYER_COUNT_CHANGED, this.matchedPlayerCount);
+				QEventCenter.Instance.SendEvent(QEventType.EVENT_REAL_PVP_UPDATE_MATCHED_PLAYER_COUNT, this.matchedPlayerCount);
 			}
 		}
 
@@ -97,9 +95,9 @@ namespace MELVERIX
 					QGameModeManager.Instance.ChangeGameMode(QGameMode.REAL_PVP_MATCH_MODE, false);
 				else
 					QGameModeManager.Instance.ExitCurrentGameMode();
-				QEventCenter.Instance.SendEvent(EGameEvent.REAL_PVP_IN_MATCH_CHANGED);
+				QEventCenter.Instance.SendEvent(QEventType.REAL_PVP_IN_MATCH_CHANGED);
 				if (!this.isInMatch)
-					QEventCenter.Instance.SendEvent(EGameEvent.REAL_PVP_MATCH_CANCELED);
+					QEventCenter.Instance.SendEvent(QEventType.REAL_PVP_MATCH_CANCELED);
 			}
 		}
 
@@ -114,7 +112,7 @@ namespace MELVERIX
 			set
 			{
 				this.info = value;
-				QEventCenter.Instance.SendEvent(EGameEvent.REAL_PVP_INFO_CHANGED);
+				QEventCenter.Instance.SendEvent(QEventType.REAL_PVP_INFO_CHANGED);
 			}
 		}
 
@@ -133,7 +131,7 @@ namespace MELVERIX
 				// never sees a negative value.
 				if (this.leftMatchCount <= 0)
 					this.leftMatchCount = 0;
-				QEventCenter.Instance.SendEvent(EGameEvent.REAL_PVP_LEFT_MATCH_COUNT_CHANGED);
+				QEventCenter.Instance.SendEvent(QEventType.REAL_PVP_LEFT_MATCH_COUNT_CHANGED);
 				// The remind needs both IsOpened and LeftMatchCount, so both setters recompute it.
 				// The result is the same whichever response arrives first.
 				QNewEventRemindManager.Instance.UpdateRemind(new QRemindParam()
@@ -163,7 +161,7 @@ namespace MELVERIX
 					type = QRemindType.REAL_PVP,
 					hasNew = this.isOpened && this.LeftMatchCount > 0
 				});
-				QEventCenter.Instance.SendEvent(EGameEvent.REAL_PVP_STATE_CHANGED);
+				QEventCenter.Instance.SendEvent(QEventType.REAL_PVP_STATE_CHANGED);
 			}
 		}
 		
@@ -173,7 +171,7 @@ namespace MELVERIX
 			// IsOpened independently.
 			this.RequestGetRealPvpInfo();
 			GetRealPvpStateRequest req = new GetRealPvpStateRequest();
-			QMessageService.Instance.SendLogicMsg((ushort)ProtoBuf.SID.RID_GET_REAL_PVP_STATE, req);
+			QMessageService.Instance.SendLogicMsg((ushort)ProtoBuf.MsgIdEnum.MSG_GET_REAL_PVP_STATE, req);
 		}
 		
 		private void GetRealPvpStateResponse_Handler(QProtoMessage msg)
@@ -188,7 +186,7 @@ namespace MELVERIX
 			this.IsOpened = push.is_opened;
 			if (this.IsOpened)
 			{
-				QEventCenter.Instance.SendEvent(EGameEvent.NOTICE_SHOW_TIP, QLanguage.GetLangCustom("Notice_RealPvpOpened"));
+				QEventCenter.Instance.SendEvent(QEventType.NOTICE_SHOW_TIP, QLanguage.GetLangCustom("Notice_RealPvpOpened"));
 			}
 			else
 			{
@@ -200,7 +198,7 @@ namespace MELVERIX
 		public void RequestGetRealPvpInfo()
 		{
 			GetRealPvpInfoRequest req = new GetRealPvpInfoRequest();
-			QMessageService.Instance.SendLogicMsg((ushort)SID.RID_GET_REAL_PVP_INFO, req);
+			QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_GET_REAL_PVP_INFO, req);
 		}
 		
 		private void GetRealPvpInfoResponse_Handler(QProtoMessage msg)
@@ -221,7 +219,7 @@ namespace MELVERIX
 			{
 				pet_id = new_pet_id
 			};
-			QMessageService.Instance.SendLogicMsg((ushort)SID.RID_CHANGE_REAL_PVP_PET, req);
+			QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_CHANGE_REAL_PVP_PET, req);
 		}
 		
 		private void ChangeRealPvpPetResponse_Handler(QProtoMessage msg)
@@ -232,7 +230,7 @@ namespace MELVERIX
 		public void RequestSwapRealPvpPos()
 		{
 			SwapRealPvpPosRequest req = new SwapRealPvpPosRequest();
-			QMessageService.Instance.SendLogicMsg((ushort)SID.RID_SWAP_REAL_PVP_POS, req);
+			QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_SWAP_REAL_PVP_POS, req);
 		}
 		
 		private void SwapRealPvpPosResponse_Handler(QProtoMessage msg)
@@ -248,7 +246,7 @@ namespace MELVERIX
 			// server's number.
 			this.MatchedPlayerCount = 1;
 			StartRealPvpMatchRequest req = new StartRealPvpMatchRequest();
-			QMessageService.Instance.SendLogicMsg((ushort)SID.RID_START_REAL_PVP_MATCH, req);
+			QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_START_REAL_PVP_MATCH, req);
 		}
 		
 		private void StartRealPvpMatchResponse_Handler(QProtoMessage msg)
@@ -259,13 +257,13 @@ namespace MELVERIX
 		public void RequestCancelRealPvpMatch()
 		{
 			CancelRealPvpMatchRequest req = new CancelRealPvpMatchRequest();
-			QMessageService.Instance.SendLogicMsg((ushort)SID.RID_CANCEL_REAL_PVP_MATCH, req);
+			QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_CANCEL_REAL_PVP_MATCH, req);
 		}
 		
 		private void CancelRealPvpMatchResponse_Handler(QProtoMessage msg)
 		{
 			QGameModeManager.Instance.ExitCurrentGameMode();
-			QEventCenter.Instance.SendEvent(EGameEvent.REAL_PVP_MATCH_CANCELED);
+			QEventCenter.Instance.SendEvent(QEventType.REAL_PVP_MATCH_CANCELED);
 		}
 		
 		private void RealPvpMatchPush_Handler(QProtoMessage msg)

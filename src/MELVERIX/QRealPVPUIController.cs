@@ -50,17 +50,17 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((EventEnum) QPvpEvent.UpdateMatchState,
+            QEventCenter.Instance.RegisterEvent(QEventType.REAL_PVP_IN_MATCH_CHANGED,
                 UpdateMatchState_Handler);
-            QEventCenter.Instance.RegisterEvent((EventEnum) QPvpEvent.UpdateMatchedPlayerCount,
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_REAL_PVP_UPDATE_MATCHED_PLAYER_COUNT,
                 UpdateMatchedPlayerCount_Handler);
-            QEventCenter.Instance.RegisterEvent((EventEnum) QPvpEvent.UpdateRealPvpInfo,
+            QEventCenter.Instance.RegisterEvent(QEventType.REAL_PVP_INFO_CHANGED,
                 UpdateRealPvpInfo_Handler);
-            QEventCenter.Instance.RegisterEvent((EventEnum) QPvpEvent.UpdateRealPvpLeftMatchCount,
+            QEventCenter.Instance.RegisterEvent(QEventType.REAL_PVP_LEFT_MATCH_COUNT_CHANGED,
                 UpdateRealPvpLeftMatchCount_Handler);
-            QEventCenter.Instance.RegisterEvent((EventEnum) QPvpEvent.UpdateRealPvpUpdatePet,
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_REAL_PVP_UPDATE_PET,
                 UpdateRealPvpUpdatePet_Handler);
-            QEventCenter.Instance.RegisterEvent((EventEnum) QPvpEvent.UpdateCountdown,
+            QEventCenter.Instance.RegisterEvent(QEventType.UpdateCountdown,
                 UpdateCountdown_Handler);
 
 
@@ -72,17 +72,17 @@ namespace MELVERIX
         /// </summary>
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((EventEnum) QPvpEvent.UpdateMatchState,
+            QEventCenter.Instance.UnregisterEvent(QEventType.REAL_PVP_IN_MATCH_CHANGED,
                 UpdateMatchState_Handler);
-            QEventCenter.Instance.UnregisterEvent((EventEnum) QPvpEvent.UpdateMatchedPlayerCount,
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_REAL_PVP_UPDATE_MATCHED_PLAYER_COUNT,
                 UpdateMatchedPlayerCount_Handler);
-            QEventCenter.Instance.UnregisterEvent((EventEnum) QPvpEvent.UpdateRealPvpInfo,
+            QEventCenter.Instance.UnregisterEvent(QEventType.REAL_PVP_INFO_CHANGED,
                 UpdateRealPvpInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent((EventEnum) QPvpEvent.UpdateRealPvpLeftMatchCount,
+            QEventCenter.Instance.UnregisterEvent(QEventType.REAL_PVP_LEFT_MATCH_COUNT_CHANGED,
                 UpdateRealPvpLeftMatchCount_Handler);
-            QEventCenter.Instance.UnregisterEvent((EventEnum) QPvpEvent.UpdateRealPvpUpdatePet,
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_REAL_PVP_UPDATE_PET,
                 UpdateRealPvpUpdatePet_Handler);
-            QEventCenter.Instance.UnregisterEvent((EventEnum) QPvpEvent.UpdateCountdown,
+            QEventCenter.Instance.UnregisterEvent(QEventType.UpdateCountdown,
                 UpdateCountdown_Handler);
         }
 

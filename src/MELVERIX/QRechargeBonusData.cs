@@ -64,7 +64,7 @@ namespace MELVERIX
                 // An existing instance may have a destroy timer pending from a count that dropped
                 // to zero. Removing the timer here lets the instance be reused, and the increment
                 // below makes it live again.
-                QEventCenter.Instance.RemoveTimerEvent((int)EHandlerType.DestroyRechargeBonusInternalData);
+                QEventCenter.Instance.RemoveTimerEvent((int)QEventType.CORE_RECHARGE_BONUS_INTERNAL);
             }
             internalData.ReferenceCount++;
         }
@@ -81,7 +81,7 @@ namespace MELVERIX
                     // reads the field when the timer fires, not when it is scheduled. A
                     // CreateInternalData call before then cancels this timer and keeps the same
                     // instance alive.
-                    QEventCenter.Instance.SendTimerHandlerEvent((int)EHandlerType.DestroyRechargeBonusInternalData, o =>
+                    QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.CORE_RECHARGE_BONUS_INTERNAL, o =>
                     {
                         internalData.Destroy();
                         internalData = null;
@@ -97,7 +97,7 @@ namespace MELVERIX
 
         public override void Cleanup()
         {
-            QEventCenter.Instance.RemoveTimerEvent((int)EGameEvent.RechargeActitivityCountDown);
+            QEventCenter.Instance.RemoveTimerEvent((int)QEventType.CORE_RECHARGE_ACTIVITY_CUTDOWN);
 
             mRechargeActivityRewardStatusDto.Clear();
             mRefreshTime = -1;
@@ -126,13 +126,13 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)ESvrOpType.SvrClaimWeeklyRechargeReward, ClaimRechargeActivityReward_Handler);
-            QMessageService.Instance.RegisterMsg((int)ESvrOpType.SvrGetWeeklyRechargeActivetyInfo, GetWeeklyRechargeActivetyResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)ESvrOpType.PushMonthCardDay, PushMonthCardDay_Handler);
-            QMessageService.Instance.RegisterMsg((int)ESvrOpType.SvrGetOpenedGMActivitiesByType, GetOpenExtraRechargeActivitiesResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD, ClaimRechargeActivityReward_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_WEEKLY_RECHARGE_ACTIVITY_INFO, GetWeeklyRechargeActivetyResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_MONTH_CARD_DAY, PushMonthCardDay_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_OPEN_RECHARGE_ACTIVITIES, GetOpenExtraRechargeActivitiesResponse_Handler);
 
-            QEventCenter.Instance.RegisterEvent(EGameEvent.EventID_PlayerInfoData_Recharge, UpdateChongzhi_Handler);
-            QEventCenter.Instance.RegisterEvent(EGameEvent.EventID_VipRewardResopnse, VipRewardResopnse_Handler); 
+            QEventCenter.Instance.RegisterEvent(QEventType.EventID_PlayerInfoData_Recharge, UpdateChongzhi_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EventID_VipRewardResopnse, VipRewardResopnse_Handler); 
         }
 
         /// <summary>
@@ -141,20 +141,20 @@ namespace MELVERIX
         /// </summary>
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)ESvrOpType.SvrClaimWeeklyRechargeReward, ClaimRechargeActivityReward_Handler);
-            QMessageService.Instance.UnregisterMsg((int)ESvrOpType.SvrGetWeeklyRechargeActivetyInfo, GetWeeklyRechargeActivetyResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)ESvrOpType.PushMonthCardDay, PushMonthCardDay_Handler);
-            QMessageService.Instance.UnregisterMsg((int)ESvrOpType.SvrGetOpenedGMActivitiesByType, GetOpenExtraRechargeActivitiesResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD, ClaimRechargeActivityReward_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_WEEKLY_RECHARGE_ACTIVITY_INFO, GetWeeklyRechargeActivetyResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_MONTH_CARD_DAY, PushMonthCardDay_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_OPEN_RECHARGE_ACTIVITIES, GetOpenExtraRechargeActivitiesResponse_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(EGameEvent.EventID_PlayerInfoData_Recharge, UpdateChongzhi_Handler);
-            QEventCenter.Instance.UnregisterEvent(EGameEvent.EventID_VipRewardResopnse, VipRewardResopnse_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EventID_PlayerInfoData_Recharge, UpdateChongzhi_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EventID_VipRewardResopnse, VipRewardResopnse_Handler);
         }
 
 
         public void RequestGetExtraOpenRechargeActivities()
         {
             GetOpenRechargeActivitiesRequest request = new GetOpenRechargeActivitiesRequest();
-            QMessageService.Instance.SendLogicMsg((int)ESvrOpType.SvrGetOpenedGMActivitiesByType, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_OPEN_RECHARGE_ACTIVITIES, request);
         }
 
         private void GetOpenExtraRechargeActivitiesResponse_Handler(QProtoMessage msg)
@@ -163,7 +163,7 @@ namespace MELVERIX
             // Written through Instance rather than this. After Destroy, a reply reaching an old
             // object still updates the current singleton.
             Instance.openedActivities = param.acitivity;
-            QEventCenter.Instance.SendEvent(EGameEvent.RechargeBonusActivityDataReady);
+            QEventCenter.Instance.SendEvent(QEventType.RechargeBonusActivityDataReady);
         }
 
         [ExportToLuaAttribute]
@@ -172,7 +172,7 @@ namespace MELVERIX
             ClaimRechargeActivityRewardRequest request = new ClaimRechargeActivityRewardRequest();
             request.activity_cfg_id = RechargeActivityCfgID;
             request.reward_cfg_id = RewardCfgId;
-            QMessageService.Instance.SendLogicMsg((int)ESvrOpType.SvrClaimWeeklyRechargeReward, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD, request);
         }
 
 
@@ -186,7 +186,7 @@ namespace MELVERIX
                     // The claimed reward id is added to the local status list, so RewardIsClaim
                     // reports it without another info request.
                     Instance.AddClaimRechargeActivityRewardDto(param.activity_cfg_id, param.reward_cfg_id);
-                    QEventCenter.Instance.SendEvent(EGameEvent.RechargeBonusRecvReward, param.activity_cfg_id);
+                    QEventCenter.Instance.SendEvent(QEventType.RechargeBonusRecvReward, param.activity_cfg_id);
                     break;
                 case ERechargeActivityRewardResultType.HAVE_TO_RECEIVE:
                     QCommon.CreateAutoTips(QLanguage.GetLangCustom("Have_To_Receive"), (int)EMessageBoxType.Ok, ETipPopType.Independent_Promot, 0f);
@@ -210,7 +210,7 @@ namespace MELVERIX
         {
             // The info is refetched on a recharge update only once the charge activity function is
             // unlocked.
-            if (QTaskDataNew.IsFunctionUnlock((int)EActivityType.ChargeActivity))
+            if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.RECHARGEBONUS))
                 RequestGetRechargeActivityInfo();
         }
 
@@ -225,7 +225,7 @@ namespace MELVERIX
                 if (Param.vip_level == vipLevel)
                 {
                     NewRemindState();
-                    QEventCenter.Instance.SendEvent(EGameEvent.EventID_ViewRedPointUpdate);
+                    QEventCenter.Instance.SendEvent(QEventType.EventID_ViewRedPointUpdate);
                 }
             }
         }
@@ -258,7 +258,7 @@ namespace MELVERIX
         public void RequestGetRechargeActivityInfo()
         {
             GetWeeklyRechargeActivityInfoRequest request = new GetWeeklyRechargeActivityInfoRequest();
-            QMessageService.Instance.SendLogicMsg((int)ESvrOpType.SvrGetWeeklyRechargeActivetyInfo, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_WEEKLY_RECHARGE_ACTIVITY_INFO, request);
         }
 
         private void GetWeeklyRechargeActivetyResponse_Handler(QProtoMessage msg)
@@ -274,8 +274,8 @@ namespace MELVERIX
             NewRemindState();
 
             // 领取充值福利后红点变化，导致充值红点次序发生变化，由原来的二级移到了一级,需要重新排序
-            QEventCenter.Instance.SendEvent(EGameEvent.EventID_ViewRedPointUpdate);
-            QEventCenter.Instance.SendEvent(EGameEvent.UpdateRuleView);
+            QEventCenter.Instance.SendEvent(QEventType.EventID_ViewRedPointUpdate);
+            QEventCenter.Instance.SendEvent(QEventType.UpdateRuleView);
         }
 
         private void PushMonthCardDay_Handler(QProtoMessage msg)
@@ -368,7 +368,7 @@ namespace MELVERIX
                     break;
                 case GMActivityType.CumulativeLogin:
                     {
-                        if (QTaskDataNew.IsFunctionUnlock((int)EActivityType.Activity_CumulativeLogin))
+                        if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.CUMULATIVE_LOGIN))
                         {
                             // Remind while the streak is short of its maximum day, or while fewer
                             // days are recorded than the current day. Day 3 of 7 gives true, and
@@ -394,7 +394,7 @@ namespace MELVERIX
             GetRefreshTime();
             // Nothing is scheduled when no boundary has been found.
             if (mRefreshTime != -1)
-                QEventCenter.Instance.SendTimerEvent((int)EGameEvent.RechargeActitivityCountDown, null, mRefreshTime);
+                QEventCenter.Instance.SendTimerEvent((int)QEventType.CORE_RECHARGE_ACTIVITY_CUTDOWN, null, mRefreshTime);
         }
 
         [System.Obsolete("Still need it?")]
@@ -402,11 +402,11 @@ namespace MELVERIX
         {
             GetRefreshTime();
             if (mRefreshTime < 0)
-                QEventCenter.Instance.RemoveTimerEvent((int)EGameEvent.RechargeActitivityCountDown);
-            QEventCenter.Instance.SendTimerEvent((int)EGameEvent.RechargeActitivityCountDown, null, mRefreshTime);
+                QEventCenter.Instance.RemoveTimerEvent((int)QEventType.CORE_RECHARGE_ACTIVITY_CUTDOWN);
+            QEventCenter.Instance.SendTimerEvent((int)QEventType.CORE_RECHARGE_ACTIVITY_CUTDOWN, null, mRefreshTime);
 
             NewRemindState();
-            QEventCenter.Instance.SendEvent(EGameEvent.EventID_ViewRedPointUpdate);
+            QEventCenter.Instance.SendEvent(QEventType.EventID_ViewRedPointUpdate);
         }
 
         public bool RewardIsClaim(int RechargeActivityCfgID, int RechargeRewardCfgID)
@@ -706,16 +706,16 @@ namespace MELVERIX
 
             private void RegisterMsgHandler()
             {
-                QMessageService.Instance.RegisterMsg((int)ESvrOpType.SvrGetRechargeActivityRankInfo, RechargeRankListResponse_Handler);
-                QMessageService.Instance.RegisterMsg((int)ESvrOpType.SvrAskRechargeActivityIsOpen, VerifyActivityResponse_Handler);
-                QEventCenter.Instance.RegisterEvent(EGameEvent.EventID_Get_MonthCard_Reward, GetMonthCardReward_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_RECHARGE_ACTIVITY_RANK_INFO, RechargeRankListResponse_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_ASK_RECHARGE_ACTIVITY_IS_OPEN, VerifyActivityResponse_Handler);
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_MONTH_CARD_GET_REWARD, GetMonthCardReward_Handler);
             }
 
             private  void  UnregisterMsgHandler()
             {
-                QMessageService.Instance.UnregisterMsg((int)ESvrOpType.SvrGetRechargeActivityRankInfo, RechargeRankListResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((int)ESvrOpType.SvrAskRechargeActivityIsOpen, VerifyActivityResponse_Handler);
-                QEventCenter.Instance.UnregisterEvent(EGameEvent.EventID_Get_MonthCard_Reward, GetMonthCardReward_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_RECHARGE_ACTIVITY_RANK_INFO, RechargeRankListResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_ASK_RECHARGE_ACTIVITY_IS_OPEN, VerifyActivityResponse_Handler);
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_MONTH_CARD_GET_REWARD, GetMonthCardReward_Handler);
             }
 
             private void GetMonthCardReward_Handler(object param)
@@ -728,26 +728,26 @@ namespace MELVERIX
             {
                 AskRechargeActivityIsOpenRequest request = new AskRechargeActivityIsOpenRequest();
                 request.activity_cfg_id = cfgID;
-                QMessageService.Instance.SendLogicMsg((int)ESvrOpType.SvrAskRechargeActivityIsOpen, request);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ASK_RECHARGE_ACTIVITY_IS_OPEN, request);
             }
 
             private void VerifyActivityResponse_Handler(QProtoMessage msg)
             {
                 AskRechargeActivityIsOpenResponse response = msg.Msg as AskRechargeActivityIsOpenResponse;
-                QEventCenter.Instance.SendEvent(EGameEvent.VerifyActivity,response.is_open);
+                QEventCenter.Instance.SendEvent(QEventType.VerifyActivity,response.is_open);
             }
 
             public void RequestRechargeRankList(int cfgID)
             {
                 GetRechargeActivityRankInfoRequest request = new GetRechargeActivityRankInfoRequest();
                 request.activity_cfg_id = cfgID;
-                QMessageService.Instance.SendLogicMsg((int)ESvrOpType.SvrGetRechargeActivityRankInfo, request);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_RECHARGE_ACTIVITY_RANK_INFO, request);
             }
 
             private void RechargeRankListResponse_Handler(QProtoMessage msg)
             {
                 GetRechargeActivityRankInfoResponse response = msg.Msg as GetRechargeActivityRankInfoResponse;
-                QEventCenter.Instance.SendEvent(EGameEvent.ConsumeListRankingData, response.recharge_player);
+                QEventCenter.Instance.SendEvent(QEventType.ConsumeListRankingData, response.recharge_player);
             }
 
             public int GetMyRankByActivityID(int id)

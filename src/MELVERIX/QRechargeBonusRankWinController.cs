@@ -87,16 +87,16 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(EGameEvent.EGE_RECHARGE_BONUS_VERIFIED, Handler_ActivityVerified);
-            QEventCenter.Instance.RegisterEvent(EGameEvent.EGE_SHOW_RECHARGE_BONUS_RANK_LIST, Handler_ShowRankList);
-            QEventCenter.Instance.RegisterEvent(EGameEvent.EGE_RECHARGE_SUCCEEDED, Handler_RechargeSucceeded);
+            QEventCenter.Instance.RegisterEvent(QEventType.EGE_RECHARGE_BONUS_VERIFIED, Handler_ActivityVerified);
+            QEventCenter.Instance.RegisterEvent(QEventType.EGE_SHOW_RECHARGE_BONUS_RANK_LIST, Handler_ShowRankList);
+            QEventCenter.Instance.RegisterEvent(QEventType.EGE_RECHARGE_SUCCEEDED, Handler_RechargeSucceeded);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(EGameEvent.EGE_RECHARGE_BONUS_VERIFIED, Handler_ActivityVerified);
-            QEventCenter.Instance.UnregisterEvent(EGameEvent.EGE_SHOW_RECHARGE_BONUS_RANK_LIST, Handler_ShowRankList);
-            QEventCenter.Instance.UnregisterEvent(EGameEvent.EGE_RECHARGE_SUCCEEDED, Handler_RechargeSucceeded);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EGE_RECHARGE_BONUS_VERIFIED, Handler_ActivityVerified);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EGE_SHOW_RECHARGE_BONUS_RANK_LIST, Handler_ShowRankList);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EGE_RECHARGE_SUCCEEDED, Handler_RechargeSucceeded);
         }
 
         private void OnClickBtnRecharge(GameObject g)

@@ -238,18 +238,18 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventId.UPDATE_VIP_LEVEL, UpdateVIPInfo_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventId.UPDATE_RECHARGE_SUCCESS_TIPS, UpfateRechargeSuccessTip_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.UPDATE_VIP_LEVEL, UpdateVIPInfo_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_RECHARGE_SUCCESS_TIPS, UpfateRechargeSuccessTip_Handler);
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventId.UPDATE_VIP_LEVEL, UpdateVIPInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventId.UPDATE_RECHARGE_SUCCESS_TIPS, UpfateRechargeSuccessTip_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.UPDATE_VIP_LEVEL, UpdateVIPInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_RECHARGE_SUCCESS_TIPS, UpfateRechargeSuccessTip_Handler);
         }
 
         private void UpfateRechargeSuccessTip_Handler(object param)
         {
-            QCommon.CreateAutoTips(QLanguage.GetLangCustom("Top_Up_Success"), (int)QCommon.TipsPositionType.TPT_CENTER, (int)QCommon.TipsType.TT_NORMAL, 0.0f);
+            QCommon.CreateAutoTips(QLanguage.GetLangCustom("Top_Up_Success"), (int)QCommon.TipsType.COMMON, 1, 0.0f);
         }
         private void UpdateVIPInfo_Handler(object param)
         {

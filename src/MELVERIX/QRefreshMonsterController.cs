@@ -302,7 +302,7 @@ namespace MELVERIX
                     }
                     else
                     {
-                        MELVERIX.QSceneManager.Instance.ChangeScene(SceneTriggerType.MapId, -1, id);
+                        MELVERIX.QSceneManager.Instance.ChangeScene((int)EScene.Map, -1, id);
                     }
                 }
             }
@@ -317,12 +317,12 @@ namespace MELVERIX
         }
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventId.UPDATEUISTATE, UpdateUIstate_handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.UPDATEUISTATE, UpdateUIstate_handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventId.UPDATEUISTATE, UpdateUIstate_handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.UPDATEUISTATE, UpdateUIstate_handler);
         }
 
         private void OnclickClose(GameObject obj)

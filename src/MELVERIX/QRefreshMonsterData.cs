@@ -42,7 +42,7 @@ namespace MELVERIX
         public override void Cleanup()
         {
             QEventCenter eventCenter = QEventCenter.Instance;
-            eventCenter.RemoveTimerEvent((int)QEventDefine.QEvent_Timer_Second);
+            eventCenter.RemoveTimerEvent((int)QEventType.QEvent_Timer_Second);
         }
 
         /// <summary>
@@ -62,21 +62,21 @@ namespace MELVERIX
         protected override void RegisterMsgHandler()
         {
             QMessageService msgservice = QMessageService.Instance;
-            msgservice.RegisterMsg((int)QMessage.MessageID.ID_S2C_RESPONSE_CHALLENGE_RARE_MONSTER, ChallengeRareMonsterResponse_Handler);
-            msgservice.RegisterMsg((int)QMessage.MessageID.ID_S2C_HAS_RARE_MONSTER_IN_MAP_PUSH, MapIsHaveMonster_Handler);
+            msgservice.RegisterMsg((int)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeRareMonsterResponse_Handler);
+            msgservice.RegisterMsg((int)MsgIdEnum.PUSH_HAS_RARE_MONSTER_MAP, MapIsHaveMonster_Handler);
 
             QEventCenter eventCenter = QEventCenter.Instance;
-            eventCenter.RegisterEvent((int)QEventDefine.QEvent_Timer_Second, TickCountDown_Handler);
+            eventCenter.RegisterEvent((int)QEventType.QEvent_Timer_Second, TickCountDown_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
             QMessageService msgservice = QMessageService.Instance;
-            msgservice.UnregisterMsg((int)QMessage.MessageID.ID_S2C_RESPONSE_CHALLENGE_RARE_MONSTER, ChallengeRareMonsterResponse_Handler);
-            msgservice.UnregisterMsg((int)QMessage.MessageID.ID_S2C_HAS_RARE_MONSTER_IN_MAP_PUSH, MapIsHaveMonster_Handler);
+            msgservice.UnregisterMsg((int)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeRareMonsterResponse_Handler);
+            msgservice.UnregisterMsg((int)MsgIdEnum.PUSH_HAS_RARE_MONSTER_MAP, MapIsHaveMonster_Handler);
 
             QEventCenter eventCenter = QEventCenter.Instance;
-            eventCenter.UnregisterEvent((int)QEventDefine.QEvent_Timer_Second, TickCountDown_Handler);
+            eventCenter.UnregisterEvent((int)QEventType.QEvent_Timer_Second, TickCountDown_Handler);
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace MELVERIX
             else
                 mIsCrusadeState = true;
             mMapMonsterNum = ListMonster;
-            QEventCenter.Instance.SendEvent(QEventDefine.QEvent_ExitMap_RareMonster, mIsCrusadeState);
+            QEventCenter.Instance.SendEvent(QEventType.QEvent_ExitMap_RareMonster, mIsCrusadeState);
         }
 
         /// <summary>
@@ -203,7 +203,7 @@ namespace MELVERIX
 
             LastTime = ConversionSeconds();
             // Starts the one-second timer that drives TickCountDown_Handler. Cleanup removes it.
-            QEventCenter.Instance.SendTimerEvent((int)QEventDefine.QEvent_Timer_Second, null, 1f, false, -1);
+            QEventCenter.Instance.SendTimerEvent((int)QEventType.QEvent_Timer_Second, null, 1f, false, -1);
         }
 
         /// <summary>
@@ -231,10 +231,10 @@ namespace MELVERIX
                 if (QGameManager.Instance.GameState == QGameState.IN_GAME && QTaskDataNew.IsFunctionUnlock(210034))
                 {
                     string Text = QLanguage.GetLangCustom("wild_Monster_Already_Refersh");
-                    QEventCenter.Instance.SendEvent(QEventDefine.QEvent_NoticePush, Text);
+                    QEventCenter.Instance.SendEvent(QEventType.QEvent_NoticePush, Text);
                 }
                 mIsCrusadeState = true;
-                QEventCenter.Instance.SendEvent(QEventDefine.QEvent_ExitMap_RareMonster, mIsCrusadeState);
+                QEventCenter.Instance.SendEvent(QEventType.QEvent_ExitMap_RareMonster, mIsCrusadeState);
                 LastTime = ConversionSeconds();
                 MiscCfg activitymosnterCfg = CfgManager.GetConfigById<MiscCfg>(220016);
                 if (activitymosnterCfg != null)
@@ -255,7 +255,7 @@ namespace MELVERIX
                     {
                         LastTime = ConversionSeconds();
                         mIsCrusadeState = false;
-                        QEventCenter.Instance.SendEvent(QEventDefine.QEvent_ExitMap_RareMonster, mIsCrusadeState);
+                        QEventCenter.Instance.SendEvent(QEventType.QEvent_ExitMap_RareMonster, mIsCrusadeState);
                     }
                 }
             }
@@ -359,7 +359,7 @@ namespace MELVERIX
             combatRequest.combat_type = CombatType.COMBAT_RARE_MONSTER;
             combatRequest.challenge_cfg_id = MonsterOnlyCfgId;
             QYPetData.Instance.SetProtectPetIdListForCombat(combatRequest.pet_guard_list);
-            QMessageService.Instance.SendLogicMsg((int)QMessage.MessageID.ID_C2S_REQUETS_CHALLENGE_RARE_MONSTER, combatRequest);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CHALLENGE_COMBAT, combatRequest);
         }
 
         /// <summary>
@@ -383,7 +383,7 @@ namespace MELVERIX
                         QCommon.CreateAutoTips(QLanguage.GetLangCustom("Is_fighting"),QNoticeTipsType.NORMAL_TIPS,1);
                         break;
                     default:
-                        QEventCenter.Instance.SendEvent(QEventDefine.QEvent_SetResultTimes, mRareMonsterMonstercfgId);
+                        QEventCenter.Instance.SendEvent(QEventType.QEvent_SetResultTimes, mRareMonsterMonstercfgId);
                         break;
                 }
             }

@@ -109,7 +109,7 @@ namespace MELVERIX
                 if (freeSpace > 0 && freeSpace < 100)// 如果磁盘存储小于100M就提示
                 {
                     needCancle = true;
-                    QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_SpaceInfo, 100);
+                    QEventCenter.Instance.SendEvent(QEventType.CORE_SPACE_NOT_ENOUGH, 100);
                     yield return new WaitForSeconds(5f);
                 }
                 else
@@ -119,7 +119,7 @@ namespace MELVERIX
             }
             if (needCancle)
             {
-                QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_SpaceInfo, -1);
+                QEventCenter.Instance.SendEvent(QEventType.CORE_SPACE_NOT_ENOUGH, -1);
             }
             WWW bundle = null;
             int times = 4;
@@ -138,7 +138,7 @@ namespace MELVERIX
                     if(times <= 0)
                     {
                         times = 4;
-                        QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_DownloadError, "md5.txt");
+                        QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_NOT_REACH, "md5.txt");
                         QDebug.Log(DEBUG_LEVEL.INFO, "CopyToPersistentPath ERROR " + bundle.error, DEBUG_CATEGORY.RESOURCE, false);
                     }
                     yield return new WaitForSeconds(2f);
@@ -175,7 +175,7 @@ namespace MELVERIX
                         dicCopying[folderName] = (1 << 8) + 1;
                     }
                 }
-                QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_DecompressStart, numLeftZipDecompress);
+                QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_DECOMPRESS_START, numLeftZipDecompress);
                 QDebug.Log(DEBUG_LEVEL.INFO, "Decompress Zip Count " + numLeftZipDecompress, DEBUG_CATEGORY.RESOURCE, false);
                 foreach (KeyValuePair< string, int> pair in dicCopying)
                 {
@@ -194,7 +194,7 @@ namespace MELVERIX
 
                 QDebug.Log(DEBUG_LEVEL.INFO, "CopyToPersistentPath Finished", DEBUG_CATEGORY.RESOURCE, false);
                 dicCopying = null;
-                QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_DecompressEnd, null);
+                QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_DECOMPRESS_DONE, null);
                 if(GameConfig.OpenResourceDownload)
                 {
                     this.StartCoroutine(CheckVersion(true));
@@ -252,7 +252,7 @@ namespace MELVERIX
             File.Delete(zipFile);          
             if(re == 1)
             {
-                QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_DecompressOne, null);
+                QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_DECOMPRESS_ZIP, null);
             }
             else
             {
@@ -298,7 +298,7 @@ namespace MELVERIX
                 {
                     yield return new WaitForSeconds(1);
                 }
-                if (QGfxManager.Instance.DefaultQualityLevel != QGfxQualityMode.QGfxQuality_Low)
+                if (QGfxManager.Instance.DefaultQualityLevel != QGfxManager.GfxLevel.Low)
 				{	
 					Thread newthread = new Thread(new ParameterizedThreadStart((o)=>{
                     	DecompressFolder(folderName, total);
@@ -408,7 +408,7 @@ namespace MELVERIX
             }
             if (newVersion.appVersion > currentVersion.appVersion && newVersion.appVersion > GameConfig.Version)
             {
-                QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_NewApp, newVersion.appVersion);
+                QEventCenter.Instance.SendEvent(QEventType.Event_Resource_NewApp, newVersion.appVersion);
                 yield return null;
             }
             else
@@ -476,7 +476,7 @@ namespace MELVERIX
                     if (times <= 0)
                     {
                         times = 4;
-                        QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_DownloadError, "notice");
+                        QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_NOT_REACH, "notice");
                         QDebug.Log(DEBUG_LEVEL.INFO, "DownloadNotice ERROR " + bundle.error, DEBUG_CATEGORY.RESOURCE, false);
                     }
                     yield return new WaitForSeconds(2f);
@@ -520,7 +520,7 @@ namespace MELVERIX
                     if (times <= 0)
                     {
                         times = 4;
-                        QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_DownloadError, "version");
+                        QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_NOT_REACH, "version");
                         QDebug.Log(DEBUG_LEVEL.INFO, "DownloadVersion ERROR " + bundle.error, DEBUG_CATEGORY.RESOURCE, false);
                     }
                     yield return new WaitForSeconds(2f);
@@ -557,7 +557,7 @@ namespace MELVERIX
                     if (times <= 0)
                     {
                         times = 4;
-                        QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_DownloadError, "md5.txt");
+                        QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_NOT_REACH, "md5.txt");
                         QDebug.Log(DEBUG_LEVEL.INFO, "DownloadMD5 ERROR " + url + "   " + bundle.error, DEBUG_CATEGORY.RESOURCE, false);
                     }
                     yield return new WaitForSeconds(2f);
@@ -621,7 +621,7 @@ namespace MELVERIX
                     if (freeSpace > 0 && freeSpace < 50)// 如果磁盘存储小于50M就提示
                     {
                         needCancle = true;
-                        QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_SpaceInfo, 50);
+                        QEventCenter.Instance.SendEvent(QEventType.CORE_SPACE_NOT_ENOUGH, 50);
                         yield return new WaitForSeconds(5f);
                     }
                     else
@@ -631,7 +631,7 @@ namespace MELVERIX
                 }
                 if (needCancle)
                 {
-                    QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_SpaceInfo, -1);
+                    QEventCenter.Instance.SendEvent(QEventType.CORE_SPACE_NOT_ENOUGH, -1);
                 }
                 downloadingFileList.Clear();
                 sizeNeedDownload = 0;
@@ -660,7 +660,7 @@ namespace MELVERIX
                 }
                 if (sizeNeedDownload > 0)
                 {
-                    QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_BeginDownload, null);
+                    QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_DOWNLOAD_START, null);
                 }
 
             }
@@ -708,7 +708,7 @@ namespace MELVERIX
                     if (times <= 0)
                     {
                         times = 4;
-                        QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_DownloadError, folderKey + "/md5.txt");
+                        QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_NOT_REACH, folderKey + "/md5.txt");
                         QDebug.Log(DEBUG_LEVEL.INFO, "DownloadFolderMD5 ERROR " + url + "   " + bundle.error, DEBUG_CATEGORY.RESOURCE, false);
                     }
                     yield return new WaitForSeconds(2f);
@@ -824,7 +824,7 @@ namespace MELVERIX
                     if (times <= 0)
                     {
                         times = 4;
-                        QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_DownloadError, filePath);
+                        QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_NOT_REACH, filePath);
                         QDebug.Log(DEBUG_LEVEL.INFO, "DownloadFile ERROR " + url + "    " + bundle.error, DEBUG_CATEGORY.RESOURCE, false);
                     }
                     yield return new WaitForSeconds(2f);
@@ -871,7 +871,7 @@ namespace MELVERIX
                         sizeHasDownload += md5Struct.filesize;
                         hasDownloadFileList.Add(filePath);
                     }
-                    QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_DownloadSuccess, null);
+                    QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_DOWNLOAD_FILE, null);
                     string folderKey = string.Empty;
                     int pos = filePath.IndexOf('/');
                     if (pos > 0)
@@ -1048,7 +1048,7 @@ namespace MELVERIX
             if (hasDownloadMD5 && hasDownloadNotice && !hasDoneAll)
             {
                 hasDoneAll = true;
-                QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_AllDone, null);
+                QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_DOWNLOAD_DONE, null);
             }
 
             if (needDownloads.Count > 0)
@@ -1067,7 +1067,7 @@ namespace MELVERIX
                             {
                                 if (Time.realtimeSinceStartup > pair2.Value.startTime + 250)
                                 {
-                                    QEventCenter.Instance.SendEvent(EventEnum.Event_Resource_DownloadError, pair2.Key);
+                                    QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_NOT_REACH, pair2.Key);
                                     pair2.Value.isDownloading = false;
                                 }
                                 

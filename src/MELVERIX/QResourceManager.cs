@@ -112,7 +112,7 @@ namespace MELVERIX
         /// </summary>
         public void Init()
         {
-            QEventCenter.Instance.RegisterEvent((int)GameEventType.ResourceDownLoadDone, ResourceDownLoadDone_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_RESOURCE_DOWNLOAD_DONE, ResourceDownLoadDone_Handler);
 
             StreamAssetsPath = GetStreamAssetsPath();
             PersistentPath = GetPersistentPath();
@@ -139,18 +139,18 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QMessageService.Instance.RegisterMsg(QMessageInstruct.UploadHeadImageResponse, UploadHeadImageResponse_Handler);
-            QMessageService.Instance.RegisterMsg(QMessageInstruct.GetHeadImagesResponse, DownloadHeadImagesResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_UPLOAD_HEAD_IMAGE, UploadHeadImageResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_HEAD_IMAGES, DownloadHeadImagesResponse_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)GameEventType.LoginChatServerSuccess, LoginChatServerSuccess_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIN_CHAT_SERVER_SUCCESS, LoginChatServerSuccess_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QMessageService.Instance.UnregisterMsg(QMessageInstruct.UploadHeadImageResponse, UploadHeadImageResponse_Handler);
-            QMessageService.Instance.UnregisterMsg(QMessageInstruct.GetHeadImagesResponse, DownloadHeadImagesResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_UPLOAD_HEAD_IMAGE, UploadHeadImageResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_HEAD_IMAGES, DownloadHeadImagesResponse_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)GameEventType.LoginChatServerSuccess, LoginChatServerSuccess_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIN_CHAT_SERVER_SUCCESS, LoginChatServerSuccess_Handler);
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace MELVERIX
                 if (times <= 0)
                 {
                     times = 4;
-                    QEventCenter.Instance.SendEvent((int)GameEventType.ConfirmResCheck, "version");
+                    QEventCenter.Instance.SendEvent((int)QEventType.CORE_RESOURCE_NOT_REACH, "version");
                     QDebug.Log(DEBUG_LEVEL.DEBUG, "CheckVersion ERROR " + bundle.error, DEBUG_CATEGORY.UPDATE);
                 }
                 yield return new WaitForSeconds(2.0f);
@@ -265,7 +265,7 @@ namespace MELVERIX
                 if (newVersion.appVersion > GameConfig.Version)
                 {
                     QResourceLoader.ClearLocalFile();
-                    QEventCenter.Instance.SendEvent((int)GameEventType.DownloadingApp, newVersion);
+                    QEventCenter.Instance.SendEvent((int)QEventType.CORE_GAME_VERSION_NOT_SAME, newVersion);
                 }
                 else
                 {
@@ -313,7 +313,7 @@ namespace MELVERIX
             DestroyResourceLoader();
 
             //destroy listen Event
-            QEventCenter.Instance.UnregisterEvent((int)GameEventType.ResourceDownLoadDone, ResourceDownLoadDone_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_RESOURCE_DOWNLOAD_DONE, ResourceDownLoadDone_Handler);
         }
         #endregion
 
@@ -391,7 +391,7 @@ namespace MELVERIX
                 if (times <= 0)
                 {
                     times = 4;
-                    QEventCenter.Instance.SendEvent((int)GameEventType.ConfirmResCheck, "server");
+                    QEventCenter.Instance.SendEvent((int)QEventType.CORE_RESOURCE_NOT_REACH, "server");
                     QDebug.Log(DEBUG_LEVEL.DEBUG, "UpdateServerlist ERROR " + bundle.error, DEBUG_CATEGORY.UPDATE);
                 }
                 yield return new WaitForSeconds(2.0f);
@@ -407,7 +407,7 @@ namespace MELVERIX
                     currentVersion.serverListVersion = newServerlistVersion;
                     QResourceLoader.SaveVersionFile(currentVersion);
                 }
-                QEventCenter.Instance.SendEvent((int)GameEventType.ServerListUpdated, null);
+                QEventCenter.Instance.SendEvent((int)QEventType.CORE_SERVER_LIST_UPDATE, null);
             }
 
             bundle.Dispose();
@@ -454,7 +454,7 @@ namespace MELVERIX
                     return;
             }
 
-            QEventCenter.Instance.SendEvent((int)GameEventType.ResourceInitSucceed, null);
+            QEventCenter.Instance.SendEvent((int)QEventType.CORE_RESOURCE_INIT_DONE, null);
         }
 
         /// <summary>
@@ -749,7 +749,7 @@ namespace MELVERIX
                 head_image = imageDto
             };
 
-            QMessageService.Instance.SendChatMsg(QMessageInstruct.UploadHeadImageRequest, request);
+            QMessageService.Instance.SendChatMsg((UInt16)MsgIdEnum.MSG_UPLOAD_HEAD_IMAGE, request);
         }
 
         /// <summary>
@@ -782,7 +782,7 @@ namespace MELVERIX
                     QYPlayerInfoData.Instance.texHeadImage = GetHeadImageFromCache(tempHeadImageDto.player_id, (int)HeadImageType.SMALL);
                 }
 
-                QEventCenter.Instance.SendEvent((int)GameEventType.UpdateIconData, null);
+                QEventCenter.Instance.SendEvent((int)QEventType.UpdateIconData, null);
 
                 tempHeadImageDto = null;
             }
@@ -806,7 +806,7 @@ namespace MELVERIX
 				head_image = imageDto
 			};
 
-			QMessageService.Instance.SendChatMsg(QMessageInstruct.UploadHeadImageRequest, request);
+			QMessageService.Instance.SendChatMsg((UInt16)MsgIdEnum.MSG_UPLOAD_HEAD_IMAGE, request);
         }
 
         /// <summary>
@@ -832,7 +832,7 @@ namespace MELVERIX
                 });
             }
 
-            QMessageService.Instance.SendChatMsg(QMessageInstruct.GetHeadImagesRequest, request);
+            QMessageService.Instance.SendChatMsg((UInt16)MsgIdEnum.MSG_GET_HEAD_IMAGES, request);
         }
 
         /// <summary>
@@ -849,7 +849,7 @@ namespace MELVERIX
 
             request.query_player_info.AddRange(playerList);
 
-            QMessageService.Instance.SendChatMsg(QMessageInstruct.GetHeadImagesRequest, request);
+            QMessageService.Instance.SendChatMsg((UInt16)MsgIdEnum.MSG_GET_HEAD_IMAGES, request);
         }
 
         /// <summary>
@@ -873,7 +873,7 @@ namespace MELVERIX
                 }
             }
 
-            QEventCenter.Instance.SendEvent((int)GameEventType.UpdateHeadImageSuccess, response.head_image);
+            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_CHANGE_HEAD_IMAGE_SUCCESS, response.head_image);
         }
         #endregion
 
@@ -926,7 +926,7 @@ namespace MELVERIX
             bool isResource = !DicFxDeps.ContainsKey(resName);
             if (isResource)
             {
-                string path = fxType == (int)FxType.UI ? "Effect/UI_FX/" : (fxType == (int)FxType.Scene ? "Effect/Scene_FX/" : "Effect/Character_FX/");
+                string path = fxType == (int)QFxType.UI ? "Effect/UI_FX/" : (fxType == (int)QFxType.Scene ? "Effect/Scene_FX/" : "Effect/Character_FX/");
                 return LoadResource(path + resName);
             }
 

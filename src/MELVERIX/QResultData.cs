@@ -66,17 +66,17 @@ namespace MELVERIX
         protected override void RegisterMsgHandler()
         {
             QMessageService msgservice = QMessageService.Instance;
-            msgservice.RegisterMsg((int)QMessage.MessageID.ID_S2C_RESPONSE_GET_COMBAT_RESULT, GetCombatResultResponse_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventDefine.QEvent_PlayerDataChange, PlayerDataChange_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventDefine.QEvent_EternalTowerInfoChange, EternalTowerInfo_Handler);
+            msgservice.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_COMBAT_RESULT, GetCombatResultResponse_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_PLAYER_DATA_CHANGE, PlayerDataChange_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.QEvent_EternalTowerInfoChange, EternalTowerInfo_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
             QMessageService msgservice = QMessageService.Instance;
-            msgservice.UnregisterMsg((int)QMessage.MessageID.ID_S2C_RESPONSE_GET_COMBAT_RESULT, GetCombatResultResponse_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventDefine.QEvent_PlayerDataChange, PlayerDataChange_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventDefine.QEvent_EternalTowerInfoChange, EternalTowerInfo_Handler);
+            msgservice.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_COMBAT_RESULT, GetCombatResultResponse_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_PLAYER_DATA_CHANGE, PlayerDataChange_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.QEvent_EternalTowerInfoChange, EternalTowerInfo_Handler);
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace MELVERIX
             request.combat_type = combat_type;
             request.combat_time = combatTime;
 
-            msgservice.SendLogicMsg((int)QMessage.MessageID.ID_C2S_GET_COMBAT_RESULT, request);
+            msgservice.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_COMBAT_RESULT, request);
         }
 
         /// <summary>
@@ -361,13 +361,13 @@ namespace MELVERIX
             ProtoBuf.PlayerChangePush pushMsg = (ProtoBuf.PlayerChangePush)param;
             // Drops are replaced only for pushes tied to combat results or chapter sweeps. Other
             // player changes leave them as they were.
-            if (pushMsg.msg_id == (int)(Net.GameMessageID.Msg_C2S_RequestGetCombatResult) || pushMsg.msg_id == (int)(Net.GameMessageID.Msg_C2S_RequestSweepChapterCopymap) || pushMsg.msg_id == (int)(Net.GameMessageID.Msg_C2S_RequestSweepChapterTowerMap))
+            if (pushMsg.msg_id == (int)(ProtoBuf.MsgIdEnum.MSG_GET_COMBAT_RESULT) || pushMsg.msg_id == (int)(ProtoBuf.MsgIdEnum.MSG_SWEEP_CHAPTER_LEVEL) || pushMsg.msg_id == (int)(ProtoBuf.MsgIdEnum.MSG_SWEEP_CHAPTER_TOWER_MAP))
             {
                 Drops = QYGameDataManager.Instance.GetAllDropList(pushMsg.change);
             }
             // A negated combat-result id marks hunt round drops, which are stored apart from
             // Drops.
-            if (pushMsg.msg_id == -(int)(Net.GameMessageID.Msg_C2S_RequestGetCombatResult))
+            if (pushMsg.msg_id == -(int)(ProtoBuf.MsgIdEnum.MSG_GET_COMBAT_RESULT))
             {
                 QHuntData.Instance.roundDrops = QYGameDataManager.Instance.GetAllDropList(pushMsg.change);
             }

@@ -211,7 +211,7 @@ namespace MELVERIX
             this.data.m_EternalTowerNextBattle = 0;
             this.InitUI();
             this.IsHelpBtnPress = false;
-            QEventCenter.Instance.SendEvent(EEvent.GuildBattle_UpdateRanking, null);
+            QEventCenter.Instance.SendEvent(QEventType.GuildBattle_UpdateRanking, null);
         }
 
         protected override void PostInit()
@@ -238,20 +238,20 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(EEvent.Result_PickUpCardStart, new QEventCenter.Event_Handler(this.PickUpCardStart_Handler));
-            QEventCenter.Instance.RegisterEvent(EEvent.Result_UpdateResultInfo, new QEventCenter.Event_Handler(this.UpdateResultInfo_Handler));
-            QEventCenter.Instance.RegisterEvent(EEvent.Result_HunterCloseResult, new QEventCenter.Event_Handler(this.CloseByTeamLeader_Handler));
-            QEventCenter.Instance.RegisterEvent(EEvent.Result_ShowCardTips, new QEventCenter.Event_Handler(this.ShowCardTips_Handler));
-            QEventCenter.Instance.RegisterEvent(EEvent.Friend_AddOne, new QEventCenter.Event_Handler(this.AddFriend_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_RESULT_PICK_UP_CARD_START, new QEventCenter.Event_Handler(this.PickUpCardStart_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_RESULT_UPDATE_INFO, new QEventCenter.Event_Handler(this.UpdateResultInfo_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.Result_HunterCloseResult, new QEventCenter.Event_Handler(this.CloseByTeamLeader_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_RESULT_SHOW_CARD_TIPS, new QEventCenter.Event_Handler(this.ShowCardTips_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.Friend_AddOne, new QEventCenter.Event_Handler(this.AddFriend_Handler));
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(EEvent.Result_PickUpCardStart, new QEventCenter.Event_Handler(this.PickUpCardStart_Handler));
-            QEventCenter.Instance.UnregisterEvent(EEvent.Result_UpdateResultInfo, new QEventCenter.Event_Handler(this.UpdateResultInfo_Handler));
-            QEventCenter.Instance.UnregisterEvent(EEvent.Result_HunterCloseResult, new QEventCenter.Event_Handler(this.CloseByTeamLeader_Handler));
-            QEventCenter.Instance.UnregisterEvent(EEvent.Result_ShowCardTips, new QEventCenter.Event_Handler(this.ShowCardTips_Handler));
-            QEventCenter.Instance.UnregisterEvent(EEvent.Friend_AddOne, new QEventCenter.Event_Handler(this.AddFriend_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_RESULT_PICK_UP_CARD_START, new QEventCenter.Event_Handler(this.PickUpCardStart_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_RESULT_UPDATE_INFO, new QEventCenter.Event_Handler(this.UpdateResultInfo_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.Result_HunterCloseResult, new QEventCenter.Event_Handler(this.CloseByTeamLeader_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_RESULT_SHOW_CARD_TIPS, new QEventCenter.Event_Handler(this.ShowCardTips_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.Friend_AddOne, new QEventCenter.Event_Handler(this.AddFriend_Handler));
         }
 
         private void InitUI()
@@ -640,7 +640,7 @@ namespace MELVERIX
         private void OnClick_RealPvpReward(GameObject obj)
         {
             int cfgId = QCommon.GetIntFromStringEnding(obj.name);
-            QUIManager.Instance.CreateCommonGoodsTips(cfgId, false, null, TipsType.NORMAL);
+            QUIManager.Instance.CreateCommonGoodsTips(cfgId, false, null, (int)QCommon.TipsType.NORMAL);
         }
 
         private void UpdateResultInfo_ChapterLevel()
@@ -908,7 +908,7 @@ namespace MELVERIX
                                 currGetTrans.gameObject.SetActive(true);
                                 starBgTrans.gameObject.SetActive(true);
                                 descLabel.SetGrey(false);
-                                QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("8_UI_Result_saoguang_01", QSortingLayer.Layer_UI_Effect, starImgTrans, Vector3.zero, Quaternion.identity, false, 0f);
+                                QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("8_UI_Result_saoguang_01", QFxType.UI, starImgTrans, Vector3.zero, Quaternion.identity, false, 0f);
                                 if (fxInfo != null && fxInfo.fxObject != null)
                                 {
                                     Transform fxTrans = fxInfo.fxObject.transform;
@@ -952,7 +952,7 @@ namespace MELVERIX
         {
             QUIManager.Instance.CreateUI("UI_EternalTowerLimitReward");
 
-            QEventCenter.Instance.SendEvent(EEvent.EternalTower_ShowLimitReward, data.m_EternalTowerCfgId);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_ETERNAL_TOWER_LIMIT_REWARD, data.m_EternalTowerCfgId);
         }
 
         private void UpdateResultInfo_Default()
@@ -1846,7 +1846,7 @@ namespace MELVERIX
             }
             else
             {
-                QEventCenter.Instance.SendEvent(EEvent.AvatarJump_StopTestJump, 1f);
+                QEventCenter.Instance.SendEvent(QEventType.AvatarJump_StopTestJump, 1f);
                 QEventCenter.Instance.SendTimerHandlerEvent(0x411, new QEventCenter.Event_Handler(this.CB_Close), null, 1f, 1);
             }
         }
@@ -1988,7 +1988,7 @@ namespace MELVERIX
 
         private void PlaySunEffect()
         {
-            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("8_UI_Result_UE01", QSortingLayer.Layer_UI_Effect, this.effectTrans, Vector3.zero, Quaternion.identity, false, 0f);
+            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("8_UI_Result_UE01", QFxType.UI, this.effectTrans, Vector3.zero, Quaternion.identity, false, 0f);
             if (fxInfo != null && fxInfo.fxObject != null)
             {
                 Transform fxTrans = fxInfo.fxObject.transform;
@@ -1998,7 +1998,7 @@ namespace MELVERIX
 
         private void PlayFazhenEffect()
         {
-            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("8_UI_Result_UE02", QSortingLayer.Layer_UI_Effect, this.effectTrans, Vector3.zero, Quaternion.identity, false, 0f);
+            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("8_UI_Result_UE02", QFxType.UI, this.effectTrans, Vector3.zero, Quaternion.identity, false, 0f);
             if (fxInfo != null && fxInfo.fxObject != null)
             {
                 Transform fxTrans = fxInfo.fxObject.transform;
@@ -2036,7 +2036,7 @@ namespace MELVERIX
 
         private void CreateRefreshEffect(Transform parent)
         {
-            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("8_UI_PetResult", QSortingLayer.Layer_UI_Effect, parent, Vector3.zero, Quaternion.identity, true, 2f);
+            QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("8_UI_PetResult", QFxType.UI, parent, Vector3.zero, Quaternion.identity, true, 2f);
             if (fxInfo != null && fxInfo.fxObject != null)
             {
                 Transform fxTrans = fxInfo.fxObject.transform;
@@ -2182,10 +2182,10 @@ namespace MELVERIX
                     break;
                 case QConfigType.PET_SPIRIT:
                     petSpiritDto = QPetData.Instance.GetPetSpiritDtoById(this.m_DropItem[index].Id);
-                    QUIManager.Instance.CreateCommonGoodsTips(petSpiritDto.cfg_id, false, petSpiritDto, TipsType.PET_SPIRIT);
+                    QUIManager.Instance.CreateCommonGoodsTips(petSpiritDto.cfg_id, false, petSpiritDto, (int)QCommon.TipsType.PET_SPIRIT);
                     break;
                 default:
-                    QUIManager.Instance.CreateCommonGoodsTips(this.m_DropItem[index].ConfigId, false, this.m_DropItem[index].Dto, TipsType.PET_SPIRIT);
+                    QUIManager.Instance.CreateCommonGoodsTips(this.m_DropItem[index].ConfigId, false, this.m_DropItem[index].Dto, (int)QCommon.TipsType.PET_SPIRIT);
                     break;
             }
         }
@@ -2193,7 +2193,7 @@ namespace MELVERIX
         private void ShowCardTips_Handler(object obj)
         {
             int cfgId = (int)obj;
-            QUIManager.Instance.CreateCommonGoodsTips(cfgId, false, null, TipsType.NORMAL);
+            QUIManager.Instance.CreateCommonGoodsTips(cfgId, false, null, (int)QCommon.TipsType.NORMAL);
         }
 
         /// <summary>
@@ -2355,7 +2355,7 @@ namespace MELVERIX
             }
             else
             {
-                QEventCenter.Instance.SendEvent(EEvent.Result_UpdateResultInfo, null);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_RESULT_UPDATE_INFO, null);
             }
         }
 

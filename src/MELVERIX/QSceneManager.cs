@@ -90,13 +90,13 @@ namespace MELVERIX
             // Keys are QSceneManagerFlag values and are also used as destroy bit masks.
             _dicScenes = new Dictionary<int, Scene>(12)
             {
-                { (int)QSceneManagerFlag.LOGIN, new Scene(Scene_Login) },
-                { (int)QSceneManagerFlag.CHANGE_PROFILE, new Scene(Scene_ChangeProfile) },            
-                { (int)QSceneManagerFlag.LEVEL, new Scene(Scene_SelectLevel) },
-                { (int)QSceneManagerFlag.BUFF, new Scene(Scene_Totem) },
-                { (int)QSceneManagerFlag.PVP, new Scene(Scene_AdvancePVP) },
-				{ (int)QSceneManagerFlag.BATTLE, new Scene(Scene_Battle) },
-                { (int)QSceneManagerFlag.STAGE, new Scene(Scene_Map) }
+                { (int)EScene.Login, new Scene(Scene_Login) },
+                { (int)EScene.ChangeProfile, new Scene(Scene_ChangeProfile) },            
+                { (int)EScene.SelectLevel, new Scene(Scene_SelectLevel) },
+                { (int)EScene.Totem, new Scene(Scene_Totem) },
+                { (int)EScene.AdvancePVP, new Scene(Scene_AdvancePVP) },
+				{ (int)EScene.Battle, new Scene(Scene_Battle) },
+                { (int)EScene.Map, new Scene(Scene_Map) }
             };
 
             // Requires a "Global" object in the open scene; without it .transform throws.
@@ -305,9 +305,9 @@ namespace MELVERIX
             // && binds tighter than ||, so the first test is "cached map is a guild fight map and
             // exit was clicked". Otherwise re-entering the current scene does nothing, except that
             // battle always reloads and stage reloads when the map id differs from the cached one.
-            if (QYGlobalData.Instance.IsGuildFightScene(cachedMapId) && QGuildFightData.Instance.ClickExit || eScene == (int)QSceneManagerFlag.BATTLE 
+            if (QYGlobalData.Instance.IsGuildFightScene(cachedMapId) && QGuildFightData.Instance.ClickExit || eScene == (int)EScene.Battle 
                 || currentScene != scene 
-                || (eScene == (int)QSceneManagerFlag.STAGE && cachedMapId != QYGlobalData.Instance.CurrentMapId))
+                || (eScene == (int)EScene.Map && cachedMapId != QYGlobalData.Instance.CurrentMapId))
             {
                 DestoryAllSceneWithFlag(flagDestory);
                 // The previous scene is only hidden here. It is destroyed only if flagDestory
@@ -316,7 +316,7 @@ namespace MELVERIX
                 //将当前场景类型存储
                 currentSceneType = eScene;
 
-                if (eScene != (int)QSceneManagerFlag.BATTLE && eScene != (int)QSceneManagerFlag.STAGE)
+                if (eScene != (int)EScene.Battle && eScene != (int)EScene.Map)
                 {
                     LoadScene(eScene, true);
                     // The fixed scene name replaces the passed name, so music follows the scene,
@@ -328,7 +328,7 @@ namespace MELVERIX
                     QYGlobalData global = QYGlobalData.Instance;
 
 
-                    if (eScene == (int)QSceneManagerFlag.BATTLE)
+                    if (eScene == (int)EScene.Battle)
                     {
                         global.encounteredBattle = true;
                     }
@@ -364,7 +364,7 @@ namespace MELVERIX
                         }
 
                         //进入关卡
-                        if (!firstScene && eScene == (int)QSceneManagerFlag.STAGE)
+                        if (!firstScene && eScene == (int)EScene.Map)
                         {
                             if(global.CurrentMapId == 701 && !global.CheckIsMarryPlayer(QYPlayerInfoData.Instance.PlayerId) && !global.IsReviewWeddingVideo)
                             {
@@ -417,7 +417,7 @@ namespace MELVERIX
 
                 currentScene = scene;
 
-                if(eScene == (int)QSceneManagerFlag.STAGE) {
+                if(eScene == (int)EScene.Map) {
                   // Only stage tracks a map id; -1 never equals a real map, so the next stage
                   // entry reloads.
                   cachedMapId = QYGlobalData.Instance.CurrentMapId;

@@ -162,12 +162,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(QEvent.NewChapterOpen, OnNewChapterOpen_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.NewChapterOpen, OnNewChapterOpen_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(QEvent.NewChapterOpen, OnNewChapterOpen_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.NewChapterOpen, OnNewChapterOpen_Handler);
         }
 
 
@@ -387,7 +387,7 @@ namespace MELVERIX
             objRoot.parent = this.transform;
             uiController = objRoot.GetComponent<QSelectLevelUIController>();
             uiController.selectLevelController = this;
-            QFxManager.FxInfo _fxInfo = QFxManager.Instance.CreateFx("8_beijing_02", (int)FxBaseData.Type.NODELETE,
+            QFxManager.FxInfo _fxInfo = QFxManager.Instance.CreateFx("8_beijing_02", QFxType.UI,
                 Camera.main.transform,Vector3.zero,Quaternion.identity,false, 0f);
             if (_fxInfo != null && _fxInfo.fxObject != null)
             {

@@ -66,31 +66,31 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler() { 
 
-            QMessageService.Instance.RegisterMsg(MessageID.MSG_GET_CHAPTER_LIST_RESPONSE,
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_CHAPTER_LIST,
             GetChapterListResponse_Handler);
 
-            QMessageService.Instance.RegisterMsg(MessageID.MSG_CHALLENGE_COMBAT_RESOPNSE, ChallengeChapterLevelResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeChapterLevelResponse_Handler);
 
-            QMessageService.Instance.RegisterMsg(MessageID.MSG_SWEEP_CHAPTER_LEVEL_RESPONSE, SweepChapterResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_SWEEP_CHAPTER_LEVEL, SweepChapterResponse_Handler);
 
-            QMessageService.Instance.RegisterMsg(MessageID.MSG_CLAIM_CHAPTER_STAR_REWARD_RESPONSE, ClaimChapterStarRewardResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_CLAIM_CHAPTER_STAR_REWARD, ClaimChapterStarRewardResponse_Handler);
 
-            QMessageService.Instance.RegisterMsg(MessageID.MSG_RESET_CHALLENGE_COUNT_RESPONSE, BuyChapterBattleCountResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_RESET_CHALLENGE_COUNT, BuyChapterBattleCountResponse_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
 
-            QMessageService.Instance.UnregisterMsg(MessageID.MSG_GET_CHAPTER_LIST_RESPONSE,
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_CHAPTER_LIST,
             GetChapterListResponse_Handler);
 
-            QMessageService.Instance.UnregisterMsg(MessageID.MSG_CHALLENGE_COMBAT_RESOPNSE, ChallengeChapterLevelResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeChapterLevelResponse_Handler);
 
-            QMessageService.Instance.UnregisterMsg(MessageID.MSG_SWEEP_CHAPTER_LEVEL_RESPONSE, SweepChapterResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_SWEEP_CHAPTER_LEVEL, SweepChapterResponse_Handler);
 
-            QMessageService.Instance.UnregisterMsg(MessageID.MSG_CLAIM_CHAPTER_STAR_REWARD_RESPONSE, ClaimChapterStarRewardResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_CLAIM_CHAPTER_STAR_REWARD, ClaimChapterStarRewardResponse_Handler);
 
-            QMessageService.Instance.UnregisterMsg(MessageID.MSG_RESET_CHALLENGE_COUNT_RESPONSE, BuyChapterBattleCountResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_RESET_CHALLENGE_COUNT, BuyChapterBattleCountResponse_Handler);
         }
 
         #region 网络通信
@@ -161,7 +161,7 @@ namespace MELVERIX
                     ChapterIndex++;
                 }
 
-                QEventCenter.Instance.SendEvent(EventID.SELECTLEVEL_LOAD_CHAPTER_FINISH, ChapterIndex);
+                QEventCenter.Instance.SendEvent(QEventType.SELECTLEVEL_LOAD_CHAPTER_FINISH, ChapterIndex);
 
             }
         }
@@ -170,7 +170,7 @@ namespace MELVERIX
         {
             GetChapterListRequest msgRequest = new GetChapterListRequest();
 
-            QMessageService.Instance.SendLogicMsg(MessageID.MSG_GET_CHAPTER_LIST_REQUEST, msgRequest);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_CHAPTER_LIST, msgRequest);
         }
 
         private ChapterDto AddLastChapterData(int chapterCount)
@@ -316,7 +316,7 @@ namespace MELVERIX
 
             QYPetData.Instance.SetProtectPetIdListForCombat(msgRequest.pet_guard_list);
 
-            QMessageService.Instance.SendLogicMsg(MessageID.MSG_CHALLENGE_COMBAT_REQUEST, msgRequest);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_CHALLENGE_COMBAT, msgRequest);
         }
 
         private void ChallengeChapterLevelResponse_Handler(QProtoMessage msg)
@@ -373,7 +373,7 @@ namespace MELVERIX
                         isHardMode)
             };
 
-            QMessageService.Instance.SendLogicMsg(MessageID.MSG_SWEEP_CHAPTER_LEVEL_REQUEST, msgRequest);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_SWEEP_CHAPTER_LEVEL, msgRequest);
             QResultData.Instance.m_iSweepRound = msgRequest.count;
         }
 
@@ -408,7 +408,7 @@ namespace MELVERIX
                 star = star
             };
 
-            QMessageService.Instance.SendLogicMsg(MessageID.MSG_CLAIM_CHAPTER_STAR_REWARD_REQUEST, msgRequest);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_CLAIM_CHAPTER_STAR_REWARD, msgRequest);
         }
 
         private void ClaimChapterStarRewardResponse_Handler(QProtoMessage msg)
@@ -419,7 +419,7 @@ namespace MELVERIX
             chapterDto.claimed_star.Add(msgRespone.star);
 
 
-            QEventCenter.Instance.SendEvent(EventID.SELECTLEVEL_REFRESH_STAR_REWARD);
+            QEventCenter.Instance.SendEvent(QEventType.SELECTLEVEL_REFRESH_STAR_REWARD);
 
             string str = QLanguage.GetLangCustom("SelectLevelClaimBoxSuccess");
             QCommon.CreateAutoTips(str, 3);
@@ -433,7 +433,7 @@ namespace MELVERIX
                 level_cfg_id = levelCfgId
             };
 
-            QMessageService.Instance.SendLogicMsg(MessageID.MSG_RESET_CHALLENGE_COUNT_REQUEST, msgRequest);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_RESET_CHALLENGE_COUNT, msgRequest);
         }
 
         private void BuyChapterBattleCountResponse_Handler(QProtoMessage msg)
@@ -453,7 +453,7 @@ namespace MELVERIX
 
             level.challenge_count_left = cfg.IsHard >= 1 ? qCfg.HardLevelNum : qCfg.NormalLevelNum;
 
-            QEventCenter.Instance.SendEvent(EventID.SELECTLEVEL_REFRESH_CHALLENGE_COUNT);
+            QEventCenter.Instance.SendEvent(QEventType.SELECTLEVEL_REFRESH_CHALLENGE_COUNT);
         }
 
         #endregion

@@ -261,7 +261,7 @@ namespace MELVERIX
 
         void OnClick_BtnExit(GameObject obj)
         {
-            QSceneManager.Instance.ChangeScene(QSysModules.MAIN, (int)GameConfig.ExitSceneType.Normal);
+            QSceneManager.Instance.ChangeScene((int)EScene.Map, (int)GameConfig.ExitSceneType.Normal);
         }
 
         void OnClick_BtnRight(GameObject obj)
@@ -525,7 +525,7 @@ namespace MELVERIX
                 var starRewardBox = boxArray[i];
                 if (starRewardBox != null)
                 {
-                    QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx(StarRewardFXName, QFxManager.RefResType.LifeTime, starRewardBox, Vector3.zero, Quaternion.identity);
+                    QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx(StarRewardFXName, QFxType.UI, starRewardBox, Vector3.zero, Quaternion.identity);
                     if (fxInfo != null && fxInfo.fxObject != null)
                     {
                         fxInfo.fxObject.SetActive(false);

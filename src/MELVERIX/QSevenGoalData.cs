@@ -100,15 +100,15 @@ namespace MELVERIX
         //注册网络消息处理
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)MsgIDDefine.SEVEN_TARGET_RESP, OnSevenInfoResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgIDDefine.CLAIM_SEVEN_TARGET_RESP, OnClaimSevenTargetResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_SEVEN_TARGET, OnSevenInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CLAIM_SEVEN_TARGET, OnClaimSevenTargetResponse_Handler);
 
         }
         //注销网络消息处理
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)MsgIDDefine.SEVEN_TARGET_RESP, OnSevenInfoResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgIDDefine.CLAIM_SEVEN_TARGET_RESP, OnClaimSevenTargetResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_SEVEN_TARGET, OnSevenInfoResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CLAIM_SEVEN_TARGET, OnClaimSevenTargetResponse_Handler);
         }
 
 
@@ -352,7 +352,7 @@ namespace MELVERIX
                         {
                             totalDayGoalList[currentDay - 1].hasReward = true; //活动完成                            
 
-                            QEventCenter.Instance.SendEvent(EEvents.NotifySevenGoal); // 活动完成通知
+                            QEventCenter.Instance.SendEvent(QEventType.NotifySevenGoal); // 活动完成通知
 
                             QNewEventRemindManager.Instance.UpdateRemind(new QRemindParam { type = QRemindType.SEVENGOAL, hasNew = true });//有可领取的奖励，更新提醒     
                         }
@@ -362,7 +362,7 @@ namespace MELVERIX
                 }
             }
 
-            QEventCenter.Instance.SendEvent(EEvents.TaskUpdate);
+            QEventCenter.Instance.SendEvent(QEventType.TaskUpdate);
 
         }
 
@@ -422,7 +422,7 @@ namespace MELVERIX
         {
             GetSevenTargetRequest req = new GetSevenTargetRequest();
 
-            QMessageService.Instance.SendLogicMsg((int)MsgIDDefine.SEVEN_TARGET_REQ, req);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_SEVEN_TARGET, req);
         }
         void OnSevenInfoResponse_Handler(QProtoMessage msg)
         {
@@ -447,7 +447,7 @@ namespace MELVERIX
             if (currentDay > int.Parse(miscCfg.Para1))
             {
                 hasClose = true;
-                QEventCenter.Instance.SendEvent(EEvents.SevenGoalUpdate);
+                QEventCenter.Instance.SendEvent(QEventType.SevenGoalUpdate);
                 return;
             }
 
@@ -458,7 +458,7 @@ namespace MELVERIX
             }
             UpdateDayInfoReward();
 
-            QEventCenter.Instance.SendEvent(EEvents.SevenGoalUpdate);
+            QEventCenter.Instance.SendEvent(QEventType.SevenGoalUpdate);
         }
 
         QSevenGoalTaskInfo taskInfo;
@@ -476,7 +476,7 @@ namespace MELVERIX
             ClaimSevenTargetRequest req = new ClaimSevenTargetRequest();
             req.cfg_id = this.taskInfo.id;
 
-            QMessageService.Instance.SendLogicMsg((int)MsgIDDefine.CLAIM_SEVEN_TARGET_REQ, req);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CLAIM_SEVEN_TARGET, req);
         }
         void OnClaimSevenTargetResponse_Handler(QProtoMessage msg)
         {
@@ -485,7 +485,7 @@ namespace MELVERIX
             taskInfo.rewardState = SevenGoalRewardState.HAS_REWARD;
 
             UpdateDayInfoReward();
-            QEventCenter.Instance.SendEvent(EEvents.ClaimSevenTargetReward);
+            QEventCenter.Instance.SendEvent(QEventType.ClaimSevenTargetReward);
 
             QNewEventRemindManager.Instance.UpdateRemind(new QRemindParam { type = QRemindType.SEVENGOAL }); //红点更新通知  
         }

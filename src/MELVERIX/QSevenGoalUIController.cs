@@ -34,7 +34,7 @@ namespace MELVERIX
 
         protected override void PreInit()
         {
-            QEventCenter.Instance.SendEvent((int)EGameEvent.EGE_TIPS_REMIND, FunctionId.SEVEN_DAYS);
+            QEventCenter.Instance.SendEvent((int)QEventType.EGE_TIPS_REMIND, FunctionId.SEVEN_DAYS);
             btnArray = new Transform[MAX_DAY];
 
             data = QSevenGoalData.Instance;
@@ -105,17 +105,17 @@ namespace MELVERIX
         }
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)EGameEvent.EGE_REWARD_CLAIMED, OnReward_ClaimSuccess);
-            QEventCenter.Instance.RegisterEvent((int)EGameEvent.EGT_SEVENGOALINFOGET, OnSevenGoalInfoGet_Handler);
-            QEventCenter.Instance.RegisterEvent((int)EGameEvent.EGT_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
-            QEventCenter.Instance.RegisterEvent((int)EGameEvent.EGE_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EGE_REWARD_CLAIMED, OnReward_ClaimSuccess);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EGT_SEVENGOALINFOGET, OnSevenGoalInfoGet_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EGT_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EGE_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)EGameEvent.EGE_REWARD_CLAIMED, OnReward_ClaimSuccess);
-            QEventCenter.Instance.UnregisterEvent((int)EGameEvent.EGT_SEVENGOALINFOGET, OnSevenGoalInfoGet_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)EGameEvent.EGT_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)EGameEvent.EGE_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EGE_REWARD_CLAIMED, OnReward_ClaimSuccess);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EGT_SEVENGOALINFOGET, OnSevenGoalInfoGet_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EGT_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EGE_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
         }
 
         private void InitUIValue()
@@ -233,7 +233,7 @@ namespace MELVERIX
 
         private void OnReward_ClaimSuccess(object obj)
         {
-            QSoundManager.Instance.PlaySfx((int)SoundDefine.UI_GET_ITEM_SOUND_ID);
+            QSoundManager.Instance.PlaySfx((int)QSound.UI_jiangli_01);
             // Refreshes the list of the tab that was showing. On the cumulative page this reopens
             // it as a list, not through InitPage.
             if (currentIndex <= MAX_DAY)

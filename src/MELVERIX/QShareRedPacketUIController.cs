@@ -36,11 +36,11 @@ namespace MELVERIX
         }
         protected override void RegisterEvent()
         {
-            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MessageTypeId.MSG_TYPE_QUERY_GUILD_ONLINE_NUM_RESPONSE, GetGuildOnlineNumRespone_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_GUILD_ONLINE_NUM, GetGuildOnlineNumRespone_Handler);
         }
         protected override void UnregisterEvent()
         {
-            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MessageTypeId.MSG_TYPE_QUERY_GUILD_ONLINE_NUM_RESPONSE, GetGuildOnlineNumRespone_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_GUILD_ONLINE_NUM, GetGuildOnlineNumRespone_Handler);
         }
         private void OnClcickUserBtn(GameObject obj)
         {
@@ -55,7 +55,7 @@ namespace MELVERIX
         public void RequestGuildOnlineNum()
         {
             ProtoBuf.GetGuildOnlineNumRequest request = new ProtoBuf.GetGuildOnlineNumRequest();
-            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MessageTypeId.MSG_TYPE_QUERY_GUILD_ONLINE_NUM_REQUEST, request);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_GUILD_ONLINE_NUM, request);
         }
 
         void GetGuildOnlineNumRespone_Handler(QProtoMessage msg)

@@ -180,24 +180,24 @@ namespace MELVERIX
 		
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent(EVENT_TYPE.SHOP_OPENEGG_RESULT, OpenEggResult_Handler);
-			QEventCenter.Instance.RegisterEvent(EVENT_TYPE.SHOP_OPENEGG_ANIM_SHOW, ShowAnimAndResult);
-			QEventCenter.Instance.RegisterEvent(EVENT_TYPE.SHOP_OPENEGG_PETSHOW, ShowPetTips);
-			QEventCenter.Instance.RegisterEvent(EVENT_TYPE.PLAYER_DATA_CHANGE, PlayerDataChange_Handler);
-			QEventCenter.Instance.RegisterEvent(EVENT_TYPE.SHOP_OPENEGG_FREE_OK, GetFreeCD_Handler);
-			QEventCenter.Instance.RegisterEvent(EVENT_TYPE.SHOP_RECHARGE, UpdateDiamondInfo_Handler);
-			QEventCenter.Instance.RegisterEvent(EVENT_TYPE.OPTIMIZED_VIP_REFRESH_SHOW, RefreshDiamondShow_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_EGGSHOP_OPENEGG_RESULT, OpenEggResult_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.SHOP_OPENEGG_ANIM_SHOW, ShowAnimAndResult);
+			QEventCenter.Instance.RegisterEvent(QEventType.SHOP_OPENEGG_PETSHOW, ShowPetTips);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, PlayerDataChange_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.SHOP_OPENEGG_FREE_OK, GetFreeCD_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.SHOP_RECHARGE, UpdateDiamondInfo_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.OPTIMIZED_VIP_REFRESH_SHOW, RefreshDiamondShow_Handler);
 		}
 		
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent(EVENT_TYPE.SHOP_OPENEGG_RESULT, OpenEggResult_Handler);
-			QEventCenter.Instance.UnregisterEvent(EVENT_TYPE.SHOP_OPENEGG_ANIM_SHOW, ShowAnimAndResult);
-			QEventCenter.Instance.UnregisterEvent(EVENT_TYPE.SHOP_OPENEGG_PETSHOW, ShowPetTips);
-			QEventCenter.Instance.UnregisterEvent(EVENT_TYPE.PLAYER_DATA_CHANGE, PlayerDataChange_Handler);
-			QEventCenter.Instance.UnregisterEvent(EVENT_TYPE.SHOP_OPENEGG_FREE_OK, GetFreeCD_Handler);
-			QEventCenter.Instance.UnregisterEvent(EVENT_TYPE.SHOP_RECHARGE, UpdateDiamondInfo_Handler);
-			QEventCenter.Instance.UnregisterEvent(EVENT_TYPE.OPTIMIZED_VIP_REFRESH_SHOW, RefreshDiamondShow_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_EGGSHOP_OPENEGG_RESULT, OpenEggResult_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.SHOP_OPENEGG_ANIM_SHOW, ShowAnimAndResult);
+			QEventCenter.Instance.UnregisterEvent(QEventType.SHOP_OPENEGG_PETSHOW, ShowPetTips);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, PlayerDataChange_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.SHOP_OPENEGG_FREE_OK, GetFreeCD_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.SHOP_RECHARGE, UpdateDiamondInfo_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.OPTIMIZED_VIP_REFRESH_SHOW, RefreshDiamondShow_Handler);
 		}
 
         private void RefreshDiamondShow_Handler(object param)
@@ -235,11 +235,11 @@ namespace MELVERIX
             Transform _BlueIcon = shopHallGroup.Find("Img_Blue");
 			UIEventListener.Get(_BlueIcon.gameObject).onClick = OnClick_BlueIcon;
 			UISprite tempSprite = shopHallGroup.Find("Img_Token/Img_Gem").GetComponent<UISprite>();
-			tempSprite.spriteName = QCommon.GetAttributeIcon(AttributeType.HUN_SHI);
+			tempSprite.spriteName = QCommon.GetAttributeIcon((int)QAttributeType.CFG_PET_SOUL);
 			tempSprite = shopHallGroup.Find("Img_Red/Img_Gem").GetComponent<UISprite>();
-			tempSprite.spriteName = QCommon.GetAttributeIcon(AttributeType.DIA);
+			tempSprite.spriteName = QCommon.GetAttributeIcon((int)QAttributeType.CFG_ID_BLUE_DIAMOND);
 			tempSprite = shopHallGroup.Find("Img_Blue/Img_Gem").GetComponent<UISprite>();
-			tempSprite.spriteName = QCommon.GetAttributeIcon(AttributeType.BIND_DIAMOND);
+			tempSprite.spriteName = QCommon.GetAttributeIcon((int)QAttributeType.CFG_LIMIT_TIME_DIAMOND);
 			Transform _btn1 = shopHallGroup.Find("Btn_1");
 			UIEventListener.Get(_btn1.gameObject).onClick = OnClickOpenEgg;
 			Transform _btn10 = shopHallGroup.Find("Btn_10");
@@ -435,7 +435,7 @@ namespace MELVERIX
 			
 			if (_tokenSum >= _costToken1)
 			{
-				_spriteCost.spriteName = QCommon.GetAttributeIcon(AttributeType.HUN_SHI);
+				_spriteCost.spriteName = QCommon.GetAttributeIcon((int)QAttributeType.CFG_PET_SOUL);
 				_labelCost.text = _costToken1.ToString();
 			}
 			else
@@ -444,29 +444,29 @@ namespace MELVERIX
 				// price shows the bound-diamond icon.
 				if (QYPlayerInfoData.Instance.RedDiamond > _costDiamond1)
 				{
-					_spriteCost.spriteName = QCommon.GetAttributeIcon(AttributeType.DIA);
+					_spriteCost.spriteName = QCommon.GetAttributeIcon((int)QAttributeType.CFG_ID_BLUE_DIAMOND);
 				}
 				else
 				{
-					_spriteCost.spriteName = QCommon.GetAttributeIcon(AttributeType.BIND_DIAMOND);
+					_spriteCost.spriteName = QCommon.GetAttributeIcon((int)QAttributeType.CFG_LIMIT_TIME_DIAMOND);
 				}
 				_labelCost.text = _costDiamond1.ToString();
 			}
 			
 			if (_tokenSum >= _costToken10)
 			{
-				_spriteCost10.spriteName = QCommon.GetAttributeIcon(AttributeType.HUN_SHI);
+				_spriteCost10.spriteName = QCommon.GetAttributeIcon((int)QAttributeType.CFG_PET_SOUL);
 				_labelCost10.text = _costToken10.ToString();
 			}
 			else
 			{
 				if (QYPlayerInfoData.Instance.RedDiamond > _costDiamond10)
 				{
-					_spriteCost10.spriteName = QCommon.GetAttributeIcon(AttributeType.DIA);
+					_spriteCost10.spriteName = QCommon.GetAttributeIcon((int)QAttributeType.CFG_ID_BLUE_DIAMOND);
 				}
 				else
 				{
-					_spriteCost10.spriteName = QCommon.GetAttributeIcon(AttributeType.BIND_DIAMOND);
+					_spriteCost10.spriteName = QCommon.GetAttributeIcon((int)QAttributeType.CFG_LIMIT_TIME_DIAMOND);
 				}
 				_labelCost10.text = _costDiamond10.ToString();
 			}
@@ -588,7 +588,7 @@ namespace MELVERIX
 						_data.internalData.RequestOpenEgg(SpendType.SPEND_MATERIAL, combo);
 					}
 				}
-				else if (QCommon.IsMoneyEnough(AttributeType.DIA, costDiamond))
+				else if (QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_BLUE_DIAMOND, costDiamond))
 				{
 					if (JudgeCanOpen(combo))
 					{
@@ -699,11 +699,11 @@ namespace MELVERIX
 					// These timer events give each fly-in tip its own delay so that it lines up
 					// with its egg's attack in PlayOpenEgg10. The first pet uses
 					// OPENEGG_FX_ATTACK_DELAY and the second uses OPENEGG_FX_ATTACK_DELAY_2.
-					QEventCenter.Instance.SendTimerEvent(EVENT_TYPE.SHOP_OPENEGG_PETSHOW, ptp, OPENEGG_FX_ATTACK_DELAY);
+					QEventCenter.Instance.SendTimerEvent(QEventType.SHOP_OPENEGG_PETSHOW, ptp, OPENEGG_FX_ATTACK_DELAY);
 					
 					GetNewPetCfg(animOffset * OPENEGG_COMBOANIM_SIZE + 1, out ptp);
 					critCal2 = (ptp.pet != null && ptp.pet.Quality >= OPENEGG_FX_CRITCAL_QUALITY);
-					QEventCenter.Instance.SendTimerEvent(EVENT_TYPE.SHOP_OPENEGG_PETSHOW, ptp, OPENEGG_FX_ATTACK_DELAY_2);
+					QEventCenter.Instance.SendTimerEvent(QEventType.SHOP_OPENEGG_PETSHOW, ptp, OPENEGG_FX_ATTACK_DELAY_2);
 					
 					if (_anims != null)
 					{

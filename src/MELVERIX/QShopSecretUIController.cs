@@ -64,19 +64,19 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-			QEventCenter.Instance.RegisterEvent(EUIEventID.SecretShop_InitSecretShop,new QEventCenter.Event_Handler(InitSecretShop_Handler));
-            QEventCenter.Instance.RegisterEvent(EUIEventID.SecretShop_BuySecretItem,new QEventCenter.Event_Handler(BuySecretShopItem_Hanler));
-			QEventCenter.Instance.RegisterEvent(EUIEventID.UpdatePlayerMoney, new QEventCenter.Event_Handler(UpdatePlayerMoneyInfo_Handler));
-        	QEventCenter.Instance.RegisterEvent(EUIEventID.LimitTimeDiamondFreeStateChanged, new QEventCenter.Event_Handler(RefreshDiamondShow_Handler));
+			QEventCenter.Instance.RegisterEvent(QEventType.SecretShop_InitSecretShop,new QEventCenter.Event_Handler(InitSecretShop_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_SECRETSHOP_BUY_ITEM,new QEventCenter.Event_Handler(BuySecretShopItem_Hanler));
+			QEventCenter.Instance.RegisterEvent(QEventType.UpdatePlayerMoney, new QEventCenter.Event_Handler(UpdatePlayerMoneyInfo_Handler));
+        	QEventCenter.Instance.RegisterEvent(QEventType.LimitTimeDiamondFreeStateChanged, new QEventCenter.Event_Handler(RefreshDiamondShow_Handler));
         }
 
 
         protected override void UnregisterEvent()
         {
-			QEventCenter.Instance.UnregisterEvent(EUIEventID.SecretShop_InitSecretShop,new QEventCenter.Event_Handler(InitSecretShop_Handler));
-			QEventCenter.Instance.UnregisterEvent(EUIEventID.SecretShop_BuySecretItem,new QEventCenter.Event_Handler(BuySecretShopItem_Hanler));
-			QEventCenter.Instance.UnregisterEvent(EUIEventID.UpdatePlayerMoney, new QEventCenter.Event_Handler(UpdatePlayerMoneyInfo_Handler));
-			QEventCenter.Instance.UnregisterEvent(EUIEventID.LimitTimeDiamondFreeStateChanged, new QEventCenter.Event_Handler(RefreshDiamondShow_Handler));
+			QEventCenter.Instance.UnregisterEvent(QEventType.SecretShop_InitSecretShop,new QEventCenter.Event_Handler(InitSecretShop_Handler));
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_SECRETSHOP_BUY_ITEM,new QEventCenter.Event_Handler(BuySecretShopItem_Hanler));
+			QEventCenter.Instance.UnregisterEvent(QEventType.UpdatePlayerMoney, new QEventCenter.Event_Handler(UpdatePlayerMoneyInfo_Handler));
+			QEventCenter.Instance.UnregisterEvent(QEventType.LimitTimeDiamondFreeStateChanged, new QEventCenter.Event_Handler(RefreshDiamondShow_Handler));
         }
 
         private void RefreshDiamondShow_Handler(object param)
@@ -168,7 +168,7 @@ namespace MELVERIX
             {
                 // With no ticket, the icon shows red diamonds if the player holds enough of them
                 // and blue otherwise; the shown price is the same diamond count either way.
-                id = QYPlayerInfoData.Instance.RedDiamond >= RefreshCostDiamondCount ? (int)ECurrency.E_CURRENCT_RED : (int)ECurrency.E_CURRENCT_BLUE;
+                id = QYPlayerInfoData.Instance.RedDiamond >= RefreshCostDiamondCount ? (int)QAttributeType.CFG_ID_RED_DIAMOND : (int)QAttributeType.CFG_ID_BLUE_DIAMOND;
                 LabelrefreshCost.text = RefreshCostDiamondCount.ToString();
             }
             QGoodsIconParamStruct param = QGoodsIconParamStruct.GetGoodsIconParamByCfgId(id);
@@ -234,7 +234,7 @@ namespace MELVERIX
         {
             // Affordability is checked against red diamonds even though the icon may show blue
             // ones.
-            if (QCommon.IsMoneyEnough((int)ECurrency.E_CURRENCT_RED, RefreshCostDiamondCount))
+            if (QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_RED_DIAMOND, RefreshCostDiamondCount))
             {
                 //刷新神秘商店，消耗的是天神石(钻石)
                 if (judgeCanRefresh(true))
@@ -388,8 +388,8 @@ namespace MELVERIX
                 // Only diamond prices are reported to the SDK; gold and pet soul purchases aren't.
                 switch (cfg.CurrencyType)
                 {
-                    case (int)ECurrency.E_CURRENCT_RED:
-                    case (int)ECurrency.E_CURRENCT_BLUE:
+                    case (int)QAttributeType.CFG_ID_RED_DIAMOND:
+                    case (int)QAttributeType.CFG_ID_BLUE_DIAMOND:
                         SDKManager.Instance.SDKOnPurchase((int)SDKManager.EShopType.MysteryShop, cfg.Price, 1);
                         break;
                     default:
@@ -403,14 +403,14 @@ namespace MELVERIX
                 // nothing.
                 switch (cfg.CurrencyType)
                 {
-                    case (int)ECurrency.E_CURRENCT_RED:
-                    case (int)ECurrency.E_CURRENCT_BLUE:
+                    case (int)QAttributeType.CFG_ID_RED_DIAMOND:
+                    case (int)QAttributeType.CFG_ID_BLUE_DIAMOND:
                         QCommon.CreateQuickRechargeUI(string.Empty);
                         break;
-                    case (int) ECurrency.E_CURRENCT_GOLD:
+                    case (int) QAttributeType.CFG_ID_GOLD:
                         QCommon.CreateBuyGold();
                         break;
-                    case (int)ECurrency.E_CURRENCT_PetSoul:
+                    case (int)QAttributeType.CFG_PET_SOUL:
                         QCommon.CreateAutoTips(QLanguage.GetLangCustom("PetSoul_NotEnough"), (int)AUTOTIPS_TYPE.AUTOTIPS_TOP, (int)AUTOTIPS_STYLE.REWARDTIPS);
                         break;
                     default:

@@ -64,18 +64,18 @@ namespace MELVERIX
 		
 		protected override void RegisterMsgHandler()
 		{
-			QMessageService.Instance.RegisterMsg((ushort)CmdSignet.EatSignet,  Handler_EatSignet);
-			QMessageService.Instance.RegisterMsg((ushort)CmdSignet.GetSignetLv, Handler_GetSignetLV);
-			QMessageService.Instance.RegisterMsg((ushort)CmdSignet.EquipSignet, Handler_EquipSignet);
-			QMessageService.Instance.RegisterMsg((ushort)CmdSignet.SaveSignet, Handler_SaveSignet);
+			QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_EAT_SIGNET,  Handler_EatSignet);
+			QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_GET_SIGNET_LV, Handler_GetSignetLV);
+			QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_EQUIP_SIGNET, Handler_EquipSignet);
+			QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_SAVE_SIGNET, Handler_SaveSignet);
 		}
 
 		protected override void UnregisterMsgHandler()
 		{
-			QMessageService.Instance.UnregisterMsg((ushort)CmdSignet.EatSignet, Handler_EatSignet);
-			QMessageService.Instance.UnregisterMsg((ushort)CmdSignet.GetSignetLv, Handler_GetSignetLV);
-			QMessageService.Instance.UnregisterMsg((ushort)CmdSignet.EquipSignet, Handler_EquipSignet);
-			QMessageService.Instance.UnregisterMsg((ushort)CmdSignet.SaveSignet, Handler_SaveSignet);
+			QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_EAT_SIGNET, Handler_EatSignet);
+			QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_GET_SIGNET_LV, Handler_GetSignetLV);
+			QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_EQUIP_SIGNET, Handler_EquipSignet);
+			QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_SAVE_SIGNET, Handler_SaveSignet);
 		}
 		#endregion
 		
@@ -107,7 +107,7 @@ namespace MELVERIX
 				info.weight += cfg.Load;
 			}
 			
-			QEventCenter.Instance.SendEvent(QEventId.SIGNET_LEVELINFO_UPDATED);
+			QEventCenter.Instance.SendEvent(QEventType.SIGNET_LEVELINFO_UPDATED);
 		}
 
 		private void Handler_EquipSignet(QProtoMessage msg)
@@ -138,7 +138,7 @@ namespace MELVERIX
 					info.weight -= cfg.Load;
 				}
 				
-				QEventCenter.Instance.SendEvent(QEventId.SIGNET_EQUIP_UPDATED, _processingEquipSignetDto.equiped);
+				QEventCenter.Instance.SendEvent(QEventType.SIGNET_EQUIP_UPDATED, _processingEquipSignetDto.equiped);
 				_processingEquipSignetDto = null;
 			}
 		}
@@ -148,7 +148,7 @@ namespace MELVERIX
 			if (_processingSaveSignetDto != null)
 			{
 				_processingSaveSignetDto.save = !_processingSaveSignetDto.save;
-				QEventCenter.Instance.SendEvent(QEventId.SIGNET_SAVE_UPDATED, _processingSaveSignetDto);
+				QEventCenter.Instance.SendEvent(QEventType.SIGNET_SAVE_UPDATED, _processingSaveSignetDto);
 				_processingSaveSignetDto = null;
 			}
 		}
@@ -165,13 +165,13 @@ namespace MELVERIX
 			}
 
 			levelInfo = response.signet_lv_info;
-			QEventCenter.Instance.SendEvent(QEventId.SIGNET_ON_EAT_RESP, up);
+			QEventCenter.Instance.SendEvent(QEventType.SIGNET_ON_EAT_RESP, up);
 		}
 
 		public void Request_GetSignetLV()
 		{
 			GetSignetLvRequest request = new GetSignetLvRequest();
-			QMessageService.Instance.SendLogicMsg((ushort)CmdSignet.GetSignetLv, request);
+			QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_GET_SIGNET_LV, request);
 		}
 
 		public void Request_EquipSignet(SignetDto dto)
@@ -184,7 +184,7 @@ namespace MELVERIX
 
 			_processingEquipSignetDto = dto;
 			
-			QMessageService.Instance.SendLogicMsg((ushort)CmdSignet.EquipSignet, request);
+			QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_EQUIP_SIGNET, request);
 		}
 
 		public void Request_SaveSignet(SignetDto dto)
@@ -197,7 +197,7 @@ namespace MELVERIX
 
 			_processingSaveSignetDto = dto;
 			
-			QMessageService.Instance.SendLogicMsg((ushort)CmdSignet.SaveSignet, request);
+			QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_SAVE_SIGNET, request);
 		}
 
 		public void Request_EatSignet(SignetDto dto)
@@ -207,7 +207,7 @@ namespace MELVERIX
 			// The request takes a list of ids, but only one seal is consumed per call here.
 			request.signetId.Add(dto.id);
 			
-			QMessageService.Instance.SendLogicMsg((ushort)CmdSignet.EatSignet, request);
+			QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_EAT_SIGNET, request);
 		}
 
 		public void InformAddNewItem(int cfgId)
@@ -271,7 +271,7 @@ namespace MELVERIX
 		/// </summary>
 		public void CheckReminderWhenFunctionUnlock(int fid)
 		{
-			if (fid == (int)FunctionUnLock.SIGNET_ITEM)
+			if (fid == (int)FunctionId.SIGNET)
 			{
 				QNewEventRemindManager.Instance.UpdateRemind(new QRemindParam(){type = QRemindType.SIGNET, hasNew = true});
 				QNewEventRemindManager.Instance.UpdateRemind(new QRemindParam(){type = QRemindType.MORE, hasNew = true});
@@ -280,7 +280,7 @@ namespace MELVERIX
 		
 		public void CheckReminderWhenLevelUp()
 		{
-			if (QTaskDataNew.IsFunctionUnlock((int)FunctionUnLock.SIGNET_ITEM, 0, 0, QTaskDataNew.UnlockType.OnlyId) &&
+			if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.SIGNET, 0, 0, QTaskDataNew.UnlockType.OnlyId) &&
 				levelInfo != null)
 			{
 				SignetLevelUpCfg levelUpCfg = CfgManager.GetConfigById<SignetLevelUpCfg>(levelInfo.lv);
@@ -297,7 +297,7 @@ namespace MELVERIX
 
 		public void CheckReminderWhenEnterGame()
 		{
-			if (QTaskDataNew.IsFunctionUnlock((int)FunctionUnLock.SIGNET_ITEM, 0, 0, QTaskDataNew.UnlockType.OnlyId) &&
+			if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.SIGNET, 0, 0, QTaskDataNew.UnlockType.OnlyId) &&
 				levelInfo != null)
 			{
 				SignetLevelUpCfg levelUpCfg = CfgManager.GetConfigById<SignetLevelUpCfg>(levelInfo.lv);
@@ -337,7 +337,7 @@ namespace MELVERIX
 		/// </summary>
 		public void CheckReminderWhenBagChanged()
 		{
-			if (QTaskDataNew.IsFunctionUnlock((int)FunctionUnLock.SIGNET_ITEM, 0, 0, QTaskDataNew.UnlockType.OnlyId))
+			if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.SIGNET, 0, 0, QTaskDataNew.UnlockType.OnlyId))
 			{
 				foreach (ReminderInfo info in _newItems.Values)
 				{

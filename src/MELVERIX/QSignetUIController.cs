@@ -332,18 +332,18 @@ namespace MELVERIX
             UIEventListener.Get(_panel.Find("Button_Help").gameObject).onClick = OnClick_BtnEquipHelp;
             
 
-            QEventCenter.Instance.RegisterEvent(EEvent.Event_Signet_Eat, Handler_EatSignet);
-            QEventCenter.Instance.RegisterEvent(EEvent.Event_Signet_Equip, Handler_EquipSignet);
-            QEventCenter.Instance.RegisterEvent(EEvent.Event_Signet_Save, Handler_SaveSignet);
-            QEventCenter.Instance.RegisterEvent(EEvent.Event_Signet_GetLv, Handler_GetSignetLV);
+            QEventCenter.Instance.RegisterEvent(QEventType.SIGNET_ON_EAT_RESP, Handler_EatSignet);
+            QEventCenter.Instance.RegisterEvent(QEventType.SIGNET_EQUIP_UPDATED, Handler_EquipSignet);
+            QEventCenter.Instance.RegisterEvent(QEventType.SIGNET_SAVE_UPDATED, Handler_SaveSignet);
+            QEventCenter.Instance.RegisterEvent(QEventType.SIGNET_LEVELINFO_UPDATED, Handler_GetSignetLV);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(EEvent.Event_Signet_Eat, Handler_EatSignet);
-            QEventCenter.Instance.UnregisterEvent(EEvent.Event_Signet_Equip, Handler_EquipSignet);
-            QEventCenter.Instance.UnregisterEvent(EEvent.Event_Signet_Save, Handler_SaveSignet);
-            QEventCenter.Instance.UnregisterEvent(EEvent.Event_Signet_GetLv, Handler_GetSignetLV);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SIGNET_ON_EAT_RESP, Handler_EatSignet);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SIGNET_EQUIP_UPDATED, Handler_EquipSignet);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SIGNET_SAVE_UPDATED, Handler_SaveSignet);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SIGNET_LEVELINFO_UPDATED, Handler_GetSignetLV);
         }
 
         private void Handler_EquipSignet(object p)
@@ -624,7 +624,7 @@ namespace MELVERIX
                     return;
                 }
 
-                if (!QCommon.IsMoneyEnough((int)MoneyType.GOLD, _lvCfg.LevelupPrice))
+                if (!QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_GOLD, _lvCfg.LevelupPrice))
                 {
                     QCommon.CreateAutoTips(QLanguage.GetLangCustom("Signet_Money_Not_Enough"), 3, 1);
                     return;
@@ -1104,7 +1104,7 @@ namespace MELVERIX
             }
 
             info = QFxManager.Instance.CreateFx(LvFxName,
-                QFxManager.FxType.UI, _fxCommonPos[_curTab], Vector3.zero, Quaternion.identity, false);
+                QFxType.UI, _fxCommonPos[_curTab], Vector3.zero, Quaternion.identity, false);
             if (info != null && info.fxObject != null)
             {
                 Transform fxT = info.fxObject.transform;
@@ -1122,7 +1122,7 @@ namespace MELVERIX
                 for (int i = 0; i < count; i++)
                 {
                     info = QFxManager.Instance.CreateFx(StarFxName[i],
-                QFxManager.FxType.UI, _fxCommonPos[_curTab], Vector3.zero, Quaternion.identity, false);
+                QFxType.UI, _fxCommonPos[_curTab], Vector3.zero, Quaternion.identity, false);
                     if (info != null && info.fxObject != null)
                     {
                         Transform fxT = info.fxObject.transform;                        
@@ -1135,7 +1135,7 @@ namespace MELVERIX
         private void PlayDevourFx()
         {
             QFxManager.FxInfo info = QFxManager.Instance.CreateFx("8_FZ_tunshi_01_fx",
-                QFxManager.FxType.UI, _fxDevPos, Vector3.zero, Quaternion.identity, true, 1);
+                QFxType.UI, _fxDevPos, Vector3.zero, Quaternion.identity, true, 1);
             if (info != null && info.fxObject != null)
             {
                 Transform fxT = info.fxObject.transform;
@@ -1145,7 +1145,7 @@ namespace MELVERIX
         private void PlayLevelUpFx()
         {
             QFxManager.FxInfo info = QFxManager.Instance.CreateFx("8_FZ_shengji_02_fx",
-                QFxManager.FxType.UI, _fxCommonPos[_curTab], Vector3.zero, Quaternion.identity, true, 3);
+                QFxType.UI, _fxCommonPos[_curTab], Vector3.zero, Quaternion.identity, true, 3);
             if (info != null && info.fxObject != null)
             {
                 Transform fxT = info.fxObject.transform;
@@ -1157,7 +1157,7 @@ namespace MELVERIX
             if (dto.equiped)
             {
                 QFxManager.FxInfo info = QFxManager.Instance.CreateFx("8_FZ_anzhuang_01_fx",
-                QFxManager.FxType.UI, _fxEquipPos, Vector3.zero, Quaternion.identity, true, 2);
+                QFxType.UI, _fxEquipPos, Vector3.zero, Quaternion.identity, true, 2);
                 if (info != null && info.fxObject != null)
                 {
                     Transform fxT = info.fxObject.transform;

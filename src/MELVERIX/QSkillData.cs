@@ -5,6 +5,16 @@ namespace MELVERIX
     [ExportToLua]
     public class QSkillData : QBaseData
     {
+        /// <summary>
+        /// Which talent slots have a remind: bit 1 the first, bit 2 the second, 3 both.
+        /// </summary>
+        public enum SkillRemindIndex
+        {
+            RemindIndex_1 = 1,
+            RemindIndex_2 = 2,
+            RemindIndex_Both = 3,
+        }
+
         public class QSkillStruct
         {
             public int cfgId;
@@ -162,7 +172,7 @@ namespace MELVERIX
         private void ChangeTalentResponse_Handler(QProtoMessage msg)
         {
             this.ChangeCurrentTalent();
-            QEventCenter.Instance.SendEvent(EEvents.UPDATE_TALENT_TYPE, null);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_TALENT_TYPE, null);
         }
         private void ChangeCurrentTalent()
         {
@@ -196,7 +206,7 @@ namespace MELVERIX
             // The reply is not read. The local node id advances by one, matching the learned + 1
             // that RequesetOpenSkillNode asked for.
             this.SkillInfo.learned_skill_node_id++;
-            QEventCenter.Instance.SendEvent(EEvents.UPDATE_OPEN_SKILL_NODE, null);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_OPEN_SKILL_NODE, null);
             QYGlobalData.Instance.UpdateTotalCombatEffect(false);
             this.CheckHasNewSkillRemind();
         }
@@ -287,7 +297,7 @@ namespace MELVERIX
             if (this.levelUpSkillId == this.nextSkillid)
             {
                 QSoundManager.Instance.PlaySfx(12103, 1f, false, true);
-                QEventCenter.Instance.SendEvent(EEvents.UPGRADE_SKILL_SUCCEEDBTN, this.levelUpSkillId);
+                QEventCenter.Instance.SendEvent(QEventType.UPGRADE_SKILL_SUCCEEDBTN, this.levelUpSkillId);
                 // Type 2 is PASSIVE_SKILL_INDEX; passive skills are never auto-equipped.
                 if (configById.Type != 2)
                 {
@@ -313,7 +323,7 @@ namespace MELVERIX
             }
             else
             {
-                QEventCenter.Instance.SendEvent(EEvents.UPGRADE_SKILL_SUCCEEDULIST, this.levelUpSkillId);
+                QEventCenter.Instance.SendEvent(QEventType.UPGRADE_SKILL_SUCCEEDULIST, this.levelUpSkillId);
             }
             this.CheckHasNewSkillRemind();
             QTaskDataNew.Instance.UpdateCountTaskProgress(TaskType.TASK_LEARN_SKILL);
@@ -703,7 +713,7 @@ namespace MELVERIX
             // The reminder is on if any skill can be upgraded or the next node can open.
             // CheckCanOpenNextNode also refreshes m_CanOpenNextNode.
             flag = (this.CheckCanOpenNextNode() == 0 || flag);
-            QEventCenter.Instance.SendEvent(EEvents.UPDATE_HAS_SKILL_TO_UPGRADE, num);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_HAS_SKILL_TO_UPGRADE, num);
             QNewEventRemindManager.Instance.UpdateRemind(new QRemindParam
             {
                 type = QRemindType.SKILL,

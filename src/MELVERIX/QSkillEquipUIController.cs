@@ -157,22 +157,22 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)ENUM_QEVENT.SKILL_CHANGE, ChangeTalentType_Handler);
-            QEventCenter.Instance.RegisterEvent((int)ENUM_QEVENT.SKILL_LEVELUP, UpdataSkillInfo_Handler);
-            QEventCenter.Instance.RegisterEvent((int)ENUM_QEVENT.SKILL_ACTIVE, ActiveSkillInfo_Handler);
-            QEventCenter.Instance.RegisterEvent((int)ENUM_QEVENT.SKILL_UPGRADE_COUNT, UpdataSkillNodeInfo_Handeler);
-            QEventCenter.Instance.RegisterEvent((int)ENUM_QEVENT.SKILL_BAG_DATA_UPDATE, OnBagDataChangeHandler);
-            QEventCenter.Instance.RegisterEvent((int)ENUM_QEVENT.SKILL_REMIND, OnSkillRemind_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.SKILL_CHANGE, ChangeTalentType_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.SKILL_LEVELUP, UpdataSkillInfo_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.SKILL_ACTIVE, ActiveSkillInfo_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.SKILL_UPGRADE_COUNT, UpdataSkillNodeInfo_Handeler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.SKILL_BAG_DATA_UPDATE, OnBagDataChangeHandler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_SKILL_REMIND, OnSkillRemind_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)ENUM_QEVENT.SKILL_CHANGE, ChangeTalentType_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)ENUM_QEVENT.SKILL_LEVELUP, UpdataSkillInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)ENUM_QEVENT.SKILL_ACTIVE, ActiveSkillInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)ENUM_QEVENT.SKILL_UPGRADE_COUNT, UpdataSkillNodeInfo_Handeler);
-            QEventCenter.Instance.UnregisterEvent((int)ENUM_QEVENT.SKILL_BAG_DATA_UPDATE, OnBagDataChangeHandler);
-            QEventCenter.Instance.UnregisterEvent((int)ENUM_QEVENT.SKILL_REMIND, OnSkillRemind_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.SKILL_CHANGE, ChangeTalentType_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.SKILL_LEVELUP, UpdataSkillInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.SKILL_ACTIVE, ActiveSkillInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.SKILL_UPGRADE_COUNT, UpdataSkillNodeInfo_Handeler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.SKILL_BAG_DATA_UPDATE, OnBagDataChangeHandler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_SKILL_REMIND, OnSkillRemind_Handler);
         }
 
         protected override void DoAwakeUI()

@@ -89,8 +89,8 @@ namespace MELVERIX
             skillTargets = null;
             buffTargets = null;
 
-            QEventCenter.Instance.RemoveTimerEvent(EventID.EVENT_TIMER_EFFECT_CHANGE_CAMERA);
-            QEventCenter.Instance.RemoveTimerEvent(EventID.EVENT_TIMER_EFFECT_CHANGE_CAMERA_FINISH);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_TIMER_EFFECT_CHANGE_CAMERA);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_TIMER_EFFECT_CHANGE_CAMERA_FINISH);
             QEventCenter.Instance.ClearBuffTimer();
 
             UnregisterEvent();
@@ -99,74 +99,74 @@ namespace MELVERIX
         #region 注册、反注册
         private void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(EventID.SKILL_PREPARE_END, PrepareEnd_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.SKILL_ATTACK_END, AttackEnd_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.SKILL_BEATTACKED, BeAttacked_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.SKILL_BEATTACKED_ACTIION, BeAttackedAction_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.SKILL_BEATTACKED_END, BeAttackedEnd_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.SKILL_BEAST_ACTION, BeastAction_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.SKILL_BEAST_ACTION_END, BeastActionEnd_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.EVENT_SKILL_SHOW_EFFECT, ShowEffect_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.BUFF_EVENT_SHOW_EFFECT, ShowEffect_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.EVENT_TIMER_EFFECT_CHANGE_CAMERA, ChangeCamera_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.SKILL_DROP_HP_FLOAT_TEXT, ShowDamage_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.SKILL_PLAY_SOUND, PlaySoundEffect_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_PREPARE_END, PrepareEnd_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_ATTACK_END, AttackEnd_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_BEATTACKED, BeAttacked_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_BEATTACKED_ACTIION, BeAttackedAction_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_BEATTACKED_END, BeAttackedEnd_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_BEAST_ACTION, BeastAction_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_BEAST_ACTION_END, BeastActionEnd_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_SKILL_SHOW_EFFECT, ShowEffect_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.BUFF_EVENT_SHOW_EFFECT, ShowEffect_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TIMER_EFFECT_CHANGE_CAMERA, ChangeCamera_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_DROP_HP_FLOAT_TEXT, ShowDamage_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_PLAY_SOUND, PlaySoundEffect_Handler);
 
-            QEventCenter.Instance.RegisterEvent(EventID.SKILL_RECEIVE_SKILL, ReceiveSkill_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.BUFF_ADD_BUFF, AddBuff_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.BUFF_SEND_BUFF_EFFECT, SendBuffEffect_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_RECEIVE_SKILL, ReceiveSkill_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.BUFF_ADD_BUFF, AddBuff_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.BUFF_SEND_BUFF_EFFECT, SendBuffEffect_Handler);
 
-            QEventCenter.Instance.RegisterEvent(EventID.BUFF_LIMIT_SKILL, BuffLimitSkill_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.BUFF_LIMIT_SKILL, BuffLimitSkill_Handler);
 
-            QEventCenter.Instance.RegisterEvent(EventID.BUFF_SYNC_BUFF_EFFECT, SyncBuffEffect_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.BUFF_TRIGGER_FAKE_DEATH, TriggerFakeDeath_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.BUFF_SYNC_BUFF_EFFECT, SyncBuffEffect_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.BUFF_TRIGGER_FAKE_DEATH, TriggerFakeDeath_Handler);
 
-            QEventCenter.Instance.RegisterEvent(EventID.SHOW_HIDDEN_OWN_WEAPON, HiddenOwnWeapon_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.SHOW_NORMAL_OWN_WEAPON, ShowOwnWeapon_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SHOW_HIDDEN_OWN_WEAPON, HiddenOwnWeapon_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SHOW_NORMAL_OWN_WEAPON, ShowOwnWeapon_Handler);
 
-            QEventCenter.Instance.RegisterEvent(EventID.FIRST_COMBAT_START_ROUND, FirstCombatStartRound_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.PLAY_BEAST_SKILL, PlayBeastSkill_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FIRST_COMBAT_ROUND_START, FirstCombatStartRound_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FIGHT_PLAY_BEAST_SKILL, PlayBeastSkill_Handler);
 
-            QEventCenter.Instance.RegisterEvent(EventID.EVENT_SKILL_CAMERA_SHAKE, CameraShake_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.ADD_PLAYER_ENERGY, AddPlayerEnergy_Handler);
-            QEventCenter.Instance.RegisterEvent(EventID.ENABLE_GESTURE_AFTER_SHAKE, EnableGestureAfterShake_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_SKILL_CAMERA_SHAKE, CameraShake_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FIGHT_ADD_PLAYER_ENERGY, AddPlayerEnergy_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.ENABLE_GESTURE_AFTER_SHAKE, EnableGestureAfterShake_Handler);
         }
 
         private void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(EventID.SKILL_PREPARE_END, PrepareEnd_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.SKILL_ATTACK_END, AttackEnd_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.SKILL_BEATTACKED, BeAttacked_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.SKILL_BEATTACKED_ACTIION, BeAttackedAction_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.SKILL_BEATTACKED_END, BeAttackedEnd_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.SKILL_BEAST_ACTION, BeastAction_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.SKILL_BEAST_ACTION_END, BeastActionEnd_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.EVENT_SKILL_SHOW_EFFECT, ShowEffect_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.BUFF_EVENT_SHOW_EFFECT, ShowEffect_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.EVENT_TIMER_EFFECT_CHANGE_CAMERA, ChangeCamera_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.SKILL_DROP_HP_FLOAT_TEXT, ShowDamage_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.SKILL_PLAY_SOUND, PlaySoundEffect_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_PREPARE_END, PrepareEnd_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_ATTACK_END, AttackEnd_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_BEATTACKED, BeAttacked_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_BEATTACKED_ACTIION, BeAttackedAction_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_BEATTACKED_END, BeAttackedEnd_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_BEAST_ACTION, BeastAction_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_BEAST_ACTION_END, BeastActionEnd_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_SKILL_SHOW_EFFECT, ShowEffect_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.BUFF_EVENT_SHOW_EFFECT, ShowEffect_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TIMER_EFFECT_CHANGE_CAMERA, ChangeCamera_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_DROP_HP_FLOAT_TEXT, ShowDamage_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_PLAY_SOUND, PlaySoundEffect_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(EventID.SKILL_RECEIVE_SKILL, ReceiveSkill_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.BUFF_ADD_BUFF, AddBuff_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.BUFF_SEND_BUFF_EFFECT, SendBuffEffect_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_RECEIVE_SKILL, ReceiveSkill_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.BUFF_ADD_BUFF, AddBuff_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.BUFF_SEND_BUFF_EFFECT, SendBuffEffect_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(EventID.BUFF_LIMIT_SKILL, BuffLimitSkill_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.BUFF_LIMIT_SKILL, BuffLimitSkill_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(EventID.BUFF_SYNC_BUFF_EFFECT, SyncBuffEffect_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.BUFF_TRIGGER_FAKE_DEATH, TriggerFakeDeath_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.BUFF_SYNC_BUFF_EFFECT, SyncBuffEffect_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.BUFF_TRIGGER_FAKE_DEATH, TriggerFakeDeath_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(EventID.SHOW_HIDDEN_OWN_WEAPON, HiddenOwnWeapon_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.SHOW_NORMAL_OWN_WEAPON, ShowOwnWeapon_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SHOW_HIDDEN_OWN_WEAPON, HiddenOwnWeapon_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SHOW_NORMAL_OWN_WEAPON, ShowOwnWeapon_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(EventID.FIRST_COMBAT_START_ROUND, FirstCombatStartRound_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.PLAY_BEAST_SKILL, PlayBeastSkill_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FIRST_COMBAT_ROUND_START, FirstCombatStartRound_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FIGHT_PLAY_BEAST_SKILL, PlayBeastSkill_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(EventID.EVENT_SKILL_CAMERA_SHAKE, CameraShake_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.ADD_PLAYER_ENERGY, AddPlayerEnergy_Handler);
-            QEventCenter.Instance.UnregisterEvent(EventID.ENABLE_GESTURE_AFTER_SHAKE, EnableGestureAfterShake_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_SKILL_CAMERA_SHAKE, CameraShake_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FIGHT_ADD_PLAYER_ENERGY, AddPlayerEnergy_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.ENABLE_GESTURE_AFTER_SHAKE, EnableGestureAfterShake_Handler);
 
-            QEventCenter.Instance.RemoveTimerEvent(EventID.SKILL_BEAST_ACTION_END);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.SKILL_BEAST_ACTION_END);
         }
         #endregion
         #region Round Start
@@ -304,9 +304,9 @@ namespace MELVERIX
                     for (int i = 0; i < this.skillEmitter.actorScr.AllBuffList.Count; ++i)
                     {
                         QBuffInfo buff = this.skillEmitter.actorScr.AllBuffList[i];
-                        if (buff != null && buff.buffCfg.DicSpecialEffect != null && buff.buffCfg.DicSpecialEffect.ContainsKey((int)QSpecialBufType.CHANGE_SKILL_DISPLAY_ID_BECAUSE_DEFENDER_HAS_DEADFLY))
+                        if (buff != null && buff.buffCfg.DicSpecialEffect != null && buff.buffCfg.DicSpecialEffect.ContainsKey((int)QSpecialBuffDisType.CHANGE_SKILL_DISPLAY_ID_BECAUSE_DEFENDER_HAS_DEADFLY))
                         {
-                            type = int.Parse(buff.buffCfg.DicSpecialEffect[(int)QSpecialBufType.CHANGE_SKILL_DISPLAY_ID_BECAUSE_DEFENDER_HAS_DEADFLY]);
+                            type = int.Parse(buff.buffCfg.DicSpecialEffect[(int)QSpecialBuffDisType.CHANGE_SKILL_DISPLAY_ID_BECAUSE_DEFENDER_HAS_DEADFLY]);
                             break;
                         }
                     }
@@ -351,7 +351,7 @@ namespace MELVERIX
                 tempAnger = this.skillEmitter.playerAnger;
                 QFightGuideParam param = new QFightGuideParam();
                 param.type = QFightGuideType.BEAST;
-                QEventCenter.Instance.SendEvent(EventID.CLOSE_RELATED_GUIDE, param);
+                QEventCenter.Instance.SendEvent(QEventType.CLOSE_RELATED_GUIDE, param);
 
                 beastTimeForGuide = 5;
             }
@@ -367,10 +367,10 @@ namespace MELVERIX
                 Dictionary<string, object> paramCd = new Dictionary<string, object>();
                 paramCd.Add("skill_id", this.skillEmitter.skillId);
                 paramCd.Add("double_cd", this.skillEmitter.doubleCD);
-                QEventCenter.Instance.SendEvent(EventID.SKILL_START_CD, paramCd);
+                QEventCenter.Instance.SendEvent(QEventType.SKILL_START_CD, paramCd);
             }
 
-            QEventCenter.Instance.SendTimerHandlerEvent(EventID.SKILL_NAME_DELAY, StartSkillDelay, null, skillTime + beastTimeForGuide, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.SKILL_NAME_DELAY, StartSkillDelay, null, skillTime + beastTimeForGuide, 1);
 
             //显示技能名称
             Dictionary<string, object> param1 = new Dictionary<string, object>();
@@ -380,7 +380,7 @@ namespace MELVERIX
             param1.Add("parent", skillEmitter.is_beast ? null : this.skillEmitter.actorScr.HeadInfo.FloatFx);
             param1.Add("skill_emit_type",skillEmitter.skill_type);
             param1.Add("skill_type", (int)skillCfg.SkillType);
-            QEventCenter.Instance.SendEvent(EventID.EVENT_SHOW_SKILL_NAME, param1);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_SHOW_SKILL_NAME, param1);
             // SummonAttackCount counts down the remaining attacks; -1 means it is no longer
             // counting, and 0 at round end while DEADLY sends the summoned-death event.
             if ((null != this.skillEmitter.actorScr) && (this.skillEmitter.actorScr.SummonAttackCount >= 0))
@@ -444,7 +444,7 @@ namespace MELVERIX
             
             if (QFightData.Instance.HasGuide(QFightGuideType.BEAST))
             {
-                QEventCenter.Instance.SendEvent(EventID.FIGHT_GUIDE_BEAST_SKILL,QFightGuideType.BEAST);
+                QEventCenter.Instance.SendEvent(QEventType.FIGHT_GUIDE_BEAST_SKILL,QFightGuideType.BEAST);
             }
             BeastCfg beastCfg = CfgManager.GetConfigById<BeastCfg>(this.skillEmitter.configId);
             if (beastCfg != null)
@@ -518,7 +518,7 @@ namespace MELVERIX
                 {
                     GameObject.Destroy(actorBeast.gameObject);
                 }
-                QEventCenter.Instance.SendTimerActionEvent(EventID.SKILL_NAME_DELAY, (o) => { QFightData.Instance.RequestEndRound(this.isTriggerDeathSummonBuff); }, null, 2f);
+                QEventCenter.Instance.SendTimerActionEvent(QEventType.SKILL_NAME_DELAY, (o) => { QFightData.Instance.RequestEndRound(this.isTriggerDeathSummonBuff); }, null, 2f);
             }
             finally
             {
@@ -540,11 +540,11 @@ namespace MELVERIX
 
                 // Each step is scheduled at its own delay; BeastAction_Handler chains the later
                 // steps and ends the round 1 s after the last one.
-                QEventCenter.Instance.SendTimerEvent(EventID.EVENT_TIMER_CHANGE_ANGER, null, beastActions[current].DelayTime, false, 1);
-                QEventCenter.Instance.SendTimerEvent(EventID.SKILL_BEAST_ACTION, param, beastActions[current].DelayTime);
-                QEventCenter.Instance.SendTimerEvent(EventID.CHECK_BEAST_REPLACED, param, beastActions[current].DelayTime);
+                QEventCenter.Instance.SendTimerEvent(QEventType.EVENT_TIMER_CHANGE_ANGER, null, beastActions[current].DelayTime, false, 1);
+                QEventCenter.Instance.SendTimerEvent(QEventType.SKILL_BEAST_ACTION, param, beastActions[current].DelayTime);
+                QEventCenter.Instance.SendTimerEvent(QEventType.CHECK_BEAST_REPLACED, param, beastActions[current].DelayTime);
             }
-            QEventCenter.Instance.SendEvent(EventID.REVISE_ANGER, skillEmitter.playerAnger);//还原怒气
+            QEventCenter.Instance.SendEvent(QEventType.REVISE_ANGER, skillEmitter.playerAnger);//还原怒气
         }
 
         #region Round End
@@ -658,7 +658,7 @@ namespace MELVERIX
             {
                 // A pending finish from an earlier sequence is cancelled so it cannot restore
                 // gestures or time scale in the middle of this one.
-                QEventCenter.Instance.RemoveTimerEvent(EventID.EVENT_TIMER_EFFECT_CHANGE_CAMERA_FINISH);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_TIMER_EFFECT_CHANGE_CAMERA_FINISH);
                 float longestTime = 0.0f;
                 for (int i = 0; i < seq.Length; ++i)
                 {
@@ -673,7 +673,7 @@ namespace MELVERIX
                         Dictionary<string, object> param = new Dictionary<string, object>();
                         param.Add("changeCamera", seq[i]);
                         param.Add("skillSrc", skillEmitter);
-                        QEventCenter.Instance.SendTimerEvent(EventID.EVENT_TIMER_EFFECT_CHANGE_CAMERA, param, seq[i].DelayTime, false, 1);
+                        QEventCenter.Instance.SendTimerEvent(QEventType.EVENT_TIMER_EFFECT_CHANGE_CAMERA, param, seq[i].DelayTime, false, 1);
                     }
                     // The finish timer waits for the latest delay+continue in the sequence; for
                     // example items (0.2, 1.0) and (0.5, 0.4) give 1.2 s, and after that gestures
@@ -681,7 +681,7 @@ namespace MELVERIX
                     float totalTime = seq[i].DelayTime + seq[i].ContinueTime;
                     longestTime = longestTime > totalTime ? longestTime : totalTime;
                 }
-                QEventCenter.Instance.SendTimerHandlerEvent(EventID.EVENT_TIMER_EFFECT_CHANGE_CAMERA_FINISH, ChangeCameraFinished, null, longestTime);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_TIMER_EFFECT_CHANGE_CAMERA_FINISH, ChangeCameraFinished, null, longestTime);
             }
         }
 
@@ -719,7 +719,7 @@ namespace MELVERIX
         private void Call_Prepare()
         {
             skillEmitter.actorScr.EnterState(FSMState.Fight_Skill, true, skillDisplayCfg.ReadyAction);
-            QEventCenter.Instance.SendTimerEvent(EventID.SKILL_PREPARE_END, null, skillEmitter.actorScr.stateAnimTime);
+            QEventCenter.Instance.SendTimerEvent(QEventType.SKILL_PREPARE_END, null, skillEmitter.actorScr.stateAnimTime);
             Call_ShowEffect(skillEmitter.actorScr, skillEmitter.actorTarget, skillDisplayCfg._ReadyEffect);
         }
 
@@ -883,7 +883,7 @@ namespace MELVERIX
                 if (attackAndHurtNotifyOffTime > 0f)
                 {
                     // Round end waits until the last hurt notification has shown.
-                    QEventCenter.Instance.SendTimerHandlerEvent(EventID.SKILL_NAME_DELAY, Call_RoundEnd_Api, null, attackAndHurtNotifyOffTime);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.SKILL_NAME_DELAY, Call_RoundEnd_Api, null, attackAndHurtNotifyOffTime);
                 }
                 else
                 {
@@ -944,10 +944,10 @@ namespace MELVERIX
             // rounding.
             if (attackTime - duration > 0.01f)
             {
-                QEventCenter.Instance.SendTimerHandlerEvent(EventID.SKILL_NAME_DELAY, Call_Idle, null, duration);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.SKILL_NAME_DELAY, Call_Idle, null, duration);
             }
 
-            QEventCenter.Instance.SendTimerEvent(EventID.SKILL_ATTACK_END, null, attackTime);
+            QEventCenter.Instance.SendTimerEvent(QEventType.SKILL_ATTACK_END, null, attackTime);
             SetAttackAndHurtNotifyOffTime(attackTime);
 
             //特效开始
@@ -980,9 +980,9 @@ namespace MELVERIX
                 if (buff != null)
                 {
                     Dictionary<int, string> DicSpecialEffect = buff.buffCfg.DicSpecialEffect;
-                    if (DicSpecialEffect != null && DicSpecialEffect.ContainsKey((int)QSpecialBufType.CHANGE_SCALE_ON_ATTACK_NUM))
+                    if (DicSpecialEffect != null && DicSpecialEffect.ContainsKey((int)QSpecialBuffDisType.SCALE_BY_COUNT))
                     {
-                        string effectParamstring = DicSpecialEffect[(int)QSpecialBufType.CHANGE_SCALE_ON_ATTACK_NUM];
+                        string effectParamstring = DicSpecialEffect[(int)QSpecialBuffDisType.SCALE_BY_COUNT];
                         string[] allEffectParam = effectParamstring.Split('@');
                         if (allEffectParam.Length > 0)
                         {
@@ -1020,7 +1020,7 @@ namespace MELVERIX
             {
                 this.skillEmitter.actorScr.ShowBuffEffectByType(QBufType.ADD_ATK_ENERGY, false);
             }
-            QEventCenter.Instance.SendEvent(EventID.REVISE_ANGER, skillEmitter.playerAnger); //还原怒气
+            QEventCenter.Instance.SendEvent(QEventType.REVISE_ANGER, skillEmitter.playerAnger); //还原怒气
 
             // Grardian9SpecialBuffList works as a queue: when this attack creates a monster, the
             // head buff is removed and the next one is applied, so the list shrinks by one each
@@ -1085,10 +1085,10 @@ namespace MELVERIX
                     HurtNotificationStruct[] hurtNotification = skillDisplayCfg._HurtNotification;
 
                     float time = hurtNotification != null && hurtNotification.Length >= 1 ? hurtNotification[0].DelayTime : 0.0f;
-                    QEventCenter.Instance.SendTimerHandlerEvent(EventID.SKILL_NAME_DELAY, AttackedMoveTo, skillTarget, time);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.SKILL_NAME_DELAY, AttackedMoveTo, skillTarget, time);
 
                     time = hurtNotification != null && hurtNotification.Length >= 2 ? hurtNotification[hurtNotification.Length - 1].DelayTime : time + 0.3f;
-                    QEventCenter.Instance.SendTimerHandlerEvent(EventID.SKILL_NAME_DELAY, AttackedMoveBack, skillTarget, time);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.SKILL_NAME_DELAY, AttackedMoveBack, skillTarget, time);
                 }
 
                 if (attackedDisplay != null)
@@ -1121,7 +1121,7 @@ namespace MELVERIX
                         param.Add("index", j);
                         //当致死伤害时触发下一轮杀气buff时更新skill_target当前血量
                         param.Add("initHp", skillTarget.actorController.DisHp);
-                        QEventCenter.Instance.SendTimerEvent(EventID.SKILL_BEATTACKED, param, time);
+                        QEventCenter.Instance.SendTimerEvent(QEventType.SKILL_BEATTACKED, param, time);
                     }
                 }
             }
@@ -1138,7 +1138,7 @@ namespace MELVERIX
                 SkillEffectStruct effect = new SkillEffectStruct() { EffectDisplayCfg = cfg, ContinuTime = 1.5f };
                 QShowEffectParam paramNew = ObjectPool<QShowEffectParam>.Get();
                 paramNew.Reset(1, skillTarget.actorController, skillTarget.actorController, effect);
-                QEventCenter.Instance.SendEvent(EventID.EVENT_SKILL_SHOW_EFFECT, paramNew);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_SKILL_SHOW_EFFECT, paramNew);
             }
         }
 
@@ -1197,11 +1197,11 @@ namespace MELVERIX
 
                     param.Add("damage", dropHp);
 
-                    QEventCenter.Instance.SendTimerEvent(EventID.SKILL_DROP_HP_FLOAT_TEXT, param, hurtNotifications[j].DelayTime);
+                    QEventCenter.Instance.SendTimerEvent(QEventType.SKILL_DROP_HP_FLOAT_TEXT, param, hurtNotifications[j].DelayTime);
 
                     if (j == 0)
                     {
-                        QEventCenter.Instance.SendTimerHandlerEvent(EventID.SKILL_NAME_DELAY, AttackedHurt_Delay, skillTarget, hurtNotifications[j].DelayTime);
+                        QEventCenter.Instance.SendTimerHandlerEvent(QEventType.SKILL_NAME_DELAY, AttackedHurt_Delay, skillTarget, hurtNotifications[j].DelayTime);
                     }
 
                     allHarm += dropHp;
@@ -1278,7 +1278,7 @@ namespace MELVERIX
                                 // Revive is delayed to the same moment as the other buff numbers;
                                 // the lambda receives the controller as its argument, so the actor
                                 // from this iteration is the one used.
-                                QEventCenter.Instance.SendTimerActionEvent(EventID.SKILL_NAME_DELAY, (o) =>
+                                QEventCenter.Instance.SendTimerActionEvent(QEventType.SKILL_NAME_DELAY, (o) =>
                                 {
                                     QFightActorController actorController = (QFightActorController)o;
                                     if (actorController == null)
@@ -1287,7 +1287,7 @@ namespace MELVERIX
                                     }
                                     actorController.DisHp = revive_hp;
                                     actorController.HeadInfo.SetActive(true);
-                                    actorController.ActorState = (int)QFightState.ALIVE;
+                                    actorController.ActorState = (int)QActorCombatState.ALIVE;
                                     actorController.EnterState(FSMState.Fight_Idle);
                                     if (actorController.BossType == QBossType.RAGE_BOSS)
                                     {
@@ -1325,7 +1325,7 @@ namespace MELVERIX
             {
                 param.Add("is_bounced", true);
             }
-            QEventCenter.Instance.SendTimerEvent(EventID.SKILL_DROP_HP_FLOAT_TEXT, param, delay_time);
+            QEventCenter.Instance.SendTimerEvent(QEventType.SKILL_DROP_HP_FLOAT_TEXT, param, delay_time);
         }
 
         private void Call_AddBuff(bool isNegative)
@@ -1354,11 +1354,11 @@ namespace MELVERIX
                         }
                         if (buffCfg.StartTime >= 0)
                         {
-                            QEventCenter.Instance.SendTimerEvent(EventID.BUFF_ADD_BUFF, buffInfo, buffCfg.StartTime + buffDelayTime);
+                            QEventCenter.Instance.SendTimerEvent(QEventType.BUFF_ADD_BUFF, buffInfo, buffCfg.StartTime + buffDelayTime);
                         }
                         else
                         {
-                            QEventCenter.Instance.SendTimerEvent(EventID.BUFF_ADD_BUFF, buffInfo, -buffCfg.StartTime);
+                            QEventCenter.Instance.SendTimerEvent(QEventType.BUFF_ADD_BUFF, buffInfo, -buffCfg.StartTime);
                         }
                     }
                 }
@@ -1386,9 +1386,9 @@ namespace MELVERIX
                     QBuffInfo buffInfo = buffTarget.buffInfos[j];
                     DoAddBuff(buffInfo);
 
-                    if (buffInfo.buffCfg.DicSpecialEffect != null && buffInfo.buffCfg.DicSpecialEffect.ContainsKey((int)QSpecialBufType.ADD_BUFF_LIST_BY_TURN))
+                    if (buffInfo.buffCfg.DicSpecialEffect != null && buffInfo.buffCfg.DicSpecialEffect.ContainsKey((int)QSpecialBuffDisType.ADD_BUFF_LIST_BY_TURN))
                     {
-                        string[] arrStr = buffInfo.buffCfg.DicSpecialEffect[(int)QSpecialBufType.ADD_BUFF_LIST_BY_TURN].Split(',');
+                        string[] arrStr = buffInfo.buffCfg.DicSpecialEffect[(int)QSpecialBuffDisType.ADD_BUFF_LIST_BY_TURN].Split(',');
                         if (arrStr.Length > 0)
                         {
                             for (int k = 0; k < arrStr.Length; ++k)
@@ -1481,11 +1481,11 @@ namespace MELVERIX
                 SendShowDamageEvent(skillEmitter.actorScr, skillEmitter.bouncedDamage, 0, true);
             }
 
-            if (skillEmitter.actorScr.ActorState == (int)QFightState.DEADLY && 0 == skillEmitter.actorScr.SummonAttackCount)
+            if (skillEmitter.actorScr.ActorState == (int)QActorCombatState.FAKE_DEATH && 0 == skillEmitter.actorScr.SummonAttackCount)
             {
                 skillEmitter.actorScr.SummonAttackCount = -1;
                 //通知服务器召唤死亡，方便真正释放技能单位
-                QEventCenter.Instance.SendEvent(EventID.DEADLY_SUMMON_SUMMONED_DIE, skillEmitter.posSrc);
+                QEventCenter.Instance.SendEvent(QEventType.DEADLY_SUMMON_SUMMONED_DIE, skillEmitter.posSrc);
             }
 
             RemoveBuffWhenRoundEnd();
@@ -1505,7 +1505,7 @@ namespace MELVERIX
 
             if (QFightConfig.IsInSkillEditor)
             {
-                QEventCenter.Instance.SendEvent(EventID.SKILL_END_IN_EDITOR);
+                QEventCenter.Instance.SendEvent(QEventType.SKILL_END_IN_EDITOR);
             }
             else
             {
@@ -1516,7 +1516,7 @@ namespace MELVERIX
             {
                 skillEmitter.actorScr.HeadInfo.SetActive(false);
                 skillEmitter.actorScr.gameObject.SetActive(false);
-                skillEmitter.actorScr.ActorState = (int)QFightState.REMOVED;
+                skillEmitter.actorScr.ActorState = (int)QActorCombatState.REMOVED;
                 if (QFightData.Instance.MainTargetId == skillEmitter.actorScr.PositionId)
                 {
                     FightController.SetMainTargetId(-1);
@@ -1584,8 +1584,8 @@ namespace MELVERIX
                     casterCtrl.DisplayActor(true);
                     casterCtrl.EnterState(FSMState.Fight_Idle);
 
-                    QEventCenter.Instance.SendTimerHandlerEvent(EventID.SKILL_NAME_DELAY, DestroyGameObject, fx1.gameObject, 2.0f);
-                    QEventCenter.Instance.SendTimerHandlerEvent(EventID.SKILL_NAME_DELAY, DestroyGameObject, fx2.gameObject, 2.0f);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.SKILL_NAME_DELAY, DestroyGameObject, fx1.gameObject, 2.0f);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.SKILL_NAME_DELAY, DestroyGameObject, fx2.gameObject, 2.0f);
                 }
             }
         }
@@ -1619,11 +1619,11 @@ namespace MELVERIX
                 {
                     if (animationSound[i].Delay > 0.05f)
                     {
-                        QEventCenter.Instance.SendTimerEvent(EventID.SKILL_PLAY_SOUND, animationSound[i], animationSound[i].Delay);
+                        QEventCenter.Instance.SendTimerEvent(QEventType.SKILL_PLAY_SOUND, animationSound[i], animationSound[i].Delay);
                     }
                     else
                     {
-                        QEventCenter.Instance.SendEvent(EventID.SKILL_PLAY_SOUND, animationSound[i]);
+                        QEventCenter.Instance.SendEvent(QEventType.SKILL_PLAY_SOUND, animationSound[i]);
                     }
                 }
             }
@@ -1816,7 +1816,7 @@ namespace MELVERIX
             AttackedDisplayStruct[] attackedDisplay = (AttackedDisplayStruct[])paramNew["attackedDisplay"];
             AttackedDisplayCfg cfg = attackedDisplay[index].AttackedDisplayCfg;
             float time = cfg.listAction != null ? cfg.listAction.DelayTime : 0.0f;
-            QEventCenter.Instance.SendTimerEvent(EventID.SKILL_BEATTACKED_ACTIION, paramNew, time);
+            QEventCenter.Instance.SendTimerEvent(QEventType.SKILL_BEATTACKED_ACTIION, paramNew, time);
 
             Call_ShowEffect(skillTarget.actorController, skillEmitter.actorScr, cfg.listEffect);
         }
@@ -1840,7 +1840,7 @@ namespace MELVERIX
                 {
                     skillTarget.actorController.EnterState(FSMState.Fight_Hurt, true, cfg.listAction.ActionName);
                     float time = skillTarget.actorController.stateAnimTime;
-                    QEventCenter.Instance.SendTimerEvent(EventID.SKILL_BEATTACKED_END, paramNew, time);
+                    QEventCenter.Instance.SendTimerEvent(QEventType.SKILL_BEATTACKED_END, paramNew, time);
                 }
 
                 //检查是否需要触发飞行死亡
@@ -1857,7 +1857,7 @@ namespace MELVERIX
                     {
                         skillTarget.actorController.EnterState(FSMState.Fight_Hurt, true, cfg.listAction.ActionName);
                         float time = skillTarget.actorController.stateAnimTime;
-                        QEventCenter.Instance.SendTimerEvent(EventID.SKILL_BEATTACKED_END, paramNew, time);
+                        QEventCenter.Instance.SendTimerEvent(QEventType.SKILL_BEATTACKED_END, paramNew, time);
                     }
                 }
                 else
@@ -1881,7 +1881,7 @@ namespace MELVERIX
             SkillEffectStruct effectStruct = new SkillEffectStruct(10007, 0, time);
             QShowEffectParam paramNew = ObjectPool<QShowEffectParam>.Get();
             paramNew.Reset(1, actor, actor, effectStruct);
-            QEventCenter.Instance.SendEvent(EventID.EVENT_SKILL_SHOW_EFFECT, paramNew);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_SKILL_SHOW_EFFECT, paramNew);
             //飞向天空
             Vector3 destPosition = new Vector3(actorTrans.position.x, actorTrans.position.y, actorTrans.position.z) + actorTrans.up * 12.0f - actorTrans.forward * 12.0f;
             Hashtable t = iTween.Hash(
@@ -1890,7 +1890,7 @@ namespace MELVERIX
                     "easetype", iTween.EaseType.easeOutExpo);
             iTween.MoveTo(actorTrans.gameObject, t);
             //掉落死亡
-            QEventCenter.Instance.SendTimerActionEvent(EventID.SKILL_NAME_DELAY, (o) =>
+            QEventCenter.Instance.SendTimerActionEvent(QEventType.SKILL_NAME_DELAY, (o) =>
             {
                 QFightActorController skillTarget2 = (QFightActorController)o;
                 skillTarget2.gameObject.SetActive(false);
@@ -2148,7 +2148,7 @@ namespace MELVERIX
                     }
                     else
                     {
-                        QEventCenter.Instance.SendTimerHandlerEvent(EventID.EVENT_TIMER_STOP_EFFECT, StopEffect_Handler, fxInfo.fxObject, effectTime);
+                        QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_TIMER_STOP_EFFECT, StopEffect_Handler, fxInfo.fxObject, effectTime);
                     }
 
                     if (paramNew.Effect.EffectDisplayCfg != null)
@@ -2206,7 +2206,7 @@ namespace MELVERIX
                 SkillEffectStruct effect = new SkillEffectStruct() { EffectDisplayCfg = cfg, ContinuTime = duration };
                 QShowEffectParam param = ObjectPool<QShowEffectParam>.Get();
                 param.Reset(1, src, target, effect);
-                QEventCenter.Instance.SendTimerEvent(EventID.EVENT_SKILL_SHOW_EFFECT, param ,delay);
+                QEventCenter.Instance.SendTimerEvent(QEventType.EVENT_SKILL_SHOW_EFFECT, param ,delay);
             }
         }
 
@@ -2254,12 +2254,12 @@ namespace MELVERIX
                     float time = QCommon.PlayAnimation(transBeast.animation, actions[index].ActionName, (int)QActionSourceType.BEAST, configId);
                     if (index == actions.Length - 1)//动作播完，close
                     {
-                        QEventCenter.Instance.SendTimerEvent(EventID.SKILL_BEAST_ACTION_END, paramNew, time + 1.0f);
+                        QEventCenter.Instance.SendTimerEvent(QEventType.SKILL_BEAST_ACTION_END, paramNew, time + 1.0f);
                     }
                     else
                     {
                         paramNew["current"] = index + 1;
-                        QEventCenter.Instance.SendTimerEvent(EventID.SKILL_BEAST_ACTION, paramNew, time + actions[index + 1].DelayTime);
+                        QEventCenter.Instance.SendTimerEvent(QEventType.SKILL_BEAST_ACTION, paramNew, time + actions[index + 1].DelayTime);
                     }
                 }
             }
@@ -2277,7 +2277,7 @@ namespace MELVERIX
 
             if (QFightConfig.IsInSkillEditor)
             {
-                QEventCenter.Instance.SendEvent(EventID.SKILL_END_IN_EDITOR);
+                QEventCenter.Instance.SendEvent(QEventType.SKILL_END_IN_EDITOR);
             }
             else
             {
@@ -2519,7 +2519,7 @@ namespace MELVERIX
                 {
                     QShowEffectParam paramNew = ObjectPool<QShowEffectParam>.Get();
                     paramNew.Reset((int)QSkillEvent.SKILL_SHOW_EFFECT, src, target, effects[i]);
-                    QEventCenter.Instance.SendTimerEvent(EventID.EVENT_SKILL_SHOW_EFFECT, paramNew, effects[i].DelayTime);
+                    QEventCenter.Instance.SendTimerEvent(QEventType.EVENT_SKILL_SHOW_EFFECT, paramNew, effects[i].DelayTime);
                 }
             }
         }
@@ -2531,7 +2531,7 @@ namespace MELVERIX
                 for (int i = 0; i < cameraShakes.Length; ++i)
                 {
                     ShakeEffectCfg config = cameraShakes[i].ShakeEffectCfg;
-                    QEventCenter.Instance.SendTimerEvent(EventID.EVENT_SKILL_CAMERA_SHAKE, config, cameraShakes[i].DelayTime);
+                    QEventCenter.Instance.SendTimerEvent(QEventType.EVENT_SKILL_CAMERA_SHAKE, config, cameraShakes[i].DelayTime);
                 }
             }
         }
@@ -2540,7 +2540,7 @@ namespace MELVERIX
         {
             // Each new shake pushes back the gesture unlock to 0.5 s after the latest shake ends,
             // but never unlocks during a camera sequence.
-            QEventCenter.Instance.RemoveTimerEvent(EventID.ENABLE_GESTURE_AFTER_SHAKE);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.ENABLE_GESTURE_AFTER_SHAKE);
             if (!isChangingCamera)
             {
                 FightController.DisableGesture();
@@ -2558,7 +2558,7 @@ namespace MELVERIX
             }
             QGfxManager.Instance.ShakeEffect(Camera.main.gameObject, shakeType, "skill", cfg.Time, 0, shake, 0.05f);
 
-            QEventCenter.Instance.SendTimerEvent(EventID.ENABLE_GESTURE_AFTER_SHAKE, null, cfg.Time + 0.5f);
+            QEventCenter.Instance.SendTimerEvent(QEventType.ENABLE_GESTURE_AFTER_SHAKE, null, cfg.Time + 0.5f);
         }
 
         private void EnableGestureAfterShake_Handler(object param)
@@ -2576,7 +2576,7 @@ namespace MELVERIX
             paramNew.Buff = buff;
             paramNew.useBuffTimer = use_buff_timer;
             int evnet_id = buff.buffType == BuffType.BUFF_WILL_BE_KILLED_IN_FUTURE ?
-                EventID.BUFF_EVENT_SHOW_EFFECT : EventID.EVENT_SKILL_SHOW_EFFECT;
+                QEventType.BUFF_EVENT_SHOW_EFFECT : QEventType.EVENT_SKILL_SHOW_EFFECT;
             if (delay < 0.01f)
             {
                 QEventCenter.Instance.SendEvent(evnet_id, paramNew);
@@ -2593,7 +2593,7 @@ namespace MELVERIX
             QFightActorController actorController = FightController.GetActorControllerByPosition(push.position_id);
             if (actorController != null && push.position_id == FightController.PlayerPosition)
             {
-                QEventCenter.Instance.SendEvent(EventID.CHANGE_ACTION_BUTTON_COUNT, push.skill_id);
+                QEventCenter.Instance.SendEvent(QEventType.CHANGE_ACTION_BUTTON_COUNT, push.skill_id);
             }
         }
 
@@ -2653,9 +2653,9 @@ namespace MELVERIX
             Dictionary<int, string> DicSpecialEffect = buff.buffCfg.DicSpecialEffect;
             if (DicSpecialEffect != null)
             {
-                if (DicSpecialEffect.ContainsKey((int)QSpecialBufType.CHANGE_SCALE))
+                if (DicSpecialEffect.ContainsKey((int)QSpecialBuffDisType.SCALE))
                 {
-                    string[] param = DicSpecialEffect[(int)QSpecialBufType.CHANGE_SCALE].Split(',');
+                    string[] param = DicSpecialEffect[(int)QSpecialBuffDisType.SCALE].Split(',');
                     float factor = float.Parse(param[0]);
                     float speed = float.Parse(param[1]);
                     float delay = float.Parse(param[2]);
@@ -2673,11 +2673,11 @@ namespace MELVERIX
                             desc = desc.Replace("%1", buff.actorController.Name);
                             desc = desc.Replace("%2", otherBoss.Name);
                             QFightData.ShowWarning(true, desc);
-                            QEventCenter.Instance.SendTimerActionEvent(EventID.SKILL_NAME_DELAY, (o) => { QFightData.ShowWarning(false, string.Empty); }, null, 5.0f);
+                            QEventCenter.Instance.SendTimerActionEvent(QEventType.SKILL_NAME_DELAY, (o) => { QFightData.ShowWarning(false, string.Empty); }, null, 5.0f);
                         }
                     }
                 }
-                if (DicSpecialEffect.ContainsKey((int)QSpecialBufType.FROZEN))
+                if (DicSpecialEffect.ContainsKey((int)QSpecialBuffDisType.FROZEN))
                 {
                     // Frozen material is applied only when no other freeze holds the actor; the
                     // gray buff counts references so only the first swaps material.
@@ -2686,7 +2686,7 @@ namespace MELVERIX
                         buff.actorController.ChangeActorMaterial("Shader/RoleHideMat");
                     }
                 }
-                if (DicSpecialEffect.ContainsKey((int)QSpecialBufType.GRAY))//变灰
+                if (DicSpecialEffect.ContainsKey((int)QSpecialBuffDisType.GRAY))//变灰
                 {
                     buff.actorController.FrozenRefCount++;
                     if (buff.actorController.FrozenRefCount == 1)
@@ -2694,26 +2694,26 @@ namespace MELVERIX
                         buff.actorController.ChangeActorMaterial("Shader/RoleFrozenMat");
                     }
                 }
-                if (DicSpecialEffect.ContainsKey((int)QSpecialBufType.PETRIFACTION) && buff.actorController.PetrifactionRefCount <= 0)//石化
+                if (DicSpecialEffect.ContainsKey((int)QSpecialBuffDisType.PETRIFACTION) && buff.actorController.PetrifactionRefCount <= 0)//石化
                 {
                     buff.actorController.ChangeActorMaterial("Shader/RolePetrifaction");
                 }
-                if (DicSpecialEffect.ContainsKey((int)QSpecialBufType.HOLD_PERSON))//定身
+                if (DicSpecialEffect.ContainsKey((int)QSpecialBuffDisType.HOLD_PERSON))//定身
                 {
                     buff.actorController.HoldPersonRefCount++;
                     buff.actorController.StopAction();
                 }
-                if (DicSpecialEffect.ContainsKey((int)QSpecialBufType.CHANGE_ACTION))
+                if (DicSpecialEffect.ContainsKey((int)QSpecialBuffDisType.CHANGE_ANIMATION_WITHOUT_IDLE))
                 {
-                    string changeActions = DicSpecialEffect[(int)QSpecialBufType.CHANGE_ACTION];
+                    string changeActions = DicSpecialEffect[(int)QSpecialBuffDisType.CHANGE_ANIMATION_WITHOUT_IDLE];
                     if (!string.IsNullOrEmpty(changeActions))
                     {
                         buff.actorController.ChangeAnimationWithSuffix(changeActions);
                     }
                 }
-                if (DicSpecialEffect.ContainsKey((int)QSpecialBufType.BOSS_RAGE))
+                if (DicSpecialEffect.ContainsKey((int)QSpecialBuffDisType.BOSS_RAGE))
                 {
-                    string changeActions = DicSpecialEffect[(int)QSpecialBufType.BOSS_RAGE];
+                    string changeActions = DicSpecialEffect[(int)QSpecialBuffDisType.BOSS_RAGE];
                     if (!string.IsNullOrEmpty(changeActions))
                     {
                         buff.actorController.ChangeAnimationWithSuffix(changeActions);
@@ -2724,7 +2724,7 @@ namespace MELVERIX
             {
                 if (buff.actorController.IsLeadingActor)
                 {
-                    QEventCenter.Instance.SendEvent(EventID.SKILL_CLEAR_CD, buff.clearCdSkillId);
+                    QEventCenter.Instance.SendEvent(QEventType.SKILL_CLEAR_CD, buff.clearCdSkillId);
                 }
             }
             if (buff.energyAdd > 0)
@@ -2804,9 +2804,9 @@ namespace MELVERIX
         private void CreateNewMonster(CombaterDto monster, BuffCfg buffCfg)
         {
             int specialEffect = 0;
-            if(buffCfg.DicSpecialEffect != null && buffCfg.DicSpecialEffect.ContainsKey((int)QSpecialBufType.CREATE_NEW_CRI_MONSTER))
+            if(buffCfg.DicSpecialEffect != null && buffCfg.DicSpecialEffect.ContainsKey((int)QSpecialBuffDisType.CREATE_NEW_CRI_MONSTER))
             {
-                string[] effectCfgs = buffCfg.DicSpecialEffect[(int)QSpecialBufType.CREATE_NEW_CRI_MONSTER].Split(',');
+                string[] effectCfgs = buffCfg.DicSpecialEffect[(int)QSpecialBuffDisType.CREATE_NEW_CRI_MONSTER].Split(',');
                 if (effectCfgs.Length == 2)
                 {
                     specialEffect = int.Parse(effectCfgs[0]);
@@ -2830,7 +2830,7 @@ namespace MELVERIX
                 SkillEffectStruct effect = new SkillEffectStruct(specialEffect, 0, 0);
                 QShowEffectParam paramNew = ObjectPool<QShowEffectParam>.Get();
                 paramNew.Reset(1, actor, actor, effect);
-                QEventCenter.Instance.SendEvent(EventID.EVENT_SKILL_SHOW_EFFECT, paramNew);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_SKILL_SHOW_EFFECT, paramNew);
             }
 
             if (actor.actorBase != null && actor.actorBase.AnimConfig.Id == 628)
@@ -2850,7 +2850,7 @@ namespace MELVERIX
                 return;
             }
             
-            string[] cfgs = buffCfg.DicSpecialEffect[(int)QSpecialBufType.CREATE_NEW_EIL_MONSTER].Split(',');
+            string[] cfgs = buffCfg.DicSpecialEffect[(int)QSpecialBuffDisType.CREATE_NEW_EIL_MONSTER].Split(',');
             if (cfgs.Length < 2)
             {
                 return;
@@ -2869,7 +2869,7 @@ namespace MELVERIX
             actor.HeadInfo.SetActive(true);
 
             float time = actor.PlayAnimation(action, false);
-            QEventCenter.Instance.SendTimerActionEvent(EventID.SKILL_NAME_DELAY, (o) =>
+            QEventCenter.Instance.SendTimerActionEvent(QEventType.SKILL_NAME_DELAY, (o) =>
             {
                 QFightActorController skillTarget2 = (QFightActorController)o;
                 if (skillTarget2 != null)
@@ -2882,7 +2882,7 @@ namespace MELVERIX
             SkillEffectStruct effect = new SkillEffectStruct(specialEffect, 0, 0);
             QShowEffectParam paramNew = ObjectPool<QShowEffectParam>.Get();
             paramNew.Reset(1, actor, actor, effect);
-            QEventCenter.Instance.SendEvent(EventID.EVENT_SKILL_SHOW_EFFECT, paramNew);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_SKILL_SHOW_EFFECT, paramNew);
         }
 
         private void CreateGuardian10SummonMonster(CombaterDto monster)
@@ -2909,7 +2909,7 @@ namespace MELVERIX
             SkillEffectStruct effect = new SkillEffectStruct((int)QSpecialTreatment.ON_GUARDIAN_10_SUMMON_MONSTER, 0, 0);
             QShowEffectParam paramNew = ObjectPool<QShowEffectParam>.Get();
             paramNew.Reset(1, actor, actor, effect);
-            QEventCenter.Instance.SendEvent(EventID.EVENT_SKILL_SHOW_EFFECT, paramNew);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_SKILL_SHOW_EFFECT, paramNew);
         }
 
         private void CreateGuardian10(CombaterDto monster)
@@ -2920,13 +2920,13 @@ namespace MELVERIX
                 if (actor != null)
                 {
                     float displayTime = actor.PlayAnimation("dead", false);
-                    QEventCenter.Instance.SendTimerHandlerEvent(EventID.SKILL_NAME_DELAY, CreateGuardianFinish, actor, displayTime);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.SKILL_NAME_DELAY, CreateGuardianFinish, actor, displayTime);
 
                     //特效
                     SkillEffectStruct effect = new SkillEffectStruct((int)QSpecialTreatment.ON_GUARDIAN_10_CREATE, 0, 0);
                     QShowEffectParam paramNew = ObjectPool<QShowEffectParam>.Get();
                     paramNew.Reset(1, actor, actor, effect);
-                    QEventCenter.Instance.SendEvent(EventID.EVENT_SKILL_SHOW_EFFECT, paramNew);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_SKILL_SHOW_EFFECT, paramNew);
                 }
             }
             //删掉原来
@@ -2942,7 +2942,7 @@ namespace MELVERIX
             actorController.gameObject.SetActive(true);
             actorController.HeadInfo.SetActive(true);
             float displayTime2 = actorController.PlayAnimation("begin", false);
-            QEventCenter.Instance.SendTimerActionEvent(EventID.SKILL_NAME_DELAY, (o) =>
+            QEventCenter.Instance.SendTimerActionEvent(QEventType.SKILL_NAME_DELAY, (o) =>
             {
                 QFightActorController skillTarget2 = (QFightActorController)o;
                 if (skillTarget2 != null)
@@ -2968,7 +2968,7 @@ namespace MELVERIX
                 SkillEffectStruct effect = new SkillEffectStruct(fx[i], 0, 0);
                 QShowEffectParam paramNew = ObjectPool<QShowEffectParam>.Get();
                 paramNew.Reset(1, actorController, actorController, effect);
-                QEventCenter.Instance.SendEvent(EventID.EVENT_SKILL_SHOW_EFFECT, paramNew);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_SKILL_SHOW_EFFECT, paramNew);
             }
         }
 
@@ -2977,7 +2977,7 @@ namespace MELVERIX
             QFightActorController actor = (QFightActorController)param;
             if (actor != null)
             {
-                actor.ActorState = (int)QFightState.REMOVED;
+                actor.ActorState = (int)QActorCombatState.REMOVED;
                 actor.HeadInfo.SetActive(false);
                 actor.gameObject.SetActive(false);
             }
@@ -3009,7 +3009,7 @@ namespace MELVERIX
                 if (actor.DisHp <= 0 && actor.PositionId == com.position_id)
                 {
                     AddBuffEffect(actor, deathSummonCombaters[i].buff_id, QBuffPlayType.BY_TRIGGER);
-                    QEventCenter.Instance.SendEvent(EventID.SKILL_DEAD_SUMMON_COM, deathSummonCombaters[i]);
+                    QEventCenter.Instance.SendEvent(QEventType.SKILL_DEAD_SUMMON_COM, deathSummonCombaters[i]);
                     break;
                 }
             }
@@ -3028,7 +3028,7 @@ namespace MELVERIX
                 {
                     actor.Dead_Api();
                     isTriggerDeathSummonBuff = true;
-                    QEventCenter.Instance.SendTimerHandlerEvent(EventID.SKILL_NAME_DELAY, CheckDeathSummonBuff, actor, 1);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.SKILL_NAME_DELAY, CheckDeathSummonBuff, actor, 1);
                 }
                 else if (QFightData.Instance.MainTargetId == actor.PositionId)
                 {
@@ -3043,7 +3043,7 @@ namespace MELVERIX
                 {
                     // Kill energy appears for the leading actor only at server-chosen positions,
                     // or always in the first combat.
-                    QEventCenter.Instance.SendEvent(EventID.SHOW_ADD_ENERGY_EFFECT, actor.transform.position);
+                    QEventCenter.Instance.SendEvent(QEventType.SHOW_ADD_ENERGY_EFFECT, actor.transform.position);
                     QFightData.Instance.SetNeedWaitWhenCombatEnd(1.3f);
                 }
             }
@@ -3097,7 +3097,7 @@ namespace MELVERIX
 
         private void BuffLimitSkill_Handler(object param)
         {
-            QEventCenter.Instance.SendEvent(EventID.UI_BUFF_LIMIT_SKILL, true);
+            QEventCenter.Instance.SendEvent(QEventType.UI_BUFF_LIMIT_SKILL, true);
         }
 
         private void TriggerFakeDeath_Handler(object param)
@@ -3107,7 +3107,7 @@ namespace MELVERIX
             int hp = (int)search["hp"];
             int buff_id = (int)search["buff_id"];
             QFightActorController actorCtrl = FightController.GetActorControllerByPosition(actor_id);
-            actorCtrl.ActorState = (int)QFightState.ALIVE;
+            actorCtrl.ActorState = (int)QActorCombatState.ALIVE;
             actorCtrl.HeadInfo.SetActive(true);
             actorCtrl.RealHp = hp;
             actorCtrl.DisHp = hp;
@@ -3163,7 +3163,7 @@ namespace MELVERIX
                         if (actorController.PositionId == com.position_id)
                         {
                             AddBuffEffect(actorController, push.death_summon_combater[i].buff_id, QBuffPlayType.BY_TRIGGER);
-                            QEventCenter.Instance.SendEvent(EventID.SKILL_DEAD_SUMMON_COM, push.death_summon_combater[i]);
+                            QEventCenter.Instance.SendEvent(QEventType.SKILL_DEAD_SUMMON_COM, push.death_summon_combater[i]);
                             break;
                         }
                     }
@@ -3213,7 +3213,7 @@ namespace MELVERIX
             {
                 if (skillEmitter.actorScr.IsLeadingActor)
                 {
-                    QEventCenter.Instance.SendEvent(EventID.SKILL_CLEAR_CD, new List<int>() { skillEmitter.skillId });
+                    QEventCenter.Instance.SendEvent(QEventType.SKILL_CLEAR_CD, new List<int>() { skillEmitter.skillId });
                 }
             }
         }
@@ -3235,9 +3235,9 @@ namespace MELVERIX
                 if (buff != null)
                 {
                     Dictionary<int, string> DicSpecialEffect = buff.buffCfg.DicSpecialEffect;
-                    if (DicSpecialEffect != null && DicSpecialEffect.ContainsKey((int)QSpecialBufType.CHANGE_SKILL_UI))
+                    if (DicSpecialEffect != null && DicSpecialEffect.ContainsKey((int)QSpecialBuffDisType.CHANGE_SKILL_UI))
                     {
-                        string[] allEffectParam = DicSpecialEffect[(int)QSpecialBufType.CHANGE_SKILL_UI].Split('@');
+                        string[] allEffectParam = DicSpecialEffect[(int)QSpecialBuffDisType.CHANGE_SKILL_UI].Split('@');
                         for (int i = 0; i < allEffectParam.Length; i++)
                         {
                             string[] cfgs = allEffectParam[i].Split(',');
@@ -3270,7 +3270,7 @@ namespace MELVERIX
                         effect.DelayTime += delay_time;
                         QShowEffectParam paramNew = ObjectPool<QShowEffectParam>.Get();
                         paramNew.Reset(1, actor, actor, effect);
-                        QEventCenter.Instance.SendTimerEvent(EventID.EVENT_SKILL_SHOW_EFFECT, paramNew, delay_time);
+                        QEventCenter.Instance.SendTimerEvent(QEventType.EVENT_SKILL_SHOW_EFFECT, paramNew, delay_time);
                     }
                 }
             }

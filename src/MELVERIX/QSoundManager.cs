@@ -523,7 +523,7 @@ namespace MELVERIX
             string sceneName = (string)param;
             // Removing the pending timer first stops a scheduled return from firing again after a
             // manual call.
-            QEventCenter.Instance.RemoveTimerEvent((int)QEventCenter.Timer_Event.PlaySceneEndBGM);
+            QEventCenter.Instance.RemoveTimerEvent((int)QEventType.PlaySceneEndBGM);
 
             // If the previous entry is the same sound as the current one, there is nothing to
             // return to, so it is dropped.
@@ -624,7 +624,7 @@ namespace MELVERIX
                     if (!bgmusic.loop)
                     {
                         QEventCenter.Instance.SendTimerHandlerEvent(
-                            (int)QEventCenter.Timer_Event.PlaySceneEndBGM,
+                            (int)QEventType.PlaySceneEndBGM,
                             ResumePrevBgm,
                             string.Empty,
                             clip.length - currentBgm.fadeOutTime[currentBgm.Index],

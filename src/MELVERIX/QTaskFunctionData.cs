@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using QTools.MiniJSON;
 using ProtoBuf;
-using Snapshot;
 
 namespace MELVERIX
 {
@@ -106,16 +104,16 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)MsgId.MsgIdOpenVirtualBattleUiResponse, OpenVirtualBattleUiResponse_handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.MsgIdOpenVirtualBattleUiPush, OpenVirtualBattleUiPush_handler);
-            QEventCenter.Instance.RegisterEvent(QEventId.RunFunctionMethodFromLua, OnRunFunctionMethodFromLua_handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_OPEN_VIRTUAL_BATTLE_UI, OpenVirtualBattleUiResponse_handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_OPEN_VIRTUAL_BATTLE_UI, OpenVirtualBattleUiPush_handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_RUN_FUNCTION_METHOD_FROM_LUA, OnRunFunctionMethodFromLua_handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)MsgId.MsgIdOpenVirtualBattleUiResponse, OpenVirtualBattleUiResponse_handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.MsgIdOpenVirtualBattleUiPush, OpenVirtualBattleUiPush_handler);
-            QEventCenter.Instance.UnregisterEvent(QEventId.RunFunctionMethodFromLua, OnRunFunctionMethodFromLua_handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_OPEN_VIRTUAL_BATTLE_UI, OpenVirtualBattleUiResponse_handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_OPEN_VIRTUAL_BATTLE_UI, OpenVirtualBattleUiPush_handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_RUN_FUNCTION_METHOD_FROM_LUA, OnRunFunctionMethodFromLua_handler);
         }
 
         public static void Destroy()
@@ -534,7 +532,6 @@ namespace MELVERIX
                 case 210021:
                 case 210022:
                 case 210034:
-                case 210038:
                 case 210041:
                 case 210047:
                 case 210054:
@@ -969,7 +966,7 @@ namespace MELVERIX
         {
             OpenVirtualBattleUiRequest data = new OpenVirtualBattleUiRequest();
             data.open = IsOpen;
-            QMessageService.Instance.SendLogicMsg((int)MsgId.MsgIdOpenVirtualBattleUiRequest, data);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_OPEN_VIRTUAL_BATTLE_UI, data);
         }
 
         //(C->S)

@@ -71,7 +71,7 @@ namespace MELVERIX
         {
             // Guild task info is only requested for members past the application stage. The reply
             // arrives as an event handled by InitGuildTaskInfo.
-            if (QYPlayerInfoData.Instance.GuildId > 0 && QYPlayerInfoData.Instance.GuildStatus > (int)GuildStatus.GuildStatus_Application)
+            if (QYPlayerInfoData.Instance.GuildId > 0 && QYPlayerInfoData.Instance.GuildStatus > (int)GuildStatus.GUILD_STATUS_CREATED)
             {
                 QGuildData.Instance.RequestGuildTaskInfo();
             }
@@ -79,13 +79,13 @@ namespace MELVERIX
 				
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent((int)QEventDefine.ClientEvent_UpdateTaskInfo, new QEventCenter.Event_Handler(UpdateTaskInfo_Handler));
-			QEventCenter.Instance.RegisterEvent((int)QEventDefine.ClientEvent_UpdateTaskTipsInfo, new QEventCenter.Event_Handler(UpdateTaskTipsInfo_Handler));
-            QEventCenter.Instance.RegisterEvent((int)QEventDefine.ClientEvent_UpdateHuntStatus, new QEventCenter.Event_Handler(UpdateHuntStatus_Handler));
-            QEventCenter.Instance.RegisterEvent((int)QEventDefine.ClientEvent_UpdateGuildInfoSend, new QEventCenter.Event_Handler(InitGuildTaskInfo));
-            QEventCenter.Instance.RegisterEvent((int)QEventDefine.ClientEvent_UpdateGuildTaskSend, new QEventCenter.Event_Handler(InitGuildTaskInfo));
-            QEventCenter.Instance.RegisterEvent((int)QEventDefine.ClientEvent_YouAreGuildStatus, new QEventCenter.Event_Handler(OnGuildStatusChange_Handler));
-            QEventCenter.Instance.RegisterEvent((int)QEventDefine.PLAYER_LEVEL_UP, new QEventCenter.Event_Handler(UpdateLevelupRefresh_Handler));
+			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_TASK_UPDATE_INFO, new QEventCenter.Event_Handler(UpdateTaskInfo_Handler));
+			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_TASK_TIPS_UPDATE_INFO, new QEventCenter.Event_Handler(UpdateTaskTipsInfo_Handler));
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_MAP_UPDATE_HUNT_STATUS, new QEventCenter.Event_Handler(UpdateHuntStatus_Handler));
+            QEventCenter.Instance.RegisterEvent((int)QEventType.UI_EVENT_UPDATE_GUILDINFO, new QEventCenter.Event_Handler(InitGuildTaskInfo));
+            QEventCenter.Instance.RegisterEvent((int)QEventType.UI_UPDATE_GUILD_TASK, new QEventCenter.Event_Handler(InitGuildTaskInfo));
+            QEventCenter.Instance.RegisterEvent((int)QEventType.ClientEvent_YouAreGuildStatus, new QEventCenter.Event_Handler(OnGuildStatusChange_Handler));
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_LEVEL_UP, new QEventCenter.Event_Handler(UpdateLevelupRefresh_Handler));
         }
 
         /// <summary>
@@ -94,13 +94,13 @@ namespace MELVERIX
         /// </summary>
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventDefine.ClientEvent_UpdateTaskInfo, new QEventCenter.Event_Handler(UpdateTaskInfo_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)QEventDefine.ClientEvent_UpdateTaskTipsInfo, new QEventCenter.Event_Handler(UpdateTaskTipsInfo_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)QEventDefine.ClientEvent_UpdateHuntStatus, new QEventCenter.Event_Handler(UpdateHuntStatus_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)QEventDefine.ClientEvent_UpdateGuildInfoSend, new QEventCenter.Event_Handler(InitGuildTaskInfo));
-            QEventCenter.Instance.UnregisterEvent((int)QEventDefine.ClientEvent_UpdateGuildTaskSend, new QEventCenter.Event_Handler(InitGuildTaskInfo));
-            QEventCenter.Instance.UnregisterEvent((int)QEventDefine.ClientEvent_YouAreGuildStatus, new QEventCenter.Event_Handler(OnGuildStatusChange_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)QEventDefine.PLAYER_LEVEL_UP, new QEventCenter.Event_Handler(UpdateLevelupRefresh_Handler));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_TASK_UPDATE_INFO, new QEventCenter.Event_Handler(UpdateTaskInfo_Handler));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_TASK_TIPS_UPDATE_INFO, new QEventCenter.Event_Handler(UpdateTaskTipsInfo_Handler));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_MAP_UPDATE_HUNT_STATUS, new QEventCenter.Event_Handler(UpdateHuntStatus_Handler));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.UI_EVENT_UPDATE_GUILDINFO, new QEventCenter.Event_Handler(InitGuildTaskInfo));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.UI_UPDATE_GUILD_TASK, new QEventCenter.Event_Handler(InitGuildTaskInfo));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.ClientEvent_YouAreGuildStatus, new QEventCenter.Event_Handler(OnGuildStatusChange_Handler));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_LEVEL_UP, new QEventCenter.Event_Handler(UpdateLevelupRefresh_Handler));
         }
 
 		void InitUI()
@@ -328,7 +328,7 @@ namespace MELVERIX
 			}
 			else if(QGameModeManager.Instance.CanTouchNavigationBar)
 			{
-				QEventCenter.Instance.SendEvent((int)QEventDefine.ClientEvent_InfoUINavigateTask);
+				QEventCenter.Instance.SendEvent((int)QEventType.ClientEvent_InfoUINavigateTask);
 			}
 		}
 
@@ -440,7 +440,7 @@ namespace MELVERIX
         
         void  OnGuildStatusChange_Handler(object obj)
         {
-            if (QYPlayerInfoData.Instance.GuildId > 0 && QYPlayerInfoData.Instance.GuildStatus > (int)GuildStatus.GuildStatus_Application)
+            if (QYPlayerInfoData.Instance.GuildId > 0 && QYPlayerInfoData.Instance.GuildStatus > (int)GuildStatus.GUILD_STATUS_CREATED)
             {
                 QGuildData.Instance.RequestGuildTaskInfo();
             }
@@ -478,7 +478,7 @@ namespace MELVERIX
         /// </summary>
         Transform AddGuildTaskTrans()
         {
-            if (QYPlayerInfoData.Instance.GuildId <= 0 && QYPlayerInfoData.Instance.GuildStatus > (int)GuildStatus.GuildStatus_Application)
+            if (QYPlayerInfoData.Instance.GuildId <= 0 && QYPlayerInfoData.Instance.GuildStatus > (int)GuildStatus.GUILD_STATUS_CREATED)
             {
                 Transform guildTaskTrans = (GameObject.Instantiate(itemTrans.gameObject) as GameObject).transform;
                 guildTaskTrans.parent = m_grid.transform;
@@ -566,7 +566,7 @@ namespace MELVERIX
 
             // The no-guild text is used when there is no guild, the status is below dimission, or
             // no task id is set. These returns skip the change effect and the grid reposition.
-            if (QYPlayerInfoData.Instance.GuildId == 0 || QYPlayerInfoData.Instance.GuildStatus < (int)GuildStatus.GuildStatus_Dimission || QGuildData.Instance.taskId == 0)
+            if (QYPlayerInfoData.Instance.GuildId == 0 || QYPlayerInfoData.Instance.GuildStatus < (int)GuildStatus.GUILD_STATUS_BREAK_UP || QGuildData.Instance.taskId == 0)
             {
                 guildTaskTitleLabel.text = QCommon.GetColorString(guildTaskTitleLabel.text, ColorStringOther);
 				guildTaskContentLabel.text = QLanguage.GetLangCustom("TaskTips_GuildInfo_NOGUILD");
@@ -590,7 +590,7 @@ namespace MELVERIX
 					int goal = guildCfg.Para2;
                     guildProgressLabel.text = QGuildData.Instance.taskProgress + "/" + goal;
 				}
-                if (QYPlayerInfoData.Instance.GuildId > 0 && QYPlayerInfoData.Instance.GuildStatus > (int)GuildStatus.GuildStatus_Application)
+                if (QYPlayerInfoData.Instance.GuildId > 0 && QYPlayerInfoData.Instance.GuildStatus > (int)GuildStatus.GUILD_STATUS_CREATED)
                 {
                     if (QGuildData.Instance.guildTaskStatus == 0)
                     {
@@ -647,7 +647,7 @@ namespace MELVERIX
 		/// </summary>
 		void CreateRefreshEffect(Transform parent)
 		{
-			QFxManager.FxInfo fx = QFxManager.Instance.CreateFx("8_UI_PetResult", QFxManager.FxType.UI, parent, Vector3.zero, Quaternion.identity, true, 2f);
+			QFxManager.FxInfo fx = QFxManager.Instance.CreateFx("8_UI_PetResult", QFxType.UI, parent, Vector3.zero, Quaternion.identity, true, 2f);
 			if(null != fx && null != fx.fxObject)
 			{
 				Transform effectTrans = fx.fxObject.transform;

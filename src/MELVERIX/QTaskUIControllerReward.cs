@@ -182,14 +182,14 @@ namespace MELVERIX
         #region Event Region
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(ECTaskType.ECTaskType_TaskPack, UpdateTaskReward_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.ECTaskType_TaskPack, UpdateTaskReward_Handler);
         }
 
 
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(ECTaskType.ECTaskType_TaskPack, UpdateTaskReward_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.ECTaskType_TaskPack, UpdateTaskReward_Handler);
         }
 
 
@@ -278,15 +278,15 @@ namespace MELVERIX
 
                 int id = qDrop.ConfigId;
                 int num = qDrop.Count;
-                if (id == (int)EPropertyId.EI_ExpPoint)
+                if (id == (int)QAttributeType.CFG_ID_EXP)
                 {
                     exp = num;
                 }
-                else if (id == (int)EPropertyId.EI_Gold)
+                else if (id == (int)QAttributeType.CFG_ID_GOLD)
                 {
                     gold = num;
                 }
-                else if (id == (int)EPropertyId.EI_Dig)
+                else if (id == (int)QAttributeType.CFG_ID_ESSENCE)
                 {
                     dig = num;
                 }
@@ -375,7 +375,7 @@ namespace MELVERIX
             QUIManager.Instance.RemoveUIByName("UI_TaskReward");
             // Clearing the flag before the event lets listeners see the reward as taken.
             QTaskDataNew.Instance.HaveReward = false;
-            QEventCenter.Instance.SendEvent(ECTaskType.ECTaskType_OpenTaskBt);
+            QEventCenter.Instance.SendEvent(QEventType.ECTaskType_OpenTaskBt);
         }
         #endregion Button end
 

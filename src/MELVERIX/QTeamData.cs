@@ -38,7 +38,7 @@ namespace MELVERIX
             isNewRequest = false;
             MiscCfg cfg = CfgManager.GetConfigById<MiscCfg>(220015, false);
             maxAliveTime = int.Parse(cfg.Para1);
-            QEventCenter.Instance.SendTimerEvent((int)QEventId.TimerEvent_CacheTeamRequest, null, 1, false, -1);
+            QEventCenter.Instance.SendTimerEvent((int)QEventType.TimerEvent_CacheTeamRequest, null, 1, false, -1);
         }
 
         /// <summary>
@@ -70,64 +70,64 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.GET_MY_TEAM_RESPONSE, GetMyTeamResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.GET_QUICK_TEAM_INVITATION_LIST_RESPONSE, GetQuickTeamInvitationListResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.GET_QUICK_TEAM_APPLICATION_LIST_RESPONSE, GetQuickTeamApplicationListResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.QUIT_TEAM_RESPONSE, QuitTeamResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.KICKOUT_MEMBER_PUSH, KickOutMemberPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.QUIT_TEAM_PUSH, QuitTeamPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.TRANSFER_LEADER_PUSH, TransferLeaderPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.SEND_TEAM_INVITATION_RESPONSE, SendTeamInvitationResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.SEND_TEAM_INVITATION_PUSH, SendTeamInvaitaionPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.REPLY_TO_TEAM_INVITATION_PUSH, ReplyToTeamInvitationPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.SEND_TEAM_APPLICATION_RESPONSE, SendTeamApplicationResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.SEND_TEAM_APPLICATION_PUSH, SendTeamApplicationPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.REPLY_TO_TEAM_APPLICATION_PUSH, ReplyToTeamApplicationPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.MEMBER_ONLINE_PUSH, MemberOnLinePush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.MEMBER_OFFLINE_PUSH, MemberOffLinePush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STCombatSubMsg.CHALLENGE_COMBAT_PUSH, ChallengeCombatPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.NEW_MEMBER_JOININ_PUSH, NewMemberJoinInPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.GET_TEAM_LEADER_LOCATION_RESPONSE, GetTeamLeaderLocationResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.OTHER_TEAM_MEMBER_LEAVE_PUSH, OtherTeamMemberLeavePush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.OTHER_TEAM_MEMBER_JOIN_PUSH, OtherTeamMemberJoinPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.OTHER_TEAM_LEADER_CHANGED_PUSH, OtherTeamLeaderChangedPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.SYNC_TEAM_LEADER_OPERATE_PUSH, SyncTeamLeaderOperatePush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.TEAM_CHANGE_PUSH, OnTeamChangePush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.TEAM_MATCH_RESULT_PUSH, TeamMatchResultPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)STTeamMsg.SUMMON_TEAMMATE_PUSH, OnSummonTeamPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)PlayerCenterMsg.RENAME_PUSH, PushRename_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventId.TimerEvent_CacheTeamRequest, TickTime_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_MY_TEAM, GetMyTeamResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_QUICK_TEAM_INVITATION_LIST, GetQuickTeamInvitationListResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_QUICK_TEAM_APPLICATION_LIST, GetQuickTeamApplicationListResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_QUIT_TEAM, QuitTeamResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_KICK_OUT_MEMBER, KickOutMemberPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_QUIT_TEAM, QuitTeamPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_TRANSFER_LEADER, TransferLeaderPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_SEND_TEAM_INVITATION, SendTeamInvitationResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_SEND_TEAM_INVITATION, SendTeamInvaitaionPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_REPLY_TO_TEAM_INVITATION, ReplyToTeamInvitationPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_SEND_TEAM_APPLICATION, SendTeamApplicationResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_SEND_TEAM_APPLICATION, SendTeamApplicationPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_REPLY_TO_TEAM_APPLICATION, ReplyToTeamApplicationPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_MEMBER_ONLINE, MemberOnLinePush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_MEMBER_OFFLINE, MemberOffLinePush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_CHALLENGE_COMBAT, ChallengeCombatPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_NEW_MEMBER_JOIN_IN, NewMemberJoinInPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_TEAM_LEADER_LOCATION, GetTeamLeaderLocationResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_OTHER_TEAM_MEMBER_LEAVE, OtherTeamMemberLeavePush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_OTHER_TEAM_MEMBER_JOIN, OtherTeamMemberJoinPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_OTHER_TEAM_LEADER_CHANGED, OtherTeamLeaderChangedPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_SYNC_TEAM_LEADER_OPERATE, SyncTeamLeaderOperatePush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_TEAM_CHANGE, OnTeamChangePush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_TEAM_MATCH_RESULT, TeamMatchResultPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_SUMMON_TEAMMATE, OnSummonTeamPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_RENAME, PushRename_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.TimerEvent_CacheTeamRequest, TickTime_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.GET_MY_TEAM_RESPONSE, GetMyTeamResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.GET_QUICK_TEAM_INVITATION_LIST_RESPONSE, GetQuickTeamInvitationListResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.GET_QUICK_TEAM_APPLICATION_LIST_RESPONSE, GetQuickTeamApplicationListResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.QUIT_TEAM_RESPONSE, QuitTeamResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.KICKOUT_MEMBER_PUSH, KickOutMemberPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.QUIT_TEAM_PUSH, QuitTeamPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.TRANSFER_LEADER_PUSH, TransferLeaderPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.SEND_TEAM_INVITATION_RESPONSE, SendTeamInvitationResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.SEND_TEAM_INVITATION_PUSH, SendTeamInvaitaionPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.REPLY_TO_TEAM_INVITATION_PUSH, ReplyToTeamInvitationPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.SEND_TEAM_APPLICATION_RESPONSE, SendTeamApplicationResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.SEND_TEAM_APPLICATION_PUSH, SendTeamApplicationPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.REPLY_TO_TEAM_APPLICATION_PUSH, ReplyToTeamApplicationPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.MEMBER_ONLINE_PUSH, MemberOnLinePush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.MEMBER_OFFLINE_PUSH, MemberOffLinePush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STCombatSubMsg.CHALLENGE_COMBAT_PUSH, ChallengeCombatPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.NEW_MEMBER_JOININ_PUSH, NewMemberJoinInPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.GET_TEAM_LEADER_LOCATION_RESPONSE, GetTeamLeaderLocationResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.OTHER_TEAM_MEMBER_LEAVE_PUSH, OtherTeamMemberLeavePush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.OTHER_TEAM_MEMBER_JOIN_PUSH, OtherTeamMemberJoinPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.OTHER_TEAM_LEADER_CHANGED_PUSH, OtherTeamLeaderChangedPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.SYNC_TEAM_LEADER_OPERATE_PUSH, SyncTeamLeaderOperatePush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.TEAM_CHANGE_PUSH, OnTeamChangePush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.TEAM_MATCH_RESULT_PUSH, TeamMatchResultPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)STTeamMsg.SUMMON_TEAMMATE_PUSH, OnSummonTeamPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)PlayerCenterMsg.RENAME_PUSH, PushRename_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventId.TimerEvent_CacheTeamRequest, TickTime_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_MY_TEAM, GetMyTeamResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_QUICK_TEAM_INVITATION_LIST, GetQuickTeamInvitationListResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_QUICK_TEAM_APPLICATION_LIST, GetQuickTeamApplicationListResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_QUIT_TEAM, QuitTeamResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_KICK_OUT_MEMBER, KickOutMemberPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_QUIT_TEAM, QuitTeamPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_TRANSFER_LEADER, TransferLeaderPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_SEND_TEAM_INVITATION, SendTeamInvitationResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_SEND_TEAM_INVITATION, SendTeamInvaitaionPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_REPLY_TO_TEAM_INVITATION, ReplyToTeamInvitationPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_SEND_TEAM_APPLICATION, SendTeamApplicationResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_SEND_TEAM_APPLICATION, SendTeamApplicationPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_REPLY_TO_TEAM_APPLICATION, ReplyToTeamApplicationPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_MEMBER_ONLINE, MemberOnLinePush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_MEMBER_OFFLINE, MemberOffLinePush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_CHALLENGE_COMBAT, ChallengeCombatPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_NEW_MEMBER_JOIN_IN, NewMemberJoinInPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_TEAM_LEADER_LOCATION, GetTeamLeaderLocationResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_OTHER_TEAM_MEMBER_LEAVE, OtherTeamMemberLeavePush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_OTHER_TEAM_MEMBER_JOIN, OtherTeamMemberJoinPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_OTHER_TEAM_LEADER_CHANGED, OtherTeamLeaderChangedPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_SYNC_TEAM_LEADER_OPERATE, SyncTeamLeaderOperatePush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_TEAM_CHANGE, OnTeamChangePush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_TEAM_MATCH_RESULT, TeamMatchResultPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_SUMMON_TEAMMATE, OnSummonTeamPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_RENAME, PushRename_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.TimerEvent_CacheTeamRequest, TickTime_Handler);
         }
 
         #region strcut member data
@@ -184,7 +184,7 @@ namespace MELVERIX
                 {
                     return dto2.level - dto1.level;
                 });
-                QEventCenter.Instance.SendEvent((int)QEventId.GET_QUICK_TEAM_INTITATION_LIST);
+                QEventCenter.Instance.SendEvent((int)QEventType.GET_QUICK_TEAM_INTITATION_LIST);
             }
         }
 
@@ -199,7 +199,7 @@ namespace MELVERIX
             set
             {
                 applicationTeamList = value;
-                QEventCenter.Instance.SendEvent((int)QEventId.GET_QUICK_TEAM_APPLICATION_LIST);
+                QEventCenter.Instance.SendEvent((int)QEventType.GET_QUICK_TEAM_APPLICATION_LIST);
             }
         }
 
@@ -228,12 +228,12 @@ namespace MELVERIX
                 if (isInQuickMatchTeam)
                 {
                     QGameModeManager.Instance.ChangeGameMode(QGameMode.QUICK_MATCH_TEAM_MODE, false);
-                    QEventCenter.Instance.SendEvent((int)QEventId.UI_EVENT_QUITCK_MATCH_TEAM);
+                    QEventCenter.Instance.SendEvent((int)QEventType.UI_EVENT_QUITCK_MATCH_TEAM);
                 }
                 else
                 {
 
-                    QEventCenter.Instance.SendEvent((int)QEventId.UI_EVENT_QUITCK_MATCH_TEAM_SUCCESS);
+                    QEventCenter.Instance.SendEvent((int)QEventType.UI_EVENT_QUITCK_MATCH_TEAM_SUCCESS);
                     QGameModeManager.Instance.ExitCurrentGameMode();
                 }
             }
@@ -257,7 +257,7 @@ namespace MELVERIX
                 // A destruction may still be pending from an earlier release. Cancelling it here
                 // lets the existing helper and its registered handlers be reused instead of being
                 // torn down while in use.
-                QEventCenter.Instance.RemoveTimerEvent((int)QEventId.TeamInternalData_Destroy);
+                QEventCenter.Instance.RemoveTimerEvent((int)QEventType.CORE_TEAM_INTERNAL);
             }
 
             internalData.ReferenceCount++;
@@ -273,7 +273,7 @@ namespace MELVERIX
                 internalData.ReferenceCount--;
                 if (internalData.ReferenceCount <= 0)
                 {
-                    QEventCenter.Instance.SendTimerHandlerEvent((int)QEventId.TeamInternalData_Destroy, (object param) =>
+                    QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.CORE_TEAM_INTERNAL, (object param) =>
                     {
                         // The callback reads the field, not a captured instance, so it destroys
                         // whatever helper is stored at the moment the timer fires.
@@ -289,7 +289,7 @@ namespace MELVERIX
         public void RequestQuitTeam()
         {
             QuitTeamRequest request = new QuitTeamRequest();
-            QMessageService.Instance.SendLogicMsg((int)STTeamMsg.QUIT_TEAM_REQUEST, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_QUIT_TEAM, request);
         }
 
         /// <summary>
@@ -307,14 +307,14 @@ namespace MELVERIX
             IsInQuickMatchTeam = true;
             StartMatchTeamRequest request = new StartMatchTeamRequest();
             request.match_condition = condition;
-            QMessageService.Instance.SendLogicMsg((int)STTeamMsg.START_MATCH_TEAM_REQUEST, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_START_MATCH_TEAM, request);
             matchedTime = Time.unscaledTime;
         }
         public void RequestCancelMatchTeam()
         {
             IsInQuickMatchTeam = false;
             CancelMatchTeamRequest request = new CancelMatchTeamRequest();
-            QMessageService.Instance.SendLogicMsg((int)STTeamMsg.CANCEL_MATCH_TEAM_REQUEST, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CANCEL_MATCH_TEAM, request);
         }
 
         public bool IsWatingForTeamRequestHandle = false;
@@ -322,7 +322,7 @@ namespace MELVERIX
         {
             SummonTeammateRequest request = new SummonTeammateRequest();
             request.match_condition = dto;
-            QMessageService.Instance.SendLogicMsg((int)STTeamMsg.SUMMON_TEAMMATE_REQUEST, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_SUMMON_TEAMMATE, request);
         }
 
         /// <summary>
@@ -485,13 +485,13 @@ namespace MELVERIX
         /// <param name="member_in_same_map_list"></param>
         private void TeamMemberHandler(List<OtherPlayerDto> member_in_same_map_list)
         {
-            QEventCenter.Instance.SendEvent((int)QEventId.JOIN_TEAM, member_in_same_map_list);
+            QEventCenter.Instance.SendEvent((int)QEventType.JOIN_TEAM, member_in_same_map_list);
         }
 
         public void RequestGetMyTeam()
         {
             GetMyTeamRequest request = new GetMyTeamRequest();
-            QMessageService.Instance.SendLogicMsg((int)STTeamMsg.GET_MY_TEAM_REQUEST, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_MY_TEAM, request);
         }
 
         private void GetMyTeamResponse_Handler(QProtoMessage msg)
@@ -503,7 +503,7 @@ namespace MELVERIX
         public void RequestGetQuickTeamInvitationList()
         {
             GetQuickTeamInvitationListRequest request = new GetQuickTeamInvitationListRequest();
-            QMessageService.Instance.SendLogicMsg((int)STTeamMsg.GET_QUICK_TEAM_INVITATION_LIST_REQUEST, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_QUICK_TEAM_INVITATION_LIST, request);
         }
 
         private void GetQuickTeamInvitationListResponse_Handler(QProtoMessage msg)
@@ -515,7 +515,7 @@ namespace MELVERIX
         public void RequestGetQuickTeamApplicationList()
         {
             GetQuickTeamApplicationListRequest request = new GetQuickTeamApplicationListRequest();
-            QMessageService.Instance.SendLogicMsg((int)STTeamMsg.GET_QUICK_TEAM_APPLICATION_LIST_REQUEST, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_QUICK_TEAM_APPLICATION_LIST, request);
         }
 
         private void GetQuickTeamApplicationListResponse_Handler(QProtoMessage msg)
@@ -584,7 +584,7 @@ namespace MELVERIX
                 SendTeamInvitationRequest request = new SendTeamInvitationRequest();
                 request.to_player_id = player_id;
 
-                QMessageService.Instance.SendLogicMsg((int)STTeamMsg.SEND_TEAM_INVITATION_REQUEST, request);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_SEND_TEAM_INVITATION, request);
             }
             else
             {
@@ -656,8 +656,8 @@ namespace MELVERIX
             if (isAgree)
             {
                 RefreshMyTeam(true, true);
-                QEventCenter.Instance.SendEvent((int)QEventId.TEAM_JOINED, push.player.id);
-                QEventCenter.Instance.SendEvent((int)QEventId.TEAMING_GUARDIAN, TeamGuardianOperationType.OPEN);
+                QEventCenter.Instance.SendEvent((int)QEventType.TEAM_JOINED, push.player.id);
+                QEventCenter.Instance.SendEvent((int)QEventType.TEAMING_GUARDIAN, TeamGuardianOperationType.OPEN);
             }
         }
 
@@ -666,7 +666,7 @@ namespace MELVERIX
             SendTeamApplicationRequest request = new SendTeamApplicationRequest();
             request.to_player_id = to_player_id;
 
-            QMessageService.Instance.SendLogicMsg((int)STTeamMsg.SEND_TEAM_APPLICATION_REQUEST, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_SEND_TEAM_APPLICATION, request);
         }
 
         /// <summary>
@@ -916,7 +916,7 @@ namespace MELVERIX
         public void RequestGetTeamLeaderLocation()
         {
             GetTeamLeaderLocationRequest request = new GetTeamLeaderLocationRequest();
-            QMessageService.Instance.SendLogicMsg((int)STTeamMsg.GET_TEAM_LEADER_LOCATION_REQUEST, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_TEAM_LEADER_LOCATION, request);
         }
 
         /// <summary>
@@ -948,7 +948,7 @@ namespace MELVERIX
         private void OtherTeamMemberLeavePush_Handler(QProtoMessage msg)
         {
             OtherTeamMemberLeavePush push = (OtherTeamMemberLeavePush)msg.Msg;
-            QEventCenter.Instance.SendEvent((int)QEventId.OtherTeamMemberLeaved, push.player_id);
+            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_LOGIC_OTHER_TEAM_MEMBER_LEAVE, push.player_id);
         }
 
         private void OtherTeamMemberJoinPush_Handler(QProtoMessage msg)
@@ -959,7 +959,7 @@ namespace MELVERIX
                 { "leader_id", push.leader_id },
                 { "member_id", push.player_id }
             };
-            QEventCenter.Instance.SendEvent((int)QEventId.OtherTeamMemberJoined, values);
+            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_LOGIC_OTHER_TEAM_MEMBER_JOINED, values);
         }
 
         private void OtherTeamLeaderChangedPush_Handler(QProtoMessage msg)
@@ -970,7 +970,7 @@ namespace MELVERIX
                 { "new_leader_id", push.new_leader_id },
                 { "members_id", push.member_id }
             };
-            QEventCenter.Instance.SendEvent((int)QEventId.OtherTeamLeaderChanged, values);
+            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_LOGIC_OTHER_TEAM_LEADER_CHANGED, values);
         }
 
         /// <summary>
@@ -1292,11 +1292,11 @@ namespace MELVERIX
             // skipped.
             if (QHuntData.Instance.NeedUpdateHuntStatus)
             {
-                QEventCenter.Instance.SendEvent((int)QEventId.UPDATE_HUNT_STATUS);
+                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_MAP_UPDATE_HUNT_STATUS);
             }
             QHuntData.Instance.NeedUpdateHuntStatus = true;
 
-            QEventCenter.Instance.SendEvent((int)QEventId.UPDATE_MY_TEAM_INFO);
+            QEventCenter.Instance.SendEvent((int)QEventType.UpdateTeamInfo);
         }
 
         #endregion
@@ -1385,8 +1385,8 @@ namespace MELVERIX
                 // entries that are also at 0 is not fixed.
                 CachedTeamRequestList.Sort(CompareFunc);
                 isNewRequest = true;
-                QEventCenter.Instance.SendEvent((int)QEventId.TEAM_CACHED_REQUEST_UPDATE);
-                QEventCenter.Instance.SendEvent((int)QEventId.TEAM_CACHED_REQUEST_UPDATE_TIP);
+                QEventCenter.Instance.SendEvent((int)QEventType.TEAM_CACHED_REQUEST_UPDATE);
+                QEventCenter.Instance.SendEvent((int)QEventType.TEAM_CACHED_REQUEST_UPDATE_TIP);
                 // A reminder UI is shown only when the map UI is hidden. Otherwise the update
                 // events are the only signal.
                 if (!QCommon.GetUIVisible("UI_Map"))
@@ -1444,7 +1444,7 @@ namespace MELVERIX
                     i--;
                     // One update event is sent per expired entry, so several entries expiring on
                     // the same tick raise several events.
-                    QEventCenter.Instance.SendEvent((int)QEventId.TEAM_CACHED_REQUEST_UPDATE);
+                    QEventCenter.Instance.SendEvent((int)QEventType.TEAM_CACHED_REQUEST_UPDATE);
                 }
             }
         }
@@ -1484,26 +1484,26 @@ namespace MELVERIX
 
             private void RegisterMsgHandler()
             {
-                QMessageService.Instance.RegisterMsg((int)STTeamMsg.SWAP_TEAM_ROW_RESPONSE, SwapTeamRowResponse_Handler);
-                QMessageService.Instance.RegisterMsg((int)STTeamMsg.SWAP_TEAM_CELL_RESPONSE, SwapTeamCellResponse_Handler);
-                QMessageService.Instance.RegisterMsg((int)STTeamMsg.KICKOUT_MEMBER_RESPONSE, KickOutMemberResponse_Handler);
-                QMessageService.Instance.RegisterMsg((int)STTeamMsg.TRANSFER_LEADER_RESPONSE, TransferLeaderResponse_Handler);
-                QMessageService.Instance.RegisterMsg((int)STTeamMsg.REPLY_TO_TEAM_INVITATION_RESPONSE, ReplyToTeamInvitationResponse_Handler);
-                QMessageService.Instance.RegisterMsg((int)STTeamMsg.REPLY_TO_TEAM_APPLICATION_RESPONSE, ReplyToTeamApplicationResponse_Handler);
-                QMessageService.Instance.RegisterMsg((int)STTeamMsg.REPLACE_TEAM_PET_RESPONSE, ReplaceTeamPetResponse_Handler);
-                QMessageService.Instance.RegisterMsg((int)PlayerCenterMsg.CHANGE_TEAM_TAG_RESPONSE, ChangeTeamTagResponse_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_SWAP_TEAM_ROW, SwapTeamRowResponse_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_SWAP_TEAM_CELL, SwapTeamCellResponse_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_KICK_OUT_MEMBER, KickOutMemberResponse_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_TRANSFER_LEADER, TransferLeaderResponse_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_REPLY_TO_TEAM_INVITATION, ReplyToTeamInvitationResponse_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_REPLY_TO_TEAM_APPLICATION, ReplyToTeamApplicationResponse_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_REPLACE_TEAM_PET, ReplaceTeamPetResponse_Handler);
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CHANGE_TEAM_TAG, ChangeTeamTagResponse_Handler);
             }
 
             private void UnregisterMsgHandler()
             {
-                QMessageService.Instance.UnregisterMsg((int)STTeamMsg.SWAP_TEAM_ROW_RESPONSE, SwapTeamRowResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((int)STTeamMsg.SWAP_TEAM_CELL_RESPONSE, SwapTeamCellResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((int)STTeamMsg.KICKOUT_MEMBER_RESPONSE, KickOutMemberResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((int)STTeamMsg.TRANSFER_LEADER_RESPONSE, TransferLeaderResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((int)STTeamMsg.REPLY_TO_TEAM_INVITATION_RESPONSE, ReplyToTeamInvitationResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((int)STTeamMsg.REPLY_TO_TEAM_APPLICATION_RESPONSE, ReplyToTeamApplicationResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((int)STTeamMsg.REPLACE_TEAM_PET_RESPONSE, ReplaceTeamPetResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((int)PlayerCenterMsg.CHANGE_TEAM_TAG_RESPONSE, ChangeTeamTagResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_SWAP_TEAM_ROW, SwapTeamRowResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_SWAP_TEAM_CELL, SwapTeamCellResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_KICK_OUT_MEMBER, KickOutMemberResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_TRANSFER_LEADER, TransferLeaderResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_REPLY_TO_TEAM_INVITATION, ReplyToTeamInvitationResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_REPLY_TO_TEAM_APPLICATION, ReplyToTeamApplicationResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_REPLACE_TEAM_PET, ReplaceTeamPetResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CHANGE_TEAM_TAG, ChangeTeamTagResponse_Handler);
             }
 
             public TeamPetDto ClickedTeamPet = null;
@@ -1525,7 +1525,7 @@ namespace MELVERIX
                 request.row1 = row1;
                 request.row2 = row2;
 
-                QMessageService.Instance.SendLogicMsg((int)STTeamMsg.SWAP_TEAM_ROW_REQUEST, request);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_SWAP_TEAM_ROW, request);
             }
 
             /// <summary>
@@ -1550,7 +1550,7 @@ namespace MELVERIX
                 request.to_row = to_row;
                 request.to_col = to_col;
 
-                QMessageService.Instance.SendLogicMsg((int)STTeamMsg.SWAP_TEAM_CELL_REQUEST, request);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_SWAP_TEAM_CELL, request);
             }
 
             private void SwapTeamCellResponse_Handler(QProtoMessage msg)
@@ -1567,7 +1567,7 @@ namespace MELVERIX
                 KickOutMemberRequest request = new KickOutMemberRequest();
                 request.member_id = member_id;
 
-                QMessageService.Instance.SendLogicMsg((int)STTeamMsg.KICKOUT_MEMBER_REQUEST, request);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_KICK_OUT_MEMBER, request);
             }
 
             /// <summary>
@@ -1587,7 +1587,7 @@ namespace MELVERIX
                 TransferLeaderRequest request = new TransferLeaderRequest();
                 request.to_player_id = to_player_id;
 
-                QMessageService.Instance.SendLogicMsg((int)STTeamMsg.TRANSFER_LEADER_REQUEST, request);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_TRANSFER_LEADER, request);
             }
 
             private void TransferLeaderResponse_Handler(QProtoMessage msg)
@@ -1613,14 +1613,14 @@ namespace MELVERIX
                 request.sender_id = player_id;
                 request.agreed = agreed;
 
-                QMessageService.Instance.SendLogicMsg((int)STTeamMsg.REPLY_TO_TEAM_INVITATION_REQUEST, request);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_REPLY_TO_TEAM_INVITATION, request);
             }
 
             private void ReplyToTeamInvitationResponse_Handler(QProtoMessage msg)
             {
                 // The cached-request list is notified for both accept and refuse. Only accepted
                 // replies go on to read the result.
-                QEventCenter.Instance.SendEvent((int)QEventId.TEAM_CACHED_REQUEST_UPDATE);
+                QEventCenter.Instance.SendEvent((int)QEventType.TEAM_CACHED_REQUEST_UPDATE);
                 if (!agreeTeamInvitation)
                 {
                     return;
@@ -1664,12 +1664,12 @@ namespace MELVERIX
                 request.agreed = agreed;
                 request.applicant_id = applicant_id;
 
-                QMessageService.Instance.SendLogicMsg((int)STTeamMsg.REPLY_TO_TEAM_APPLICATION_REQUEST, request);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_REPLY_TO_TEAM_APPLICATION, request);
             }
 
             private void ReplyToTeamApplicationResponse_Handler(QProtoMessage msg)
             {
-                QEventCenter.Instance.SendEvent((int)QEventId.TEAM_CACHED_REQUEST_UPDATE);
+                QEventCenter.Instance.SendEvent((int)QEventType.TEAM_CACHED_REQUEST_UPDATE);
                 if (!agreedTeamApplication)
                 {
                     return;
@@ -1718,7 +1718,7 @@ namespace MELVERIX
                 request.row = row;
                 request.col = col;
 
-                QMessageService.Instance.SendLogicMsg((int)STTeamMsg.REPLACE_TEAM_PET_REQUEST, request);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_REPLACE_TEAM_PET, request);
             }
 
             /// <summary>
@@ -1746,7 +1746,7 @@ namespace MELVERIX
                 ChangeTeamTagRequest request = new ChangeTeamTagRequest();
                 request.new_tag = tag;
 
-                QMessageService.Instance.SendLogicMsg((int)PlayerCenterMsg.CHANGE_TEAM_TAG_REQUEST, request);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CHANGE_TEAM_TAG, request);
             }
 
             /// <summary>
@@ -1755,7 +1755,7 @@ namespace MELVERIX
             private void ChangeTeamTagResponse_Handler(QProtoMessage msg)
             {
                 QYPlayerInfoData.Instance.TeamTag = newTag;
-                QEventCenter.Instance.SendEvent((int)QEventId.OWN_TEAMTAG_CHANGED, newTag);
+                QEventCenter.Instance.SendEvent((int)QEventType.OWN_TEAMTAG_CHANGED, newTag);
             }
         }
 

@@ -1,4 +1,3 @@
-using GameResource;
 using UnityEngine;
 
 namespace MELVERIX
@@ -148,8 +147,8 @@ namespace MELVERIX
         protected override void UnregisterEvent()
         {
             // Removes both pending timers so no node callback runs after this controller is gone.
-            QEventCenter.Instance.RemoveTimerEvent(QEventsID.TotemDiscAnimFinished);
-            QEventCenter.Instance.RemoveTimerEvent(QEventsID.TotemDiscActionFinished);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_UI_TOTEM_NODE_ANIM_FINISHED);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_UI_TOTEM_NODE_ACTION_FINISHED);
         }
 
         protected override void DoDestroy()
@@ -179,9 +178,9 @@ namespace MELVERIX
                         {
                             // Locked nodes still fire both finished events after the fixed delay,
                             // so anything waiting on them is released.
-                            QEventCenter.Instance.SendTimerHandlerEvent(QEventsID.TotemDiscAnimFinished,
+                            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_UI_TOTEM_NODE_ANIM_FINISHED,
                                                                         NodeAnimFinished, id, _actionDelay, 1);
-                            QEventCenter.Instance.SendTimerHandlerEvent(QEventsID.TotemDiscActionFinished,
+                            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_UI_TOTEM_NODE_ACTION_FINISHED,
                                                                         NodeActionFinished, id, _actionDelay, 1);
                             animName = TOTEM_ANIM_IDLE;
                             anim.PlayAnim(animName, TOTEM_ANIM_SPEED, false);
@@ -217,9 +216,9 @@ namespace MELVERIX
                             // The anim-finished timer is set to the clip length, clamped to zero
                             // so a missing clip still fires at once. The action-finished timer
                             // always fires after the fixed delay.
-                            QEventCenter.Instance.SendTimerHandlerEvent(QEventsID.TotemDiscAnimFinished,
+                            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_UI_TOTEM_NODE_ANIM_FINISHED,
                                                                         NodeAnimFinished, id, leng, 1);
-                            QEventCenter.Instance.SendTimerHandlerEvent(QEventsID.TotemDiscActionFinished,
+                            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_UI_TOTEM_NODE_ACTION_FINISHED,
                                                                         NodeActionFinished, id, _actionDelay, 1);
                         }
                         break;
@@ -242,7 +241,7 @@ namespace MELVERIX
             {
                 SetNodeState(id, 2, false);
             }
-            QEventCenter.Instance.SendEvent(QEventsID.TotemDiscAnimFinished, param);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TOTEM_NODE_ANIM_FINISHED, param);
         }
 
         private void NodeActionFinished(object param)
@@ -251,7 +250,7 @@ namespace MELVERIX
             // Releases the wait set by UpdateTotemNodeState before other listeners are told the
             // action is done.
             _data.SignalReady();
-            QEventCenter.Instance.SendEvent(QEventsID.TotemDiscActionFinished, id);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TOTEM_NODE_ACTION_FINISHED, id);
         }
 
         public Transform GetNodeTransform(int id)
@@ -423,7 +422,7 @@ namespace MELVERIX
             }
         }
 
-        private GameObject ShowParticles(string fxName, QFxType fxType, Transform parent, Vector3 offset, Vector3 rota, bool isLoop)
+        private GameObject ShowParticles(string fxName, int fxType, Transform parent, Vector3 offset, Vector3 rota, bool isLoop)
         {
             QFxManager.FxInfo fxInfo;
             if (isLoop)

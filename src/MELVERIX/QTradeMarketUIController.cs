@@ -58,12 +58,12 @@ namespace MELVERIX
 
 		protected override void RegisterEvent ()
 		{
-			QEventCenter.Instance.RegisterEvent ((int)UIEventID.TRADE_MARKET_DisplayMarketList, UpdateTradeMarketList_Handler);
+			QEventCenter.Instance.RegisterEvent ((int)QEventType.TRADE_MARKET_DisplayMarketList, UpdateTradeMarketList_Handler);
 		}
 
 		protected override void UnregisterEvent ()
 		{
-			QEventCenter.Instance.UnregisterEvent ((int)UIEventID.TRADE_MARKET_DisplayMarketList, UpdateTradeMarketList_Handler);
+			QEventCenter.Instance.UnregisterEvent ((int)QEventType.TRADE_MARKET_DisplayMarketList, UpdateTradeMarketList_Handler);
 		}
 
 		private void InitLang ()
@@ -295,7 +295,7 @@ namespace MELVERIX
 			// The daily limit is checked here before the dialog opens; the dialog's largest count
 			// is what remains of it.
 			if (marketItemDto.has_buy_count_today >= marketItemCfg.DailyLimit) {
-				QCommon.CreateAutoTips (QLanguage.GetLangCustom ("TradeMarket_BuyCountNotEnough"), TipsType.RED, TipsIconType.WARNING);
+				QCommon.CreateAutoTips (QLanguage.GetLangCustom ("TradeMarket_BuyCountNotEnough"), (int)QCommon.TipsType.RED, TipsIconType.WARNING);
 				return;
 			}
 			QUIManager.Instance.CreateCommonBuyGoodsUI (marketItemDto.cfg_id, CostType.Cost_RedDiamond, (marketItemCfg.DailyLimit - marketItemDto.has_buy_count_today), marketItemDto.price, DoBuyItem);

@@ -148,7 +148,7 @@ namespace MELVERIX
 
             if (combatItemDto != null && push.item_cfg_id == combatItemDto.config_id)
             {
-                if ((ProtoBuf.UseCombatItemPush.Result)push.result == ProtoBuf.UseCombatItemPush.Result.BUG_USE_OK)
+                if ((ProtoBuf.UseCombatItemResponse.Result)push.result == ProtoBuf.UseCombatItemResponse.Result.OK)
                 {
                     // On success the local count drops by one and the cooldown starts. On failure
                     // the button returns to ENABLED, which rechecks the count.
@@ -157,7 +157,7 @@ namespace MELVERIX
                     itemCountLabel.text = combatItemDto.count.ToString();
                     BeginCD();
                 }
-                else // UseCombatItemPush.Result.BUG_USE_FAILED
+                else // any other result
                 {
                     SetCombatItemState((int) CombatItemState.ENABLED);
                 }

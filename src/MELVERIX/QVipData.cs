@@ -51,20 +51,20 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)QMsgType.ClaimVipReward, ClaimVipRewardResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMsgType.VipInfoResponse, GetVipInfoResponse_handler);
-            QMessageService.Instance.RegisterMsg((int)QMsgType.ClaimFirstPurchaseReward, ClaimFirstPurchaseRewardResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)QMsgType.VipInfoPush, PushVipInfo_Handler);
-            QEventCenter.Instance.RegisterEvent(EUIEventID.UpdateVIPNewRemind, UpdateVIPNewRemind_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CLAIM_VIP_REWARD, ClaimVipRewardResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_VIP_INFO, GetVipInfoResponse_handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CLAIM_FIRST_RECHARGE_REWARD, ClaimFirstPurchaseRewardResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_VIP_INFO, PushVipInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UpdateVIPNewRemind, UpdateVIPNewRemind_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((int)QMsgType.ClaimVipReward, ClaimVipRewardResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMsgType.VipInfoResponse, GetVipInfoResponse_handler);
-            QMessageService.Instance.UnregisterMsg((int)QMsgType.ClaimFirstPurchaseReward, ClaimFirstPurchaseRewardResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)QMsgType.VipInfoPush, PushVipInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent(EUIEventID.UpdateVIPNewRemind, UpdateVIPNewRemind_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CLAIM_VIP_REWARD, ClaimVipRewardResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_VIP_INFO, GetVipInfoResponse_handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CLAIM_FIRST_RECHARGE_REWARD, ClaimFirstPurchaseRewardResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_VIP_INFO, PushVipInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UpdateVIPNewRemind, UpdateVIPNewRemind_Handler);
         }
 
         [ExportToLua]
@@ -96,7 +96,7 @@ namespace MELVERIX
         {
             GetVipInfoRequest vipInfoResponse = new GetVipInfoRequest();
             // The request uses the same id that the response handler is registered on.
-            QMessageService.Instance.SendLogicMsg((int)QMsgType.VipInfoResponse, vipInfoResponse);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_VIP_INFO, vipInfoResponse);
         }
 
         private void GetVipInfoResponse_handler(QProtoMessage msg)
@@ -108,7 +108,7 @@ namespace MELVERIX
             QYPlayerInfoData.Instance.PlayerInfo.month_card_info = vipInfoResponse.month_card_info;
             setVipInfoDto(vipInfoResponse.vip_info);
 
-            QEventCenter.Instance.SendEvent(EUIEventID.InitUICharge);
+            QEventCenter.Instance.SendEvent(QEventType.InitUICharge);
         }
 
         private void setVipInfoDto(VipInfoDto dto)
@@ -120,18 +120,18 @@ namespace MELVERIX
             QYPlayerInfoData.Instance.chongzhirmb = dto.total_recharge;
             QYPlayerInfoData.Instance.Today_rmb = dto.today_recharge;
             mRecharged_rmbs = dto.recharged_rmbs;
-            QEventCenter.Instance.SendEvent(EUIEventID.UpdateChargeCount, dto.recharged_rmbs);
+            QEventCenter.Instance.SendEvent(QEventType.UpdateChargeCount, dto.recharged_rmbs);
             rechargeRebate = dto.recharge_rebate;
             QYPlayerInfoData.Instance.RedDiamond = dto.current_red_diamond;
             QYPlayerInfoData.Instance.ClaimedFirstPurchaseReward = dto.claim_frist_recharge;
             if (dto.current_blue_diamond > QYPlayerInfoData.Instance.BlueDiamond)
             {
-                QEventCenter.Instance.SendEvent(EUIEventID.UpdateVIPNewRemind);
-                QEventCenter.Instance.SendEvent(EUIEventID.UpdateFavorableActivityRemind);
-                QEventCenter.Instance.SendEvent(EUIEventID.UpdateFirstPurchaseNewRemind);
+                QEventCenter.Instance.SendEvent(QEventType.UpdateVIPNewRemind);
+                QEventCenter.Instance.SendEvent(QEventType.UpdateFavorableActivityRemind);
+                QEventCenter.Instance.SendEvent(QEventType.UpdateFirstPurchaseNewRemind);
             }
             QYPlayerInfoData.Instance.BlueDiamond = dto.current_blue_diamond;
-            QEventCenter.Instance.SendEvent(EUIEventID.DiamondCountChange);
+            QEventCenter.Instance.SendEvent(QEventType.DiamondCountChange);
             QSevenGoalData.Instance.UpdateSevenGoalProgress(QSevenGoalData.SevenGoalType.PAY, QYPlayerInfoData.Instance.Today_rmb);
 
             NewRemindState();
@@ -153,7 +153,7 @@ namespace MELVERIX
             {
                 SDKManager.Instance.SDKOnPurchase((int)SDKManager.SDKPurchaseType.CHANNEL_BUY_FREYA, Price, (int)SDKManager.SDKPurchasePaySource.PS_VIP);
             }
-            QMessageService.Instance.SendLogicMsg((int)QMsgType.ClaimVipReward, msg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CLAIM_VIP_REWARD, msg);
         }
 
         private void ClaimVipRewardResponse_Handler(QProtoMessage msg)
@@ -162,7 +162,7 @@ namespace MELVERIX
             // The claim is recorded before the badge is recomputed and the reward UI is shown.
             setVipDetailInfo(response);
             NewRemindState();
-            QEventCenter.Instance.SendEvent(EUIEventID.ShowClaimReward, response);
+            QEventCenter.Instance.SendEvent(QEventType.ShowClaimReward, response);
         }
 
         public void CheckFirstPurchaseRemind()
@@ -190,7 +190,7 @@ namespace MELVERIX
         public void RequestClaimFirstPurchaseReward()
         {
             ClaimFirstRechargeRewardRequest firstPurchaseReward = new ClaimFirstRechargeRewardRequest();
-            QMessageService.Instance.SendLogicMsg((int)QMsgType.ClaimFirstPurchaseReward, firstPurchaseReward);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CLAIM_FIRST_RECHARGE_REWARD, firstPurchaseReward);
         }
 
         private void ClaimFirstPurchaseRewardResponse_Handler(QProtoMessage msg)
@@ -200,7 +200,7 @@ namespace MELVERIX
             // EnterFirstPurchaseRewardUi is true.
             QYPlayerInfoData.Instance.ClaimedFirstPurchaseReward = true;
             CheckFirstPurchaseRemind();
-            QEventCenter.Instance.SendEvent(EUIEventID.UpdateFirstPurchaseNewRemind);
+            QEventCenter.Instance.SendEvent(QEventType.UpdateFirstPurchaseNewRemind);
         }
         private void SetVipInfo(List<VipDetailDto> list)
         {

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Glb;
 using ProtoBuf;
-using UI.Font;
 
 namespace MELVERIX
 {
@@ -179,11 +177,11 @@ namespace MELVERIX
             // does nothing.
             switch (priceType)
             {
-                case ((int)MoneyType.E_MoneyType_Chongzhibi):
-                    if (QCommon.IsMoneyEnough((int)MoneyType.E_MoneyType_Chongzhibi, vipCfg.PriceNum))
+                case ((int)QAttributeType.CFG_ID_RED_DIAMOND):
+                    if (QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_RED_DIAMOND, vipCfg.PriceNum))
                     {
                         // The request carries the browsed level, not the config id.
-                        QVipData.Instance.RequestClaimVipReward((int)MoneyType.E_MoneyType_Chongzhibi, m_CurrentVipLevel, vipCfg.PriceNum);
+                        QVipData.Instance.RequestClaimVipReward((int)QAttributeType.CFG_ID_RED_DIAMOND, m_CurrentVipLevel, vipCfg.PriceNum);
                     }
                     else
                     {
@@ -193,10 +191,10 @@ namespace MELVERIX
 
                     break;
 
-                case ((int)MoneyType.E_MoneyType_Diamond):
-                    if (QCommon.IsMoneyEnough((int)MoneyType.E_MoneyType_Diamond, vipCfg.PriceNum))
+                case ((int)QAttributeType.CFG_ID_BLUE_DIAMOND):
+                    if (QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_BLUE_DIAMOND, vipCfg.PriceNum))
                     {
-                        QVipData.Instance.RequestClaimVipReward((int)MoneyType.E_MoneyType_Diamond, m_CurrentVipLevel, vipCfg.PriceNum);
+                        QVipData.Instance.RequestClaimVipReward((int)QAttributeType.CFG_ID_BLUE_DIAMOND, m_CurrentVipLevel, vipCfg.PriceNum);
                     }
                     else
                     {
@@ -206,10 +204,10 @@ namespace MELVERIX
 
                     break;
 
-                case ((int)MoneyType.E_MoneyType_Gold):
-                    if (QCommon.IsMoneyEnough((int)MoneyType.E_MoneyType_Gold, vipCfg.PriceNum))
+                case ((int)QAttributeType.CFG_ID_GOLD):
+                    if (QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_GOLD, vipCfg.PriceNum))
                     {
-                        QVipData.Instance.RequestClaimVipReward((int)MoneyType.E_MoneyType_Gold, m_CurrentVipLevel, vipCfg.PriceNum);
+                        QVipData.Instance.RequestClaimVipReward((int)QAttributeType.CFG_ID_GOLD, m_CurrentVipLevel, vipCfg.PriceNum);
                     }
                     else
                     {
@@ -223,7 +221,7 @@ namespace MELVERIX
         private void OnClickBtnClaim(GameObject obj)
         {
             // Price 0 with E_None marks the free pack.
-            QVipData.Instance.RequestClaimVipReward((int)MoneyType.E_None, m_CurrentVipLevel, 0);
+            QVipData.Instance.RequestClaimVipReward((int)SpendType.SPEND_FREE, m_CurrentVipLevel, 0);
         }
 
         //点击前往充值

@@ -1,5 +1,4 @@
 using ProtoBuf;
-using Protocol;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -20,11 +20,11 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)GameEventID.Recharge_EnterWearweapon, new QEventCenter.Event_Handler(WeaponPreview_Handler));
+            QEventCenter.Instance.RegisterEvent((int)QEventType.Recharge_EnterWearweapon, new QEventCenter.Event_Handler(WeaponPreview_Handler));
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)GameEventID.Recharge_EnterWearweapon, new QEventCenter.Event_Handler(WeaponPreview_Handler));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.Recharge_EnterWearweapon, new QEventCenter.Event_Handler(WeaponPreview_Handler));
         }
 
         void InitUI()
@@ -139,7 +139,7 @@ namespace MELVERIX
         {
             // AttachBothDestroy ties this effect's lifetime to Position; render queue 3101 keeps
             // its particles in a fixed draw order relative to the UI.
-            var result = QFxManager.Instance.CreateFx("8_UI_WeaponPreview", QFxForceFollowType.AttachBothDestroy, mPosition, Vector3.zero, Quaternion.identity, false, 0f);
+            var result = QFxManager.Instance.CreateFx("8_UI_WeaponPreview", QFxType.UI, mPosition, Vector3.zero, Quaternion.identity, false, 0f);
             if (result != null)
             {
                 if (result.fxObject != null)
@@ -157,7 +157,7 @@ namespace MELVERIX
         /// </summary>
         private void CreateWeaponEffect(Transform parent, string effect_name)
         {
-            var result = QFxManager.Instance.CreateFx(effect_name, QFxForceFollowType.AttachSelf, parent, Vector3.zero, Quaternion.identity, false, 0f);
+            var result = QFxManager.Instance.CreateFx(effect_name, QFxType.UI, parent, Vector3.zero, Quaternion.identity, false, 0f);
             if (result != null)
             {
                 if (result.fxObject != null)

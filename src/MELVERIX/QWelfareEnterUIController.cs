@@ -125,7 +125,7 @@ namespace MELVERIX
             CloseUI();
             if (QYGlobalData.Instance.CurrentMapId != QFallenWelfareData.Instance.FallenwelfareMapId)
             {
-                QSceneManager.Instance.ChangeScene((int)COMMAND_ID.COMMAND_C_REQ_CHANGESCENE, -1, QFallenWelfareData.Instance.FallenwelfareMapId);
+                QSceneManager.Instance.ChangeScene((int)EScene.Map, -1, QFallenWelfareData.Instance.FallenwelfareMapId);
             }
         }
 

@@ -143,14 +143,14 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(EGameEvent.EGE_RECHARGE_SUCCEEDED, UpdateVipInfo_Handler);
-            QEventCenter.Instance.RegisterEvent(EGameEvent.EGE_BUY_VIP_SUCCESS, UpdateVip_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EGE_RECHARGE_SUCCEEDED, UpdateVipInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EGE_BUY_VIP_SUCCESS, UpdateVip_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(EGameEvent.EGE_RECHARGE_SUCCEEDED, UpdateVipInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent(EGameEvent.EGE_BUY_VIP_SUCCESS, UpdateVip_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EGE_RECHARGE_SUCCEEDED, UpdateVipInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EGE_BUY_VIP_SUCCESS, UpdateVip_Handler);
         }
 
 

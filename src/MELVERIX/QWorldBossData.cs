@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ProtoBuf;
-using QCommon;
 using UnityEngine;
 
 namespace MELVERIX
@@ -36,29 +35,29 @@ namespace MELVERIX
 
 			private void RegisterMsgHandler()
 			{
-				QMessageService.Instance.RegisterMsg((Int32)MSG.MSG_GET_WORLD_BOSS_COMBAT_INFO_RESPONSE, GetBossCombatInfo_Handler);
-				QMessageService.Instance.RegisterMsg((Int32)MSG.MSG_GET_BOSS_PREVIOUS_RANK_INFO_RESPONSE, GetPrevRankInfo_Handler);
-				QMessageService.Instance.RegisterMsg((Int32)MSG.MSG_CHALLENGE_MAP_WORLD_BOSS_RESPONSE, ChallengeMapWorldBossResponse_Handler);
-				QMessageService.Instance.RegisterMsg((Int32)MSG.MSG_WORLD_BOSS_INSPIRE_RESPONSE, GetWorldBossInspire_Handler);
-				QMessageService.Instance.RegisterMsg((Int32)MSG.MSG_GET_COMBAT_RESULT_RESPONSE, GetCombatResultResponse_Handler);
-				QEventCenter.Instance.RegisterEvent((Int32)EEvents.EEvent_WorldBossFindingPath, WorldBossFindingPathCutDown_Handler);
+				QMessageService.Instance.RegisterMsg((Int32)MsgIdEnum.MSG_GET_BOSS_COMBAT_INFO, GetBossCombatInfo_Handler);
+				QMessageService.Instance.RegisterMsg((Int32)MsgIdEnum.MSG_GET_BOSS_PREVIOUS_RANK_INFO, GetPrevRankInfo_Handler);
+				QMessageService.Instance.RegisterMsg((Int32)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeMapWorldBossResponse_Handler);
+				QMessageService.Instance.RegisterMsg((Int32)MsgIdEnum.MSG_INSPIRE_BOSS, GetWorldBossInspire_Handler);
+				QMessageService.Instance.RegisterMsg((Int32)MsgIdEnum.MSG_GET_COMBAT_RESULT, GetCombatResultResponse_Handler);
+				QEventCenter.Instance.RegisterEvent((Int32)QEventType.EEvent_WorldBossFindingPath, WorldBossFindingPathCutDown_Handler);
 			}
 
 			private void UnregisterMsgHandler()
 			{
-				QMessageService.Instance.UnregisterMsg((Int32)MSG.MSG_GET_WORLD_BOSS_COMBAT_INFO_RESPONSE, GetBossCombatInfo_Handler);
-				QMessageService.Instance.UnregisterMsg((Int32)MSG.MSG_GET_BOSS_PREVIOUS_RANK_INFO_RESPONSE, GetPrevRankInfo_Handler);
-				QMessageService.Instance.UnregisterMsg((Int32)MSG.MSG_CHALLENGE_MAP_WORLD_BOSS_RESPONSE, ChallengeMapWorldBossResponse_Handler);
-				QMessageService.Instance.UnregisterMsg((Int32)MSG.MSG_WORLD_BOSS_INSPIRE_RESPONSE, GetWorldBossInspire_Handler);
-				QMessageService.Instance.UnregisterMsg((Int32)MSG.MSG_GET_COMBAT_RESULT_RESPONSE, GetCombatResultResponse_Handler);
-				QEventCenter.Instance.UnregisterEvent((Int32)EEvents.EEvent_WorldBossFindingPath, WorldBossFindingPathCutDown_Handler);
+				QMessageService.Instance.UnregisterMsg((Int32)MsgIdEnum.MSG_GET_BOSS_COMBAT_INFO, GetBossCombatInfo_Handler);
+				QMessageService.Instance.UnregisterMsg((Int32)MsgIdEnum.MSG_GET_BOSS_PREVIOUS_RANK_INFO, GetPrevRankInfo_Handler);
+				QMessageService.Instance.UnregisterMsg((Int32)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeMapWorldBossResponse_Handler);
+				QMessageService.Instance.UnregisterMsg((Int32)MsgIdEnum.MSG_INSPIRE_BOSS, GetWorldBossInspire_Handler);
+				QMessageService.Instance.UnregisterMsg((Int32)MsgIdEnum.MSG_GET_COMBAT_RESULT, GetCombatResultResponse_Handler);
+				QEventCenter.Instance.UnregisterEvent((Int32)QEventType.EEvent_WorldBossFindingPath, WorldBossFindingPathCutDown_Handler);
 			}
 
 			public void Destroy()
 			{
 				// Stop the pathfinding countdown timer so it cannot fire after the handlers are
 				// gone.
-				QEventCenter.Instance.RemoveTimerEvent((Int32)EEvents.EEvent_WorldBossFindingPath);
+				QEventCenter.Instance.RemoveTimerEvent((Int32)QEventType.EEvent_WorldBossFindingPath);
 				UnregisterMsgHandler();
 			}
 
@@ -68,12 +67,12 @@ namespace MELVERIX
 				if(QWorldBossData.Instance.worldBossState != WorldBossState.WorldBossActiveEnd)
 				{
 					GetBossCombatInfoRequest msg = new GetBossCombatInfoRequest();
-					QMessageService.Instance.SendLogicMsg((Int32)MSG.MSG_GET_WORLD_BOSS_COMBAT_INFO_REQUEST, msg);
+					QMessageService.Instance.SendLogicMsg((Int32)MsgIdEnum.MSG_GET_BOSS_COMBAT_INFO, msg);
 				}
 				else
 				{
 					//直接拿上一轮的数据
-					QEventCenter.Instance.SendEvent((Int32)EEvents.EEvent_WorldBossStartData);
+					QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_START);
 				}
 			}
 
@@ -112,21 +111,21 @@ namespace MELVERIX
 				}
 				inspireType = response.inspire_boss_type;
 				inspireBuffCount = response.inspire_buff_count;
-				QEventCenter.Instance.SendEvent((Int32)EEvents.EEvent_WorldBossStartData);
+				QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_START);
 			}
 			
 			//请求击杀排名
 			public void RequestGetPrevRankInfo()
 			{
 				GetBossCombatInfoRequest request = new GetBossCombatInfoRequest();
-				QMessageService.Instance.SendLogicMsg((Int32)MSG.MSG_GET_BOSS_PREVIOUS_RANK_INFO_REQUEST, request);
+				QMessageService.Instance.SendLogicMsg((Int32)MsgIdEnum.MSG_GET_BOSS_PREVIOUS_RANK_INFO, request);
 			}
 
 			void GetPrevRankInfo_Handler(QProtoMessage msg)
 			{
 				GetBossPreviousRankInfoResponse response = (GetBossPreviousRankInfoResponse) msg.Msg;
 				rankList = response.previous_rank;
-				QEventCenter.Instance.SendEvent((Int32) EEvents.EEvent_WorldBossPreRankList);
+				QEventCenter.Instance.SendEvent((Int32) QEventType.EEvent_WorldBossPreRankList);
 			}
 
 			//请求挑战世界Boss
@@ -136,7 +135,7 @@ namespace MELVERIX
 				request.combat_type = CombatType.COMBAT_WORLD_BOSS;
 				// The guard pet list must be filled before the request is sent.
 				QYPetData.Instance.SetProtectPetIdListForCombat(request.pet_guard_list);
-				QMessageService.Instance.SendLogicMsg((Int32)MSG.MSG_CHALLENGE_MAP_WORLD_BOSS_REQUEST, request);
+				QMessageService.Instance.SendLogicMsg((Int32)MsgIdEnum.MSG_CHALLENGE_COMBAT, request);
 			}
 
 			void ChallengeMapWorldBossResponse_Handler(QProtoMessage msg)
@@ -144,7 +143,7 @@ namespace MELVERIX
 				ChallengeCombatResponse response = (ChallengeCombatResponse)msg.Msg;
 				// Only a successful world boss challenge enters combat and adds one to the
 				// seven-goal progress.
-				if(response.combat_type == CombatType.COMBAT_WORLD_BOSS && response.fail_type == FailType.SUCCESS)
+				if(response.combat_type == CombatType.COMBAT_WORLD_BOSS && response.fail_type == CombatChallengeFailType.CHALLENGE_OK)
 				{
 					QMapData.Instance.EnterCombat(response.combat_type, response.combat, response.combat_stage_count, response.combat_cfg_id, true, 0, Vector3.zero);
 					QSevenGoalData.Instance.UpdateSevenGoalProgress(QSevenGoalData.SevenGoalType.WORLDBOSS, 1);
@@ -157,7 +156,7 @@ namespace MELVERIX
 				InspireBossRequest msg = new InspireBossRequest();
 				msg.inspire_boss_type = type;
 				tempType = type;
-				QMessageService.Instance.SendLogicMsg((Int32)MSG.MSG_WORLD_BOSS_INSPIRE_REQUEST, msg);
+				QMessageService.Instance.SendLogicMsg((Int32)MsgIdEnum.MSG_INSPIRE_BOSS, msg);
 			}
 			
 			InspireBossType tempType;
@@ -165,8 +164,8 @@ namespace MELVERIX
 			{
 				// The response body is not read. The type sent with the last request is applied.
 				inspireType = tempType;
-				QEventCenter.Instance.SendEvent((Int32)EEvents.EEvent_WorldBossInspire);
-				QEventCenter.Instance.SendEvent((Int32)EEvents.EEvent_WorldBossStartData);
+				QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_WorldBossInspire);
+				QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_START);
 			}
 
 			//获取战斗结果
@@ -214,10 +213,10 @@ namespace MELVERIX
 				// negative.
 				if (serverTimeStamp > QWorldBossData.Instance.NextEnterTime)
 				{
-					QEventCenter.Instance.SendEvent((Int32)EEvents.EEvent_MapFindingPath);
-					QEventCenter.Instance.RemoveTimerEvent((Int32)EEvents.EEvent_WorldBossFindingPath);
+					QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_MapFindingPath);
+					QEventCenter.Instance.RemoveTimerEvent((Int32)QEventType.EEvent_WorldBossFindingPath);
 				}
-				QEventCenter.Instance.SendEvent((Int32)EEvents.EEvent_WorldBossCutDown,
+				QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_WorldBossCutDown,
 					QWorldBossData.Instance.NextEnterTime - serverTimeStamp);
 			}
 		}
@@ -256,7 +255,7 @@ namespace MELVERIX
 		{
 			// Unlike DestroyInternalData, this tears down the internal data immediately with no
 			// delay.
-			QEventCenter.Instance.RemoveTimerEvent((Int32)EEvents.EEvent_TickWorldBossCountDown);
+			QEventCenter.Instance.RemoveTimerEvent((Int32)QEventType.EEvent_TickWorldBossCountDown);
 			if (internalData != null)
 			{
 				internalData.Destroy();
@@ -278,18 +277,18 @@ namespace MELVERIX
 
 		protected override void RegisterMsgHandler()
 		{
-			QMessageService.Instance.RegisterMsg((Int32)MSG.MSG_GET_BOSS_OPEN_INFO_RESPONSE, GetBossInfo_Handler);
-			QMessageService.Instance.RegisterMsg((Int32)MSG.MSG_END_BOSS_COMBAT_PUSH, EndBossCombat_Handler);
-			QMessageService.Instance.RegisterMsg((Int32)MSG.MSG_INSPIRE_BOSS_PUSH, PushInspireBoss_Handler);
-			QEventCenter.Instance.RegisterEvent((Int32)EEvents.EEvent_TickWorldBossCountDown, TickCountDown_Handler);
+			QMessageService.Instance.RegisterMsg((Int32)MsgIdEnum.MSG_GET_BOSS_OPEN_INFO, GetBossInfo_Handler);
+			QMessageService.Instance.RegisterMsg((Int32)MsgIdEnum.PUSH_END_BOSS_COMBAT, EndBossCombat_Handler);
+			QMessageService.Instance.RegisterMsg((Int32)MsgIdEnum.PUSH_INSPIRE_BOSS, PushInspireBoss_Handler);
+			QEventCenter.Instance.RegisterEvent((Int32)QEventType.EEvent_TickWorldBossCountDown, TickCountDown_Handler);
 		}
 
 		protected override void UnregisterMsgHandler()
 		{
-			QMessageService.Instance.UnregisterMsg((Int32)MSG.MSG_GET_BOSS_OPEN_INFO_RESPONSE, GetBossInfo_Handler);
-			QMessageService.Instance.UnregisterMsg((Int32)MSG.MSG_END_BOSS_COMBAT_PUSH, EndBossCombat_Handler);
-			QMessageService.Instance.UnregisterMsg((Int32)MSG.MSG_INSPIRE_BOSS_PUSH, PushInspireBoss_Handler);
-			QEventCenter.Instance.UnregisterEvent((Int32)EEvents.EEvent_TickWorldBossCountDown, TickCountDown_Handler);
+			QMessageService.Instance.UnregisterMsg((Int32)MsgIdEnum.MSG_GET_BOSS_OPEN_INFO, GetBossInfo_Handler);
+			QMessageService.Instance.UnregisterMsg((Int32)MsgIdEnum.PUSH_END_BOSS_COMBAT, EndBossCombat_Handler);
+			QMessageService.Instance.UnregisterMsg((Int32)MsgIdEnum.PUSH_INSPIRE_BOSS, PushInspireBoss_Handler);
+			QEventCenter.Instance.UnregisterEvent((Int32)QEventType.EEvent_TickWorldBossCountDown, TickCountDown_Handler);
 		}
 
 		public void CreateInternalData()
@@ -300,7 +299,7 @@ namespace MELVERIX
 			}
 			else
 			{
-				QEventCenter.Instance.RemoveTimerEvent((Int32)EEvents.EEvent_WorldBossDataDestroy);
+				QEventCenter.Instance.RemoveTimerEvent((Int32)QEventType.EEvent_WorldBossDataDestroy);
 			}
 
 			// Each CreateInternalData call must be paired with one DestroyInternalData call.
@@ -318,7 +317,7 @@ namespace MELVERIX
 				{
 					// Teardown is delayed 8 seconds, and CreateInternalData cancels this timer.
 					// Reacquiring within that window keeps the same instance and its handlers.
-					QEventCenter.Instance.SendTimerHandlerEvent((Int32)EEvents.EEvent_WorldBossDataDestroy, param =>
+					QEventCenter.Instance.SendTimerHandlerEvent((Int32)QEventType.EEvent_WorldBossDataDestroy, param =>
 					{
 						internalData.Destroy();
 						internalData = null;
@@ -347,7 +346,7 @@ namespace MELVERIX
 			// Item and currency changes from the push are applied before the end event, so
 			// listeners see updated data.
 			QYGameDataManager.Instance.UpdateData(push.change);
-			QEventCenter.Instance.SendEvent((Int32) EEvents.EEvent_WorldBossEnd);
+			QEventCenter.Instance.SendEvent((Int32) QEventType.EVENT_WORLDBOSS_END);
 		}
 
 		void PushInspireBoss_Handler(QProtoMessage msg)
@@ -355,7 +354,7 @@ namespace MELVERIX
 			var push = (InspireBossPush) msg.Msg;
 			string content = QLanguage.GetLangCustom("InspirePushDesc");
 			// The localized text uses %1 as the slot for the inspiring player's name.
-			QEventCenter.Instance.SendEvent((Int32)EEvents.EEvent_OpenMessageTips, content.Replace("%1", push.player_name));
+			QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_OpenMessageTips, content.Replace("%1", push.player_name));
 		}
 		
 		//请求开启时间信息
@@ -363,7 +362,7 @@ namespace MELVERIX
 		{
 			InitBossData();
             GetBossOpenInfoRequest msg = new GetBossOpenInfoRequest();
-			QMessageService.Instance.SendLogicMsg((Int32) MSG.MSG_GET_BOSS_OPEN_INFO_REQUEST, msg);
+			QMessageService.Instance.SendLogicMsg((Int32) MsgIdEnum.MSG_GET_BOSS_OPEN_INFO, msg);
 		}
 
 		//返回剩余时间信息
@@ -389,14 +388,14 @@ namespace MELVERIX
 			// start the repeating timer. Any older timer is removed first, so only one ticker runs
 			// at a time.
 			TickCountDown_Handler(null);
-			QEventCenter.Instance.RemoveTimerEvent((Int32)EEvents.EEvent_TickWorldBossCountDown);
+			QEventCenter.Instance.RemoveTimerEvent((Int32)QEventType.EEvent_TickWorldBossCountDown);
 			if (worldBossState != WorldBossState.OpenWorldActive)
 			{
-				QEventCenter.Instance.SendTimerEvent((Int32) EEvents.EEvent_TickWorldBossCountDown, null, 1.0f, false);
+				QEventCenter.Instance.SendTimerEvent((Int32) QEventType.EEvent_TickWorldBossCountDown, null, 1.0f, false);
 			}
 
 			// 重新显示倒计时窗口
-			QEventCenter.Instance.SendEvent((Int32)EEvents.EEvent_RefreshWorldBossCutDown);
+			QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_RefreshWorldBossCutDown);
 		}
 
 		//每秒更新时间显示
@@ -408,7 +407,7 @@ namespace MELVERIX
 			// StartCountDown, 2000 s ahead NotOpenWorldActive.
 			if (serverTimeStamp >= OpenTime)
 			{
-				QEventCenter.Instance.RemoveTimerEvent((Int32)EEvents.EEvent_TickWorldBossCountDown);
+				QEventCenter.Instance.RemoveTimerEvent((Int32)QEventType.EEvent_TickWorldBossCountDown);
 				worldBossState = WorldBossState.OpenWorldActive;
 
 				// The server gave no remaining time, so assume the full 1500 s from now.
@@ -416,12 +415,12 @@ namespace MELVERIX
 				{
 					activeLeftTime = serverTimeStamp + TIME_ACTIVE;
 				}
-				QEventCenter.Instance.SendEvent((Int32)EEvents.EEvent_OpenWorldBoss);
+				QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_OpenWorldBoss);
 			}
 			else if ((serverTimeStamp + TIME_START_ENTERSCENE) > OpenTime)
 			{
 				worldBossState = WorldBossState.StartEnterWorldBoss;
-				QEventCenter.Instance.SendEvent((Int32)EEvents.EEvent_StartEnterWorldBoss);
+				QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_StartEnterWorldBoss);
 			}
 			else if ((serverTimeStamp + TIME_START_COUNTDOWN) > OpenTime)
 			{
@@ -430,7 +429,7 @@ namespace MELVERIX
 					worldBossState = WorldBossState.StartCountDown;
 					// The event is raised only on entering this state. The StartEnterWorldBoss
 					// branch above raises its event on every tick.
-					QEventCenter.Instance.SendEvent((Int32)EEvents.EEvent_StartWorldBossCountDown);
+					QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_StartWorldBossCountDown);
 				}
 			}
 			else

@@ -40,11 +40,11 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((ushort)QEventId.WORLDBOSS_UPDATE_INSPIRE, OnInspireUpdate_Hanlder);
+            QEventCenter.Instance.RegisterEvent((ushort)QEventType.EVENT_WORLDBOSS_Inspire_Update, OnInspireUpdate_Hanlder);
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((ushort)QEventId.WORLDBOSS_UPDATE_INSPIRE, OnInspireUpdate_Hanlder);
+            QEventCenter.Instance.UnregisterEvent((ushort)QEventType.EVENT_WORLDBOSS_Inspire_Update, OnInspireUpdate_Hanlder);
         }
 
         private void InitUI()
@@ -131,7 +131,7 @@ namespace MELVERIX
         /// </summary>
         private bool CheckCanInspire(int costCount)
         {
-            bool isMoneyEnough = QCommon.IsMoneyEnough((int)enVirtualCurrencyType.EVCT_NIBI2, costCount);
+            bool isMoneyEnough = QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_BLUE_DIAMOND, costCount);
             if (isMoneyEnough)
             {
                 return true;

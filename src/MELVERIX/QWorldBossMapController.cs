@@ -78,17 +78,17 @@ namespace MELVERIX
 		protected override void RegisterEvent()
 		{
 			base.RegisterEvent();
-			QEventCenter.Instance.RegisterEvent(QEventId.WORLD_BOSS_START, OnWorldBossStart_Handler);
-			QEventCenter.Instance.RegisterEvent(QEventId.WORLD_BOSS_END, OnBossEnd_Handler);
-			QEventCenter.Instance.RegisterEvent(QEventId.WORLD_BOSS_GONEAR, OnGoNear_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_WORLDBOSS_START, OnWorldBossStart_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_WORLDBOSS_END, OnBossEnd_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_WORLDBOSS_GoNear, OnGoNear_Handler);
 		}
 
 		protected override void UnregisterEvent()
 		{
 			base.UnregisterEvent();
-			QEventCenter.Instance.UnregisterEvent(QEventId.WORLD_BOSS_START, OnWorldBossStart_Handler);
-			QEventCenter.Instance.UnregisterEvent(QEventId.WORLD_BOSS_END, OnBossEnd_Handler);
-			QEventCenter.Instance.UnregisterEvent(QEventId.WORLD_BOSS_GONEAR, OnGoNear_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_WORLDBOSS_START, OnWorldBossStart_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_WORLDBOSS_END, OnBossEnd_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_WORLDBOSS_GoNear, OnGoNear_Handler);
 		}
 
 		private void OnBossEnd_Handler(object param)
@@ -166,7 +166,7 @@ namespace MELVERIX
 			// The boss is resolved through boss level, then monster description, then animation
 			// config; animationCfg is kept so DoDestroy can unload its model bundle.
 			animationCfg = (AnimationCfg)CfgManager.GetConfigById<AnimationCfg>((int)monsterDescCfg.Model);
-			worldBossBase = QActorManager.Instance.CreateActor(ActorKind.Monster, null, animationCfg);
+			worldBossBase = QActorManager.Instance.CreateActor((int)QActorType.MONSTER, null, animationCfg);
 			QCommon.PlayAnimation(worldBossBase, "idle");
 			Transform transform = worldBossBase.Instance.transform;
 			// Parented to respawn point 1 with a normalized local transform, so the boss sits

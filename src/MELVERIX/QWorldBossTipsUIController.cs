@@ -86,18 +86,18 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent(QEventId.UIEvent_WorldBossMessage, OnUpdateUI_Handler);
-			QEventCenter.Instance.RegisterEvent(QEventId.WORLD_BOSS_INSPIRE, OnInspireUpdate_Hanlder);
-			QEventCenter.Instance.RegisterEvent(QEventId.WORLD_BOSS_START, OnWorldBossStart_Handler);
-			QEventCenter.Instance.RegisterEvent(QEventId.WORLD_BOSS_FindingPathCutDown, FindingPathCutDown_Hanlder);
+			QEventCenter.Instance.RegisterEvent(QEventType.UIEvent_WorldBossMessage, OnUpdateUI_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EEvent_WorldBossInspire, OnInspireUpdate_Hanlder);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_WORLDBOSS_START, OnWorldBossStart_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_WORLDBOSS_FINDING_PATH_CUTDOWN, FindingPathCutDown_Hanlder);
 		}
 
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent(QEventId.UIEvent_WorldBossMessage, OnUpdateUI_Handler);
-			QEventCenter.Instance.UnregisterEvent(QEventId.WORLD_BOSS_INSPIRE, OnInspireUpdate_Hanlder);
-			QEventCenter.Instance.UnregisterEvent(QEventId.WORLD_BOSS_START, OnWorldBossStart_Handler);
-			QEventCenter.Instance.UnregisterEvent(QEventId.WORLD_BOSS_FindingPathCutDown, FindingPathCutDown_Hanlder);
+			QEventCenter.Instance.UnregisterEvent(QEventType.UIEvent_WorldBossMessage, OnUpdateUI_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EEvent_WorldBossInspire, OnInspireUpdate_Hanlder);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_WORLDBOSS_START, OnWorldBossStart_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_WORLDBOSS_FINDING_PATH_CUTDOWN, FindingPathCutDown_Hanlder);
 		}
 
 		private void InitUI()
@@ -162,7 +162,7 @@ namespace MELVERIX
 				int espace = miscCfg != null ? int.Parse(miscCfg.Para1) : 10;
 				int currTime = QYGlobalData.Instance.GetCurrTime();
 				worldBossData.NextEnterTime = currTime + espace;
-				QEventCenter.Instance.SendTimerEvent(QEventId.WORLD_BOSS_UPDATEPROTECTTIME, null, 1.0f);
+				QEventCenter.Instance.SendTimerEvent(QEventType.WORLD_BOSS_UPDATEPROTECTTIME, null, 1.0f);
 				worldBossData.IsNeedCutDown = false;
 			}
 
@@ -210,7 +210,7 @@ namespace MELVERIX
 			{
 				return;
 			}
-			QEventCenter.Instance.SendEvent(QEventId.WORLD_BOSS_GONEAR);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_WORLDBOSS_GoNear);
 		}
 
 		private void OnClick_Enter(GameObject obj)

@@ -11,6 +11,14 @@ namespace MELVERIX
 	/// </summary>
 	public class QWorldBossUIController : QBaseController
 	{
+		/// <summary>
+		/// How the screen is opened: the mode QGameModeManager.OpenUI passes on for the world boss.
+		/// </summary>
+		public enum Exit
+		{
+			Auto = 1,
+		}
+
 		private QWorldBossData _data;
 		private Transform transPanel;
 		private UIProgressBar bossHp;
@@ -38,12 +46,12 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent(QEventId.UIEvent_WorldBossMessage, OnWorldBossInit_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.UIEvent_WorldBossMessage, OnWorldBossInit_Handler);
 		}
 
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent(QEventId.UIEvent_WorldBossMessage, OnWorldBossInit_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.UIEvent_WorldBossMessage, OnWorldBossInit_Handler);
 		}
 
 		private void InitUI()

@@ -264,11 +264,11 @@ namespace MELVERIX
                 {
                     // The current map id is set before the scene-change request is made.
                     QYGlobalData.Instance.CurrentMapId = MapId;
-                    QSceneManager.Instance.ChangeScene((int)COMMAND_ID.COMMAND_C_REQ_CHANGESCENE, cfg.MapRes);
+                    QSceneManager.Instance.ChangeScene((int)EScene.Map, cfg.MapRes);
                 }
                 else
                 {
-                    QGameModeManager.Instance.OpenUI(FunctionId.WORLD_BOSS, (int)WorldBossUIController.Exit.Auto);
+                    QGameModeManager.Instance.OpenUI(FunctionId.WORLD_BOSS, (int)QWorldBossUIController.Exit.Auto);
                 }
             }
         }

@@ -87,12 +87,12 @@ namespace MELVERIX
     
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((ushort) ReqID.EQUIP_EQUIPMENT, EquipEquipmentResponse_Handler);
+            QMessageService.Instance.RegisterMsg((ushort) MsgIdEnum.MSG_EQUIP_EQUIPMENT, EquipEquipmentResponse_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((ushort) ReqID.EQUIP_EQUIPMENT, EquipEquipmentResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((ushort) MsgIdEnum.MSG_EQUIP_EQUIPMENT, EquipEquipmentResponse_Handler);
         }
     
         // 装备数据——玩家所拥有装备列表
@@ -135,7 +135,7 @@ namespace MELVERIX
             EquipEquipmentRequest req = new EquipEquipmentRequest();
             req.equipment_id = id;
 
-            QMessageService.Instance.SendLogicMsg((ushort) ReqID.EQUIP_EQUIPMENT, req);
+            QMessageService.Instance.SendLogicMsg((ushort) MsgIdEnum.MSG_EQUIP_EQUIPMENT, req);
         }
 
         private void EquipEquipmentResponse_Handler(QProtoMessage msg)

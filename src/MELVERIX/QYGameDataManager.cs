@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using ProtoBuf;
-using Protocol;
 
 namespace MELVERIX
 {
@@ -12,8 +11,8 @@ namespace MELVERIX
         public bool ResetDailyData;
         public void Init()
         {
-            QMessageService.Instance.RegisterMsg((uint)Message.MSG_PLAYER_CHANGE_PUSH, PlayerChangePush_Handler);
-            QMessageService.Instance.RegisterMsg((uint)Message.MSG_DAILY_RESET_PUSH, DailyResetPush_Handler);
+            QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.PUSH_PLAYER_CHANGE, PlayerChangePush_Handler);
+            QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.PUSH_DAILY_RESET, DailyResetPush_Handler);
             // Reading Instance only forces the global data singleton to exist. The value is not
             // used.
             QYGlobalData global = QYGlobalData.Instance;
@@ -89,8 +88,8 @@ namespace MELVERIX
 
         void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((uint)Message.MSG_PLAYER_CHANGE_PUSH, PlayerChangePush_Handler);
-            QMessageService.Instance.UnregisterMsg((uint)Message.MSG_DAILY_RESET_PUSH, DailyResetPush_Handler);
+            QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.PUSH_PLAYER_CHANGE, PlayerChangePush_Handler);
+            QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.PUSH_DAILY_RESET, DailyResetPush_Handler);
         }
 
         void PlayerChangePush_Handler(QProtoMessage msg)
@@ -99,17 +98,17 @@ namespace MELVERIX
             // The event goes out before UpdateData applies the change. GetDropList and
             // GetAllDropList measure gains against the stored values, so they only report the gain
             // while those values are still the old ones.
-            QEventCenter.Instance.SendEvent<PlayerChangePush>((int)EEvents.OnMsgPlayerChangePush, msg_data);
+            QEventCenter.Instance.SendEvent<PlayerChangePush>((int)QEventType.OnMsgPlayerChangePush, msg_data);
             bool needCalCombatEffect = UpdateData(msg_data.change);
 
             // 狩猎场有特殊算法上传
             bool needSkipCalCombatEffect = false;
             switch (msg_data.msg_id)
             {
-                case (uint)Message.MSG_UPDATE_HUNT_REQ:
-                case (uint)Message.MSG_RANDOM_REFRESH_TARGET_REQ:
-                case (uint)Message.MSG_START_CHALLENGE_HUNT_REQ:
-                case (uint)Message.MSG_CONTINUE_HUNT_REQ:
+                case (uint)MsgIdEnum.MSG_UPDATE_HUNT:
+                case (uint)MsgIdEnum.MSG_RANDOM_REFRESH_TARGET:
+                case (uint)MsgIdEnum.MSG_START_CHALLENGE_HUNT:
+                case (uint)MsgIdEnum.MSG_CONTINUE_HUNT:
                     needSkipCalCombatEffect = true;
                     break;
             }
@@ -269,7 +268,7 @@ namespace MELVERIX
             QSkillData.Instance.CheckHasNewSkillRemind();
 
             QGuardianData.Instance.CheckRemind();
-            QEventCenter.Instance.SendEvent(EEvents.OnDataChangedPush);
+            QEventCenter.Instance.SendEvent(QEventType.OnDataChangedPush);
 
             return needCalculateCombatEffect;
         }
@@ -422,31 +421,31 @@ namespace MELVERIX
                     count = dto.new_exp - QYPlayerInfoData.Instance.Exp;
                 }
                 if (count > 0)
-                    list.Add(GetDropParm((int)GoodType.EXP, count, (int)GoodType.EXP));
+                    list.Add(GetDropParm((int)QAttributeType.CFG_ID_EXP, count, (int)QAttributeType.CFG_ID_EXP));
             }
             if (dto.new_essenceSpecified)
             {
                 count = dto.new_essence - QYPlayerInfoData.Instance.Essence;
                 if (count > 0)
-                    list.Add(GetDropParm((int)GoodType.ESSENCE, count, (int)GoodType.ESSENCE));
+                    list.Add(GetDropParm((int)QAttributeType.CFG_ID_ESSENCE, count, (int)QAttributeType.CFG_ID_ESSENCE));
             }
             if (dto.new_goldSpecified)
             {
                 count = dto.new_gold - QYPlayerInfoData.Instance.Gold;
                 if (count > 0)
-                    list.Add(GetDropParm((int)GoodType.GOLD, count, (int)GoodType.GOLD));
+                    list.Add(GetDropParm((int)QAttributeType.CFG_ID_GOLD, count, (int)QAttributeType.CFG_ID_GOLD));
             }
             if (dto.new_red_diamondSpecified)
             {
                 count = dto.new_red_diamond - QYPlayerInfoData.Instance.RedDiamond;
                 if (count > 0)
-                    list.Add(GetDropParm((int)GoodType.RED_DIAMOND, count, (int)GoodType.RED_DIAMOND));
+                    list.Add(GetDropParm((int)QAttributeType.CFG_ID_RED_DIAMOND, count, (int)QAttributeType.CFG_ID_RED_DIAMOND));
             }
             if (dto.new_blue_diamondSpecified)
             {
                 count = dto.new_blue_diamond - QYPlayerInfoData.Instance.BlueDiamond;
                 if (count > 0)
-                    list.Add(GetDropParm((int)GoodType.BLUE_DIAMOND, count, (int)GoodType.BLUE_DIAMOND));
+                    list.Add(GetDropParm((int)QAttributeType.CFG_ID_BLUE_DIAMOND, count, (int)QAttributeType.CFG_ID_BLUE_DIAMOND));
             }
             if (dto.new_ladder_creditesSpecified)
             {
@@ -454,7 +453,7 @@ namespace MELVERIX
                 count = dto.new_ladder_credites - QPVPLadderArenaData.Instance.credits;
                 if (count > 0)
                 {
-                    list.Add(GetDropParm((int)GoodType.CREDIT, count, (int)GoodType.CREDIT));
+                    list.Add(GetDropParm((int)QAttributeType.CFG_ID_ARENA_POINT, count, (int)QAttributeType.CFG_ID_ARENA_POINT));
                 }
             }
             if (dto.new_advanced_scoreSpecified)
@@ -462,7 +461,7 @@ namespace MELVERIX
                 count = dto.new_advanced_score - QYPlayerInfoData.Instance.AdvancedScore;
                 if (count > 0)
                 {
-                    list.Add(GetDropParm((int)GoodType.ADVANCED_SCORE, count, (int)GoodType.ADVANCED_SCORE));
+                    list.Add(GetDropParm((int)QAttributeType.CFG_ADVANCED_PVE_SCORE, count, (int)QAttributeType.CFG_ADVANCED_PVE_SCORE));
                 }
             }
             if (dto.new_virtual_scoreSpecified)
@@ -470,7 +469,7 @@ namespace MELVERIX
                 count = dto.new_virtual_score - QYPlayerInfoData.Instance.VirtualPvpScore;
                 if (count > 0)
                 {
-                    list.Add(GetDropParm((int)GoodType.VIRTUAL_SCORE, count, (int)GoodType.VIRTUAL_SCORE));
+                    list.Add(GetDropParm((int)QAttributeType.CFG_VIRTUAL_BATTLE_SCORE, count, (int)QAttributeType.CFG_VIRTUAL_BATTLE_SCORE));
                 }
             }
 
@@ -479,7 +478,7 @@ namespace MELVERIX
                 count = dto.new_limit_blue - QYPlayerInfoData.Instance.LimitTimeDiamond;
                 if (count > 0)
                 {
-                    list.Add(GetDropParm((int)GoodType.LIMIT_BLUE_DIAMOND, count, (int)GoodType.LIMIT_BLUE_DIAMOND));
+                    list.Add(GetDropParm((int)QAttributeType.CFG_LIMIT_TIME_DIAMOND, count, (int)QAttributeType.CFG_LIMIT_TIME_DIAMOND));
                 }
             }
 
@@ -489,7 +488,7 @@ namespace MELVERIX
                 count = dto.add_guild_contribute;
                 if (count > 0)
                 {
-                    list.Add(GetDropParm((int)GoodType.GUILD_CON, count, (int)GoodType.GUILD_CON));
+                    list.Add(GetDropParm((int)QAttributeType.CFG_GUILD_CONTRIBUTION, count, (int)QAttributeType.CFG_GUILD_CONTRIBUTION));
                 }
             }
 
@@ -501,7 +500,7 @@ namespace MELVERIX
                 count = newGlamour - oldGlamour;
                 if (count > 0)
                 {
-                    list.Add(GetDropParm((int)GoodType.GLAMOUR, count, (int)GoodType.GLAMOUR));
+                    list.Add(GetDropParm((int)QAttributeType.CFG_GLAMOUR, count, (int)QAttributeType.CFG_GLAMOUR));
                 }
             }
 
@@ -511,7 +510,7 @@ namespace MELVERIX
                 count = dto.new_pet_soul - QYPlayerInfoData.Instance.PetSoul;
                 if (count > 0)
                 {
-                    list.Add(GetDropParm((int)GoodType.PET_SOUL, count, (int)GoodType.PET_SOUL));
+                    list.Add(GetDropParm((int)QAttributeType.CFG_PET_SOUL, count, (int)QAttributeType.CFG_PET_SOUL));
                 }
             }
 
@@ -536,22 +535,22 @@ namespace MELVERIX
                 case QConfigType.ATTRIBUTE:
                     switch (cfg_id)
                     {
-                        case (int)GoodType.EXP:
+                        case (int)QAttributeType.CFG_ID_EXP:
                             count = QYPlayerInfoData.Instance.PlayerInfo.xp;
                             break;
-                        case (int)GoodType.GOLD:
+                        case (int)QAttributeType.CFG_ID_GOLD:
                             count = QYPlayerInfoData.Instance.PlayerInfo.gold;
                             break;
-                        case (int)GoodType.ESSENCE:
+                        case (int)QAttributeType.CFG_ID_ESSENCE:
                             count = QYPlayerInfoData.Instance.PlayerInfo.essence;
                             break;
-                        case (int)GoodType.BLUE_DIAMOND:
+                        case (int)QAttributeType.CFG_ID_BLUE_DIAMOND:
                             count = QYPlayerInfoData.Instance.PlayerInfo.blue_diamond;
                             break;
-                        case (int)GoodType.RED_DIAMOND:
+                        case (int)QAttributeType.CFG_ID_RED_DIAMOND:
                             count = QYPlayerInfoData.Instance.PlayerInfo.red_diamond;
                             break;
-                        case (int)GoodType.PHYSICAL_POWER:
+                        case (int)QAttributeType.CFG_ID_PHYSICAL_POWER:
                             // Physical power comes from its own property, not from PlayerInfo.
                             count = QYPlayerInfoData.Instance.PhysicalPower;
                             break;
@@ -577,23 +576,23 @@ namespace MELVERIX
             ResetDailyData = true;
 
             // Listeners are told about the reset before the refresh requests are sent.
-            QEventCenter.Instance.SendEvent(EEvents.OnResetDailyDataChange);
+            QEventCenter.Instance.SendEvent(QEventType.OnResetDailyDataChange);
             QActivitySummaryData.Instance.RequestGetTimingActivityOpenInfo();
             QActivitySummaryData.Instance.RequestGetTimeOpenActivityState();
             //更新玩家信息
             QYPlayerInfoData.Instance.RequestGetPlayerInfo();
             //更新签到信息
-            if (QTaskDataNew.IsFunctionUnlock(TaskFunType.TASK_FUN_SIGN.id))
+            if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.DAY_SIGN))
                 QEveryDayData.Instance.RequestGetSignInInfo();
             //更新七日目标
-            if (QTaskDataNew.IsFunctionUnlock(TaskFunType.TASK_FUN_SEVEN_GOAL.id))
+            if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.SEVEN_DAYS))
                 QSevenGoalData.Instance.RequestSevenInfo();
             //更新免费货币次数
-            if(QTaskDataNew.IsFunctionUnlock(TaskFunType.TASK_FUN_SHOP.id))
+            if(QTaskDataNew.IsFunctionUnlock((int)FunctionId.SHOP))
             QShopData.Instance.RequestGetFreeCapInfo();
             // The selected tower is reset to 0 before the current tower is requested, and only
             // when the tower function is unlocked.
-            if(QTaskDataNew.IsFunctionUnlock(TaskFunType.TASK_FUN_ETERNAL_TOWER.id))
+            if(QTaskDataNew.IsFunctionUnlock((int)FunctionId.ETERNAL_TOWER))
             {
                 QYGlobalData.Instance.Et_SelectedTower = 0;
                 QActivitySummaryData.Instance.RequestGetEternalTowerCurrTower();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using ProtoBuf;
-using Protocol;
 
 namespace MELVERIX
 {
@@ -46,12 +45,12 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((uint)Message.MSG_GET_GEM_LIST_REQ, GetGemListResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_GEM_LIST, GetGemListResponse_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((uint)Message.MSG_GET_GEM_LIST_REQ, GetGemListResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_GEM_LIST, GetGemListResponse_Handler);
         }
 
         public List<GemDto> GemList
@@ -64,7 +63,7 @@ namespace MELVERIX
                 gemList = value;
                 SortByQuality(gemList);
                 GetAllGemListByColor();
-                QEventCenter.Instance.SendEvent(EEvents.OnItemsChanged);
+                QEventCenter.Instance.SendEvent(QEventType.OnItemsChanged);
                 QYEquipmentData.Instance.CheckCanEquipGem();
             }
         }
@@ -72,7 +71,7 @@ namespace MELVERIX
         public void RequestGetGemList()
         {
             GetGemListRequest request = new GetGemListRequest();
-            QMessageService.Instance.SendLogicMsg((uint)Message.MSG_GET_GEM_LIST_REQ, request);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_GEM_LIST, request);
         }
 
         void GetGemListResponse_Handler(QProtoMessage msg)
@@ -351,7 +350,7 @@ namespace MELVERIX
         {
             int player_level = QYPlayerInfoData.Instance.PlayerInfo.public_info.level;
             // int.Parse throws if Para1 is not an integer.
-            int level_need = int.Parse(CfgManager.GetConfigById<MiscCfg>((int)MiscCfg.EMis.CARVE_IS_OPEN).Para1);
+            int level_need = int.Parse(CfgManager.GetConfigById<MiscCfg>(MiscCfgDefine.MiscCfg.CARVE_IS_OPEN).Para1);
 
             return player_level >= level_need;
         }
@@ -368,7 +367,7 @@ namespace MELVERIX
         public bool CheckQuickComposeGemIsOpen()
         {
             int player_level = QYPlayerInfoData.Instance.PlayerInfo.public_info.level;
-            int level_need = int.Parse(CfgManager.GetConfigById<MiscCfg>((int)MiscCfg.EMis.COMPOSE_IS_OPEN).Para1);
+            int level_need = int.Parse(CfgManager.GetConfigById<MiscCfg>(MiscCfgDefine.MiscCfg.COMPOSE_IS_OPEN).Para1);
 
             return player_level >= level_need;
         }

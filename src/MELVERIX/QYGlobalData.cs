@@ -372,17 +372,17 @@ namespace MELVERIX
         {
             // Every registration here needs a matching entry in UnregisterMsgHandler with the same
             // handler, or Destroy leaves it registered.
-            QMessageService.Instance.RegisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_PUSH_ERROR_ID, PushError_Handler);
-            QMessageService.Instance.RegisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_GET_SERVER_TIME_RESPONSE, GetServerTimeResponse_Handler);
-            QMessageService.Instance.RegisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_GET_MERGE_SERVER_INFO_RESPONSE, GetMergeServerInfoResponse_Handler);
-            QMessageService.Instance.RegisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_PUSH_FIRE_FLOWER, CreateSpark_Handler);
-            QMessageService.Instance.RegisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_GET_WEDDING_INFO_RESPONSE, GetWeddingInfo_Handler);
-            QMessageService.Instance.RegisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_PUSH_TIMED_NOTICE, PushTimedNotice_Handler);
-            QMessageService.Instance.RegisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_PUSH_AUCTION_TRADE_ITEM_FAIL, AutionTradeItemFail_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)ProtoBuf.MsgIdEnum.PUSH_ERROR, PushError_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_GET_SERVER_TIME, GetServerTimeResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_GET_MERGE_SERVER_INFO, GetMergeServerInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)ProtoBuf.MsgIdEnum.PUSH_FIRE_FLOWER, CreateSpark_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_GET_WEDDING_INFO, GetWeddingInfo_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)ProtoBuf.MsgIdEnum.PUSH_TIMED_NOTICE, PushTimedNotice_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)ProtoBuf.MsgIdEnum.PUSH_AUCTION_TRADE_ITEM_FAIL, AutionTradeItemFail_Handler);
 
-            QMessageService.Instance.RegisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_BUY_BACK_ITEM_RESPONSE, GetBuyBackItemRespone_Hander);
-            QMessageService.Instance.RegisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_CLAIM_BACK_SCORE_REWARD_RESPONSE, GetClaimBackScoreRewardRespone_Hander);
-            QEventCenter.Instance.RegisterEvent(QEventId.ON_ENTER_MAPLOADED_MARRY_CUTSCENE, EnterMarryCutScene_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_BUY_BACK_ITEM, GetBuyBackItemRespone_Hander);
+            QMessageService.Instance.RegisterMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_CLAIM_BACK_SCORE_REWARD, GetClaimBackScoreRewardRespone_Hander);
+            QEventCenter.Instance.RegisterEvent(QEventType.ON_ENTER_MAPLOADED_MARRY_CUTSCENE, EnterMarryCutScene_Handler);
         }
 
         #endregion
@@ -391,16 +391,16 @@ namespace MELVERIX
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_PUSH_ERROR_ID, PushError_Handler);
-            QMessageService.Instance.UnregisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_GET_SERVER_TIME_RESPONSE, GetServerTimeResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_GET_MERGE_SERVER_INFO_RESPONSE, GetMergeServerInfoResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_PUSH_FIRE_FLOWER, CreateSpark_Handler);
-            QMessageService.Instance.UnregisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_GET_WEDDING_INFO_RESPONSE, GetWeddingInfo_Handler);
-            QMessageService.Instance.UnregisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_PUSH_TIMED_NOTICE, PushTimedNotice_Handler);
-            QMessageService.Instance.UnregisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_PUSH_AUCTION_TRADE_ITEM_FAIL, AutionTradeItemFail_Handler);
-            QMessageService.Instance.UnregisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_BUY_BACK_ITEM_RESPONSE, GetBuyBackItemRespone_Hander);
-            QMessageService.Instance.UnregisterMsg((uint)ProtoBuf.ProtoMsgId.MSGID_CLAIM_BACK_SCORE_REWARD_RESPONSE, GetClaimBackScoreRewardRespone_Hander);
-            QEventCenter.Instance.UnregisterEvent(QEventId.ON_ENTER_MAPLOADED_MARRY_CUTSCENE, EnterMarryCutScene_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)ProtoBuf.MsgIdEnum.PUSH_ERROR, PushError_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_GET_SERVER_TIME, GetServerTimeResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_GET_MERGE_SERVER_INFO, GetMergeServerInfoResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)ProtoBuf.MsgIdEnum.PUSH_FIRE_FLOWER, CreateSpark_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_GET_WEDDING_INFO, GetWeddingInfo_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)ProtoBuf.MsgIdEnum.PUSH_TIMED_NOTICE, PushTimedNotice_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)ProtoBuf.MsgIdEnum.PUSH_AUCTION_TRADE_ITEM_FAIL, AutionTradeItemFail_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_BUY_BACK_ITEM, GetBuyBackItemRespone_Hander);
+            QMessageService.Instance.UnregisterMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_CLAIM_BACK_SCORE_REWARD, GetClaimBackScoreRewardRespone_Hander);
+            QEventCenter.Instance.UnregisterEvent(QEventType.ON_ENTER_MAPLOADED_MARRY_CUTSCENE, EnterMarryCutScene_Handler);
         }
 
         #endregion
@@ -903,7 +903,7 @@ namespace MELVERIX
             {
                 OldTotalCombatEffectiveness = TotalCombateffectiveness;
             }
-            QEventCenter.Instance.SendEvent(QEventId.UI_EVENT_SUM_POWER_CHANGE, null);
+            QEventCenter.Instance.SendEvent(QEventType.UI_EVENT_SUM_POWER_CHANGE, null);
             QCommon.PopupCombatEffectiveness();
         }
         /// <summary>
@@ -919,7 +919,7 @@ namespace MELVERIX
             req.combat_type = CombatType.COMBAT_AION_BATTLE;
             req.challenge_cfg_id = cfg_id;
             QYPetData.Instance.SetProtectPetIdListForCombat(req.pet_guard_list);
-            QMessageService.Instance.SendLogicMsg((uint)ProtoBuf.ProtoMsgId.MSGID_CHALLENGE_COMBAT_REQUEST, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_CHALLENGE_COMBAT, req);
         }
         #region 消息处理
 
@@ -951,37 +951,37 @@ namespace MELVERIX
                     // server. Requests not listed here get no refetch.
                     switch (error.msg_id)
                     {
-                        case (uint)ProtoMsgId.MSGID_USE_ITEM_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_USE_REPWORD_ITEM_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_USE_ITEM_NEW_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_SELECT_REMAIN_ITEM_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_USE_REPWORD_ITEM_NEW_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_USE_SELECT_ITEM_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_USE_SELECT_ITEM_NEW_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_USE_EXCHANGE_ITEM_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_USE_EXCHANGE_ITEM_NEW_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_ON_CLICK_FIND_ITEM_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_ON_CLICK_FIND_ITEM_NEW_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_DROP_ITEM_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_SELL_ITEM_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_USE_ITEM_MINE_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_GET_GIVE_PET_REWARD_REQUEST:
+                        case (uint)MsgIdEnum.MSG_USE_ITEM:
+                        case (uint)MsgIdEnum.MSG_USE_REPWORD_ITEM:
+                        case (uint)MsgIdEnum.MSG_USE_ITEM_NEW:
+                        case (uint)MsgIdEnum.MSG_SELECT_REMAIN_ITEM:
+                        case (uint)MsgIdEnum.MSG_USE_REPWORD_ITEM_NEW:
+                        case (uint)MsgIdEnum.MSG_USE_SELECT_ITEM:
+                        case (uint)MsgIdEnum.MSG_USE_SELECT_ITEM_NEW:
+                        case (uint)MsgIdEnum.MSG_USE_EXCHANGE_ITEM:
+                        case (uint)MsgIdEnum.MSG_USE_EXCHANGE_ITEM_NEW:
+                        case (uint)MsgIdEnum.MSG_ON_CLICK_FIND_ITEM:
+                        case (uint)MsgIdEnum.MSG_ON_CLICK_FIND_ITEM_NEW:
+                        case (uint)MsgIdEnum.MSG_DROP_ITEM:
+                        case (uint)MsgIdEnum.MSG_SELL_ITEM:
+                        case (uint)MsgIdEnum.MSG_USE_ITEM_MINE:
+                        case (uint)MsgIdEnum.MSG_GET_GIVE_PET_REWARD:
                         case 2633:
                         case 4002:
                             QYBagData.Instance.RequestGetBag();
                             break;
-                        case (uint)ProtoMsgId.MSGID_GEM_INLAY_REQUEST:
-                        case (uint)ProtoMsgId.MSGID_GEM_UNLOAD_REQUEST:
+                        case (uint)MsgIdEnum.MSG_EQUIP_GEM:
+                        case (uint)MsgIdEnum.MSG_UNEQUIP_GEM:
                             QYGemData.Instance.RequestGetGemList();
                             break;
-                        case (uint)ProtoMsgId.MSGID_COMMIT_TASK:
+                        case (uint)MsgIdEnum.MSG_COMPLETE_TASK:
                             {
                                 QTaskDataNew.Instance.RequestGetTaskInfo();
                             }
                             break;
-                        case (uint)ProtoMsgId.MSGID_ON_CLIENT_COMBAT_END:
+                        case (uint)MsgIdEnum.MSG_ON_CLIENT_COMBAT_END:
                             {
-                                QEventCenter.Instance.SendEvent(QEventId.ON_CLIENT_COMBAT_END_ERROR, null);
+                                QEventCenter.Instance.SendEvent(QEventType.ON_CLIENT_COMBAT_END_ERROR, null);
                             }
                             break;
                     }
@@ -1013,7 +1013,7 @@ namespace MELVERIX
         public void RequestGetServerTime()
         {
             GetServerTimeRequest msg = new GetServerTimeRequest();
-            QMessageService.Instance.SendLogicMsg((uint)ProtoMsgId.MSGID_GET_SERVER_TIME_REQUEST, msg);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_SERVER_TIME, msg);
         }
 
         private void GetServerTimeResponse_Handler(QProtoMessage msg)
@@ -1051,7 +1051,7 @@ namespace MELVERIX
         public void RequestMergeServer()
         {
             GetMergeServerInfoRequest msg = new GetMergeServerInfoRequest();
-            QMessageService.Instance.SendLogicMsg((uint)ProtoMsgId.MSGID_GET_MERGE_SERVER_INFO_REQUEST, msg);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_MERGE_SERVER_INFO, msg);
         }
 
         /// <summary>
@@ -1131,10 +1131,10 @@ namespace MELVERIX
             mCurrentShowDiamondType = QAttributeType.CFG_ID_BLUE_DIAMOND;
             // The pending timer is removed before a new one is scheduled, so repeated calls never
             // leave two switching cycles running at once.
-            QEventCenter.Instance.RemoveTimerEvent(QEventId.TIMER_ON_CHANGE_SHOW_DIAMOND_TYPE);
-            QEventCenter.Instance.SendEvent(QEventId.EVENT_REFRESH_SHOW_DIAMOND, mCurrentShowDiamondType);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.TIMER_ON_CHANGE_SHOW_DIAMOND_TYPE);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_REFRESH_DIAMOND_SHOW, mCurrentShowDiamondType);
             // The first switch to the limited diamond comes after the blue interval.
-            QEventCenter.Instance.SendTimerHandlerEvent(QEventId.TIMER_ON_CHANGE_SHOW_DIAMOND_TYPE, SetRefreshShowDiamondCutDown, mCurrentShowDiamondType, mTheIntervalTimeDiamond, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.TIMER_ON_CHANGE_SHOW_DIAMOND_TYPE, SetRefreshShowDiamondCutDown, mCurrentShowDiamondType, mTheIntervalTimeDiamond, 1);
         }
 
         public int GetBlessingPromptDay()
@@ -1183,8 +1183,8 @@ namespace MELVERIX
             // again.
             if (QYPlayerInfoData.Instance.LimitTimeDiamond <= 0)//限时钻石消失
             {
-                QEventCenter.Instance.SendTimerHandlerEvent(QEventId.TIMER_ON_CHANGE_SHOW_DIAMOND_TYPE, SetRefreshShowDiamondCutDown, mCurrentShowDiamondType, mTheIntervalTimeDiamond, 1);
-                QEventCenter.Instance.SendEvent(QEventId.EVENT_REFRESH_SHOW_DIAMOND, null);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.TIMER_ON_CHANGE_SHOW_DIAMOND_TYPE, SetRefreshShowDiamondCutDown, mCurrentShowDiamondType, mTheIntervalTimeDiamond, 1);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_REFRESH_DIAMOND_SHOW, null);
                 mCurrentShowDiamondType = QAttributeType.CFG_ID_BLUE_DIAMOND;
                 return;
             }
@@ -1194,8 +1194,8 @@ namespace MELVERIX
             // 6, and so on.
             mCurrentShowDiamondType = (mCurrentShowDiamondType == QAttributeType.CFG_ID_BLUE_DIAMOND) ? QAttributeType.CFG_ID_LIMIT_TIME_DIAMOND : QAttributeType.CFG_ID_BLUE_DIAMOND;
             float time = mCurrentShowDiamondType == QAttributeType.CFG_ID_BLUE_DIAMOND ? mTheIntervalTimeDiamond : mTheIntervalTimelimitDiamond;
-            QEventCenter.Instance.SendTimerHandlerEvent(QEventId.TIMER_ON_CHANGE_SHOW_DIAMOND_TYPE, SetRefreshShowDiamondCutDown, mCurrentShowDiamondType, time, 1);
-            QEventCenter.Instance.SendEvent(QEventId.EVENT_REFRESH_SHOW_DIAMOND, mCurrentShowDiamondType);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.TIMER_ON_CHANGE_SHOW_DIAMOND_TYPE, SetRefreshShowDiamondCutDown, mCurrentShowDiamondType, time, 1);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_REFRESH_DIAMOND_SHOW, mCurrentShowDiamondType);
         }
         #endregion
 
@@ -1236,7 +1236,7 @@ namespace MELVERIX
                 // The notice check runs from a one-second timer rather than immediately. It reads
                 // ComingMarryOrder and MyInvitationList as they stand at that moment, so if the
                 // replies have not arrived, older values are used.
-                QEventCenter.Instance.SendTimerHandlerEvent(QEventId.MARRY_NOTICE_TO_PLAYER, TimerMarryNotice_Handler, null, 1f, 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.MARRY_NOTICE_TO_PLAYER, TimerMarryNotice_Handler, null, 1f, 1);
             }
 
         }
@@ -1248,7 +1248,7 @@ namespace MELVERIX
         {
             GetWeddingInfoRequest req = new GetWeddingInfoRequest();
             req.type = 1;
-            QMessageService.Instance.SendLogicMsg((uint)ProtoMsgId.MSGID_GET_WEDDING_INFO_REQUEST, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_GET_WEDDING_INFO, req);
         }
 
         /// <summary>
@@ -1258,7 +1258,7 @@ namespace MELVERIX
         {
             GetWeddingInfoResponse resp = (GetWeddingInfoResponse)(msg.Msg);
             ComingMarryOrder = resp.marry_order;
-            QEventCenter.Instance.SendEvent(QEventId.GET_WEDDING_INFO_END, null);
+            QEventCenter.Instance.SendEvent(QEventType.GET_WEDDING_INFO_END, null);
         }
 
         /// <summary>
@@ -1429,7 +1429,7 @@ namespace MELVERIX
         {
             BuyBackItemRequest req = new BuyBackItemRequest();
             req.cfg_id = cfgid;
-            QMessageService.Instance.SendLogicMsg((uint)ProtoMsgId.MSGID_BUY_BACK_ITEM_REQUEST, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_BUY_BACK_ITEM, req);
         }
         /// <summary>
         /// 回购反馈
@@ -1440,7 +1440,7 @@ namespace MELVERIX
             // back_info is replaced as a whole before the event fires, so listeners read the new
             // data.
             QYPlayerInfoData.Instance.PlayerInfo.back_info = response.back_info;
-            QEventCenter.Instance.SendEvent(QEventId.ON_RECEIVE_BUY_BACK_RESPONSE, response.cfg_id);
+            QEventCenter.Instance.SendEvent(QEventType.ON_RECEIVE_BUY_BACK_RESPONSE, response.cfg_id);
         }
 
         /// <summary>
@@ -1451,7 +1451,7 @@ namespace MELVERIX
         {
             ClaimBackScoreRewardRequest req = new ClaimBackScoreRewardRequest();
             req.cfg_id = cfgid;
-            QMessageService.Instance.SendLogicMsg((uint)ProtoMsgId.MSGID_CLAIM_BACK_SCORE_REWARD_REQUEST, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_CLAIM_BACK_SCORE_REWARD, req);
         }
         /// <summary>
         /// 游戏服返回积分回馈
@@ -1460,7 +1460,7 @@ namespace MELVERIX
         {
             ClaimBackScoreRewardResponse response = (ClaimBackScoreRewardResponse)msg.Msg;
             QYPlayerInfoData.Instance.PlayerInfo.back_info = response.back_info;
-            QEventCenter.Instance.SendEvent(QEventId.ON_RECEIVE_CLAIM_BACK_SCORE_REWARD_RESPONSE, null);
+            QEventCenter.Instance.SendEvent(QEventType.ON_RECEIVE_CLAIM_BACK_SCORE_REWARD_RESPONSE, null);
             // The remind state is recomputed after back_info is replaced, so it reflects the
             // claimed rewards.
             SetBackUserRemindEffectState();

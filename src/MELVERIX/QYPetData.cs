@@ -194,7 +194,7 @@ namespace MELVERIX
             set
             {
                 pet_evolve_list = value;
-                QEventCenter.Instance.SendEvent(QEventId.PET_EVOLVELIST_CHANGED);
+                QEventCenter.Instance.SendEvent(QEventType.PET_EVOLVELIST_CHANGED);
             }
 
         }
@@ -212,7 +212,7 @@ namespace MELVERIX
             set
             {
                 pet_compose_list = value;
-                QEventCenter.Instance.SendEvent(QEventId.PET_COMPOSELIST);
+                QEventCenter.Instance.SendEvent(QEventType.PET_COMPOSELIST);
             }
         }
  
@@ -334,7 +334,7 @@ namespace MELVERIX
             {
                 DepositPetCount = response.NPC_bag_num;
                 DepositPetList = response.simple_pet;
-                QEventCenter.Instance.SendEvent(QEventId.UPDATE_MANOR_PET_COUNT, true);
+                QEventCenter.Instance.SendEvent(QEventType.UPDATE_MANOR_PET_COUNT, true);
             }
         }
 
@@ -363,7 +363,7 @@ namespace MELVERIX
                 }
             }
 
-            QEventCenter.Instance.SendEvent(QEventId.UPDATE_PET_INFO, pet_dto);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UPDATE_INFO, pet_dto);
         }       
 
         /// <summary>
@@ -427,8 +427,8 @@ namespace MELVERIX
             UpdatePetCombatEffectByList(response.pet);
             QYGlobalData.Instance.UpdateTotalCombatEffect(true);
             //刷新出战边框展示
-            QEventCenter.Instance.SendEvent(QEventId.UPDATE_PET_COMBB);
-            QEventCenter.Instance.SendEvent(QEventId.UPDATE_MANOR_PET_COUNT, true);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_PET_COMBB);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_MANOR_PET_COUNT, true);
         }
 
         /// <summary>
@@ -446,7 +446,7 @@ namespace MELVERIX
             QuicklyBuyResponse response = (QuicklyBuyResponse)msg.Msg;
             this.DepositPetCount = response.new_value;
 
-            QEventCenter.Instance.SendEvent(QEventId.PET_DEPOSIT_RESTORED_SUCCESS);
+            QEventCenter.Instance.SendEvent(QEventType.PET_DEPOSIT_RESTORED_SUCCESS);
         }
 
         /// <summary>
@@ -556,8 +556,8 @@ namespace MELVERIX
                 QYGlobalData.Instance.UpdateTotalCombatEffect(true);
             }
 
-            QEventCenter.Instance.SendEvent(QEventId.UPDATE_PET_COMBB);
-            QEventCenter.Instance.SendEvent(QEventId.UPDATE_MANOR_PET_COUNT, false);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_PET_COMBB);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_MANOR_PET_COUNT, false);
 
             // While the pet target is unfinished, every pet change re-checks it and updates its
             // reminder.
@@ -583,9 +583,9 @@ namespace MELVERIX
             }
             // The no-slime list is rebuilt and re-sorted even when need_sort is false.
             ExceptSlimeAPetList = GetPetListExceptSlimeA();
-            QEventCenter.Instance.SendEvent(QEventId.UPDATE_PET_LIST);
-            QEventCenter.Instance.SendEvent(QEventId.PET_NOTICE_LIST_UPDATE);
-            QEventCenter.Instance.SendEvent(QEventId.UPDATE_COMBAT_EFFECT);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UPDATE_PET_LIST);
+            QEventCenter.Instance.SendEvent(QEventType.PET_NOTICE_LIST_UPDATE);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_COMBAT_EFFECT);
         }
 
         /// <summary>
@@ -679,48 +679,48 @@ namespace MELVERIX
         /// <param name="points"></param>
         public static void AddCombatProperty(PetDto pet, int attType, float points)
         {
-            switch ((PropertyID)attType)
+            switch ((QPropertyType)attType)
             {
-                case PropertyID.ATTACK:
+                case QPropertyType.ATTACK:
                     // Integer stats truncate the fraction toward zero: 12.7 adds 12 and -3.9 adds
                     // -3. Odds fields keep the full float.
                     pet.combat_props.attack += (int)points;
                     break;
-                case PropertyID.HP:
+                case QPropertyType.HP:
                     pet.combat_props.hp += (int)points;
                     break;
-                case PropertyID.DEFENSE:
+                case QPropertyType.DEFENSE:
                     pet.combat_props.defense += (int)points;
                     break;
-                case PropertyID.SPEED:
+                case QPropertyType.SPEED:
                     pet.combat_props.speed += (int)points;
                     break;
-                case PropertyID.HIT:
+                case QPropertyType.HIT:
                     pet.combat_props.hit_odds += points;
                     break;
-                case PropertyID.DODGE:
+                case QPropertyType.DODGE:
                     pet.combat_props.dodge_odds += points;
                     break;
-                case PropertyID.CRITICAL:
+                case QPropertyType.CRITICAL:
                     pet.combat_props.critical_odds += points;
                     break;
-                case PropertyID.TOUGHNESS:
+                case QPropertyType.TOUGHNESS:
                     pet.combat_props.toughness_odds += points;
                     break;
-                case PropertyID.PARRY:
+                case QPropertyType.PARRY:
                     pet.combat_props.parry_odds += points;
                     break;
-                case PropertyID.CRUSHING:
+                case QPropertyType.WRECK:
                     pet.combat_props.wreck_odds += points;
                     break;
-                case PropertyID.CRITICAL_DAMAGE:
+                case QPropertyType.CRIT_DAMAGE:
                     pet.combat_props.criti_damage_factor += points;
                     break;
 
                 // Crystal bonus ids and any unlisted id leave the pet unchanged.
-                case PropertyID.BONUS_METAL_PHYSIC_ATTACK://宠物晶魄加成攻击
+                case QPropertyType.BONUS_METAL_PHYSIC_ATTACK://宠物晶魄加成攻击
                     break;
-                case PropertyID.BONUS_METAL_PHYSIC_DEFENSE://宠物晶魄加成防御
+                case QPropertyType.BONUS_METAL_PHYSIC_DEFENSE://宠物晶魄加成防御
                     break;
             }
         }
@@ -831,7 +831,7 @@ namespace MELVERIX
             PetProtectAddPetHp   = PetProtectTotalCombatEffect * cfg.PetHpImprove;
 
             //刷新宠物战力的总值
-            QEventCenter.Instance.SendEvent(QEventId.UPDATE_PET_PROTECT_LIST);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_PET_PROTECT_LIST);
         }
 
         public void SetProtectPetIdListForCombat(List<int> pet_id_list)

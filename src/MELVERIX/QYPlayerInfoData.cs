@@ -76,66 +76,66 @@ namespace MELVERIX
         /// </summary>
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CGetPlayerInfoResponse, GetPlayerInfoResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CChangeTalentTypeResponse, ChangeTalentTypeResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CGetCombatPropertiesResponse, GetCombatPropertiesResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CGetPhysicalPowerInfoResponse, GetPlayerPhysicalPowerResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CGetCombatEffectivenessResponse, GetCombatEffectivenessResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CEquipFashionResponse, EquipFashionResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CEquipAuxiliaryPetResponse, EquipAuxiliaryPetResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CEquipWingResponse, EquipWingResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CGetOtherPlayerBasicInfoResponse, GetOtherPlayerBasicInfoResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CNoticeShareSuccessResponse, NoticeShareSucess_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CClaimShareRewardResponse, ClaimShareSucess_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CChangeTitleResponse, Get_ChangeTitleHandler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CAddTitlePush, GetNewTitleHandler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CBuyFashionItemResponse, BuyFashionResponse_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CGetSelfTitleInfoResponse, GetSelfTitleInfo_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CSendBigExpressionPush, Get_ShowBigExpressionHandler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CGetCumulativeLoginInfoResponse, GetCumulativeLoginInfoHandler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CGetMyMarryInfoResponse, GetMyMarryInfoResponseHandler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2COrderMarriagePush, OrderMarriagePushHandler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2COtherResponseOrderPush, OtherResponseOrderPushHandler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CInviteGuestPush, InviteGuestPushHandler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CResponseInviteMarriagePush, ResponseInviteMarriagePushHandler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CConfirmDivorcePush, ConfirmDivorcePushHandler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2COtherResponseOrderResponse, OtherResponseOrderHandler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CGetMyMarriageInviteInfoResponse, GetMyInvitationInfoHandler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2COtherCancelOrderPush, OtherCancelOrderPush_Handler);
-            QMessageService.Instance.RegisterMsg((int)MsgId.S2CEquipMountResponse, EquipMountResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_PLAYER_INFO, GetPlayerInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CHANGE_TALENT_TYPE, ChangeTalentTypeResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_COMBAT_PROPERTIES, GetCombatPropertiesResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_PHYSICAL_POWER_INFO, GetPlayerPhysicalPowerResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_COMBAT_EFFECTIVENESS, GetCombatEffectivenessResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_EQUIP_FASHION, EquipFashionResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_EQUIP_AUXILIARY_PET, EquipAuxiliaryPetResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_EQUIP_WING, EquipWingResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_OTHER_PLAYER_BASIC_INFO, GetOtherPlayerBasicInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_NOTICE_SHARE_SUCCESS, NoticeShareSucess_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CLAIM_SHARE_REWARD, ClaimShareSucess_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_CHANGE_TITLE, Get_ChangeTitleHandler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_ADD_TITLE, GetNewTitleHandler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_BUY_FASHION_ITEM, BuyFashionResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_SELF_TITLE_INFO, GetSelfTitleInfo_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_SEND_BIG_EXPRESSION, Get_ShowBigExpressionHandler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_CUMULATIVE_LOGIN_INFO, GetCumulativeLoginInfoHandler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_MY_MARRY_INFO, GetMyMarryInfoResponseHandler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_ORDER_MARRIAGE, OrderMarriagePushHandler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_OTHER_RESPONSE_ORDER, OtherResponseOrderPushHandler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_INVITE_GUEST, InviteGuestPushHandler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_RESPONSE_INVITE_MARRIAGE, ResponseInviteMarriagePushHandler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_CONFIRM_DIVORCE, ConfirmDivorcePushHandler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_OTHER_RESPONSE_ORDER, OtherResponseOrderHandler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_MY_MARRIAGE_INVITE_INFO, GetMyInvitationInfoHandler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_OTHER_CANCEL_ORDER, OtherCancelOrderPush_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_EQUIP_MOUNT, EquipMountResponse_Handler);
 		}
 
         protected override void UnregisterMsgHandler()
         {
             // Also stops the physical power countdown started in GetPlayerInfoResponse_Handler.
-            QEventCenter.Instance.RemoveTimerEvent((int)EEventTimerType.PHYSICAL_POWER);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CGetPlayerInfoResponse, GetPlayerInfoResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CChangeTalentTypeResponse, ChangeTalentTypeResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CGetCombatPropertiesResponse, GetCombatPropertiesResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CGetPhysicalPowerInfoResponse, GetPlayerPhysicalPowerResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CGetCombatEffectivenessResponse, GetCombatEffectivenessResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CEquipAuxiliaryPetResponse, EquipAuxiliaryPetResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CEquipFashionResponse, EquipFashionResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CEquipWingResponse, EquipWingResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CGetOtherPlayerBasicInfoResponse, GetOtherPlayerBasicInfoResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CNoticeShareSuccessResponse, NoticeShareSucess_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CClaimShareRewardResponse, ClaimShareSucess_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CChangeTitleResponse, Get_ChangeTitleHandler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CAddTitlePush, GetNewTitleHandler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CBuyFashionItemResponse, BuyFashionResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CGetSelfTitleInfoResponse, GetSelfTitleInfo_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CSendBigExpressionPush, Get_ShowBigExpressionHandler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CGetCumulativeLoginInfoResponse, GetCumulativeLoginInfoHandler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CGetMyMarryInfoResponse, GetMyMarryInfoResponseHandler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2COrderMarriagePush, OrderMarriagePushHandler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2COtherResponseOrderPush, OtherResponseOrderPushHandler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CInviteGuestPush, InviteGuestPushHandler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CResponseInviteMarriagePush, ResponseInviteMarriagePushHandler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CConfirmDivorcePush, ConfirmDivorcePushHandler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2COtherResponseOrderResponse, OtherResponseOrderHandler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CGetMyMarriageInviteInfoResponse, GetMyInvitationInfoHandler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2COtherCancelOrderPush, OtherCancelOrderPush_Handler);
-            QMessageService.Instance.UnregisterMsg((int)MsgId.S2CEquipMountResponse, EquipMountResponse_Handler);
+            QEventCenter.Instance.RemoveTimerEvent((int)QEventType.PHYSICAL_POWER);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_PLAYER_INFO, GetPlayerInfoResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CHANGE_TALENT_TYPE, ChangeTalentTypeResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_COMBAT_PROPERTIES, GetCombatPropertiesResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_PHYSICAL_POWER_INFO, GetPlayerPhysicalPowerResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_COMBAT_EFFECTIVENESS, GetCombatEffectivenessResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_EQUIP_AUXILIARY_PET, EquipAuxiliaryPetResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_EQUIP_FASHION, EquipFashionResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_EQUIP_WING, EquipWingResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_OTHER_PLAYER_BASIC_INFO, GetOtherPlayerBasicInfoResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_NOTICE_SHARE_SUCCESS, NoticeShareSucess_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CLAIM_SHARE_REWARD, ClaimShareSucess_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_CHANGE_TITLE, Get_ChangeTitleHandler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_ADD_TITLE, GetNewTitleHandler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_BUY_FASHION_ITEM, BuyFashionResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_SELF_TITLE_INFO, GetSelfTitleInfo_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_SEND_BIG_EXPRESSION, Get_ShowBigExpressionHandler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_CUMULATIVE_LOGIN_INFO, GetCumulativeLoginInfoHandler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_MY_MARRY_INFO, GetMyMarryInfoResponseHandler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_ORDER_MARRIAGE, OrderMarriagePushHandler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_OTHER_RESPONSE_ORDER, OtherResponseOrderPushHandler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_INVITE_GUEST, InviteGuestPushHandler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_RESPONSE_INVITE_MARRIAGE, ResponseInviteMarriagePushHandler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_CONFIRM_DIVORCE, ConfirmDivorcePushHandler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_OTHER_RESPONSE_ORDER, OtherResponseOrderHandler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_MY_MARRIAGE_INVITE_INFO, GetMyInvitationInfoHandler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_OTHER_CANCEL_ORDER, OtherCancelOrderPush_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_EQUIP_MOUNT, EquipMountResponse_Handler);
 		}
 
         [ExportToLua]
@@ -145,7 +145,7 @@ namespace MELVERIX
             set
             {
                 _playerInfo = value;
-                QEventCenter.Instance.SendEvent(EventName.HavePlayerData, null);
+                QEventCenter.Instance.SendEvent(QEventType.HavePlayerData, null);
             }
         }
 
@@ -410,7 +410,7 @@ namespace MELVERIX
             set
             {
                 _playerPhysicalPower = value > 0 ? value : 0;
-                QEventCenter.Instance.SendEvent(EventName.PhysicalPower);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_UPDATE_PHYSICALPOWER);
             }
         }
 
@@ -615,7 +615,7 @@ namespace MELVERIX
                 {
                     if (_playerInfo.vip_level != value)
                     {
-                        QEventCenter.Instance.SendEvent(EventName.NoticeVipLevelChange);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_VIP_LEVEL_CHANG);
                         _playerInfo.vip_level = value;
                     }
                 }
@@ -804,7 +804,7 @@ namespace MELVERIX
                 globalData.OldTotalCombatEffectiveness = globalData.TotalCombateffectiveness;
             }
 
-            QEventCenter.Instance.SendEvent(EventName.PlayerCombatEffectiveness);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_REFRESH_COMBAT_EFFECTIVENESS);
 
             QCommon.PopupCombatEffectiveness();
         }
@@ -824,7 +824,7 @@ namespace MELVERIX
         public void RequestGetPlayerInfo()
         {
             GetPlayerInfoRequest request = new GetPlayerInfoRequest();
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SGetPlayerInfoRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_PLAYER_INFO, request);
         }
 
         void GetPlayerInfoResponse_Handler(QProtoMessage msg)
@@ -867,7 +867,7 @@ namespace MELVERIX
             }
 
             // Starts the power countdown. It is removed again in UnregisterMsgHandler.
-            QEventCenter.Instance.SendTimerHandlerEvent((int)EEventTimerType.PHYSICAL_POWER, TickPhysicalPower, null, 1, -1);
+            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.PHYSICAL_POWER, TickPhysicalPower, null, 1, -1);
 
             // Runs only while the mount state is still 0, so later player info replies keep
             // whatever state has been set since.
@@ -917,7 +917,7 @@ namespace MELVERIX
             // returns early and leaves the flag as it was.
             this.showInteractiveUi = showInteractiveUi;
 
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SGetOtherPlayerBasicInfoRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_OTHER_PLAYER_BASIC_INFO, request);
         }
         private bool showInteractiveUi = false;
         void GetOtherPlayerBasicInfoResponse_Handler(QProtoMessage msg)
@@ -936,11 +936,11 @@ namespace MELVERIX
             }
             else
             {
-                QEventCenter.Instance.SendEvent(EventName.GetOtherPlayerInfo_InRank, response);
+                QEventCenter.Instance.SendEvent(QEventType.GetOtherPlayerInfo_InRank, response);
             }
 
             // Raised in both cases, after the specific UI or rank event.
-            QEventCenter.Instance.SendEvent(EventName.GetOtherPlayerInfo, response);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_OTHER_PLAYER_INFO, response);
         }
 
         public void RequestChangeTalentType(int talent_type)
@@ -952,7 +952,7 @@ namespace MELVERIX
                 new_talent_type = (talent_type == 1) ? 2 : 1
             };
 
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SChangeTalentTypeRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CHANGE_TALENT_TYPE, request);
         }
 
         void ChangeTalentTypeResponse_Handler(QProtoMessage msg)
@@ -968,7 +968,7 @@ namespace MELVERIX
         public void RequestGetCombatProperties()
         {
             GetCombatPropertiesRequest request = new GetCombatPropertiesRequest();
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SGetCombatPropertiesRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_COMBAT_PROPERTIES, request);
         }
 
         void GetCombatPropertiesResponse_Handler(QProtoMessage msg)
@@ -987,7 +987,7 @@ namespace MELVERIX
         public void RequestPlayerPhysicalPowerInfo()
         {
             GetPhysicalPowerInfoRequest request = new GetPhysicalPowerInfoRequest();
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SGetPhysicalPowerInfoRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_PHYSICAL_POWER_INFO, request);
         }
 
         void GetPlayerPhysicalPowerResponse_Handler(QProtoMessage msg)
@@ -1016,7 +1016,7 @@ namespace MELVERIX
                 equip = eq
             };
 
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SEquipFashionRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_EQUIP_FASHION, request);
         }
 
         public void RequestEquipAuxiliaryPet(int id)
@@ -1026,7 +1026,7 @@ namespace MELVERIX
                 auxiliary_id = id
             };
 
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SEquipAuxiliaryPetRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_EQUIP_AUXILIARY_PET, request);
         }
 
         public void RequestEquipWing(int id)
@@ -1036,7 +1036,7 @@ namespace MELVERIX
                 wing_id = id
             };
 
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SEquipWingRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_EQUIP_WING, request);
         }
 
 
@@ -1059,7 +1059,7 @@ namespace MELVERIX
                 is_equip = isEquip
             };
 
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SEquipMountRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_EQUIP_MOUNT, request);
         }
 
         void EquipMountResponse_Handler(QProtoMessage msg)
@@ -1093,8 +1093,8 @@ namespace MELVERIX
             // the local total.
             RequestGetCombatProperties();// 装备变化，战斗力刷新
 
-            QEventCenter.Instance.SendEvent(EventName.PlayObtainMount, response.mount_cfg_id);
-            QEventCenter.Instance.SendEvent(EventName.PetProtectCombatEffectUpdate);
+            QEventCenter.Instance.SendEvent(QEventType.PlayObtainMount, response.mount_cfg_id);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_PROTECT_UPDATE_COMBAT_EFFECT);
             QYGlobalData.Instance.UpdateTotalCombatEffect(false);
         }
 
@@ -1109,7 +1109,7 @@ namespace MELVERIX
 
             if (fashionCfg != null)
             {
-                if (fashionCfg.FashionType == (int)FashionType.Clothes)
+                if (fashionCfg.FashionType == (int)FashionItemType.Clothes)
                 {
                     // Equipping an id that is already worn takes it off (0). Any other id replaces
                     // the current one.
@@ -1135,9 +1135,9 @@ namespace MELVERIX
                 }
             }
 
-            QEventCenter.Instance.SendEvent(EventName.BagItemInventory, (int)BagItemType.FASHION);
+            QEventCenter.Instance.SendEvent(QEventType.BagItemInventory, (int)BagItemType.FASHION);
             RequestGetCombatProperties();// 装备变化，战斗力刷新
-            QEventCenter.Instance.SendEvent(EventName.PetProtectCombatEffectUpdate);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_PROTECT_UPDATE_COMBAT_EFFECT);
             QYGlobalData.Instance.UpdateTotalCombatEffect(false);
         }
 
@@ -1149,8 +1149,8 @@ namespace MELVERIX
             PlayerInfo.public_info.auxiliary_pet_cfg = response.auxiliary_cfg;
 
             RequestGetCombatProperties();// 装备变化，战斗力刷新
-            QEventCenter.Instance.SendEvent(EventName.PlayObtainPet);
-            QEventCenter.Instance.SendEvent(EventName.PetProtectCombatEffectUpdate);
+            QEventCenter.Instance.SendEvent(QEventType.PlayObtainPet);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_PROTECT_UPDATE_COMBAT_EFFECT);
             QYGlobalData.Instance.UpdateTotalCombatEffect(false);
         }
 
@@ -1162,8 +1162,8 @@ namespace MELVERIX
             PlayerInfo.public_info.wing_cfg = response.wing_cfg_id;
 
             RequestGetCombatProperties();// 装备变化，战斗力刷新
-            QEventCenter.Instance.SendEvent(EventName.PlayObtainWing);
-            QEventCenter.Instance.SendEvent(EventName.PetProtectCombatEffectUpdate);
+            QEventCenter.Instance.SendEvent(QEventType.PlayObtainWing);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_PROTECT_UPDATE_COMBAT_EFFECT);
             QYGlobalData.Instance.UpdateTotalCombatEffect(false);
         }
 
@@ -1175,7 +1175,7 @@ namespace MELVERIX
                 fashion_id = fashionID
             };
 
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SBuyFashionItemRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_BUY_FASHION_ITEM, request);
         }
 
         void BuyFashionResponse_Handler(QProtoMessage msg)
@@ -1187,8 +1187,8 @@ namespace MELVERIX
             {
                 QCommon.CreateAutoTips(QLanguage.GetLangCustom("Buy_Fashion_Successful"), 3);
 
-                QEventCenter.Instance.SendEvent(EventName.GetNewFashionItem);
-                QEventCenter.Instance.SendEvent(EventName.PetProtectCombatEffectUpdate);
+                QEventCenter.Instance.SendEvent(QEventType.GetNewFashionItem);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_PROTECT_UPDATE_COMBAT_EFFECT);
             }
             else if (response.result == BuyFashionResult.DIAMOND_NO_ENOUGH)
             {
@@ -1212,7 +1212,7 @@ namespace MELVERIX
         {
             GetSelfTitleInfoRequest request = new GetSelfTitleInfoRequest();
 
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SGetSelfTitleInfoRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_SELF_TITLE_INFO, request);
         }
 
         void GetSelfTitleInfo_Handler(QProtoMessage msg)
@@ -1381,7 +1381,7 @@ namespace MELVERIX
             {
                 _playerInfo.public_info.level = dto.new_level;
 
-                QEventCenter.Instance.SendEvent(EventName.GetNewPlayerLevel, _playerInfo.public_info.level);
+                QEventCenter.Instance.SendEvent(QEventType.GetNewPlayerLevel, _playerInfo.public_info.level);
 
                 RequestGetCombatProperties();
 
@@ -1544,15 +1544,15 @@ namespace MELVERIX
         {
             NoticeShareSuccessRequest request = new NoticeShareSuccessRequest();
 
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SNoticeShareSuccessRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_NOTICE_SHARE_SUCCESS, request);
         }
 
         void NoticeShareSucess_Handler(QProtoMessage msg)
         {
             // Stops the pending share tip once the server confirms the share.
-            QEventCenter.Instance.RemoveTimerEvent((int)EEventTimerType.SHARE_SUCCESS_TIP);
+            QEventCenter.Instance.RemoveTimerEvent((int)QEventType.SHARE_SUCCESS_TIP);
             PlayerInfo.share_state_type = 1;
-            QEventCenter.Instance.SendEvent(EventName.RefreshShareBtn);
+            QEventCenter.Instance.SendEvent(QEventType.RefreshShareBtn);
             CheckRemindShare();
         }
 
@@ -1560,15 +1560,15 @@ namespace MELVERIX
         public void RequestClaimShareReward()
         {
             ClaimShareRewardRequest request = new ClaimShareRewardRequest();
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SClaimShareRewardRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CLAIM_SHARE_REWARD, request);
         }
 
         void ClaimShareSucess_Handler(QProtoMessage msg)
         {
             PlayerInfo.share_state_type = 2;
 
-            QEventCenter.Instance.SendEvent(EventName.GetShareRewardSuccess);
-            QEventCenter.Instance.SendEvent(EventName.RefreshShareBtn);
+            QEventCenter.Instance.SendEvent(QEventType.GetShareRewardSuccess);
+            QEventCenter.Instance.SendEvent(QEventType.RefreshShareBtn);
 
             CheckRemindShare();
         }
@@ -1622,7 +1622,7 @@ namespace MELVERIX
         {
             SendBigExpressionPush push = (SendBigExpressionPush)msg.Msg;
 
-            QEventCenter.Instance.SendEvent(EventName.Get_ShowBigExpression, push);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_SHOW_BIG_EXPRESSION, push);
         }
 
 
@@ -1630,7 +1630,7 @@ namespace MELVERIX
         public void GetCumulativeLoginInfoRequest()
         {
             GetCumulativeLoginInfoRequest request = new GetCumulativeLoginInfoRequest();
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SGetCumulativeLoginInfoRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_CUMULATIVE_LOGIN_INFO, request);
         }
 
         void GetCumulativeLoginInfoHandler(QProtoMessage msg)
@@ -1676,7 +1676,7 @@ namespace MELVERIX
         public void RequestGetMyMarryInfo()
         {
             GetMyMarryInfoRequest request = new GetMyMarryInfoRequest();
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SGetMyMarryInfoRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_MY_MARRY_INFO, request);
         }
         [ExportToLua]
         public MarryPlayerDto SpouseInfo = null;
@@ -1800,7 +1800,7 @@ namespace MELVERIX
         {
             InviteGuestRequest request = new InviteGuestRequest();
             request.be_invited_id = player_id;
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SInviteGuestRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_INVITE_GUEST, request);
         }
         void InviteGuestPushHandler(QProtoMessage msg)
         {
@@ -1852,7 +1852,7 @@ namespace MELVERIX
         public void RequestGetMyInvitationInfo()
         {
             GetMyMarriageInviteInfoRequest request = new GetMyMarriageInviteInfoRequest();
-            QMessageService.Instance.SendLogicMsg((int)MsgId.C2SGetMyMarriageInviteInfoRequest, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_MY_MARRIAGE_INVITE_INFO, request);
         }
         void GetMyInvitationInfoHandler(QProtoMessage msg)
         {
@@ -1875,14 +1875,14 @@ namespace MELVERIX
 
             // Schedules a total combat refresh with a delay argument of 4f, after the new title's
             // effects have arrived.
-            QEventCenter.Instance.SendTimerHandlerEvent((int)EEventTimerType.TITLE_COMBAT_UPDATE, ShowCombatEffect_Handler, null, 4f);
+            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.TITLE_COMBAT_UPDATE, ShowCombatEffect_Handler, null, 4f);
 
             var cachedParams = new Dictionary<string, object>()
             {
                 {"id", get.title_id},
             };
 
-            QEventCenter.Instance.SendEvent(EventName.CachedEvent, new QCachedEventParam
+            QEventCenter.Instance.SendEvent(QEventType.CachedEvent, new QCachedEventParam
             {
                 type = QCachedEventType.REACH_TITLE,
                 data = cachedParams,
@@ -1904,7 +1904,7 @@ namespace MELVERIX
 
                     //动画
                     int titleId = get.title_id;
-                    QEventCenter.Instance.SendTimerEvent((int)EEventTimerType.SHOW_GET_NEW_TITLE, titleId, 0.5f, false);
+                    QEventCenter.Instance.SendTimerEvent((int)QEventType.SHOW_GET_NEW_TITLE, titleId, 0.5f, false);
                 }
                 else
                 {

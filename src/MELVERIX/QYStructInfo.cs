@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using ProtoBuf;
-using QTimeElapsed;
 
 namespace MELVERIX
 {

@@ -16,6 +16,28 @@ namespace MELVERIX
     [ExportToLuaAttribute]
     public class SDKManager : MonoBehaviour
     {
+        /// <summary>
+        /// Item ids SDKOnPurchase reports for purchases made with diamonds.
+        /// </summary>
+        public enum SDKPurchaseType
+        {
+            CHANNEL_BUY_FREYA = 1,
+            eSDKPT_MapExplore = 2,
+        }
+
+        public enum EShopType
+        {
+            MysteryShop = 3,
+        }
+
+        /// <summary>
+        /// Where a purchase was made, passed as SDKOnPurchase's count.
+        /// </summary>
+        public enum SDKPurchasePaySource
+        {
+            PS_VIP = 1,
+        }
+
         public const int QYCODE_LOGIN_SUCCESSFUL = 1200;
         public const int QYSDKCODE_DOORDER_SUCCESSFUL = 1700;
         public const int QYSDKCODE_DOORDER_FAILED = 1701;
@@ -170,7 +192,7 @@ namespace MELVERIX
                 QLoginData.Instance.CachedUserName = string.Empty;
                 QLoginData.Instance.CacheUserId = string.Empty;
             }
-            QEventCenter.Instance.SendEvent((int)EEvent.SDK_LoginResult, loginSDKSuccess);
+            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_UI_LOGIN_SDK_RESULT, loginSDKSuccess);
         }
         #region 角色登录登录国服Service方法
         /// <summary>
@@ -223,7 +245,7 @@ namespace MELVERIX
                     }
                 }
             }
-            QEventCenter.Instance.SendEvent((int)EEvent.Login_ServerInfoChanged);
+            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_LOGIN_UPDATE_SELECTED);
         }
         #endregion        
         //打开登录页面
@@ -570,7 +592,7 @@ namespace MELVERIX
             // Expects a decimal string; int.Parse throws on anything else, and then no event is
             // sent. The value starts at 100 until the first message arrives.
             batteryState = int.Parse(SValue);
-            QEventCenter.Instance.SendEvent((int)EEvent.Battery_Refresh);
+            QEventCenter.Instance.SendEvent((int)QEventType.Battery_Refresh);
         }
         public static int networkState = 1;
         //接受通知网络连接情况
@@ -579,7 +601,7 @@ namespace MELVERIX
             networkState = int.Parse(SValue);
             // Network changes raise the same Battery_Refresh event as battery changes, so
             // listeners should read both batteryState and networkState.
-            QEventCenter.Instance.SendEvent((int)EEvent.Battery_Refresh);            
+            QEventCenter.Instance.SendEvent((int)QEventType.Battery_Refresh);            
         }
 
         //游戏调用退出
@@ -769,7 +791,7 @@ namespace MELVERIX
             // The SDK string is stored as-is; it is the same field LoginResult fills from
             // "tourist".
             QLoginData.Instance.IsTourist = result;
-            QEventCenter.Instance.SendEvent((int)EEvent.TouristChange);
+            QEventCenter.Instance.SendEvent((int)QEventType.TouristChange);
         }
 
         //初始化充值表情
@@ -813,7 +835,7 @@ namespace MELVERIX
                     {
                         // Cancelling the pending success timer stops a cancelled or failed order
                         // from being reported as a success later.
-                        QEventCenter.Instance.RemoveTimerEvent((int)EEvent.PurchaseGiftBag_Success);
+                        QEventCenter.Instance.RemoveTimerEvent((int)QEventType.PurchaseGiftBag_Success);
                         QActivitySummaryData.Instance.IsAllowBuyPurchaseGiftBag = true;
                     }
                     break;
@@ -827,8 +849,8 @@ namespace MELVERIX
                         // The old timer is removed before a new one is scheduled, so repeated
                         // "paying" codes leave only one PurchaseGiftBag_Success pending, firing
                         // buyTime seconds after the latest one.
-                        QEventCenter.Instance.RemoveTimerEvent((int)EEvent.PurchaseGiftBag_Success);
-                        QEventCenter.Instance.SendTimerEvent((int)EEvent.PurchaseGiftBag_Success, null,buyTime,false,1);
+                        QEventCenter.Instance.RemoveTimerEvent((int)QEventType.PurchaseGiftBag_Success);
+                        QEventCenter.Instance.SendTimerEvent((int)QEventType.PurchaseGiftBag_Success, null,buyTime,false,1);
                     }
                     break;
                 default:
@@ -881,7 +903,7 @@ namespace MELVERIX
             // upload method is called.
             isBackFromPhotoOrCapture = true;
             // Upload waits 0.2 s, giving the app time to resume from the photo or camera activity.
-            QEventCenter.Instance.SendTimerActionEvent((int)EEvent.Main_Frame, (p) =>
+            QEventCenter.Instance.SendTimerActionEvent((int)QEventType.Main_Frame, (p) =>
             {
                 UploadHeadImageFromPhotoOrCapture();
             }, null, 0.2f);
@@ -921,8 +943,8 @@ namespace MELVERIX
             {
                 QUIManager.Instance.CreateUI("UI_ShareLogo");
                 QUIManager.Instance.RemoveUIByName("UI_Share");
-                QEventCenter.Instance.SendEvent((int)EEvent.BattleWindow_Btn, true);
-                QEventCenter.Instance.SendTimerHandlerEvent((int)EEvent.Share_UIWait, ShareUIWait_Handler, null, 1.2f, 1);
+                QEventCenter.Instance.SendEvent((int)QEventType.BattleWindow_Btn, true);
+                QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.EVENT_LOGIC_SHARE_UI_WAIT, ShareUIWait_Handler, null, 1.2f, 1);
             }
 
         }
@@ -939,7 +961,7 @@ namespace MELVERIX
             SaveImageToPhoto();
             QUIManager.Instance.RemoveUIByName("UI_ShareLogo");
             QUIManager.Instance.CreateUI("UI_ConfirmShare");
-            QEventCenter.Instance.SendEvent((int)EEvent.Share_ShowLogo, true);
+            QEventCenter.Instance.SendEvent((int)QEventType.Share_ShowLogo, true);
         }
 
         //调用系统接口保存截图
@@ -1025,7 +1047,7 @@ namespace MELVERIX
                 // The reward request is scheduled only when share_state_type is 0.
                 if (QYPlayerInfoData.Instance.PlayerInfo.share_state_type == 0)
                 {
-                    QEventCenter.Instance.SendTimerHandlerEvent((int)EEvent.NoticeServerShareSucess, NoticeServerShareSucess, null,0.5f,1000);
+                    QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.NoticeServerShareSucess, NoticeServerShareSucess, null,0.5f,1000);
                 }
             }
             else

@@ -1,9 +1,7 @@
 using UnityEngine;
-using MiniJSON;
 using System.IO;
 using System.Collections.Generic;
 using MELVERIX;
-using SimpleJSON;
 using System;
 using System.Security.Cryptography.X509Certificates;
 

@@ -75,18 +75,18 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((ushort)ProtocolCode.GetMyTradeInfoResponse_CODE, GetMyTradeResponse_Handler);
-            QMessageService.Instance.RegisterMsg((ushort)ProtocolCode.BuyTradeItemResponse_CODE, BuyTradeResponse_Handler);
-            QMessageService.Instance.RegisterMsg((ushort)ProtocolCode.GetMarketInfoResponse_CODE, GetMarketInfoResponse_Handler);
-            QMessageService.Instance.RegisterMsg((ushort)ProtocolCode.AuctionTradeItemResponse_CODE, BidTradeResponse_Handler);
+            QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_GET_MY_TRADE_INFO, GetMyTradeResponse_Handler);
+            QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_BUY_TRADE_ITEM, BuyTradeResponse_Handler);
+            QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_GET_MARKET_INFO, GetMarketInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_AUCTION_TRADE_ITEM, BidTradeResponse_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((ushort)ProtocolCode.GetMyTradeInfoResponse_CODE, GetMyTradeResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((ushort)ProtocolCode.BuyTradeItemResponse_CODE, BuyTradeResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((ushort)ProtocolCode.GetMarketInfoResponse_CODE, GetMarketInfoResponse_Handler);
-            QMessageService.Instance.UnregisterMsg((ushort)ProtocolCode.AuctionTradeItemResponse_CODE, BidTradeResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_GET_MY_TRADE_INFO, GetMyTradeResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_BUY_TRADE_ITEM, BuyTradeResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_GET_MARKET_INFO, GetMarketInfoResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_AUCTION_TRADE_ITEM, BidTradeResponse_Handler);
         }
 
         public void CreateInternalData()
@@ -97,7 +97,7 @@ namespace MELVERIX
             }
             else
             {
-                QEventCenter.Instance.RemoveTimerEvent(QEvent.ID_TradeData_Destroy_Timer);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_TRADE_INTERNAL);
             }
 
             // Each open screen takes one reference. If this runs while the five-second destroy
@@ -121,7 +121,7 @@ namespace MELVERIX
                     // Teardown is delayed by 5 seconds rather than done at once. A quick close and
                     // reopen then keeps the registered handlers, since CreateInternalData cancels
                     // this timer.
-                    QEventCenter.Instance.SendTimerHandlerEvent(QEvent.ID_TradeData_Destroy_Timer, OnTimerDestroyInternalData, null, 5f, 1);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_TRADE_INTERNAL, OnTimerDestroyInternalData, null, 5f, 1);
                 }
             }
         }
@@ -150,7 +150,7 @@ namespace MELVERIX
                 myTradeInfo = value;
                 // Raised on every assignment, even of the same value, and carries no payload.
                 // Listeners read MyTradeInfo themselves.
-                QEventCenter.Instance.SendEvent(QEvent.ID_ON_MARKET_MYTRADE_INFO, null);
+                QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_MYTRADE_INFO, null);
             }
         }
 
@@ -161,7 +161,7 @@ namespace MELVERIX
             {
                 marketInfo = value;
                 // Unlike MyTradeInfo, this event carries the new value as its payload.
-                QEventCenter.Instance.SendEvent(QEvent.ID_ON_MARKET_MARKINFO, marketInfo);
+                QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_MARKINFO, marketInfo);
             }
         }
 
@@ -248,7 +248,7 @@ namespace MELVERIX
                 item_id = item_id
             };
 
-            QMessageService.Instance.SendLogicMsg((ushort)ProtocolCode.BuyTradeItemRequest_CODE, request);
+            QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_BUY_TRADE_ITEM, request);
         }
 
         public void RequestBidTrade(int item_id, int myBidPrice)
@@ -256,20 +256,20 @@ namespace MELVERIX
             AuctionTradeItemRequest request = new AuctionTradeItemRequest();
             request.trade_id = item_id;
             request.money = myBidPrice;
-            QMessageService.Instance.SendLogicMsg((ushort)ProtocolCode.AuctionTradeItemRequest_CODE, request);
+            QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_AUCTION_TRADE_ITEM, request);
         }
 
         private void BidTradeResponse_Handler(QProtoMessage msg)
         {
             AuctionTradeItemResponse response = (AuctionTradeItemResponse)msg.Msg;
-            QEventCenter.Instance.SendEvent(QEvent.ID_ON_MARKET_BIDTRADE_RESPONSE, response);
+            QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_BIDTRADE_RESPONSE, response);
         }
 
         private void BuyTradeResponse_Handler(QProtoMessage msg)
         {
             BuyTradeItemResponse response = (BuyTradeItemResponse)msg.Msg;
             ShowBuyTradeItemResult(response.result);
-            QEventCenter.Instance.SendEvent(QEvent.ID_ON_MARKET_BUYTRADE_RESPONSE, response.result);
+            QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_BUYTRADE_RESPONSE, response.result);
             // Mail is refreshed on every buy reply, including failures.
             QMailData.Instance.RequestMailInfo();
         }
@@ -279,7 +279,7 @@ namespace MELVERIX
         public void RequestGetMarketInfo()
         {
             GetMarketInfoRequest request = new GetMarketInfoRequest();
-            QMessageService.Instance.SendLogicMsg((ushort)ProtocolCode.GetMarketInfoRequest_CODE, request);
+            QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_GET_MARKET_INFO, request);
         }
 
         private void GetMarketInfoResponse_Handler(QProtoMessage msg)
@@ -293,7 +293,7 @@ namespace MELVERIX
         public void RequestGetMyTradeInfo()
         {
             GetMyTradeInfoRequest request = new GetMyTradeInfoRequest();
-            QMessageService.Instance.SendLogicMsg((ushort)ProtocolCode.GetMyTradeInfoRequest_CODE, request);
+            QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_GET_MY_TRADE_INFO, request);
         }
 
         private void GetMyTradeResponse_Handler(QProtoMessage msg)
@@ -304,7 +304,7 @@ namespace MELVERIX
             // Listeners to that event still see the old CountInSale, while listeners to
             // ID_ON_MARKET_MYTRADE_RESPONSE below see the new one.
             CountInSale = MyTradeInfo.item.Count; 
-            QEventCenter.Instance.SendEvent(QEvent.ID_ON_MARKET_MYTRADE_RESPONSE, null);
+            QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_MYTRADE_RESPONSE, null);
 
         }
 
@@ -326,28 +326,28 @@ namespace MELVERIX
 
             private void RegisterMsgHandler()
             {
-                QMessageService.Instance.RegisterMsg((ushort)ProtocolCode.SearchTradeItemResponse_CODE, SearchTradeResponse_Handler);
-                QMessageService.Instance.RegisterMsg((ushort)ProtocolCode.SellTradeItemResponse_CODE, SellTradeResponse_Handler);
-                QMessageService.Instance.RegisterMsg((ushort)ProtocolCode.BroadcastTradeItemResponse_CODE, BroadcastTradeResponse_Handler);
-                QMessageService.Instance.RegisterMsg((ushort)ProtocolCode.TakeDownTradeItemResponse_CODE, TakeDownTradeItemResponse_Handler);
-                QMessageService.Instance.RegisterMsg((ushort)ProtocolCode.ResellTradeItemResponse_CODE, ResellTradeResponse_Handler);
-                QMessageService.Instance.RegisterMsg((ushort)ProtocolCode.TakeBackTradeItemResponse_CODE, TakeBackTradeResponse_Handler);
+                QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_SEARCH_TRADE_ITEM, SearchTradeResponse_Handler);
+                QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_SELL_TRADE_ITEM, SellTradeResponse_Handler);
+                QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_BROADCAST_TRADE_ITEM, BroadcastTradeResponse_Handler);
+                QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_TAKE_DOWN_TRADE_ITEM, TakeDownTradeItemResponse_Handler);
+                QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_RESELL_TRADE_ITEM, ResellTradeResponse_Handler);
+                QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_TAKE_BACK_TRADE_ITEM, TakeBackTradeResponse_Handler);
 
-                QMessageService.Instance.RegisterMsg((ushort)ProtocolCode.BuyFromMarketResponse_CODE, BuyFromMarketResponse_Handler);
+                QMessageService.Instance.RegisterMsg((ushort)MsgIdEnum.MSG_BUY_FROM_MARKET, BuyFromMarketResponse_Handler);
             }
 
             private void UnregisterMsgHandler()
             {
                 // Removal works because delegates built from the same method group on the same
                 // instance compare equal to the ones registered.
-                QMessageService.Instance.UnregisterMsg((ushort)ProtocolCode.SearchTradeItemResponse_CODE, SearchTradeResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((ushort)ProtocolCode.SellTradeItemResponse_CODE, SellTradeResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((ushort)ProtocolCode.BroadcastTradeItemResponse_CODE, BroadcastTradeResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((ushort)ProtocolCode.TakeDownTradeItemResponse_CODE, TakeDownTradeItemResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((ushort)ProtocolCode.ResellTradeItemResponse_CODE, ResellTradeResponse_Handler);
-                QMessageService.Instance.UnregisterMsg((ushort)ProtocolCode.TakeBackTradeItemResponse_CODE, TakeBackTradeResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_SEARCH_TRADE_ITEM, SearchTradeResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_SELL_TRADE_ITEM, SellTradeResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_BROADCAST_TRADE_ITEM, BroadcastTradeResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_TAKE_DOWN_TRADE_ITEM, TakeDownTradeItemResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_RESELL_TRADE_ITEM, ResellTradeResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_TAKE_BACK_TRADE_ITEM, TakeBackTradeResponse_Handler);
 
-                QMessageService.Instance.UnregisterMsg((ushort)ProtocolCode.BuyFromMarketResponse_CODE, BuyFromMarketResponse_Handler);
+                QMessageService.Instance.UnregisterMsg((ushort)MsgIdEnum.MSG_BUY_FROM_MARKET, BuyFromMarketResponse_Handler);
             }
 
             public void Destroy()
@@ -371,7 +371,7 @@ namespace MELVERIX
                     select_type = select_type
                 };
 
-                QMessageService.Instance.SendLogicMsg((ushort)ProtocolCode.SearchTradeItemRequest_CODE, request);
+                QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_SEARCH_TRADE_ITEM, request);
             }
 
             private void SearchTradeResponse_Handler(QProtoMessage msg)
@@ -385,17 +385,17 @@ namespace MELVERIX
                     {"item", response.item}
                 };
 
-                QEventCenter.Instance.SendEvent(QEvent.ID_ON_MARKET_SEARCH, para);
+                QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_SEARCH, para);
             }
 
             public void RequestSellTrade(SellTradeItemRequest request)
             {
-                QMessageService.Instance.SendLogicMsg((ushort)ProtocolCode.SellTradeItemRequest_CODE, request);
+                QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_SELL_TRADE_ITEM, request);
             }
 
             private void SellTradeResponse_Handler(QProtoMessage msg)
             {
-                QEventCenter.Instance.SendEvent(QEvent.ID_ON_MARKET_SELL_TRADE_RESPONSE, null);
+                QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_SELL_TRADE_RESPONSE, null);
                 // The listing count is only bumped locally here. This flag marks that a full
                 // refresh of the player's trades is still owed.
                 QTradeData.Instance.NeedRequestTradeInfo = true;
@@ -411,7 +411,7 @@ namespace MELVERIX
                     free = free
                 };
 
-                QMessageService.Instance.SendLogicMsg((ushort)ProtocolCode.BroadcastTradeItemRequest_CODE, request);
+                QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_BROADCAST_TRADE_ITEM, request);
             }
 
             private void BroadcastTradeResponse_Handler(QProtoMessage msg)
@@ -420,13 +420,13 @@ namespace MELVERIX
                 // The reply body is not read. The player's trade list is refetched to show the
                 // broadcast state.
                 QTradeData.Instance.RequestGetMyTradeInfo();
-                QEventCenter.Instance.SendEvent(QEvent.ID_ON_MARKET_BROWSE_RESPONSE, null);
+                QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_BROWSE_RESPONSE, null);
             }
 
             public void RequestTakeDownTradeItem(int itemId)
             {
                 TakeDownTradeItemRequest request = new TakeDownTradeItemRequest() { item_id = itemId };
-                QMessageService.Instance.SendLogicMsg((ushort)ProtocolCode.TakeDownTradeItemRequest_CODE, request);
+                QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_TAKE_DOWN_TRADE_ITEM, request);
             }
 
             private void TakeDownTradeItemResponse_Handler(QProtoMessage msg)
@@ -451,13 +451,13 @@ namespace MELVERIX
                 QCommon.CreateAutoTips(tip, TipsTime.Short);
 
                 QTradeData.Instance.RequestGetMyTradeInfo();
-                QEventCenter.Instance.SendEvent(QEvent.ID_ON_MARKET_TAKEDOWN_RESPONSE, null);
+                QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_TAKEDOWN_RESPONSE, null);
             }
 
             public void RequestResellTrade(int item_id)
             {
                 ResellTradeItemRequest request = new ResellTradeItemRequest() { item_id = item_id };
-                QMessageService.Instance.SendLogicMsg((ushort)ProtocolCode.ResellTradeItemRequest_CODE, request);
+                QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_RESELL_TRADE_ITEM, request);
             }
 
             private void ResellTradeResponse_Handler(QProtoMessage msg)
@@ -469,7 +469,7 @@ namespace MELVERIX
                 {
                     QTradeData.Instance.RequestGetMyTradeInfo();
                 }
-                QEventCenter.Instance.SendEvent(QEvent.ID_ON_MARKET_RESELL_RESPONSE, null);
+                QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_RESELL_RESPONSE, null);
             }
 
             public void RequestTakeBackTrade(int item_id)
@@ -479,7 +479,7 @@ namespace MELVERIX
                     item_id = item_id
                 };
 
-                QMessageService.Instance.SendLogicMsg((ushort)ProtocolCode.TakeBackTradeItemRequest_CODE, request);
+                QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_TAKE_BACK_TRADE_ITEM, request);
             }
 
             private void TakeBackTradeResponse_Handler(QProtoMessage msg)
@@ -493,7 +493,7 @@ namespace MELVERIX
                     QMailData.Instance.RequestMailInfo();
                 }
 
-                QEventCenter.Instance.SendEvent(QEvent.ID_ON_MARKET_TAKEBACK_RESPONSE, null);
+                QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_TAKEBACK_RESPONSE, null);
             }
 
             #region BuyForMarket
@@ -504,7 +504,7 @@ namespace MELVERIX
                     cfg_id = cfg_id,
                     count = count
                 };
-                QMessageService.Instance.SendLogicMsg((ushort)ProtocolCode.BuyFromMarketRequest_CODE, request);
+                QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_BUY_FROM_MARKET, request);
                 // unit_price is not sent to the server; it is used only for this report, which is
                 // made before any reply arrives.
                 SDKManager.Instance.SDKOnPurchase(9, unit_price, count);

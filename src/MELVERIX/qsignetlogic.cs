@@ -385,7 +385,7 @@ namespace MELVERIX
 		{
 			// Only the saving-stone tab's new-item list is checked; a missing list means nothing
 			// is new.
-			List<int> list = QYBagData.Instance.NewGoodsIdList[(int)QYBagData.ENUM_TABPAGE.SAVINGSTONE_TAB];
+			List<int> list = QYBagData.Instance.NewGoodsIdList[(int)QBagType.MATERIAL];
 			return list != null ? list.Contains(id) : false;
 		}
 

@@ -592,6 +592,30 @@ namespace ProtoBuf
 	[Serializable, ProtoContract(Name="MailDto")]
 	public class MailDto : IExtensible
 	{
+		/// <summary>
+		/// Values of type for the activity mails, in a range of their own above ProtoBuf.MailType.
+		/// </summary>
+		public static class MailType
+		{
+			public const int ActivityMailType_SellChangeToGoing = 1001;
+			public const int ActivityMailType_SellOutTimeGetBack = 1002;
+			public const int ActivityMailType_ChampionshipRankReward = 1003;
+			public const int ActivityMailType_AdvancePvpGuildRankReward = 1004;
+			public const int ActivityMailType_MailMessageForKickPersonFromGuild = 1005;
+			public const int ActivityMailType_MailMessageForAgreeJoinGuild = 1006;
+			public const int ActivityMailType_MailMessageForRefuseJoinGuild = 1007;
+			public const int ActivityMailType_MailMessageForGuildBossPunish = 1008;
+			public const int KingOfCoinsReward = 1009;
+			public const int ActivityMailType_ClubCityConqueror = 1010;
+			public const int ActivityMailType_SkyCityDeath = 1011;
+			public const int ActivityMailType_SkyCityStay = 1012;
+			public const int ActivityMailType_SkyCityKill = 1013;
+			public const int ActivityMailType_PersonalWildBossDeath = 1014;
+			public const int ActivityMailType_PersonalWildBossKill = 1015;
+			public const int ActivityMailType_WorldBossDeath = 1016;
+			public const int ActivityMailType_BeShowOff = 1017;
+		}
+
 		private int _id;
 		private int _type;
 		private int _sent_time;

@@ -1055,11 +1055,57 @@ namespace ProtoBuf
         MSG_CLAIM_CUMULATIVE_LOGIN_REWARD = 6802,
         [global::ProtoBuf.ProtoEnum(Name = @"MSG_RECORD_CROSS_GROUP_BUY", Value = 7001)]
         MSG_RECORD_CROSS_GROUP_BUY = 7001,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_LOGIN_CROSS_SERVER", Value = 7002)]
+        MSG_LOGIN_CROSS_SERVER = 7002,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_USE_ITEM", Value = 7003)]
+        MSG_USE_ITEM = 7003,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_USE_REPWORD_ITEM", Value = 7004)]
+        MSG_USE_REPWORD_ITEM = 7004,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_USE_ITEM_NEW", Value = 7005)]
+        MSG_USE_ITEM_NEW = 7005,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_SELECT_REMAIN_ITEM", Value = 7006)]
+        MSG_SELECT_REMAIN_ITEM = 7006,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_USE_REPWORD_ITEM_NEW", Value = 7007)]
+        MSG_USE_REPWORD_ITEM_NEW = 7007,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_USE_SELECT_ITEM", Value = 7008)]
+        MSG_USE_SELECT_ITEM = 7008,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_USE_SELECT_ITEM_NEW", Value = 7009)]
+        MSG_USE_SELECT_ITEM_NEW = 7009,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_USE_EXCHANGE_ITEM", Value = 7010)]
+        MSG_USE_EXCHANGE_ITEM = 7010,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_USE_EXCHANGE_ITEM_NEW", Value = 7011)]
+        MSG_USE_EXCHANGE_ITEM_NEW = 7011,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_ON_CLICK_FIND_ITEM", Value = 7012)]
+        MSG_ON_CLICK_FIND_ITEM = 7012,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_ON_CLICK_FIND_ITEM_NEW", Value = 7013)]
+        MSG_ON_CLICK_FIND_ITEM_NEW = 7013,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_DROP_ITEM", Value = 7014)]
+        MSG_DROP_ITEM = 7014,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_USE_ITEM_MINE", Value = 7015)]
+        MSG_USE_ITEM_MINE = 7015,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_GET_GIVE_PET_REWARD", Value = 7016)]
+        MSG_GET_GIVE_PET_REWARD = 7016,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_ON_CLIENT_COMBAT_END", Value = 7017)]
+        MSG_ON_CLIENT_COMBAT_END = 7017,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_CANCEL_ACTIVITY", Value = 7018)]
+        MSG_CANCEL_ACTIVITY = 7018,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_UPDATE_HUNT", Value = 7019)]
+        MSG_UPDATE_HUNT = 7019,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_RANDOM_REFRESH_TARGET", Value = 7020)]
+        MSG_RANDOM_REFRESH_TARGET = 7020,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_START_CHALLENGE_HUNT", Value = 7021)]
+        MSG_START_CHALLENGE_HUNT = 7021,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_CONTINUE_HUNT", Value = 7022)]
+        MSG_CONTINUE_HUNT = 7022,
+        [global::ProtoBuf.ProtoEnum(Name = @"PUSH_RECMD_PLAY", Value = 7023)]
+        PUSH_RECMD_PLAY = 7023,
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_SWEEP_CHAPTER_TOWER_MAP", Value = 7024)]
+        MSG_SWEEP_CHAPTER_TOWER_MAP = 7024,
         /// <summary>
-        /// The last member has no trailing comma, so appending a member needs one added here. 7002
+        /// The last member has no trailing comma, so appending a member needs one added here. 7025
         /// is the highest value; any new number must also differ from every value above.
         /// </summary>
-        [global::ProtoBuf.ProtoEnum(Name = @"MSG_LOGIN_CROSS_SERVER", Value = 7002)]
-        MSG_LOGIN_CROSS_SERVER = 7002
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_ENTER_HUNT", Value = 7025)]
+        MSG_ENTER_HUNT = 7025
     }
 }

@@ -1,0 +1,42 @@
+using System;
+using LuaInterface;
+
+namespace LuaInterface
+{
+    /// <summary>
+    /// Exposes UnityEngine.Application to Lua: the type, its base and its constructor; the scripts call none of its members.
+    /// </summary>
+    public class ApplicationWrap
+    {
+        static Type classType = typeof(UnityEngine.Application);
+
+        public static void Register(IntPtr L)
+        {
+            LuaMethod[] regs = new LuaMethod[]
+            {
+                new LuaMethod("New", _CreateApplication),
+                new LuaMethod("GetClassType", GetClassType),
+            };
+
+            LuaField[] fields = new LuaField[]
+            {
+            };
+
+            LuaScriptMgr.RegisterLib(L, "UnityEngine.Application", classType, regs, fields, typeof(object));
+        }
+
+        [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+        static int _CreateApplication(IntPtr L)
+        {
+            LuaDLL.luaL_error(L, "UnityEngine.Application class does not have a constructor function");
+            return 0;
+        }
+
+        [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+        static int GetClassType(IntPtr L)
+        {
+            LuaScriptMgr.Push(L, classType);
+            return 1;
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using LuaInterface;
+
+namespace LuaInterface
+{
+    /// <summary>
+    /// Exposes System.Collections.ArrayList to Lua: the type, its base and its constructor; the scripts call none of its members.
+    /// </summary>
+    public class ArrayListWrap
+    {
+        static Type classType = typeof(System.Collections.ArrayList);
+
+        public static void Register(IntPtr L)
+        {
+            LuaMethod[] regs = new LuaMethod[]
+            {
+                new LuaMethod("New", _CreateArrayList),
+                new LuaMethod("GetClassType", GetClassType),
+            };
+
+            LuaField[] fields = new LuaField[]
+            {
+            };
+
+            LuaScriptMgr.RegisterLib(L, "System.Collections.ArrayList", classType, regs, fields, typeof(object));
+        }
+
+        [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+        static int _CreateArrayList(IntPtr L)
+        {
+            int count = LuaDLL.lua_gettop(L);
+
+            if (count == 0)
+            {
+                System.Collections.ArrayList obj = new System.Collections.ArrayList();
+                LuaScriptMgr.PushObject(L, obj);
+                return 1;
+            }
+            else if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(int)))
+            {
+                int arg0 = (int)LuaScriptMgr.GetNumber(L, 1);
+                System.Collections.ArrayList obj = new System.Collections.ArrayList(arg0);
+                LuaScriptMgr.PushObject(L, obj);
+                return 1;
+            }
+            else if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(System.Collections.ICollection)))
+            {
+                System.Collections.ICollection arg0 = (System.Collections.ICollection)LuaScriptMgr.GetNetObject(L, 1, typeof(System.Collections.ICollection));
+                System.Collections.ArrayList obj = new System.Collections.ArrayList(arg0);
+                LuaScriptMgr.PushObject(L, obj);
+                return 1;
+            }
+            else
+            {
+                LuaDLL.luaL_error(L, "invalid arguments to method: System.Collections.ArrayList.New");
+            }
+
+            return 0;
+        }
+
+        [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+        static int GetClassType(IntPtr L)
+        {
+            LuaScriptMgr.Push(L, classType);
+            return 1;
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using System;
+using LuaInterface;
+
+namespace LuaInterface
+{
+    /// <summary>
+    /// Exposes MELVERIX.QMomentsResponseInputUIController to Lua with the members the class exports ([ExportToLua]).
+    /// </summary>
+    public class MELVERIX_QMomentsResponseInputUIControllerWrap
+    {
+        static Type classType = typeof(MELVERIX.QMomentsResponseInputUIController);
+
+        public static void Register(IntPtr L)
+        {
+            LuaMethod[] regs = new LuaMethod[]
+            {
+                new LuaMethod("SetParams", SetParams),
+                new LuaMethod("New", _CreateMELVERIX_QMomentsResponseInputUIController),
+                new LuaMethod("GetClassType", GetClassType),
+            };
+
+            LuaField[] fields = new LuaField[]
+            {
+            };
+
+            LuaScriptMgr.RegisterLib(L, "MELVERIX.QMomentsResponseInputUIController", classType, regs, fields, typeof(MELVERIX.QBaseController));
+        }
+
+        [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+        static int _CreateMELVERIX_QMomentsResponseInputUIController(IntPtr L)
+        {
+            LuaDLL.luaL_error(L, "MELVERIX.QMomentsResponseInputUIController class does not have a constructor function");
+            return 0;
+        }
+
+        [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+        static int GetClassType(IntPtr L)
+        {
+            LuaScriptMgr.Push(L, classType);
+            return 1;
+        }
+
+        [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+        static int SetParams(IntPtr L)
+        {
+            LuaScriptMgr.CheckArgsCount(L, 3);
+            MELVERIX.QMomentsResponseInputUIController obj = (MELVERIX.QMomentsResponseInputUIController)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELVERIX.QMomentsResponseInputUIController");
+            int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
+            int arg1 = (int)LuaScriptMgr.GetNumber(L, 3);
+            obj.SetParams(arg0, arg1);
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class Activity_Mode
+	{
+		public const int TEAM_MODE = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class Activity_UIType
+	{
+		public const int COMMON = 1;
+	}
+}

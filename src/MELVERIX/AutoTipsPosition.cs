@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class AutoTipsPosition
+	{
+		public const int MIDDLE = 1;
+	}
+}

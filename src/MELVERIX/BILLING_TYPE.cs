@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class BILLING_TYPE
+	{
+		public const int BT_GOLD = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class ChatUIFilterType
+	{
+		public const int PRIVATE_TEAM_GUILD = 1;
+	}
+}

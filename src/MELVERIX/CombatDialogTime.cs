@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class CombatDialogTime
+	{
+		public const int ROUND_BEGIN = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class CommonTipsPosition
+	{
+		public const int SCREENCENTER = 1;
+	}
+}

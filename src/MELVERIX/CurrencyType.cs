@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class CurrencyType
+	{
+		public const int Item = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class Difficulty
+	{
+		public const int Normal = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class EAutoTipsColor
+	{
+		public const int WARNING = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class EAutoTipsPrio
+	{
+		public const int IMPORTANT = 1;
+	}
+}

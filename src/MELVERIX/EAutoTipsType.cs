@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class EAutoTipsType
+	{
+		public const int AutoTipsNormal = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class EAutoType
+	{
+		public const int Normal = 1;
+	}
+}

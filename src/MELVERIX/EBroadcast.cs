@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class EBroadcast
+	{
+		public const int Horizontal = 1;
+	}
+}

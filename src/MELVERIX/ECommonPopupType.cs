@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class ECommonPopupType
+	{
+		public const int eCloseButton = 1;
+	}
+}

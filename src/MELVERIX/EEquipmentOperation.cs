@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class EEquipmentOperation
+	{
+		public const int eStrength = 1;
+	}
+}

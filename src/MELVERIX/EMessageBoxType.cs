@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class EMessageBoxType
+	{
+		public const int Ok = 1;
+	}
+}

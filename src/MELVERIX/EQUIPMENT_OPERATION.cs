@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class EQUIPMENT_OPERATION
+	{
+		public const int Refine = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class EUIWndInfoLevel
+	{
+		public const int LEVEL_GENERAL = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class EffectOpType
+	{
+		public const int OPTION_SKILL = 1;
+	}
+}

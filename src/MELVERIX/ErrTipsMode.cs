@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class ErrTipsMode
+	{
+		public const int Warning = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class GemCompose_Type
+	{
+		public const int From_Equipment = 1;
+	}
+}

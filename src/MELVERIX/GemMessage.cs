@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class GemMessage
+	{
+		public const int GetInfo = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class GuildMemberStatus
+	{
+		public const int Visitor = 1;
+	}
+}

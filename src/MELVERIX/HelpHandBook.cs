@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class HelpHandBook
+	{
+		public const int Huntanimal = 1;
+	}
+}

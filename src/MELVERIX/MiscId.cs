@@ -1,0 +1,13 @@
+namespace MELVERIX
+{
+	/// <summary>
+	/// Ids of MiscCfg rows. No config rows ship with the code, so each id is a number of its own
+	/// in the 99xxxx block, which no literal id in the code uses.
+	/// </summary>
+	public enum MiscId
+	{
+		WEEKLY_ANSWER_QUESTION_NUMBER_LIMIT = 990033,
+		DOUBLEDIAMONDS = 990034,
+		SKYTREASURE = 990035
+	}
+}

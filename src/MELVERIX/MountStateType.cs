@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class MountStateType
+	{
+		public const int CanUseMount = 1;
+	}
+}

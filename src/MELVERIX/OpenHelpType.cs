@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class OpenHelpType
+	{
+		public const int PetCompose = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class Property
+	{
+		public const int ExRefine1 = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class QActionSourceType
+	{
+		public const int BEAST = 1;
+	}
+}

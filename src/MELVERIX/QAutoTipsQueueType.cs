@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class QAutoTipsQueueType
+	{
+		public const int IMMEDIATELY = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class QAutoTipsType
+	{
+		public const int MessageTip = 1;
+	}
+}

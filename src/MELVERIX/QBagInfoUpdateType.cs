@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class QBagInfoUpdateType
+	{
+		public const int CommonUpdateRefreshAll = 1;
+	}
+}

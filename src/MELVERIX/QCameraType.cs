@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class QCameraType
+	{
+		public const int MIDDLE = 1;
+	}
+}

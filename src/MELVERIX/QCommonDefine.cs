@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class QCommonDefine
+	{
+		public const int SUNDAY = 0;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class QDirection
+	{
+		public const int Left = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class QNoticeTipsType
+	{
+		public const int NORMAL_TIPS = 1;
+	}
+}

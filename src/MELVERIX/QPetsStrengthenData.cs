@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class QPetsStrengthenData
+	{
+		public const int PetSignetMaxNum = 3;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class QSoundEffectIdDefine
+	{
+		public const int BEAST_TONGLING_ED = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class QTipsColor
+	{
+		public const int Normal = 1;
+	}
+}

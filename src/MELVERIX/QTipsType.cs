@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class QTipsType
+	{
+		public const int Custom = 1;
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class QTips_Type
+	{
+		public const int Tips_Warn = 1;
+	}
+}

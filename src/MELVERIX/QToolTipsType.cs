@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class QToolTipsType
+	{
+		public const int SystemNormal = 1;
+	}
+}

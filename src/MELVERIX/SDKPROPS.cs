@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class SDKPROPS
+	{
+		public const int REFINE_2 = 1;
+	}
+}

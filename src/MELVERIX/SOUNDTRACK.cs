@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class SOUNDTRACK
+	{
+		public const int DING = 1;
+	}
+}

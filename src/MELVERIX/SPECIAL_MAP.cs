@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class SPECIAL_MAP
+	{
+		public const int TRANINING = 1;
+	}
+}

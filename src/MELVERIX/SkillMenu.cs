@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class SkillMenu
+	{
+		public const int Passive = 1;
+	}
+}

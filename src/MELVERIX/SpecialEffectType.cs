@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class SpecialEffectType
+	{
+		public const int HeadFxType = 1;
+	}
+}

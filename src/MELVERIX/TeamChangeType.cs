@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public enum TeamChangeType
+	{
+		TEAM_CHANGE_TYPE_ENTER_SCENE = 1
+	}
+}

@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class TipsDisplayPosition
+	{
+		public const int Top = 1;
+	}
+}

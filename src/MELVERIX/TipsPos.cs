@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class TipsPos
+	{
+		public const int TOP = 1;
+	}
+}

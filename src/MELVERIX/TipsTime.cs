@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class TipsTime
+	{
+		public const int Short = 1;
+	}
+}

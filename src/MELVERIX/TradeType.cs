@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class TradeType
+	{
+		public const int Market = 1;
+	}
+}

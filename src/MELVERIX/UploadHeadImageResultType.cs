@@ -1,0 +1,7 @@
+namespace MELVERIX
+{
+	public static class UploadHeadImageResultType
+	{
+		public const int SUCCESS = 1;
+	}
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace ProtoBuf
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"BuyBackItemResponse")]
+  public class BuyBackItemResponse : IExtensible
+  {
+    
+    private BackUserDto _back_info;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"back_info", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(default(BackUserDto))]
+    public BackUserDto back_info
+    {
+      get { return _back_info; }
+      set { _back_info = value; }
+    }
+    
+    private int _cfg_id;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"cfg_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int cfg_id
+    {
+      get { return _cfg_id; }
+      set { _cfg_id = value; }
+    }
+  
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

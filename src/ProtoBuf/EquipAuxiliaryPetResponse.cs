@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace ProtoBuf
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EquipAuxiliaryPetResponse")]
+  public class EquipAuxiliaryPetResponse : IExtensible
+  {
+    
+    private int _auxiliary_cfg;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"auxiliary_cfg", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int auxiliary_cfg
+    {
+      get { return _auxiliary_cfg; }
+      set { _auxiliary_cfg = value; }
+    }
+    
+    private int _auxiliary_id;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"auxiliary_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int auxiliary_id
+    {
+      get { return _auxiliary_id; }
+      set { _auxiliary_id = value; }
+    }
+  
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace ProtoBuf
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"EquipmentRisingStarResponse")]
+  public class EquipmentRisingStarResponse : IExtensible
+  {
+    
+    private int _equipment_type;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"equipment_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int equipment_type
+    {
+      get { return _equipment_type; }
+      set { _equipment_type = value; }
+    }
+    
+    private int _star;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"star", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int star
+    {
+      get { return _star; }
+      set { _star = value; }
+    }
+  
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

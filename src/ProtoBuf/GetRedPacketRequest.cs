@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace ProtoBuf
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"GetRedPacketRequest")]
+  public class GetRedPacketRequest : IExtensible
+  {
+    
+    private string _uuid = "";
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"uuid", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string uuid
+    {
+      get { return _uuid; }
+      set { _uuid = value; }
+    }
+  
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

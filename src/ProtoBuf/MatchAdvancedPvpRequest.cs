@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace ProtoBuf
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"MatchAdvancedPvpRequest")]
+  public class MatchAdvancedPvpRequest : IExtensible
+  {
+    
+    private bool _is_match;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"is_match", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(default(bool))]
+    public bool is_match
+    {
+      get { return _is_match; }
+      set { _is_match = value; }
+    }
+    
+    private AdvancedPvpType _type = AdvancedPvpType.ADVANCED_PVP_NO;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"type", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(AdvancedPvpType.ADVANCED_PVP_NO)]
+    public AdvancedPvpType type
+    {
+      get { return _type; }
+      set { _type = value; }
+    }
+  
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace ProtoBuf
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"RankByGuildAdvanceDto")]
+  public class RankByGuildAdvanceDto : IExtensible
+  {
+    
+    private int _guild_advance;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"guild_advance", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int guild_advance
+    {
+      get { return _guild_advance; }
+      set { _guild_advance = value; }
+    }
+    
+    private int _guild_id;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"guild_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int guild_id
+    {
+      get { return _guild_id; }
+      set { _guild_id = value; }
+    }
+    
+    private int _guild_level;
+    [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"guild_level", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int guild_level
+    {
+      get { return _guild_level; }
+      set { _guild_level = value; }
+    }
+    
+    private string _guild_name = "";
+    [global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"guild_name", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue("")]
+    public string guild_name
+    {
+      get { return _guild_name; }
+      set { _guild_name = value; }
+    }
+  
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

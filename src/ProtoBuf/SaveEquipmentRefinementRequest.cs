@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace ProtoBuf
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SaveEquipmentRefinementRequest")]
+  public class SaveEquipmentRefinementRequest : IExtensible
+  {
+    
+    private int _equipment_id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"equipment_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int equipment_id
+    {
+      get { return _equipment_id; }
+      set { _equipment_id = value; }
+    }
+    
+    private bool _save;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"save", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(default(bool))]
+    public bool save
+    {
+      get { return _save; }
+      set { _save = value; }
+    }
+  
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,25 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace ProtoBuf
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"SendTeamApplicationRequest")]
+  public class SendTeamApplicationRequest : IExtensible
+  {
+    
+    private int _to_player_id;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"to_player_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int to_player_id
+    {
+      get { return _to_player_id; }
+      set { _to_player_id = value; }
+    }
+  
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace ProtoBuf
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"TimeOpenActivityStatePush")]
+  public class TimeOpenActivityStatePush : IExtensible
+  {
+    
+    private int _activity_type;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"activity_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int activity_type
+    {
+      get { return _activity_type; }
+      set { _activity_type = value; }
+    }
+    
+    private bool _is_opened;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"is_opened", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(default(bool))]
+    public bool is_opened
+    {
+      get { return _is_opened; }
+      set { _is_opened = value; }
+    }
+  
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace ProtoBuf
+{
+  [global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"TopFriendRequest")]
+  public class TopFriendRequest : IExtensible
+  {
+    
+    private bool _is_top;
+    [global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"is_top", DataFormat = global::ProtoBuf.DataFormat.Default)]
+    [global::System.ComponentModel.DefaultValue(default(bool))]
+    public bool is_top
+    {
+      get { return _is_top; }
+      set { _is_top = value; }
+    }
+    
+    private int _player_id;
+    [global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"player_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+    [global::System.ComponentModel.DefaultValue(default(int))]
+    public int player_id
+    {
+      get { return _player_id; }
+      set { _player_id = value; }
+    }
+  
+    private IExtension extensionObject;
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+      { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+  }
+  
+}

@@ -1,0 +1,32 @@
+// Stand-in for the game's servers (resource, login, game and chat servers): a plain stand-in, not a game server.
+// It speaks the client's framing ([u16 magic 0x7FAB][u16 id][i32 len][protobuf body], big-endian) with the
+// project's own message classes, and answers each request a job sends from a small in-memory state.
+// usage: Server <httpPort> <loginPort> <gamePort> <chatPort>   (all on 127.0.0.1)
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using ProtoBuf;
+
+namespace StandInServer
+{
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            int[] ports = args.Select(int.Parse).ToArray();
+            if (ports.Length != 4) { Console.Error.WriteLine("usage: Server <http> <login> <game> <chat>"); return 2; }
+            var server = new GameServer(ports[0], ports[1], ports[2], ports[3]);
+            server.Start();
+            Console.WriteLine("stand-in server: http {0}, login {1}, game {2}, chat {3} on 127.0.0.1", ports[0], ports[1], ports[2], ports[3]);
+            Thread.Sleep(Timeout.Infinite);
+            return 0;
+        }
+    }
+}
