@@ -2,6 +2,6 @@ namespace MELVERIX
 {
 	public static class Activity_Mode
 	{
-		public const int TEAM_MODE = 1;
+		public const int TEAM_MODE = 2;
 	}
 }

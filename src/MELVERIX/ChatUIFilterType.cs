@@ -2,6 +2,6 @@ namespace MELVERIX
 {
 	public static class ChatUIFilterType
 	{
-		public const int PRIVATE_TEAM_GUILD = 1;
+		public const int PRIVATE_TEAM_GUILD = 0;
 	}
 }

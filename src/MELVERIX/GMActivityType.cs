@@ -25,8 +25,26 @@ namespace MELVERIX
         GROW_UP_PLAN = 16,              //成长计划
         DINOSAUR_ACTIVITY = 17,         //恐龙蛋
 
+        // Other names the code uses: the same activities as above, and activities numbered after them.
+        CumulativeLogin = CUMULATIVELOGIN,
+        GROWUP = GROW_UP_PLAN,
+        AngelWing = WING,
+        Rank = RANK_BONSE,
+        VIPForeverCard = MONTHLY_CARD,
+        MonthlyCard = 18,
+        CumulativeConsumption = 19,
+        Accumulate = 20,
+        ADD_Activity = 21,
+        WebPromotion = 22,
+        RULER_BONUS = 23,
+        Genuine = 24,
+        DailyConsumeOpenEgg = 25,
+        Charge1GetFree = 26,
+        SuperGift_BONUS = 27,
+        MOTH_CARD_BONUS = 28,
+
         /// <summary>
-        /// These two are range bounds, not activities; named activities 1 to 17 lie below both.
+        /// These two are range bounds, not activities; named activities 1 to 28 lie below both.
         /// </summary>
         ACTIVITY_UNKNOWN_MIN = 100,     //未知活动最小值
         ACTIVITY_UNKNOWN_MAX = 200,     //未知活动最大值

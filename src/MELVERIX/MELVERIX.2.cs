@@ -64,7 +64,9 @@ namespace MELVERIX
 		Trade,
 		Cmd,
 		Signet,
-		TradeAuction
+		TradeAuction,
+		Team = 6,
+		PresiousTrade = 7
 	}
 
 	public enum ChatShareListObjectDataType
@@ -262,7 +264,11 @@ namespace MELVERIX
 		DEPART = 6,
 		REMOVED = 7,
 		TRANSFORM = 8,
-		SUMMON = 9
+		SUMMON = 9,
+		MANUNAL = 10,
+		SELFIE = 11,
+		PAUSE = 12,
+		BLOCK = 13
 	}
 
 	public enum QActorSpeedType
@@ -405,7 +411,10 @@ namespace MELVERIX
 		BY_TRIGGER,
 		BY_SPECIAL,
 		BY_REVIVE,
-		EVENT_ATTACK
+		EVENT_ATTACK,
+		BY_INIT = 8,
+		BY_ADD_VIEW = 9,
+		CONTINUE = 10
 	}
 
 	/// <summary>
@@ -796,7 +805,8 @@ namespace MELVERIX
 		SKILL_BEAST,
 		SKILL_ADD_HP_OR_REVIVE,
 		SKILL_CONTROL_ENEMY,
-		SKILL_EXHAUSE_ENERGY
+		SKILL_EXHAUSE_ENERGY,
+		ACTIVE = 7
 	}
 
 	/// <summary>

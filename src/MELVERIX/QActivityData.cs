@@ -378,7 +378,7 @@ namespace MELVERIX
             return false;
         }
 
-        public void RequestActivityRecord(object param)
+        public void RequestActivityRecord(object param = null)
         {
             // Removes the heartbeat while the request is in flight. The response schedules a new
             // one. param is unused and exists to match the timer callback.

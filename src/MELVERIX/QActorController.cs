@@ -1239,7 +1239,7 @@ namespace MELVERIX
 
         void OnTriggerEnter(Collider c)
         {
-            QEventCenter.Instance.SendEvent<Collider>(1060, c);
+            QEventCenter.Instance.SendEvent(1060, c);
         }
 
         public List<QFxManager.FxInfo> MountFxList = new List<QFxManager.FxInfo>();

@@ -548,7 +548,7 @@ namespace MELVERIX
 		}
 
 		[ExportToLua]
-		public ActorBase CreateOwnHero(int isBattle, bool isWeapon, bool isShadow)
+		public ActorBase CreateOwnHero(int isBattle = 0, bool isWeapon = true, bool isShadow = false)
 		{
 			// Fashion clothes take priority; the equipped clothes are the fallback.
 			EquipmentCfg clothesConfig = GetFashsionClothesEquipmentCfg(QYPlayerInfoData.Instance.PlayerInfo.fashion_clothes_id);			
@@ -585,7 +585,7 @@ namespace MELVERIX
 		/// 创建已婚情况下的英雄模型
 		/// </summary>
 		/// <returns>The own marry hero.</returns>
-		public ActorBase CreateOwnMarryHero(int isBattle, bool isWeapon, bool isShadow)
+		public ActorBase CreateOwnMarryHero(int isBattle = 0, bool isWeapon = true, bool isShadow = false)
 		{
 			EquipmentCfg clothesConfig = QYPlayerInfoData.Instance.Config.MarryClothes > 0 ? CfgManager.GetConfigById<EquipmentCfg>(QYPlayerInfoData.Instance.Config.MarryClothes) : null;
 			EquipmentModelStruct clothesModel = (clothesConfig != null) ? clothesConfig.ModelStruct : null;
@@ -633,7 +633,7 @@ namespace MELVERIX
 		}
 
 		[ExportToLua]
-		public ActorBase CreateHero(ProfessionCfg professionCfg, AnimationCfg animConfig, EquipmentCfg clothesConfig, EquipmentCfg weaponConfig, int isBattle, bool isShadow)
+		public ActorBase CreateHero(ProfessionCfg professionCfg, AnimationCfg animConfig, EquipmentCfg clothesConfig, EquipmentCfg weaponConfig, int isBattle = 0, bool isShadow = false)
 		{
 			EquipmentModelStruct clothesModel = (clothesConfig != null) ? clothesConfig.ModelStruct : null;
 

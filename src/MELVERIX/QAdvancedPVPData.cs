@@ -1,7 +1,5 @@
 namespace MELVERIX
 {
-    using Cfg;
-    using Cfg.Client;
     using ProtoBuf;
     using System;
     using System.Collections.Generic;
@@ -429,7 +427,7 @@ namespace MELVERIX
                 tips = tips.Replace("%1", this.OpenFunctionLevel.ToString());
                 QCommon.CreateAutoTips(tips, 3, 1, 0f);
             }
-            else if ((this.nType == AdvancedPvpType.AdvancedPvpType_Unknown) && (this.mSelectType == AdvancedPvpType.AdvancedPvpType_Unknown))
+            else if ((this.nType == AdvancedPvpType.ADVANCED_PVP_NO) && (this.mSelectType == AdvancedPvpType.ADVANCED_PVP_NO))
             {
                 QUIManager.Instance.CreateUI("UI_AdvancedPVPSelectMode");
             }
@@ -593,7 +591,7 @@ namespace MELVERIX
             // only while nType is unknown.
             MatchAdvancedPvpRequest request = new MatchAdvancedPvpRequest {
                 is_match = is_match,
-                type = (this.nType == AdvancedPvpType.AdvancedPvpType_Unknown) ? this.mSelectType : this.nType
+                type = (this.nType == AdvancedPvpType.ADVANCED_PVP_NO) ? this.mSelectType : this.nType
             };
             QMessageService.Instance.SendLogicMsg(5850, request);
         }

@@ -2741,7 +2741,7 @@ namespace MELVERIX
                     showEquiped = skillBookDto.equiped;
                     itemCount = 1;
                     break;
-                case (int)QConfigType.PETSPIRIT:
+                case (int)QConfigType.PET_SPIRIT:
                     {
                         PetSpiritDto petSpiritDto = commonBagItem.petSpiritDto;
                         PetSpiritCfg petSpiritCfg = CfgManager.GetConfigById<PetSpiritCfg>(petSpiritDto.cfg_id);

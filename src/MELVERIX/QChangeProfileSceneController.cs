@@ -53,12 +53,12 @@ namespace MELVERIX
             DragRecognizer rec = GetComponent<DragRecognizer>();
             rec.OnGesture += OnDrag;
 
-            QEventCenter.Instance.RegisterEvent(QEventType.OpenChangeProfile_MoveCamera, MoveCamera_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventType.OpenChangeProfile_SwitchPro, ChangePro_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventType.OpenChangeProfile_SwitchRole, ChangeRole_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventType.OpenChangeProfile_PlayAction, PlayAction_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventType.OpenChangeProfile_PlayerRot, PlayerRot_Handler);
-			QEventCenter.Instance.RegisterEvent(QEventType.OpenChangeProfile_PlayerSkillUI, PlayerCreateUIOnClickSkill_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_SCENE_MOVECAMERA, MoveCamera_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_SCENE_CHANGEPRO, ChangePro_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_SCENE_CHANGEROLE, ChangeRole_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_SCENE_PLAYACTION, PlayAction_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_SCENE_PLAYERROT, PlayerRot_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_CREATE_UI_ONCLICK_SKILL, PlayerCreateUIOnClickSkill_Handler);
         }
 
         protected override void UnregisterEvent()
@@ -71,12 +71,12 @@ namespace MELVERIX
             QEventCenter.Instance.RemoveTimerEvent(QEventType.ID_TIMER_CHANGEPROFILE_SPECIAL_POS0);
             QEventCenter.Instance.RemoveTimerEvent(QEventType.ID_TIMER_CHANGEPROFILE_SPECIAL_POS1);
 
-            QEventCenter.Instance.UnregisterEvent(QEventType.OpenChangeProfile_MoveCamera, MoveCamera_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventType.OpenChangeProfile_SwitchPro, ChangePro_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventType.OpenChangeProfile_SwitchRole, ChangeRole_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventType.OpenChangeProfile_PlayAction, PlayAction_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventType.OpenChangeProfile_PlayerRot, PlayerRot_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventType.OpenChangeProfile_PlayerSkillUI, PlayerCreateUIOnClickSkill_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_SCENE_MOVECAMERA, MoveCamera_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_SCENE_CHANGEPRO, ChangePro_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_SCENE_CHANGEROLE, ChangeRole_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_SCENE_PLAYACTION, PlayAction_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_SCENE_PLAYERROT, PlayerRot_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_CREATE_UI_ONCLICK_SKILL, PlayerCreateUIOnClickSkill_Handler);
         }
 
         protected override void DoDestroy()
@@ -525,20 +525,20 @@ namespace MELVERIX
             {
                 _logic.controlStep = QChangeProfileLogic.ControlStep.Create;
                 SetMainCameraPos(posCamera[0]);
-                QEventCenter.Instance.SendEvent(QEventType.ChangeProfile_MoveFinish, QChangeProfileLogic.ControlStep.CreateCancelDetail);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_MOVECAMERA_FINISHED, QChangeProfileLogic.ControlStep.CreateCancelDetail);
             }
             else if (_logic.IsInControlStep(QChangeProfileLogic.ControlStep.CreateDetailToSelect))
             {
                 _logic.controlStep = QChangeProfileLogic.ControlStep.Select;
                 SetMainCameraPos(posCamera[0]);
-                QEventCenter.Instance.SendEvent(QEventType.ChangeProfile_MoveFinish, QChangeProfileLogic.ControlStep.CreateDetailToSelect);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_MOVECAMERA_FINISHED, QChangeProfileLogic.ControlStep.CreateDetailToSelect);
             }
             else if (_logic.IsInControlStep(QChangeProfileLogic.ControlStep.CreateGotoDetail))
             {
                 _logic.controlStep = QChangeProfileLogic.ControlStep.CreateDetail;
                 SetMainCameraPos(posCamera[1]);
                 ShowLitFX(true);
-                QEventCenter.Instance.SendEvent(QEventType.ChangeProfile_MoveFinish, QChangeProfileLogic.ControlStep.CreateGotoDetail);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_MOVECAMERA_FINISHED, QChangeProfileLogic.ControlStep.CreateGotoDetail);
             }
         }
 
@@ -590,14 +590,14 @@ namespace MELVERIX
         private void InitFX()
         {
             Transform parentTF = _transform.Find("Scene/fx");
-            QFxManager.FxInfo fi = QFxManager.Instance.CreateFx("fx_xuanren01", 2, parentTF, Vector3.zero);
+            QFxManager.FxInfo fi = QFxManager.Instance.CreateFx("fx_xuanren01", 2, parentTF, Vector3.zero, Quaternion.identity);
             if (fi != null && fi.fxObject != null)
             {
                 Fx_LitOnOff[ID_POS_UP] = fi.fxObject;
                 Fx_LitOnOff[ID_POS_UP].SetActive(false);
             }
 
-            fi = QFxManager.Instance.CreateFx("fx_xuanren02", 2, parentTF, Vector3.zero);
+            fi = QFxManager.Instance.CreateFx("fx_xuanren02", 2, parentTF, Vector3.zero, Quaternion.identity);
             if (fi != null && fi.fxObject != null)
             {
                 Fx_LitOnOff[ID_POS_DOWN] = fi.fxObject;

@@ -755,7 +755,7 @@ namespace MELVERIX
             }
             else
             {
-                QMessageService.Instance.DisconnectServer();
+                QMessageService.Instance.DisconnectServer((int)NetworkServerIndex.NSI_GAME_SERVER);
                 QGameManager.Instance.ReturnToLoginFromSelectRole();
             }
         }

@@ -51,7 +51,7 @@ namespace MELVERIX
 
 		/* 聊天记录 */
 
-		private int _curCH = (int)ChannelType.CHANNEL_INSCENE;
+		private int _curCH = (int)ChannelType.CHANNEL_MAP;
 		public int currentChannel
 		{
 			get { return _curCH; }
@@ -102,7 +102,7 @@ namespace MELVERIX
 		{
 			m_lastSendMsg.Clear();
 			ClosePPChannel();
-			_curCH = (int)ChannelType.CHANNEL_INSCENE;
+			_curCH = (int)ChannelType.CHANNEL_MAP;
 			_chatUIFilter = (int)ChatUIFilterType.PRIVATE_TEAM_GUILD;
 			ClearAutoPlayVoice();
 			ClearVoiceCache();
@@ -365,7 +365,7 @@ namespace MELVERIX
 						}
 					}
 					break;
-				case ChannelType.CHANNEL_INSCENE:
+				case ChannelType.CHANNEL_MAP:
 					mapId = QYGlobalData.Instance.CurrentMapId;
 					break;
 				case ChannelType.CHANNEL_GUILD:
@@ -402,7 +402,7 @@ namespace MELVERIX
 			}
 			switch (data.type)
 			{
-				case QChatService.ChatMessageType.Normal:
+				case QChatService.ChatMessageType.Chat:
 					if (null != data.chat && selectedPlayer.id == data.chat.player_id)
 					{
 						selectedPlayer.pro = data.chat.pro_id;
@@ -871,7 +871,7 @@ namespace MELVERIX
 
 		private void PlayVoice(QChatService.ChatMessageData data)
 		{
-			if (data.type == QChatService.ChatMessageType.Normal)
+			if (data.type == QChatService.ChatMessageType.Chat)
 			{
 				var dto = data.chat;
 				// Your own clips are looked up only in the local cache. Once evicted they cannot
@@ -1183,13 +1183,13 @@ namespace MELVERIX
 				_ShowChatMessage_PlayerName(link, data, cfg, ShowPlayerInfo);
 				// A speaker button appears for local recordings or for normal messages with a
 				// server clip.
-				if (data.hasLocalVoice || (data.type == QChatService.ChatMessageType.Normal && data.chat.sound_id > 0))
+				if (data.hasLocalVoice || (data.type == QChatService.ChatMessageType.Chat && data.chat.sound_id > 0))
 				{
 					link.AddBtton("speaker", PlayVoice, data, OnCreateVoiceButton);
 				}
 
 				string defPat = "[" + cfg.Color2 + "]%1[-]";
-				if (data.type == QChatService.ChatMessageType.Normal)
+				if (data.type == QChatService.ChatMessageType.Chat)
 				{
 					_ShowChatMessage_Msg(link, data.chat.msg, data.chat.hyper_link, defPat, linkAction);
 				}
@@ -1212,7 +1212,7 @@ namespace MELVERIX
 				player.Set(data.chat.player_id, data.chat.player_name, data.chat.pro_id);
 			}
 			// System-channel and notice lines show no speaker name or icon.
-			if (cfg.ChannelTag == QChatService.CHAT_SYS_CHANNEL
+			if (cfg.ChannelTag == (int)ChannelType.CHANNEL_SYSTEM
 				|| data.isNotice)
 			{
 				return;
@@ -1254,7 +1254,7 @@ namespace MELVERIX
 		private static void _ShowChatMessage_MsgWithoutLink(ChatBlock link, QChatService.ChatMessageData data, ChatChannelCfg cfg)
 		{
 			string defPat = "[" + cfg.Color2 + "]%1[-]";
-			if (data.type == QChatService.ChatMessageType.Normal)
+			if (data.type == QChatService.ChatMessageType.Chat)
 			{
 				string msg = data.chat.msg;
 				link.AddPlainText(msg, defPat, OnCreateEmoticon);

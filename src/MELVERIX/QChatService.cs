@@ -158,7 +158,7 @@ namespace MELVERIX
                 vip = 1;
             }
 
-            public void Set(int playerID, string playerName, int playerPro, int playerVip)
+            public void Set(int playerID, string playerName, int playerPro, int playerVip = 0)
             {
                 id = playerID;
                 name = playerName;
@@ -598,7 +598,7 @@ namespace MELVERIX
         /// </summary>
         /// <param name="ch"></param>
         /// <param name="msg"></param>
-        public void SendSelfMessage(ChannelType ch, string msg, int sender_id, string sender_name, int pro_id,
+        public void SendSelfMessage(ChannelType ch, string msg, int sender_id = 0, string sender_name = "", int pro_id = 0,
 			List<ChatInputLinkInfo> hyperLinks = null, byte[] myVoice = null, float sound_time = 0)
         {
             ChatMessageData cd = CreateChatMessageData(ChatMessageType.Chat, ch, msg, null, sender_id, sender_name,
@@ -612,7 +612,7 @@ namespace MELVERIX
         /// <param name="ch"></param>
         /// <param name="msg"></param>
         public void SendSelfTeamLink(ChannelType ch, string msg, List<QChatLinkParam> links,
-			int sender_id, string sender_name, int pro_id, byte[] myVoice = null, float sound_time = 0)
+			int sender_id = 0, string sender_name = "", int pro_id = 0, byte[] myVoice = null, float sound_time = 0)
         {
             ChatMessageData cd = CreateChatMessageData(ChatMessageType.TeamLink, ch, msg, links, sender_id, sender_name,
                pro_id, null, myVoice, sound_time);

@@ -544,7 +544,7 @@ namespace MELVERIX
 		{
 			QChatService.ChatMessageData m = (QChatService.ChatMessageData)item.pdata.block.msgData;
 
-			if (m.type == QChatService.ChatMessageType.CMT_NORMAL )
+			if (m.type == QChatService.ChatMessageType.Chat )
 			{	
 				// Stored before the request so Handler_GetOtherPlayerInfo can match the response
 				// to this player. Only normal player messages react to the click.

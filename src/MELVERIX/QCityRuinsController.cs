@@ -583,13 +583,13 @@ namespace MELVERIX
 
 			switch (actorClicked.playerState)
 			{
-			case (int)(PlayerState.COMBATTING):
+			case (int)(PlayerState.PLAYER_STATE_COMBAT):
 				QCommon.CreateAutoTips(QLanguage.GetLangCustom("ForbidPk_PlayerIsCombating"), (int)QCommon.TipsType.COMMON);
 				break;
-			case (int)(PlayerState.PROTECT):
+			case (int)(PlayerState.PLAYER_STATE_PROTECTED):
 				QCommon.CreateAutoTips(QLanguage.GetLangCustom("ForbidPk_PlayerIsProtecting"), (int)QCommon.TipsType.COMMON);
 				break;
-			case (int)(PlayerState.FREE):
+			case (int)(PlayerState.PLAYER_STATE_FREE):
 				// A floor config with IsPvp 0 forbids fighting other players on that floor, even
 				// free ones.
 				if(this.curCityRuinsCfg.IsPvp == 0)

@@ -1479,7 +1479,7 @@ namespace MELVERIX
         }
 
         [ExportToLua]
-        public static void ChangeParticleRenderQueue(Transform trans, int renderQueue)
+        public static void ChangeParticleRenderQueue(Transform trans, int renderQueue = 3000)
         {
             // 判断是否有需要播放特效
             MeshRenderer mesh_render = trans.GetComponent<MeshRenderer>();
@@ -1629,7 +1629,7 @@ namespace MELVERIX
 
 
         [ExportToLua]
-        public static Vector3[] GetAlignCenterPos_Horizontal(Vector3 centerPos, int count, int width, int widthOffset)
+        public static Vector3[] GetAlignCenterPos_Horizontal(Vector3 centerPos, int count, int width, int widthOffset = 0)
         {
             // Returns evenly spaced positions centred on centerPos, each step being width plus
             // widthOffset. count 0 returns null.
@@ -2315,12 +2315,12 @@ namespace MELVERIX
                         QLanguage.GetLangCustom("Common_Cancel"),
                         QLanguage.GetLangCustom("Common_OK")
                     };
-                    List<QCommonPopupUIController.Callback> listCallback = new List<QCommonPopupUIController.Callback>
+                    List<QCommonPopupUIController.Callback> listCallbackVip = new List<QCommonPopupUIController.Callback>
                     {
                         null, 
                         ConfirmUpVipLevele
                     };
-                    CreateCommonPopup(upVipLevel, listLabelForCommonPopup, listCallback);
+                    CreateCommonPopup(upVipLevel, listLabelForCommonPopup, listCallbackVip);
                 }
                 return;
             }
@@ -3394,7 +3394,7 @@ namespace MELVERIX
             return new Vector3(x, y, z);
         }
 
-        public static bool CreateCollectUI(string content, QCommonProgressUIController.ProgressFinishCallBack callback, object param, float openTime, bool enableClick)
+        public static bool CreateCollectUI(string content, QCommonProgressUIController.ProgressFinishCallBack callback, object param = null, float openTime = 1f, bool enableClick = true)
         {
             bool bFalge = false;
             QUIManager.UI_Instance ui_instance2 = QUIManager.Instance.CreateUI("UI_CommonProgress");

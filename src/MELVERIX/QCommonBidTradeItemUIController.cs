@@ -123,12 +123,12 @@ namespace MELVERIX
         {
             // The bid result comes back as an event rather than through the callback. That is why
             // the handler is registered for the whole lifetime of this controller.
-            QEventCenter.Instance.RegisterEvent(QEventType.BidTradeItem, BidResult_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_TRADE_BID_RESULT, BidResult_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(QEventType.BidTradeItem, BidResult_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_TRADE_BID_RESULT, BidResult_Handler);
         }
 
         /// <summary>

@@ -282,7 +282,7 @@ namespace MELVERIX
         {
             if (_wingBase != null)
             {
-                QActorManager.Instance.ReleaseActor(_wingBase, notDestroyFX: true);
+                QActorManager.Instance.ReleaseActor(_wingBase, reuse: true);
                 _wingBase = null;
             }
         }

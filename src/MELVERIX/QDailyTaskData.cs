@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ProtoBuf;
 using System;
-using ProtoTable;
 namespace MELVERIX
 {
     public class QDailyTaskData : QBaseData

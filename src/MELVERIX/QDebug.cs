@@ -51,7 +51,7 @@ public static class QDebug
         {
             return;
         }
-        Write(level, null, msg, null, withTime);
+        Write(level, null, msg, withTime);
     }
 
     public static void Log(DEBUG_LEVEL level, string msg, DEBUG_CATEGORY category)
@@ -64,13 +64,17 @@ public static class QDebug
         Log(level, msg, category, null, withTime);
     }
 
+    /// <summary>
+    /// Errors and worse are written whatever their category; the rest only for categories set in
+    /// OutputFlags.
+    /// </summary>
     public static void Log(DEBUG_LEVEL level, string msg, DEBUG_CATEGORY category, UnityEngine.Object context, bool withTime)
     {
-        if (level > OutputLevel || !IsOutputCategory(category))
+        if (level > OutputLevel || (level > DEBUG_LEVEL.ERROR && !IsOutputCategory(category)))
         {
             return;
         }
-        Write(level, category.ToString(), msg, context, withTime);
+        Write(level, category.ToString(), msg, withTime);
     }
 
     public static void LogError(string msg)
@@ -111,7 +115,7 @@ public static class QDebug
         File.AppendAllText(logPath, text);
     }
 
-    private static void Write(DEBUG_LEVEL level, string category, string msg, UnityEngine.Object context, bool withTime)
+    private static void Write(DEBUG_LEVEL level, string category, string msg, bool withTime)
     {
         StringBuilder sb = new StringBuilder();
         if (withTime)

@@ -252,7 +252,7 @@ namespace MELVERIX
 				return;
 			}
 
-			_wingBase = QAuxiliaryEquipment.CreateWingOnUI(cfgID, actor.Instance.transform, actor.Config);
+			_wingBase = QAuxiliaryEquipment.CreateWingOnUI(cfgID, actor.Instance.transform, actor.Config as ProfessionCfg);
 		}
 
 		private void ReleaseWing()

@@ -83,7 +83,7 @@ namespace MELVERIX
         protected override void PreInit()
         {
             data = QEquipmentData.Instance;
-            data.EquipmentOperation = (int)EQUIPMENT_OPERATION.Refine;
+            data.EquipmentOperation = (int)QEquipmentOperationType.REFINE;
 
             // The seven entries line up with HIGH_PROP_NUM and the property ids 5..11 used in
             // CalAttChange.

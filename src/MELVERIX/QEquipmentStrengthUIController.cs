@@ -77,7 +77,7 @@ namespace MELVERIX
 
             // This marks the shared equipment data as being in strengthen mode before the UI is
             // built.
-            data.EquipmentOperation = (int)EEquipmentOperation.eStrength;
+            data.EquipmentOperation = (int)QEquipmentOperationType.STRENGTH;
 
             InitUI();
         }

@@ -304,7 +304,7 @@ namespace MELVERIX
         }
 
         [ExportToLua]
-        public void SendEvent(int eventType, object param)
+        public void SendEvent(int eventType, object param = null)
         {
             // Native handlers run before Lua callbacks, which run in registration order. Nothing
             // is caught here, so an exception stops the remaining handlers and reaches the caller.

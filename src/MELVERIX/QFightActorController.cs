@@ -691,7 +691,7 @@ namespace MELVERIX
             var message = (ProtoBuf.SyncEventAttackStatePush) param;
             if (PositionId == message.position_id && message.is_ready)
             {
-                ShowBuffEffectByType((int)ProtoBuf.BuffType.BUFF_EVENT_ATTACK_MARK, true);
+                ShowBuffEffectByType((int)ProtoBuf.BuffType.BUFF_MARK, true);
             }
         }
 
@@ -706,7 +706,7 @@ namespace MELVERIX
             Distance = RealDistance;
         }
 
-        public void AddFloatText(int value, float fontSize)
+        public void AddFloatText(int value, float fontSize = 45f)
         {
             UILabel label;
             // Positive values are shown as damage ("-"), negative values as healing ("+"), and 0

@@ -285,7 +285,7 @@ namespace MELVERIX
                         // Reflect also plays a skill effect whose id is read from the buff's
                         // special-effect entry 11; a missing or unparsable entry plays nothing
                         // extra.
-                        QBuffInfo buff = actorController.FindBuffByType((int)BuffType.BUFF_REBOUND);
+                        QBuffInfo buff = actorController.FindBuffByType((int)BuffType.BUFF_BOUNCE_DAMAGE);
                         if (buff != null)
                         {
                             Dictionary<int, string> dicSpecialEffect = buff.buffCfg.DicSpecialEffect;

@@ -530,7 +530,7 @@ namespace MELVERIX
         {
             QEventCenter eventCenter = QEventCenter.Instance;
             eventCenter.RegisterEvent(QEventType.START_SKILL, new QEventCenter.Event_Handler(StartSkill_Handler));
-            eventCenter.RegisterEvent(QEventType.SKILL_SELECTED, new QEventCenter.Event_Handler(SelectSkill_Handler));
+            eventCenter.RegisterEvent(QEventType.EVENT_FIGHT_SELECT_SKILL, new QEventCenter.Event_Handler(SelectSkill_Handler));
             eventCenter.RegisterEvent(QEventType.EVENT_FIGHT_CREATE_SUMMON_MONSTER, new QEventCenter.Event_Handler(CreateSummonMonster_Handler));
             eventCenter.RegisterEvent(QEventType.EVENT_FIGHT_DESTROY_SUMMON_MONSTER, new QEventCenter.Event_Handler(DestroySummonMonster_Handler));
             eventCenter.RegisterEvent(QEventType.START_NEXT_WAVE_COMBAT, new QEventCenter.Event_Handler(StartNextWaveCombat_Handler));
@@ -552,7 +552,7 @@ namespace MELVERIX
         {
             QEventCenter eventCenter = QEventCenter.Instance;
             eventCenter.UnregisterEvent(QEventType.START_SKILL, new QEventCenter.Event_Handler(StartSkill_Handler));
-            eventCenter.UnregisterEvent(QEventType.SKILL_SELECTED, new QEventCenter.Event_Handler(SelectSkill_Handler));
+            eventCenter.UnregisterEvent(QEventType.EVENT_FIGHT_SELECT_SKILL, new QEventCenter.Event_Handler(SelectSkill_Handler));
             eventCenter.UnregisterEvent(QEventType.EVENT_FIGHT_CREATE_SUMMON_MONSTER, new QEventCenter.Event_Handler(CreateSummonMonster_Handler));
             eventCenter.UnregisterEvent(QEventType.EVENT_FIGHT_DESTROY_SUMMON_MONSTER, new QEventCenter.Event_Handler(DestroySummonMonster_Handler));
             eventCenter.UnregisterEvent(QEventType.START_NEXT_WAVE_COMBAT, new QEventCenter.Event_Handler(StartNextWaveCombat_Handler));

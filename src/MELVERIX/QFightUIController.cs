@@ -277,7 +277,7 @@ namespace MELVERIX
             if (left)
             {
                 list.Add(Fx_SkillNameArray[0].fxObject.transform);
-                if (skill_type != (int)QSkillType.NORMAL)
+                if (skill_type != (int)QSkillType.SKILL_NORMAL)
                 {
                     list.Add(Fx_SkillNameArray[1].fxObject.transform);
                 }
@@ -285,7 +285,7 @@ namespace MELVERIX
             else
             {
                 list.Add(Fx_SkillNameArray[2].fxObject.transform);
-                if (skill_type != (int)QSkillType.NORMAL)
+                if (skill_type != (int)QSkillType.SKILL_NORMAL)
                 {
                     list.Add(Fx_SkillNameArray[3].fxObject.transform);
                 }

@@ -184,7 +184,7 @@ namespace MELVERIX
                 _actorController.IsMoved = true;
             }
 
-            _actorController.EnterState(isMountRelax ? FSMState.MountRelax : FSMState.Run, animName: animName);
+            _actorController.EnterState(isMountRelax ? FSMState.Mount_Relax_Run : FSMState.Run, animName: animName);
         }
 
         public void UpdatePath()

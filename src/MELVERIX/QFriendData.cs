@@ -97,7 +97,7 @@ namespace MELVERIX
                     QFriendData.Instance.numNotRead += plyDto.no_read_num;
                 }
 
-                QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_NumUnreadUpdate, QFriendData.Instance.numNotRead);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_COUNT, QFriendData.Instance.numNotRead);
                 QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate, -1);
             }
 
@@ -253,7 +253,7 @@ namespace MELVERIX
                         QFriendData.Instance._listSearch.Add(new Contract(resMsg.find_players[i]));
                     }
                 }
-                QEventCenter.Instance.SendEvent(QEventType.FriendList_SearchSingleUpdate);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_SEARCH_LIST);
             }
 
             private void VoiceTransResult_Handler(object param)
@@ -760,7 +760,7 @@ namespace MELVERIX
             }
             else
             {
-                QEventCenter.Instance.RemoveTimerEvent(QEventType.FriendDestroyInternalData);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_FRIEND_INTERNAL_DATA);
             }
             this.internalData.ReferenceCount++;
         }
@@ -772,7 +772,7 @@ namespace MELVERIX
                 this.internalData.ReferenceCount--;
                 if (this.internalData.ReferenceCount <= 0)
                 {
-                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.FriendDestroyInternalData,
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_FRIEND_INTERNAL_DATA,
                         (o) => { this.internalData.Destroy(); this.internalData = null; },
                         null,
                         8);
@@ -1272,16 +1272,16 @@ namespace MELVERIX
                 text = text.Replace("%1", newFriend.name);
                 QCommon.CreateAutoTips(text, (int)AutoTipsType.ChatAuto, 1);
 
-                QEventCenter.Instance.SendEvent(QEventType.FriendList_ContractUpdate);    // 加入好友，更新分页显示
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_FRIEND_ADD_FRIEND);    // 加入好友，更新分页显示
                 QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate); // 加入了好友，添加好友回复，需要更新显示
 
                 if (this._listSearch != null && this.typeAddFriend == ViewListType.Search)
                 {
-                    QEventCenter.Instance.SendEvent(QEventType.FriendList_SearchSingleUpdate);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_SEARCH_LIST);
                 }
                 if (this._listNear != null && this.typeAddFriend == ViewListType.Near)
                 {
-                    QEventCenter.Instance.SendEvent(QEventType.FriendList_NearSingleUpdate);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_NEAR_LIST);
                 }
             }
         }
@@ -1338,7 +1338,7 @@ namespace MELVERIX
 
                 this.InsertToBlacks(newBlack);
 
-                QEventCenter.Instance.SendEvent(QEventType.QRefreshBlacklistDlg);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_FRIEND_ADD_BLACK);
                 QEventCenter.Instance.SendEvent(QEventType.FriendList_BlackSingleUpdate);
 
                 if (find)
@@ -1372,7 +1372,7 @@ namespace MELVERIX
 
                     bool update = this.RemoveFromContracts(find.uid);
 
-                    QEventCenter.Instance.SendEvent(QEventType.FriendList_ContractRemove);       // 解除好友关系，更新选中项 
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_FRIEND_REMOVE_FRIEND);       // 解除好友关系，更新选中项 
 
                     if (update)
                     {
@@ -1452,7 +1452,7 @@ namespace MELVERIX
 				}
 			}
 
-			QEventCenter.Instance.SendEvent(QEventType.FriendList_NearSingleUpdate);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_NEAR_LIST);
 		}
 
         private void PushRename_Handler(QProtoMessage msg)
@@ -1580,7 +1580,7 @@ namespace MELVERIX
             {
                 this.numNotRead -= this.CurrentSelected.numUnread;
                 this.CurrentSelected.numUnread = 0;
-                QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_NumUnreadUpdate, this.numNotRead);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_COUNT, this.numNotRead);
             }
 
             GetPrivateChatDetailRequest reqMsg = new GetPrivateChatDetailRequest();
@@ -1610,14 +1610,14 @@ namespace MELVERIX
                     if (this.CurrentSelected != null && this.CurrentSelected.uid == contract.uid)
                     {
                         this.RequestPrivateChatDetail(chatDto.player_id, true);
-                        QEventCenter.Instance.SendEvent(QEventType.FriendList_ChatDetailUpdate);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_CHAT_VIEW);
                     }
                     else
                     {
                         contract.numUnread += resMsg.chats.Count;
                         this.numNotRead += resMsg.chats.Count;
 
-                        QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_NumUnreadUpdate, this.numNotRead);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_COUNT, this.numNotRead);
                     }
 
                     int pos = this.InsertContractToList(contract);
@@ -1634,7 +1634,7 @@ namespace MELVERIX
             msg.isOther = false;
             msg.hasLocalVoice = hasVoice;
 
-            QEventCenter.Instance.SendEvent(QEventType.FriendList_ChatDetailUpdate);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_CHAT_VIEW);
 
             this.RemoveContractFromList(contract);
 
@@ -1712,7 +1712,7 @@ namespace MELVERIX
                     }
 
                     this.RequestPrivateChatDetail(chatDto.player_id, true);
-                    QEventCenter.Instance.SendEvent(QEventType.FriendList_ChatDetailUpdate);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_CHAT_VIEW);
                 }
                 else
                 {
@@ -1722,7 +1722,7 @@ namespace MELVERIX
 
                 int pos = this.InsertContractToList(contract);
 
-                QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_NumUnreadUpdate, this.numNotRead);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_COUNT, this.numNotRead);
                 QEventCenter.Instance.SendEvent(QEventType.FriendListUpdate_TotalUpdate, -1);
             }
 		}

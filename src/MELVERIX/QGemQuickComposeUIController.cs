@@ -284,7 +284,7 @@ namespace MELVERIX
                     if ((cfg.Type < ctype && cfg.GemLv <= mainlvl)
                         || (cfg.Type == ctype && cfg.GemLv < mainlvl))
                     {
-                        int item_type = (int)MaterialType.Gem;
+                        int item_type = (int)MaterialType.MAT_GEM;
                         int cfg_id = cfg.Id;
                         int num = gemDto.count;
 
@@ -313,7 +313,7 @@ namespace MELVERIX
             {
                 // For carve gems, the carve item sits at index 0 of both lists. Every experience
                 // loop and the request loop start at 1 for this reason.
-                GemList.Insert(0, new QuickComposeMaterial { type = (int)MaterialType.Item, cfg_id = 209401 });
+                GemList.Insert(0, new QuickComposeMaterial { type = (int)MaterialType.MAT_GENERAL, cfg_id = 209401 });
             }
         }
         void UpdateGemList()
@@ -360,16 +360,16 @@ namespace MELVERIX
 
                 SetItemState(cellInfo, tempInfo, index, 1);
 
-                if (tempInfo.type == (int)MaterialType.Item)
+                if (tempInfo.type == (int)MaterialType.MAT_GENERAL)
                 {
                     UIEventListener.Get(t_Item.gameObject).onClick = OnClickTopItem_1;
                 }
-                else if(tempInfo.type == (int)MaterialType.Gem)
+                else if(tempInfo.type == (int)MaterialType.MAT_GEM)
                 {
                     UIEventListener.Get(t_Item.gameObject).onClick = OnClickTopItem_2;
                 }
 
-                if (tempInfo.type == (int)MaterialType.Gem)
+                if (tempInfo.type == (int)MaterialType.MAT_GEM)
                 {
                     //按钮部分
                     Transform t_Btn = t_Item.Find("btns");
@@ -509,7 +509,7 @@ namespace MELVERIX
             {
                 ProtoBuf.MarketItemDto dto = svr_GemList2[i];
 
-                int type = (int)MaterialType.Gem;
+                int type = (int)MaterialType.MAT_GEM;
                 int cfg_id = dto.cfg_id;
 
                 MarketItemCfg marketCfg = CfgManager.GetConfigById<MarketItemCfg>(dto.cfg_id);
@@ -536,7 +536,7 @@ namespace MELVERIX
                 int ReplaceCost = int.Parse(miscCfg.Para1);
                 // The carve replacement entry in the market list carries a per-unit cost from the
                 // misc config. Its count is set later by UpdateCarveMaterialInfo.
-                GemList2.Insert(0, new QuickComposeMaterial { type = (int)MaterialType.Item, cfg_id = 209401, cost = ReplaceCost });
+                GemList2.Insert(0, new QuickComposeMaterial { type = (int)MaterialType.MAT_GENERAL, cfg_id = 209401, cost = ReplaceCost });
             }
         }
 
@@ -646,16 +646,16 @@ namespace MELVERIX
 
                 SetItemState(cellInfo, tempInfo, index, 2);
 
-                if (tempInfo.type == (int)MaterialType.Item)
+                if (tempInfo.type == (int)MaterialType.MAT_GENERAL)
                 {
                     UIEventListener.Get(t_Item.gameObject).onClick = OnClickBottomItem_1;
                 }
-                else if (tempInfo.type == (int)MaterialType.Gem)
+                else if (tempInfo.type == (int)MaterialType.MAT_GEM)
                 {
                     UIEventListener.Get(t_Item.gameObject).onClick = OnClickBottomItem_2;
                 }
 
-                if (tempInfo.type == (int)MaterialType.Gem)
+                if (tempInfo.type == (int)MaterialType.MAT_GEM)
                 {
                     //按钮部分
                     Transform t_Btn = t_Item.Find("btns");
@@ -782,7 +782,7 @@ namespace MELVERIX
 
             UISprite spr_Icon = t_Item.Find("icon").GetComponent<UISprite>();
             UISprite spr_Border = t_Item.Find("border").GetComponent<UISprite>();
-            if (material.type == (int)MaterialType.Item)
+            if (material.type == (int)MaterialType.MAT_GENERAL)
             {
                 var tempCfg = CfgManager.GetConfigById<MaterialCfg>(material.cfg_id);
                 QCommon.SetIconSprite(spr_Icon, (int)tempCfg.Icon, QCommon.GetMaterialIconAtlasName(tempCfg.Icon));
@@ -799,7 +799,7 @@ namespace MELVERIX
             Transform t_Symbol = t_Item.Find("symbol");
 
             // Item entries never show the selection symbol, whatever their count.
-            if (material.type == (int)MaterialType.Item)
+            if (material.type == (int)MaterialType.MAT_GENERAL)
             {
                 t_Symbol.gameObject.SetActive(false);
             }

@@ -234,7 +234,7 @@ namespace MELVERIX
 			events["ManualMainProperty"]=(int)confirm_cfg.MainProperty;
 			events["ManualType"] = confirm_cfg.Type;
 			events["ManualLvl"] = confirm_cfg.GemLv;
-			QEventCenter.Instance.SendEvent<Dictionary<string, int>>(QEventType.UpdateGemToMake.GetHashCode(), events);  
+			QEventCenter.Instance.SendEvent(QEventType.UpdateGemToMake.GetHashCode(), events);  
 			QUIManager.Instance.RemoveUIByName("UI_GemSelect");
 		}
 

@@ -8,6 +8,20 @@ namespace MELVERIX
     [ExportToLua]
     public class QGuildData : QBaseData
     {
+        /// <summary>
+        /// Guild task kinds as GuildTaskCfg.Type gives them, numbered as ProtoBuf.GuildTaskType.
+        /// </summary>
+        public enum SubTaskType
+        {
+            ITEM = (int)GuildTaskType.HAND_IN_ITEM,
+            PET = (int)GuildTaskType.HAND_IN_PET,
+            SINGLE_BATTLE = (int)GuildTaskType.COMBAT_1,
+            DOUBLE_BATTLE = (int)GuildTaskType.COMBAT_2,
+            NPC_LOC = (int)GuildTaskType.GUILD_TASK_COLLECT,
+            DIALOG = (int)GuildTaskType.GUILD_TASK_NPC_DIALOG,
+            ANSWER = 8,
+        }
+
         public const int GUILD_NAME_INPUT_LIMIT = 10;
         private static QGuildData instance;
         [ExportToLua]
@@ -882,7 +896,7 @@ namespace MELVERIX
             int _mapId;
             int _x;
             int _z;
-            if (cfg.Type == (int)GuildTaskType.GUILD_TASK_TYPE_COLLECT_NPC)
+            if (cfg.Type == (int)GuildTaskType.GUILD_TASK_COLLECT)
             {
                 int _id = int.Parse(cfg.Para1);
                 CollectionNpcCfg collectionCfg = CfgManager.GetConfigById<CollectionNpcCfg>(_id);
@@ -894,7 +908,7 @@ namespace MELVERIX
                 _x = refreshLocationId;
                 _z = collectionCfg.NpcId;
             }
-            else if (cfg.Type == (int)GuildTaskType.GUILD_TASK_TYPE_DIALOG_NPC)
+            else if (cfg.Type == (int)GuildTaskType.GUILD_TASK_NPC_DIALOG)
             {
                 // current dialog npc id;
                 int _dialogId = GetCurrentDialogNpcId();
@@ -947,7 +961,7 @@ namespace MELVERIX
                     return;
                 }
 
-                if ((GuildTaskType)cfg.Type != GuildTaskType.GUILD_TASK_TYPE_COLLECT_NPC)
+                if ((GuildTaskType)cfg.Type != GuildTaskType.GUILD_TASK_COLLECT)
                 {
                     return;
                 }
@@ -958,7 +972,7 @@ namespace MELVERIX
                 {
                     taskProgress++;
 
-                    if ((GuildTaskType)cfg.Type == GuildTaskType.GUILD_TASK_TYPE_COLLECT_NPC)
+                    if ((GuildTaskType)cfg.Type == GuildTaskType.GUILD_TASK_COLLECT)
                     {
                         guildTaskStatus = taskProgress >= cfg.Para2 ? (int)GuildTaskStatus.FINISHED_GUILD_TASK : (int)GuildTaskStatus.UNFINISHED_GUILD_TASK;
                     }
@@ -983,8 +997,8 @@ namespace MELVERIX
                 GuildTaskCfg cfg = CfgManager.GetConfigById<GuildTaskCfg>(Instance.taskId);
                 switch (cfg.Type)
                 {
-                    case (int)GuildTaskType.GUILD_TASK_TYPE_ASSIGN_MONSTER:
-                    case (int)GuildTaskType.GUILD_TASK_TYPE_SPECIFIC_DUNGEON:
+                    case (int)GuildTaskType.COMBAT_1:
+                    case (int)GuildTaskType.COMBAT_2:
                         RequestChallengeCombatGuildTask();
                         break;
                 }
@@ -1009,7 +1023,7 @@ namespace MELVERIX
             GuildTaskCfg cfg = CfgManager.GetConfigById<GuildTaskCfg>(Instance.taskId, true);
             if (cfg != null)
             {
-                if (cfg.Type != (int)GuildTaskType.GUILD_TASK_TYPE_COLLECT_NPC)
+                if (cfg.Type != (int)GuildTaskType.GUILD_TASK_COLLECT)
                 {
                     return false;
                 }
@@ -1050,7 +1064,7 @@ namespace MELVERIX
             GuildTaskCfg cfg = CfgManager.GetConfigById<GuildTaskCfg>(Instance.taskId, true);
             if (cfg != null)
             {
-                if (cfg.Type != (int)GuildTaskType.GUILD_TASK_TYPE_DIALOG_NPC)
+                if (cfg.Type != (int)GuildTaskType.GUILD_TASK_NPC_DIALOG)
                 {
                     return false;
                 }
@@ -1174,7 +1188,7 @@ namespace MELVERIX
                     {
                         QYGlobalData.Instance.CurrentMap.player.GuildStatus = 0;
                     }
-                    ChangeGuildHeadInfo(playerData.PlayerId, string.Empty, (int)GuildPositionType.MEMBER, string.Empty);
+                    ChangeGuildHeadInfo(playerData.PlayerId, string.Empty, (int)GuildPosition.GUILD_POSITION_MEMBER, string.Empty);
                     UpdateGuildRemind();
                     break;
                 case GuildStatus.GUILD_STATUS_CREATED:
@@ -1413,7 +1427,7 @@ namespace MELVERIX
             switch (push.guild_event.event_type)
             {
                 //加入社团（申请）
-                case (int)GuildEventType.GUILD_EVENT_TYP_NEW_MEMBER:
+                case (int)GuildEventType.NEW_MEMBER_JOIN:
                     GuildMemberBasicDto memberInfo1 = push.guild_event.member_join.new_member;
                     ChangeGuildHeadInfo(memberInfo1.player_id, playerData.PlayerInfo.public_info.guild_name, memberInfo1.position, string.Empty);
                     if (!QYPlayerInfoData.Instance.IsSelf(memberInfo1.player_id))
@@ -1421,7 +1435,7 @@ namespace MELVERIX
                         // Counts change only for other players joining. member_num includes
                         // trainees, so a trainee raises both counts.
                         basicInfo.member_num++;
-                        if (memberInfo1.position == (int)GuildPositionType.TRAINEE)
+                        if (memberInfo1.position == (int)GuildPosition.GUILD_POSITION_TRAINEE_MEMBER)
                         {
                             basicInfo.trainee_num++;
                         }
@@ -1429,20 +1443,20 @@ namespace MELVERIX
                     }
                     break;
                 //退出社团
-                case (int)GuildEventType.GUILD_EVENT_TYPE_MEMBER_QUIT:
+                case (int)GuildEventType.MEMBER_QUITE:
                     int playerId = push.guild_event.member_quit.quiter_id;
-                    ChangeGuildHeadInfo(playerId, string.Empty, (int)GuildPositionType.MEMBER);
+                    ChangeGuildHeadInfo(playerId, string.Empty, (int)GuildPosition.GUILD_POSITION_MEMBER);
                     break;
                 //提拔成员
-                case (int)GuildEventType.GUILD_EVENT_TYPE_BECOME_MEMBER:
+                case (int)GuildEventType.TRAINEE_BECOME_MEMBER:
                     // A promotion only lowers trainee_num, because member_num already includes the
                     // promoted player.
                     basicInfo.trainee_num--;
                     UpdateGuildRemind();
                     ChangeGuildHeadInfo(push.guild_event.become_member.player_id, playerData.PlayerInfo.public_info.guild_name,
-                        (int)GuildPositionType.MEMBER);
+                        (int)GuildPosition.GUILD_POSITION_MEMBER);
                     break;
-                case (int)GuildEventType.GUILD_EVENT_TYPE_CHANGE_TITLE:
+                case (int)GuildEventType.UPDATE_GUILD_TITLE:
                     // The new title set is stored before the player's own title string is rebuilt
                     // from it.
                     guildDto.guild_title = push.guild_event.update_title;
@@ -1501,7 +1515,7 @@ namespace MELVERIX
         {
             GuildCampfirePush push = (GuildCampfirePush)msg.Msg;
             switch (push.event_type) {
-                case (int)GuildEventType.GUILD_EVENT_TYPE_CAMPFIRE_OPEN:
+                case (int)GuildEventType.OPEN_CAMP_FIRE:
                     isOpenCampFire = true;
 
                     QRemindParam param1 = new QRemindParam();
@@ -1521,7 +1535,7 @@ namespace MELVERIX
                         QEventCenter.Instance.SendEvent(QEventType.UI_GUILD_SHOW_RED_INFO, CampFireRemind.OUTSIDE_GUILD_OPEN);
                     }
                     break;
-                case (int)GuildEventType.GUILD_EVENT_TYPE_CAMPFIRE_END:
+                case (int)GuildEventType.CAMP_FIRE_END:
                     // The flag is cleared before UpdateGuildRemind so the campfire no longer keeps
                     // the badge lit.
                     isOpenCampFire = false;
@@ -1538,7 +1552,7 @@ namespace MELVERIX
                     }
                     break;
                 // A level-up push applies the level directly, with no campfire info request.
-                case (int)GuildEventType.GUILD_EVENT_TYPE_CAMPFIRE_LEVEL_UP:
+                case (int)GuildEventType.CAMP_FIRE_LEVEL_UP:
                     campFireLevel = push.level;
                     UpdateCampFireExpReward();
                     UpadateCampFireShow();
@@ -1562,16 +1576,16 @@ namespace MELVERIX
             List<string> titleList = null;
             switch (guild_position)
             {
-                case (int)GuildPositionType.PRESIDENT:
+                case (int)GuildPosition.GUILD_POSITION_PRESIDENT:
                     titleList = guildDto.guild_title.president;
                     break;
-                case (int)GuildPositionType.VICE_PRESIDENT:
+                case (int)GuildPosition.GUILD_POSITION_VICE_PRESIDENT:
                     titleList = guildDto.guild_title.vice_president;
                     break;
-                case (int)GuildPositionType.ELITE:
+                case (int)GuildPosition.GUILD_POSITION_ELITE:
                     titleList = guildDto.guild_title.elite;
                     break;
-                case (int)GuildPositionType.MEMBER:
+                case (int)GuildPosition.GUILD_POSITION_MEMBER:
                     titleList = guildDto.guild_title.member;
                     break;
             }
@@ -1650,7 +1664,7 @@ namespace MELVERIX
             }
 
             // 请求完成社团任务
-            public void RequestCompleteGuildTask(List<int> petIds, bool IsQuick_complete = false)
+            public void RequestCompleteGuildTask(List<int> petIds = null, bool IsQuick_complete = false)
             {
                 // A full bag blocks the request before anything is sent.
                 if (QYBagData.Instance.IsAnyBagFull())

@@ -402,7 +402,7 @@ namespace MELVERIX
 			{
 				if (resp.fail_type == CombatChallengeFailType.CHALLENGE_OK)
 				{
-					QMapData.Instance.EnterCombat(resp.combat_type, resp.combat, resp.combat_stage_count, resp.combat_cfg_id, challengeAbrupt: true);
+					QMapData.Instance.EnterCombat(resp.combat_type, resp.combat, resp.combat_stage_count, resp.combat_cfg_id);
 				}
 				else if (resp.fail_type == CombatChallengeFailType.HUNT_TEAMATE_OFFLINE)
 				{

@@ -64,7 +64,7 @@ namespace MELVERIX
 		}
 
 		[ExportToLua]
-		public static string GetLangWithSpace(string key,int spaceCount)
+		public static string GetLangWithSpace(string key,int spaceCount = 1)
 		{
 			string value;
 			if (!LangCustom.TryGetValue(key, out value))

@@ -814,14 +814,14 @@ namespace MELVERIX
 
 		public void EnterSelectRoleScene()
 		{
-			QSceneManager.Instance.ChangeScene(QSceneManager.Scene.RoleSelect);
+			QSceneManager.Instance.ChangeScene((int)EScene.ChangeProfile);
 			QGameManager.Instance.SetGameState(QGameState.IN_SELECT_ROLE);
 		}
 
 		public void EnterLoginScene()
 		{
 			QUIManager.Instance.RemoveAllUI();
-			QSceneManager.Instance.ChangeScene(QSceneManager.Scene.Login, -1);
+			QSceneManager.Instance.ChangeScene((int)EScene.Login, -1);
 		}
 	}
 }

@@ -153,7 +153,7 @@ namespace MELVERIX
             {
                 // Sent only when the count changes. The argument is true when the count is 99 or
                 // more.
-                QEventCenter.Instance.SendEvent(QEventType.QMail_Unreadmail,res.num >= 99 ? true : false);
+                QEventCenter.Instance.SendEvent(QEventType.On_MailDataUpdated_UnreadMailInfo,res.num >= 99 ? true : false);
             }
 
             totalMailCount = res.num;
@@ -197,7 +197,7 @@ namespace MELVERIX
 
             if (isLoadNewMails)
             {
-                QEventCenter.Instance.SendEvent(QEventType.QMail_MailListDataChange);
+                QEventCenter.Instance.SendEvent(QEventType.On_MailDataUpdated_ReadMailList);
                 CheckHaveUnreadMails();
             }
 
@@ -267,14 +267,14 @@ namespace MELVERIX
 
             if (isLoadNewMails)
             {
-                QEventCenter.Instance.SendEvent(QEventType.QMail_GetMailListDataDone);
+                QEventCenter.Instance.SendEvent(QEventType.On_MailDataUpdated_MailList);
             }
 
             // While isLoadNewMails is false, the response is treated as the end of a load:
             // AddToMailList and the steps above raised no events. The flag is restored afterwards.
             if (!isLoadNewMails)
             {
-                QEventCenter.Instance.SendEvent(QEventType.QMail_MailListDataDone, (int)2);
+                QEventCenter.Instance.SendEvent(QEventType.MailLoad_OK, (int)2);
                 isLoadNewMails = true;
             }
 
@@ -390,7 +390,7 @@ namespace MELVERIX
                 {
                     if (!QMailData.instance.isLoadNewMails)
                     {
-                        QEventCenter.Instance.SendEvent(QEventType.QMail_MailListDataDone, (int)1);
+                        QEventCenter.Instance.SendEvent(QEventType.MailLoad_OK, (int)1);
                         QMailData.instance.isLoadNewMails = true;
                     }
                 }
@@ -430,7 +430,7 @@ namespace MELVERIX
                     Instance.m_MailList.Remove(list[i]);
                 }
 
-                QEventCenter.Instance.SendEvent(QEventType.QMail_MailListDataChange);
+                QEventCenter.Instance.SendEvent(QEventType.On_MailDataUpdated_ReadMailList);
 
                 QCommon.CreateAutoTips(QLanguage.GetLangCustom("Main_Delete_All_Read_Mail_Confirm"), (int)CommonTipszpLevel.LEVEL3, (int)CommonTipsPosition.SCREENCENTER, 0);
             }
@@ -502,7 +502,7 @@ namespace MELVERIX
                     // are updated here.
                     m_SelectedMailDto.has_attachment = false;
                     MarkOpenAttachment(m_SelectedMailDto.id);
-                    QEventCenter.Instance.SendEvent(QEventType.QMail_MessageDetailDataChange);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_MAIL_OPEN_ATTACHMENT);
                     Instance.CheckHaveUnreadMails();
                 }
             }
@@ -533,7 +533,7 @@ namespace MELVERIX
             void MarkReadMailsResponse_Handler(QProtoMessage msg)
             {
                 MarkMailToRead(m_SelectedMailDto );
-                QEventCenter.Instance.SendEvent(QEventType.QMail_MessageDetailMarkReadTsk);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_MAIL_MARK_MAILS_READ);
                 Instance.CheckHaveUnreadMails();
             }
 

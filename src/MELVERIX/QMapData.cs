@@ -163,7 +163,7 @@ namespace MELVERIX
             // rename.
             if (QYPlayerInfoData.Instance.IsSelf(renamePush.player_id))
                 QYPlayerInfoData.Instance.Name = renamePush.player_name;
-            QEventCenter.Instance.SendEvent(QEventType.GUILD_NEW_NAME_PUSH, renamePush);
+            QEventCenter.Instance.SendEvent(QEventType.ON_RENAME_SUCCESS, renamePush);
         }
         #endregion
 
@@ -171,13 +171,13 @@ namespace MELVERIX
         private void ChangeRareMonsterState_Handler(QProtoMessage msg)
         {
             ChangeRareMonsterStatePush response = (ChangeRareMonsterStatePush)msg.Msg;
-            QEventCenter.Instance.SendEvent(QEventType.ROBBER_STATE_CHANGE, response);
+            QEventCenter.Instance.SendEvent(QEventType.NPCPK_MONSTER_STATE_CHANGE, response);
         }
 
         private void NewRareMonsterState_Handler(QProtoMessage msg)
         {
             NewRareMonsterStatePush response = (NewRareMonsterStatePush)msg.Msg;
-            QEventCenter.Instance.SendEvent(QEventType.NEW_CHANGE_ROBBER_PUSH, response);
+            QEventCenter.Instance.SendEvent(QEventType.NPCPK_MONSTER_APPEAR, response);
         }
         #endregion
 
@@ -259,7 +259,7 @@ namespace MELVERIX
         private void OtherPlayerMovePush_Handler(QProtoMessage msg)
         {
             PlayerMovePush push = (PlayerMovePush)msg.Msg;
-            QEventCenter.Instance.SendEvent(QEventType.PLAYER_MOVE_PUSHED, push);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_OTHER_PLAYER_MOVE, push);
 
         }
         #endregion Position
@@ -415,13 +415,13 @@ namespace MELVERIX
         void ChangePlayerStatePush_Handler(QProtoMessage msg)
         {
             ChangePlayerStatePush push = (ChangePlayerStatePush)msg.Msg;
-            QEventCenter.Instance.SendEvent(QEventType.PLAYER_STATE_PUSHED, push);
+            QEventCenter.Instance.SendEvent(QEventType.CHANGED_STATE_FORM_SERVER, push);
         }
 
         void ChangeLightMonsterStatePush_Handler(QProtoMessage msg)
         {
             ChangeLightMonsterStatePush push = (ChangeLightMonsterStatePush)msg.Msg;
-            QEventCenter.Instance.SendEvent(QEventType.MONSTER_STATE_PUSHED, push);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_CHANGE_LIGHT_MONSTER_STATE, push);
         }
 
         void OtherPlayerEnterScene_Handler(QProtoMessage msg)
@@ -502,7 +502,7 @@ namespace MELVERIX
                 QYPlayerInfoData.Instance.TransformationInfo = response.now_statues;
                 SetEndTransformationCountDown();
             }
-            QEventCenter.Instance.SendEvent(QEventType.TRANSFORMATION_PUSH, response);
+            QEventCenter.Instance.SendEvent(QEventType.PLAYERDATA_TRANSFORMATION, response);
         }
 
         public void SetEndTransformationCountDown()
@@ -523,7 +523,7 @@ namespace MELVERIX
         /// combatDto、wave两个参数BattleInfoUI要用
         /// </summary>
         /// <param name="joinCombatType">1表示QPVPate，2表示QPVPArena</param>
-        public void EnterCombat(CombatType type, CombatDto dto, int wave, int combatID, bool saveStates, int joinCombatType = 0, Vector3 posNew = new Vector3())
+        public void EnterCombat(CombatType type, CombatDto dto, int wave = 1, int combatID = 0, bool saveStates = true, int joinCombatType = 0, Vector3 posNew = new Vector3())
         {
             // The map state must be saved before ChangeScene below leaves the map. The UI status
             // is cached whether or not states are saved.
@@ -583,7 +583,7 @@ namespace MELVERIX
                 // The camera counts as following when its parent is the player's transform at save
                 // time.
                 cachedState.isCamFollow = data.CurrentMap.sceneCamera.transform.parent == transPlayer;
-                data.CurrentMap.sceneCamera.GetTranslation(out cachedState.sceneCamDirection, out cachedState.desiredDist, out cachedState.zoom);
+                data.CurrentMap.sceneCamera.GetTranslation(ref cachedState.sceneCamDirection, ref cachedState.desiredDist, ref cachedState.zoom);
             }
             else
             {

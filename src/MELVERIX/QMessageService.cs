@@ -226,14 +226,14 @@ namespace MELVERIX
                 IAsyncResult result = _tcpClient[type].BeginConnect(host, port, ConnectServer_Handler, type);
 
                 // 连接超时处理
-                QEventCenter.Instance.RemoveTimerEvent((int)QEventType.ECM_ConnectServerTimeOut);
+                QEventCenter.Instance.RemoveTimerEvent((int)QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT);
                 // There is only one connect timeout timer id, so starting any connect cancels the
                 // pending timeout of any other server. CHAT gets no timeout. A LOGIN timeout after
                 // 3 s reports maintenance, and a GAME timeout after 3 s schedules a reconnect 1 s
                 // later.
                 if (type == LOGIN)
                 {
-                    QEventCenter.Instance.SendTimerActionEvent((int)QEventType.ECM_ConnectServerTimeOut, (state) =>
+                    QEventCenter.Instance.SendTimerActionEvent((int)QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT, (state) =>
                     {
                         IAsyncResult rs = state as IAsyncResult;
                         rs.AsyncWaitHandle.Close();
@@ -242,11 +242,11 @@ namespace MELVERIX
                 }
                 else if (type == GAME)
                 {
-                    QEventCenter.Instance.SendTimerActionEvent((int)QEventType.ECM_ConnectServerTimeOut, (state) =>
+                    QEventCenter.Instance.SendTimerActionEvent((int)QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT, (state) =>
                     {
                         IAsyncResult rs = state as IAsyncResult;
                         rs.AsyncWaitHandle.Close();
-                        QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.ECM_ReconnectServer, new QEventCenter.Event_Handler(ReconnectServer), type, 1f);
+                        QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.CORE_CONNECTION_RETRY, new QEventCenter.Event_Handler(ReconnectServer), type, 1f);
                     }, result, 3f);
                 }
 			}
@@ -265,7 +265,7 @@ namespace MELVERIX
 		{
 		    try
 		    {
-		        QEventCenter.Instance.RemoveTimerEvent((int) QEventType.ECM_ConnectServerTimeOut);
+		        QEventCenter.Instance.RemoveTimerEvent((int) QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT);
                 int type = (int)asyncresult.AsyncState;
                 if (_tcpClient[type].Client != null && _tcpClient[type].Connected)
                 {
@@ -326,7 +326,7 @@ namespace MELVERIX
                         // Outside the game it just stops.
                         if (QGameManager.Instance.GameState == QGameState.IN_GAME)
                         {
-                            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.ECM_ReconnectServer, new QEventCenter.Event_Handler(ReconnectServer), type, 1f);
+                            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.CORE_CONNECTION_RETRY, new QEventCenter.Event_Handler(ReconnectServer), type, 1f);
                         }
                     }
                 }

@@ -39,7 +39,7 @@ namespace MELVERIX
         private GameObject fragObj = null;
         private QFxManager.FxInfo petFx = null;
         private bool isInited = false;
-        private OpenEggDropItem _pet = null;
+        private OpenEggDropItem _pet;
         private Transform main;
 
         public enum WindowType

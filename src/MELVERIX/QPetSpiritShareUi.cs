@@ -39,7 +39,7 @@ namespace MELVERIX
         private QPetData data;
         private QShareUIType shareUIType;
         public QPetSpiritUIController petSpiritUIController;
-        public QPetSpiritShareUI(Transform share_ui, QShareUIType type,  QPetSpiritUIController _petSpiritUIController)
+        public QPetSpiritShareUI(Transform share_ui, QShareUIType type,  QPetSpiritUIController _petSpiritUIController = null)
         {
             data = QPetData.Instance;
             LeftInfo = share_ui;

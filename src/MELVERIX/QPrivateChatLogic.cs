@@ -103,13 +103,13 @@ namespace MELVERIX
 			
 			// A speaker button appears for a locally recorded voice, or for a normal message
 			// carrying a server sound id.
-			if (data.hasLocalVoice || ((data.type == QChatService.ChatMessageType.Normal) && (data.chat.sound_id > 0)))
+			if (data.hasLocalVoice || ((data.type == QChatService.ChatMessageType.Chat) && (data.chat.sound_id > 0)))
 			{
 				link.AddBtton("speaker", playVoiceAction, data, QChatLogic.OnCreateVoiceButton);
 			}
 			
 			string formatInfo = "[251e18]%1[-]";
-			if (data.type == QChatService.ChatMessageType.Normal)
+			if (data.type == QChatService.ChatMessageType.Chat)
 			{
 				_ShowChatMessage_Msg(link, data.chat.msg, data.chat.hyper_link, formatInfo, linkAction);
 			}
@@ -168,7 +168,7 @@ namespace MELVERIX
         
         private void PlayVoice(PrivateChatMessage data)
         {
-            if (data.type == QChatService.ChatMessageType.Normal)
+            if (data.type == QChatService.ChatMessageType.Chat)
             {
                 PrivateChatDto chat = data.chat;
                 // Own voices come only from the local cache; once evicted they cannot be fetched

@@ -4,6 +4,6 @@ namespace MELVERIX
 	{
 		public const int PROTO = 1;
 		public const int LUA = 2;
-		public const int NONE = 3;
+		public const int NONE = 0;
 	}
 }

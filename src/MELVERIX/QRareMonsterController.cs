@@ -30,7 +30,7 @@ public class QRareMonsterController : QActorController
         if (mStartCountDown && mEndTime < Time.realtimeSinceStartup)
         {
             mStartCountDown = false;           
-            QEventCenter.Instance.SendEvent(QEventType.RAREMONSTERDISAPPEAR, ID);
+            QEventCenter.Instance.SendEvent(QEventType.NPCPK_MONSTER_DISAPPEAR, ID);
         }
     }
 

@@ -135,7 +135,7 @@ namespace MELVERIX
             data.RequestChangeRealPvpPet(dto.pet_id);
             // The success event is sent right after the request, without waiting for a server
             // reply.
-            QEventCenter.Instance.SendEvent<object>(QEventType.QRealPVPChangePetSuccess, dto);
+            QEventCenter.Instance.SendEvent(QEventType.QRealPVPChangePetSuccess, dto);
             this.CloseUI();
         }
         private void OnClick_BtnClose(GameObject obj)

@@ -342,7 +342,7 @@ namespace MELVERIX
             #region 超值礼包特殊处理
             switch (cfg.ActivityType)
             {
-                case GMActivityType.SuperGift_BONUS:
+                case (int)GMActivityType.SuperGift_BONUS:
                     {
                         MiscCfg giftVipLevel = CfgManager.GetConfigById<MiscCfg>((int)FuncCfgType.ChaoZhiLiBao);
                         bool bBought = QVipData.Instance.VipLevelItemIsBuy(int.Parse(giftVipLevel.Para1));
@@ -353,7 +353,7 @@ namespace MELVERIX
                         }
                     }
                     break;
-                case GMActivityType.RULER_BONUS:
+                case (int)GMActivityType.RULER_BONUS:
                     {
                         MiscCfg partVipLevel = CfgManager.GetConfigById<MiscCfg>((int)FuncCfgType.PartyPackage);
                         bool bBought = QVipData.Instance.VipLevelItemIsBuy(int.Parse(partVipLevel.Para1));
@@ -366,7 +366,7 @@ namespace MELVERIX
                             showRemin = true;
                     }
                     break;
-                case GMActivityType.CumulativeLogin:
+                case (int)GMActivityType.CumulativeLogin:
                     {
                         if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.CUMULATIVE_LOGIN))
                         {
@@ -474,7 +474,7 @@ namespace MELVERIX
                 switch (cfg.ActivityType)
                 {
 
-                    case GMActivityType.RECHARGE_BONSE:
+                    case (int)GMActivityType.RECHARGE_BONSE:
                         {
                             List<CfgBase> rewardCfgs = GetCfgByGroup(cfg.Group, GMActivityType.RECHARGE_BONSE);
                             for (int j = 0; j < rewardCfgs.Count; j++)
@@ -493,7 +493,7 @@ namespace MELVERIX
                             }
                             break;
                         }
-                    case GMActivityType.RULER_BONUS:
+                    case (int)GMActivityType.RULER_BONUS:
                         {
                             int vipLevel = int.Parse(CfgManager.GetConfigById<MiscCfg>((int)FuncCfgType.PartyPackage).Para1);
                             // The remind applies once the player reaches the configured VIP level
@@ -510,7 +510,7 @@ namespace MELVERIX
 
                         }
                         break;
-                    case GMActivityType.MOTH_CARD_BONUS:
+                    case (int)GMActivityType.MOTH_CARD_BONUS:
                         {
                             // A missing switch config leaves isOpen at 0, so month-card reminders
                             // stay active. Para1 equal to 1 turns them off.
@@ -531,13 +531,13 @@ namespace MELVERIX
                                 return true;
                         }
                         break;
-                    case GMActivityType.CumulativeLogin:
+                    case (int)GMActivityType.CumulativeLogin:
                         {
                             if (QYPlayerInfoData.Instance.IsCumulativeLoginNewRemind())
                                 return true;
                         }
                         break;
-                    case GMActivityType.GROWUP:
+                    case (int)GMActivityType.GROWUP:
                         {
                             if (IsShowGrowUpRemind())
                                 return true;

@@ -126,7 +126,7 @@ using UnityEngine;
         /// <returns></returns>
         private QAssetBundleDictType GetDictType(QAssetBundleType abType)
         {
-            return (abType == QAssetBundleType.UI ? QAssetBundleDictType.UI : QAssetBundleDictType.BATTLE);
+            return (abType == QAssetBundleType.UI ? QAssetBundleDictType.UI : QAssetBundleDictType.DEFAULT);
         }
 
         /// <summary>

@@ -298,7 +298,7 @@ namespace MELVERIX
                 {
                     yield return new WaitForSeconds(1);
                 }
-                if (QGfxManager.Instance.DefaultQualityLevel != QGfxManager.GfxLevel.Low)
+                if (QGfxManager.Instance.DefaultQualityLevel != (int)QGfxManager.GfxLevel.Low)
 				{	
 					Thread newthread = new Thread(new ParameterizedThreadStart((o)=>{
                     	DecompressFolder(folderName, total);

@@ -337,7 +337,7 @@ namespace MELVERIX
             // combat and ladder updates run instead.
             if (m_CombatType == ProtoBuf.CombatType.COMBAT_AION_BATTLE && response.eternal_combat_result != null)
             {
-                QTaskDataNew.Instance.UpdateTaskProgress_EternalTower(IsWin, m_CombatType, response.eternal_combat_result.stars);
+                QTaskDataNew.Instance.UpdateTaskProgress_EternalTower(IsWin, m_CombatType, response.eternal_combat_result.stars.Count);
             }
             else
             {

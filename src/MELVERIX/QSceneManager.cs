@@ -258,6 +258,14 @@ namespace MELVERIX
             ChangeScene(eScene, _dicScenes[eScene].sceneName, ~eScene);
         }
 
+        /// <summary>
+        /// Loads sceneName as eScene and, as ChangeScene(eScene) does, destroys the other scenes.
+        /// </summary>
+        public void ChangeScene(int eScene, string sceneName)
+        {
+            ChangeScene(eScene, sceneName, ~eScene);
+        }
+
         [ExportToLua]
         public void ChangeScene(int eScene, int flagDestory)
         {
@@ -376,12 +384,12 @@ namespace MELVERIX
                                     
                                     if(list[i].dto.fashion_id == clothesId && global.CheckIsMarryCloth(list[i].cfgId))
                                     {
-                                        QYPlayerInfoData.Instance.RequestEquipFashion(clothesId);
+                                        QYPlayerInfoData.Instance.RequestEquipFashion(clothesId, false);
                                     }
 
                                     if (list[i].dto.fashion_id == weaponId && global.CheckIsMarryWeapon(list[i].cfgId))
                                     {
-                                        QYPlayerInfoData.Instance.RequestEquipFashion(weaponId);
+                                        QYPlayerInfoData.Instance.RequestEquipFashion(weaponId, false);
                                     }
                                 }
                             }

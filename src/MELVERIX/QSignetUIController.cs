@@ -1199,11 +1199,11 @@ namespace MELVERIX
             switch (tab)
             {
                 case 0:
-                    return (int)SignetType.Fire;
+                    return (int)SignetType.SIGNET_TYPE_FIRE;
                 case 1:
-                    return (int)SignetType.Soil;
+                    return (int)SignetType.SIGNET_TYPE_WIND;
                 case 2:
-                    return (int)SignetType.Water;
+                    return (int)SignetType.SIGNET_TYPE_WARTER;
                 case 3:
                 default:
                     // The upgrade tab, and any unknown tab, maps to type 4, which picks the

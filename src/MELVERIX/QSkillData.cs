@@ -664,7 +664,7 @@ namespace MELVERIX
                 {
                     for (int j = 0; j < this.skillListInfo[i].Count; j++)
                     {
-                        using (SortedList<int, QSkillData.QSkillStruct>.Enumerator enumerator = this.skillListInfo[i][j].GetEnumerator())
+                        using (IEnumerator<KeyValuePair<int, QSkillData.QSkillStruct>> enumerator = this.skillListInfo[i][j].GetEnumerator())
                         {
                             while (enumerator.MoveNext())
                             {
@@ -727,7 +727,7 @@ namespace MELVERIX
         public int GetLearnSkillCount()
         {
             int num = 0;
-            using (SortedList<int, QSkillData.QSkillStruct>.Enumerator enumerator = this.skillListInfo[0][1].GetEnumerator())
+            using (IEnumerator<KeyValuePair<int, QSkillData.QSkillStruct>> enumerator = this.skillListInfo[0][1].GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
@@ -740,7 +740,7 @@ namespace MELVERIX
                 }
             }
             int num2 = 0;
-            using (SortedList<int, QSkillData.QSkillStruct>.Enumerator enumerator2 = this.skillListInfo[1][1].GetEnumerator())
+            using (IEnumerator<KeyValuePair<int, QSkillData.QSkillStruct>> enumerator2 = this.skillListInfo[1][1].GetEnumerator())
             {
                 while (enumerator2.MoveNext())
                 {

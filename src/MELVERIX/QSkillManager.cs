@@ -112,7 +112,7 @@ namespace MELVERIX
             QEventCenter.Instance.RegisterEvent(QEventType.SKILL_DROP_HP_FLOAT_TEXT, ShowDamage_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.SKILL_PLAY_SOUND, PlaySoundEffect_Handler);
 
-            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_RECEIVE_SKILL, ReceiveSkill_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FIGHT_RECEIVE_SKILL, ReceiveSkill_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.BUFF_ADD_BUFF, AddBuff_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.BUFF_SEND_BUFF_EFFECT, SendBuffEffect_Handler);
 
@@ -147,7 +147,7 @@ namespace MELVERIX
             QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_DROP_HP_FLOAT_TEXT, ShowDamage_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_PLAY_SOUND, PlaySoundEffect_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_RECEIVE_SKILL, ReceiveSkill_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FIGHT_RECEIVE_SKILL, ReceiveSkill_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.BUFF_ADD_BUFF, AddBuff_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.BUFF_SEND_BUFF_EFFECT, SendBuffEffect_Handler);
 
@@ -238,10 +238,10 @@ namespace MELVERIX
                             s.pierce_ok ? QAttackedType.PIERCE :
                             s.dodge_ok ? QAttackedType.DODGE :
                             s.parry_ok ? QAttackedType.PARRY :
-                            s.iron_body_ok ? QAttackedType.IRON_BODY_OK :
-                            s.trigger_immune_buff_id > 0 ? QAttackedType.TRIGGER_IMMUNE_BUFF :
-                            s.trigger_add_hp_by_damage_buff_id > 0 ? QAttackedType.TRIGGER_ADD_HP_BUFF :
-                            s.trigger_juesha ? QAttackedType.JUE_SHA : QAttackedType.NORMAL,
+                            s.iron_body_ok ? QAttackedType.IRON_BODY :
+                            s.trigger_immune_buff_id > 0 ? QAttackedType.IMMUNE :
+                            s.trigger_add_hp_by_damage_buff_id > 0 ? QAttackedType.ADD_HP_BY_DAMAGE :
+                            s.trigger_juesha ? QAttackedType.JUESHA : QAttackedType.NORMAL_HIT,
                     damage = s.damage,
                     tolerance = s.tolerance_value,
                     shieldDamage = s.shielded_damage,
@@ -927,7 +927,7 @@ namespace MELVERIX
             DoAttackRotate();
             // Energy is taken here for normal skills, for units not led by the player, and during
             // the first combat; other skills of the leading actor are left alone here.
-            if (skillCfg.SkillType == (int)QSkillType.NORMAL || !skillEmitter.actorScr.IsLeadingActor || QFirstCombat.CombatInstance != null)
+            if (skillCfg.SkillType == (int)QSkillType.SKILL_NORMAL || !skillEmitter.actorScr.IsLeadingActor || QFirstCombat.CombatInstance != null)
             {
                 skillEmitter.actorScr.Energy -= skillEmitter.energyCost;
             }
@@ -1490,7 +1490,7 @@ namespace MELVERIX
 
             RemoveBuffWhenRoundEnd();
 
-            if (skillCfg.SkillType == (int)QSkillType.CONTROL)
+            if (skillCfg.SkillType == (int)QSkillType.SKILL_CONTROL_ENEMY)
             {
                 ControllEnemy();
             }
@@ -3097,7 +3097,7 @@ namespace MELVERIX
 
         private void BuffLimitSkill_Handler(object param)
         {
-            QEventCenter.Instance.SendEvent(QEventType.UI_BUFF_LIMIT_SKILL, true);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_LIMIT_SKILL, true);
         }
 
         private void TriggerFakeDeath_Handler(object param)

@@ -351,12 +351,24 @@ namespace MELVERIX
         private void GetTaskInfoResponse_Handler(QProtoMessage msg)
         {
             GetTaskInfoResponse res = (GetTaskInfoResponse)msg.Msg;
+            int oldProgress = Progress;
             bool isNewTask = SetTaskInfo(res.task);
-            if (isNewTask && !m_bAllTaskComplete)
+            if (m_bAllTaskComplete)
             {
-                QTaskManager.Instance.InitCurrentTaskStatus();
+                return;
             }
-            if (IsCountTask)
+            if (isNewTask)
+            {
+                QTaskManager manager = QTaskManager.Instance;
+                manager.InitCurrentTaskStatus();
+                // On entering the game the map starts the task once it is shown.
+                if (!manager.FirstEnterGame)
+                {
+                    manager.ShowTaskNpcState();
+                    QEventCenter.Instance.SendEvent((int)QEventType.TASK_DIRECT_CONTINUE_G, null);
+                }
+            }
+            else if (IsCountTask && Progress != oldProgress)
             {
                 QEventCenter.Instance.SendEvent((int)QEventType.TASK_COUNT_UI_G, null);
             }
@@ -396,7 +408,8 @@ namespace MELVERIX
                 m_bAllTaskComplete = m_TaskCfg == null;
                 LoadTaskCfg();
                 UpdateSealStep();
-                QTaskFunctionData.Instance.GetUnlockFunctionInfo(TaskId);
+                // With the quest line done every task counts as passed.
+                QTaskFunctionData.Instance.GetUnlockFunctionInfo(m_bAllTaskComplete ? int.MaxValue : TaskId);
                 QEventCenter.Instance.SendEvent(1406, TaskId);
             }
             QEventCenter.Instance.SendEvent((int)QEventType.EVENT_TASK_UPDATE_INFO, null);

@@ -358,7 +358,7 @@ namespace MELVERIX
             UILabel progressLabel = childTrans.Find("Progress").GetComponent<UILabel>();            
             progressLabel.gameObject.SetActive(false);
             QHuntData.HuntTeamErrorCode checkResult = QHuntData.Instance.CheckQualification(false);
-            if (checkResult == QHuntData.HuntTeamErrorCode.Ok)
+            if (checkResult == QHuntData.HuntTeamErrorCode.OK)
             {
                 if(QHuntData.Instance.HasTask())
                 {

@@ -910,7 +910,7 @@ namespace MELVERIX
             {
                 combatId = 11;
             }
-            QMapData.Instance.EnterCombat((int)push.combat_type, push.combat, push.combat_stage_count, combatId, true, (int)push.join_combat_type, battleStartPos);
+            QMapData.Instance.EnterCombat(push.combat_type, push.combat, push.combat_stage_count, combatId, true, (int)push.join_combat_type, battleStartPos);
         }
 
         public void RequestGetTeamLeaderLocation()
@@ -1001,10 +1001,10 @@ namespace MELVERIX
         /// </summary>
         private void SyncTeamLeaderOperatePush_Handler(QProtoMessage msg)
         {
-            TeamChangeType type = (TeamChangeType)((SyncTeamLeaderOperatePush)msg.Msg).operate_type;
+            TeamLeaderOperateType type = (TeamLeaderOperateType)((SyncTeamLeaderOperatePush)msg.Msg).operate_type;
             switch (type)
             {
-                case TeamChangeType.TEAM_CHANGE_TYPE_ENTER_SCENE:
+                case TeamLeaderOperateType.ENTER_SCENE:
                     if (!QYGlobalData.Instance.encounteredBattle)
                     {
                         int sceneId = ((SyncTeamLeaderOperatePush)msg.Msg).operate_value;

@@ -1,6 +1,5 @@
 namespace MELVERIX
 {
-    using ConfigObject;
     using System;
     using System.Collections.Generic;
     using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ProtoBuf;
-using ProtoTable;
 using UnityEngine;
 
 namespace MELVERIX

@@ -344,7 +344,7 @@ namespace MELVERIX
             }
             else
             {
-                this.data.mInternalData.SetHighlight(this.RightHighlight, obj.transform);
+                this.data.mInternalData.SetHighlight(this.RightHighlight, obj.transform, true);
                 DisplayItemBtn(this.itemIndex);
                 // The old row's buttons are hidden only after the new row is shown. When the same
                 // row is clicked again, the branch above handles it instead.
@@ -387,7 +387,7 @@ namespace MELVERIX
             // confirms in a popup first.
             if (this.data.MyTradeInfo.broadcast_cd == 0)
             {
-                data.mInternalData.RequestBroadcastTrade(dto.id);
+                data.mInternalData.RequestBroadcastTrade(dto.id, true);
             }
             else
             {

@@ -130,10 +130,10 @@ namespace MELVERIX
 
             switch ((ProtoBuf.UseCombatItemResponse.Result)response.result)
             {
-                case ProtoBuf.UseCombatItemResponse.Result.FAILED_IN_CD:
+                case ProtoBuf.UseCombatItemResponse.Result.IN_CD:
                     BeginCD();
                     break;
-                case ProtoBuf.UseCombatItemResponse.Result.FAILED_NO_ENOUGH:
+                case ProtoBuf.UseCombatItemResponse.Result.NO_LEFT_COUNT:
                     // On "not enough", the count is forced to zero and the icon is greyed.
                     combatItemDto.count = 0;
                     itemCountLabel.text = combatItemDto.count.ToString();
@@ -290,7 +290,7 @@ namespace MELVERIX
         /// </summary>
         public void UpdateCD(float deltaTime)
         {
-            if (actorController != null && actorController.ActorState == (int)QFightActorController.ActorState.MANUNAL)
+            if (actorController != null && actorController.ActorState == (int)QActorCombatState.MANUNAL)
             {
                 DoCoolingDown(deltaTime);
             }
@@ -327,12 +327,12 @@ namespace MELVERIX
             {
                 switch (actorController.ActorState)
                 {
-                    case (int)QFightActorController.ActorState.MANUNAL:
+                    case (int)QActorCombatState.MANUNAL:
                         SetCombatItemState(preState);
                         break;
-                    case (int)QFightActorController.ActorState.SELFIE:
-                    case (int)QFightActorController.ActorState.PAUSE:
-                    case (int)QFightActorController.ActorState.BLOCK:
+                    case (int)QActorCombatState.SELFIE:
+                    case (int)QActorCombatState.PAUSE:
+                    case (int)QActorCombatState.BLOCK:
                         preState = combatItemState;
                         SetCombatItemState((int)CombatItemState.DISABLED);
                         break;

@@ -24,13 +24,14 @@ namespace MELVERIX
         }
 
         /// <summary>
-        /// One open window: its prefab name and its root object.
+        /// One open window: its prefab name, its root object and the camera that draws it.
         /// </summary>
         [ExportToLua]
         public class UI_Instance
         {
             public string uiName;
             public GameObject objRoot;
+            public Camera camera;
         }
 
         /// <summary>
@@ -157,6 +158,7 @@ namespace MELVERIX
             UI_Instance ui = new UI_Instance();
             ui.uiName = uiName;
             ui.objRoot = go;
+            ui.camera = go.GetComponentInChildren<Camera>(true);
 
             SleepTop(uiName);
             uiStack.Add(ui);
@@ -195,6 +197,7 @@ namespace MELVERIX
         /// </summary>
         public UI_Instance GetUIByName(string uiName)
         {
+            RemoveDestroyed();
             for (int i = uiStack.Count - 1; i >= 0; i--)
             {
                 if (uiStack[i].uiName == uiName)
@@ -207,6 +210,7 @@ namespace MELVERIX
 
         public List<UI_Instance> GetAllUIByName(string uiName)
         {
+            RemoveDestroyed();
             List<UI_Instance> result = new List<UI_Instance>();
             for (int i = 0; i < uiStack.Count; i++)
             {
@@ -238,6 +242,7 @@ namespace MELVERIX
 
         private UI_Instance GetTopUI()
         {
+            RemoveDestroyed();
             for (int i = uiStack.Count - 1; i >= 0; i--)
             {
                 if (!overlayUI.Contains(uiStack[i].uiName))
@@ -246,6 +251,13 @@ namespace MELVERIX
                 }
             }
             return null;
+        }
+        /// <summary>
+        /// A window may destroy its own object; its entry goes with it.
+        /// </summary>
+        private void RemoveDestroyed()
+        {
+            uiStack.RemoveAll(ui => ui.objRoot == null);
         }
         #endregion
 
@@ -278,14 +290,16 @@ namespace MELVERIX
         public void RemoveAllUIExcept(List<string> exceptList)
         {
             UI_Instance oldTop = GetTopUI();
-            for (int i = uiStack.Count - 1; i >= 0; i--)
+            // A snapshot, as the events below may reach handlers that look windows up.
+            UI_Instance[] all = uiStack.ToArray();
+            for (int i = all.Length - 1; i >= 0; i--)
             {
-                UI_Instance ui = uiStack[i];
+                UI_Instance ui = all[i];
                 if (exceptList != null && exceptList.Contains(ui.uiName))
                 {
                     continue;
                 }
-                uiStack.RemoveAt(i);
+                uiStack.Remove(ui);
                 DestroyUI(ui);
                 QEventCenter.Instance.SendEvent((int)QEventType.EVENT_GUIDE_UI_CLOSE, ui.uiName);
             }

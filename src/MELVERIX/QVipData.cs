@@ -223,7 +223,7 @@ namespace MELVERIX
         {
             int key = response.vip_level;
             // Only a free claim sets free_item. Every other spend type marks the paid item.
-            if (response.spend_type == SpendType.SPEND_TYPE_FREE)
+            if (response.spend_type == SpendType.SPEND_FREE)
             {
                 // The indexer needs SetVipInfo to have filled this level. An unknown level throws
                 // KeyNotFoundException.

@@ -1,4 +1,3 @@
-using Cyrivan;
 using System;
 using UnityEngine;
 

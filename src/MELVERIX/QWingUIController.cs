@@ -222,27 +222,27 @@ namespace MELVERIX
             // A PriceType other than these three does nothing.
             switch (moneyType)        //领取 按钱不同而不同  4：绑定钻石(白金)   5：钻石（黑金）  3：金币
             {
-                case (int)Math.Money.M_DCASH:
-                    if (QCommon.IsMoneyEnough(Math.Money.M_DCASH, config.PriceNum))
+                case (int)QAttributeType.CFG_ID_BLUE_DIAMOND:
+                    if (QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_BLUE_DIAMOND, config.PriceNum))
                     {
-                        QVipData.Instance.RequestClaimVipReward((int)Math.Money.M_DCASH, currentviplevel, config.PriceNum);
+                        QVipData.Instance.RequestClaimVipReward((int)QAttributeType.CFG_ID_BLUE_DIAMOND, currentviplevel, config.PriceNum);
                     }
                     else
                     {
                         QCommon.CreateQuickRechargeUI();
                     }
                     break;
-                case (int)Math.Money.M_CASH:
-                    if (QCommon.IsMoneyEnough(Math.Money.M_CASH, config.PriceNum))
-                        QVipData.Instance.RequestClaimVipReward((int)Math.Money.M_CASH, currentviplevel, config.PriceNum);
+                case (int)QAttributeType.CFG_ID_RED_DIAMOND:
+                    if (QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_RED_DIAMOND, config.PriceNum))
+                        QVipData.Instance.RequestClaimVipReward((int)QAttributeType.CFG_ID_RED_DIAMOND, currentviplevel, config.PriceNum);
                     else
                     {
                         QCommon.CreateQuickRechargeUI();
                     }
                     break;
-                case (int)Math.Money.M_GOLD:
-                    if (QCommon.IsMoneyEnough(Math.Money.M_GOLD, config.PriceNum))
-                        QVipData.Instance.RequestClaimVipReward((int)Math.Money.M_GOLD, currentviplevel, config.PriceNum);
+                case (int)QAttributeType.CFG_ID_GOLD:
+                    if (QCommon.IsMoneyEnough((int)QAttributeType.CFG_ID_GOLD, config.PriceNum))
+                        QVipData.Instance.RequestClaimVipReward((int)QAttributeType.CFG_ID_GOLD, currentviplevel, config.PriceNum);
                     else
                     {
                         QCommon.CreateBuyGold();

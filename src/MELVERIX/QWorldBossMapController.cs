@@ -118,7 +118,7 @@ namespace MELVERIX
 		private void callBack_ExitScene()
 		{
 			worldBossData.DestroyInternalData();
-			QSceneManager.Instance.ChangeScene(QSceneManager.HOMECITY_MAP_ID, -1, 0);
+			QSceneManager.Instance.ChangeScene((int)EScene.Map, -1, 0);
 		}
 
 		private void RequestBossInitMessage()

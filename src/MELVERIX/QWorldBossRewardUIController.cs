@@ -146,7 +146,7 @@ namespace MELVERIX
 		{
 			QUIManager.Instance.RemoveUIByName("UI_WorldBossReward");
 			worldBossData.DestroyInternalData();
-			QSceneManager.Instance.ChangeScene(QSceneManager.HOMECITY_MAP_ID, -1, 0);
+			QSceneManager.Instance.ChangeScene((int)EScene.Map, -1, 0);
 		}
 	}
 

@@ -1,4 +1,3 @@
-using Cyrivan;
 using UnityEngine;
 
 namespace MELVERIX

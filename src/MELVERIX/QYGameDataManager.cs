@@ -98,17 +98,17 @@ namespace MELVERIX
             // The event goes out before UpdateData applies the change. GetDropList and
             // GetAllDropList measure gains against the stored values, so they only report the gain
             // while those values are still the old ones.
-            QEventCenter.Instance.SendEvent<PlayerChangePush>((int)QEventType.OnMsgPlayerChangePush, msg_data);
+            QEventCenter.Instance.SendEvent((int)QEventType.OnMsgPlayerChangePush, msg_data);
             bool needCalCombatEffect = UpdateData(msg_data.change);
 
             // 狩猎场有特殊算法上传
             bool needSkipCalCombatEffect = false;
             switch (msg_data.msg_id)
             {
-                case (uint)MsgIdEnum.MSG_UPDATE_HUNT:
-                case (uint)MsgIdEnum.MSG_RANDOM_REFRESH_TARGET:
-                case (uint)MsgIdEnum.MSG_START_CHALLENGE_HUNT:
-                case (uint)MsgIdEnum.MSG_CONTINUE_HUNT:
+                case (int)MsgIdEnum.MSG_UPDATE_HUNT:
+                case (int)MsgIdEnum.MSG_RANDOM_REFRESH_TARGET:
+                case (int)MsgIdEnum.MSG_START_CHALLENGE_HUNT:
+                case (int)MsgIdEnum.MSG_CONTINUE_HUNT:
                     needSkipCalCombatEffect = true;
                     break;
             }

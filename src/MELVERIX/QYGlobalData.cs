@@ -928,7 +928,7 @@ namespace MELVERIX
             ErrorPush error = (ErrorPush)msg.Msg;
             // The request the error refers to is dropped from the cached-send table first, for
             // every error code, including ones with no case below.
-            QMessageService.Instance.RemoveMsgFromCachedSendMsgDic(error.msg_id);
+            QMessageService.Instance.RemoveMsgFromCachedSendMsgDic((int)error.msg_id);
             // SERVER_ERROR always returns to login with the server's text. Error codes other than
             // SERVER_ERROR and CLIENT_ERROR get no handling beyond the cache removal.
             switch ((ErrorCodeEnum)error.error_id)
@@ -1173,7 +1173,7 @@ namespace MELVERIX
 
 
         #region 限时钻石
-        public void SetRefreshShowDiamondCutDown(object param)
+        public void SetRefreshShowDiamondCutDown(object param = null)
         {
             // Outside IN_GAME this returns without rescheduling, so the cycle stops until
             // DiamondChang starts it again.

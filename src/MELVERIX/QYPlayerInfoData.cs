@@ -1703,7 +1703,7 @@ namespace MELVERIX
             {
                 string msgChat = QLanguage.GetLangCustom("Marry_Engage_Success_Chat_Notice");
                 msgChat = msgChat.Replace("%1", SpouseInfo.player_name);
-                QCommon.SendSelfMessage((int)ProtoBuf.ChannelType.CHANNEL_WORLD_SPECIAL, msgChat);
+                QCommon.SendSelfMessage((int)ProtoBuf.ChannelType.CHANNEL_WORLD, msgChat);
             }
             MyFormerMarryState = response.marry_state;
             // The global order is rebuilt only when the reply carries a marry id. Otherwise the
@@ -1789,7 +1789,7 @@ namespace MELVERIX
             string tips = QLanguage.GetLangCustom("Marry_Order_Result_" + (int)response.result);
             QCommon.CreateAutoTips(tips, 3);
 
-            QCommon.SendSelfMessage((int)ProtoBuf.ChannelType.CHANNEL_WORLD_SPECIAL, tips);
+            QCommon.SendSelfMessage((int)ProtoBuf.ChannelType.CHANNEL_WORLD, tips);
         }
         void OtherResponseOrderHandler(QProtoMessage msg)
         {

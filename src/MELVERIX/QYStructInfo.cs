@@ -572,7 +572,7 @@ namespace MELVERIX
 						// Attributes have no config. Ids 4, 5 and 19 show orange quality and every
 						// other id shows purple. QualityIcon repeats this rule, so a change must
 						// be made in both places.
-						return (4 == ConfigId || 5 == ConfigId || 19 == ConfigId) ? (int)QQualityType.QUALITY_ORANGE : (int)QQualityType.QUALITY_PURPLE;
+						return (4 == ConfigId || 5 == ConfigId || 19 == ConfigId) ? (int)QualityType.GLODEN : (int)QualityType.PURPLE;
 
 					case QConfigType.SIGNET:
                         var signetCfg = (SignetMainCfg)Config;
@@ -635,7 +635,7 @@ namespace MELVERIX
                         return sCfg != null ? sCfg.QualityIcon : 0;
 
 					case QConfigType.ATTRIBUTE:
-						return (4 == ConfigId || 5 == ConfigId || 19 == ConfigId) ? (int)QQualityType.QUALITY_ORANGE : (int)QQualityType.QUALITY_PURPLE;
+						return (4 == ConfigId || 5 == ConfigId || 19 == ConfigId) ? (int)QualityType.GLODEN : (int)QualityType.PURPLE;
 
 					case QConfigType.SIGNET:
                         var signetCfg = (SignetMainCfg)Config;

@@ -149,7 +149,7 @@ namespace MELVERIX
 		/// </summary>
 
 
-		public void Play(float time, bool isLoop)
+		public void Play(float time, bool isLoop = false)
 		{
 			_isPlaying = true;
 			mLoop = isLoop;

@@ -2,6 +2,6 @@ namespace MELVERIX
 {
 	public static class Tab_Param
 	{
-		public const int Tab_OnePage = 1;
+		public const int Tab_OnePage = 10;
 	}
 }

@@ -2,6 +2,6 @@ namespace MELVERIX
 {
 	public static class UploadHeadImageResultType
 	{
-		public const int SUCCESS = 1;
+		public const int SUCCESS = 0;
 	}
 }

@@ -161,7 +161,7 @@ namespace MELVERIX
             {
                 marketInfo = value;
                 // Unlike MyTradeInfo, this event carries the new value as its payload.
-                QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_MARKINFO, marketInfo);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TRADE_UPDATE_MARKET_LIST, marketInfo);
             }
         }
 
@@ -262,14 +262,14 @@ namespace MELVERIX
         private void BidTradeResponse_Handler(QProtoMessage msg)
         {
             AuctionTradeItemResponse response = (AuctionTradeItemResponse)msg.Msg;
-            QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_BIDTRADE_RESPONSE, response);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TRADE_BID_RESULT, response);
         }
 
         private void BuyTradeResponse_Handler(QProtoMessage msg)
         {
             BuyTradeItemResponse response = (BuyTradeItemResponse)msg.Msg;
             ShowBuyTradeItemResult(response.result);
-            QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_BUYTRADE_RESPONSE, response.result);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TRADE_BUY_RESPONSE, response.result);
             // Mail is refreshed on every buy reply, including failures.
             QMailData.Instance.RequestMailInfo();
         }
@@ -304,7 +304,7 @@ namespace MELVERIX
             // Listeners to that event still see the old CountInSale, while listeners to
             // ID_ON_MARKET_MYTRADE_RESPONSE below see the new one.
             CountInSale = MyTradeInfo.item.Count; 
-            QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_MYTRADE_RESPONSE, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TRADE_UPDATE_SELL_LIST, null);
 
         }
 
@@ -385,7 +385,7 @@ namespace MELVERIX
                     {"item", response.item}
                 };
 
-                QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_SEARCH, para);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TRADE_UPDATE_SEARCH_LIST, para);
             }
 
             public void RequestSellTrade(SellTradeItemRequest request)
@@ -420,7 +420,7 @@ namespace MELVERIX
                 // The reply body is not read. The player's trade list is refetched to show the
                 // broadcast state.
                 QTradeData.Instance.RequestGetMyTradeInfo();
-                QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_BROWSE_RESPONSE, null);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TRADE_RESPONSE_BROADCAST, null);
             }
 
             public void RequestTakeDownTradeItem(int itemId)
@@ -451,7 +451,7 @@ namespace MELVERIX
                 QCommon.CreateAutoTips(tip, TipsTime.Short);
 
                 QTradeData.Instance.RequestGetMyTradeInfo();
-                QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_TAKEDOWN_RESPONSE, null);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TRADE_TAKE_DOWN_RESPONSE, null);
             }
 
             public void RequestResellTrade(int item_id)
@@ -469,7 +469,7 @@ namespace MELVERIX
                 {
                     QTradeData.Instance.RequestGetMyTradeInfo();
                 }
-                QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_RESELL_RESPONSE, null);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TRADE_RESPONSE_RESELL, null);
             }
 
             public void RequestTakeBackTrade(int item_id)
@@ -493,7 +493,7 @@ namespace MELVERIX
                     QMailData.Instance.RequestMailInfo();
                 }
 
-                QEventCenter.Instance.SendEvent(QEventType.ID_ON_MARKET_TAKEBACK_RESPONSE, null);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TRADE_RESPONSE_TAKEBACK, null);
             }
 
             #region BuyForMarket

@@ -152,20 +152,20 @@ namespace MELVERIX
 				_param.props.Add(1);
 			}
 			// 2. 属性品质
-			_param.minQuality = (int)QSignetQualityType.SIGNET_QUALITY_WHITE;
+			_param.minQuality = (int)QualityType.WHITE;
 			// Later checks overwrite earlier ones, so with several quality flags on, the last set
 			// flag wins; with none set the floor stays at white.
 			if (AttrQlt1)
 			{
-				_param.minQuality = (int)QSignetQualityType.SIGNET_QUALITY_ORANGE;
+				_param.minQuality = (int)QualityType.GLODEN;
 			}
 			if (AttrQlt2)
 			{
-				_param.minQuality = (int)QSignetQualityType.SIGNET_QUALITY_PURPLE;
+				_param.minQuality = (int)QualityType.PURPLE;
 			}
 			if (AttrQlt3)
 			{
-				_param.minQuality = (int)QSignetQualityType.SIGNET_QUALITY_BLUE;
+				_param.minQuality = (int)QualityType.BLUE;
 			}
 			// 3. 属性类型
 			if (AttrType1)

@@ -26,10 +26,10 @@ namespace ProtoBuf
       set { _error_id = value; }
     }
     
-    private int _msg_id;
+    private uint _msg_id;
     [global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"msg_id", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
-    [global::System.ComponentModel.DefaultValue(default(int))]
-    public int msg_id
+    [global::System.ComponentModel.DefaultValue(default(uint))]
+    public uint msg_id
     {
       get { return _msg_id; }
       set { _msg_id = value; }

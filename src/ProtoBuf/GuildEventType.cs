@@ -39,6 +39,8 @@ namespace ProtoBuf
     [ProtoEnum(Name = @"SERVICE_CHARGE_NOT_ENOUGH", Value = 160)] SERVICE_CHARGE_NOT_ENOUGH = 160,
     [ProtoEnum(Name = @"UPDATE_GUILD_NOTICE", Value = 170)] UPDATE_GUILD_NOTICE = 170,
     [ProtoEnum(Name = @"UPDATE_GUILD_TITLE", Value = 180)] UPDATE_GUILD_TITLE = 180,
-    [ProtoEnum(Name = @"OPEN_CAMP_FIRE", Value = 190)] OPEN_CAMP_FIRE = 190
+    [ProtoEnum(Name = @"OPEN_CAMP_FIRE", Value = 190)] OPEN_CAMP_FIRE = 190,
+    [ProtoEnum(Name = @"CAMP_FIRE_LEVEL_UP", Value = 200)] CAMP_FIRE_LEVEL_UP = 200,
+    [ProtoEnum(Name = @"CAMP_FIRE_END", Value = 210)] CAMP_FIRE_END = 210
   }
 }

@@ -12,6 +12,10 @@ namespace ProtoBuf
     [ProtoEnum(Name = @"INSERT", Value = 1)] INSERT = 1,
     [ProtoEnum(Name = @"WATCH", Value = 2)] WATCH = 2,
     [ProtoEnum(Name = @"ADVANCED_PVP", Value = 3)] ADVANCED_PVP = 3,
-    [ProtoEnum(Name = @"FIRST_COMBAT", Value = 4)] FIRST_COMBAT = 4
+    [ProtoEnum(Name = @"FIRST_COMBAT", Value = 4)] FIRST_COMBAT = 4,
+    [ProtoEnum(Name = @"RESUME", Value = 5)] RESUME = 5,
+    [ProtoEnum(Name = @"REPLAY_RESUME", Value = 6)] REPLAY_RESUME = 6,
+    [ProtoEnum(Name = @"IsMoving", Value = 7)] IsMoving = 7,
+    [ProtoEnum(Name = @"TEST", Value = 8)] TEST = 8
   }
 }

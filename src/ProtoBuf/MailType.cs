@@ -53,6 +53,13 @@ namespace ProtoBuf
     /// </summary>
     [ProtoEnum(Name = @"MAIL_COST_BONUS_REWARD_VALUE", Value = 41)] MAIL_COST_BONUS_REWARD_VALUE = 41,
     [ProtoEnum(Name = @"MAIL_BACK_USER_REWARD", Value = 40)] MAIL_BACK_USER_REWARD = 40,
-    [ProtoEnum(Name = @"MAIL_GROUP_BUY", Value = 42)] MAIL_GROUP_BUY = 42
+    [ProtoEnum(Name = @"MAIL_GROUP_BUY", Value = 42)] MAIL_GROUP_BUY = 42,
+    [ProtoEnum(Name = @"MAIL_TYPE_NORMAL", Value = 43)] MAIL_TYPE_NORMAL = 43,
+    [ProtoEnum(Name = @"MAIL_TYPE_CFG", Value = 44)] MAIL_TYPE_CFG = 44,
+    [ProtoEnum(Name = @"MAIL_TYPE_FRIEND", Value = 45)] MAIL_TYPE_FRIEND = 45,
+    [ProtoEnum(Name = @"MAIL_TYPE_ORGAN_BE_CAPTURED", Value = 46)] MAIL_TYPE_ORGAN_BE_CAPTURED = 46,
+    [ProtoEnum(Name = @"MAIL_TYPE_ZHEN_FA_CHANGE", Value = 47)] MAIL_TYPE_ZHEN_FA_CHANGE = 47,
+    [ProtoEnum(Name = @"MAIL_TYPE_ZHEN_FA_GRASP", Value = 48)] MAIL_TYPE_ZHEN_FA_GRASP = 48,
+    [ProtoEnum(Name = @"MAIL_PET_HUNT_CLEARANCE", Value = 49)] MAIL_PET_HUNT_CLEARANCE = 49
   }
 }

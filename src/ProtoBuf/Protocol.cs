@@ -173,6 +173,15 @@ namespace ProtoBuf {
             
         [global::ProtoBuf.ProtoEnumAttribute(Name="ADVANCED_PVP_PET_5", Value=5)]
         ADVANCED_PVP_PET_5 = 5,
+
+        [global::ProtoBuf.ProtoEnumAttribute(Name="ADVANCED_PVP_PVE", Value=6)]
+        ADVANCED_PVP_PVE = 6,
+
+        [global::ProtoBuf.ProtoEnumAttribute(Name="ADVANCED_PVP_LIGHT_MARSHAL", Value=7)]
+        ADVANCED_PVP_LIGHT_MARSHAL = 7,
+
+        [global::ProtoBuf.ProtoEnumAttribute(Name="ADVANCED_PVP_DARK_MARSHAL", Value=8)]
+        ADVANCED_PVP_DARK_MARSHAL = 8,
     }
     
     /// <summary>

@@ -467,9 +467,12 @@ namespace ProtoBuf
 	{
 		
 		/// <summary>
-		/// The sort field and the sort direction are separate enums and are sent as a pair. Neither
-		/// has a 0 member.
+		/// The sort field and the sort direction are separate enums and are sent as a pair.
+		/// TRADE_ITEM_NONE asks for no sort on that field.
 		/// </summary>
+		[ProtoEnum(Name=@"TRADE_ITEM_NONE", Value=0)]
+		TRADE_ITEM_NONE = 0,
+
 		[ProtoEnum(Name=@"TRADE_ITEM_PROPERTY1", Value=1)]
 		TRADE_ITEM_PROPERTY1 = 1,
 		

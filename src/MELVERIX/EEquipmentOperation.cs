@@ -1,7 +1,0 @@
-namespace MELVERIX
-{
-	public static class EEquipmentOperation
-	{
-		public const int eStrength = 1;
-	}
-}

@@ -1,7 +1,0 @@
-namespace MELVERIX
-{
-	public static class EQUIPMENT_OPERATION
-	{
-		public const int Refine = 1;
-	}
-}

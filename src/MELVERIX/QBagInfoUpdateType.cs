@@ -1,7 +1,0 @@
-namespace MELVERIX
-{
-	public static class QBagInfoUpdateType
-	{
-		public const int CommonUpdateRefreshAll = 1;
-	}
-}

@@ -1,7 +1,0 @@
-namespace MELVERIX
-{
-	public enum TeamChangeType
-	{
-		TEAM_CHANGE_TYPE_ENTER_SCENE = 1
-	}
-}

@@ -1,0 +1,143 @@
+// The start: the host's part only. It points the engine stand-in at Assets/ and the persistent folder, builds the
+// boot scene as the code expects it, runs the player loop, and reads typed input in place of touch.
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Text;
+using System.Threading;
+using MELVERIX;
+using UnityEngine;
+
+namespace Start
+{
+    public static class Boot
+    {
+        public const float FrameTime = 1f / 30f;
+
+        /// <summary>The engine's paths, and the boot scene: Global (QGameManager and SDKManager, off until the
+        /// network check turns them on), its pools and UI root, and the QInitalizedLoadController.</summary>
+        public static void BuildScene(string assets, string persistent)
+        {
+            Application.dataPath = assets;
+            Application.persistentDataPath = persistent;
+            Directory.CreateDirectory(persistent);
+            var global = new GameObject("Global");
+            global.SetActive(false);
+            foreach (var path in new[] { "Pool/Face", "Pool/Hero", "Pool/FX", "Pool/UI/ChatImgPerfab", "Pool/UI/ChatLabelPerfab",
+                "Pool/UI/ChatSpeakerPerfab", "Pool/UI/Pool/img", "Pool/UI/Pool/lb", "Pool/UI/Pool/sd", "UI" })
+            {
+                Transform parent = global.transform;
+                foreach (var part in path.Split('/'))
+                {
+                    Transform child = parent.Find(part) ?? new GameObject(part).transform;
+                    child.parent = parent;
+                    parent = child;
+                }
+            }
+            global.AddComponent<QGameManager>().enabled = false;
+            global.AddComponent<SDKManager>().enabled = false;
+            global.SetActive(true);
+            new GameObject("Boot").AddComponent<QInitalizedLoadController>();
+        }
+
+        static DateTime last = DateTime.UtcNow;
+
+        /// <summary>One frame, paced to real time (the network threads run in real time too).</summary>
+        public static void Tick()
+        {
+            double wait = FrameTime - (DateTime.UtcNow - last).TotalSeconds;
+            if (wait > 0) Thread.Sleep(TimeSpan.FromSeconds(wait));
+            var now = DateTime.UtcNow;
+            PlayerLoopStandIn.RunFrame((float)Math.Min((now - last).TotalSeconds, 0.1));
+            last = now;
+        }
+
+        /// <summary>Runs frames for this many seconds of real time.</summary>
+        public static void Run(float seconds)
+        {
+            var until = DateTime.UtcNow.AddSeconds(seconds);
+            do Tick(); while (DateTime.UtcNow < until && !Application.QuitRequested);
+        }
+
+        /// <summary>One typed command: click, type, wait, dump or quit. Returns false on quit.</summary>
+        public static bool Command(string line, TextWriter output)
+        {
+            string[] parts = line.Trim().Split(new[] { ' ' }, 3);
+            if (parts[0].Length == 0) return true;
+            GameObject target = parts.Length > 1 && parts[0] != "wait" ? GameObject.Find(parts[1]) : null;
+            switch (parts[0])
+            {
+                case "click":
+                    if (target == null) output.WriteLine("no object " + parts[1]);
+                    else UICamera.Click(target);
+                    break;
+                case "type":
+                    if (target == null) output.WriteLine("no object " + parts[1]);
+                    else UICamera.Type(target, parts.Length > 2 ? parts[2] : "");
+                    break;
+                case "wait":
+                    Run(parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
+                    break;
+                case "dump":
+                    output.Write(Dump());
+                    break;
+                case "quit":
+                    return false;
+                default:
+                    output.WriteLine("commands: click <path>, type <path> <text>, wait <seconds>, dump, quit");
+                    break;
+            }
+            Tick();
+            return true;
+        }
+
+        /// <summary>The screen: every active object under a UI root, with its labels' text.</summary>
+        public static string Dump()
+        {
+            var sb = new StringBuilder();
+            foreach (var root in UnityEngine.Object.FindObjectsOfType<UIRoot>())
+                DumpTree(root.transform, root.name, sb);
+            foreach (var panel in UnityEngine.Object.FindObjectsOfType<UIPanel>())
+                if (panel.GetComponentInParent<UIRoot>() == null && panel.transform.parent == null)
+                    DumpTree(panel.transform, panel.name, sb);
+            return sb.ToString();
+        }
+
+        static void DumpTree(Transform t, string path, StringBuilder sb)
+        {
+            if (!t.gameObject.activeInHierarchy) return;
+            var label = t.GetComponent<UILabel>();
+            sb.Append(path);
+            if (label != null) sb.Append(" = \"").Append(label.text).Append('"');
+            sb.AppendLine();
+            for (int i = 0; i < t.childCount; i++)
+            {
+                var c = t.GetChild(i);
+                DumpTree(c, path + "/" + c.name, sb);
+            }
+        }
+    }
+
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            if (args.Length < 1) { Console.Error.WriteLine("usage: Start <persistent folder> [assets folder]"); return 2; }
+            string assets = Path.GetFullPath(args.Length > 1 ? args[1] : "Assets");
+            Boot.BuildScene(assets, Path.GetFullPath(args[0]));
+            var lines = new BlockingCollection<string>();
+            new Thread(() => { string l; while ((l = Console.ReadLine()) != null) lines.Add(l); lines.CompleteAdding(); }) { IsBackground = true }.Start();
+            while (!Application.QuitRequested)
+            {
+                string line;
+                if (lines.TryTake(out line))
+                {
+                    if (!Boot.Command(line, Console.Out)) break;
+                }
+                else if (lines.IsCompleted) break;
+                else Boot.Tick();
+            }
+            return 0;
+        }
+    }
+}

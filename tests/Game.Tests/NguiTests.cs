@@ -1,0 +1,42 @@
+using System.IO;
+using MELVERIX;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Project UI controllers driven through the NGUI replacement's click entry point.</summary>
+    [Collection("PlayerLoop")]
+    public class NguiTests
+    {
+        static GameObject Open(string uiName)
+        {
+            PlayerLoopStandIn.Reset();
+            string dir = System.AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Game.slnx"))) dir = Path.GetDirectoryName(dir);
+            Application.dataPath = Path.Combine(dir, "Assets");
+            return (GameObject)Object.Instantiate(Resources.Load("NGUI/" + uiName));
+        }
+
+        [Fact]
+        public void ClickingTheRouletteButtonSpinsThePointerOntoASegment()
+        {
+            GameObject ui = Open("UI_Roulette");
+            Transform point = ui.transform.Find("Root/Panel/Left/Top/Point");
+
+            Assert.True(UICamera.Click(ui.transform.Find("Root/Panel/Right/Top/BtnRecharge").gameObject));
+
+            // The handler added a 3 s tween; while it runs the pointer turns.
+            Assert.Equal(2, point.GetComponents<TweenRotation>().Length);
+            PlayerLoopStandIn.Run(1f, 0.05f);
+            Assert.Equal(2, point.GetComponents<TweenRotation>().Length);
+            Assert.NotEqual(0f, point.localEulerAngles.z);
+            // At the end it rests on one of the ten 36-degree segments and the finished tween is removed.
+            PlayerLoopStandIn.Run(2.2f, 0.05f);
+            Assert.Single(point.GetComponents<TweenRotation>());
+            float segments = point.localEulerAngles.z / 36f;
+            Assert.True(System.Math.Abs(segments - System.Math.Round(segments)) < 0.01, "angle " + point.localEulerAngles.z);
+            PlayerLoopStandIn.Reset();
+        }
+    }
+}
