@@ -28,26 +28,7 @@ namespace LuaInterface
         [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
         static int _CreateAnimationCurve(IntPtr L)
         {
-            int count = LuaDLL.lua_gettop(L);
-
-            if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(UnityEngine.Keyframe[])))
-            {
-                UnityEngine.Keyframe[] arg0 = LuaScriptMgr.GetArrayObject<UnityEngine.Keyframe>(L, 1);
-                UnityEngine.AnimationCurve obj = new UnityEngine.AnimationCurve(arg0);
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
-            else if (count == 0)
-            {
-                UnityEngine.AnimationCurve obj = new UnityEngine.AnimationCurve();
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
-            else
-            {
-                LuaDLL.luaL_error(L, "invalid arguments to method: UnityEngine.AnimationCurve.New");
-            }
-
+            LuaDLL.luaL_error(L, "UnityEngine.AnimationCurve class does not have a constructor function");
             return 0;
         }
 

@@ -43,13 +43,6 @@ namespace LuaInterface
                 LuaScriptMgr.PushObject(L, obj);
                 return 1;
             }
-            else if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(System.Collections.ICollection)))
-            {
-                System.Collections.ICollection arg0 = (System.Collections.ICollection)LuaScriptMgr.GetNetObject(L, 1, typeof(System.Collections.ICollection));
-                System.Collections.ArrayList obj = new System.Collections.ArrayList(arg0);
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
             else
             {
                 LuaDLL.luaL_error(L, "invalid arguments to method: System.Collections.ArrayList.New");

@@ -43,51 +43,6 @@ namespace LuaInterface
                 LuaScriptMgr.PushObject(L, obj);
                 return 1;
             }
-            else if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(System.Collections.Generic.IEqualityComparer<string>)))
-            {
-                System.Collections.Generic.IEqualityComparer<string> arg0 = (System.Collections.Generic.IEqualityComparer<string>)LuaScriptMgr.GetNetObject(L, 1, typeof(System.Collections.Generic.IEqualityComparer<string>));
-                System.Collections.Generic.Dictionary<string, object> obj = new System.Collections.Generic.Dictionary<string, object>(arg0);
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
-            else if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(int), typeof(System.Collections.Generic.IEqualityComparer<string>)))
-            {
-                int arg0 = (int)LuaScriptMgr.GetNumber(L, 1);
-                System.Collections.Generic.IEqualityComparer<string> arg1 = (System.Collections.Generic.IEqualityComparer<string>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Collections.Generic.IEqualityComparer<string>));
-                System.Collections.Generic.Dictionary<string, object> obj = new System.Collections.Generic.Dictionary<string, object>(arg0, arg1);
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
-            else if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(System.Collections.Generic.IDictionary<string, object>)))
-            {
-                System.Collections.Generic.IDictionary<string, object> arg0 = (System.Collections.Generic.IDictionary<string, object>)LuaScriptMgr.GetNetObject(L, 1, typeof(System.Collections.Generic.IDictionary<string, object>));
-                System.Collections.Generic.Dictionary<string, object> obj = new System.Collections.Generic.Dictionary<string, object>(arg0);
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
-            else if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(System.Collections.Generic.IDictionary<string, object>), typeof(System.Collections.Generic.IEqualityComparer<string>)))
-            {
-                System.Collections.Generic.IDictionary<string, object> arg0 = (System.Collections.Generic.IDictionary<string, object>)LuaScriptMgr.GetNetObject(L, 1, typeof(System.Collections.Generic.IDictionary<string, object>));
-                System.Collections.Generic.IEqualityComparer<string> arg1 = (System.Collections.Generic.IEqualityComparer<string>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Collections.Generic.IEqualityComparer<string>));
-                System.Collections.Generic.Dictionary<string, object> obj = new System.Collections.Generic.Dictionary<string, object>(arg0, arg1);
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
-            else if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, object>>)))
-            {
-                System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, object>> arg0 = (System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, object>>)LuaScriptMgr.GetNetObject(L, 1, typeof(System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, object>>));
-                System.Collections.Generic.Dictionary<string, object> obj = new System.Collections.Generic.Dictionary<string, object>(arg0);
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
-            else if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, object>>), typeof(System.Collections.Generic.IEqualityComparer<string>)))
-            {
-                System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, object>> arg0 = (System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, object>>)LuaScriptMgr.GetNetObject(L, 1, typeof(System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, object>>));
-                System.Collections.Generic.IEqualityComparer<string> arg1 = (System.Collections.Generic.IEqualityComparer<string>)LuaScriptMgr.GetNetObject(L, 2, typeof(System.Collections.Generic.IEqualityComparer<string>));
-                System.Collections.Generic.Dictionary<string, object> obj = new System.Collections.Generic.Dictionary<string, object>(arg0, arg1);
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
             else
             {
                 LuaDLL.luaL_error(L, "invalid arguments to method: System.Collections.Generic.Dictionary<string, object>.New");

@@ -43,14 +43,6 @@ namespace LuaInterface
                 LuaScriptMgr.PushObject(L, obj);
                 return 1;
             }
-            else if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(string), typeof(System.Type[])))
-            {
-                string arg0 = LuaScriptMgr.GetLuaString(L, 1);
-                System.Type[] arg1 = LuaScriptMgr.GetArrayObject<System.Type>(L, 2);
-                UnityEngine.GameObject obj = new UnityEngine.GameObject(arg0, arg1);
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
             else
             {
                 LuaDLL.luaL_error(L, "invalid arguments to method: UnityEngine.GameObject.New");

@@ -43,13 +43,6 @@ namespace LuaInterface
                 LuaScriptMgr.PushObject(L, obj);
                 return 1;
             }
-            else if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(System.Collections.Generic.IEnumerable<int>)))
-            {
-                System.Collections.Generic.IEnumerable<int> arg0 = (System.Collections.Generic.IEnumerable<int>)LuaScriptMgr.GetNetObject(L, 1, typeof(System.Collections.Generic.IEnumerable<int>));
-                System.Collections.Generic.List<int> obj = new System.Collections.Generic.List<int>(arg0);
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
             else
             {
                 LuaDLL.luaL_error(L, "invalid arguments to method: System.Collections.Generic.List<int>.New");

@@ -43,13 +43,6 @@ namespace LuaInterface
                 LuaScriptMgr.PushObject(L, obj);
                 return 1;
             }
-            else if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(System.Collections.Generic.IEnumerable<object>)))
-            {
-                System.Collections.Generic.IEnumerable<object> arg0 = (System.Collections.Generic.IEnumerable<object>)LuaScriptMgr.GetNetObject(L, 1, typeof(System.Collections.Generic.IEnumerable<object>));
-                System.Collections.Generic.List<object> obj = new System.Collections.Generic.List<object>(arg0);
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
             else
             {
                 LuaDLL.luaL_error(L, "invalid arguments to method: System.Collections.Generic.List<object>.New");

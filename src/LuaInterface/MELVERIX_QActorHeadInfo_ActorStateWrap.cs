@@ -26,6 +26,7 @@ namespace LuaInterface
             new LuaMethod("SOUL_EXCHANGE", GetSOUL_EXCHANGE),
             new LuaMethod("DEPOSIT", GetDEPOSIT),
             new LuaMethod("MARRY", GetMARRY),
+            new LuaMethod("CityRuins_failure", GetCityRuins_failure),
             new LuaMethod("IntToEnum", IntToEnum),
         };
 
@@ -150,6 +151,13 @@ namespace LuaInterface
         static int GetMARRY(IntPtr L)
         {
             LuaScriptMgr.Push(L, MELVERIX.QActorHeadInfo.ActorState.MARRY);
+            return 1;
+        }
+
+        [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
+        static int GetCityRuins_failure(IntPtr L)
+        {
+            LuaScriptMgr.Push(L, MELVERIX.QActorHeadInfo.ActorState.CityRuins_failure);
             return 1;
         }
 

@@ -419,14 +419,48 @@ namespace LuaInterface
         [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
         static int CreateOwnHero(IntPtr L)
         {
-            LuaScriptMgr.CheckArgsCount(L, 4);
-            MELVERIX.QActorManager obj = (MELVERIX.QActorManager)LuaScriptMgr.GetNetObjectSelf(L, 1, "MELVERIX.QActorManager");
-            int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
-            bool arg1 = LuaScriptMgr.GetBoolean(L, 3);
-            bool arg2 = LuaScriptMgr.GetBoolean(L, 4);
-            MELVERIX.ActorBase o = obj.CreateOwnHero(arg0, arg1, arg2);
-            LuaScriptMgr.Push(L, o);
-            return 1;
+            int count = LuaDLL.lua_gettop(L);
+
+            if (count == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(MELVERIX.QActorManager), typeof(int), typeof(bool), typeof(bool)))
+            {
+                MELVERIX.QActorManager obj = (MELVERIX.QActorManager)LuaScriptMgr.GetNetObjectSelf(L, 1, "MELVERIX.QActorManager");
+                int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
+                bool arg1 = LuaScriptMgr.GetBoolean(L, 3);
+                bool arg2 = LuaScriptMgr.GetBoolean(L, 4);
+                MELVERIX.ActorBase o = obj.CreateOwnHero(arg0, arg1, arg2);
+                LuaScriptMgr.Push(L, o);
+                return 1;
+            }
+            else if (count == 3 && LuaScriptMgr.CheckTypes(L, 1, typeof(MELVERIX.QActorManager), typeof(int), typeof(bool)))
+            {
+                MELVERIX.QActorManager obj = (MELVERIX.QActorManager)LuaScriptMgr.GetNetObjectSelf(L, 1, "MELVERIX.QActorManager");
+                int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
+                bool arg1 = LuaScriptMgr.GetBoolean(L, 3);
+                MELVERIX.ActorBase o = obj.CreateOwnHero(arg0, arg1);
+                LuaScriptMgr.Push(L, o);
+                return 1;
+            }
+            else if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(MELVERIX.QActorManager), typeof(int)))
+            {
+                MELVERIX.QActorManager obj = (MELVERIX.QActorManager)LuaScriptMgr.GetNetObjectSelf(L, 1, "MELVERIX.QActorManager");
+                int arg0 = (int)LuaScriptMgr.GetNumber(L, 2);
+                MELVERIX.ActorBase o = obj.CreateOwnHero(arg0);
+                LuaScriptMgr.Push(L, o);
+                return 1;
+            }
+            else if (count == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(MELVERIX.QActorManager)))
+            {
+                MELVERIX.QActorManager obj = (MELVERIX.QActorManager)LuaScriptMgr.GetNetObjectSelf(L, 1, "MELVERIX.QActorManager");
+                MELVERIX.ActorBase o = obj.CreateOwnHero();
+                LuaScriptMgr.Push(L, o);
+                return 1;
+            }
+            else
+            {
+                LuaDLL.luaL_error(L, "invalid arguments to method: MELVERIX.QActorManager.CreateOwnHero");
+            }
+
+            return 0;
         }
 
         [MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
@@ -456,6 +490,29 @@ namespace LuaInterface
                 int arg4 = (int)LuaScriptMgr.GetNumber(L, 6);
                 bool arg5 = LuaScriptMgr.GetBoolean(L, 7);
                 MELVERIX.ActorBase o = obj.CreateHero(arg0, arg1, arg2, arg3, arg4, arg5);
+                LuaScriptMgr.Push(L, o);
+                return 1;
+            }
+            else if (count == 6 && LuaScriptMgr.CheckTypes(L, 1, typeof(MELVERIX.QActorManager), typeof(MELVERIX.ProfessionCfg), typeof(MELVERIX.AnimationCfg), typeof(MELVERIX.EquipmentCfg), typeof(MELVERIX.EquipmentCfg), typeof(int)))
+            {
+                MELVERIX.QActorManager obj = (MELVERIX.QActorManager)LuaScriptMgr.GetNetObjectSelf(L, 1, "MELVERIX.QActorManager");
+                MELVERIX.ProfessionCfg arg0 = (MELVERIX.ProfessionCfg)LuaScriptMgr.GetNetObject(L, 2, typeof(MELVERIX.ProfessionCfg));
+                MELVERIX.AnimationCfg arg1 = (MELVERIX.AnimationCfg)LuaScriptMgr.GetNetObject(L, 3, typeof(MELVERIX.AnimationCfg));
+                MELVERIX.EquipmentCfg arg2 = (MELVERIX.EquipmentCfg)LuaScriptMgr.GetNetObject(L, 4, typeof(MELVERIX.EquipmentCfg));
+                MELVERIX.EquipmentCfg arg3 = (MELVERIX.EquipmentCfg)LuaScriptMgr.GetNetObject(L, 5, typeof(MELVERIX.EquipmentCfg));
+                int arg4 = (int)LuaScriptMgr.GetNumber(L, 6);
+                MELVERIX.ActorBase o = obj.CreateHero(arg0, arg1, arg2, arg3, arg4);
+                LuaScriptMgr.Push(L, o);
+                return 1;
+            }
+            else if (count == 5 && LuaScriptMgr.CheckTypes(L, 1, typeof(MELVERIX.QActorManager), typeof(MELVERIX.ProfessionCfg), typeof(MELVERIX.AnimationCfg), typeof(MELVERIX.EquipmentCfg), typeof(MELVERIX.EquipmentCfg)))
+            {
+                MELVERIX.QActorManager obj = (MELVERIX.QActorManager)LuaScriptMgr.GetNetObjectSelf(L, 1, "MELVERIX.QActorManager");
+                MELVERIX.ProfessionCfg arg0 = (MELVERIX.ProfessionCfg)LuaScriptMgr.GetNetObject(L, 2, typeof(MELVERIX.ProfessionCfg));
+                MELVERIX.AnimationCfg arg1 = (MELVERIX.AnimationCfg)LuaScriptMgr.GetNetObject(L, 3, typeof(MELVERIX.AnimationCfg));
+                MELVERIX.EquipmentCfg arg2 = (MELVERIX.EquipmentCfg)LuaScriptMgr.GetNetObject(L, 4, typeof(MELVERIX.EquipmentCfg));
+                MELVERIX.EquipmentCfg arg3 = (MELVERIX.EquipmentCfg)LuaScriptMgr.GetNetObject(L, 5, typeof(MELVERIX.EquipmentCfg));
+                MELVERIX.ActorBase o = obj.CreateHero(arg0, arg1, arg2, arg3);
                 LuaScriptMgr.Push(L, o);
                 return 1;
             }

@@ -5,7 +5,6 @@ namespace LuaInterface
 {
     /// <summary>
     /// Exposes MELVERIX.QGoodsIconParamStruct to Lua with the members the class exports (its public members).
-    /// Not exported, since a wrap cannot reach them: get_IsSkillBookFragment, get_MaterialType, get_Config, get_Level, get_Name, get_TypeDesc, get_Desc, get_Detail, get_GainWay, get_Icon, get_Quality, get_QualityIcon, get_LimitPrice, get_AtlasName, get_MaskName, get_IconName, get_BorderName.
     /// </summary>
     public class MELVERIX_QGoodsIconParamStructWrap
     {

@@ -5,7 +5,6 @@ namespace LuaInterface
 {
     /// <summary>
     /// Exposes MELVERIX.ResourceVersion to Lua with the members the class exports (its public members).
-    /// Not exported, since a wrap cannot reach them: .ctor.
     /// </summary>
     public class MELVERIX_ResourceVersionWrap
     {

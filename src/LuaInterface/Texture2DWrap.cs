@@ -38,16 +38,6 @@ namespace LuaInterface
                 LuaScriptMgr.PushObject(L, obj);
                 return 1;
             }
-            else if (count == 4 && LuaScriptMgr.CheckTypes(L, 1, typeof(int), typeof(int), typeof(UnityEngine.TextureFormat), typeof(bool)))
-            {
-                int arg0 = (int)LuaScriptMgr.GetNumber(L, 1);
-                int arg1 = (int)LuaScriptMgr.GetNumber(L, 2);
-                UnityEngine.TextureFormat arg2 = (UnityEngine.TextureFormat)LuaScriptMgr.GetNetObject(L, 3, typeof(UnityEngine.TextureFormat));
-                bool arg3 = LuaScriptMgr.GetBoolean(L, 4);
-                UnityEngine.Texture2D obj = new UnityEngine.Texture2D(arg0, arg1, arg2, arg3);
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
             else
             {
                 LuaDLL.luaL_error(L, "invalid arguments to method: UnityEngine.Texture2D.New");

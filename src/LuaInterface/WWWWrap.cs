@@ -37,22 +37,6 @@ namespace LuaInterface
                 LuaScriptMgr.PushObject(L, obj);
                 return 1;
             }
-            else if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(string), typeof(byte[])))
-            {
-                string arg0 = LuaScriptMgr.GetLuaString(L, 1);
-                byte[] arg1 = LuaScriptMgr.GetArrayNumber<byte>(L, 2);
-                UnityEngine.WWW obj = new UnityEngine.WWW(arg0, arg1);
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
-            else if (count == 2 && LuaScriptMgr.CheckTypes(L, 1, typeof(string), typeof(UnityEngine.WWWForm)))
-            {
-                string arg0 = LuaScriptMgr.GetLuaString(L, 1);
-                UnityEngine.WWWForm arg1 = (UnityEngine.WWWForm)LuaScriptMgr.GetNetObject(L, 2, typeof(UnityEngine.WWWForm));
-                UnityEngine.WWW obj = new UnityEngine.WWW(arg0, arg1);
-                LuaScriptMgr.PushObject(L, obj);
-                return 1;
-            }
             else
             {
                 LuaDLL.luaL_error(L, "invalid arguments to method: UnityEngine.WWW.New");

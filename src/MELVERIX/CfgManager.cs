@@ -368,13 +368,6 @@ namespace MELVERIX
 			hasFinishThread |= (1 << (index & 31));
 
             QDebug.Log(DEBUG_LEVEL.INFO, "ConfigFile_InitDone_Handler " + index, DEBUG_CATEGORY.CONFIG);
-			// The value 1 means thread 0 has finished and thread 1 has not. InitDoneEvent is sent
-			// only in that state. If thread 1 finishes first, the bits go from 2 to 3 and this
-			// branch is never taken.
-			if((hasFinishThread & 3) == 1)
-			{
-				QEventCenter.Instance.SendEvent((int)QEventType.CORE_GAME_INIT_DONE, 1);
-			}
 			// Both bits are set (3), so every table has been stored. The raw paths or file texts
 			// can be dropped, and completion is published.
 			if((hasFinishThread & 3) == 3)
@@ -392,6 +385,8 @@ namespace MELVERIX
                 // This is set last, so a caller that sees true finds every table stored and the
                 // staging data gone.
                 allConfigDone = true;
+				// InitDoneEvent is sent once both threads are done, whichever ends first.
+				QEventCenter.Instance.SendEvent((int)QEventType.CORE_GAME_INIT_DONE, 1);
             }
 		}
 #endregion

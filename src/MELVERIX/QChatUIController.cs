@@ -550,7 +550,7 @@ namespace MELVERIX
 				// to this player. Only normal player messages react to the click.
 				selectedPlayerInfo.Set(m.chat.player_id, m.chat.player_name, m.chat.pro_id, 1);
 
-				QYPlayerInfoData.Instance.RequestGetOtherPlayerBasicInfo((ulong)m.chat.player_id, true);
+				QYPlayerInfoData.Instance.RequestGetOtherPlayerBasicInfo(m.chat.player_id, true);
 			}
 		}
 

@@ -196,7 +196,7 @@ namespace MELVERIX
             if (type == 0)
                 combat.challenge_cfg_id = (int) id;
             else
-                combat.player_id = (ulong) id;
+                combat.player_id = id;
          
             QYPetData.Instance.SetProtectPetIdListForCombat(combat.pet_guard_list);
             QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_CHALLENGE_COMBAT, combat);  //进入战斗

@@ -833,9 +833,9 @@ namespace MELVERIX
         public const int EVENT_CHANGE_HEAD_IMAGE_SUCCESS = 9251;
         /// <summary>
         /// Codes from 6001 on were added for the events the game code names but this class did not
-        /// hold. Each keeps the name its callers use and takes the next number, in order of the
-        /// feature file that first uses it. The block is free up to 6999; add a new one here on the
-        /// next unused number.
+        /// hold. Each keeps the name its callers use, numbered in order of the feature file that
+        /// first uses it; the gaps are numbers of names later joined to an older code above, and
+        /// stay unused. The block is free up to 6999; add a new one here above the highest number.
         /// </summary>
         public const int SIGNET_LEVELINFO_UPDATED = 6001;
         public const int SIGNET_EQUIP_UPDATED = 6002;
@@ -877,17 +877,14 @@ namespace MELVERIX
         public const int EVENT_SKILL_CAMERA_SHAKE = 6046;
         public const int ENABLE_GESTURE_AFTER_SHAKE = 6048;
         public const int CLOSE_RELATED_GUIDE = 6049;
-        public const int SKILL_START_CD = 6050;
         public const int SKILL_NAME_DELAY = 6051;
         public const int EVENT_SHOW_SKILL_NAME = 6052;
         public const int FIGHT_GUIDE_BEAST_SKILL = 6053;
         public const int EVENT_TIMER_CHANGE_ANGER = 6054;
         public const int CHECK_BEAST_REPLACED = 6055;
-        public const int REVISE_ANGER = 6056;
         public const int DEADLY_SUMMON_SUMMONED_DIE = 6057;
         public const int SKILL_END_IN_EDITOR = 6058;
         public const int EVENT_TIMER_STOP_EFFECT = 6059;
-        public const int CHANGE_ACTION_BUTTON_COUNT = 6060;
         public const int SKILL_CLEAR_CD = 6061;
         public const int SKILL_DEAD_SUMMON_COM = 6062;
         public const int SHOW_ADD_ENERGY_EFFECT = 6063;
@@ -1207,8 +1204,6 @@ namespace MELVERIX
         public const int TITLE_COMBAT_UPDATE = 6493;
         public const int CachedEvent = 6494;
         public const int SHOW_GET_NEW_TITLE = 6495;
-        public const int ON_ENHANCE_SUCCESS = 6496;
-        public const int ON_STOP_AUTO_ENHANCE = 6497;
         public const int ON_WAIT_CRIT_DISPLAY_FINISH = 6498;
         public const int PET_EVOLVELIST_CHANGED = 6499;
         public const int PET_COMPOSELIST = 6500;
@@ -1281,10 +1276,7 @@ namespace MELVERIX
         public const int CARVE_GEM_RESULT = 6588;
         public const int PLAYERUI_SETTINGS_DEFER = 6589;
         public const int EventID_Player_ExitCutscene = 6593;
-        public const int EventID_FightRoundScript_StartRound = 6594;
-        public const int EventID_Fight_StartRound = 6596;
         public const int EventID_Text_Color = 6597;
-        public const int EventID_FightStart = 6598;
         public const int EventID_Fight_PassiveSkillBuff = 6599;
         public const int EventID_Fight_RequestEndRound = 6600;
         public const int EventID_Fight_RequestEndRoundWithDelay = 6601;
@@ -1368,11 +1360,6 @@ namespace MELVERIX
         public const int VIP_INFO_RESP = 6707;
         public const int VIP_CLAIM_RESPONSE = 6708;
         public const int BAG_INFO_UPDATE = 6709;
-        public const int EQUIPMENT_ENHANCE = 6712;
-        public const int EQUIPMENT_GEM = 6713;
-        public const int EQUIPMENT_REFINE = 6714;
-        public const int EQUIPMENT_RISING_STAR = 6715;
-        public const int EQUIPMENT_SAVE_REFINEMENT = 6716;
         public const int EQUIPMENT_UPGRADE = 6717;
         public const int REFRESH_EQUIPMENT_MAIN = 6718;
         public const int eEvent_OnGetServerOpenActivity = 6719;

@@ -420,7 +420,7 @@ namespace MELVERIX
 					{
 						if (!InsertCombatDialog(4, WaveIndex, o1))
 						{
-							QEventCenter.Instance.SendEvent(QEventType.EventID_FightRoundScript_StartRound, o1);
+							QEventCenter.Instance.SendEvent(QEventType.START_NEXT_WAVE_COMBAT, o1);
 						}
 					}, param3, duration2);
 				}
@@ -463,7 +463,7 @@ namespace MELVERIX
 				case 4:
 					if (!InsertCombatDialog(4, WaveIndex, dictionary["param"]))
 					{
-						QEventCenter.Instance.SendEvent(QEventType.EventID_FightRoundScript_StartRound, dictionary["param"]);
+						QEventCenter.Instance.SendEvent(QEventType.START_NEXT_WAVE_COMBAT, dictionary["param"]);
 					}
 					break;
 				case 3:
@@ -473,7 +473,7 @@ namespace MELVERIX
 					}
 					else
 					{
-						QEventCenter.Instance.SendEvent(QEventType.EventID_Fight_StartRound, dictionary["param"]);
+						QEventCenter.Instance.SendEvent(QEventType.START_SKILL, dictionary["param"]);
 					}
 					break;
 				}
@@ -591,7 +591,7 @@ namespace MELVERIX
 			StartRunPush startRunPush = (StartRunPush)msg.Msg;
 			if (WaveIndex == 1)
 			{
-				QEventCenter.Instance.SendEvent(QEventType.EventID_FightStart, startRunPush.ready_state);
+				QEventCenter.Instance.SendEvent(QEventType.FIGHT_EVENT_READY_TO_FIGHT, startRunPush.ready_state);
 			}
 			// The first start-run push of a phase sets the start time, opens skill selection and
 			// reports the main target. The flag is cleared again on a push whose ready_state is
@@ -693,7 +693,7 @@ namespace MELVERIX
 				};
 				if (!InsertCombatDialog(3, startRoundPush.skill_emitter.skill_id, param))
 				{
-					QEventCenter.Instance.SendEvent(QEventType.EventID_Fight_StartRound, param);
+					QEventCenter.Instance.SendEvent(QEventType.START_SKILL, param);
 				}
 			}
 			else
@@ -961,7 +961,7 @@ namespace MELVERIX
 				CacheCombatInfo(endCombatPush.combat_cfg_id);
 				if (!InsertCombatDialog(4, WaveIndex, endCombatPush.guest_team))
 				{
-					QEventCenter.Instance.SendEvent(QEventType.EventID_FightRoundScript_StartRound, endCombatPush.guest_team);
+					QEventCenter.Instance.SendEvent(QEventType.START_NEXT_WAVE_COMBAT, endCombatPush.guest_team);
 				}
 			}
 		}
@@ -992,7 +992,7 @@ namespace MELVERIX
 				WaveIndex++;
 				if (!InsertCombatDialog(4, WaveIndex, combatTeamDto))
 				{
-					QEventCenter.Instance.SendEvent(QEventType.EventID_FightRoundScript_StartRound, combatTeamDto);
+					QEventCenter.Instance.SendEvent(QEventType.START_NEXT_WAVE_COMBAT, combatTeamDto);
 				}
 			}
 		}

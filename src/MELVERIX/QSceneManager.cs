@@ -87,7 +87,7 @@ namespace MELVERIX
 
         public void Init()
         {
-            // Keys are QSceneManagerFlag values and are also used as destroy bit masks.
+            // Keys are EScene values and are also used as destroy bit masks.
             _dicScenes = new Dictionary<int, Scene>(12)
             {
                 { (int)EScene.Login, new Scene(Scene_Login) },

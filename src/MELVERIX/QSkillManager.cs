@@ -367,7 +367,7 @@ namespace MELVERIX
                 Dictionary<string, object> paramCd = new Dictionary<string, object>();
                 paramCd.Add("skill_id", this.skillEmitter.skillId);
                 paramCd.Add("double_cd", this.skillEmitter.doubleCD);
-                QEventCenter.Instance.SendEvent(QEventType.SKILL_START_CD, paramCd);
+                QEventCenter.Instance.SendEvent(QEventType.FIGHT_EVENT_EMIT_SKILL, paramCd);
             }
 
             QEventCenter.Instance.SendTimerHandlerEvent(QEventType.SKILL_NAME_DELAY, StartSkillDelay, null, skillTime + beastTimeForGuide, 1);
@@ -544,7 +544,7 @@ namespace MELVERIX
                 QEventCenter.Instance.SendTimerEvent(QEventType.SKILL_BEAST_ACTION, param, beastActions[current].DelayTime);
                 QEventCenter.Instance.SendTimerEvent(QEventType.CHECK_BEAST_REPLACED, param, beastActions[current].DelayTime);
             }
-            QEventCenter.Instance.SendEvent(QEventType.REVISE_ANGER, skillEmitter.playerAnger);//还原怒气
+            QEventCenter.Instance.SendEvent(QEventType.FIGHT_ACTOR_ANGER_UPDATE, skillEmitter.playerAnger);//还原怒气
         }
 
         #region Round End
@@ -1020,7 +1020,7 @@ namespace MELVERIX
             {
                 this.skillEmitter.actorScr.ShowBuffEffectByType(QBufType.ADD_ATK_ENERGY, false);
             }
-            QEventCenter.Instance.SendEvent(QEventType.REVISE_ANGER, skillEmitter.playerAnger); //还原怒气
+            QEventCenter.Instance.SendEvent(QEventType.FIGHT_ACTOR_ANGER_UPDATE, skillEmitter.playerAnger); //还原怒气
 
             // Grardian9SpecialBuffList works as a queue: when this attack creates a monster, the
             // head buff is removed and the next one is applied, so the list shrinks by one each
@@ -2593,7 +2593,7 @@ namespace MELVERIX
             QFightActorController actorController = FightController.GetActorControllerByPosition(push.position_id);
             if (actorController != null && push.position_id == FightController.PlayerPosition)
             {
-                QEventCenter.Instance.SendEvent(QEventType.CHANGE_ACTION_BUTTON_COUNT, push.skill_id);
+                QEventCenter.Instance.SendEvent(QEventType.CS_PUSH_SKILL, push.skill_id);
             }
         }
 

@@ -205,7 +205,7 @@ namespace MELVERIX
 				}
 			}
 
-			void WorldBossFindingPathCutDown_Handler(Object param)
+			void WorldBossFindingPathCutDown_Handler(object param)
 			{
 				Int32 serverTimeStamp = QYGlobalData.Instance.GetCurrTime();
 				// Once NextEnterTime has passed, pathfinding starts and this timer stops. The

@@ -276,7 +276,7 @@ namespace MELVERIX
             }
             // The bag refresh and combat property request run even when the id was not found in
             // equipmentList.
-            QYBagData.Instance.RefreshBag((int)QBagSortType.ALL);
+            QYBagData.Instance.RefreshBag();
             QYPlayerInfoData.Instance.RequestGetCombatProperties();
         }
 

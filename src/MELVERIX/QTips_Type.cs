@@ -1,7 +1,0 @@
-namespace MELVERIX
-{
-	public static class QTips_Type
-	{
-		public const int Tips_Warn = 1;
-	}
-}
