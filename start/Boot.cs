@@ -15,7 +15,8 @@ namespace Start
         public const float FrameTime = 1f / 30f;
 
         /// <summary>The engine's paths, and the boot scene: Global (QGameManager and SDKManager, off until the
-        /// network check turns them on), its pools and UI root, and the QInitalizedLoadController.</summary>
+        /// network check turns them on), its pools and UI root (UIRoot and UICamera), and the
+        /// QInitalizedLoadController.</summary>
         public static void BuildScene(string assets, string persistent)
         {
             Application.dataPath = assets;
@@ -34,6 +35,8 @@ namespace Start
                     parent = child;
                 }
             }
+            global.transform.Find("UI").gameObject.AddComponent<UIRoot>();
+            global.transform.Find("UI").gameObject.AddComponent<UICamera>();
             global.AddComponent<QGameManager>().enabled = false;
             global.AddComponent<SDKManager>().enabled = false;
             global.SetActive(true);

@@ -4,7 +4,7 @@ using LuaInterface;
 namespace LuaInterface
 {
     /// <summary>
-    /// Exposes MELVERIX.CutsceneScript to Lua with the members the class exports ([ExportToLua]).
+    /// Exposes MELVERIX.CutsceneScript to Lua with the members the class marks [ExportToLua].
     /// Not exported, since a wrap cannot reach them: IsAtStep (not public).
     /// </summary>
     public class MELVERIX_CutsceneScriptWrap

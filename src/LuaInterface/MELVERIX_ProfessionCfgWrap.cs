@@ -4,7 +4,7 @@ using LuaInterface;
 namespace LuaInterface
 {
     /// <summary>
-    /// Exposes MELVERIX.ProfessionCfg to Lua with the members the class exports (its public members).
+    /// Exposes MELVERIX.ProfessionCfg to Lua with its public members (the class marks none [ExportToLua]).
     /// </summary>
     public class MELVERIX_ProfessionCfgWrap
     {

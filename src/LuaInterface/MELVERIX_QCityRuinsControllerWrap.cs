@@ -4,7 +4,7 @@ using LuaInterface;
 namespace LuaInterface
 {
     /// <summary>
-    /// Exposes MELVERIX.QCityRuinsController to Lua with the members the class exports ([ExportToLua]).
+    /// Exposes MELVERIX.QCityRuinsController to Lua with the members the class marks [ExportToLua].
     /// </summary>
     public class MELVERIX_QCityRuinsControllerWrap
     {

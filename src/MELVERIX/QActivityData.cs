@@ -1321,7 +1321,7 @@ namespace MELVERIX
 
         public string GetPlayerName(int id)
         {
-            foreach (var player in QTeamData.Instance.TeamMemberList)
+            foreach (TeamPlayerDto player in QTeamData.Instance.TeamMemberList)
             {
                 if (player != null)
                 {

@@ -441,7 +441,7 @@ namespace MELVERIX
                             foreach (string key in AnimConfig.DicAnimation.Keys)
                             {
                                 string[] act_arr = key.Split(new char[] { '_' });
-                                if (act_arr.Length == 2 && key.StartsWith(pre) && act_arr[1].IsNumber())
+                                if (act_arr.Length == 2 && key.StartsWith(pre) && QCommon.IsNumber(act_arr[1]))
                                 {
                                     animsFightIdle.Add(key);
                                 }

@@ -734,7 +734,7 @@ namespace MELVERIX
 			if (actorBase != null)
 			{
 				// Only the width follows the scale; the height comes from config unchanged.
-				actorBase.Instance.transform.AddColliderToActor(actorBase.AnimConfig.Width * scale, actorBase.AnimConfig.Height);
+				QCommon.AddColliderToActor(actorBase.Instance.transform, actorBase.AnimConfig.Width * scale, actorBase.AnimConfig.Height);
 			}
 		}
 

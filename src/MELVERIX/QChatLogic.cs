@@ -357,7 +357,7 @@ namespace MELVERIX
 				// Team messages list each member id as a recipient; null slots in the member list
 				// are skipped.
 				case ChannelType.CHANNEL_TEAM:
-					foreach (var iter in QTeamData.Instance.TeamMemberList)
+					foreach (TeamPlayerDto iter in QTeamData.Instance.TeamMemberList)
 					{
 						if (iter != null)
 						{

@@ -269,7 +269,7 @@ namespace MELVERIX{
 				// The timer carries the index of the line it was started for. A click can advance
 				// the dialog before the timer fires, so the callback only advances when that index
 				// still matches. This stops a stale timer from skipping a line.
-				QEventCenter.Instance.SendTimerActionEvent((int)QEventType.OnTimerAction.Param_CombatDialog,
+				QEventCenter.Instance.SendTimerActionEvent((int)QEventType.Param_CombatDialog,
 				                                            (newValue) =>
 				                                            {
 					int dialogIndexValue = (int)newValue;

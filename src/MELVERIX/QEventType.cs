@@ -1055,7 +1055,7 @@ namespace MELVERIX
         public const int BattleWindow_Btn = 6291;
         public const int Share_ShowLogo = 6293;
         public const int NoticeServerShareSucess = 6294;
-        public const int OnTimerAction = 6295;
+        public const int Param_CombatDialog = 6295;
         public const int ON_ENTER_MAPLOADED_MARRY_CUTSCENE = 6297;
         public const int UI_EVENT_SUM_POWER_CHANGE = 6298;
         public const int ON_CLIENT_COMBAT_END_ERROR = 6299;

@@ -282,7 +282,7 @@ namespace MELVERIX
             {
                 // -1 matches no cell index, so no row keeps its highlight after a tab switch.
                 selcetMailNum = -1;
-                m_SelectListType = UIToggle.GetActiveToggle(TAB_GROUP).gameObject.name.GetIntFromStringEnding();
+                m_SelectListType = QCommon.GetIntFromStringEnding(UIToggle.GetActiveToggle(TAB_GROUP).gameObject.name);
                 ShowMailList();
 
                 // First activation only: auto-select the first unread mail. If there is none,
@@ -491,7 +491,7 @@ namespace MELVERIX
 
             // The cell name's trailing number is the index into the current tab's list.
             // m_SelectListType must match the tab the cell came from.
-            int index = obj.name.GetIntFromStringEnding();
+            int index = QCommon.GetIntFromStringEnding(obj.name);
             switch (m_SelectListType)
             {
                 case LIST_TYPE_UNREAD:
@@ -1004,7 +1004,7 @@ namespace MELVERIX
 
         private void OnClickTips_BtnAttachment(GameObject obj)
         {
-            int attachmentIndex = obj.name.GetIntFromStringEnding();
+            int attachmentIndex = QCommon.GetIntFromStringEnding(obj.name);
 
             // The index comes from the "Item_" name suffix. It refers to the list of the mail
             // currently shown.

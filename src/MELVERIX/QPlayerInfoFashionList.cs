@@ -485,7 +485,7 @@ namespace MELVERIX
         {
             // The index comes from the cell name "Item_" + index set in OnItemChange, so renaming
             // cells there breaks this lookup.
-            highLightedIndex = g.name.GetIntFromStringEnding();
+            highLightedIndex = QCommon.GetIntFromStringEnding(g.name);
             object item = _listItemData[highLightedIndex];
             if(item == null)
             {
@@ -650,7 +650,7 @@ namespace MELVERIX
 			}
 			// The button's parent is the cell, whose name ends in the data index; the bounds check
 			// covers pooled cells left over after the list shrank.
-			int index = parentTransform.name.GetIntFromStringEnding();
+			int index = QCommon.GetIntFromStringEnding(parentTransform.name);
 			if(index >= _listItemData.Count)
 			{
 				return;
@@ -788,7 +788,7 @@ namespace MELVERIX
 		{
 			// The tab index is parsed from the "Tab_OP_" + i name given in Init, so it matches
 			// OPType (0 Equip, 1 Buy).
-			int idx = g.name.GetIntFromStringEnding();
+			int idx = QCommon.GetIntFromStringEnding(g.name);
 			if(idx != _opTabIndex)
 			{
 				_opTabIndex = idx;

@@ -798,7 +798,7 @@ namespace MELVERIX
         {
             // The level-2 menu item's name ends with the ranking type number, and that number must
             // match the constants above. For example, a name ending in 200 selects GlamourMan.
-            int menuIndex = obj.name.GetIntFromStringEnding();
+            int menuIndex = QCommon.GetIntFromStringEnding(obj.name);
             // Column titles change only when the type changes, but the list is refreshed on every
             // click, including a click on the same tab again.
             if (currentType != menuIndex)

@@ -382,12 +382,12 @@ namespace MELVERIX
                                 for(int i = 0; i < list.Count;i++)
                                 {    
                                     
-                                    if(list[i].dto.fashion_id == clothesId && global.CheckIsMarryCloth(list[i].cfgId))
+                                    if(((ProtoBuf.FashionDto)list[i].dto).fashion_id == clothesId && global.CheckIsMarryCloth(list[i].cfgId))
                                     {
                                         QYPlayerInfoData.Instance.RequestEquipFashion(clothesId, false);
                                     }
 
-                                    if (list[i].dto.fashion_id == weaponId && global.CheckIsMarryWeapon(list[i].cfgId))
+                                    if (((ProtoBuf.FashionDto)list[i].dto).fashion_id == weaponId && global.CheckIsMarryWeapon(list[i].cfgId))
                                     {
                                         QYPlayerInfoData.Instance.RequestEquipFashion(weaponId, false);
                                     }

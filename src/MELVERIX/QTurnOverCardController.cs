@@ -76,13 +76,13 @@ namespace MELVERIX
 
         void OnClick_CardTips(GameObject obj)
         {
-            int index = obj.name.GetIntFromStringEnding();
+            int index = QCommon.GetIntFromStringEnding(obj.name);
             QEventCenter.Instance.SendEvent(1906, index);
         }
 
         void OnClick_Back(GameObject obj)
         {
-            int index = obj.name.GetIntFromStringEnding();
+            int index = QCommon.GetIntFromStringEnding(obj.name);
             QEventCenter.Instance.SendEvent(1901, index);
             // Sent before PickUpCard and before m_Selected is set; every card, this one included,
             // gets 1905 and schedules its own reveal one second later.

@@ -267,7 +267,7 @@ namespace MELVERIX
 
         void InitUI()
         {
-            _skillId = gameObject.name.GetIntFromStringEnding();
+            _skillId = QCommon.GetIntFromStringEnding(gameObject.name);
 
             skillCfg = CfgManager.GetConfigById<SkillCfg>(_skillId);
             skillCD = skillCfg.Cd;

@@ -85,7 +85,7 @@ namespace MELVERIX
                 UIEventListener.Get(item.gameObject).onClick = OnClick_Reward;
 
                 QGoodsIconParamStruct goodsIconParam = QGoodsIconParamStruct.GetGoodsIconParamByCfgId(id);
-                item.SetCommonItemSprite(goodsIconParam);
+                QCommon.SetCommonItemSprite(item, goodsIconParam);
             }
             // Lays out the new clones on the grid's next update.
             Grid.repositionNow = true;

@@ -81,7 +81,6 @@ public class DragGesture : Gesture
 public class SwipeGesture : Gesture
 {
     public FingerGestures.SwipeDirection Direction { get; internal set; }
-    public Vector2 Move { get; internal set; }
     // Direction of the move in degrees, counter-clockwise from the right: 0 right, 90 up, 180 left, 270 down.
     public float angle { get; internal set; }
 }
@@ -247,7 +246,6 @@ public class SwipeRecognizer : GestureRecognizer<SwipeGesture>
             return;
         float degrees = (float)Math.Atan2(move.y, move.x) * Mathf.Rad2Deg;
         gesture.angle = degrees < 0f ? degrees + 360f : degrees;
-        gesture.Move = move;
         gesture.Direction = (FingerGestures.SwipeDirection)(1 << (Mathf.RoundToInt(gesture.angle / 45f) % 8));
         Raise();
     }
