@@ -98,11 +98,8 @@ namespace Start
         public static string Dump()
         {
             var sb = new StringBuilder();
-            foreach (var root in UnityEngine.Object.FindObjectsOfType<UIRoot>())
+            foreach (UIRoot root in UnityEngine.Object.FindObjectsOfType(typeof(UIRoot)))
                 DumpTree(root.transform, root.name, sb);
-            foreach (var panel in UnityEngine.Object.FindObjectsOfType<UIPanel>())
-                if (panel.GetComponentInParent<UIRoot>() == null && panel.transform.parent == null)
-                    DumpTree(panel.transform, panel.name, sb);
             return sb.ToString();
         }
 

@@ -6,7 +6,6 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>Project UI controllers driven through the NGUI replacement's click entry point.</summary>
-    [Collection("PlayerLoop")]
     public class NguiTests
     {
         static GameObject Open(string uiName)
@@ -15,7 +14,7 @@ namespace Game.Tests
             string dir = System.AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "Game.slnx"))) dir = Path.GetDirectoryName(dir);
             Application.dataPath = Path.Combine(dir, "Assets");
-            return (GameObject)Object.Instantiate(Resources.Load("NGUI/" + uiName));
+            return QUIManager.Instance.CreateUI(uiName).objRoot;
         }
 
         [Fact]
@@ -36,6 +35,7 @@ namespace Game.Tests
             Assert.Single(point.GetComponents<TweenRotation>());
             float segments = point.localEulerAngles.z / 36f;
             Assert.True(System.Math.Abs(segments - System.Math.Round(segments)) < 0.01, "angle " + point.localEulerAngles.z);
+            QUIManager.Destroy();
             PlayerLoopStandIn.Reset();
         }
     }
