@@ -65,10 +65,11 @@ namespace MELVERIX
                 CloseUI();
             }
             // On the Windows login platform the SDK login is marked successful on every confirm,
-            // even when the name is empty.
+            // even when the name is empty, and the account name stands for the SDK's user id.
             if (GameConfig.platformType == LoginPlatformType.LOGIN_WINDOWS)
             {
                 SDKManager.loginSDKSuccess = true;
+                data.CacheUserId = data.CachedUserName;
             }
         }
 

@@ -181,7 +181,7 @@ namespace StandInServer
                     {
                         new
                         {
-                            id = 1, name = State.ServerName, name1 = State.ServerName, state = 1, openTime = "",
+                            id = 1, name = State.ServerName, name1 = State.ServerName, state = 1, openTime = State.OpenTime.ToString("yyyy-MM-dd HH:mm:ss"),
                             loginServerIp = "127.0.0.1", loginServerPort = LoginPort,
                             gameServerIp = "127.0.0.1", gameServerPort = GamePort,
                             chatServerIp = "127.0.0.1", chatServerPort = ChatPort,

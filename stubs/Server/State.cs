@@ -24,6 +24,7 @@ namespace StandInServer
 
         public string ServerName = "Local";
         public string Notice = "Welcome.";
+        public readonly System.DateTime OpenTime = System.DateTime.Now.AddDays(-1);
         public readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>();
         private int nextAccount = 1000, nextRole = 10000, nextCode = 7301;
         private readonly string[] names = { "Arin", "Belka", "Corvo", "Dalia", "Emric", "Fenna" };
