@@ -26,6 +26,12 @@ namespace StandInServer
             if (reqType == null) { Console.WriteLine("[{0}] no request class for id {1} ({2})", s.Kind, id, idName); return; }
             object req = Serializer.NonGeneric.Deserialize(reqType, new MemoryStream(body));
             Console.WriteLine("[{0}] {1} {2}", s.Kind, id, reqType.Name);
+            try { Answer(s, id, idName, req); }
+            catch (Exception e) { Console.WriteLine("[{0}] {1} {2}: no reply: {3}", s.Kind, id, reqType.Name, e.Message); }
+        }
+
+        private void Answer(Session s, int id, string idName, object req)
+        {
             switch (idName)
             {
                 case "MSG_LOGIN_LS": LoginLs(s, req); break;
@@ -37,7 +43,7 @@ namespace StandInServer
                 case "MSG_GET_PLAYER_INFO": Reply(s, id, Msg.New("GetPlayerInfoResponse", "player", PlayerDto(s.Role))); break;
                 case "MSG_ENTER_SCENE": Reply(s, id, Msg.New("EnterSceneResponse", "result", "OK", "scene_id", Msg.Get(req, "scene_id"))); break;
                 case "MSG_LOGIN_CHAT_SERVER": lock (chat) chat.Add(s); Reply(s, id, Msg.New("LoginChatServerResponse", "result", "OK")); break;
-                case "MSG_GET_SERVER_TIME": Reply(s, id, Msg.New("GetServerTimeResponse", "server_time", DateTimeOffset.UtcNow.ToUnixTimeSeconds())); break;
+                case "MSG_GET_SERVER_TIME": Reply(s, id, Msg.New("GetServerTimeResponse", "now_time", DateTimeOffset.UtcNow.ToUnixTimeSeconds(), "time_zone", (int)TimeZoneInfo.Local.BaseUtcOffset.TotalSeconds)); break;
                 default: Default(s, id, idName); break;
             }
         }
@@ -49,6 +55,7 @@ namespace StandInServer
         {
             Type resType = Msg.ResponseType(idName);
             if (resType != null) Reply(s, id, Activator.CreateInstance(resType));
+            else Console.WriteLine("[{0}] {1} {2}: no reply class", s.Kind, id, idName);
         }
 
         private void LoginLs(Session s, object req)
