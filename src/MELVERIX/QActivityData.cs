@@ -178,7 +178,7 @@ namespace MELVERIX
             QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_ACTIVITY_TEAM_INFO, GetActivityTeamInfoResponse_Handler);
             QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_LAUNCH_CHALLENGE_ACTIVITY, LaunchTeamChallengeResponse_Handler);
             QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_LAUNCH_CHALLENGE_ACTIVITY, LaunchTeamChallengePush_Handler);
-            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_RESPONSE_CHALLENGE_ACTIVITY, ReplyTeamChallengePush_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_RESPONSE_CHALLENGE_ACTIVITY, ReplyTeamChallengePush_Handler);
             QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_CLOSE_ACTIVITY_UI, CancelActivityPush_Handler);
             QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_SWEEP_ACTIVITY_COMBAT, SweepActivityCombatResponse_Handler);
             
@@ -194,7 +194,7 @@ namespace MELVERIX
             QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_ACTIVITY_TEAM_INFO, GetActivityTeamInfoResponse_Handler);
             QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_LAUNCH_CHALLENGE_ACTIVITY, LaunchTeamChallengeResponse_Handler);
             QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_LAUNCH_CHALLENGE_ACTIVITY, LaunchTeamChallengePush_Handler);
-            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_RESPONSE_CHALLENGE_ACTIVITY, ReplyTeamChallengePush_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_RESPONSE_CHALLENGE_ACTIVITY, ReplyTeamChallengePush_Handler);
             QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_CLOSE_ACTIVITY_UI, CancelActivityPush_Handler);
             
             QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_SWEEP_ACTIVITY_COMBAT, SweepActivityCombatResponse_Handler);

@@ -199,7 +199,7 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_MERGE_GUILD, ResponseMergeGuild_Handler);
+            QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_RESPOND_MERGE_GUILD, ResponseMergeGuild_Handler);
             QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_AGREE_INVITE_JOIN_GUILD, AgreeInviteJoinGuild_Handler);
 
             QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_INFO, GetGuildInfo_Handler);
@@ -235,7 +235,7 @@ namespace MELVERIX
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_MERGE_GUILD, ResponseMergeGuild_Handler);
+            QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_RESPOND_MERGE_GUILD, ResponseMergeGuild_Handler);
             QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_AGREE_INVITE_JOIN_GUILD, AgreeInviteJoinGuild_Handler);
 
             QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_INFO, GetGuildInfo_Handler);
@@ -506,7 +506,7 @@ namespace MELVERIX
             RespondMergeGuildRequest req = new RespondMergeGuildRequest();
             req.guild_id = Instance.mergedDto[0].id;
             req.agree = agree;
-            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_MERGE_GUILD, req);
+            QMessageService.Instance.SendLogicMsg((UInt16)MsgIdEnum.MSG_RESPOND_MERGE_GUILD, req);
         }
 
         private void ResponseMergeGuild_Handler(QProtoMessage msg)

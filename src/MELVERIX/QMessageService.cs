@@ -66,7 +66,9 @@ namespace MELVERIX
 
 	    private bool IsConnected(TcpClient tcpClient)
 	    {
-			return tcpClient != null && tcpClient.Client != null && tcpClient.Connected && tcpClient.Client.Connected;
+			// The send thread and DisconnectServer may close the same client at once: read its socket once.
+			Socket client = tcpClient != null ? tcpClient.Client : null;
+			return client != null && client.Connected;
 	    }
 
 		#endregion
@@ -1098,8 +1100,9 @@ namespace MELVERIX
         /// </summary>
         void ReleaseTcpClient(int type)
         {
-            if (IsConnected(_tcpClient[type]))
-                _tcpClient[type].Close();
+            TcpClient client = _tcpClient[type];
+            if (IsConnected(client))
+                client.Close();
             _tcpClient[type] = null;
         }
         #endregion

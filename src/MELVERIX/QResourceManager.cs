@@ -1051,6 +1051,9 @@ namespace MELVERIX
         [ExportToLua]
         public GameObject LoadMainAssetBundleWithDeps(string resName, QAssetBundleType type)
         {
+            // Without character bundles, models come from Resources as effects do.
+            if (type == QAssetBundleType.Character && !GameConfig.UseABCharacter)
+                return LoadResource("Character/" + resName);
             AssetBundle ab = LoadAllAssetBundleWithDeps(resName, type);
             if (ab == null)
             {

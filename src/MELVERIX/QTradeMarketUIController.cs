@@ -47,7 +47,7 @@ namespace MELVERIX
 		protected override void PostInit ()
 		{
 			// Asks for the market list once the UI is built; the answer comes back through
-			// TRADE_MARKET_DisplayMarketList.
+			// EVENT_UI_TRADE_UPDATE_MARKET_LIST, which QTradeData sends when the market info arrives.
 			data.RequestGetMarketInfo ();
 		}
 
@@ -58,12 +58,12 @@ namespace MELVERIX
 
 		protected override void RegisterEvent ()
 		{
-			QEventCenter.Instance.RegisterEvent ((int)QEventType.TRADE_MARKET_DisplayMarketList, UpdateTradeMarketList_Handler);
+			QEventCenter.Instance.RegisterEvent ((int)QEventType.EVENT_UI_TRADE_UPDATE_MARKET_LIST, UpdateTradeMarketList_Handler);
 		}
 
 		protected override void UnregisterEvent ()
 		{
-			QEventCenter.Instance.UnregisterEvent ((int)QEventType.TRADE_MARKET_DisplayMarketList, UpdateTradeMarketList_Handler);
+			QEventCenter.Instance.UnregisterEvent ((int)QEventType.EVENT_UI_TRADE_UPDATE_MARKET_LIST, UpdateTradeMarketList_Handler);
 		}
 
 		private void InitLang ()

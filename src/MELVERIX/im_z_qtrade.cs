@@ -377,7 +377,7 @@ namespace MELVERIX
             private void SearchTradeResponse_Handler(QProtoMessage msg)
             {
                 SearchTradeItemResponse response = (SearchTradeItemResponse)msg.Msg;
-                // The keys "type" and "item" are what ID_ON_MARKET_SEARCH listeners read; renaming
+                // The keys "type" and "item" are what EVENT_UI_TRADE_UPDATE_SEARCH_LIST listeners read; renaming
                 // them breaks those listeners.
                 Dictionary<string, object> para = new Dictionary<string, object>()
                 {

@@ -41,7 +41,7 @@ namespace StandInServer
                 case "MSG_CREATE_PLAYER": CreatePlayer(s, id, req); break;
                 case "MSG_ENTER_GAME": EnterGame(s, id, req); break;
                 case "MSG_GET_PLAYER_INFO": Reply(s, id, Msg.New("GetPlayerInfoResponse", "player", PlayerDto(s.Role))); break;
-                case "MSG_ENTER_SCENE": Reply(s, id, Msg.New("EnterSceneResponse", "result", "OK", "scene_id", Msg.Get(req, "scene_id"))); break;
+                case "MSG_ENTER_SCENE": if (s.Role != null) s.Role.SceneId = Convert.ToInt32(Msg.Get(req, "scene_id")); Default(s, id, idName); break;
                 case "MSG_LOGIN_CHAT_SERVER": lock (chat) chat.Add(s); Reply(s, id, Msg.New("LoginChatServerResponse", "result", "OK")); break;
                 case "MSG_GET_SERVER_TIME": Reply(s, id, Msg.New("GetServerTimeResponse", "now_time", DateTimeOffset.UtcNow.ToUnixTimeSeconds(), "time_zone", (int)TimeZoneInfo.Local.BaseUtcOffset.TotalSeconds)); break;
                 default: Default(s, id, idName); break;
@@ -54,7 +54,7 @@ namespace StandInServer
         private void Default(Session s, int id, string idName)
         {
             Type resType = Msg.ResponseType(idName);
-            if (resType != null) Reply(s, id, Activator.CreateInstance(resType));
+            if (resType != null) Reply(s, id, Msg.Empty(resType, 0, true));
             else Console.WriteLine("[{0}] {1} {2}: no reply class", s.Kind, id, idName);
         }
 
@@ -99,8 +99,15 @@ namespace StandInServer
         private object PlayerDto(State.Role r)
         {
             if (r == null) return null;
-            var pub = Msg.New("PublicPlayerInfo", "id", r.Id, "name", r.Name, "level", r.Level, "profession", r.Profession);
-            return Msg.New(Msg.FieldType("GetPlayerInfoResponse", "player").Name, "public_info", pub, "scene_id", r.SceneId);
+            var pub = Msg.Empty(Msg.Find("PublicPlayerInfo"), 0, true);
+            Msg.Set(pub, "id", r.Id);
+            Msg.Set(pub, "name", r.Name);
+            Msg.Set(pub, "level", r.Level);
+            Msg.Set(pub, "profession", r.Profession);
+            object player = Msg.Empty(Msg.FieldType("GetPlayerInfoResponse", "player"), 0, true);
+            Msg.Set(player, "public_info", pub);
+            Msg.Set(player, "scene_id", r.SceneId);
+            return player;
         }
     }
 
@@ -137,13 +144,41 @@ namespace StandInServer
 
         public static IEnumerable<string> EnumNames(string typeName, string field) { return Enum.GetNames(FieldType(typeName, field)); }
 
+        public static void Set(object o, string field, object v) { Prop(o.GetType(), field).SetValue(o, v); }
+
         public static object Get(object o, string field) { return Prop(o.GetType(), field).GetValue(o); }
+
+        /// <summary>Optional parts whose absence is the empty state (no team, no guild, ...).</summary>
+        private static readonly HashSet<string> Absent = new HashSet<string> { "GetMyTeamResponse.team" };
+
+        /// <summary>An empty message of type t: enum fields hold a defined member (OK where there is one), required
+        /// strings are empty and required nested messages are empty messages too, so the reply serializes; with all,
+        /// optional nested messages are empty messages as well (a record with nothing in it).</summary>
+        public static object Empty(Type t, int depth = 0, bool all = false)
+        {
+            object o = Activator.CreateInstance(t);
+            foreach (var p in t.GetProperties())
+            {
+                var member = p.GetCustomAttribute<ProtoMemberAttribute>();
+                if (member == null || !p.CanWrite) continue;
+                Type pt = p.PropertyType;
+                if (pt.IsEnum && !Enum.IsDefined(pt, p.GetValue(o)))
+                {
+                    string[] names = Enum.GetNames(pt);
+                    p.SetValue(o, Enum.Parse(pt, names.Contains("OK") ? "OK" : names[0]));
+                }
+                else if (p.GetValue(o) != null || (!member.IsRequired && (!all || Absent.Contains(t.Name + "." + p.Name)))) continue;
+                else if (pt == typeof(string)) { if (member.IsRequired) p.SetValue(o, ""); }
+                else if (typeof(IExtensible).IsAssignableFrom(pt) && depth < 4) p.SetValue(o, Empty(pt, depth + 1, all));
+            }
+            return o;
+        }
 
         /// <summary>New("X", "field", value, ...): an enum field takes its member's name, a list field a sequence.</summary>
         public static object New(string typeName, params object[] fieldsAndValues)
         {
             Type t = Find(typeName) ?? throw new TypeLoadException(typeName);
-            object o = Activator.CreateInstance(t);
+            object o = Empty(t);
             for (int i = 0; i + 1 < fieldsAndValues.Length; i += 2)
             {
                 var p = Prop(t, (string)fieldsAndValues[i]);
