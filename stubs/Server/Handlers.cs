@@ -107,6 +107,7 @@ namespace StandInServer
             object player = Msg.Empty(Msg.FieldType("GetPlayerInfoResponse", "player"), 0, true);
             Msg.Set(player, "public_info", pub);
             Msg.Set(player, "scene_id", r.SceneId);
+            Msg.Set(player, "talent", r.Talent);
             return player;
         }
     }

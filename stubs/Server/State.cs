@@ -12,6 +12,7 @@ namespace StandInServer
             public int Profession;
             public int Level = 1;
             public int SceneId = 1;
+            public int Talent = 1;
         }
 
         public class Account
