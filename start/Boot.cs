@@ -20,6 +20,7 @@ namespace Start
         public static void BuildScene(string assets, string persistent)
         {
             Application.dataPath = assets;
+            Application.streamingAssetsPath = Path.Combine(assets, "StreamingAssets");
             Application.persistentDataPath = persistent;
             Directory.CreateDirectory(persistent);
             var global = new GameObject("Global");
