@@ -138,6 +138,8 @@ namespace Start
                 else if (lines.IsCompleted) break;
                 else Boot.Tick();
             }
+            // The game's network threads are not background threads; quitting ends the process, as the player does.
+            Environment.Exit(0);
             return 0;
         }
     }

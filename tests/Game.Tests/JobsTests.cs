@@ -55,6 +55,7 @@ namespace Game.Tests
                 talent = 1,
             };
             Application.dataPath = Path.Combine(RepoDir(), "Assets");
+            Application.streamingAssetsPath = Path.Combine(Application.dataPath, "StreamingAssets");
             if (!languageLoaded)
             {
                 // The shipped language file, loaded as QGameManager does; its parser thread ends with a timer event.
