@@ -48,6 +48,7 @@ namespace StandInServer
 
         public void Run(Handlers handlers)
         {
+            handlers.Opened(this);
             try
             {
                 var head = new byte[8];

@@ -1,5 +1,7 @@
 // Stand-in for the game's servers: the replies. Message classes are the project's own (src/ProtoBuf); a request
 // XxxRequest travels under MsgIdEnum.MSG_XXX and its XxxResponse comes back under the same id.
+// Each job group answers its requests in a file of its own (stubs/Server/<Group>.cs, a part of this class): a
+// method marked [Answers(MsgIdEnum.MSG_X)] taking (Session, XRequest) answers that id.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,114 +12,181 @@ using ProtoBuf;
 
 namespace StandInServer
 {
-    public class Handlers
+    /// <summary>Marks a handler method (Session, XxxRequest) as the answer to a request id.</summary>
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
+    public sealed class AnswersAttribute : Attribute
+    {
+        public readonly MsgIdEnum Id;
+        public AnswersAttribute(MsgIdEnum id) { Id = id; }
+    }
+
+    public partial class Handlers
     {
         private readonly State state;
-        private readonly List<Session> chat = new List<Session>();
+        private readonly Dictionary<int, MethodInfo> routes = new Dictionary<int, MethodInfo>();
+        /// <summary>Every open connection (login, game and chat), for the pushes that go to other roles.</summary>
+        private readonly List<Session> sessions = new List<Session>();
 
-        public Handlers(State state) { this.state = state; }
+        public Handlers(State state)
+        {
+            this.state = state;
+            foreach (var m in typeof(Handlers).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                foreach (var a in m.GetCustomAttributes<AnswersAttribute>())
+                    routes[(int)a.Id] = m;
+        }
 
-        public void Closed(Session s) { lock (chat) chat.Remove(s); }
+        public void Opened(Session s) { lock (sessions) sessions.Add(s); }
+
+        public void Closed(Session s) { lock (sessions) sessions.Remove(s); }
+
+        /// <summary>The open connections of one kind ("game", "chat") whose role is logged in.</summary>
+        private List<Session> Online(string kind)
+        {
+            lock (sessions) return sessions.Where(x => x.Kind == kind && x.Role != null).ToList();
+        }
+
+        /// <summary>The open connection of one kind that a role is logged in on, or null.</summary>
+        private Session OnlineRole(string kind, int roleId) { return Online(kind).FirstOrDefault(x => x.Role.Id == roleId); }
 
         public void Handle(Session s, int id, byte[] body)
         {
             string idName = Enum.GetName(typeof(MsgIdEnum), id);
-            Type reqType = Msg.RequestType(idName);
+            MethodInfo route;
+            routes.TryGetValue(id, out route);
+            Type reqType = route != null ? route.GetParameters()[1].ParameterType : Msg.RequestType(idName);
             if (reqType == null) { Console.WriteLine("[{0}] no request class for id {1} ({2})", s.Kind, id, idName); return; }
             object req = Serializer.NonGeneric.Deserialize(reqType, new MemoryStream(body));
             Console.WriteLine("[{0}] {1} {2}", s.Kind, id, reqType.Name);
-            try { Answer(s, id, idName, req); }
-            catch (Exception e) { Console.WriteLine("[{0}] {1} {2}: no reply: {3}", s.Kind, id, reqType.Name, e.Message); }
-        }
-
-        private void Answer(Session s, int id, string idName, object req)
-        {
-            switch (idName)
+            try
             {
-                case "MSG_LOGIN_LS": LoginLs(s, req); break;
-                case "MSG_LOGIN_GS": LoginGs(s, id, req); break;
-                case "MSG_GET_PLAYER_LIST": Reply(s, id, Msg.New("GetPlayerListResponse", "version_num", 1, "player", s.Account?.Roles.Select(PlayerInfo).ToList())); break;
-                case "MSG_GET_RANDOM_NAME": Reply(s, id, Msg.New("GetRandomNameResponse", "name", state.RandomName())); break;
-                case "MSG_CREATE_PLAYER": CreatePlayer(s, id, req); break;
-                case "MSG_ENTER_GAME": EnterGame(s, id, req); break;
-                case "MSG_GET_PLAYER_INFO": Reply(s, id, Msg.New("GetPlayerInfoResponse", "player", PlayerDto(s.Role))); break;
-                case "MSG_ENTER_SCENE": if (s.Role != null) s.Role.SceneId = Convert.ToInt32(Msg.Get(req, "scene_id")); Default(s, id, idName); break;
-                case "MSG_LOGIN_CHAT_SERVER": lock (chat) chat.Add(s); Reply(s, id, Msg.New("LoginChatServerResponse", "result", "OK")); break;
-                case "MSG_GET_SERVER_TIME": Reply(s, id, Msg.New("GetServerTimeResponse", "now_time", DateTimeOffset.UtcNow.ToUnixTimeSeconds(), "time_zone", (int)TimeZoneInfo.Local.BaseUtcOffset.TotalSeconds)); break;
-                default: Default(s, id, idName); break;
+                if (route != null) route.Invoke(this, new[] { s, req });
+                else Default(s, id, idName);
+            }
+            catch (Exception e)
+            {
+                Exception why = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
+                Console.WriteLine("[{0}] {1} {2}: no reply: {3}", s.Kind, id, reqType.Name, why.Message);
             }
         }
 
-        private void Reply(Session s, int id, object msg) { s.Send(id, (IExtensible)msg); }
+        /// <summary>Sends a reply or a push; its unset required members are filled so that it serializes.</summary>
+        private void Reply(Session s, MsgIdEnum id, IExtensible msg) { s.Send((int)id, (IExtensible)Msg.Fill(msg)); }
 
         // A request with no state behind it gets its reply class with the default (OK) result.
         private void Default(Session s, int id, string idName)
         {
             Type resType = Msg.ResponseType(idName);
-            if (resType != null) Reply(s, id, Msg.Empty(resType, 0, true));
+            if (resType != null) s.Send(id, (IExtensible)Msg.Empty(resType, 0, true));
             else Console.WriteLine("[{0}] {1} {2}: no reply class", s.Kind, id, idName);
         }
 
-        private void LoginLs(Session s, object req)
+        [Answers(MsgIdEnum.MSG_LOGIN_LS)]
+        private void LoginLs(Session s, LoginLsRequest req)
         {
-            object win = Msg.Get(req, "win_login_info");
-            string name = win == null ? null : (string)Msg.Get(win, "account_name");
+            string name = req.win_login_info == null ? null : req.win_login_info.account_name;
             if (string.IsNullOrEmpty(name))
             {
-                Reply(s, (int)MsgIdEnum.PUSH_LOGIN_LS_RESULT, Msg.New("LoginLsResultPush", "result", "ERROR_ACCOUNT_OR_PWD"));
+                Reply(s, MsgIdEnum.PUSH_LOGIN_LS_RESULT, new LoginLsResultPush { result = LoginLsResultPush.Result.ERROR_ACCOUNT_OR_PWD });
                 return;
             }
             var a = state.Login(name);
-            Reply(s, (int)MsgIdEnum.PUSH_LOGIN_LS_RESULT, Msg.New("LoginLsResultPush", "result", "OK", "account_id", a.Id, "identifying_code", a.Code));
+            Reply(s, MsgIdEnum.PUSH_LOGIN_LS_RESULT, new LoginLsResultPush { result = LoginLsResultPush.Result.OK, account_id = a.Id, identifying_code = a.Code.ToString() });
         }
 
-        private void LoginGs(Session s, int id, object req)
+        [Answers(MsgIdEnum.MSG_LOGIN_GS)]
+        private void LoginGs(Session s, LoginGsRequest req)
         {
-            s.Account = state.ByCode(Convert.ToInt32(Msg.Get(req, "account_id")), Convert.ToInt32(Msg.Get(req, "identifying_code")));
-            Reply(s, id, Msg.New("LoginGsResponse", "result", s.Account != null ? "OK" : "ERROR_CODE"));
+            int code;
+            int.TryParse(req.identifying_code, out code);
+            s.Account = state.ByCode(req.account_id, code);
+            Reply(s, MsgIdEnum.MSG_LOGIN_GS, new LoginGsResponse { result = s.Account != null ? LoginGsResponse.Result.OK : LoginGsResponse.Result.ERROR_CODE });
         }
 
-        private void CreatePlayer(Session s, int id, object req)
+        [Answers(MsgIdEnum.MSG_GET_PLAYER_LIST)]
+        private void GetPlayerList(Session s, GetPlayerListRequest req)
         {
-            var role = s.Account == null ? null : state.CreateRole(s.Account, (string)Msg.Get(req, "player_name"), Convert.ToInt32(Msg.Get(req, "profession_id")));
-            if (role == null) { Reply(s, id, Msg.New("CreatePlayerResponse", "result", Msg.EnumNames("CreatePlayerResponse", "result").First(n => n != "OK"))); return; }
-            Reply(s, id, Msg.New("CreatePlayerResponse", "result", "OK", "player_id", role.Id));
+            var res = new GetPlayerListResponse { version_num = 1 };
+            if (s.Account != null) res.player.AddRange(s.Account.Roles.Select(PlayerInfo));
+            Reply(s, MsgIdEnum.MSG_GET_PLAYER_LIST, res);
         }
 
-        private void EnterGame(Session s, int id, object req)
+        [Answers(MsgIdEnum.MSG_GET_RANDOM_NAME)]
+        private void GetRandomName(Session s, GetRandomNameRequest req)
         {
-            int pid = Convert.ToInt32(Msg.Get(req, "player_id"));
-            s.Role = s.Account?.Roles.FirstOrDefault(r => r.Id == pid);
-            Reply(s, id, Msg.New("EnterGameResponse", "result", s.Role != null ? "OK" : Msg.EnumNames("EnterGameResponse", "result").First(n => n != "OK")));
+            Reply(s, MsgIdEnum.MSG_GET_RANDOM_NAME, new GetRandomNameResponse { name = state.RandomName() });
         }
 
-        private object PlayerInfo(State.Role r)
+        // A taken name gets no role; the reply's result has no member for it, so none is sent.
+        [Answers(MsgIdEnum.MSG_CREATE_PLAYER)]
+        private void CreatePlayer(Session s, CreatePlayerRequest req)
         {
-            return Msg.New("PlayerInfo", "id", r.Id, "name", r.Name, "level", r.Level, "profession", r.Profession);
+            var role = s.Account == null ? null : state.CreateRole(s.Account, req.player_name, req.profession_id);
+            if (role == null) { Console.WriteLine("[{0}] name {1} taken: no role", s.Kind, req.player_name); return; }
+            Reply(s, MsgIdEnum.MSG_CREATE_PLAYER, new CreatePlayerResponse { result = CreatePlayerResponse.Result.OK, player_id = role.Id });
         }
 
-        private object PlayerDto(State.Role r)
+        [Answers(MsgIdEnum.MSG_ENTER_GAME)]
+        private void EnterGame(Session s, EnterGameRequest req)
+        {
+            s.Role = s.Account?.Roles.FirstOrDefault(r => r.Id == req.player_id);
+            Reply(s, MsgIdEnum.MSG_ENTER_GAME, new EnterGameResponse { result = s.Role != null ? EnterGameResponse.Result.OK : EnterGameResponse.Result.SERVER_NOT_OPEN });
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_PLAYER_INFO)]
+        private void GetPlayerInfo(Session s, GetPlayerInfoRequest req)
+        {
+            Reply(s, MsgIdEnum.MSG_GET_PLAYER_INFO, new GetPlayerInfoResponse { player = PlayerDto(s.Role) });
+        }
+
+        [Answers(MsgIdEnum.MSG_ENTER_SCENE)]
+        private void EnterScene(Session s, EnterSceneRequest req)
+        {
+            if (s.Role != null) s.Role.SceneId = req.scene_id;
+            Default(s, (int)MsgIdEnum.MSG_ENTER_SCENE, "MSG_ENTER_SCENE");
+        }
+
+        // The chat server knows the role by the id the client logs in with.
+        [Answers(MsgIdEnum.MSG_LOGIN_CHAT_SERVER)]
+        private void LoginChatServer(Session s, LoginChatServerRequest req)
+        {
+            s.Role = state.RoleById(req.player_id);
+            Reply(s, MsgIdEnum.MSG_LOGIN_CHAT_SERVER, new LoginChatServerResponse { result = LoginChatServerResponse.Result.OK });
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_SERVER_TIME)]
+        private void GetServerTime(Session s, GetServerTimeRequest req)
+        {
+            Reply(s, MsgIdEnum.MSG_GET_SERVER_TIME, new GetServerTimeResponse
+            {
+                now_time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                time_zone = (int)TimeZoneInfo.Local.BaseUtcOffset.TotalSeconds
+            });
+        }
+
+        private PlayerInfo PlayerInfo(State.Role r)
+        {
+            return new PlayerInfo { id = r.Id, name = r.Name, level = r.Level, profession = r.Profession };
+        }
+
+        private PlayerDto PlayerDto(State.Role r)
         {
             if (r == null) return null;
-            var pub = Msg.Empty(Msg.Find("PublicPlayerInfo"), 0, true);
-            Msg.Set(pub, "id", r.Id);
-            Msg.Set(pub, "name", r.Name);
-            Msg.Set(pub, "level", r.Level);
-            Msg.Set(pub, "profession", r.Profession);
-            object player = Msg.Empty(Msg.FieldType("GetPlayerInfoResponse", "player"), 0, true);
-            Msg.Set(player, "public_info", pub);
-            Msg.Set(player, "scene_id", r.SceneId);
-            Msg.Set(player, "talent", r.Talent);
+            var player = (PlayerDto)Msg.Empty(typeof(PlayerDto), 0, true);
+            player.public_info.id = r.Id;
+            player.public_info.name = r.Name;
+            player.public_info.level = r.Level;
+            player.public_info.profession = r.Profession;
+            player.scene_id = r.SceneId;
+            player.talent = r.Talent;
             return player;
         }
     }
 
-    /// <summary>Builds and reads the project's message classes by name, so replies follow the classes' own field types.</summary>
+    /// <summary>Fills the project's message classes so that replies serialize; finds a reply class by its id's
+    /// name for the default reply.</summary>
     public static class Msg
     {
         private static readonly Assembly Game = typeof(MsgIdEnum).Assembly;
-
-        public static Type Find(string name) { return Game.GetType("ProtoBuf." + name); }
 
         private static string Camel(string snake)
         {
@@ -134,67 +203,37 @@ namespace StandInServer
         public static Type RequestType(string idName) { return ByIdName(idName, "MSG_", "Request"); }
         public static Type ResponseType(string idName) { return ByIdName(idName, "MSG_", "Response"); }
 
-        private static PropertyInfo Prop(Type t, string field)
-        {
-            var p = t.GetProperty(field);
-            if (p == null) throw new MissingMemberException(t.Name, field);
-            return p;
-        }
-
-        public static Type FieldType(string typeName, string field) { return Prop(Find(typeName), field).PropertyType; }
-
-        public static IEnumerable<string> EnumNames(string typeName, string field) { return Enum.GetNames(FieldType(typeName, field)); }
-
-        public static void Set(object o, string field, object v) { Prop(o.GetType(), field).SetValue(o, v); }
-
-        public static object Get(object o, string field) { return Prop(o.GetType(), field).GetValue(o); }
-
         /// <summary>Optional parts whose absence is the empty state (no team, no guild, ...).</summary>
         private static readonly HashSet<string> Absent = new HashSet<string> { "GetMyTeamResponse.team" };
 
-        /// <summary>An empty message of type t: enum fields hold a defined member (OK where there is one), required
-        /// strings are empty and required nested messages are empty messages too, so the reply serializes; with all,
-        /// optional nested messages are empty messages as well (a record with nothing in it).</summary>
+        /// <summary>An empty message of type t, filled as Fill does.</summary>
         public static object Empty(Type t, int depth = 0, bool all = false)
         {
-            object o = Activator.CreateInstance(t);
+            return Fill(Activator.CreateInstance(t), depth, all);
+        }
+
+        /// <summary>Fills what a message leaves unset: enum fields hold a defined member (OK where there is one),
+        /// required strings are empty and required nested messages are filled too, so that it serializes; with
+        /// all, unset optional nested messages become empty messages as well (a record with nothing in it).</summary>
+        public static object Fill(object o, int depth = 0, bool all = false)
+        {
+            Type t = o.GetType();
             foreach (var p in t.GetProperties())
             {
                 var member = p.GetCustomAttribute<ProtoMemberAttribute>();
                 if (member == null || !p.CanWrite) continue;
                 Type pt = p.PropertyType;
-                if (pt.IsEnum && !Enum.IsDefined(pt, p.GetValue(o)))
+                object v = p.GetValue(o);
+                if (pt.IsEnum && !Enum.IsDefined(pt, v))
                 {
                     string[] names = Enum.GetNames(pt);
                     p.SetValue(o, Enum.Parse(pt, names.Contains("OK") ? "OK" : names[0]));
                 }
-                else if (p.GetValue(o) != null || (!member.IsRequired && (!all || Absent.Contains(t.Name + "." + p.Name)))) continue;
+                else if (v is IExtensible nested && depth < 4) Fill(nested, depth + 1, all);
+                else if (v is IList list && depth < 4) { foreach (object item in list) if (item is IExtensible e) Fill(e, depth + 1, all); }
+                else if (v != null || (!member.IsRequired && (!all || Absent.Contains(t.Name + "." + p.Name)))) continue;
                 else if (pt == typeof(string)) { if (member.IsRequired) p.SetValue(o, ""); }
                 else if (typeof(IExtensible).IsAssignableFrom(pt) && depth < 4) p.SetValue(o, Empty(pt, depth + 1, all));
-            }
-            return o;
-        }
-
-        /// <summary>New("X", "field", value, ...): an enum field takes its member's name, a list field a sequence.</summary>
-        public static object New(string typeName, params object[] fieldsAndValues)
-        {
-            Type t = Find(typeName) ?? throw new TypeLoadException(typeName);
-            object o = Empty(t);
-            for (int i = 0; i + 1 < fieldsAndValues.Length; i += 2)
-            {
-                var p = Prop(t, (string)fieldsAndValues[i]);
-                object v = fieldsAndValues[i + 1];
-                if (v == null) continue;
-                Type pt = p.PropertyType;
-                if (pt.IsGenericType && pt.GetGenericTypeDefinition() == typeof(List<>))
-                {
-                    var list = (IList)p.GetValue(o);
-                    if (list == null) { list = (IList)Activator.CreateInstance(pt); p.SetValue(o, list); }
-                    foreach (var item in (IEnumerable)v) list.Add(item);
-                }
-                else if (pt.IsEnum) p.SetValue(o, Enum.Parse(pt, v.ToString()));
-                else if (pt.IsPrimitive || pt == typeof(string)) p.SetValue(o, Convert.ChangeType(v, pt));
-                else p.SetValue(o, v);
             }
             return o;
         }

@@ -1,11 +1,13 @@
-// Stand-in for the game's servers: the in-memory state the replies are built from.
+// Stand-in for the game's servers: the in-memory state the replies are built from. Each job group keeps its own
+// part of it (a role's bag, pets, mail, ...) in its own file, stubs/Server/<Group>.cs, as parts of these classes.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace StandInServer
 {
-    public class State
+    public partial class State
     {
-        public class Role
+        public partial class Role
         {
             public int Id;
             public string Name;
@@ -67,6 +69,11 @@ namespace StandInServer
                 a.Roles.Add(role);
                 return role;
             }
+        }
+
+        public Role RoleById(int id)
+        {
+            lock (this) return Accounts.Values.SelectMany(a => a.Roles).FirstOrDefault(r => r.Id == id);
         }
 
         public string RandomName()
