@@ -1,0 +1,559 @@
+// Stand-in for the game's servers: turn-based fights, the PVE chapters and the world boss. Not a game server: a fight
+// is two sides of combatants (the role, monsters, or whatever another caller puts in: StartFight takes any two
+// sides), the server plays every side but the role's, and one plain rule computes each hit: the attacker's attack
+// times the skill's power (percent), less the target's defence, at least 1. The role acts when it picks a skill (or
+// at once while auto is on), then each living opponent hits back, one round each; the fight ends when one side has
+// no HP left, and the result pays the reward into the role. Chapters keep each level's stars and challenges left;
+// the world boss keeps one HP that every role's fights take from.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ProtoBuf;
+
+namespace StandInServer
+{
+    public partial class State
+    {
+        /// <summary>A skill as the server rules it: power (percent of attack), cool-down (seconds), energy it costs
+        /// (negative: it gives energy) and whether it hits every living opponent.</summary>
+        public sealed class Skill
+        {
+            public int Power, Cd, Cost;
+            public bool All;
+        }
+
+        /// <summary>The skills by id: a role's are profession * 100 + 1..3 (the client's Skill and SkillLvUp rows
+        /// match), a monster's 9001.</summary>
+        public static readonly Dictionary<int, Skill> Skills = new Dictionary<int, Skill>();
+
+        /// <summary>A monster: hit points, attack, defence, speed (the client's MonsterDesc rows match).</summary>
+        public static readonly Dictionary<int, int[]> Monsters = new Dictionary<int, int[]>
+        {
+            { 3001, new[] { 300, 45, 5, 90 } },
+            { 3002, new[] { 420, 55, 8, 95 } },
+            { 3003, new[] { 600, 70, 12, 100 } },
+            { 3100, new[] { 20000, 60, 10, 80 } },   // the world boss
+        };
+
+        /// <summary>A chapter level: its combat row, monsters, physical power it costs, challenges a day, exp and
+        /// gold it pays (the client's ChapterLevel and CombatDesc rows match).</summary>
+        public sealed class Level
+        {
+            public int Combat, Cost, Daily, Exp, Gold;
+            public int[] Monsters;
+        }
+
+        public static readonly Dictionary<int, Level> Levels = new Dictionary<int, Level>
+        {
+            { 10001, new Level { Combat = 1001, Monsters = new[] { 3001 }, Cost = 5, Daily = 3, Exp = 60, Gold = 100 } },
+            { 10002, new Level { Combat = 1002, Monsters = new[] { 3001, 3002 }, Cost = 5, Daily = 3, Exp = 80, Gold = 150 } },
+            { 10003, new Level { Combat = 1003, Monsters = new[] { 3002, 3003 }, Cost = 6, Daily = 3, Exp = 100, Gold = 200 } },
+            { 20001, new Level { Combat = 1004, Monsters = new[] { 3003, 3003 }, Cost = 6, Daily = 3, Exp = 120, Gold = 250 } },
+        };
+
+        /// <summary>Chapter star boxes: stars needed, then the gold, blue and red diamonds they give (the client's
+        /// ChapterLevelDroppack rows match).</summary>
+        public static readonly int[][] StarBoxes = { new[] { 3, 200, 10, 5 }, new[] { 9, 500, 50, 20 } };
+
+        public const int BossCombat = 2001, BossLevel = 1, BossMonster = 3100;
+
+        static State()
+        {
+            for (int p = 1; p <= 4; p++)
+            {
+                Skills[p * 100 + 1] = new Skill { Power = 100, Cost = -20 };
+                Skills[p * 100 + 2] = new Skill { Power = 180, Cd = 6, Cost = 30 };
+                Skills[p * 100 + 3] = new Skill { Power = 120, Cd = 10, Cost = 50, All = true };
+            }
+            Skills[9001] = new Skill { Power = 100 };
+        }
+
+        public sealed class Combatant
+        {
+            public int Type, ConfigId, Position, PlayerId, Hp, MaxHp, Attack, Defense, Speed, Energy, MaxEnergy = 100;
+            public string Name = "";
+            public int[] SkillIds;
+            public readonly Dictionary<int, DateTime> ReadyAt = new Dictionary<int, DateTime>();
+
+            public bool Alive { get { return Hp > 0; } }
+
+            public CombaterDto Dto()
+            {
+                return new CombaterDto
+                {
+                    type = Type, config_id = ConfigId, profession_id = Type == 1 ? ConfigId : 0, player_id = PlayerId, position_id = Position,
+                    hp = Hp, max_hp = MaxHp, speed = Speed, energy = Energy, max_energy = MaxEnergy, name = Name,
+                };
+            }
+
+            public static Combatant OfRole(Role r, int position)
+            {
+                return new Combatant
+                {
+                    Type = 1, ConfigId = r.Profession, PlayerId = r.Id, Position = position, Name = r.Name,
+                    Hp = 400 + 40 * r.Level, MaxHp = 400 + 40 * r.Level, Attack = 60 + 8 * r.Level, Defense = 10 + 3 * r.Level,
+                    Speed = 100, Energy = 50, SkillIds = Enumerable.Range(1, 3).Select(k => r.Profession % 10 * 100 + k).ToArray(),
+                };
+            }
+
+            public static Combatant OfMonster(int id, int position)
+            {
+                int[] m = Monsters[id];
+                return new Combatant { Type = 3, ConfigId = id, Position = position, Hp = m[0], MaxHp = m[0], Attack = m[1], Defense = m[2], Speed = m[3], SkillIds = new[] { 9001 } };
+            }
+        }
+
+        /// <summary>One fight: the role's side (host, positions 0-5) against the guest side (6-11).</summary>
+        public sealed class Fight
+        {
+            public CombatType Type;
+            public int Combat, LevelId, RoundId, Target = -1, Pending, Damage;
+            public bool Auto, InRound, Started, Over, Won;
+            public readonly List<Combatant> Host = new List<Combatant>(), Guest = new List<Combatant>();
+            /// <summary>The opponents still to act after the role's round.</summary>
+            public readonly Queue<Combatant> Turns = new Queue<Combatant>();
+
+            public Combatant Me { get { return Host[0]; } }
+            public IEnumerable<Combatant> All { get { return Host.Concat(Guest); } }
+
+            public CombatDto Dto()
+            {
+                var dto = new CombatDto { host_team = new CombatTeamDto(), guest_team = new CombatTeamDto(), my_position = Me.Position };
+                dto.host_team.combater.AddRange(Host.Select(c => c.Dto()));
+                dto.guest_team.combater.AddRange(Guest.Select(c => c.Dto()));
+                return dto;
+            }
+        }
+
+        public partial class Role
+        {
+            public Fight Fight;
+            /// <summary>Stars per chapter level (0: not cleared), challenges left and bought today, claimed boxes.</summary>
+            public readonly Dictionary<int, int> Stars = new Dictionary<int, int>(), Left = new Dictionary<int, int>(), Bought = new Dictionary<int, int>();
+            /// <summary>Claimed star boxes, as chapter * 100 + stars.</summary>
+            public readonly List<int> Claimed = new List<int>();
+            public int Exp;
+            // Until the bag's state (stubs/Server/Bag.cs) lands: the role's gold, diamonds and physical power.
+            public int Gold = 5000, BlueDiamond, RedDiamond = 300, PhysicalPower = 100;
+
+            public int ChallengesLeft(int levelId)
+            {
+                int left;
+                return Left.TryGetValue(levelId, out left) ? left : Levels[levelId].Daily;
+            }
+        }
+
+        /// <summary>A fight of the role against the given opponents (positions 6 on), or any other two sides.</summary>
+        public static Fight StartFight(Role role, CombatType type, int combat, IEnumerable<Combatant> host, IEnumerable<Combatant> guest)
+        {
+            var f = new Fight { Type = type, Combat = combat };
+            f.Host.AddRange(host);
+            f.Guest.AddRange(guest);
+            role.Fight = f;
+            return f;
+        }
+
+        public static IEnumerable<Combatant> Opponents(IEnumerable<int> monsters)
+        {
+            return monsters.Select((id, i) => Combatant.OfMonster(id, 6 + i)).ToList();
+        }
+
+        // The world boss: one HP for every role, each role's damage, its open hours.
+        public int BossHp = Monsters[BossMonster][0];
+        public readonly Dictionary<int, int> BossDamage = new Dictionary<int, int>();
+        public readonly Dictionary<int, int> Inspired = new Dictionary<int, int>();
+        public string BossKiller = "";
+        /// <summary>When the boss opens and for how long (the real game's daily hour; a test may move it).</summary>
+        public DateTime BossOpens = DateTime.Today.AddHours(20).AddMinutes(30);
+        public TimeSpan BossLasts = TimeSpan.FromMinutes(25);
+
+        public bool BossOpen { get { return DateTime.Now >= BossOpens && DateTime.Now < BossOpens + BossLasts && BossHp > 0; } }
+    }
+
+    public partial class Handlers
+    {
+        private static readonly Random dice = new Random();
+
+        /// <summary>The plain rule: attack times the skill's power (percent), less defence, at least 1.</summary>
+        public static int Hit(State.Combatant from, State.Skill skill, State.Combatant to)
+        {
+            return Math.Max(1, from.Attack * skill.Power / 100 - to.Defense);
+        }
+
+        private void PushChange(Session s, MsgIdEnum cause, PlayerChangeDto change)
+        {
+            Reply(s, MsgIdEnum.PUSH_PLAYER_CHANGE, new PlayerChangePush { msg_id = (int)cause, change = change });
+        }
+
+        // ---- chapters ----
+
+        /// <summary>A chapter's levels (level ids are chapter * 10000 + level), its stars, its claimed boxes.</summary>
+        private static ChapterDto Chapter(State.Role r, int chapter)
+        {
+            var c = new ChapterDto { cfg_id = chapter };
+            c.claimed_star.AddRange(r.Claimed.Where(x => x / 100 == chapter).Select(x => x % 100));
+            foreach (var id in State.Levels.Keys.Where(k => k / 10000 == chapter).OrderBy(k => k))
+            {
+                int stars;
+                r.Stars.TryGetValue(id, out stars);
+                int bought;
+                r.Bought.TryGetValue(id, out bought);
+                c.easy_level.Add(new LevelDto { cfg_id = id, easy_star = stars, challenge_count_left = r.ChallengesLeft(id), buy_count = bought });
+                c.total_star += stars;
+            }
+            return c;
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_CHAPTER_LIST)]
+        private void GetChapterList(Session s, GetChapterListRequest req)
+        {
+            var res = new GetChapterListResponse();
+            lock (state)
+                for (int c = 1; c == 1 || Open(s.Role, c * 10000 + 1); c++) res.chapter.Add(Chapter(s.Role, c));
+            Reply(s, MsgIdEnum.MSG_GET_CHAPTER_LIST, res);
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_PHYSICAL_POWER_INFO)]
+        private void GetPhysicalPowerInfo(Session s, GetPhysicalPowerInfoRequest req)
+        {
+            Reply(s, MsgIdEnum.MSG_GET_PHYSICAL_POWER_INFO, new GetPhysicalPowerInfoResponse
+            {
+                physical_power = s.Role.PhysicalPower, last_update_time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds()
+            });
+        }
+
+        /// <summary>Whether a level is open: the one before it (the previous chapter's last, for a chapter's first)
+        /// is cleared; the first level of the first chapter always is.</summary>
+        private static bool Open(State.Role r, int levelId)
+        {
+            if (!State.Levels.ContainsKey(levelId)) return false;
+            int before = State.Levels.Keys.Where(k => k < levelId).DefaultIfEmpty(0).Max(), stars;
+            return before == 0 || (r.Stars.TryGetValue(before, out stars) && stars > 0);
+        }
+
+        [Answers(MsgIdEnum.MSG_CHALLENGE_COMBAT)]
+        private void ChallengeCombat(Session s, ChallengeCombatRequest req)
+        {
+            var res = new ChallengeCombatResponse { combat_type = req.combat_type, fail_type = CombatChallengeFailType.CHALLENGE_OK, combat_stage_count = 1 };
+            lock (state)
+            {
+                State.Role r = s.Role;
+                State.Fight f = null;
+                if (req.combat_type == CombatType.COMBAT_CHAPTER_LEVEL)
+                {
+                    State.Level level;
+                    if (!State.Levels.TryGetValue(req.chapter_level_cfg_id, out level) || !Open(r, req.chapter_level_cfg_id))
+                        res.fail_type = CombatChallengeFailType.MAP_NOT_OPEN;
+                    else if (r.ChallengesLeft(req.chapter_level_cfg_id) <= 0)
+                        res.fail_type = CombatChallengeFailType.CHAPTER_NO_LEFT_TIMES;
+                    else if (r.PhysicalPower < level.Cost)
+                        res.fail_type = CombatChallengeFailType.PHYSICAL_POWER_NOT_ENOUGH;
+                    else
+                    {
+                        f = State.StartFight(r, req.combat_type, level.Combat, new[] { State.Combatant.OfRole(r, 0) }, State.Opponents(level.Monsters));
+                        f.LevelId = req.chapter_level_cfg_id;
+                    }
+                }
+                else if (req.combat_type == CombatType.COMBAT_WORLD_BOSS)
+                {
+                    if (!state.BossOpen) res.fail_type = CombatChallengeFailType.ACTIVITY_NOT_OPEN;
+                    else
+                    {
+                        var boss = State.Combatant.OfMonster(State.BossMonster, 6);
+                        boss.Hp = state.BossHp;
+                        f = State.StartFight(r, req.combat_type, State.BossCombat, new[] { State.Combatant.OfRole(r, 0) }, new[] { boss });
+                        int inspired;
+                        if (state.Inspired.TryGetValue(r.Id, out inspired)) f.Me.Attack += f.Me.Attack * inspired / 10;
+                    }
+                }
+                else res.fail_type = CombatChallengeFailType.ACTIVITY_NOT_OPEN;
+                if (f != null)
+                {
+                    res.combat = f.Dto();
+                    res.combat_cfg_id = f.Combat;
+                }
+            }
+            Reply(s, MsgIdEnum.MSG_CHALLENGE_COMBAT, res);
+        }
+
+        // ---- the fight ----
+
+        [Answers(MsgIdEnum.MSG_START_COMBAT)]
+        private void StartCombat(Session s, StartCombatRequest req)
+        {
+            State.Fight f;
+            lock (state)
+            {
+                f = s.Role.Fight;
+                if (f == null || f.Started) return;
+                f.Started = true;
+            }
+            Reply(s, MsgIdEnum.MSG_START_COMBAT, new StartCombatResponse());
+            Reply(s, MsgIdEnum.PUSH_START_RUN, new StartRunPush { ready_state = false, countdown_time = 300 });
+            lock (state) if (f.Auto) RoleRound(s, f);
+        }
+
+        [Answers(MsgIdEnum.MSG_CHANGE_MAIN_TARGET)]
+        private void ChangeMainTarget(Session s, ChangeMainTargetRequest req)
+        {
+            lock (state)
+            {
+                State.Fight f = s.Role.Fight;
+                if (f != null && f.Guest.Any(c => c.Position == req.position && c.Alive)) f.Target = req.position;
+            }
+        }
+
+        [Answers(MsgIdEnum.MSG_USE_SKILL)]
+        private void UseSkill(Session s, UseSkillRequest req)
+        {
+            lock (state)
+            {
+                State.Fight f = s.Role.Fight;
+                if (f == null || f.Over) return;
+                State.Combatant me = f.Me;
+                State.Skill skill;
+                var res = new UseSkillResponse { skill_id = req.skill_id, left_energy = me.Energy };
+                DateTime ready;
+                if (!me.SkillIds.Contains(req.skill_id) || !State.Skills.TryGetValue(req.skill_id, out skill)) res.result = 1;
+                else if (me.ReadyAt.TryGetValue(req.skill_id, out ready) && ready > DateTime.UtcNow)
+                {
+                    res.result = 2;
+                    res.skill_cd = (int)Math.Ceiling((ready - DateTime.UtcNow).TotalSeconds);
+                }
+                else if (skill.Cost > me.Energy) res.result = 1;
+                Reply(s, MsgIdEnum.MSG_USE_SKILL, res);
+                if (res.result != 0) return;
+                if (req.main_target_position >= 0 && f.Guest.Any(c => c.Position == req.main_target_position && c.Alive)) f.Target = req.main_target_position;
+                f.Pending = req.skill_id;
+                if (!f.InRound && f.Turns.Count == 0) RoleRound(s, f);
+            }
+        }
+
+        [Answers(MsgIdEnum.MSG_ENABLE_AI)]
+        private void EnableAi(Session s, EnableAiRequest req)
+        {
+            lock (state)
+            {
+                State.Fight f = s.Role.Fight;
+                if (f == null) return;
+                f.Auto = req.enabled;
+                Reply(s, MsgIdEnum.MSG_ENABLE_AI, new EnableAiResponse());
+                if (f.Auto && f.Started && !f.Over && !f.InRound && f.Turns.Count == 0) RoleRound(s, f);
+            }
+        }
+
+        /// <summary>The role's round: the skill it picked (or, on auto, its strongest one that is ready).</summary>
+        private void RoleRound(Session s, State.Fight f)
+        {
+            State.Combatant me = f.Me;
+            int skillId = f.Pending;
+            if (skillId == 0)
+                skillId = me.SkillIds.Reverse().FirstOrDefault(id => Ready(me, id)) ;
+            if (skillId == 0 || !me.Alive) return;
+            f.Pending = 0;
+            State.Skill skill = State.Skills[skillId];
+            me.Energy = Math.Min(me.MaxEnergy, me.Energy - skill.Cost);
+            if (skill.Cd > 0) me.ReadyAt[skillId] = DateTime.UtcNow.AddSeconds(skill.Cd);
+            var targets = skill.All ? f.Guest.Where(c => c.Alive).ToList()
+                : new List<State.Combatant> { f.Guest.FirstOrDefault(c => c.Position == f.Target && c.Alive) ?? f.Guest.First(c => c.Alive) };
+            Round(s, f, me, skillId, targets);
+            foreach (var c in f.Guest.Where(c => c.Alive)) f.Turns.Enqueue(c);
+        }
+
+        private static bool Ready(State.Combatant c, int skillId)
+        {
+            DateTime ready;
+            return State.Skills[skillId].Cost <= c.Energy && (!c.ReadyAt.TryGetValue(skillId, out ready) || ready <= DateTime.UtcNow);
+        }
+
+        /// <summary>One round: the emitter's skill hits its targets by the rule, and every combatant's state goes
+        /// out with it.</summary>
+        private void Round(Session s, State.Fight f, State.Combatant from, int skillId, List<State.Combatant> targets)
+        {
+            State.Skill skill = State.Skills[skillId];
+            var push = new StartRoundPush
+            {
+                round_id = ++f.RoundId,
+                skill_emitter = new SkillEmitter
+                {
+                    position_id = from.Position, skill_id = skillId, skill_type = from == f.Me ? SkillEmitPriorityType.PLAYER_MANUAL_ATTACK : SkillEmitPriorityType.NORMAL_ATTACK,
+                    energy_cost = skill.Cost, cfg_id = from.ConfigId, combater_type = from.Type,
+                },
+            };
+            foreach (var t in targets)
+            {
+                int damage = Math.Min(t.Hp, Hit(from, skill, t));
+                t.Hp -= damage;
+                if (f.Guest.Contains(t)) f.Damage += damage;
+                push.skill_target.Add(new SkillTarget { position_id = t.Position, damage = damage, kill_ok = !t.Alive });
+            }
+            push.sync_combater.AddRange(f.All.Select(c => new CombaterInfo { position = c.Position, hp = c.Hp, energy = c.Energy, progress = 0 }));
+            f.InRound = true;
+            Reply(s, MsgIdEnum.PUSH_START_ROUND, push);
+        }
+
+        [Answers(MsgIdEnum.MSG_END_ROUND)]
+        private void EndRound(Session s, EndRoundRequest req)
+        {
+            lock (state)
+            {
+                State.Fight f = s.Role.Fight;
+                if (f == null || !f.InRound || req.round_id != f.RoundId) return;
+                f.InRound = false;
+                bool over = !f.Host.Any(c => c.Alive) || !f.Guest.Any(c => c.Alive);
+                Reply(s, MsgIdEnum.MSG_END_ROUND, new EndRoundResponse { running = !over });
+                if (over) { End(s, f, f.Me.Alive); return; }
+                while (f.Turns.Count > 0)
+                {
+                    State.Combatant c = f.Turns.Dequeue();
+                    if (!c.Alive) continue;
+                    Round(s, f, c, c.SkillIds[0], new List<State.Combatant> { f.Host.First(h => h.Alive) });
+                    return;
+                }
+                if (f.Auto || f.Pending != 0) RoleRound(s, f);
+            }
+        }
+
+        [Answers(MsgIdEnum.MSG_SURRENDER)]
+        private void Surrender(Session s, SurrenderRequest req)
+        {
+            lock (state)
+            {
+                State.Fight f = s.Role.Fight;
+                if (f == null || f.Over) return;
+                Reply(s, MsgIdEnum.MSG_SURRENDER, new SurrenderResponse());
+                End(s, f, false);
+            }
+        }
+
+        private void End(Session s, State.Fight f, bool won)
+        {
+            f.Over = true;
+            f.Won = won;
+            f.Turns.Clear();
+            Reply(s, MsgIdEnum.PUSH_END_COMBAT, new EndCombatPush { is_over = true, combat_cfg_id = f.Combat });
+        }
+
+        /// <summary>The result: stars by the HP the role kept, and on a win the level's exp and gold, paid into the
+        /// role (the push before the reply is what the client's result screen lists).</summary>
+        [Answers(MsgIdEnum.MSG_GET_COMBAT_RESULT)]
+        private void GetCombatResult(Session s, GetCombatResultRequest req)
+        {
+            lock (state)
+            {
+                State.Role r = s.Role;
+                State.Fight f = r.Fight;
+                if (f == null || !f.Over) return;
+                r.Fight = null;
+                var res = new GetCombatResultResponse { combat_type = f.Type };
+                var change = new PlayerChangeDto();
+                if (f.Type == CombatType.COMBAT_CHAPTER_LEVEL)
+                {
+                    int stars = 0;
+                    if (f.Won)
+                    {
+                        State.Level level = State.Levels[f.LevelId];
+                        stars = f.Me.Hp * 10 >= f.Me.MaxHp * 7 ? 3 : f.Me.Hp * 10 >= f.Me.MaxHp * 4 ? 2 : 1;
+                        int had;
+                        r.Stars.TryGetValue(f.LevelId, out had);
+                        r.Stars[f.LevelId] = Math.Max(had, stars);
+                        r.Left[f.LevelId] = r.ChallengesLeft(f.LevelId) - 1;
+                        change.new_physical_power = r.PhysicalPower -= level.Cost;
+                        change.new_gold = r.Gold += level.Gold;
+                        change.new_exp = r.Exp += level.Exp;
+                    }
+                    res.chapter_level_combat_result = new ChapterLevelCombatResultDto { is_win = f.Won, star = stars };
+                }
+                else if (f.Type == CombatType.COMBAT_WORLD_BOSS)
+                {
+                    res.world_boss_combat_result = new WorldBossCombatResultDto { is_win = f.Won, combat_total_damage = f.Damage, world_boss_combat_result = BossInfo(r) };
+                }
+                else res.default_combat_result = new DefaultCombatResultDto { is_win = f.Won };
+                PushChange(s, MsgIdEnum.MSG_GET_COMBAT_RESULT, change);
+                Reply(s, MsgIdEnum.MSG_GET_COMBAT_RESULT, res);
+            }
+        }
+
+        // ---- sweep, challenges, star boxes ----
+
+        [Answers(MsgIdEnum.MSG_SWEEP_CHAPTER_LEVEL)]
+        private void SweepChapterLevel(Session s, SweepChapterLevelRequest req)
+        {
+            lock (state)
+            {
+                State.Role r = s.Role;
+                State.Level level;
+                int stars;
+                var res = new SweepChapterLevelResponse { physical_power = r.PhysicalPower, result = SweepChapterLevelResponse.SweepResultType.SWEEP_RESULT_OK };
+                if (!State.Levels.TryGetValue(req.level_cfg_id, out level) || !r.Stars.TryGetValue(req.level_cfg_id, out stars) || stars < 3 || req.count <= 0
+                    || r.ChallengesLeft(req.level_cfg_id) < req.count)
+                    res.result = SweepChapterLevelResponse.SweepResultType.SWEEP_RESULT_NOT_ENOUGH_CHALLENGE_COUNT;
+                else if (r.PhysicalPower < level.Cost * req.count)
+                    res.result = SweepChapterLevelResponse.SweepResultType.SWEEP_RESULT_NOT_ENOUGH_PHYSIC_POWER;
+                else
+                {
+                    r.Left[req.level_cfg_id] = r.ChallengesLeft(req.level_cfg_id) - req.count;
+                    var change = new PlayerChangeDto
+                    {
+                        new_physical_power = r.PhysicalPower -= level.Cost * req.count,
+                        new_gold = r.Gold += level.Gold * req.count,
+                        new_exp = r.Exp += level.Exp * req.count,
+                    };
+                    res.physical_power = r.PhysicalPower;
+                    PushChange(s, MsgIdEnum.MSG_SWEEP_CHAPTER_LEVEL, change);
+                }
+                Reply(s, MsgIdEnum.MSG_SWEEP_CHAPTER_LEVEL, res);
+            }
+        }
+
+        /// <summary>Buying a level's challenges back: 20 blue diamonds times the times bought today, the first free.</summary>
+        [Answers(MsgIdEnum.MSG_RESET_CHALLENGE_COUNT)]
+        private void ResetChallengeCount(Session s, ResetChallengeCountRequest req)
+        {
+            lock (state)
+            {
+                State.Role r = s.Role;
+                State.Level level;
+                if (!State.Levels.TryGetValue(req.level_cfg_id, out level)) return;
+                int bought;
+                r.Bought.TryGetValue(req.level_cfg_id, out bought);
+                int price = 20 * bought;
+                if (r.BlueDiamond < price) return;
+                r.Bought[req.level_cfg_id] = ++bought;
+                r.Left[req.level_cfg_id] = level.Daily;
+                if (price > 0) PushChange(s, MsgIdEnum.MSG_RESET_CHALLENGE_COUNT, new PlayerChangeDto { new_blue_diamond = r.BlueDiamond -= price });
+                Reply(s, MsgIdEnum.MSG_RESET_CHALLENGE_COUNT, new ResetChallengeCountResponse { level_cfg_id = req.level_cfg_id, buy_count = bought });
+            }
+        }
+
+        [Answers(MsgIdEnum.MSG_CLAIM_CHAPTER_STAR_REWARD)]
+        private void ClaimChapterStarReward(Session s, ClaimChapterStarRewardRequest req)
+        {
+            lock (state)
+            {
+                State.Role r = s.Role;
+                int[] box = State.StarBoxes.FirstOrDefault(b => b[0] == req.star);
+                if (box == null || r.Claimed.Contains(req.chapter_cfg_id * 100 + req.star) || Chapter(r, req.chapter_cfg_id).total_star < req.star) return;
+                r.Claimed.Add(req.chapter_cfg_id * 100 + req.star);
+                var change = new PlayerChangeDto { new_gold = r.Gold += box[1], new_blue_diamond = r.BlueDiamond += box[2], new_red_diamond = r.RedDiamond += box[3] };
+                PushChange(s, MsgIdEnum.MSG_CLAIM_CHAPTER_STAR_REWARD, change);
+                Reply(s, MsgIdEnum.MSG_CLAIM_CHAPTER_STAR_REWARD, new ClaimChapterStarRewardResponse { chapter_cfg_id = req.chapter_cfg_id, star = req.star });
+            }
+        }
+
+        // ---- the world boss ----
+
+        private WorldBossCombatDto BossInfo(State.Role r)
+        {
+            var info = new WorldBossCombatDto
+            {
+                boss_left_hp = state.BossHp, boss_max_hp = State.Monsters[State.BossMonster][0],
+                boss_left_time = (int)Math.Max(0, (state.BossOpens + state.BossLasts - DateTime.Now).TotalSeconds),
+            };
+            var ranks = state.BossDamage.OrderByDescending(d => d.Value).Select((d, i) => new WorldBossRankDto { rank = i + 1, damage = d.Value, name = state.RoleById(d.Key).Name }).ToList();
+            info.top_five_rank.AddRange(ranks.Take(5));
+            info.myself_rank = ranks.FirstOrDefault(x => x.name == r.Name);
+            return info;
+        }
+    }
+}
