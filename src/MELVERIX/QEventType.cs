@@ -1190,7 +1190,7 @@ namespace MELVERIX
         public const int RESPONSE_PET_SELECTED = 6477;
         public const int SYNC_PET_COUNT_TO_CARD = 6478;
         public const int PHYSICAL_POWER = 6479;
-        public const int HavePlayerData = 6480;
+        public const int HavePlayerData = EVENT_UI_UPDATE_PLAYER_INFO_DATA;
         public const int GetOtherPlayerInfo_InRank = 6481;
         public const int PlayObtainMount = 6482;
         public const int BagItemInventory = 6484;
@@ -1248,7 +1248,7 @@ namespace MELVERIX
         public const int eEvent_Beast_Update_Mood = 6554;
         public const int COMPOSE_PET_RESPONSE = 6556;
         public const int OPEN_PET_COMPOSE_INFO_TIPS = 6558;
-        public const int OnMsgPlayerChangePush = 6559;
+        public const int OnMsgPlayerChangePush = EVENT_UI_PLAYER_DATA_CHANGE;
         public const int OnDataChangedPush = 6560;
         public const int OnResetDailyDataChange = 6561;
         public const int Event_Resource_NewApp = 6562;

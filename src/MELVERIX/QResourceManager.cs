@@ -903,6 +903,9 @@ namespace MELVERIX
         [ExportToLua]
         public GameObject LoadMainAssetBundle(string resPath, QAssetBundleType abType)
         {
+            // Without character bundles, models come from Resources as effects do.
+            if (abType == QAssetBundleType.Character && !GameConfig.UseABCharacter)
+                return LoadResource("Character/" + resPath);
             AssetBundle ab = LoadAllAssetBundle(resPath, abType);
 
             if (ab == null || ab.mainAsset == null)
