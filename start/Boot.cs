@@ -95,7 +95,8 @@ namespace Start
             return true;
         }
 
-        /// <summary>The screen: every active object under a UI root, with its labels' text.</summary>
+        /// <summary>The screen: every active object under a UI root, with its labels' text (a bar's value for a
+        /// progress bar).</summary>
         public static string Dump()
         {
             var sb = new StringBuilder();
@@ -108,8 +109,10 @@ namespace Start
         {
             if (!t.gameObject.activeInHierarchy) return;
             var label = t.GetComponent<UILabel>();
+            var bar = t.GetComponent<UIProgressBar>();
             sb.Append(path);
             if (label != null) sb.Append(" = \"").Append(label.text).Append('"');
+            else if (bar != null) sb.Append(" = \"").Append(bar.value.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)).Append('"');
             sb.AppendLine();
             for (int i = 0; i < t.childCount; i++)
             {

@@ -82,7 +82,7 @@ namespace MELVERIX
                 }
                 if (IsLeadingActor)
                 {
-                    QEventCenter.Instance.SendEvent(QEventType.OnRefreshImageFixedArea);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_STATE);
                 }
             }
         }
@@ -95,7 +95,7 @@ namespace MELVERIX
                 actorState = value;
                 if (IsLeadingActor)
                 {
-                    QEventCenter.Instance.SendEvent(QEventType.OnRefreshImageFixedArea);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_STATE);
                 }
             }
         }
@@ -237,7 +237,7 @@ namespace MELVERIX
             set
             {
                 multiStageIndex = value;
-                QEventCenter.Instance.SendEvent(QEventType.QFIGHT_UPDATE_STAGE_INDEX, multiStageIndex);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_UPDATE_BOSS_HP_STAGE, multiStageIndex);
             }
         }
 
@@ -558,7 +558,7 @@ namespace MELVERIX
                     {"actor",this},
                     {"percent",percent}
                 };
-                QEventCenter.Instance.SendEvent(QEventType.QFIGHT_REFRESH_BOSS_INFO, refreshInfo);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_UPDATE_BOSS_HP, refreshInfo);
             }
         }
 
@@ -577,7 +577,7 @@ namespace MELVERIX
                     {"energy",Energy},
                     {"percent",percent}
                 };
-                QEventCenter.Instance.SendEvent(QEventType.QFIGHT_REFRESH_LEADING, refreshInfo);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_EP, refreshInfo);
             }
         }
 
@@ -1005,7 +1005,7 @@ namespace MELVERIX
                     {"actor",this},
                     {"buff_list",AllBuffList}
                 };
-                QEventCenter.Instance.SendEvent(QEventType.QFIGHT_REFRESH_BUFF, refreshInfo);
+                QEventCenter.Instance.SendEvent(QEventType.FIGHT_EVENT_BUFF_STATE_UPDATE, refreshInfo);
             }
             HeadInfo.UpdateBuffIcon(AllBuffList);
         }

@@ -1351,7 +1351,7 @@ namespace MELVERIX
 
                 if (isSelf)
                 {
-                    QEventCenter.Instance.SendEvent(QEventType.SELECT_MAIN_TARGET, fa);
+                    QEventCenter.Instance.SendEvent(QEventType.FIGHT_ACTOR_INIT, fa);
                 }
 
                 fa.IsBoss = isBoss >= 1;
@@ -1687,6 +1687,7 @@ namespace MELVERIX
             bool isResume = (bool)param;
             switch (globalData.CombatInfo.joinCombatType)
             {
+                case JoinCombatType.NORMAL:
                 case JoinCombatType.IsMoving:
                     fightData.RequestStartCombat();
                     break;
@@ -1768,7 +1769,7 @@ namespace MELVERIX
 
                     if (actor.IsLeadingActor)
                     {
-                        QEventCenter.Instance.SendEvent(QEventType.UPDATE_SKILL_CD, data.skill_cd_info);
+                        QEventCenter.Instance.SendEvent(QEventType.FIGHT_EVENT_INIT_SKILL_STATE, data.skill_cd_info);
                     }
                 }
             }

@@ -795,7 +795,7 @@ namespace MELVERIX
 		private void DoUseSkillPush(QProtoMessage msg)
 		{
 			UseSkillPush useSkillPush = (UseSkillPush)msg.Msg;
-			QEventCenter.Instance.SendEvent(QEventType.EventID_FightCast_UseSkill, useSkillPush);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_FIGHT_RECEIVE_SKILL, useSkillPush);
 		}
 
 		public void RequestUseCombatItem(int positionId, int combatItemCfgId, int targetPosId)

@@ -349,7 +349,7 @@ namespace MELVERIX
             e.RegisterEvent((int)QEventType.FIGHT_EVENT_BEAST, BeastAction_Handler);                                        // 怪兽表现
             e.RegisterEvent((int)QEventType.CS_PUSH_SKILL, OnReceivePushSkill_Handler);                           // 回撤技能
             e.RegisterEvent((int)QEventType.FIGHT_EVENT_BATTLEOVER, OnBattleOver_Handler);                                    // 战斗结束
-            e.RegisterEvent((int)QEventType.QFIGHT_UPDATE_STAGE_INDEX, UpdateWaveIndex_Handler);                                         // 刷新第几波    
+            e.RegisterEvent((int)QEventType.EventID_Text_Color, UpdateWaveIndex_Handler);                                         // 刷新第几波    
 
             e.RegisterEvent((int)QEventType.EVENT_UI_FIGHT_SHOW_WARNING, ShowWarning_Handler);                                     // 显示警告  
             e.RegisterEvent((int)QEventType.EVENT_UI_FIGHT_SHOW_SPECIAL_PROLOGUE, ShowSpecialPrologue_Handler);                                     // 显示特殊副本白屏提示  
@@ -385,7 +385,7 @@ namespace MELVERIX
             e.UnregisterEvent((int)QEventType.FIGHT_EVENT_BEAST, BeastAction_Handler);                                        // 怪兽表现
             e.UnregisterEvent((int)QEventType.CS_PUSH_SKILL, OnReceivePushSkill_Handler);                           // 回撤技能
             e.UnregisterEvent((int)QEventType.FIGHT_EVENT_BATTLEOVER, OnBattleOver_Handler);                                    // 战斗结束
-            e.UnregisterEvent((int)QEventType.QFIGHT_UPDATE_STAGE_INDEX, UpdateWaveIndex_Handler);                                         // 刷新第几波    
+            e.UnregisterEvent((int)QEventType.EventID_Text_Color, UpdateWaveIndex_Handler);                                         // 刷新第几波    
 
             e.UnregisterEvent((int)QEventType.EVENT_UI_FIGHT_SHOW_WARNING, ShowWarning_Handler);                                     // 显示警告     
             e.UnregisterEvent((int)QEventType.EVENT_UI_FIGHT_SHOW_SPECIAL_PROLOGUE, ShowSpecialPrologue_Handler);      // 显示特殊副本白屏提示                        

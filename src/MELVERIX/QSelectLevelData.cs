@@ -161,7 +161,7 @@ namespace MELVERIX
                     ChapterIndex++;
                 }
 
-                QEventCenter.Instance.SendEvent(QEventType.SELECTLEVEL_LOAD_CHAPTER_FINISH, ChapterIndex);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_LEVEL_UPDATE_CHAPTER, ChapterIndex);
 
             }
         }
@@ -419,7 +419,7 @@ namespace MELVERIX
             chapterDto.claimed_star.Add(msgRespone.star);
 
 
-            QEventCenter.Instance.SendEvent(QEventType.SELECTLEVEL_REFRESH_STAR_REWARD);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LEVEL_UPDATA_BOX);
 
             string str = QLanguage.GetLangCustom("SelectLevelClaimBoxSuccess");
             QCommon.CreateAutoTips(str, 3);
@@ -453,7 +453,7 @@ namespace MELVERIX
 
             level.challenge_count_left = cfg.IsHard >= 1 ? qCfg.HardLevelNum : qCfg.NormalLevelNum;
 
-            QEventCenter.Instance.SendEvent(QEventType.SELECTLEVEL_REFRESH_CHALLENGE_COUNT);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LEVEL_BUY_BATTLE_COUNT_SUCCESS);
         }
 
         #endregion

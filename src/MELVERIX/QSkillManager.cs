@@ -3043,7 +3043,7 @@ namespace MELVERIX
                 {
                     // Kill energy appears for the leading actor only at server-chosen positions,
                     // or always in the first combat.
-                    QEventCenter.Instance.SendEvent(QEventType.SHOW_ADD_ENERGY_EFFECT, actor.transform.position);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_KILL_TARGET_ADD_ENERGY, actor.transform.position);
                     QFightData.Instance.SetNeedWaitWhenCombatEnd(1.3f);
                 }
             }

@@ -22,14 +22,14 @@ namespace StandInServer
             public bool All;
         }
 
-        /// <summary>The skills by id: a role's are profession * 100 + 1..3 (the client's Skill and SkillLvUp rows
-        /// match), a monster's 9001.</summary>
+        /// <summary>The skills by id (skill * 10 + level): a role's are profession * 1000 + 11 and + 21 (the client's
+        /// Skill and SkillLvUp rows match), a monster's 9001.</summary>
         public static readonly Dictionary<int, Skill> Skills = new Dictionary<int, Skill>();
 
         /// <summary>A monster: hit points, attack, defence, speed (the client's MonsterDesc rows match).</summary>
         public static readonly Dictionary<int, int[]> Monsters = new Dictionary<int, int[]>
         {
-            { 3001, new[] { 300, 45, 5, 90 } },
+            { 3001, new[] { 160, 45, 5, 90 } },
             { 3002, new[] { 420, 55, 8, 95 } },
             { 3003, new[] { 600, 70, 12, 100 } },
             { 3100, new[] { 20000, 60, 10, 80 } },   // the world boss
@@ -55,15 +55,14 @@ namespace StandInServer
         /// ChapterLevelDroppack rows match).</summary>
         public static readonly int[][] StarBoxes = { new[] { 3, 200, 10, 5 }, new[] { 9, 500, 50, 20 } };
 
-        public const int BossCombat = 2001, BossLevel = 1, BossMonster = 3100;
+        public const int PowerLimit = 100, BossCombat = 2001, BossLevel = 1, BossMonster = 3100;
 
         static State()
         {
             for (int p = 1; p <= 4; p++)
             {
-                Skills[p * 100 + 1] = new Skill { Power = 100, Cost = -20 };
-                Skills[p * 100 + 2] = new Skill { Power = 180, Cd = 6, Cost = 30 };
-                Skills[p * 100 + 3] = new Skill { Power = 120, Cd = 10, Cost = 50, All = true };
+                Skills[p * 1000 + 11] = new Skill { Power = 150, Cost = -20 };
+                Skills[p * 1000 + 21] = new Skill { Power = 120, Cd = 8, Cost = 40, All = true };
             }
             Skills[9001] = new Skill { Power = 100 };
         }
@@ -92,7 +91,7 @@ namespace StandInServer
                 {
                     Type = 1, ConfigId = r.Profession, PlayerId = r.Id, Position = position, Name = r.Name,
                     Hp = 400 + 40 * r.Level, MaxHp = 400 + 40 * r.Level, Attack = 60 + 8 * r.Level, Defense = 10 + 3 * r.Level,
-                    Speed = 100, Energy = 50, SkillIds = Enumerable.Range(1, 3).Select(k => r.Profession % 10 * 100 + k).ToArray(),
+                    Speed = 100, Energy = 50, SkillIds = new[] { r.Profession % 10 * 1000 + 11, r.Profession % 10 * 1000 + 21 },
                 };
             }
 
@@ -133,8 +132,16 @@ namespace StandInServer
             /// <summary>Claimed star boxes, as chapter * 100 + stars.</summary>
             public readonly List<int> Claimed = new List<int>();
             public int Exp;
-            // Until the bag's state (stubs/Server/Bag.cs) lands: the role's gold, diamonds and physical power.
-            public int Gold = 5000, BlueDiamond, RedDiamond = 300, PhysicalPower = 100;
+            /// <summary>The day the role's physical power was last filled.</summary>
+            public DateTime PowerDay;
+
+            /// <summary>Physical power fills to its limit (the client's Vip row 1) once a day.</summary>
+            public void FillPower()
+            {
+                if (PowerDay == DateTime.Today) return;
+                PowerDay = DateTime.Today;
+                PhysicalPower = Math.Max(PhysicalPower, PowerLimit);
+            }
 
             public int ChallengesLeft(int levelId)
             {
@@ -180,11 +187,6 @@ namespace StandInServer
             return Math.Max(1, from.Attack * skill.Power / 100 - to.Defense);
         }
 
-        private void PushChange(Session s, MsgIdEnum cause, PlayerChangeDto change)
-        {
-            Reply(s, MsgIdEnum.PUSH_PLAYER_CHANGE, new PlayerChangePush { msg_id = (int)cause, change = change });
-        }
-
         // ---- chapters ----
 
         /// <summary>A chapter's levels (level ids are chapter * 10000 + level), its stars, its claimed boxes.</summary>
@@ -216,6 +218,7 @@ namespace StandInServer
         [Answers(MsgIdEnum.MSG_GET_PHYSICAL_POWER_INFO)]
         private void GetPhysicalPowerInfo(Session s, GetPhysicalPowerInfoRequest req)
         {
+            lock (state) s.Role.FillPower();
             Reply(s, MsgIdEnum.MSG_GET_PHYSICAL_POWER_INFO, new GetPhysicalPowerInfoResponse
             {
                 physical_power = s.Role.PhysicalPower, last_update_time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds()
@@ -239,6 +242,7 @@ namespace StandInServer
             {
                 State.Role r = s.Role;
                 State.Fight f = null;
+                r.FillPower();
                 if (req.combat_type == CombatType.COMBAT_CHAPTER_LEVEL)
                 {
                     State.Level level;
@@ -342,13 +346,17 @@ namespace StandInServer
             }
         }
 
-        /// <summary>The role's round: the skill it picked (or, on auto, its strongest one that is ready).</summary>
+        /// <summary>The role's round: the skill it picked (or, on auto, its strongest one that is ready, which the
+        /// client is told of as if the role had picked it).</summary>
         private void RoleRound(Session s, State.Fight f)
         {
             State.Combatant me = f.Me;
             int skillId = f.Pending;
             if (skillId == 0)
-                skillId = me.SkillIds.Reverse().FirstOrDefault(id => Ready(me, id)) ;
+            {
+                skillId = me.SkillIds.Reverse().FirstOrDefault(id => Ready(me, id));
+                if (skillId != 0) Reply(s, MsgIdEnum.PUSH_USE_SKILL, new UseSkillPush { position_id = me.Position, skill_id = skillId });
+            }
             if (skillId == 0 || !me.Alive) return;
             f.Pending = 0;
             State.Skill skill = State.Skills[skillId];
@@ -459,7 +467,7 @@ namespace StandInServer
                         r.Stars[f.LevelId] = Math.Max(had, stars);
                         r.Left[f.LevelId] = r.ChallengesLeft(f.LevelId) - 1;
                         change.new_physical_power = r.PhysicalPower -= level.Cost;
-                        change.new_gold = r.Gold += level.Gold;
+                        r.AddItem(State.Gold, level.Gold, change);
                         change.new_exp = r.Exp += level.Exp;
                     }
                     res.chapter_level_combat_result = new ChapterLevelCombatResultDto { is_win = f.Won, star = stars };
@@ -484,6 +492,7 @@ namespace StandInServer
                 State.Role r = s.Role;
                 State.Level level;
                 int stars;
+                r.FillPower();
                 var res = new SweepChapterLevelResponse { physical_power = r.PhysicalPower, result = SweepChapterLevelResponse.SweepResultType.SWEEP_RESULT_OK };
                 if (!State.Levels.TryGetValue(req.level_cfg_id, out level) || !r.Stars.TryGetValue(req.level_cfg_id, out stars) || stars < 3 || req.count <= 0
                     || r.ChallengesLeft(req.level_cfg_id) < req.count)
@@ -493,12 +502,8 @@ namespace StandInServer
                 else
                 {
                     r.Left[req.level_cfg_id] = r.ChallengesLeft(req.level_cfg_id) - req.count;
-                    var change = new PlayerChangeDto
-                    {
-                        new_physical_power = r.PhysicalPower -= level.Cost * req.count,
-                        new_gold = r.Gold += level.Gold * req.count,
-                        new_exp = r.Exp += level.Exp * req.count,
-                    };
+                    var change = new PlayerChangeDto { new_physical_power = r.PhysicalPower -= level.Cost * req.count, new_exp = r.Exp += level.Exp * req.count };
+                    r.AddItem(State.Gold, level.Gold * req.count, change);
                     res.physical_power = r.PhysicalPower;
                     PushChange(s, MsgIdEnum.MSG_SWEEP_CHAPTER_LEVEL, change);
                 }
@@ -517,11 +522,11 @@ namespace StandInServer
                 if (!State.Levels.TryGetValue(req.level_cfg_id, out level)) return;
                 int bought;
                 r.Bought.TryGetValue(req.level_cfg_id, out bought);
-                int price = 20 * bought;
-                if (r.BlueDiamond < price) return;
+                var change = new PlayerChangeDto();
+                if (!r.Pay(State.BlueDiamond, 20 * bought, change)) return;
                 r.Bought[req.level_cfg_id] = ++bought;
                 r.Left[req.level_cfg_id] = level.Daily;
-                if (price > 0) PushChange(s, MsgIdEnum.MSG_RESET_CHALLENGE_COUNT, new PlayerChangeDto { new_blue_diamond = r.BlueDiamond -= price });
+                PushChange(s, MsgIdEnum.MSG_RESET_CHALLENGE_COUNT, change);
                 Reply(s, MsgIdEnum.MSG_RESET_CHALLENGE_COUNT, new ResetChallengeCountResponse { level_cfg_id = req.level_cfg_id, buy_count = bought });
             }
         }
@@ -535,7 +540,10 @@ namespace StandInServer
                 int[] box = State.StarBoxes.FirstOrDefault(b => b[0] == req.star);
                 if (box == null || r.Claimed.Contains(req.chapter_cfg_id * 100 + req.star) || Chapter(r, req.chapter_cfg_id).total_star < req.star) return;
                 r.Claimed.Add(req.chapter_cfg_id * 100 + req.star);
-                var change = new PlayerChangeDto { new_gold = r.Gold += box[1], new_blue_diamond = r.BlueDiamond += box[2], new_red_diamond = r.RedDiamond += box[3] };
+                var change = new PlayerChangeDto();
+                r.AddItem(State.Gold, box[1], change);
+                r.AddItem(State.BlueDiamond, box[2], change);
+                r.AddItem(State.RedDiamond, box[3], change);
                 PushChange(s, MsgIdEnum.MSG_CLAIM_CHAPTER_STAR_REWARD, change);
                 Reply(s, MsgIdEnum.MSG_CLAIM_CHAPTER_STAR_REWARD, new ClaimChapterStarRewardResponse { chapter_cfg_id = req.chapter_cfg_id, star = req.star });
             }
