@@ -45,10 +45,10 @@ namespace StandInServer
 
         public static readonly Dictionary<int, Level> Levels = new Dictionary<int, Level>
         {
-            { 10001, new Level { Combat = 1001, Monsters = new[] { 3001 }, Cost = 5, Daily = 3, Exp = 60, Gold = 100 } },
-            { 10002, new Level { Combat = 1002, Monsters = new[] { 3001, 3002 }, Cost = 5, Daily = 3, Exp = 80, Gold = 150 } },
-            { 10003, new Level { Combat = 1003, Monsters = new[] { 3002, 3003 }, Cost = 6, Daily = 3, Exp = 100, Gold = 200 } },
-            { 20001, new Level { Combat = 1004, Monsters = new[] { 3003, 3003 }, Cost = 6, Daily = 3, Exp = 120, Gold = 250 } },
+            { 10001, new Level { Combat = 1001, Monsters = new[] { 3001 }, Cost = 5, Daily = 2, Exp = 60, Gold = 100 } },
+            { 10002, new Level { Combat = 1002, Monsters = new[] { 3001, 3002 }, Cost = 5, Daily = 2, Exp = 80, Gold = 150 } },
+            { 10003, new Level { Combat = 1003, Monsters = new[] { 3002, 3003 }, Cost = 6, Daily = 2, Exp = 100, Gold = 200 } },
+            { 20001, new Level { Combat = 1004, Monsters = new[] { 3003, 3003 }, Cost = 6, Daily = 2, Exp = 120, Gold = 250 } },
         };
 
         /// <summary>Chapter star boxes: stars needed, then the gold, blue and red diamonds they give (the client's
@@ -511,7 +511,9 @@ namespace StandInServer
             }
         }
 
-        /// <summary>Buying a level's challenges back: 20 blue diamonds times the times bought today, the first free.</summary>
+        /// <summary>Buying a level's challenges back (three times a day): the nth time costs 20 * n red diamonds (blue
+        /// ones when the red run out) and gives the level's daily challenges again (the client's QuickBuy and Vip rows
+        /// match).</summary>
         [Answers(MsgIdEnum.MSG_RESET_CHALLENGE_COUNT)]
         private void ResetChallengeCount(Session s, ResetChallengeCountRequest req)
         {
@@ -523,7 +525,7 @@ namespace StandInServer
                 int bought;
                 r.Bought.TryGetValue(req.level_cfg_id, out bought);
                 var change = new PlayerChangeDto();
-                if (!r.Pay(State.BlueDiamond, 20 * bought, change)) return;
+                if (bought >= 3 || !r.Pay(State.RedDiamond, 20 * (bought + 1), change)) return;
                 r.Bought[req.level_cfg_id] = ++bought;
                 r.Left[req.level_cfg_id] = level.Daily;
                 PushChange(s, MsgIdEnum.MSG_RESET_CHALLENGE_COUNT, change);
