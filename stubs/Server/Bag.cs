@@ -28,7 +28,7 @@ namespace StandInServer
             { 1008001, new Goods { Gives = new[] { 1009001, 2, Gold, 100 } } },   // starter gift
             { 1009001, new Goods { Price = 10 } },                               // herb
             { 1016001, new Goods { Power = 20 } },                               // energy potion
-            { 1018001, new Goods() },                                            // treasure map
+            { 1018001, new Goods { Gives = new[] { Gold, 200, 1009001, 1 } } },   // treasure map: what digging finds
         };
 
         public partial class Role
@@ -36,6 +36,8 @@ namespace StandInServer
             public int Gold = 5000, BlueDiamond = 0, RedDiamond = 300;
             /// <summary>0 at the start, as the default GetPhysicalPowerInfo reply says.</summary>
             public int PhysicalPower;
+            /// <summary>The treasure map in use (its config id) until its treasure is dug up, 0 when none.</summary>
+            public int TreasureMap;
             /// <summary>The bag: materials stack by config id, equipment and fashion are one item each.</summary>
             public readonly ItemBagDto Bag = Starter(1008001, 3, 1009001, 5, 1016001, 2, 1018001, 2);
 
@@ -196,6 +198,49 @@ namespace StandInServer
             }
             Reply(s, MsgIdEnum.MSG_SELL_ITEM, new SellItemResponse());
             PushChange(s, MsgIdEnum.MSG_SELL_ITEM, change);
+        }
+
+        /// <summary>The treasure event (its TreasureEvent row: where the treasure lies) a map of each kind leads to.</summary>
+        private static readonly Dictionary<int, int> TreasureEvents = new Dictionary<int, int> { { 1018001, 1 } };
+
+        // Using a map spends it and says where its treasure lies; the client walks there and digs (6105).
+        [Answers(MsgIdEnum.MSG_USE_TREASURE_MAP)]
+        private void UseTreasureMap(Session s, UseTreasureMapRequest req)
+        {
+            var change = new PlayerChangeDto();
+            int eventId;
+            lock (state)
+            {
+                if (!TreasureEvents.TryGetValue(req.cfg_id, out eventId) || !s.Role.TakeItem(req.cfg_id, 1, change))
+                {
+                    Console.WriteLine("[game] treasure map {0}: none in the bag", req.cfg_id);
+                    return;
+                }
+                s.Role.TreasureMap = req.cfg_id;
+            }
+            Reply(s, MsgIdEnum.MSG_USE_TREASURE_MAP, new UseTreasureMapResponse { event_id = eventId });
+            PushChange(s, MsgIdEnum.MSG_USE_TREASURE_MAP, change);
+        }
+
+        // Digging gives the treasure of the map in use, once; type 1 (a treasure found) lets the client go on with its
+        // next map, or end the hunt when it has none.
+        [Answers(MsgIdEnum.MSG_TRIGGER_TREASURE_MAP)]
+        private void TriggerTreasureMap(Session s, TriggerTreasureMapRequest req)
+        {
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                if (s.Role.TreasureMap == 0 || s.Role.TreasureMap != req.cfg_id)
+                {
+                    Console.WriteLine("[game] dig {0}: no map in use", req.cfg_id);
+                    return;
+                }
+                s.Role.TreasureMap = 0;
+                int[] gives = State.Catalog[req.cfg_id].Gives;
+                for (int i = 0; i < gives.Length; i += 2) s.Role.AddItem(gives[i], gives[i + 1], change);
+            }
+            Reply(s, MsgIdEnum.MSG_TRIGGER_TREASURE_MAP, new TriggerTreasureMapResponse { type = 1 });
+            PushChange(s, MsgIdEnum.MSG_TRIGGER_TREASURE_MAP, change);
         }
     }
 }
