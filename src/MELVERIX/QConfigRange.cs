@@ -2,8 +2,9 @@ namespace MELVERIX
 {
 	/// <summary>
 	/// Config id ranges, bounds included, that QCommon.GetConfigTypeByCfgId sorts ids by. Attribute
-	/// ids are the QAttributeType numbers; material ids are seven digits, their type in the
-	/// thousands and ten-thousands digits (QCommon.GetMaterialTypeByCfgId).
+	/// ids are the QAttributeType numbers; material ids are six digits from 2, their type in the
+	/// thousands and ten-thousands digits (QCommon.GetMaterialTypeByCfgId), as the code's own 204001, 205001,
+	/// 217001 and 218002 are.
 	/// </summary>
 	public static class QConfigRange
 	{
@@ -17,8 +18,8 @@ namespace MELVERIX
 		public const int EQUIP_MAX = 49999;
 		public const int ATTRIBUTE_MIN = 1;
 		public const int ATTRIBUTE_MAX = 999;
-		public const int MATERIAL_MIN = 1000000;
-		public const int MATERIAL_MAX = 1999999;
+		public const int MATERIAL_MIN = 200001;
+		public const int MATERIAL_MAX = 299999;
 		public const int PET_SPIRIT_MIN = 50001;
 		public const int PET_SPIRIT_MAX = 59999;
 		public const int AUXILIARY_PET_MIN = 60001;

@@ -999,7 +999,7 @@ namespace MELVERIX
         public const int OPEN_RACE_TRADING_DETAIL = 6212;
         public const int CloseAllUIPersonalZone = 6213;
         public const int ID_ON_MARKET_MYTRADE_INFO = 6214;
-        public const int ID_ON_MARKET_SELL_TRADE_RESPONSE = 6220;
+        public const int ID_ON_MARKET_SELL_TRADE_RESPONSE = EVENT_UI_TRADE_UPDATE_SALABLE_LIST;
         public const int World_PlayMovie = 6225;
         public const int EVENT_ROUND_END_END = 6226;
         public const int EVENT_DIALOG_REMOVE = 6227;

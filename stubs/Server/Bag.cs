@@ -25,29 +25,31 @@ namespace StandInServer
         /// <summary>The items a new role starts with and what they are worth; the client's Material rows match.</summary>
         public static readonly Dictionary<int, Goods> Catalog = new Dictionary<int, Goods>
         {
-            { 1008001, new Goods { Gives = new[] { 1009001, 2, Gold, 100 } } },   // starter gift
-            { 1009001, new Goods { Price = 10 } },                               // herb
-            { 1016001, new Goods { Power = 20 } },                               // energy potion
-            { 1018001, new Goods { Gives = new[] { Gold, 200, 1009001, 1 } } },   // treasure map: what digging finds
+            { 208001, new Goods { Gives = new[] { 209001, 2, Gold, 100 } } },   // starter gift
+            { 209001, new Goods { Price = 10 } },                               // herb
+            { 216001, new Goods { Power = 20 } },                               // energy potion
+            { 218002, new Goods { Gives = new[] { Gold, 200, 209001, 1 } } },   // treasure map: what digging finds
         };
 
         public partial class Role
         {
-            public int Gold = 5000, BlueDiamond = 0, RedDiamond = 300;
+            public int Gold = 5000, BlueDiamond = 500, RedDiamond = 300;
             /// <summary>0 at the start, as the default GetPhysicalPowerInfo reply says.</summary>
             public int PhysicalPower;
             /// <summary>The treasure map in use (its config id) until its treasure is dug up, 0 when none.</summary>
             public int TreasureMap;
             /// <summary>The bag: materials stack by config id, equipment and fashion are one item each.</summary>
-            public readonly ItemBagDto Bag = Starter(1008001, 3, 1009001, 5, 1016001, 2, 1018001, 2);
+            public readonly ItemBagDto Bag = Starter(new[] { 208001, 3, 209001, 5, 216001, 2, 218002, 2, 204001, 5 }, 51001);
 
             private static int nextItem = 500;
 
-            private static ItemBagDto Starter(params int[] items)
+            /// <summary>A bag with these materials (config id, count, ...) and pet spirits.</summary>
+            private static ItemBagDto Starter(int[] materials, params int[] spirits)
             {
                 var bag = new ItemBagDto();
-                for (int i = 0; i < items.Length; i += 2)
-                    bag.material.Add(new MaterialDto { id = NewItemId(), config_id = items[i], count = items[i + 1] });
+                for (int i = 0; i < materials.Length; i += 2)
+                    bag.material.Add(new MaterialDto { id = NewItemId(), config_id = materials[i], count = materials[i + 1] });
+                foreach (int cfg in spirits) bag.pet_spirit.Add(new PetSpiritDto { id = NewItemId(), cfg_id = cfg, potential = 10 });
                 return bag;
             }
 
@@ -67,7 +69,7 @@ namespace StandInServer
                 if (cfgId == State.Gold) change.new_gold = Gold += count;
                 else if (cfgId == State.BlueDiamond) change.new_blue_diamond = BlueDiamond += count;
                 else if (cfgId == State.RedDiamond) change.new_red_diamond = RedDiamond += count;
-                else if (cfgId >= 1000000 && cfgId <= 1999999)
+                else if (cfgId >= 200001 && cfgId <= 299999)
                 {
                     var m = Material(cfgId);
                     if (m != null)
@@ -153,6 +155,19 @@ namespace StandInServer
             if (s != null) Reply(s, MsgIdEnum.PUSH_PLAYER_CHANGE, new PlayerChangePush { msg_id = (int)cause, change = change });
         }
 
+        // The VIP reply carries the role's diamonds, which the client takes as its balance.
+        [Answers(MsgIdEnum.MSG_GET_VIP_INFO)]
+        private void GetVipInfo(Session s, GetVipInfoRequest req)
+        {
+            var res = (GetVipInfoResponse)Msg.Empty(typeof(GetVipInfoResponse), 0, true);
+            lock (state)
+            {
+                res.vip_info.current_blue_diamond = s.Role.BlueDiamond;
+                res.vip_info.current_red_diamond = s.Role.RedDiamond;
+            }
+            Reply(s, MsgIdEnum.MSG_GET_VIP_INFO, res);
+        }
+
         [Answers(MsgIdEnum.MSG_GET_BAG)]
         private void GetBag(Session s, GetBagRequest req)
         {
@@ -201,7 +216,7 @@ namespace StandInServer
         }
 
         /// <summary>The treasure event (its TreasureEvent row: where the treasure lies) a map of each kind leads to.</summary>
-        private static readonly Dictionary<int, int> TreasureEvents = new Dictionary<int, int> { { 1018001, 1 } };
+        private static readonly Dictionary<int, int> TreasureEvents = new Dictionary<int, int> { { 218002, 1 } };
 
         // Using a map spends it and says where its treasure lies; the client walks there and digs (6105).
         [Answers(MsgIdEnum.MSG_USE_TREASURE_MAP)]
@@ -241,6 +256,346 @@ namespace StandInServer
             }
             Reply(s, MsgIdEnum.MSG_TRIGGER_TREASURE_MAP, new TriggerTreasureMapResponse { type = 1 });
             PushChange(s, MsgIdEnum.MSG_TRIGGER_TREASURE_MAP, change);
+        }
+    }
+
+    // The trade market: listings shared between roles (a fixed price, or an auction with bids held until it ends),
+    // and the system market with its prices.
+    public partial class State
+    {
+        /// <summary>One listing: the role that listed it and what the client sees of it (a count of a material,
+        /// or a pet spirit; an auction has a start price in maxPrice and its end time).</summary>
+        public sealed class Listing
+        {
+            public int Seller;
+            public TradeItemDto Item;
+        }
+
+        public readonly List<Listing> Listings = new List<Listing>();
+        private int nextListing = 900;
+
+        public int NewListingId() { return ++nextListing; }
+
+        /// <summary>The share of a sale the market keeps (the client shows it from its Misc row 250001).</summary>
+        public const double TradeTax = 0.05;
+
+        /// <summary>The system market: its goods and their prices in red diamonds (old price, price now).</summary>
+        public static readonly Dictionary<int, int[]> Market = new Dictionary<int, int[]>
+        {
+            { 204001, new[] { 50, 50 } },
+            { 204002, new[] { 80, 60 } },
+        };
+
+        public partial class Role
+        {
+            /// <summary>What the role bought from the system market today, by config id.</summary>
+            public readonly Dictionary<int, int> MarketBought = new Dictionary<int, int>();
+        }
+    }
+
+    public partial class Handlers
+    {
+        private static int Now() { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+
+        /// <summary>Moves a listing's goods to a role's bag, noting it in the change.</summary>
+        private static void GiveListed(State.Role role, TradeItemDto item, PlayerChangeDto change)
+        {
+            if (item.pet_spirit == null) role.AddItem(item.cfg_id, item.amount, change);
+            else
+            {
+                item.pet_spirit.is_equipped = false;
+                role.Bag.pet_spirit.Add(item.pet_spirit);
+                change.new_pet_spirit.Add(item.pet_spirit);
+            }
+        }
+
+        /// <summary>Pays a role (online or not) and tells it; the item and money moved by a trade go straight to the
+        /// bags and purses.</summary>
+        private void PayRole(int roleId, int currency, int amount, MsgIdEnum cause)
+        {
+            var change = new PlayerChangeDto();
+            var role = state.RoleById(roleId);
+            if (role == null) return;
+            role.AddItem(currency, amount, change);
+            PushChange(OnlineRole("game", roleId), cause, change);
+        }
+
+        /// <summary>Ends the auctions whose time is up: the highest bid buys (its diamonds, held since the bid, go to
+        /// the seller less the tax), one with no bid is taken down for its seller.</summary>
+        private void SettleAuctions()
+        {
+            var ended = new List<State.Listing>();
+            lock (state)
+                foreach (var l in state.Listings)
+                    if (l.Item.maxPrice > 0 && l.Item.status == TradeItemStatus.TRADE_ITEM_SELLING && Now() >= l.Item.end_time)
+                        ended.Add(l);
+            foreach (var l in ended)
+            {
+                int winner;
+                lock (state)
+                {
+                    winner = l.Item.maxPlayerId;
+                    if (winner == 0) { l.Item.status = TradeItemStatus.TRADE_ITEM_TAKEN_DOWN; continue; }
+                    state.Listings.Remove(l);
+                }
+                var change = new PlayerChangeDto();
+                var role = state.RoleById(winner);
+                lock (state) GiveListed(role, l.Item, change);
+                PushChange(OnlineRole("game", winner), MsgIdEnum.MSG_AUCTION_TRADE_ITEM, change);
+                PayRole(l.Seller, State.BlueDiamond, (int)(l.Item.maxPrice * (1 - State.TradeTax)), MsgIdEnum.MSG_AUCTION_TRADE_ITEM);
+            }
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_MY_TRADE_INFO)]
+        private void GetMyTradeInfo(Session s, GetMyTradeInfoRequest req)
+        {
+            SettleAuctions();
+            var res = new GetMyTradeInfoResponse { broadcast_cd = 0 };
+            lock (state) res.item.AddRange(state.Listings.Where(l => l.Seller == s.Role.Id).Select(l => l.Item));
+            Reply(s, MsgIdEnum.MSG_GET_MY_TRADE_INFO, res);
+        }
+
+        // Lists a count of a material (by config id) or a pet spirit (by id) at a unit price; with a time in hours
+        // it is an auction that starts at that price.
+        [Answers(MsgIdEnum.MSG_SELL_TRADE_ITEM)]
+        private void SellTradeItem(Session s, SellTradeItemRequest req)
+        {
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                var role = s.Role;
+                var item = new TradeItemDto
+                {
+                    id = state.NewListingId(), cfg_id = req.cfg_id, amount = req.count, unit_price = req.unit_price,
+                    publish_time = Now(), status = TradeItemStatus.TRADE_ITEM_SELLING,
+                };
+                if (req.time > 0)
+                {
+                    item.auction_hour = req.time;
+                    item.end_time = item.publish_time + req.time * 3600;
+                    item.maxPrice = req.unit_price * req.count;
+                }
+                var spirit = role.Bag.pet_spirit.FirstOrDefault(x => x.id == req.item_id && !x.is_equipped);
+                bool taken;
+                if (spirit != null && req.count == 1)
+                {
+                    role.Bag.pet_spirit.Remove(spirit);
+                    change.removed_item.Add(new RemovedItemDto { item_id = spirit.id, cfg_id = spirit.cfg_id });
+                    item.pet_spirit = spirit;
+                    taken = true;
+                }
+                else taken = req.cfg_id >= 200001 && req.cfg_id <= 299999 && role.TakeItem(req.cfg_id, req.count, change);
+                if (!taken || req.unit_price <= 0)
+                {
+                    Console.WriteLine("[game] list {0} x{1}: not in the bag", req.cfg_id, req.count);
+                    return;
+                }
+                state.Listings.Add(new State.Listing { Seller = role.Id, Item = item });
+            }
+            // The bag changes first: the reply makes the client list what it can sell again.
+            PushChange(s, MsgIdEnum.MSG_SELL_TRADE_ITEM, change);
+            Reply(s, MsgIdEnum.MSG_SELL_TRADE_ITEM, new SellTradeItemResponse());
+        }
+
+        // Listings of one kind on sale: filter1 is the page (100: the auctions; for materials, the config id; for
+        // pet spirits, the kind, a spirit's thousands digit), sorted by price or by time, one page of them.
+        [Answers(MsgIdEnum.MSG_SEARCH_TRADE_ITEM)]
+        private void SearchTradeItem(Session s, SearchTradeItemRequest req)
+        {
+            SettleAuctions();
+            var res = new SearchTradeItemResponse { item_type = (int)req.item_type };
+            lock (state)
+            {
+                IEnumerable<TradeItemDto> found = state.Listings.Select(l => l.Item).Where(i => i.status == TradeItemStatus.TRADE_ITEM_SELLING
+                    && TradeKind(i) == req.item_type && (req.filter1 == 100 ? i.maxPrice > 0
+                        : i.maxPrice == 0 && (req.item_type == TradeItemType.TRADE_ITEM_MATERIAL ? i.cfg_id == req.filter1 : i.cfg_id / 1000 % 10 == req.filter1)));
+                Func<TradeItemDto, int> key = req.sort_property_type == TradeItemSortPropertyType.TRADE_ITEM_UNIT_PRICE
+                    ? (Func<TradeItemDto, int>)(i => i.maxPrice > 0 ? i.maxPrice : i.unit_price) : i => i.publish_time;
+                found = req.sort_type == TradeItemSortType.TRADE_ITEM_ASC ? found.OrderBy(key) : found.OrderByDescending(key);
+                int size = req.page_size > 0 ? req.page_size : 6;
+                res.item.AddRange(found.Skip(Math.Max(0, req.page_num - 1) * size).Take(size));
+            }
+            Reply(s, MsgIdEnum.MSG_SEARCH_TRADE_ITEM, res);
+        }
+
+        private static TradeItemType TradeKind(TradeItemDto i)
+        {
+            return i.pet_spirit != null ? TradeItemType.TRADE_ITEM_PET_SPIRIT : TradeItemType.TRADE_ITEM_MATERIAL;
+        }
+
+        // Buys a fixed-price listing: the buyer's blue diamonds pay, the goods go to the buyer's bag and the price,
+        // less the tax, to the seller.
+        [Answers(MsgIdEnum.MSG_BUY_TRADE_ITEM)]
+        private void BuyTradeItem(Session s, BuyTradeItemRequest req)
+        {
+            var change = new PlayerChangeDto();
+            State.Listing l;
+            int price = 0;
+            lock (state)
+            {
+                l = state.Listings.FirstOrDefault(x => x.Item.id == req.item_id);
+                if (l == null || l.Item.status != TradeItemStatus.TRADE_ITEM_SELLING || l.Item.maxPrice > 0)
+                {
+                    Reply(s, MsgIdEnum.MSG_BUY_TRADE_ITEM, new BuyTradeItemResponse { result = BuyTradeItemResponse.Result.HAS_SOLD });
+                    return;
+                }
+                price = l.Item.amount * l.Item.unit_price;
+                if (!s.Role.Pay(State.BlueDiamond, price, change))
+                {
+                    Console.WriteLine("[game] buy listing {0}: {1} blue diamonds short", req.item_id, price);
+                    return;
+                }
+                state.Listings.Remove(l);
+                GiveListed(s.Role, l.Item, change);
+            }
+            Reply(s, MsgIdEnum.MSG_BUY_TRADE_ITEM, new BuyTradeItemResponse { result = BuyTradeItemResponse.Result.OK });
+            PushChange(s, MsgIdEnum.MSG_BUY_TRADE_ITEM, change);
+            PayRole(l.Seller, State.BlueDiamond, (int)(price * (1 - State.TradeTax)), MsgIdEnum.MSG_BUY_TRADE_ITEM);
+        }
+
+        // Takes one's own listing off sale (result 0); an auction that has a bid can't be (result 1).
+        [Answers(MsgIdEnum.MSG_TAKE_DOWN_TRADE_ITEM)]
+        private void TakeDownTradeItem(Session s, TakeDownTradeItemRequest req)
+        {
+            int result = 2;
+            lock (state)
+            {
+                var l = state.Listings.FirstOrDefault(x => x.Item.id == req.item_id && x.Seller == s.Role.Id);
+                if (l != null && l.Item.status == TradeItemStatus.TRADE_ITEM_SELLING)
+                {
+                    result = l.Item.maxPlayerId != 0 ? 1 : 0;
+                    if (result == 0) l.Item.status = TradeItemStatus.TRADE_ITEM_TAKEN_DOWN;
+                }
+            }
+            Reply(s, MsgIdEnum.MSG_TAKE_DOWN_TRADE_ITEM, new TakeDownTradeItemResponse { result = result });
+        }
+
+        // Puts a taken-down listing on sale again, from now (an auction for its hours again).
+        [Answers(MsgIdEnum.MSG_RESELL_TRADE_ITEM)]
+        private void ResellTradeItem(Session s, ResellTradeItemRequest req)
+        {
+            bool ok;
+            lock (state)
+            {
+                var l = state.Listings.FirstOrDefault(x => x.Item.id == req.item_id && x.Seller == s.Role.Id);
+                ok = l != null && l.Item.status == TradeItemStatus.TRADE_ITEM_TAKEN_DOWN;
+                if (ok)
+                {
+                    l.Item.status = TradeItemStatus.TRADE_ITEM_SELLING;
+                    l.Item.publish_time = Now();
+                    if (l.Item.maxPrice > 0) l.Item.end_time = l.Item.publish_time + l.Item.auction_hour * 3600;
+                }
+            }
+            Reply(s, MsgIdEnum.MSG_RESELL_TRADE_ITEM, new ResellTradeItemResponse { ok = ok });
+        }
+
+        // Takes a taken-down listing back into the bag.
+        [Answers(MsgIdEnum.MSG_TAKE_BACK_TRADE_ITEM)]
+        private void TakeBackTradeItem(Session s, TakeBackTradeItemRequest req)
+        {
+            var change = new PlayerChangeDto();
+            bool ok;
+            lock (state)
+            {
+                var l = state.Listings.FirstOrDefault(x => x.Item.id == req.item_id && x.Seller == s.Role.Id);
+                ok = l != null && l.Item.status == TradeItemStatus.TRADE_ITEM_TAKEN_DOWN;
+                if (ok)
+                {
+                    state.Listings.Remove(l);
+                    GiveListed(s.Role, l.Item, change);
+                }
+            }
+            Reply(s, MsgIdEnum.MSG_TAKE_BACK_TRADE_ITEM, new TakeBackTradeItemResponse { ok = ok });
+            if (ok) PushChange(s, MsgIdEnum.MSG_TAKE_BACK_TRADE_ITEM, change);
+        }
+
+        // A bid holds the bidder's blue diamonds and gives the last bidder's back; it must reach the start price, or a
+        // tenth over the last bid (result 3, with the listing as it is now); result 2 when the auction is over.
+        [Answers(MsgIdEnum.MSG_AUCTION_TRADE_ITEM)]
+        private void AuctionTradeItem(Session s, AuctionTradeItemRequest req)
+        {
+            SettleAuctions();
+            var change = new PlayerChangeDto();
+            int result, outbid = 0, refund = 0;
+            TradeItemDto item = null;
+            lock (state)
+            {
+                var l = state.Listings.FirstOrDefault(x => x.Item.id == req.trade_id);
+                item = l?.Item;
+                if (l == null || l.Item.maxPrice == 0 || l.Item.status != TradeItemStatus.TRADE_ITEM_SELLING) result = 2;
+                else if (l.Seller == s.Role.Id || req.money < (item.maxPlayerId == 0 ? item.maxPrice : (int)Math.Ceiling(item.maxPrice * 1.1))) result = 3;
+                else if (!s.Role.Pay(State.BlueDiamond, req.money, change)) result = 4;
+                else
+                {
+                    outbid = item.maxPlayerId;
+                    refund = item.maxPrice;
+                    item.maxPrice = req.money;
+                    item.maxPlayerId = s.Role.Id;
+                    item.has_pay = true;
+                    result = 0;
+                }
+            }
+            Reply(s, MsgIdEnum.MSG_AUCTION_TRADE_ITEM, new AuctionTradeItemResponse { result = result, item = item });
+            if (result == 0)
+            {
+                PushChange(s, MsgIdEnum.MSG_AUCTION_TRADE_ITEM, change);
+                if (outbid != 0) PayRole(outbid, State.BlueDiamond, refund, MsgIdEnum.MSG_AUCTION_TRADE_ITEM);
+            }
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_MARKET_INFO)]
+        private void GetMarketInfo(Session s, GetMarketInfoRequest req)
+        {
+            var info = new MarketInfoDto();
+            lock (state)
+                foreach (var m in State.Market)
+                {
+                    int bought;
+                    s.Role.MarketBought.TryGetValue(m.Key, out bought);
+                    info.item.Add(new MarketItemDto { cfg_id = m.Key, old_price = m.Value[0], price = m.Value[1], has_buy_count_today = bought });
+                }
+            Reply(s, MsgIdEnum.MSG_GET_MARKET_INFO, new GetMarketInfoResponse { market_info = info });
+        }
+
+        // Buys goods of the system market for red diamonds (blue ones make up what red ones lack).
+        [Answers(MsgIdEnum.MSG_BUY_FROM_MARKET)]
+        private void BuyFromMarket(Session s, BuyFromMarketRequest req)
+        {
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                int[] price;
+                if (req.count <= 0 || !State.Market.TryGetValue(req.cfg_id, out price) || !s.Role.Pay(State.RedDiamond, price[1] * req.count, change))
+                {
+                    Console.WriteLine("[game] market buy {0} x{1}: refused", req.cfg_id, req.count);
+                    return;
+                }
+                s.Role.AddItem(req.cfg_id, req.count, change);
+                int bought;
+                s.Role.MarketBought.TryGetValue(req.cfg_id, out bought);
+                s.Role.MarketBought[req.cfg_id] = bought + req.count;
+            }
+            Reply(s, MsgIdEnum.MSG_BUY_FROM_MARKET, new BuyFromMarketResponse());
+            PushChange(s, MsgIdEnum.MSG_BUY_FROM_MARKET, change);
+        }
+
+        // Sells goods to the system market at four fifths of its price now, in red diamonds.
+        [Answers(MsgIdEnum.MSG_SELL_TO_MARKET)]
+        private void SellToMarket(Session s, SellToMarketRequest req)
+        {
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                int[] price;
+                if (!State.Market.TryGetValue(req.cfg_id, out price) || !s.Role.TakeItem(req.cfg_id, req.count, change))
+                {
+                    Console.WriteLine("[game] sell {0} x{1} to the market: refused", req.cfg_id, req.count);
+                    return;
+                }
+                s.Role.AddItem(State.RedDiamond, (int)(price[1] * 0.8f) * req.count, change);
+            }
+            Reply(s, MsgIdEnum.MSG_SELL_TO_MARKET, new SellToMarketResponse());
+            PushChange(s, MsgIdEnum.MSG_SELL_TO_MARKET, change);
         }
     }
 }

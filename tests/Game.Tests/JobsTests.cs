@@ -263,8 +263,8 @@ namespace Game.Tests
         [Fact]
         public void BagLoadsThenASaleGoesOutAndThePushedChangeSetsTheCount()
         {
-            // Material 1009001 is of the common type (the thousands digits, 09).
-            SetRows(typeof(MaterialCfg), "[{\"Id\":1009001,\"ItemType\":9}]");
+            // Material 209001 is of the common type (the thousands digits, 09).
+            SetRows(typeof(MaterialCfg), "[{\"Id\":209001,\"ItemType\":9}]");
             QYGameDataManager.Instance.Init();
             Peer server = Connect(QMessageService.GAME);
             LoadSkills(server);
@@ -273,22 +273,22 @@ namespace Game.Tests
             QYBagData.Instance.RequestGetBag();
             server.Read<GetBagRequest>(MsgIdEnum.MSG_GET_BAG);
             var bag = new ItemBagDto();
-            bag.material.Add(new MaterialDto { id = 11, config_id = 1009001, count = 5 });
+            bag.material.Add(new MaterialDto { id = 11, config_id = 209001, count = 5 });
             server.Reply(MsgIdEnum.MSG_GET_BAG, new GetBagResponse { bag = bag });
             Pump(() => bagChanged.Count > 0);
-            Assert.Equal(5, QYBagData.Instance.GetGoodsCountInBag(1009001));
+            Assert.Equal(5, QYBagData.Instance.GetGoodsCountInBag(209001));
 
-            QBagData.Instance.RequestSellItem(11, 1009001, 2);
+            QBagData.Instance.RequestSellItem(11, 209001, 2);
             SellItemRequest sell = server.Read<SellItemRequest>(MsgIdEnum.MSG_SELL_ITEM);
-            Assert.Equal(new[] { 11, 1009001, 2 }, new[] { sell.id, sell.cfg_id, sell.count });
+            Assert.Equal(new[] { 11, 209001, 2 }, new[] { sell.id, sell.cfg_id, sell.count });
             // The server answers the sale and pushes what it changed.
             server.Reply(MsgIdEnum.MSG_SELL_ITEM, new SellItemResponse());
             var change = new PlayerChangeDto();
-            change.modified_material.Add(new MaterialDto { id = 11, config_id = 1009001, count = 3 });
+            change.modified_material.Add(new MaterialDto { id = 11, config_id = 209001, count = 3 });
             server.Reply(MsgIdEnum.PUSH_PLAYER_CHANGE,
                 new PlayerChangePush { msg_id = (int)MsgIdEnum.MSG_SELL_ITEM, change = change });
             Pump(() => bagChanged.Count > 1);
-            Assert.Equal(3, QYBagData.Instance.GetGoodsCountInBag(1009001));
+            Assert.Equal(3, QYBagData.Instance.GetGoodsCountInBag(209001));
         }
 
         [Fact]
