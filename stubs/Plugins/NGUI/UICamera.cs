@@ -335,7 +335,12 @@ public class UIInput : MonoBehaviour
         }
     }
 
-    void Start() { UpdateLabel(); }
+    // As NGUI's Init: the label's text when the input starts is its default text (what shows while empty).
+    void Start()
+    {
+        if (label != null && string.IsNullOrEmpty(defaultText)) defaultText = label.text;
+        UpdateLabel();
+    }
 
     void UpdateLabel()
     {
