@@ -598,4 +598,96 @@ namespace StandInServer
             PushChange(s, MsgIdEnum.MSG_SELL_TO_MARKET, change);
         }
     }
+
+    // The secret shop: each role's six offers from its goods, bought once each; a refresh brings the next ones.
+    public partial class State
+    {
+        /// <summary>An offer of the secret shop (its MysteryShopItem row): what it gives, for how much of which
+        /// money.</summary>
+        public sealed class Offer
+        {
+            public int Item, Count, Currency, Price;
+        }
+
+        public static readonly Dictionary<int, Offer> SecretShop = new Dictionary<int, Offer>
+        {
+            { 1, new Offer { Item = 209001, Count = 5, Currency = Gold, Price = 100 } },
+            { 2, new Offer { Item = 204001, Count = 1, Currency = RedDiamond, Price = 20 } },
+            { 3, new Offer { Item = 216001, Count = 1, Currency = Gold, Price = 500 } },
+            { 4, new Offer { Item = 218002, Count = 1, Currency = RedDiamond, Price = 30 } },
+            { 5, new Offer { Item = 208001, Count = 1, Currency = BlueDiamond, Price = 50 } },
+            { 6, new Offer { Item = 204002, Count = 1, Currency = Gold, Price = 50000 } },
+            { 7, new Offer { Item = 209001, Count = 10, Currency = Gold, Price = 180 } },
+            { 8, new Offer { Item = 216001, Count = 2, Currency = Gold, Price = 900 } },
+        };
+
+        /// <summary>What a refresh of the secret shop costs, in red diamonds (the client shows its Misc row 180009).</summary>
+        public const int SecretShopRefresh = 20;
+
+        /// <summary>The ticket that refreshes the secret shop instead (the client's Misc row 180010).</summary>
+        public const int RefreshTicket = 209901;
+
+        public partial class Role
+        {
+            /// <summary>The secret shop's offers now (their ids) and whether each was bought.</summary>
+            public readonly List<ShopItemDto> SecretOffers = Enumerable.Range(1, 6).Select(i => new ShopItemDto { cfg_id = i }).ToList();
+        }
+    }
+
+    public partial class Handlers
+    {
+        [Answers(MsgIdEnum.MSG_GET_MYSTERY_SHOP_INFO)]
+        private void GetMysteryShopInfo(Session s, GetMysteryShopInfoRequest req)
+        {
+            var res = new GetMysteryShopInfoResponse();
+            lock (state) res.shop_item_dto.AddRange(s.Role.SecretOffers);
+            Reply(s, MsgIdEnum.MSG_GET_MYSTERY_SHOP_INFO, res);
+        }
+
+        // Buys an offer once: its price leaves, its goods arrive in the bag.
+        [Answers(MsgIdEnum.MSG_BUY_MYSTERY_ITEM)]
+        private void BuyMysteryItem(Session s, BuyMysteryItemRequest req)
+        {
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                var offer = s.Role.SecretOffers.FirstOrDefault(o => o.cfg_id == req.config_id && o.buy_count == 0);
+                State.Offer goods;
+                if (offer == null || !State.SecretShop.TryGetValue(offer.cfg_id, out goods) || !s.Role.Pay(goods.Currency, goods.Price, change))
+                {
+                    Console.WriteLine("[game] secret shop {0}: not bought", req.config_id);
+                    return;
+                }
+                offer.buy_count = 1;
+                s.Role.AddItem(goods.Item, goods.Count, change);
+            }
+            Reply(s, MsgIdEnum.MSG_BUY_MYSTERY_ITEM, new BuyMysteryItemResponse { config_id = req.config_id });
+            PushChange(s, MsgIdEnum.MSG_BUY_MYSTERY_ITEM, change);
+        }
+
+        // A refresh, paid with red diamonds (blue ones make up the rest) or one of the refresh tickets the client
+        // names, brings the next six offers.
+        [Answers(MsgIdEnum.MSG_REFRESH_MYSTERY_SHOP)]
+        private void RefreshMysteryShop(Session s, RefreshMysteryShopRequest req)
+        {
+            var change = new PlayerChangeDto();
+            var res = new RefreshMysteryShopResponse();
+            lock (state)
+            {
+                bool paid = req.spend_type == SpendType.SPEND_MATERIAL ? s.Role.TakeItem(State.RefreshTicket, 1, change)
+                    : s.Role.Pay(State.RedDiamond, State.SecretShopRefresh, change);
+                if (!paid)
+                {
+                    Console.WriteLine("[game] secret shop refresh: not paid");
+                    return;
+                }
+                int first = s.Role.SecretOffers[0].cfg_id;
+                for (int i = 0; i < s.Role.SecretOffers.Count; i++)
+                    s.Role.SecretOffers[i] = new ShopItemDto { cfg_id = (first - 1 + 6 + i) % State.SecretShop.Count + 1 };
+                res.shop_item_dto.AddRange(s.Role.SecretOffers);
+            }
+            PushChange(s, MsgIdEnum.MSG_REFRESH_MYSTERY_SHOP, change);
+            Reply(s, MsgIdEnum.MSG_REFRESH_MYSTERY_SHOP, res);
+        }
+    }
 }
