@@ -2,6 +2,7 @@
 // boot scene as the code expects it, runs the player loop, and reads typed input in place of touch.
 using System;
 using System.Collections.Concurrent;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -63,12 +64,12 @@ namespace Start
             do Tick(); while (DateTime.UtcNow < until && !Application.QuitRequested);
         }
 
-        /// <summary>One typed command: click, type, wait, dump or quit. Returns false on quit.</summary>
+        /// <summary>One typed command: click, type, touch, wait, dump or quit. Returns false on quit.</summary>
         public static bool Command(string line, TextWriter output)
         {
             string[] parts = line.Trim().Split(new[] { ' ' }, 3);
             if (parts[0].Length == 0) return true;
-            GameObject target = parts.Length > 1 && parts[0] != "wait" ? GameObject.Find(parts[1]) : null;
+            GameObject target = parts.Length > 1 && parts[0] != "wait" && parts[0] != "touch" ? GameObject.Find(parts[1]) : null;
             switch (parts[0])
             {
                 case "click":
@@ -79,6 +80,13 @@ namespace Start
                     if (target == null) output.WriteLine("no object " + parts[1]);
                     else UICamera.Type(target, parts.Length > 2 ? parts[2] : "");
                     break;
+                case "touch":
+                    // A tap on the 3D world at a screen point (pixels from the bottom left): one finger down for a
+                    // frame, lifted in the next.
+                    FingerGestures.Touch(0, new Vector2(float.Parse(parts[1], CultureInfo.InvariantCulture), float.Parse(parts[2], CultureInfo.InvariantCulture)));
+                    Tick();
+                    FingerGestures.Lift(0);
+                    break;
                 case "wait":
                     Run(parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
                     break;
@@ -88,7 +96,7 @@ namespace Start
                 case "quit":
                     return false;
                 default:
-                    output.WriteLine("commands: click <path>, type <path> <text>, wait <seconds>, dump, quit");
+                    output.WriteLine("commands: click <path>, type <path> <text>, touch <x> <y>, wait <seconds>, dump, quit");
                     break;
             }
             Tick();

@@ -19,11 +19,11 @@ namespace MELVERIX
 			Normal = ~(int)EScene.Map,
 		}
 
-		// Mount state bits (QMountState): allowed on this map, off the mount, riding, and the bit a
-		// forced manual change sets.
+		// Mount state bits (QMountState): allowed on this map, riding (the HUD's "down" button), off the
+		// mount (its "ride" button), and the bit a forced manual change sets.
 		public const int MOUNT_STATE_ON = (int)QMountState.MAP_ALLOWED;
-		public const int MOUNT_STATE_OFF = (int)QMountState.OUT_MOUNT;
-		public const int MOUNT_STATE_GOODOFF = (int)QMountState.ON_MOUNT;
+		public const int MOUNT_STATE_OFF = (int)QMountState.ON_MOUNT;
+		public const int MOUNT_STATE_GOODOFF = (int)QMountState.OUT_MOUNT;
 		public const int MOUNT_STATE_FORCE_MANUAL = 0x40;
 
 		/// <summary>

@@ -5,9 +5,10 @@ namespace MELVERIX
     /// <summary>
     /// Walks the player to a point of a map for a task, a hunt, a treasure map, ...: on another map
     /// it first jumps there and goes on once the new map is shown; on the map it walks up to the
-    /// point. When the player stops there it sends EVENT_LOGIC_PLAYER_AUTO_MOVE_END with the
-    /// AutoFindPathType, which tells the waiting screen or data what to do next. A stop elsewhere
-    /// (the player walked off) drops the walk.
+    /// point. When the player stops there it sends EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST with the
+    /// AutoFindPathType, which tells the waiting screen or data what to do next (the actor's own
+    /// EVENT_LOGIC_PLAYER_AUTO_MOVE_END carries its id). A stop elsewhere (the player walked off)
+    /// drops the walk.
     /// </summary>
     [ExportToLua]
     public class QCommonFindPathController
@@ -125,7 +126,7 @@ namespace MELVERIX
         {
             AutoFindPathType type = pathType;
             pathType = AutoFindPathType.NullType;
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END, (int)type);
+            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, (int)type);
         }
     }
 }

@@ -227,7 +227,7 @@ namespace MELVERIX
 
             QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_BASIC_INFO, GetGuildBasicInfo_Handler);
 
-            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END, PlayerAutoMoveEnd_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
 
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_GET_RED_PACKET_DISAPPEAR, GetRedPacketDisappear_Handler);
         }
@@ -262,7 +262,7 @@ namespace MELVERIX
 
             QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_GUILD_BASIC_INFO, GetGuildBasicInfo_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END, PlayerAutoMoveEnd_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
 
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_GET_RED_PACKET_DISAPPEAR, GetRedPacketDisappear_Handler);
         }

@@ -431,7 +431,7 @@ namespace MELVERIX
             eventCenter.RegisterEvent((int)QEventType.ENTER_SCENE_RESPONSED, EnterScene_Handler);
             eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_OTHER_PLAYER_MOVE, OtherPlayerMove_Handler);
             eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_MOVE_END, PlayerMoveEnd_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END, PlayerAutoMoveEnd_Handler);
+            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
             eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_OTHER_PLAYER_ENTER_SCENE, OtherPlayerEnter_Handler);
             eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_OTHER_PLAYER_EXIT_SCENE, OtherPlayerExit_Handler);
             eventCenter.RegisterEvent((int)QEventType.TEAM_UPDATEINFO, UpdateTeamInfo_Handler);
@@ -469,7 +469,7 @@ namespace MELVERIX
 
             eventCenter.RegisterEvent((int)QEventType.SendBigExpression, ShowBigExpression_Handler);
             
-            eventCenter.RegisterEvent((int)QEventType.ON_CLICK_MOUNT_BTN, MountOperation_Handler);
+            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_MOUNT_OPERATION, MountOperation_Handler);
 
             eventCenter.RegisterEvent((int)QEventType.PLAYERDATA_TRANSFORMATION, TransformationPush_Handler);
 
@@ -483,7 +483,7 @@ namespace MELVERIX
             eventCenter.UnregisterEvent((int)QEventType.ENTER_SCENE_RESPONSED, EnterScene_Handler);
             eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_OTHER_PLAYER_MOVE, OtherPlayerMove_Handler);
             eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_MOVE_END, PlayerMoveEnd_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END, PlayerAutoMoveEnd_Handler);
+            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
             eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_OTHER_PLAYER_ENTER_SCENE, OtherPlayerEnter_Handler);
             eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_OTHER_PLAYER_EXIT_SCENE, OtherPlayerExit_Handler);
             eventCenter.UnregisterEvent((int)QEventType.TEAM_UPDATEINFO, UpdateTeamInfo_Handler);
@@ -521,7 +521,7 @@ namespace MELVERIX
 
             eventCenter.UnregisterEvent((int)QEventType.SendBigExpression, ShowBigExpression_Handler);
 
-            eventCenter.UnregisterEvent((int)QEventType.ON_CLICK_MOUNT_BTN, MountOperation_Handler);
+            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_MOUNT_OPERATION, MountOperation_Handler);
 
             eventCenter.UnregisterEvent((int)QEventType.PLAYERDATA_TRANSFORMATION, TransformationPush_Handler);
 

@@ -100,7 +100,7 @@ namespace MELVERIX
             QEventCenter.Instance.RegisterEvent((int)QEventType.TASK_COUNT_PROGRESS_UPDATE_PUSH_DATA_G, UpdateCountTaskProgressItem_Handler);
 
             QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_TASK_NAVIGATE, TaskNavigate_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END, PlayerAutoMoveEnd_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
             QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIC_ENTER_SCENE, EnterScene_Handler);
 
             QEventCenter.Instance.RegisterEvent((int)QEventType.MAP_SCENE_ENTER_FOVDONE, MapSceneEnterFovDone_Handler);
@@ -121,7 +121,7 @@ namespace MELVERIX
             QEventCenter.Instance.UnregisterEvent((int)QEventType.TASK_COUNT_PROGRESS_UPDATE_PUSH_DATA_G, UpdateCountTaskProgressItem_Handler);
 
             QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_TASK_NAVIGATE, TaskNavigate_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END, PlayerAutoMoveEnd_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
             QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIC_ENTER_SCENE, EnterScene_Handler);
 
             QEventCenter.Instance.UnregisterEvent((int)QEventType.MAP_SCENE_ENTER_FOVDONE, MapSceneEnterFovDone_Handler);

@@ -68,6 +68,8 @@ namespace StandInServer
             finally { client.Close(); handlers.Closed(this); }
         }
 
+        public void Close() { client.Close(); }
+
         private bool ReadFully(byte[] buf)
         {
             int n = 0;
@@ -110,6 +112,7 @@ namespace StandInServer
         {
             foreach (var l in listeners) l.Stop();
             http?.Close();
+            handlers.CloseAll();
         }
 
         private void Listen(string kind, int port)

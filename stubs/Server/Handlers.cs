@@ -142,6 +142,7 @@ namespace StandInServer
         private void EnterScene(Session s, EnterSceneRequest req)
         {
             if (s.Role != null) s.Role.SceneId = req.scene_id;
+            if (s.Role != null && req.position != null) { s.Role.X = req.position.x; s.Role.Y = req.position.y; s.Role.Z = req.position.z; }
             Default(s, (int)MsgIdEnum.MSG_ENTER_SCENE, "MSG_ENTER_SCENE");
         }
 
@@ -178,6 +179,8 @@ namespace StandInServer
             player.public_info.profession = r.Profession;
             player.scene_id = r.SceneId;
             player.talent = r.Talent;
+            player.equip_mount_id = r.MountId;
+            player.public_info.mount_cfg_id = r.MountCfgId;
             return player;
         }
     }

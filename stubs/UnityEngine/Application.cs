@@ -121,11 +121,39 @@ namespace UnityEngine
         public TouchPhase phase { get; set; }
     }
 
-    /// <summary>No device: no touches, keys or buttons are down (the start drives the UI by its own commands).</summary>
+    /// <summary>No device: no keys or buttons are down (the start drives the UI by its own commands). The touches are
+    /// the fingers that the FingerGestures replacement is fed with (stand-in-only SetFinger); each frame turns them
+    /// into touches with their phase: Began, Moved or Stationary while down, Ended in the frame after the lift.</summary>
     public static class Input
     {
-        public static int touchCount { get { return 0; } }
-        public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException("index"); }
+        static readonly SortedDictionary<int, Vector2> fingers = new SortedDictionary<int, Vector2>();
+        static readonly Dictionary<int, Vector2> previous = new Dictionary<int, Vector2>();
+        static readonly List<Touch> touches = new List<Touch>();
+
+        /// <summary>Stand-in only: a finger down (or moved) at a screen point; null lifts it.</summary>
+        public static void SetFinger(int finger, Vector2? position)
+        {
+            if (position.HasValue) fingers[finger] = position.Value;
+            else fingers.Remove(finger);
+        }
+
+        internal static void NextFrame()
+        {
+            touches.Clear();
+            foreach (KeyValuePair<int, Vector2> f in fingers)
+            {
+                bool had = previous.TryGetValue(f.Key, out Vector2 last);
+                TouchPhase phase = !had ? TouchPhase.Began : f.Value != last ? TouchPhase.Moved : TouchPhase.Stationary;
+                touches.Add(new Touch { fingerId = f.Key, position = f.Value, deltaPosition = had ? f.Value - last : Vector2.zero, phase = phase });
+            }
+            foreach (KeyValuePair<int, Vector2> p in previous)
+                if (!fingers.ContainsKey(p.Key)) touches.Add(new Touch { fingerId = p.Key, position = p.Value, phase = TouchPhase.Ended });
+            previous.Clear();
+            foreach (KeyValuePair<int, Vector2> f in fingers) previous[f.Key] = f.Value;
+        }
+
+        public static int touchCount { get { return touches.Count; } }
+        public static Touch GetTouch(int index) { return touches[index]; }
         public static Vector3 mousePosition { get; set; }
         public static bool GetMouseButton(int button) { return false; }
         public static bool GetMouseButtonDown(int button) { return false; }

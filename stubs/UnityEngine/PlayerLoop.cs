@@ -59,6 +59,7 @@ namespace UnityEngine
             Time.unscaledTime += deltaTime;
             Time.time += Time.deltaTime;
             Time.frameCount++;
+            Input.NextFrame();
 
             MonoBehaviour[] live = behaviours.ToArray();
             foreach (MonoBehaviour mb in live)

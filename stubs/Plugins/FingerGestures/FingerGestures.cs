@@ -4,7 +4,8 @@
 //
 // Stand-in-only input: there is no touch screen, so whoever drives the player loop (the start, a test) puts
 // fingers down and moves them with FingerGestures.Touch(finger, screenPosition) and lifts them with
-// FingerGestures.Lift(finger). Each enabled recognizer reads the fingers once a frame, in its Update.
+// FingerGestures.Lift(finger). Each enabled recognizer reads the fingers once a frame, in its Update; the engine
+// stand-in's Input has them as its touches too.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -34,11 +35,13 @@ public static class FingerGestures
     public static void Touch(int finger, Vector2 position)
     {
         fingers[finger] = position;
+        Input.SetFinger(finger, position);
     }
 
     public static void Lift(int finger)
     {
         fingers.Remove(finger);
+        Input.SetFinger(finger, null);
     }
 
     internal static SortedDictionary<int, Vector2> Fingers()
