@@ -181,6 +181,9 @@ namespace StandInServer
             player.talent = r.Talent;
             player.equip_mount_id = r.MountId;
             player.public_info.mount_cfg_id = r.MountCfgId;
+            player.gold = r.Gold;
+            player.blue_diamond = r.BlueDiamond;
+            player.red_diamond = r.RedDiamond;
             return player;
         }
     }
