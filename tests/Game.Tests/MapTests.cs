@@ -69,12 +69,12 @@ namespace Game.Tests
             {
                 play.ToMap();
                 // The beginner village sends no moves.
-                play.Command("wait 2");
+                play.Command("wait 3.5");
                 play.Do("touch 640 500");
                 play.Command("wait 1");
                 Assert.Equal(0f, Role(play).Z);
                 ToMainCity(play);
-                play.Command("wait 2");
+                play.Command("wait 3.5");
                 play.Do("touch 640 500");
                 play.Until(() => Role(play).Z > 5, 10, "no move");
                 Assert.Equal(0f, Role(play).X, 1);
@@ -99,6 +99,7 @@ namespace Game.Tests
                 play.Do("click " + mount);
                 Assert.Equal("操作太頻繁", play.Label(Tip));
                 Assert.True(play.Shown(mount + "/Down"));
+                Assert.True(Role(play).Riding);
                 play.Command("wait 2");
                 play.Do("click " + mount);
                 play.Until(() => !Role(play).Riding, 10, "still riding");
@@ -112,7 +113,7 @@ namespace Game.Tests
             using (var play = new Play())
             {
                 play.ToMap();
-                play.Command("wait 2");
+                play.Command("wait 3.5");
                 // The snowman stands at respawn point 2 of the beginner village, right of and beyond the role.
                 play.Do("touch 822 522");
                 string dialog = "UI/UI_Dialog/Root/Panel/M_Anchor_BL/";
