@@ -110,7 +110,6 @@ namespace MELVERIX
         DIRECT_PURCHASE = 210093,
         ENCOUNTERED_BATTLE = 210094,
         ENCRYPT_GIFT = 210095,
-        EVENTITEM = 210096,
         EVENTITEM2 = 210097,
         FROM_MIDAS = 210098,
         FUNCTION_CLAIM_VIP_LIBAO = 210099,
@@ -148,6 +147,9 @@ namespace MELVERIX
         EMAIL = MAIL,
         DAILY_TO_DO = DAILY_TASK,
         SERCET_SHOP = SECRET_SHOP,
+        // The function that opens the egg shop (UI_ShopOpenEgg): the bag's egg button and a new pet's shortcut open
+        // EGG, the function table routes EVENTITEM.
+        EVENTITEM = EGG,
         SHOP_SECRET = SECRET_SHOP,
         SHOP_MYSTERIOUS = SECRET_SHOP,
         RECHARGE = PAYMENT,

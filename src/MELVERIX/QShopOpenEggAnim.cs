@@ -4,20 +4,14 @@ namespace MELVERIX
 {
     /// <summary>
     /// The egg model of the egg shop (added by QShopOpenEggUIController to the loaded model):
-    /// plays its clips for idling, for the player's one or ten eggs being chosen, and for opening
-    /// them; an opening with a rare pet (crit) has its own clip. The egg goes back to idling
-    /// after each clip.
+    /// plays the shop's clips (QShopOpenEggUIController.OPENEGG_ANIM_*) for the curtain opening,
+    /// idling, the player's one or ten eggs being chosen, and opening them, and goes back to idling
+    /// after each clip. The shop waits for it: SHOP_OPENEGG_ANIM_SHOW with 0 once the curtain is
+    /// open (the shop takes input), and with 1 after each opening round (the shop plays the next
+    /// round or shows what the eggs gave). A clip the model lacks takes no time.
     /// </summary>
     public class QShopOpenEggAnim : MonoBehaviour
     {
-        private const string ANIM_IDLE = "idle";
-        private const string ANIM_OPERATE_1 = "operate_1";
-        private const string ANIM_OPERATE_10 = "operate_10";
-        private const string ANIM_OPEN_1 = "open_1";
-        private const string ANIM_OPEN_1_CRIT = "open_1_crit";
-        private const string ANIM_OPEN_10 = "open_10";
-        private const string ANIM_OPEN_10_CRIT = "open_10_crit";
-
         private Animation _animation;
 
         void Awake()
@@ -25,46 +19,69 @@ namespace MELVERIX
             _animation = GetComponentInChildren<Animation>();
         }
 
+        void Start()
+        {
+            Invoke("CurtainOpened", Play(QShopOpenEggUIController.OPENEGG_ANIM_CURTAIN_OPEN, true));
+        }
+
         public void PlayIdle()
         {
-            Play(ANIM_IDLE, false);
+            Play(QShopOpenEggUIController.OPENEGG_ANIM_SQUIRREL_IDLE, false);
         }
 
         public void PlayOperateLevel1()
         {
-            Play(ANIM_OPERATE_1, true);
+            Play(QShopOpenEggUIController.OPENEGG_ANIM_OPERATE_LEVEL_1, true);
         }
 
         public void PlayOperateLevel10()
         {
-            Play(ANIM_OPERATE_10, true);
-        }
-
-        public void PlayOpenEgg1(bool crit)
-        {
-            Play(crit ? ANIM_OPEN_1_CRIT : ANIM_OPEN_1, true);
+            Play(QShopOpenEggUIController.OPENEGG_ANIM_OPERATE_LEVEL_10, true);
         }
 
         /// <summary>
-        /// Ten eggs open in two strikes; either being a crit gives the crit clip.
+        /// A crit (a rare pet) plays the same clip; the shop adds its own tip for it.
+        /// </summary>
+        public void PlayOpenEgg1(bool crit)
+        {
+            Invoke("RoundOver", Play(QShopOpenEggUIController.OPENEGG_ANIM_OPENEGG_1, true));
+        }
+
+        /// <summary>
+        /// Ten eggs open two at a time, one round per pair.
         /// </summary>
         public void PlayOpenEgg10(bool crit1, bool crit2)
         {
-            Play(crit1 || crit2 ? ANIM_OPEN_10_CRIT : ANIM_OPEN_10, true);
+            Invoke("RoundOver", Play(QShopOpenEggUIController.OPENEGG_ANIM_OPENEGG_10, true));
         }
 
-        private void Play(string clip, bool thenIdle)
+        private void CurtainOpened()
+        {
+            QEventCenter.Instance.SendEvent(QEventType.SHOP_OPENEGG_ANIM_SHOW, 0);
+        }
+
+        private void RoundOver()
+        {
+            QEventCenter.Instance.SendEvent(QEventType.SHOP_OPENEGG_ANIM_SHOW, 1);
+        }
+
+        /// <summary>
+        /// Plays a clip and returns its length; 0 when the model lacks it.
+        /// </summary>
+        private float Play(string clip, bool thenIdle)
         {
             if (_animation == null || _animation[clip] == null)
             {
-                return;
+                return 0f;
             }
             CancelInvoke("PlayIdle");
             _animation.Play(clip);
+            float length = _animation[clip].clip.length;
             if (thenIdle)
             {
-                Invoke("PlayIdle", _animation[clip].clip.length);
+                Invoke("PlayIdle", length);
             }
+            return length;
         }
     }
 }

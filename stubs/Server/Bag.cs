@@ -39,7 +39,7 @@ namespace StandInServer
             /// <summary>The treasure map in use (its config id) until its treasure is dug up, 0 when none.</summary>
             public int TreasureMap;
             /// <summary>The bag: materials stack by config id, equipment and fashion are one item each.</summary>
-            public readonly ItemBagDto Bag = Starter(new[] { 208001, 3, 209001, 5, 216001, 2, 218002, 2, 204001, 5 }, 51001);
+            public readonly ItemBagDto Bag = Starter(new[] { 208001, 3, 209001, 5, 216001, 2, 218002, 2, 204005, 5 }, 51001);
 
             private static int nextItem = 500;
 
@@ -282,8 +282,8 @@ namespace StandInServer
         /// <summary>The system market: its goods and their prices in red diamonds (old price, price now).</summary>
         public static readonly Dictionary<int, int[]> Market = new Dictionary<int, int[]>
         {
-            { 204001, new[] { 50, 50 } },
-            { 204002, new[] { 80, 60 } },
+            { 204005, new[] { 50, 50 } },
+            { 204006, new[] { 80, 60 } },
         };
 
         public partial class Role
@@ -612,11 +612,11 @@ namespace StandInServer
         public static readonly Dictionary<int, Offer> SecretShop = new Dictionary<int, Offer>
         {
             { 1, new Offer { Item = 209001, Count = 5, Currency = Gold, Price = 100 } },
-            { 2, new Offer { Item = 204001, Count = 1, Currency = RedDiamond, Price = 20 } },
+            { 2, new Offer { Item = 204005, Count = 1, Currency = RedDiamond, Price = 20 } },
             { 3, new Offer { Item = 216001, Count = 1, Currency = Gold, Price = 500 } },
             { 4, new Offer { Item = 218002, Count = 1, Currency = RedDiamond, Price = 30 } },
             { 5, new Offer { Item = 208001, Count = 1, Currency = BlueDiamond, Price = 50 } },
-            { 6, new Offer { Item = 204002, Count = 1, Currency = Gold, Price = 50000 } },
+            { 6, new Offer { Item = 204006, Count = 1, Currency = Gold, Price = 50000 } },
             { 7, new Offer { Item = 209001, Count = 10, Currency = Gold, Price = 180 } },
             { 8, new Offer { Item = 216001, Count = 2, Currency = Gold, Price = 900 } },
         };
@@ -688,6 +688,62 @@ namespace StandInServer
             }
             PushChange(s, MsgIdEnum.MSG_REFRESH_MYSTERY_SHOP, change);
             Reply(s, MsgIdEnum.MSG_REFRESH_MYSTERY_SHOP, res);
+        }
+    }
+
+    // The egg shop: each egg gives a pet fragment; one egg a day is free, others cost blue diamonds.
+    public partial class State
+    {
+        /// <summary>The blue diamonds one egg and ten eggs cost (the client shows its Misc rows 200003, 200004).</summary>
+        public static readonly Dictionary<int, int> EggPrice = new Dictionary<int, int> { { 1, 100 }, { 10, 450 } };
+
+        /// <summary>What eggs hold: fragments of pets (their Material rows name the pet).</summary>
+        public static readonly int[] EggFragments = { 214101, 214102, 214103 };
+
+        public const int FreeEggWait = 86400;
+
+        public partial class Role
+        {
+            /// <summary>When the next free egg may be opened (Unix seconds); a new role has one now.</summary>
+            public int FreeEggAt;
+        }
+
+        private readonly Random eggs = new Random();
+
+        public int RandomEggFragment() { lock (eggs) return EggFragments[eggs.Next(EggFragments.Length)]; }
+    }
+
+    public partial class Handlers
+    {
+        // left_time: seconds until the free egg (0: now).
+        [Answers(MsgIdEnum.MSG_GET_FREE_CAPSULE_TOYS_INFO)]
+        private void GetFreeCapsuleToysInfo(Session s, GetFreeCapsuleToysInfoRequest req)
+        {
+            int left;
+            lock (state) left = Math.Max(0, s.Role.FreeEggAt - Now());
+            Reply(s, MsgIdEnum.MSG_GET_FREE_CAPSULE_TOYS_INFO, new GetFreeCapsuleToysInfoResponse { left_time = left });
+        }
+
+        // Opens one egg (free once a day, or paid) or ten (paid): the price leaves, a fragment an egg arrives.
+        [Answers(MsgIdEnum.MSG_OPEN_CAPSULE_TOYS)]
+        private void OpenCapsuleToys(Session s, OpenCapsuleToysRequest req)
+        {
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                var role = s.Role;
+                int price;
+                bool free = req.spend_type == SpendType.SPEND_FREE && req.open_type == 1 && role.FreeEggAt <= Now();
+                if (!State.EggPrice.TryGetValue(req.open_type, out price) || !(free || role.Pay(State.BlueDiamond, price, change)))
+                {
+                    Console.WriteLine("[game] open {0} eggs: not paid", req.open_type);
+                    return;
+                }
+                if (free) role.FreeEggAt = Now() + State.FreeEggWait;
+                for (int i = 0; i < req.open_type; i++) role.AddItem(state.RandomEggFragment(), 1, change);
+            }
+            Reply(s, MsgIdEnum.MSG_OPEN_CAPSULE_TOYS, new OpenCapsuleToysResponse());
+            PushChange(s, MsgIdEnum.MSG_OPEN_CAPSULE_TOYS, change);
         }
     }
 }
