@@ -98,7 +98,7 @@ namespace MELVERIX
             if (levelUp)
             {
                 QSoundManager.Instance.PlaySfx(12007);
-                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_UI_BEAST_MOOD_LEVEL_UP);
+                QEventCenter.Instance.SendEvent((int)QEventType.UI_BEAST_TONGLING_UPDATE_LEVEL);
                 CheckNewBeastCanBeUnlocked();
                 QYGlobalData.Instance.UpdateTotalCombatEffect(true);
             }

@@ -82,16 +82,16 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_BEAST_TONGLING, UpdateBeastTonglingUI_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.BEAST_DATA_UPDATE, UpdateBeastTonglingUI_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.UI_BEAST_TONGLING_UPDATE_LEVEL, TonglingLevelUp_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_BEAST_TONGLING_SUCCESS, TonglingSuccess_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.BEAST_SOUL_UPDATE, TonglingSuccess_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.BEAST_TONGLING_REFRESH_STONE, UpdateBeastStoneNum_Handler);
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_BEAST_TONGLING, UpdateBeastTonglingUI_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.BEAST_DATA_UPDATE, UpdateBeastTonglingUI_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.UI_BEAST_TONGLING_UPDATE_LEVEL, TonglingLevelUp_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_BEAST_TONGLING_SUCCESS, TonglingSuccess_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.BEAST_SOUL_UPDATE, TonglingSuccess_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.BEAST_TONGLING_REFRESH_STONE, UpdateBeastStoneNum_Handler);
         }
 
@@ -244,7 +244,7 @@ namespace MELVERIX
             QUIManager.Instance.RemoveUIByName("UI_BeastTongling");
             // Sent on close so other listeners refresh their beast link info after upgrades made
             // here.
-            QEventCenter.Instance.SendEvent(QEventType.UPDATE_BEAST_TONGLING);
+            QEventCenter.Instance.SendEvent(QEventType.BEAST_DATA_UPDATE);
         }
 
         void CreateLevelUpUI()

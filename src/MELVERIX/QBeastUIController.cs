@@ -199,18 +199,18 @@ public class QBeastUIController : QBaseController {
 
     protected override void RegisterEvent()
     {
-        QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_BEAST_UPDATE_BEAST_UI, this.UpdateBeastUI_Handler);
+        QEventCenter.Instance.RegisterEvent(QEventType.BEAST_DATA_UPDATE, this.UpdateBeastUI_Handler);
         QEventCenter.Instance.RegisterEvent(QEventType.Beast_Dialog, this.DisplayDialog_Handler);
-        QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_BEAST_UNLOCK_SUCCESS, this.UnlockSuccess_Handler);
-        QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_BEAST_AWAKE_SUCCESS, this.AwakeSuccess_Handler);
+        QEventCenter.Instance.RegisterEvent(QEventType.BEAST_UNLOCK, this.UnlockSuccess_Handler);
+        QEventCenter.Instance.RegisterEvent(QEventType.BEAST_CHANGE_FRONT, this.AwakeSuccess_Handler);
     }
 
     protected override void UnregisterEvent()
     {
-        QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_BEAST_UPDATE_BEAST_UI, this.UpdateBeastUI_Handler);
+        QEventCenter.Instance.UnregisterEvent(QEventType.BEAST_DATA_UPDATE, this.UpdateBeastUI_Handler);
         QEventCenter.Instance.UnregisterEvent(QEventType.Beast_Dialog, this.DisplayDialog_Handler);
-        QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_BEAST_UNLOCK_SUCCESS, this.UnlockSuccess_Handler);
-        QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_BEAST_AWAKE_SUCCESS, this.AwakeSuccess_Handler);
+        QEventCenter.Instance.UnregisterEvent(QEventType.BEAST_UNLOCK, this.UnlockSuccess_Handler);
+        QEventCenter.Instance.UnregisterEvent(QEventType.BEAST_CHANGE_FRONT, this.AwakeSuccess_Handler);
     }
 
     protected override void DoAwakeUI()

@@ -89,7 +89,7 @@ namespace MELVERIX
         protected override void RegisterEvent()
         {
             QEventCenter.Instance.RegisterEvent((int)QEventType.PET_COMPOSELIST, UpdatePetComposeList_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.COMPOSE_PET_RESPONSE, ComposePetResult_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.COMPOSE_PET_SUCCESS, ComposePetResult_Handler);
 			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_PET_CLOSE_PET_INFO_TIPS, ClosePetInfoTips_Handler);
         }
 
@@ -97,7 +97,7 @@ namespace MELVERIX
         {
             EventDelegate.Remove(UnuseHighQualification.onChange, OnChange_UnuseHighQualification);	
 			QEventCenter.Instance.UnregisterEvent((int)QEventType.PET_COMPOSELIST, UpdatePetComposeList_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.COMPOSE_PET_RESPONSE, ComposePetResult_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.COMPOSE_PET_SUCCESS, ComposePetResult_Handler);
 			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_PET_CLOSE_PET_INFO_TIPS, ClosePetInfoTips_Handler);
         }
 

@@ -249,7 +249,7 @@ namespace MELVERIX
             QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_OPEN_PET_TARGET_PANEL, OpenPetTargetPanelReponse_Handler);
 
             QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_SELECT_PET, UpdateSelectPet_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventType.CHANGE_MONEY_TYPE, PlayerDataChange_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.OnMsgPlayerChangePush, PlayerDataChange_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_SELECT_DEPOSIT_OR_UN_DEPOSIT_PET, UpdateSelectedDepositOrUnDepositPet_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UPDATE_CLAIM_PET_TARGET_REWARD, Claim_PetTargetReward_Handler);
         }
@@ -275,7 +275,7 @@ namespace MELVERIX
             QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_OPEN_PET_TARGET_PANEL, OpenPetTargetPanelReponse_Handler);
 
             QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_SELECT_PET, this.UpdateSelectPet_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventType.CHANGE_MONEY_TYPE, this.PlayerDataChange_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.OnMsgPlayerChangePush, this.PlayerDataChange_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_SELECT_DEPOSIT_OR_UN_DEPOSIT_PET, this.UpdateSelectedDepositOrUnDepositPet_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UPDATE_CLAIM_PET_TARGET_REWARD, this.Claim_PetTargetReward_Handler);
 

@@ -115,7 +115,7 @@ namespace MELVERIX
             // unregistered with the same pairing below.
             QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_Pet_Update_PromotionInfo, new QEventCenter.Event_Handler(UpdateBagData_Handler));           //强化宠物后更新界面
             QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_Pet_Select_Cost_Pet, new QEventCenter.Event_Handler(SelectedCostPet_Handler));     //选择消耗的宠物
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_PET_PROMOTION_SUCCESS, new QEventCenter.Event_Handler(PromotionSuccess_Handler));    //宠物升级资质成功          
+            QEventCenter.Instance.RegisterEvent((int)QEventType.LEVELUP_QUALIFICATION_SUCCESS, new QEventCenter.Event_Handler(PromotionSuccess_Handler));    //宠物升级资质成功          
             QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_BagItemData_Update, new QEventCenter.Event_Handler(UpdateBagData_Handler));         //背包更新
         }
 
@@ -123,7 +123,7 @@ namespace MELVERIX
         {
             QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_Pet_Update_PromotionInfo, new QEventCenter.Event_Handler(UpdateBagData_Handler));
             QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_Pet_Select_Cost_Pet, new QEventCenter.Event_Handler(SelectedCostPet_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_PET_PROMOTION_SUCCESS, new QEventCenter.Event_Handler(PromotionSuccess_Handler));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.LEVELUP_QUALIFICATION_SUCCESS, new QEventCenter.Event_Handler(PromotionSuccess_Handler));
             QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_BagItemData_Update, new QEventCenter.Event_Handler(UpdateBagData_Handler));
         }
         #endregion

@@ -118,7 +118,7 @@ namespace MELVERIX
             eventCenter.RegisterEvent((int)QEventType.EVENT_PET_CHANGE_NAME, UpdatePetName_Handler);
 
             //宠物锁定
-            eventCenter.RegisterEvent((int)QEventType.Pet_Lock, UpdatePetLock_Handler);
+            eventCenter.RegisterEvent((int)QEventType.SET_PET_PROTECT_LOCK, UpdatePetLock_Handler);
         }
 
         protected override void UnregisterEvent()
@@ -132,7 +132,7 @@ namespace MELVERIX
             //更新宠物名字
             eventCenter.UnregisterEvent((int)QEventType.EVENT_PET_CHANGE_NAME, UpdatePetName_Handler);
 
-            eventCenter.UnregisterEvent((int)QEventType.Pet_Lock, UpdatePetLock_Handler);
+            eventCenter.UnregisterEvent((int)QEventType.SET_PET_PROTECT_LOCK, UpdatePetLock_Handler);
         }
 
         //激活的时候

@@ -575,6 +575,8 @@ namespace MELVERIX
 
         private void RefreshPetList(bool need_sort = true)
         {
+            // The selected pet is re-found in the new list (or the first pet taken) before anything reads it.
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_SELECT_PET);
             if (need_sort)
             {
                 QPetData.Instance.SortAllPet(QPetData.Instance.m_SortCurrentTypePetInfoList);

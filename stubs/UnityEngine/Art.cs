@@ -165,7 +165,7 @@ namespace UnityEngine
         {
             get
             {
-                if (mats.Length == 0) mats = new[] { new Material((Shader)null) { name = name } };
+                if (mats.Length == 0) mats = new[] { new Material(Shader.Find("Diffuse")) { name = name } };
                 return mats[0];
             }
             set { if (mats.Length == 0) mats = new[] { value }; else mats[0] = value; }
