@@ -8,13 +8,14 @@ namespace MELVERIX
     public class QPetData : QBaseData
     {
         /// <summary>
-        /// Values of SelectedDepositOrUnDeposit; Null is the 0 it is reset to.
+        /// Values of SelectedDepositOrUnDeposit, as UpdateSelectedDepositOrUnDepositPet sets them: 0 none, 1 pets
+        /// in PetList, 2 pets in the depot (DepositPetList).
         /// </summary>
         public static class DepositOrUnDeposit
         {
             public const int Null = 0;
-            public const int DepositPet = 1;
-            public const int UnDepositPet = 2;
+            public const int UnDepositPet = 1;
+            public const int DepositPet = 2;
         }
 
         public enum PetUpgradeStatus
@@ -250,7 +251,7 @@ namespace MELVERIX
 
             QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_SELECT_PET, UpdateSelectPet_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.OnMsgPlayerChangePush, PlayerDataChange_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_SELECT_DEPOSIT_OR_UN_DEPOSIT_PET, UpdateSelectedDepositOrUnDepositPet_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_MANOR_PET_COUNT, UpdateSelectedDepositOrUnDepositPet_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UPDATE_CLAIM_PET_TARGET_REWARD, Claim_PetTargetReward_Handler);
         }
 
@@ -276,7 +277,7 @@ namespace MELVERIX
 
             QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_SELECT_PET, this.UpdateSelectPet_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.OnMsgPlayerChangePush, this.PlayerDataChange_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_SELECT_DEPOSIT_OR_UN_DEPOSIT_PET, this.UpdateSelectedDepositOrUnDepositPet_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_MANOR_PET_COUNT, this.UpdateSelectedDepositOrUnDepositPet_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UPDATE_CLAIM_PET_TARGET_REWARD, this.Claim_PetTargetReward_Handler);
 
             // The pet target timer is removed here as well, so it does not keep calling

@@ -416,14 +416,14 @@ namespace MELVERIX
         protected override void RegisterEvent()
         {
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_DEPOSITPET_DETAIL, CreatPetDetail_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventType.UI_PETDEPOSIT_UPDATE, UpdateUI_Hanlder);
+            QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_MANOR_PET_COUNT, UpdateUI_Hanlder);
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_DEPOSITPET_LEFTUPDATE, UpdateLeftUI_Handler);
         }
 
         protected override void UnregisterEvent()
         {
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_DEPOSITPET_DETAIL, CreatPetDetail_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventType.UI_PETDEPOSIT_UPDATE, UpdateUI_Hanlder);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_MANOR_PET_COUNT, UpdateUI_Hanlder);
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_DEPOSITPET_LEFTUPDATE, UpdateLeftUI_Handler);
         }
 

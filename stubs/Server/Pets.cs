@@ -14,14 +14,16 @@ namespace StandInServer
     {
         public partial class Role
         {
-            // A new role starts with four pets of the lowest quality and one of the next, two spirits, two skill
-            // books, fragments for one promotion, stones for one tongling level and a soul for each of two beasts.
-            public readonly List<PetDto> Pets = new[] { 10101, 10102, 10101, 10102, 10201 }.Select(Handlers.NewPet).ToList();
+            // A new role starts with four pets of the lowest quality, one of the next and one of the top, two
+            // spirits, two skill books, fragments for one promotion, stones for one tongling level and a soul for
+            // each of two beasts.
+            public readonly List<PetDto> Pets = new[] { 10101, 10102, 10101, 10102, 10201, 10501 }.Select(Handlers.NewPet).ToList();
             public readonly List<PetDto> DepositPets = new List<PetDto>();
-            public int DepositRoom = 2;
+            public int DepositRoom = 5;
             public readonly List<PetSpiritDto> Spirits = new List<PetSpiritDto>
             {
-                new PetSpiritDto { id = NewId(), cfg_id = 50001, potential = 10 }, new PetSpiritDto { id = NewId(), cfg_id = 50002, potential = 20 },
+                new PetSpiritDto { id = NewId(), cfg_id = 50001, potential = 10, can_activate_skill_id = { 1911, 1912, 1913 } },
+                new PetSpiritDto { id = NewId(), cfg_id = 50002, potential = 20, can_activate_skill_id = { 1911, 1912, 1913 } },
             };
             public readonly List<SkillBookDto> SkillBooks = new List<SkillBookDto>
             {
@@ -49,8 +51,12 @@ namespace StandInServer
         /// <summary>The pet kinds the server hands out: config id and quality (as PetCfg).</summary>
         private static readonly Dictionary<int, int> PetKinds = new Dictionary<int, int>
         {
-            { 10101, 1 }, { 10102, 1 }, { 10201, 2 }, { 10202, 2 }, { 10301, 3 },
+            { 10101, 1 }, { 10102, 1 }, { 10201, 2 }, { 10202, 2 }, { 10301, 3 }, { 10501, 5 },
         };
+
+        /// <summary>The spirits' kinds: config id and the tickets a spirit breaks into before its potential counts
+        /// (as PetSpiritCfg.Quality and the Misc rows 240008 less the quality).</summary>
+        private static readonly Dictionary<int, int> SpiritTickets = new Dictionary<int, int> { { 50001, 1 }, { 50002, 3 } };
 
         /// <summary>Fragments a promotion takes from each qualification level (as PetPromotionCfg).</summary>
         private const int PromotionFragments = 2;
@@ -284,7 +290,7 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_LEVEL_UP_PET_SPIRIT, new LevelUpPetSpiritResponse { add_potential = added });
         }
 
-        // A free spirit breaks into tickets: one for each ten potential, at least one.
+        // A free spirit breaks into tickets: those of its kind and one for each ten potential (Misc 240008).
         [Answers(MsgIdEnum.MSG_DECOMPOSE_PET_SPIRIT)]
         private void DecomposePetSpirit(Session s, DecomposePetSpiritRequest req)
         {
@@ -295,7 +301,7 @@ namespace StandInServer
                 if (spirit == null || spirit.is_equipped) { Refused(s, "decompose spirit", "no such free spirit"); return; }
                 s.Role.Spirits.Remove(spirit);
                 change.removed_item.Add(new RemovedItemDto { item_id = spirit.id, cfg_id = spirit.cfg_id });
-                Give(s.Role, SpiritTicket, Math.Max(1, spirit.potential / 10), change);
+                Give(s.Role, SpiritTicket, SpiritTickets[spirit.cfg_id] + spirit.potential / 10, change);
             }
             Change(s, MsgIdEnum.MSG_DECOMPOSE_PET_SPIRIT, change);
             Reply(s, MsgIdEnum.MSG_DECOMPOSE_PET_SPIRIT, new DecomposePetSpiritResponse());
