@@ -63,14 +63,14 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_SPIRIT_UPDATE, new QEventCenter.Event_Handler(UpdatePetSpiritInfo_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.DECOMPOSE_PET_SPIRIT_SUCCESS, new QEventCenter.Event_Handler(UpdatePetSpiritInfo_Handler));
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_EQUIP_SPIRIT_SUCCESS, new QEventCenter.Event_Handler(EquipSpiritSuccess_Handler));
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_UNEQUIP_SPIRIT_SUCCESS, new QEventCenter.Event_Handler(UnequipSpiritSuccess_Handler));
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_SPIRIT_UPDATE, new QEventCenter.Event_Handler(UpdatePetSpiritInfo_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.DECOMPOSE_PET_SPIRIT_SUCCESS, new QEventCenter.Event_Handler(UpdatePetSpiritInfo_Handler));
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_EQUIP_SPIRIT_SUCCESS, new QEventCenter.Event_Handler(EquipSpiritSuccess_Handler));
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_UNEQUIP_SPIRIT_SUCCESS, new QEventCenter.Event_Handler(UnequipSpiritSuccess_Handler));
         }
