@@ -1144,14 +1144,9 @@ namespace MELVERIX
         public const int TEAM_CACHED_REQUEST_UPDATE = 6413;
         public const int TEAM_CACHED_REQUEST_UPDATE_TIP = 6414;
         public const int OWN_TEAMTAG_CHANGED = 6415;
-        public const int OPTION_DIALOG_FINISH_G = 6416;
-        public const int TASK_DIRECT_CONTINUE_G = 6417;
         public const int TASK_COUNT_UI_G = 6418;
         public const int TASK_COUNT_PROGRESS_UPDATE_PUSH_DATA_G = 6419;
         public const int QUENCH_SOUND_G = 6424;
-        public const int UPDATE_PROGRESS_COUNT_TASK_G = 6425;
-        public const int OPTION_DIALOG_SELECT_G = 6426;
-        public const int FUNCTION_UNLOCK_G = 6428;
         public const int HUNTING_ASSIST_G = 6429;
         public const int QEvent_Timer_Second = 6430;
         public const int QEvent_ExitMap_RareMonster = 6431;
@@ -1190,7 +1185,6 @@ namespace MELVERIX
         public const int RESPONSE_PET_SELECTED = 6477;
         public const int SYNC_PET_COUNT_TO_CARD = 6478;
         public const int PHYSICAL_POWER = 6479;
-        public const int HavePlayerData = 6480;
         public const int GetOtherPlayerInfo_InRank = 6481;
         public const int PlayObtainMount = 6482;
         public const int BagItemInventory = 6484;
@@ -1259,8 +1253,6 @@ namespace MELVERIX
         public const int HUNT_UI_TIME = 6569;
         public const int UpdategTeamGuardianState = 6570;
         public const int RequestOperateTeamGuardian = 6572;
-        public const int ECTaskType_TaskPack = 6573;
-        public const int ECTaskType_OpenTaskBt = 6574;
         public const int SKILL_CHANGE = 6575;
         public const int SKILL_LEVELUP = 6576;
         public const int SKILL_ACTIVE = 6577;
@@ -1288,7 +1280,6 @@ namespace MELVERIX
         public const int UI_EVENT_UPDATE_GUILDINFO = 6611;
         public const int UI_UPDATE_GUILD_TASK = 6612;
         public const int ClientEvent_YouAreGuildStatus = 6613;
-        public const int ClientEvent_InfoUINavigateTask = 6615;
         public const int MailLoad_OK = 6616;
         public const int On_MailDataUpdated_ReadMailList = 6619;
         public const int On_MailDataUpdated_UnreadMailInfo = 6620;

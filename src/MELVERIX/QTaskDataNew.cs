@@ -365,7 +365,7 @@ namespace MELVERIX
                 if (!manager.FirstEnterGame)
                 {
                     manager.ShowTaskNpcState();
-                    QEventCenter.Instance.SendEvent((int)QEventType.TASK_DIRECT_CONTINUE_G, null);
+                    QEventCenter.Instance.SendEvent((int)QEventType.EVENT_TASK_CONTINUE_CURRENT_STEP, null);
                 }
             }
             else if (IsCountTask && Progress != oldProgress)
@@ -387,7 +387,7 @@ namespace MELVERIX
             }
             QTaskManager.Instance.InitCurrentTaskStatus();
             QTaskManager.Instance.ShowTaskNpcState();
-            QEventCenter.Instance.SendEvent((int)QEventType.TASK_DIRECT_CONTINUE_G, null);
+            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_TASK_CONTINUE_CURRENT_STEP, null);
         }
 
         /// <summary>

@@ -91,9 +91,9 @@ namespace MELVERIX
         protected override void RegisterMsgHandler()
         {
             QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_TASK_DIALOG_FINISH, TaskDialogFinish_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.OPTION_DIALOG_FINISH_G, OptionDialogFinish_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_TASK_SELECT_RESULT, OptionDialogFinish_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)QEventType.TASK_DIRECT_CONTINUE_G, TaskContinue_Handler);
+            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_TASK_CONTINUE_CURRENT_STEP, TaskContinue_Handler);
             QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_TASK_CONTINUE_NEXT_STEP, TaskContinueNextStep_Handler);
 
             QEventCenter.Instance.RegisterEvent((int)QEventType.TASK_COUNT_UI_G, UpdateCountTaskProgress_Handler);
@@ -112,9 +112,9 @@ namespace MELVERIX
         protected override void UnregisterMsgHandler()
         {
             QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_TASK_DIALOG_FINISH, TaskDialogFinish_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.OPTION_DIALOG_FINISH_G, OptionDialogFinish_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_TASK_SELECT_RESULT, OptionDialogFinish_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.TASK_DIRECT_CONTINUE_G, TaskContinue_Handler);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_TASK_CONTINUE_CURRENT_STEP, TaskContinue_Handler);
             QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_TASK_CONTINUE_NEXT_STEP, TaskContinueNextStep_Handler);
 
             QEventCenter.Instance.UnregisterEvent((int)QEventType.TASK_COUNT_UI_G, UpdateCountTaskProgress_Handler);
@@ -272,7 +272,7 @@ namespace MELVERIX
                 }
                 AutoContinueCurrentTask();
             }
-            QEventCenter.Instance.SendEvent((int)QEventType.UPDATE_PROGRESS_COUNT_TASK_G, null);
+            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_TASK_TIPS_UPDATE_INFO, null);
         }
 
         void UpdateCountTaskProgressItem_Handler(object obj)
@@ -509,7 +509,7 @@ namespace MELVERIX
         void DoOptionDialog()
         {
             QUIManager.Instance.CreateUI("UI_DialogSelection");
-            QEventCenter.Instance.SendEvent((int)(QEventType.OPTION_DIALOG_SELECT_G), m_SelectionDialogSerial);
+            QEventCenter.Instance.SendEvent((int)(QEventType.EVENT_TASK_DIALOG_SELECTION), m_SelectionDialogSerial);
         }
 
         void DoCombat()
@@ -608,7 +608,7 @@ namespace MELVERIX
             }
             else {
                 QUIManager.Instance.CreateUI("UI_NewFunctionUnlock");
-                QEventCenter.Instance.SendEvent((int)QEventType.FUNCTION_UNLOCK_G, null);
+                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_UI_NEW_FUNCTION_UNLOCK_UPDATE, null);
             }
         }
 

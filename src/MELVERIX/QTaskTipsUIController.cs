@@ -328,7 +328,7 @@ namespace MELVERIX
 			}
 			else if(QGameModeManager.Instance.CanTouchNavigationBar)
 			{
-				QEventCenter.Instance.SendEvent((int)QEventType.ClientEvent_InfoUINavigateTask);
+				QEventCenter.Instance.SendEvent((int)QEventType.EVENT_TASK_NAVIGATE);
 			}
 		}
 

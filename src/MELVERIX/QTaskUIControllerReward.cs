@@ -182,14 +182,14 @@ namespace MELVERIX
         #region Event Region
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(QEventType.ECTaskType_TaskPack, UpdateTaskReward_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TASK_REWARD, UpdateTaskReward_Handler);
         }
 
 
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(QEventType.ECTaskType_TaskPack, UpdateTaskReward_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TASK_REWARD, UpdateTaskReward_Handler);
         }
 
 
@@ -375,7 +375,7 @@ namespace MELVERIX
             QUIManager.Instance.RemoveUIByName("UI_TaskReward");
             // Clearing the flag before the event lets listeners see the reward as taken.
             QTaskDataNew.Instance.HaveReward = false;
-            QEventCenter.Instance.SendEvent(QEventType.ECTaskType_OpenTaskBt);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_TASK_CONTINUE_CURRENT_STEP);
         }
         #endregion Button end
 

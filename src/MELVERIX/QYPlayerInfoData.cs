@@ -145,7 +145,7 @@ namespace MELVERIX
             set
             {
                 _playerInfo = value;
-                QEventCenter.Instance.SendEvent(QEventType.HavePlayerData, null);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_UPDATE_PLAYER_INFO_DATA, null);
             }
         }
 
@@ -831,7 +831,7 @@ namespace MELVERIX
         {
             GetPlayerInfoResponse response = msg.Msg as GetPlayerInfoResponse;
 
-            // The VirtualPvpScore setter calls Refresh, which raises HavePlayerData while
+            // The VirtualPvpScore setter calls Refresh, which raises EVENT_UI_UPDATE_PLAYER_INFO_DATA while
             // _playerInfo still holds the previous object (null on first login). The assignment
             // below raises it again with the new data.
             VirtualPvpScore = response.player.virtualPvpScore;
@@ -1246,7 +1246,7 @@ namespace MELVERIX
         }
 
         /// <summary>
-        /// Reassigns the same object only to raise HavePlayerData. Props and VirtualPvpScore call
+        /// Reassigns the same object only to raise EVENT_UI_UPDATE_PLAYER_INFO_DATA. Props and VirtualPvpScore call
         /// it even when no player data is loaded.
         /// </summary>
         public void Refresh()
