@@ -115,7 +115,7 @@ namespace MELVERIX
 		{
 			isUnlock = QActivitySummaryData.Instance.IsActivity2Unlock (210064);
 			if (isUnlock && isOpen) {
-				QEventCenter.Instance.SendEvent((int)QEventType.eEvent_CheckChristActivityIconActive);
+				QEventCenter.Instance.SendEvent((int)QEventType.EVENT_UPDATE_REFRESH_BTN);
 				InitChristNpc();
 
 			}

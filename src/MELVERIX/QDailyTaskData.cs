@@ -344,7 +344,7 @@ namespace MELVERIX
             mIsShowBtn = show;
 
             // Sent on every recompute so the activity icon can re-check mIsShowBtn.
-            QEventCenter.Instance.SendEvent((int) QEventType.eEvent_CheckChristActivityIconActive);
+            QEventCenter.Instance.SendEvent((int) QEventType.EVENT_UPDATE_REFRESH_BTN);
         }
 
         /// <summary>
@@ -406,7 +406,7 @@ namespace MELVERIX
                     QYGlobalData.Instance.SetBackUserRemindEffectState();
                 }
 
-                QEventCenter.Instance.SendEvent((int) QEventType.GetDailyTaskPrize, rsp.cfg_id);
+                QEventCenter.Instance.SendEvent((int) QEventType.EVENT_UI_UPDATE_DAILY_TASK_ITEM, rsp.cfg_id);
             }
         }
     }

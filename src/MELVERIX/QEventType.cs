@@ -1312,10 +1312,6 @@ namespace MELVERIX
         public const int Login_ShowWaiting = 6660;
         public const int PlaySceneEndBGM = 6661;
         public const int ID_Voice_Action_Timeout = 6662;
-        public const int NotifySevenGoal = 6663;
-        public const int TaskUpdate = 6664;
-        public const int SevenGoalUpdate = 6665;
-        public const int ClaimSevenTargetReward = 6666;
         public const int UI_EVENT_GUILD_TASK_CHANGED = 6667;
         public const int UI_EVENT_EXIT_GUILD = 6669;
         public const int UI_EVENT_GET_GUILD_INFO = 6670;
@@ -1357,11 +1353,9 @@ namespace MELVERIX
         public const int eEvent_OnPushServerOpenActivityOpen = 6720;
         public const int eEvent_OnTimeChaneNpc = 6721;
         public const int eEvent_LoginLevelUp = 6722;
-        public const int eEvent_CheckChristActivityIconActive = 6723;
         public const int ETimerAction_commonTipsAutoRemove = 6724;
         public const int ReceiveGetServerTime_Msg = 6725;
         public const int RefreshDailyTask = 6726;
-        public const int GetDailyTaskPrize = 6727;
         public const int AnimPlayFinish_Level = 6728;
     }
 }

@@ -352,7 +352,7 @@ namespace MELVERIX
                         {
                             totalDayGoalList[currentDay - 1].hasReward = true; //活动完成                            
 
-                            QEventCenter.Instance.SendEvent(QEventType.NotifySevenGoal); // 活动完成通知
+                            QEventCenter.Instance.SendEvent(QEventType.EGE_SEVENGOAL_COMMIT); // 活动完成通知
 
                             QNewEventRemindManager.Instance.UpdateRemind(new QRemindParam { type = QRemindType.SEVENGOAL, hasNew = true });//有可领取的奖励，更新提醒     
                         }
@@ -362,7 +362,7 @@ namespace MELVERIX
                 }
             }
 
-            QEventCenter.Instance.SendEvent(QEventType.TaskUpdate);
+            QEventCenter.Instance.SendEvent(QEventType.EGT_SEVENGOAL_COMMIT);
 
         }
 
@@ -447,7 +447,7 @@ namespace MELVERIX
             if (currentDay > int.Parse(miscCfg.Para1))
             {
                 hasClose = true;
-                QEventCenter.Instance.SendEvent(QEventType.SevenGoalUpdate);
+                QEventCenter.Instance.SendEvent(QEventType.EGT_SEVENGOALINFOGET);
                 return;
             }
 
@@ -458,7 +458,7 @@ namespace MELVERIX
             }
             UpdateDayInfoReward();
 
-            QEventCenter.Instance.SendEvent(QEventType.SevenGoalUpdate);
+            QEventCenter.Instance.SendEvent(QEventType.EGT_SEVENGOALINFOGET);
         }
 
         QSevenGoalTaskInfo taskInfo;
@@ -485,7 +485,7 @@ namespace MELVERIX
             taskInfo.rewardState = SevenGoalRewardState.HAS_REWARD;
 
             UpdateDayInfoReward();
-            QEventCenter.Instance.SendEvent(QEventType.ClaimSevenTargetReward);
+            QEventCenter.Instance.SendEvent(QEventType.EGE_REWARD_CLAIMED);
 
             QNewEventRemindManager.Instance.UpdateRemind(new QRemindParam { type = QRemindType.SEVENGOAL }); //红点更新通知  
         }

@@ -1,5 +1,5 @@
-// Stand-in for the game's servers: a role's main task line, its progress and the collecting from NPCs, as the
-// server keeps them. The task rows are the game's own config (Assets/StreamingAssets/Config), read as the server
+// Stand-in for the game's servers: a role's main task line, its progress and the collecting from NPCs, its daily
+// tasks, achievements and seven-day goals, as the server keeps them. The task rows are the game's own config (Assets/StreamingAssets/Config), read as the server
 // would read its copy of the tables.
 using System;
 using System.Collections.Generic;
@@ -19,6 +19,14 @@ namespace StandInServer
             public int TaskProgress;
             // The role's gold, exp and essence as rewards change them (kept here until the bag group's state holds them).
             public int Gold, Exp, Essence;
+            /// <summary>What the daily tasks, achievements and goals count: main tasks handed in, NPCs collected,
+            /// the days the role was seen on line (from the day it was made).</summary>
+            public int TasksDone, Collected;
+            public readonly DateTime MadeOn = DateTime.Today;
+            public readonly HashSet<DateTime> DaysOnline = new HashSet<DateTime>();
+            public readonly HashSet<int> DailyClaimed = new HashSet<int>(), GoalsClaimed = new HashSet<int>();
+            /// <summary>Per achievement, the stars whose rewards were claimed.</summary>
+            public readonly Dictionary<int, int> AchievementStars = new Dictionary<int, int>();
         }
     }
 
@@ -114,10 +122,13 @@ namespace StandInServer
                 JsonElement? row = r.TaskId > 0 ? ConfigRows.Row("Task", r.TaskId) : null;
                 if (row != null && TaskDone(r, row.Value))
                 {
+                    var before = Stars(r);
+                    r.TasksDone++;
                     List<int> next = ConfigRows.Pairs(ConfigRows.Str(row.Value, "NextTaskId")).Select(p => p[0]).ToList();
                     Give(s, MsgIdEnum.MSG_COMPLETE_TASK, ConfigRows.Str(row.Value, "RewardId"));
                     r.TaskId = next.Contains(req.next_task_id) ? req.next_task_id : next.FirstOrDefault();
                     r.TaskProgress = 0;
+                    Counted(s, before);
                 }
                 Reply(s, MsgIdEnum.MSG_COMPLETE_TASK, new CompleteTaskResponse { task_info = TaskInfo(r) });
             }
@@ -171,8 +182,181 @@ namespace StandInServer
                     JsonElement? task = r.TaskId > 0 ? ConfigRows.Row("Task", r.TaskId) : null;
                     if (task != null && ConfigRows.Int(task.Value, "TaskType") == (int)TaskType.TASK_COLLECT_NPC && ConfigRows.Int(task.Value, "Para1") == req.cfg_id)
                         r.TaskProgress++;
+                    var before = Stars(r);
+                    r.Collected++;
+                    Counted(s, before);
                 }
                 Reply(s, MsgIdEnum.MSG_COLLECT_NPC, new CollectNpcResponse { ok = ok, npc = new CollectionNpcDto { cfg_id = req.cfg_id } });
+            }
+        }
+
+        // What each daily task and achievement counts, as the server's own table of them (the rows do not say).
+        static readonly Dictionary<int, Func<State.Role, int>> DailyCounts = new Dictionary<int, Func<State.Role, int>>
+        {
+            { 1, r => r.DaysOnline.Count }, { 2, r => r.TasksDone }, { 3, r => r.Collected },
+        };
+        static readonly Dictionary<int, Func<State.Role, int>> AchievementCounts = new Dictionary<int, Func<State.Role, int>>
+        {
+            { 1, r => r.Level }, { 2, r => r.DaysOnline.Count }, { 3, r => r.TasksDone }, { 4, r => r.Gold },
+        };
+
+        static int Count(Dictionary<int, Func<State.Role, int>> counts, int id, State.Role r)
+        {
+            Func<State.Role, int> count;
+            return counts.TryGetValue(id, out count) ? count(r) : 0;
+        }
+
+        /// <summary>The stars an achievement's progress reaches (thresholds rising, or falling where lower is better).</summary>
+        static int Star(JsonElement row, int progress)
+        {
+            int[] at = { ConfigRows.Int(row, "Star1Progress"), ConfigRows.Int(row, "Star2Progress"), ConfigRows.Int(row, "Star3Progress") };
+            bool rising = at[0] < at[1];
+            return at.Count(t => rising ? progress >= t : progress > 0 && progress <= t);
+        }
+
+        static Dictionary<int, int> Stars(State.Role r)
+        {
+            return ConfigRows.Table("Achievement").ToDictionary(a => a.Key, a => Star(a.Value, Count(AchievementCounts, a.Key, r)));
+        }
+
+        /// <summary>After something the daily tasks and achievements count: the daily progress and every star
+        /// newly reached go to the client.</summary>
+        private void Counted(Session s, Dictionary<int, int> before)
+        {
+            State.Role r = s.Role;
+            var push = new DailyTaskInfoPush();
+            push.Task_info.AddRange(DailyEvents(r));
+            Reply(s, MsgIdEnum.PUSH_DAILY_TASK_INFO, push);
+            foreach (var now in Stars(r).Where(a => a.Value > before[a.Key]))
+                Reply(s, MsgIdEnum.PUSH_REACH_ACHIEVEMENT, new ReachAchievementPush { id = now.Key, star = now.Value, progress = Count(AchievementCounts, now.Key, r) });
+        }
+
+        /// <summary>The role is on line today (the daily and achievement lists are asked for at login).</summary>
+        static void SeenToday(State.Role r) { r.DaysOnline.Add(DateTime.Today); }
+
+        IEnumerable<MELVERIX.DailyTaskEvent> DailyEvents(State.Role r)
+        {
+            return ConfigRows.Table("DailyTask").Keys.Select(id => new MELVERIX.DailyTaskEvent { id = id, progress = Count(DailyCounts, id, r), is_claimed = r.DailyClaimed.Contains(id) });
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_DAILY_TASK_INFO)]
+        private void GetDailyTaskInfo(Session s, GetDailyTaskInfoRequest req)
+        {
+            var res = new GetDailyTaskInfoResponse();
+            lock (state)
+            {
+                SeenToday(s.Role);
+                res.Task_info.AddRange(DailyEvents(s.Role));
+            }
+            Reply(s, MsgIdEnum.MSG_GET_DAILY_TASK_INFO, res);
+        }
+
+        /// <summary>A daily task's two rewards, once, when its count is reached; otherwise no reply.</summary>
+        [Answers(MsgIdEnum.MSG_CLAIM_DAILY_TASK_PRIZE)]
+        private void ClaimDailyTaskPrize(Session s, ClaimDailyTaskPrizeRequest req)
+        {
+            State.Role r = s.Role;
+            lock (state)
+            {
+                JsonElement? row = ConfigRows.Row("DailyTask", req.cfg_id);
+                if (row == null || r.DailyClaimed.Contains(req.cfg_id) || Count(DailyCounts, req.cfg_id, r) < ConfigRows.Int(row.Value, "RequireProgress"))
+                {
+                    Console.WriteLine("[{0}] daily task {1} not done or claimed: no reward", s.Kind, req.cfg_id);
+                    return;
+                }
+                r.DailyClaimed.Add(req.cfg_id);
+                Give(s, MsgIdEnum.MSG_CLAIM_DAILY_TASK_PRIZE, ConfigRows.Str(row.Value, "Reward1") + "," + ConfigRows.Str(row.Value, "Reward1Num")
+                    + ";" + ConfigRows.Str(row.Value, "Reward2") + "," + ConfigRows.Str(row.Value, "Reward2Num"));
+                Reply(s, MsgIdEnum.MSG_CLAIM_DAILY_TASK_PRIZE, new ClaimDailyTaskPrizeResponse { cfg_id = req.cfg_id });
+            }
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_ACHIEVEMENT_INFO)]
+        private void GetAchievementInfo(Session s, GetAchievementInfoRequest req)
+        {
+            State.Role r = s.Role;
+            var res = new GetAchievementInfoResponse();
+            lock (state)
+            {
+                SeenToday(r);
+                foreach (int id in ConfigRows.Table("Achievement").Keys)
+                {
+                    int claimed;
+                    r.AchievementStars.TryGetValue(id, out claimed);
+                    res.achievement.Add(new AchievementDto { id = id, progress = Count(AchievementCounts, id, r), reward_star = claimed });
+                }
+            }
+            Reply(s, MsgIdEnum.MSG_GET_ACHIEVEMENT_INFO, res);
+        }
+
+        /// <summary>Claims the rewards of every star reached and not claimed yet; none such is result 1.</summary>
+        [Answers(MsgIdEnum.MSG_CLAIM_ACHIEVEMENT_REWARD)]
+        private void ClaimAchievementReward(Session s, ClaimAchievementRewardRequest req)
+        {
+            State.Role r = s.Role;
+            lock (state)
+            {
+                JsonElement? row = ConfigRows.Row("Achievement", req.id);
+                int claimed, star = row == null ? 0 : Star(row.Value, Count(AchievementCounts, req.id, r));
+                r.AchievementStars.TryGetValue(req.id, out claimed);
+                if (star <= claimed)
+                {
+                    Reply(s, MsgIdEnum.MSG_CLAIM_ACHIEVEMENT_REWARD, new ClaimAchievementRewardResponse { result = 1 });
+                    return;
+                }
+                var reward = new List<string>();
+                for (int i = claimed + 1; i <= star; i++)
+                    reward.Add(ConfigRows.Str(row.Value, "Star" + i + "Reward") + "," + ConfigRows.Str(row.Value, "Star" + i + "RewardNum"));
+                r.AchievementStars[req.id] = star;
+                Give(s, MsgIdEnum.MSG_CLAIM_ACHIEVEMENT_REWARD, string.Join(";", reward));
+                Reply(s, MsgIdEnum.MSG_CLAIM_ACHIEVEMENT_REWARD, new ClaimAchievementRewardResponse { result = 0 });
+            }
+        }
+
+        /// <summary>The day of the seven days the role is on (its first day is 1).</summary>
+        static int GoalDay(State.Role r) { return (DateTime.Today - r.MadeOn).Days + 1; }
+
+        /// <summary>A goal's count; of the goal kinds only the days on line are kept by this stand-in.</summary>
+        static int GoalCount(JsonElement row, State.Role r)
+        {
+            return ConfigRows.Int(row, "TargetType") == (int)MELVERIX.QSevenGoalData.SevenGoalType.LOGIN ? r.DaysOnline.Count : 0;
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_SEVEN_TARGET)]
+        private void GetSevenTarget(Session s, GetSevenTargetRequest req)
+        {
+            State.Role r = s.Role;
+            var res = new GetSevenTargetResponse();
+            lock (state)
+            {
+                SeenToday(r);
+                res.open_days = GoalDay(r);
+                res.close_time = (int)new DateTimeOffset(r.MadeOn.AddDays(7)).ToUnixTimeSeconds();
+                foreach (var goal in ConfigRows.Table("SevenTarget"))
+                    res.one_target.Add(new OneTargetDto { seven_cfg_id = goal.Key, progress = GoalCount(goal.Value, r),
+                        status = (int)(r.GoalsClaimed.Contains(goal.Key) ? MELVERIX.QSevenGoalData.SevenGoalRewardState.HAS_REWARD : MELVERIX.QSevenGoalData.SevenGoalRewardState.NOT_REWARD) });
+            }
+            Reply(s, MsgIdEnum.MSG_GET_SEVEN_TARGET, res);
+        }
+
+        /// <summary>A goal's rewards, once, when its day has come and its count is reached; otherwise no reply.</summary>
+        [Answers(MsgIdEnum.MSG_CLAIM_SEVEN_TARGET)]
+        private void ClaimSevenTarget(Session s, ClaimSevenTargetRequest req)
+        {
+            State.Role r = s.Role;
+            lock (state)
+            {
+                JsonElement? row = ConfigRows.Row("SevenTarget", req.cfg_id);
+                if (row == null || r.GoalsClaimed.Contains(req.cfg_id) || ConfigRows.Int(row.Value, "StageType") > GoalDay(r)
+                    || GoalCount(row.Value, r) < ConfigRows.Int(row.Value, "TargetPara1"))
+                {
+                    Console.WriteLine("[{0}] goal {1} not reached or claimed: no reward", s.Kind, req.cfg_id);
+                    return;
+                }
+                r.GoalsClaimed.Add(req.cfg_id);
+                Give(s, MsgIdEnum.MSG_CLAIM_SEVEN_TARGET, string.Join(";", new[] { 1, 2, 3 }.Select(i =>
+                    ConfigRows.Str(row.Value, "RewardId" + i) + "," + ConfigRows.Str(row.Value, "RewardNum" + i))));
+                Reply(s, MsgIdEnum.MSG_CLAIM_SEVEN_TARGET, new ClaimSevenTargetResponse());
             }
         }
     }
