@@ -1144,9 +1144,14 @@ namespace MELVERIX
         public const int TEAM_CACHED_REQUEST_UPDATE = 6413;
         public const int TEAM_CACHED_REQUEST_UPDATE_TIP = 6414;
         public const int OWN_TEAMTAG_CHANGED = 6415;
+        public const int OPTION_DIALOG_FINISH_G = EVENT_TASK_SELECT_RESULT;
+        public const int TASK_DIRECT_CONTINUE_G = EVENT_TASK_CONTINUE_CURRENT_STEP;
         public const int TASK_COUNT_UI_G = 6418;
         public const int TASK_COUNT_PROGRESS_UPDATE_PUSH_DATA_G = 6419;
         public const int QUENCH_SOUND_G = 6424;
+        public const int UPDATE_PROGRESS_COUNT_TASK_G = EVENT_TASK_TIPS_UPDATE_INFO;
+        public const int OPTION_DIALOG_SELECT_G = EVENT_TASK_DIALOG_SELECTION;
+        public const int FUNCTION_UNLOCK_G = EVENT_UI_NEW_FUNCTION_UNLOCK_UPDATE;
         public const int HUNTING_ASSIST_G = 6429;
         public const int QEvent_Timer_Second = 6430;
         public const int QEvent_ExitMap_RareMonster = 6431;
@@ -1185,6 +1190,7 @@ namespace MELVERIX
         public const int RESPONSE_PET_SELECTED = 6477;
         public const int SYNC_PET_COUNT_TO_CARD = 6478;
         public const int PHYSICAL_POWER = 6479;
+        public const int HavePlayerData = EVENT_UI_UPDATE_PLAYER_INFO_DATA;
         public const int GetOtherPlayerInfo_InRank = 6481;
         public const int PlayObtainMount = 6482;
         public const int BagItemInventory = 6484;
@@ -1242,7 +1248,7 @@ namespace MELVERIX
         public const int eEvent_Beast_Update_Mood = 6554;
         public const int COMPOSE_PET_RESPONSE = 6556;
         public const int OPEN_PET_COMPOSE_INFO_TIPS = 6558;
-        public const int OnMsgPlayerChangePush = 6559;
+        public const int OnMsgPlayerChangePush = EVENT_UI_PLAYER_DATA_CHANGE;
         public const int OnDataChangedPush = 6560;
         public const int OnResetDailyDataChange = 6561;
         public const int Event_Resource_NewApp = 6562;
@@ -1253,6 +1259,8 @@ namespace MELVERIX
         public const int HUNT_UI_TIME = 6569;
         public const int UpdategTeamGuardianState = 6570;
         public const int RequestOperateTeamGuardian = 6572;
+        public const int ECTaskType_TaskPack = EVENT_TASK_REWARD;
+        public const int ECTaskType_OpenTaskBt = EVENT_TASK_CONTINUE_CURRENT_STEP;
         public const int SKILL_CHANGE = 6575;
         public const int SKILL_LEVELUP = 6576;
         public const int SKILL_ACTIVE = 6577;
@@ -1280,6 +1288,7 @@ namespace MELVERIX
         public const int UI_EVENT_UPDATE_GUILDINFO = 6611;
         public const int UI_UPDATE_GUILD_TASK = 6612;
         public const int ClientEvent_YouAreGuildStatus = 6613;
+        public const int ClientEvent_InfoUINavigateTask = EVENT_TASK_NAVIGATE;
         public const int MailLoad_OK = 6616;
         public const int On_MailDataUpdated_ReadMailList = 6619;
         public const int On_MailDataUpdated_UnreadMailInfo = 6620;
@@ -1312,6 +1321,10 @@ namespace MELVERIX
         public const int Login_ShowWaiting = 6660;
         public const int PlaySceneEndBGM = 6661;
         public const int ID_Voice_Action_Timeout = 6662;
+        public const int NotifySevenGoal = EGE_SEVENGOAL_COMMIT;
+        public const int TaskUpdate = EGT_SEVENGOAL_COMMIT;
+        public const int SevenGoalUpdate = EGT_SEVENGOALINFOGET;
+        public const int ClaimSevenTargetReward = EGE_REWARD_CLAIMED;
         public const int UI_EVENT_GUILD_TASK_CHANGED = 6667;
         public const int UI_EVENT_EXIT_GUILD = 6669;
         public const int UI_EVENT_GET_GUILD_INFO = 6670;
@@ -1353,9 +1366,11 @@ namespace MELVERIX
         public const int eEvent_OnPushServerOpenActivityOpen = 6720;
         public const int eEvent_OnTimeChaneNpc = 6721;
         public const int eEvent_LoginLevelUp = 6722;
+        public const int eEvent_CheckChristActivityIconActive = EVENT_UPDATE_REFRESH_BTN;
         public const int ETimerAction_commonTipsAutoRemove = 6724;
         public const int ReceiveGetServerTime_Msg = 6725;
         public const int RefreshDailyTask = 6726;
+        public const int GetDailyTaskPrize = EVENT_UI_UPDATE_DAILY_TASK_ITEM;
         public const int AnimPlayFinish_Level = 6728;
     }
 }

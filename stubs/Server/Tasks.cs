@@ -17,8 +17,8 @@ namespace StandInServer
             /// <summary>The current task of the main line (0: the line is done) and its count so far.</summary>
             public int TaskId = ConfigRows.FirstTask();
             public int TaskProgress;
-            // The role's gold, exp and essence as rewards change them (kept here until the bag group's state holds them).
-            public int Gold, Exp, Essence;
+            // The role's exp and essence as rewards change them (its gold and items are the bag's).
+            public int Exp, Essence;
             /// <summary>What the daily tasks, achievements and goals count: main tasks handed in, NPCs collected,
             /// the days the role was seen on line (from the day it was made).</summary>
             public int TasksDone, Collected;
@@ -140,19 +140,19 @@ namespace StandInServer
             return OneStepTaskTypes.Contains(type) || r.TaskProgress >= Math.Max(1, ConfigRows.Int(row, "Para2"));
         }
 
-        /// <summary>Adds a reward list ("configId,count;...": 1 exp, 2 essence, 3 gold) to the role and tells the
-        /// client the new totals.</summary>
+        /// <summary>Adds a reward list ("configId,count;...": 1 exp, 2 essence, else money or items into the bag)
+        /// to the role and tells the client the new totals.</summary>
         private void Give(Session s, MsgIdEnum why, string reward)
         {
             State.Role r = s.Role;
             var change = new PlayerChangeDto();
-            foreach (int[] p in ConfigRows.Pairs(reward).Where(p => p.Length > 1))
+            foreach (int[] p in ConfigRows.Pairs(reward).Where(p => p.Length > 1 && p[0] > 0 && p[1] > 0))
             {
                 if (p[0] == 1) change.new_exp = r.Exp += p[1];
                 else if (p[0] == 2) change.new_essence = r.Essence += p[1];
-                else if (p[0] == 3) change.new_gold = r.Gold += p[1];
+                else r.AddItem(p[0], p[1], change);
             }
-            Reply(s, MsgIdEnum.PUSH_PLAYER_CHANGE, new PlayerChangePush { msg_id = (int)why, change = change });
+            PushChange(s, why, change);
         }
 
         [Answers(MsgIdEnum.MSG_GET_COLLECTION_NPC_LIST)]
