@@ -131,7 +131,6 @@ namespace StandInServer
             public readonly Dictionary<int, int> Stars = new Dictionary<int, int>(), Left = new Dictionary<int, int>(), Bought = new Dictionary<int, int>();
             /// <summary>Claimed star boxes, as chapter * 100 + stars.</summary>
             public readonly List<int> Claimed = new List<int>();
-            public int Exp;
             /// <summary>The day the role's physical power was last filled.</summary>
             public DateTime PowerDay;
 
