@@ -46,7 +46,7 @@ namespace StandInServer
         public static readonly Dictionary<int, Level> Levels = new Dictionary<int, Level>
         {
             { 10001, new Level { Combat = 1001, Monsters = new[] { 3001 }, Cost = 5, Daily = 2, Exp = 60, Gold = 100 } },
-            { 10002, new Level { Combat = 1002, Monsters = new[] { 3001, 3002 }, Cost = 5, Daily = 2, Exp = 80, Gold = 150 } },
+            { 10002, new Level { Combat = 1002, Monsters = new[] { 3001, 3001 }, Cost = 5, Daily = 2, Exp = 80, Gold = 150 } },
             { 10003, new Level { Combat = 1003, Monsters = new[] { 3002, 3003 }, Cost = 6, Daily = 2, Exp = 100, Gold = 200 } },
             { 20001, new Level { Combat = 1004, Monsters = new[] { 3003, 3003 }, Cost = 6, Daily = 2, Exp = 120, Gold = 250 } },
         };
