@@ -1,0 +1,233 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using ProtoBuf;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The battle, the chapters and the world boss: from the map's HUD as the README runs them, and the
+    /// server stand-in's rules through the protocol, as another program would speak it.</summary>
+    public class BattleTests
+    {
+        const string Level = "Scene_SelectLevel/UI_SelectLevel/Root/Panel/";
+        const string Fight = "UI/UI_Battle/Root/";
+        const string Result = "UI/UI_Result/Root/Panel/";
+        const string Tip = "UI/UI_CommonTipsAuto/Root/Panel/Content";
+
+        static StandInServer.State.Role Role(Play play) { return play.Server.State.Accounts["alice"].Roles[0]; }
+
+        /// <summary>From the map to the chapter screen, then into the fight of the chosen level.</summary>
+        static void EnterLevel(Play play, int index)
+        {
+            if (!play.Shown(Level + "Info/Detail/Btn2"))
+            {
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_TR/Normal/Btns/Btn_210012");
+                play.WaitFor(Level + "Info/Detail/Btn2");
+            }
+            play.Do("click " + Level + "Info/List/ScrollViewNormal/UIGrid/" + index);
+            play.Do("click " + Level + "Info/Detail/Btn2");
+            play.WaitFor(Fight + "Panel/Anchor_BR/SkillGrid/Skill_1011");
+        }
+
+        /// <summary>Presses a skill until the server has played the role's round with it and the opponents' after.</summary>
+        static void UseSkill(Play play, int skillId)
+        {
+            var role = Role(play);
+            int rounds = role.Fight.RoundId;
+            play.Until(() =>
+            {
+                if (role.Fight == null || role.Fight.RoundId > rounds) return true;
+                play.Command("click " + Fight + "Panel/Anchor_BR/SkillGrid/Skill_" + skillId);
+                play.Command("wait 0.5");
+                return false;
+            });
+            play.Until(() => role.Fight == null || role.Fight.Over || (!role.Fight.InRound && role.Fight.Turns.Count == 0));
+        }
+
+        [Fact]
+        public void FightTakesHpByTheRuleEachRoundAndSurrenderLosesWithoutReward()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                var role = Role(play);
+                EnterLevel(play, 0);
+                var fight = role.Fight;
+
+                // The role's strike: attack 68 * 150% - defence 5 = 97 of the wolf's 160; the wolf bites back
+                // 45 - 13 = 32 of the role's 440. The head infos' bars show what the server computed.
+                UseSkill(play, 1011);
+                Assert.Equal(63, fight.Guest[0].Hp);
+                Assert.Equal(408, fight.Me.Hp);
+                play.Until(() => play.Label(Fight + "HeadInfo/HeadInfo_6/Basic/HpBar") == "0.39");
+                Assert.Equal("0.93", play.Label(Fight + "HeadInfo/HeadInfo_0/Basic/HpBar"));
+
+                // Speed-up is the code's: below level 15 it only tips.
+                play.Do("click " + Fight + "Panel/Anchor_TL/BgTL/Grid/BtnSpeedUp");
+                play.WaitFor(Tip);
+                Assert.Equal("15級開啟加速", play.Label(Tip));
+
+                // Surrender: the popup, then the loss; no stars, no gold, no power spent.
+                play.Do("click " + Fight + "Panel/Anchor_TR/Escape");
+                play.WaitFor("UI/UI_CommonPopup/Root/Panel/Btns/Btn_2");
+                play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_2");
+                play.WaitFor(Result + "Lose");
+                Assert.True(fight.Over && !fight.Won);
+                Assert.Null(role.Fight);
+                Assert.False(role.Stars.ContainsKey(10001));
+                Assert.Equal(5000, role.Gold);
+                Assert.Equal(100, role.PhysicalPower);
+            }
+        }
+
+        [Fact]
+        public void ChapterLevelWonGivesStarsThenSweepStarBoxAndBuyingChallengesBack()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                var role = Role(play);
+
+                // Level 1 in two rounds: its stars, gold, exp and physical power reach the role.
+                EnterLevel(play, 0);
+                UseSkill(play, 1011);
+                UseSkill(play, 1021);
+                play.WaitFor(Result + "Win/Basic/Gold");
+                play.Until(() => play.Label(Result + "Win/Basic/Gold") == "100" && play.Label(Result + "Win/Basic/Exp") == "60");
+                Assert.Equal(3, role.Stars[10001]);
+                Assert.Equal(5100, role.Gold);
+                play.WaitFor(Result + "Common/BtnOK");
+                play.Until(() => { play.Command("click " + Result + "Common/BtnOK"); play.Command("wait 0.5"); return play.Shown(Level + "Info/Detail/Btn1"); });
+                play.Until(() => play.Label(Level + "Anchor_Bottom/Star/stars/starNum") == "3/9");
+
+                // Sweeping the cleared level spends its last challenge and power, and pays again.
+                play.Do("click " + Level + "Info/Detail/Btn1");
+                play.WaitFor(Result + "Common/BtnOK");
+                Assert.Equal(0, role.ChallengesLeft(10001));
+                Assert.Equal(90, role.PhysicalPower);
+                Assert.Equal(5200, role.Gold);
+                play.Until(() => { play.Command("click " + Result + "Common/BtnOK"); play.Command("wait 0.5"); return !play.Shown(Result + "Common/BtnOK"); });
+
+                // The three-star box: its rewards go into the role.
+                play.Do("click " + Level + "Anchor_Bottom/Star/rate/StarPanel/4");
+                play.WaitFor("UI/UI_SelectLevelTips/Root/Panel/BtnReceive");
+                play.Do("click UI/UI_SelectLevelTips/Root/Panel/BtnReceive");
+                play.Until(() => role.Claimed.Contains(103));
+                Assert.Equal(5400, role.Gold);
+
+                // No challenge left: fighting asks to buy them back for red diamonds.
+                play.Do("click " + Level + "Info/Detail/Btn2");
+                play.WaitFor("UI/UI_CommonPopup/Root/Panel/Btns/Btn_2");
+                play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_2");
+                play.Until(() => role.ChallengesLeft(10001) == 2);
+                Assert.Equal(300 + 5 - 20, role.RedDiamond);
+
+                // Sweeping a level not cleared with three stars is the code's tip, and nothing is sent.
+                play.Do("click " + Level + "Info/List/ScrollViewNormal/UIGrid/1");
+                play.Do("click " + Level + "Info/Detail/Btn1");
+                play.WaitFor(Tip);
+                Assert.Equal("三星通關後才能掃蕩", play.Label(Tip));
+                Assert.Equal(2, role.ChallengesLeft(10002));
+            }
+        }
+
+        // ---- the server's rules, through the protocol ----
+
+        static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        sealed class Server : IDisposable
+        {
+            public readonly StandInServer.GameServer Game = new StandInServer.GameServer(FreePort(), FreePort(), FreePort(), FreePort());
+            public Server() { Game.Start(); }
+            public void Dispose() { Game.Stop(); }
+        }
+
+        static ChallengeCombatResponse Challenge(Play.Client c, int level)
+        {
+            c.Send(MsgIdEnum.MSG_CHALLENGE_COMBAT, new ChallengeCombatRequest { combat_type = CombatType.COMBAT_CHAPTER_LEVEL, challenge_cfg_id = level / 10000, chapter_level_cfg_id = level });
+            return c.Read<ChallengeCombatResponse>(MsgIdEnum.MSG_CHALLENGE_COMBAT);
+        }
+
+        [Fact]
+        public void LevelsOpenInOrderAndSkillsKeepTheirCoolDownAndEnergy()
+        {
+            using (var server = new Server())
+            using (var c = new Play.Client(server.Game, "bob", "Hero2"))
+            {
+                Assert.Equal(CombatChallengeFailType.MAP_NOT_OPEN, Challenge(c, 10002).fail_type);
+                var res = Challenge(c, 10001);
+                Assert.Equal(CombatChallengeFailType.CHALLENGE_OK, res.fail_type);
+                Assert.Equal(1001, res.combat_cfg_id);
+                Assert.Equal(3001, res.combat.guest_team.combater[0].config_id);
+                c.Send(MsgIdEnum.MSG_START_COMBAT, new StartCombatRequest());
+                c.Read<StartRunPush>(MsgIdEnum.PUSH_START_RUN);
+
+                // The burst costs 40 of 50 energy and hits every opponent: 68 * 120% - 5 = 76.
+                c.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 0, skill_id = 1021, main_target_position = 6 });
+                Assert.Equal(0, c.Read<UseSkillResponse>(MsgIdEnum.MSG_USE_SKILL).result);
+                var round = c.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND);
+                Assert.Equal(76, round.skill_target[0].damage);
+                Assert.Equal(84, round.sync_combater.First(x => x.position == 6).hp);
+                Assert.Equal(10, round.sync_combater.First(x => x.position == 0).energy);
+
+                // Still cooling down: refused with the seconds left; a skill of another profession: refused.
+                c.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 0, skill_id = 1021 });
+                var cd = c.Read<UseSkillResponse>(MsgIdEnum.MSG_USE_SKILL);
+                Assert.Equal(2, cd.result);
+                Assert.InRange(cd.skill_cd, 1, 8);
+                c.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 0, skill_id = 2011 });
+                Assert.Equal(1, c.Read<UseSkillResponse>(MsgIdEnum.MSG_USE_SKILL).result);
+
+                // The round ends; the wolf bites back (45 - 13 = 32).
+                c.Send(MsgIdEnum.MSG_END_ROUND, new EndRoundRequest { round_id = round.round_id });
+                Assert.True(c.Read<EndRoundResponse>(MsgIdEnum.MSG_END_ROUND).running);
+                var bite = c.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND);
+                Assert.Equal(6, bite.skill_emitter.position_id);
+                Assert.Equal(32, bite.skill_target[0].damage);
+                Assert.Equal(408, bite.sync_combater.First(x => x.position == 0).hp);
+            }
+        }
+
+        [Fact]
+        public void SweepNeedsThreeStarsAndChallengesAreBoughtBackThreeTimesAtRisingPrices()
+        {
+            using (var server = new Server())
+            using (var c = new Play.Client(server.Game, "bob", "Hero2"))
+            {
+                var role = server.Game.State.RoleById(c.RoleId);
+                c.Send(MsgIdEnum.MSG_SWEEP_CHAPTER_LEVEL, new SweepChapterLevelRequest { chapter_cfg_id = 1, level_cfg_id = 10001, count = 1 });
+                Assert.Equal(SweepChapterLevelResponse.SweepResultType.SWEEP_RESULT_NOT_ENOUGH_CHALLENGE_COUNT, c.Read<SweepChapterLevelResponse>(MsgIdEnum.MSG_SWEEP_CHAPTER_LEVEL).result);
+
+                role.Stars[10001] = 3;
+                c.Send(MsgIdEnum.MSG_SWEEP_CHAPTER_LEVEL, new SweepChapterLevelRequest { chapter_cfg_id = 1, level_cfg_id = 10001, count = 2 });
+                Assert.Equal(SweepChapterLevelResponse.SweepResultType.SWEEP_RESULT_OK, c.Read<SweepChapterLevelResponse>(MsgIdEnum.MSG_SWEEP_CHAPTER_LEVEL).result);
+                Assert.Equal(0, role.ChallengesLeft(10001));
+                Assert.Equal(5200, role.Gold);
+                Assert.Equal(90, role.PhysicalPower);
+
+                foreach (int price in new[] { 20, 40, 60 })
+                {
+                    int red = role.RedDiamond;
+                    c.Send(MsgIdEnum.MSG_RESET_CHALLENGE_COUNT, new ResetChallengeCountRequest { chapter_cfg_id = 1, level_cfg_id = 10001 });
+                    c.Read<ResetChallengeCountResponse>(MsgIdEnum.MSG_RESET_CHALLENGE_COUNT);
+                    Assert.Equal(red - price, role.RedDiamond);
+                    Assert.Equal(2, role.ChallengesLeft(10001));
+                }
+                c.Send(MsgIdEnum.MSG_RESET_CHALLENGE_COUNT, new ResetChallengeCountRequest { chapter_cfg_id = 1, level_cfg_id = 10001 });
+                c.Send(MsgIdEnum.MSG_GET_CHAPTER_LIST, new GetChapterListRequest());
+                var chapters = c.Read<GetChapterListResponse>(MsgIdEnum.MSG_GET_CHAPTER_LIST);
+                Assert.Equal(3, chapters.chapter[0].easy_level[0].buy_count);
+                Assert.Equal(180, role.RedDiamond);
+            }
+        }
+    }
+}
