@@ -72,7 +72,7 @@ namespace MELVERIX
 				else
 				{
 					//直接拿上一轮的数据
-					QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_START);
+					QEventCenter.Instance.SendEvent((Int32)QEventType.UIEvent_WorldBossMessage);
 				}
 			}
 
@@ -111,7 +111,7 @@ namespace MELVERIX
 				}
 				inspireType = response.inspire_boss_type;
 				inspireBuffCount = response.inspire_buff_count;
-				QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_START);
+				QEventCenter.Instance.SendEvent((Int32)QEventType.UIEvent_WorldBossMessage);
 			}
 			
 			//请求击杀排名
@@ -125,7 +125,7 @@ namespace MELVERIX
 			{
 				GetBossPreviousRankInfoResponse response = (GetBossPreviousRankInfoResponse) msg.Msg;
 				rankList = response.previous_rank;
-				QEventCenter.Instance.SendEvent((Int32) QEventType.EEvent_WorldBossPreRankList);
+				QEventCenter.Instance.SendEvent((Int32) QEventType.WORLDBOSS_GETRANKINFO);
 			}
 
 			//请求挑战世界Boss
@@ -165,7 +165,7 @@ namespace MELVERIX
 				// The response body is not read. The type sent with the last request is applied.
 				inspireType = tempType;
 				QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_WorldBossInspire);
-				QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_START);
+				QEventCenter.Instance.SendEvent((Int32)QEventType.UIEvent_WorldBossMessage);
 			}
 
 			//获取战斗结果
@@ -213,10 +213,10 @@ namespace MELVERIX
 				// negative.
 				if (serverTimeStamp > QWorldBossData.Instance.NextEnterTime)
 				{
-					QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_MapFindingPath);
+					QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_GoNear);
 					QEventCenter.Instance.RemoveTimerEvent((Int32)QEventType.EEvent_WorldBossFindingPath);
 				}
-				QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_WorldBossCutDown,
+				QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_FINDING_PATH_CUTDOWN,
 					QWorldBossData.Instance.NextEnterTime - serverTimeStamp);
 			}
 		}
@@ -395,7 +395,7 @@ namespace MELVERIX
 			}
 
 			// 重新显示倒计时窗口
-			QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_RefreshWorldBossCutDown);
+			QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_OPENINFO_GET);
 		}
 
 		//每秒更新时间显示
@@ -415,12 +415,12 @@ namespace MELVERIX
 				{
 					activeLeftTime = serverTimeStamp + TIME_ACTIVE;
 				}
-				QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_OpenWorldBoss);
+				QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_START);
 			}
 			else if ((serverTimeStamp + TIME_START_ENTERSCENE) > OpenTime)
 			{
 				worldBossState = WorldBossState.StartEnterWorldBoss;
-				QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_StartEnterWorldBoss);
+				QEventCenter.Instance.SendEvent((Int32)QEventType.WORLDBOSS_PRESTART);
 			}
 			else if ((serverTimeStamp + TIME_START_COUNTDOWN) > OpenTime)
 			{
@@ -429,7 +429,7 @@ namespace MELVERIX
 					worldBossState = WorldBossState.StartCountDown;
 					// The event is raised only on entering this state. The StartEnterWorldBoss
 					// branch above raises its event on every tick.
-					QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_StartWorldBossCountDown);
+					QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_TICK_COUNTDOWN);
 				}
 			}
 			else

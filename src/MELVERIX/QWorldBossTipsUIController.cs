@@ -162,7 +162,7 @@ namespace MELVERIX
 				int espace = miscCfg != null ? int.Parse(miscCfg.Para1) : 10;
 				int currTime = QYGlobalData.Instance.GetCurrTime();
 				worldBossData.NextEnterTime = currTime + espace;
-				QEventCenter.Instance.SendTimerEvent(QEventType.WORLD_BOSS_UPDATEPROTECTTIME, null, 1.0f);
+				QEventCenter.Instance.SendTimerEvent(QEventType.EEvent_WorldBossFindingPath, null, 1.0f);
 				worldBossData.IsNeedCutDown = false;
 			}
 

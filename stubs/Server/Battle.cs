@@ -32,7 +32,7 @@ namespace StandInServer
             { 3001, new[] { 160, 45, 5, 90 } },
             { 3002, new[] { 420, 55, 8, 95 } },
             { 3003, new[] { 600, 70, 12, 100 } },
-            { 3100, new[] { 20000, 60, 10, 80 } },   // the world boss
+            { 3100, new[] { 500, 160, 10, 80 } },    // the world boss
         };
 
         /// <summary>A chapter level: its combat row, monsters, physical power it costs, challenges a day, exp and
@@ -164,16 +164,38 @@ namespace StandInServer
             return monsters.Select((id, i) => Combatant.OfMonster(id, 6 + i)).ToList();
         }
 
-        // The world boss: one HP for every role, each role's damage, its open hours.
+        // The world boss: one HP for every role, each role's damage and inspire (percent of attack), the last
+        // boss's ranking.
         public int BossHp = Monsters[BossMonster][0];
         public readonly Dictionary<int, int> BossDamage = new Dictionary<int, int>();
         public readonly Dictionary<int, int> Inspired = new Dictionary<int, int>();
         public string BossKiller = "";
-        /// <summary>When the boss opens and for how long (the real game's daily hour; a test may move it).</summary>
-        public DateTime BossOpens = DateTime.Today.AddHours(20).AddMinutes(30);
-        public TimeSpan BossLasts = TimeSpan.FromMinutes(25);
+        public readonly List<WorldBossRankDto> LastRanks = new List<WorldBossRankDto>();
+        /// <summary>The boss's day: it is out all that day (from 00:00, the client's Misc 160001 row says so) until it
+        /// is killed, then comes back the next day; a boss left alive goes at midnight and a new one comes.</summary>
+        public DateTime BossDay = DateTime.Today;
 
-        public bool BossOpen { get { return DateTime.Now >= BossOpens && DateTime.Now < BossOpens + BossLasts && BossHp > 0; } }
+        public bool BossOpen
+        {
+            get
+            {
+                if (BossDay < DateTime.Today)
+                {
+                    BossDay = DateTime.Today;
+                    BossHp = Monsters[BossMonster][0];
+                    BossDamage.Clear();
+                    Inspired.Clear();
+                }
+                return BossDay == DateTime.Today;
+            }
+        }
+
+        /// <summary>Seconds to the next opening (0 while open) and to its end.</summary>
+        public int BossOpensIn { get { return BossOpen ? 0 : (int)(BossDay - DateTime.Now).TotalSeconds; } }
+        public int BossEndsIn { get { return BossOpen ? (int)(BossDay.AddDays(1) - DateTime.Now).TotalSeconds : 0; } }
+
+        /// <summary>The boss's rewards by rank (the client's WorldBossReward rows match): gold, blue and red diamonds.</summary>
+        public static int[] BossReward(int rank) { return rank == 1 ? new[] { 500, 50, 20 } : rank <= 3 ? new[] { 300, 30, 10 } : new[] { 100, 10, 5 }; }
     }
 
     public partial class Handlers
@@ -266,7 +288,7 @@ namespace StandInServer
                         boss.Hp = state.BossHp;
                         f = State.StartFight(r, req.combat_type, State.BossCombat, new[] { State.Combatant.OfRole(r, 0) }, new[] { boss });
                         int inspired;
-                        if (state.Inspired.TryGetValue(r.Id, out inspired)) f.Me.Attack += f.Me.Attack * inspired / 10;
+                        if (state.Inspired.TryGetValue(r.Id, out inspired)) f.Me.Attack += f.Me.Attack * inspired / 100;
                     }
                 }
                 else res.fail_type = CombatChallengeFailType.ACTIVITY_NOT_OPEN;
@@ -389,9 +411,17 @@ namespace StandInServer
             };
             foreach (var t in targets)
             {
+                if (f.Type == CombatType.COMBAT_WORLD_BOSS && f.Guest.Contains(t)) t.Hp = state.BossHp;
                 int damage = Math.Min(t.Hp, Hit(from, skill, t));
                 t.Hp -= damage;
                 if (f.Guest.Contains(t)) f.Damage += damage;
+                if (f.Type == CombatType.COMBAT_WORLD_BOSS && f.Guest.Contains(t))
+                {
+                    state.BossHp = t.Hp;
+                    int had;
+                    state.BossDamage.TryGetValue(from.PlayerId, out had);
+                    state.BossDamage[from.PlayerId] = had + damage;
+                }
                 push.skill_target.Add(new SkillTarget { position_id = t.Position, damage = damage, kill_ok = !t.Alive });
             }
             push.sync_combater.AddRange(f.All.Select(c => new CombaterInfo { position = c.Position, hp = c.Hp, energy = c.Energy, progress = 0 }));
@@ -439,6 +469,33 @@ namespace StandInServer
             f.Won = won;
             f.Turns.Clear();
             Reply(s, MsgIdEnum.PUSH_END_COMBAT, new EndCombatPush { is_over = true, combat_cfg_id = f.Combat });
+            if (f.Type == CombatType.COMBAT_WORLD_BOSS && won) BossKilled(s.Role);
+        }
+
+        /// <summary>The boss falls: every role that hit it gets its rank's reward (the killer twice the gold) and
+        /// the end of the boss, the ranking is kept for the next one, the boss comes back full tomorrow.</summary>
+        private void BossKilled(State.Role killer)
+        {
+            state.BossKiller = killer.Name;
+            var ranks = state.BossDamage.OrderByDescending(d => d.Value).ToList();
+            state.LastRanks.Clear();
+            for (int i = 0; i < ranks.Count; i++)
+            {
+                State.Role r = state.RoleById(ranks[i].Key);
+                state.LastRanks.Add(new WorldBossRankDto { rank = i + 1, damage = ranks[i].Value, name = r.Name });
+                int[] reward = State.BossReward(i + 1);
+                var change = new PlayerChangeDto();
+                r.AddItem(State.Gold, r == killer ? reward[0] * 2 : reward[0], change);
+                r.AddItem(State.BlueDiamond, reward[1], change);
+                r.AddItem(State.RedDiamond, reward[2], change);
+                Session to = OnlineRole("game", r.Id);
+                if (to != null)
+                    Reply(to, MsgIdEnum.PUSH_END_BOSS_COMBAT, new EndBossCombatPush { is_win = true, terminator_name = killer.Name, totol_damage = ranks[i].Value, rank = i + 1, change = change });
+            }
+            state.BossDamage.Clear();
+            state.Inspired.Clear();
+            state.BossHp = State.Monsters[State.BossMonster][0];
+            state.BossDay = DateTime.Today.AddDays(1);
         }
 
         /// <summary>The result: stars by the HP the role kept, and on a win the level's exp and gold, paid into the
@@ -473,6 +530,12 @@ namespace StandInServer
                 }
                 else if (f.Type == CombatType.COMBAT_WORLD_BOSS)
                 {
+                    // This fight's damage pays exp (1 a point) and gold (1 for 2 points), more when inspired (the
+                    // client's WorldBossLevel and Misc 990039/990040 rows match).
+                    int inspired, rate = 100;
+                    if (state.Inspired.TryGetValue(r.Id, out inspired)) rate += inspired == 10 ? 10 : 20;
+                    change.new_exp = r.Exp += f.Damage * rate / 100;
+                    r.AddItem(State.Gold, f.Damage * rate / 200, change);
                     res.world_boss_combat_result = new WorldBossCombatResultDto { is_win = f.Won, combat_total_damage = f.Damage, world_boss_combat_result = BossInfo(r) };
                 }
                 else res.default_combat_result = new DefaultCombatResultDto { is_win = f.Won };
@@ -552,12 +615,67 @@ namespace StandInServer
 
         // ---- the world boss ----
 
+        [Answers(MsgIdEnum.MSG_GET_BOSS_OPEN_INFO)]
+        private void GetBossOpenInfo(Session s, GetBossOpenInfoRequest req)
+        {
+            var res = new GetBossOpenInfoResponse { boss_level = State.BossLevel };
+            lock (state)
+            {
+                res.open_time_left = state.BossOpensIn;
+                res.combat_time_left = state.BossEndsIn;
+            }
+            Reply(s, MsgIdEnum.MSG_GET_BOSS_OPEN_INFO, res);
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_BOSS_COMBAT_INFO)]
+        private void GetBossCombatInfo(Session s, GetBossCombatInfoRequest req)
+        {
+            var res = new GetBossCombatInfoResponse();
+            lock (state)
+            {
+                res.boss_info = BossInfo(s.Role);
+                int inspired;
+                state.Inspired.TryGetValue(s.Role.Id, out inspired);
+                res.inspire_boss_type = inspired == 0 ? InspireBossType.INSPIRE_BOSS_NONE : inspired == 10 ? InspireBossType.INSPIRE_BOSS_PRIMARY : InspireBossType.INSPIRE_BOSS_SENIOR;
+            }
+            Reply(s, MsgIdEnum.MSG_GET_BOSS_COMBAT_INFO, res);
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_BOSS_PREVIOUS_RANK_INFO)]
+        private void GetBossPreviousRankInfo(Session s, GetBossCombatInfoRequest req)
+        {
+            var res = new GetBossPreviousRankInfoResponse();
+            lock (state) res.previous_rank.AddRange(state.LastRanks);
+            Reply(s, MsgIdEnum.MSG_GET_BOSS_PREVIOUS_RANK_INFO, res);
+        }
+
+        /// <summary>Inspiring for the boss: the basic one costs 10 blue diamonds for 10% more attack, the senior one
+        /// 30 (20 after the basic) for 20% (the client's Misc 340001/340002 rows match); the others in the boss's
+        /// map are told.</summary>
+        [Answers(MsgIdEnum.MSG_INSPIRE_BOSS)]
+        private void InspireBoss(Session s, InspireBossRequest req)
+        {
+            lock (state)
+            {
+                State.Role r = s.Role;
+                int had, want = req.inspire_boss_type == InspireBossType.INSPIRE_BOSS_PRIMARY ? 10 : req.inspire_boss_type == InspireBossType.INSPIRE_BOSS_SENIOR ? 20 : 0;
+                state.Inspired.TryGetValue(r.Id, out had);
+                var change = new PlayerChangeDto();
+                if (want <= had || !state.BossOpen || !r.Pay(State.BlueDiamond, want == 10 ? 10 : 30 - had, change)) return;
+                state.Inspired[r.Id] = want;
+                PushChange(s, MsgIdEnum.MSG_INSPIRE_BOSS, change);
+                Reply(s, MsgIdEnum.MSG_INSPIRE_BOSS, new InspireBossResponse());
+                foreach (Session other in Online("game").Where(x => x != s && x.Role.SceneId == r.SceneId))
+                    Reply(other, MsgIdEnum.PUSH_INSPIRE_BOSS, new InspireBossPush { player_name = r.Name });
+            }
+        }
+
         private WorldBossCombatDto BossInfo(State.Role r)
         {
             var info = new WorldBossCombatDto
             {
                 boss_left_hp = state.BossHp, boss_max_hp = State.Monsters[State.BossMonster][0],
-                boss_left_time = (int)Math.Max(0, (state.BossOpens + state.BossLasts - DateTime.Now).TotalSeconds),
+                boss_left_time = state.BossEndsIn,
             };
             var ranks = state.BossDamage.OrderByDescending(d => d.Value).Select((d, i) => new WorldBossRankDto { rank = i + 1, damage = d.Value, name = state.RoleById(d.Key).Name }).ToList();
             info.top_five_rank.AddRange(ranks.Take(5));
