@@ -106,7 +106,7 @@ namespace StandInServer
         public sealed class Fight
         {
             public CombatType Type;
-            public int Combat, LevelId, RoundId, Target = -1, Pending, Damage;
+            public int Combat, LevelId, RoundId, Target = -1, Pending, Damage, Inspire;
             public bool Auto, InRound, Started, Over, Won;
             public readonly List<Combatant> Host = new List<Combatant>(), Guest = new List<Combatant>();
             /// <summary>The opponents still to act after the role's round.</summary>
@@ -287,8 +287,8 @@ namespace StandInServer
                         var boss = State.Combatant.OfMonster(State.BossMonster, 6);
                         boss.Hp = state.BossHp;
                         f = State.StartFight(r, req.combat_type, State.BossCombat, new[] { State.Combatant.OfRole(r, 0) }, new[] { boss });
-                        int inspired;
-                        if (state.Inspired.TryGetValue(r.Id, out inspired)) f.Me.Attack += f.Me.Attack * inspired / 100;
+                        state.Inspired.TryGetValue(r.Id, out f.Inspire);
+                        f.Me.Attack += f.Me.Attack * f.Inspire / 100;
                     }
                 }
                 else res.fail_type = CombatChallengeFailType.ACTIVITY_NOT_OPEN;
@@ -532,8 +532,7 @@ namespace StandInServer
                 {
                     // This fight's damage pays exp (1 a point) and gold (1 for 2 points), more when inspired (the
                     // client's WorldBossLevel and Misc 990039/990040 rows match).
-                    int inspired, rate = 100;
-                    if (state.Inspired.TryGetValue(r.Id, out inspired)) rate += inspired == 10 ? 10 : 20;
+                    int rate = 100 + f.Inspire;
                     change.new_exp = r.Exp += f.Damage * rate / 100;
                     r.AddItem(State.Gold, f.Damage * rate / 200, change);
                     res.world_boss_combat_result = new WorldBossCombatResultDto { is_win = f.Won, combat_total_damage = f.Damage, world_boss_combat_result = BossInfo(r) };

@@ -133,6 +133,61 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void WorldBossIsInspiredFoughtAndKilledThenClosedUntilItsNextDay()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                var role = Role(play);
+                var state = play.Server.State;
+                const string Enter = "UI/UI_WorldBossEnter/Root/Panel_Top/";
+                const string Tips = "UI/UI_Map/Root/WorldBoss/UI_WorldBossTips/";
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_TR/Normal/Btns/Btn_210033");
+                play.WaitFor(Enter + "Button_Enter");
+                Assert.Equal("首領已出現", play.Label(Enter + "TipsPanel/tipsLabel"));
+                play.Do("click " + Enter + "Button_Enter");
+                play.WaitFor(Tips + "Bottom/BtnGo");
+
+                // The basic inspire: 10 blue diamonds for 10% more attack (74: 111 - 10 = 101 a strike).
+                int blue = role.BlueDiamond;
+                play.Do("click " + Tips + "Left/nerve/basic");
+                play.WaitFor("UI/UI_WorldBossInspire/Root/Panel/Inspire/basic/BtnActive");
+                play.Do("click UI/UI_WorldBossInspire/Root/Panel/Inspire/basic/BtnActive");
+                play.Until(() => role.BlueDiamond == blue - 10);
+                Assert.Equal(10, state.Inspired[role.Id]);
+
+                // Another role has left the boss 250 HP: the role walks up, fights and kills it in three rounds.
+                lock (state) state.BossHp = 250;
+                play.Do("click " + Tips + "Bottom/BtnGo");
+                play.WaitFor(Fight + "Panel/Anchor_BR/SkillGrid/Skill_1011");
+                UseSkill(play, 1011);
+                Assert.Equal(149, state.BossHp);
+                UseSkill(play, 1021);
+                UseSkill(play, 1011);
+                play.WaitFor("UI/UI_WorldBossDead/Root/Panel/attack/count");
+                Assert.Equal("250", play.Label("UI/UI_WorldBossDead/Root/Panel/attack/count"));
+                Assert.Equal("Hero1", state.BossKiller);
+                Assert.Equal(DateTime.Today.AddDays(1), state.BossDay);
+
+                // Back in the boss's map, the reward of the first rank (the killer's gold twice) and of the damage.
+                play.WaitFor("UI/UI_WorldBossReward/Root/Panel/infoBg/exitButton", 40);
+                Assert.Equal("排名第1", play.Label("UI/UI_WorldBossReward/Root/Panel/infoBg/LabelrankReward"));
+                Assert.Equal(5000 + 250 * 110 / 200 + 1000, role.Gold);
+
+                // Entering again: the code's tip that it has gone, and the enter button does nothing.
+                play.Do("click UI/UI_WorldBossReward/Root/Panel/infoBg/exitButton");
+                play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TR/Normal/Btns/Btn_210033", 40);
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_TR/Normal/Btns/Btn_210033");
+                play.WaitFor(Enter + "Button_Enter");
+                play.Until(() => play.Label(Enter + "TipsPanel/tipsLabel") == "首領已離開，每天00:00開啟");
+                play.Command("click " + Enter + "Button_Enter");
+                play.Command("wait 2");
+                Assert.True(play.Shown(Enter + "Button_Enter"));
+                Assert.Null(role.Fight);
+            }
+        }
+
         // ---- the server's rules, through the protocol ----
 
         static int FreePort()
@@ -227,6 +282,64 @@ namespace Game.Tests
                 var chapters = c.Read<GetChapterListResponse>(MsgIdEnum.MSG_GET_CHAPTER_LIST);
                 Assert.Equal(3, chapters.chapter[0].easy_level[0].buy_count);
                 Assert.Equal(180, role.RedDiamond);
+            }
+        }
+
+        static ChallengeCombatResponse ChallengeBoss(Play.Client c)
+        {
+            c.Send(MsgIdEnum.MSG_CHALLENGE_COMBAT, new ChallengeCombatRequest { combat_type = CombatType.COMBAT_WORLD_BOSS });
+            return c.Read<ChallengeCombatResponse>(MsgIdEnum.MSG_CHALLENGE_COMBAT);
+        }
+
+        [Fact]
+        public void WorldBossHpIsSharedAndItsKillRanksAndPaysEveryRoleThatHitIt()
+        {
+            using (var server = new Server())
+            using (var a = new Play.Client(server.Game, "bob", "Hero2"))
+            using (var b = new Play.Client(server.Game, "carol", "Hero3"))
+            {
+                var state = server.Game.State;
+                foreach (var c in new[] { a, b })
+                {
+                    Assert.Equal(CombatChallengeFailType.CHALLENGE_OK, ChallengeBoss(c).fail_type);
+                    c.Send(MsgIdEnum.MSG_START_COMBAT, new StartCombatRequest());
+                    c.Read<StartRunPush>(MsgIdEnum.PUSH_START_RUN);
+                }
+                // Each strike (68 * 150% - 10 = 92) takes from the one HP both fights show.
+                a.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 0, skill_id = 1011 });
+                Assert.Equal(408, a.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND).sync_combater.First(x => x.position == 6).hp);
+                b.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 0, skill_id = 1011 });
+                Assert.Equal(316, b.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND).sync_combater.First(x => x.position == 6).hp);
+
+                // Carol gives up: her damage stays hers, the fight pays her 92 exp and 46 gold.
+                int gold = state.RoleById(b.RoleId).Gold;
+                b.Send(MsgIdEnum.MSG_SURRENDER, new SurrenderRequest());
+                b.Read<EndCombatPush>(MsgIdEnum.PUSH_END_COMBAT);
+                b.Send(MsgIdEnum.MSG_GET_COMBAT_RESULT, new GetCombatResultRequest { combat_type = CombatType.COMBAT_WORLD_BOSS });
+                var result = b.Read<GetCombatResultResponse>(MsgIdEnum.MSG_GET_COMBAT_RESULT).world_boss_combat_result;
+                Assert.False(result.is_win);
+                Assert.Equal(92, result.combat_total_damage);
+                Assert.Equal(gold + 46, state.RoleById(b.RoleId).Gold);
+
+                // Bob finishes it: both are told, ranked by damage, and paid by rank (the killer's gold twice); the
+                // boss is gone until tomorrow.
+                int bobGold = state.RoleById(a.RoleId).Gold;
+                lock (state) state.BossHp = 50;
+                int round = 1;
+                a.Send(MsgIdEnum.MSG_END_ROUND, new EndRoundRequest { round_id = round });
+                a.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND);
+                a.Send(MsgIdEnum.MSG_END_ROUND, new EndRoundRequest { round_id = round + 1 });
+                a.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 0, skill_id = 1011 });
+                a.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND);
+                a.Send(MsgIdEnum.MSG_END_ROUND, new EndRoundRequest { round_id = round + 2 });
+                var mine = a.Read<EndBossCombatPush>(MsgIdEnum.PUSH_END_BOSS_COMBAT);
+                var hers = b.Read<EndBossCombatPush>(MsgIdEnum.PUSH_END_BOSS_COMBAT);
+                Assert.Equal(new[] { 1, 2 }, new[] { mine.rank, hers.rank });
+                Assert.Equal("Hero2", hers.terminator_name);
+                Assert.Equal(bobGold + 500 * 2, mine.change.new_gold);
+                Assert.Equal(gold + 46 + 300, hers.change.new_gold);
+                Assert.Equal(CombatChallengeFailType.ACTIVITY_NOT_OPEN, ChallengeBoss(b).fail_type);
+                Assert.Equal(500, state.BossHp);
             }
         }
     }
