@@ -893,7 +893,7 @@ namespace MELVERIX
         public const int Default = 6067;
         public const int ENABLE_MOUNT_INDICATOR = 6068;
         public const int MAP_LOADING_FINISH = 6069;
-        public const int ON_ENTER_SCENE_FINISHED = 6070;
+        public const int ON_ENTER_SCENE_FINISHED = EVENT_GUIDE_SCENE_ENTER;
         public const int ENABLE_TOUCH_IN_MAP_SCENE = 6071;
         public const int ENTER_SCENE_RESPONSED = 6072;
         public const int TEAM_UPDATEINFO = 6077;

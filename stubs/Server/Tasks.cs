@@ -1,5 +1,5 @@
 // Stand-in for the game's servers: a role's main task line, its progress and the collecting from NPCs, its daily
-// tasks, achievements and seven-day goals, as the server keeps them. The task rows are the game's own config (Assets/StreamingAssets/Config), read as the server
+// tasks, achievements and seven-day goals, the newbie guides it has finished, as the server keeps them. The task rows are the game's own config (Assets/StreamingAssets/Config), read as the server
 // would read its copy of the tables.
 using System;
 using System.Collections.Generic;
@@ -27,6 +27,8 @@ namespace StandInServer
             public readonly HashSet<int> DailyClaimed = new HashSet<int>(), GoalsClaimed = new HashSet<int>();
             /// <summary>Per achievement, the stars whose rewards were claimed.</summary>
             public readonly Dictionary<int, int> AchievementStars = new Dictionary<int, int>();
+            /// <summary>The newbie guides the role has finished.</summary>
+            public readonly HashSet<int> GuidesDone = new HashSet<int>();
         }
     }
 
@@ -358,6 +360,22 @@ namespace StandInServer
                     ConfigRows.Str(row.Value, "RewardId" + i) + "," + ConfigRows.Str(row.Value, "RewardNum" + i))));
                 Reply(s, MsgIdEnum.MSG_CLAIM_SEVEN_TARGET, new ClaimSevenTargetResponse());
             }
+        }
+
+        /// <summary>The guides the role has not finished (every guide row for a new role).</summary>
+        [Answers(MsgIdEnum.MSG_GET_NEWBIE_GUIDE_INFO)]
+        private void GetNewbieGuideInfo(Session s, GetNewbieGuideInfoRequest req)
+        {
+            var res = new GetNewbieGuideInfoResponse();
+            lock (state) res.no_complete_cfg_id.AddRange(ConfigRows.Table("NewbieGuide").Keys.Where(id => !s.Role.GuidesDone.Contains(id)));
+            Reply(s, MsgIdEnum.MSG_GET_NEWBIE_GUIDE_INFO, res);
+        }
+
+        [Answers(MsgIdEnum.MSG_COMPLETE_NEWBIE_GUIDE)]
+        private void CompleteNewbieGuide(Session s, CompleteNewbieGuideRequest req)
+        {
+            lock (state) if (ConfigRows.Row("NewbieGuide", req.guide_id) != null) s.Role.GuidesDone.Add(req.guide_id);
+            Reply(s, MsgIdEnum.MSG_COMPLETE_NEWBIE_GUIDE, new CompleteNewbieGuideResponse());
         }
     }
 }

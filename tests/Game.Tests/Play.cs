@@ -21,14 +21,18 @@ namespace Game.Tests
         readonly string temp;
         readonly Process program;
         readonly StringBuilder log = new StringBuilder();
+        readonly bool ownServer;
 
-        public Play()
+        /// <summary>With a server, a second run of the program against it (as a player starting the game again);
+        /// that server is left running on Dispose.</summary>
+        public Play(StandInServer.GameServer server = null)
         {
+            ownServer = server == null;
             int[] ports = Enumerable.Range(0, 4).Select(_ => FreePort()).ToArray();
-            Server = new StandInServer.GameServer(ports[0], ports[1], ports[2], ports[3]);
-            Server.Start();
+            Server = server ?? new StandInServer.GameServer(ports[0], ports[1], ports[2], ports[3]);
+            if (ownServer) Server.Start();
             temp = Path.Combine(Path.GetTempPath(), "play-test-" + Guid.NewGuid().ToString("N"));
-            string assets = Assets(temp, ports[0]);
+            string assets = Assets(temp, Server.HttpPort);
             var info = new ProcessStartInfo("dotnet")
             {
                 RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true,
@@ -50,7 +54,7 @@ namespace Game.Tests
                 if (!program.WaitForExit(5000)) program.Kill(true);
             }
             catch (Exception) { }
-            Server.Stop();
+            if (ownServer) Server.Stop();
             try { Directory.Delete(temp, true); } catch (IOException) { }
         }
 

@@ -172,5 +172,43 @@ namespace Game.Tests
                 Assert.True(play.Shown(list + "101"));
             }
         }
+
+        [Fact]
+        public void NewbieGuidePointsAtTheButtonsAndAFinishedGuideStaysDone()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                var role = play.Server.State.Accounts["alice"].Roles[0];
+                const string guide = "UI/UI_NewbieGuide/Root/Panel/";
+                // The first step points at the More button; pressing it finishes that guide and the next one points
+                // at the daily tasks inside.
+                play.WaitFor(guide + "Fx/SpriteHL01(Clone)");
+                Assert.Equal("點擊「更多」，看看有哪些玩法", play.Label(guide + "Desc/LabelDesc"));
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002");
+                play.Until(() => role.GuidesDone.Contains(1));
+                play.WaitFor(guide + "Fx/SpriteHL01(Clone)");
+                Assert.Equal("每日任務在這裡，完成就有獎勵", play.Label(guide + "Desc/LabelDesc"));
+                play.Do("click " + More + "Btn_210023");
+                play.Until(() => role.GuidesDone.Contains(2));
+                play.WaitFor("UI/UI_DailyTask");
+                Assert.False(play.Shown("UI/UI_NewbieGuide"));
+
+                // The same role started again: the server has both guides done, none shows.
+                using (var again = new Play(play.Server))
+                {
+                    again.Do("click UI/UI_Login/Root/Panel/BtnLogin");
+                    again.WaitFor("UI/UI_LoginAccount/Root/Panel/BtnLogin");
+                    again.Do("type UI/UI_LoginAccount/Root/Panel/InputAccount alice");
+                    again.Do("click UI/UI_LoginAccount/Root/Panel/BtnLogin");
+                    again.Do("click UI/UI_Login/Root/Panel/BtnStartGame");
+                    again.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+                    again.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+                    again.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 60);
+                    again.Command("wait 2");
+                    Assert.False(again.Shown("UI/UI_NewbieGuide"));
+                }
+            }
+        }
     }
 }
