@@ -210,5 +210,25 @@ namespace Game.Tests
                 }
             }
         }
+
+        [Fact]
+        public void HuntNeedsATeamTheHuntersFunctionShowsTheCodesTip()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                // The hunter stands at point 6 of the village, left of and beyond the role; touches wait out the
+                // map's delay after entering.
+                play.Command("wait 3.5");
+                play.Do("touch 458 522");
+                const string dialog = "UI/UI_Dialog/Root/Panel/M_Anchor_BL/";
+                play.WaitFor(dialog + "BtnChallengeGuardian/Label", 10);
+                Assert.Equal("獵人", play.Label(dialog + "Name"));
+                Assert.Equal("狩獵", play.Label(dialog + "BtnChallengeGuardian/Label"));
+                play.Do("click " + dialog + "BtnChallengeGuardian");
+                Assert.Equal("狩獵需要至少兩人組隊", play.Label("UI/UI_CommonTipsAuto/Root/Panel/Content"));
+                Assert.False(play.Shown("UI/UI_HuntInfo"));
+            }
+        }
     }
 }
