@@ -1,5 +1,6 @@
 // Stand-in for the game's servers: a role's main task line, its progress and the collecting from NPCs, its daily
-// tasks, achievements and seven-day goals, the newbie guides it has finished, as the server keeps them. The task rows are the game's own config (Assets/StreamingAssets/Config), read as the server
+// tasks, achievements and seven-day goals, its sign-in days, the newbie guides it has finished, as the server keeps
+// them. The task rows are the game's own config (Assets/StreamingAssets/Config), read as the server
 // would read its copy of the tables.
 using System;
 using System.Collections.Generic;
@@ -27,6 +28,8 @@ namespace StandInServer
             public readonly HashSet<int> DailyClaimed = new HashSet<int>(), GoalsClaimed = new HashSet<int>();
             /// <summary>Per achievement, the stars whose rewards were claimed.</summary>
             public readonly Dictionary<int, int> AchievementStars = new Dictionary<int, int>();
+            /// <summary>The days of the sign-in cycle the role has signed in on.</summary>
+            public readonly HashSet<int> SignedDays = new HashSet<int>();
             /// <summary>The newbie guides the role has finished.</summary>
             public readonly HashSet<int> GuidesDone = new HashSet<int>();
         }
@@ -376,6 +379,53 @@ namespace StandInServer
         {
             lock (state) if (ConfigRows.Row("NewbieGuide", req.guide_id) != null) s.Role.GuidesDone.Add(req.guide_id);
             Reply(s, MsgIdEnum.MSG_COMPLETE_NEWBIE_GUIDE, new CompleteNewbieGuideResponse());
+        }
+
+        /// <summary>The day of the sign-in cycle (the SignIn rows, one a day from the role's first day).</summary>
+        static int SignInDay(State.Role r)
+        {
+            int days = Math.Max(1, ConfigRows.Table("SignIn").Count);
+            return (DateTime.Today - r.MadeOn).Days % days + 1;
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_SIGN_IN_INFO)]
+        private void GetSignInInfo(Session s, GetSignInInfoRequest req)
+        {
+            State.Role r = s.Role;
+            var res = new GetSignInInfoResponse();
+            lock (state)
+            {
+                res.activity_day = SignInDay(r);
+                for (int day = 1; day <= res.activity_day; day++)
+                    res.day_signs.Add(new SignInDto { day = day, status = r.SignedDays.Contains(day) ? SignInStatus.SIGN_IN_STATUS_SIGN : SignInStatus.SIGN_IN_STATUS_NO });
+                // No VIP reward is owed to a role without VIP: it counts as taken.
+                res.reward = true;
+            }
+            Reply(s, MsgIdEnum.MSG_GET_SIGN_IN_INFO, res);
+        }
+
+        /// <summary>Signs today in once and gives the day's two rewards; the paid sign-in needs a recharge, which
+        /// stays unpaid, and is refused, as is a second sign-in (the status stays, nothing is given).</summary>
+        [Answers(MsgIdEnum.MSG_SIGN_IN)]
+        private void SignIn(Session s, SignInRequest req)
+        {
+            State.Role r = s.Role;
+            lock (state)
+            {
+                int day = SignInDay(r);
+                JsonElement? row = ConfigRows.Row("SignIn", day);
+                if (req.is_nomal && row != null && r.SignedDays.Add(day))
+                    Give(s, MsgIdEnum.MSG_SIGN_IN, ConfigRows.Str(row.Value, "ItemId1") + "," + ConfigRows.Str(row.Value, "ItemCount1")
+                        + ";" + ConfigRows.Str(row.Value, "ItemId2") + "," + ConfigRows.Str(row.Value, "ItemCount2"));
+                Reply(s, MsgIdEnum.MSG_SIGN_IN, new SignInResponse { status = r.SignedDays.Contains(day) ? SignInStatus.SIGN_IN_STATUS_SIGN : SignInStatus.SIGN_IN_STATUS_NO });
+            }
+        }
+
+        /// <summary>The VIP sign-in reward: a role without VIP has none owed, so nothing is given or answered.</summary>
+        [Answers(MsgIdEnum.MSG_CLAIM_SIGN_IN_REWARD)]
+        private void ClaimSignInReward(Session s, ClaimSignInRewardRequest req)
+        {
+            Console.WriteLine("[{0}] sign-in day {1}: no VIP reward owed", s.Kind, req.day);
         }
     }
 }
