@@ -1152,7 +1152,7 @@ namespace MELVERIX
         public const int UPDATE_PROGRESS_COUNT_TASK_G = EVENT_TASK_TIPS_UPDATE_INFO;
         public const int OPTION_DIALOG_SELECT_G = EVENT_TASK_DIALOG_SELECTION;
         public const int FUNCTION_UNLOCK_G = EVENT_UI_NEW_FUNCTION_UNLOCK_UPDATE;
-        public const int HUNTING_ASSIST_G = 6429;
+        public const int HUNTING_ASSIST_G = MapScene_OnRequestHuntNavigation;
         public const int QEvent_Timer_Second = 6430;
         public const int QEvent_ExitMap_RareMonster = 6431;
         public const int QEvent_NoticePush = 6432;
@@ -1308,10 +1308,10 @@ namespace MELVERIX
         public const int ID_TIMER_CHANGEPROFILE_SPECIAL_POS1 = 6646;
         public const int ID_TIMER_CLCIKSKILLUI = 6647;
         public const int MapScene_OnRequestHuntNavigation = 6649;
-        public const int UIEvent_SelectOption = 6650;
+        public const int UIEvent_SelectOption = EVENT_HUNT_SELECT_RESULT;
         public const int MapScene_NavigateHunt = 6651;
         public const int UIEvent_ChangeHuntTaskInfoState = 6652;
-        public const int UIEvent_UpdateMainTaskUI = 6653;
+        public const int UIEvent_UpdateMainTaskUI = EVENT_MAP_UPDATE_HUNT_STATUS;
         public const int UIEvent_ChangeMainTaskInfoState = 6654;
         public const int BEAST_DATA_UPDATE = 6655;
         public const int BEAST_SOUL_UPDATE = 6656;
