@@ -146,8 +146,6 @@ namespace MELVERIX
 			}
 			else
 			{
-				if (!dbgBlocked) UnityEngine.Debug.LogError("DBG blocked loading=" + QYGlobalData.Instance.IsInLoading + " " + System.Environment.StackTrace.Length);
-				dbgBlocked = true;
 				Cleanup();
 			}
 
@@ -163,14 +161,13 @@ namespace MELVERIX
 					{
 						lastSendHeartBeatTime = nowTime;
 						ProtoBuf.HeartBeatRequest heartBeat = new ProtoBuf.HeartBeatRequest();
-						SendLogicMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_HEART_BEAT, heartBeat); UnityEngine.Debug.LogError("DBG hb send " + nowTime + " " + System.DateTime.Now.ToString("HH:mm:ss.fff"));
+						SendLogicMsg((UInt16)ProtoBuf.MsgIdEnum.MSG_HEART_BEAT, heartBeat);
 					}
 					// lastRevHeartBeatTime starts at 0 and is set to -1 by the IsInReconnecting
 					// setter, so the timeout is armed only after a heartbeat response or Cleanup.
 					// Setting it to -1 before disconnecting makes the timeout fire only once.
 					if (lastRevHeartBeatTime > 0f && nowTime - lastRevHeartBeatTime > 15f)
 					{
-						UnityEngine.Debug.LogError("DBG hb timeout " + nowTime + " " + System.DateTime.Now.ToString("HH:mm:ss.fff"));
 						lastRevHeartBeatTime = -1f;
 						DisconnectServer(GAME);
 						QEventCenter.Instance.SendEvent((int)QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.GAME_SERVER_DISCONNECTED);
@@ -918,7 +915,7 @@ namespace MELVERIX
 			}
 		    catch (Exception ex)
 		    {
-                QDebug.Log(ex.ToString()); UnityEngine.Debug.LogError("DBG net " + ex);
+                QDebug.Log(ex.ToString());
 
                 QProtoMessage proto = QProtoMessage.Create();
                 proto.Id = 0;
@@ -1040,7 +1037,7 @@ namespace MELVERIX
 			}
 		    catch (Exception ex)
 		    {
-                QDebug.Log(ex.ToString()); UnityEngine.Debug.LogError("DBG net " + ex);
+                QDebug.Log(ex.ToString());
 
                 QProtoMessage proto = QProtoMessage.Create();
                 proto.Id = 0;
@@ -1080,7 +1077,7 @@ namespace MELVERIX
 			}
 		    catch (Exception ex)
 		    {
-                QDebug.Log(ex.ToString()); UnityEngine.Debug.LogError("DBG net " + ex);
+                QDebug.Log(ex.ToString());
 
                 QProtoMessage proto = QProtoMessage.Create();
                 proto.Id = 0;
@@ -1172,7 +1169,7 @@ namespace MELVERIX
 			}
 
 			// 更新最近一次心跳响应时间
-            lastRevHeartBeatTime = Time.unscaledTime; UnityEngine.Debug.LogError("DBG hb rev " + lastRevHeartBeatTime + " " + System.DateTime.Now.ToString("HH:mm:ss.fff"));
+            lastRevHeartBeatTime = Time.unscaledTime;
 			QEventCenter.Instance.SendEvent((int)QEventType.ECM_HeartBeat);
 		}
         #endregion
@@ -1184,7 +1181,7 @@ namespace MELVERIX
 		public bool ForbidSendMsg = false;//为true时，后续的请求都会被禁止发送
 
 		#region 协议发送计划
-	    private float lastSendHeartBeatTime; bool dbgBlocked;
+	    private float lastSendHeartBeatTime;
         private float lastRevHeartBeatTime;
         #region 模块功能
 
