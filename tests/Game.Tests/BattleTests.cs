@@ -130,6 +130,17 @@ namespace Game.Tests
                 play.WaitFor(Tip);
                 Assert.Equal("三星通關後才能掃蕩", play.Label(Tip));
                 Assert.Equal(2, role.ChallengesLeft(10002));
+
+                // Level 2's two wolves: a tap on the right one (its feet at 692,410 on the screen) makes it the
+                // target, and the strike takes its HP, not the other's.
+                play.Do("click " + Level + "Info/Detail/Btn2");
+                play.WaitFor(Fight + "Panel/Anchor_BR/SkillGrid/Skill_1011");
+                var fight = role.Fight;
+                play.Until(() => fight.Target == 6);
+                play.Until(() => { play.Command("touch 692 415"); play.Command("wait 0.5"); return fight.Target == 7; });
+                UseSkill(play, 1011);
+                Assert.Equal(63, fight.Guest.First(g => g.Position == 7).Hp);
+                Assert.Equal(160, fight.Guest.First(g => g.Position == 6).Hp);
             }
         }
 
