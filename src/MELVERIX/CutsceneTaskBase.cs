@@ -3,12 +3,13 @@ namespace MELVERIX
     public class CutsceneTaskBase
     {
         /// <summary>
-        /// The priority CutsceneTimeLine.AddTask takes with a task.
+        /// The steps a task may be written in, as CutsceneTimeLine.AddTask tests them against the
+        /// script's step mask: Normal tasks belong to Body (2), Low ones to Body or The_End (2|4).
         /// </summary>
         public enum TaskPriority
         {
-            Low = 0,
-            Normal = 1,
+            Low = 6,
+            Normal = 2,
         }
 
         protected CutsceneTimeLine timeLine;

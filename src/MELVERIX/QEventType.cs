@@ -1001,16 +1001,19 @@ namespace MELVERIX
         public const int ID_ON_MARKET_MYTRADE_INFO = 6214;
         public const int ID_ON_MARKET_SELL_TRADE_RESPONSE = 6220;
         public const int World_PlayMovie = 6225;
-        public const int EVENT_ROUND_END_END = 6226;
-        public const int EVENT_DIALOG_REMOVE = 6227;
-        public const int CONTINUE_COMBAT = 6230;
+        /// <summary>
+        /// The tutorial battle's names (QFirstCombat) for the first-combat events the fight handles.
+        /// </summary>
+        public const int EVENT_ROUND_END_END = EVENT_FIRST_COMBAT_ROUND_END;
+        public const int EVENT_DIALOG_REMOVE = EVENT_FIRST_COMBAT_REMOVE_DIALOG;
+        public const int CONTINUE_COMBAT = EVENT_FIRST_COMBAT_CONTINUE_COMBAT;
         public const int ON_UI_TIMER = 6231;
-        public const int EVENT_ROUND_START_END = 6232;
-        public const int EVENT_DIALOG_ADD = 6233;
-        public const int ON_OPEN_SKILL_EDIT_UI = 6234;
-        public const int USER_CHANGE_COMBAT_WAVE_DATA = 6235;
+        public const int EVENT_ROUND_START_END = EVENT_FIRST_COMBAT_ROUND_START;
+        public const int EVENT_DIALOG_ADD = EVENT_FIRST_COMBAT_CREATE_DIALOG;
+        public const int ON_OPEN_SKILL_EDIT_UI = EVENT_FIRST_COMBAT_SHOW_SKILL_ICON;
+        public const int USER_CHANGE_COMBAT_WAVE_DATA = EVENT_FIRST_COMBAT_CHANGE_WAVE;
         public const int USER_SELECT_SKILL = 6236;
-        public const int USER_SELECT_TARGET = 6237;
+        public const int USER_SELECT_TARGET = EVENT_FIRST_COMBAT_SELECT_TARGET;
         public const int eGameEvent_ConfirmTouch = 6238;
         public const int REAL_PVP_IN_MATCH_CHANGED = 6239;
         public const int REAL_PVP_INFO_CHANGED = 6240;

@@ -97,7 +97,9 @@ namespace MELVERIX
 					}
 					else
 					{
-						QSceneManager.Instance.ChangeScene(2048, "2_PVP_ZhanChang_05");
+						// The account's first scene change: it has no role and no map yet, so no scene
+						// entry is asked of the server.
+						QSceneManager.Instance.ChangeScene(2048, "2_PVP_ZhanChang_05", ~2048, true);
 					}
 				}
 				else

@@ -251,6 +251,12 @@ namespace MELVERIX
                         QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.CORE_CONNECTION_RETRY, new QEventCenter.Event_Handler(ReconnectServer), type, 1f);
                     }, result, 3f);
                 }
+                // A connect that has already finished may have run its handler before the timeout
+                // above was armed; it needs no timeout.
+                if (result.IsCompleted)
+                {
+                    QEventCenter.Instance.RemoveTimerEvent((int)QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT);
+                }
 			}
 			catch(Exception e)
 			{

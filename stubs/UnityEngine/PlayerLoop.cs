@@ -213,8 +213,13 @@ namespace UnityEngine
             string view = System.IO.Path.Combine(Application.dataPath, "Scenes", scene + ".prefab.txt");
             if (System.IO.File.Exists(view))
             {
+                // A scene's objects wake under their own names, not as clones.
                 GameObject template = ViewLoader.Load(view);
-                Cloner.CloneTree(template, null, null).name = template.name;
+                bool active = template.activeSelf;
+                template.SetActive(false);
+                GameObject copy = Cloner.CloneTree(template, null, null);
+                copy.name = template.name;
+                copy.SetActive(active);
                 template.DestroyNow();
             }
             SceneLoaded?.Invoke(scene);

@@ -1,0 +1,410 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.InteropServices;
+using System.Threading;
+using LuaInterface;
+using MELVERIX;
+using ProtoBuf;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The Lua bridge: a Lua chunk run by LuaScriptMgr reaches the game's C# through each group of wraps, against the
+    /// server stand-in in this process (the client's links connect to it as the start's do); a wrong call comes back
+    /// to Lua as a Lua error. The boot scene's Global, the shipped config rows and texts are made as the game makes
+    /// them.
+    /// </summary>
+    public class LuaBridgeTests : IDisposable
+    {
+        readonly StandInServer.GameServer server;
+        readonly LuaScriptMgr mgr = new LuaScriptMgr();
+        readonly string persistent = Path.Combine(Path.GetTempPath(), "lua-bridge-" + Guid.NewGuid().ToString("N"));
+
+        public LuaBridgeTests()
+        {
+            PlayerLoopStandIn.Reset();
+            string assets = Path.GetFullPath(Path.Combine(RepoDir(), "Assets"));
+            Application.dataPath = assets;
+            Application.streamingAssetsPath = Path.Combine(assets, "StreamingAssets");
+            Application.persistentDataPath = persistent;
+            Directory.CreateDirectory(persistent);
+            // The boot scene's Global as the start builds it: the pools the scene manager finds, the UI root.
+            var global = new GameObject("Global");
+            foreach (var path in new[] { "Pool/Face", "Pool/Hero", "Pool/FX", "Pool/UI/Pool/img", "UI" })
+            {
+                Transform parent = global.transform;
+                foreach (var part in path.Split('/'))
+                {
+                    Transform child = parent.Find(part) ?? new GameObject(part).transform;
+                    child.parent = parent;
+                    parent = child;
+                }
+            }
+            global.transform.Find("UI").gameObject.AddComponent<UIRoot>();
+            QSoundManager.Instance = new GameObject("Sound").AddComponent<QSoundManager>();
+            QSceneManager.Instance.Init();
+            QUIManager.Instance.Init();
+            int done = 0;
+            QEventCenter.Event_Handler initDone = p => done |= 1 << (int)p;
+            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_GAME_INIT_DONE, initDone);
+            CfgManager.Init();
+            QLanguage.Init();
+            Pump(() => done == 6);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_GAME_INIT_DONE, initDone);
+
+            int[] ports = new int[4];
+            for (int i = 0; i < 4; i++)
+            {
+                var l = new TcpListener(IPAddress.Loopback, 0);
+                l.Start();
+                ports[i] = ((IPEndPoint)l.LocalEndpoint).Port;
+                l.Stop();
+            }
+            server = new StandInServer.GameServer(ports[0], ports[1], ports[2], ports[3]);
+            server.Start();
+            QMessageService.Instance.Init();
+            mgr.Init();
+            LuaDLL.luaL_dostring(mgr.lua.L, "function run(chunk) assert(load(chunk))() end");
+        }
+
+        public void Dispose()
+        {
+            QFirstCombat.DestroyInstance();
+            mgr.Destroy();
+            QGameManager.Instance = null;
+            QResourceManager.Instance = null;
+            QMessageService.Instance.Destroy();
+            QMessageService.Instance.Cleanup();
+            server.Stop();
+            QYGameDataManager.Destroy();
+            QGameModeManager.Destroy();
+            QVirtualBattleData.Destroy();
+            QLoginData.Destroy();
+            QUIManager.Destroy();
+            QSceneManager.Destroy();
+            CfgManager.Destroy();
+            QEventCenter.Destroy();
+            PlayerLoopStandIn.Reset();
+            try { Directory.Delete(persistent, true); } catch (IOException) { }
+        }
+
+        static string RepoDir([System.Runtime.CompilerServices.CallerFilePath] string file = null)
+        {
+            return Path.Combine(Path.GetDirectoryName(file), "..", "..");
+        }
+
+        /// <summary>Runs frames as QGameManager.Update does (event timers, then message routing) until done.</summary>
+        static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 1000; i++)
+            {
+                PlayerLoopStandIn.RunFrame(0.02f);
+                QEventCenter.Instance.Update();
+                QMessageService.Instance.Update();
+                if (done()) return;
+                Thread.Sleep(5);
+            }
+            Assert.Fail("timed out");
+        }
+
+        /// <summary>Runs a chunk; its Lua error is thrown as LuaScriptException.</summary>
+        void Run(string chunk)
+        {
+            mgr.CallLuaFunction("run", chunk);
+        }
+
+        T Get<T>(string name) { return mgr.GetConst<T>(name, default(T)); }
+
+        /// <summary>The game link logged in as a role of the stand-in, as the login leaves it.</summary>
+        StandInServer.State.Role EnterGame(string account, string role)
+        {
+            var a = server.State.Login(account);
+            var r = server.State.CreateRole(a, role, 1);
+            bool up = false, entered = false;
+            QEventCenter.Event_Handler onStatus = p => up |= (QNetworkConnectState)p == QNetworkConnectState.GAME_SERVER_CONNECTED;
+            QMessageService.Message_Handler onEnter = m => entered = true;
+            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_CONNECTION_STATUS, onStatus);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_ENTER_GAME, onEnter);
+            QMessageService.Instance.ConnectServer(QMessageService.GAME, "127.0.0.1", server.GamePort);
+            Pump(() => up);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_LOGIN_GS, new LoginGsRequest { account_id = a.Id, identifying_code = a.Code.ToString() });
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ENTER_GAME, new EnterGameRequest { player_id = r.Id });
+            Pump(() => entered);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_CONNECTION_STATUS, onStatus);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_ENTER_GAME, onEnter);
+            return r;
+        }
+
+        [Fact]
+        public void CoreServicesAnswerAChunk()
+        {
+            var role = EnterGame("alice", "Hero1");
+            IntPtr buffer = Marshal.AllocHGlobal(4096);
+            try
+            {
+                // The raw request as the Lua protobuf library leaves it in its buffer.
+                var body = new MemoryStream();
+                Serializer.Serialize(body, new OpenVirtualBattleUiRequest { open = true });
+                Marshal.Copy(body.ToArray(), 0, buffer, (int)body.Length);
+                Run(
+                    "local svc = MELVERIX.QMessageService.Instance\n" +
+                    "MELVERIX.QCommon.SetProtoBufferPointer(" + buffer.ToInt64() + ")\n" +
+                    "svc:RegisterLuaMsg(" + (int)MsgIdEnum.PUSH_OPEN_VIRTUAL_BATTLE_UI + ", function(len) pushed = len end, nil)\n" +
+                    "svc:SendMsgLua(" + (int)MsgIdEnum.MSG_OPEN_VIRTUAL_BATTLE_UI + ", " + body.Length + ")\n" +
+                    "MELVERIX.QUIManager.Instance:CreateUI('UI_CommonTipsAuto')\n" +
+                    "MELVERIX.QSceneManager.Instance:ChangeScene(4)\n" +
+                    "ok = MELVERIX.QLanguage.GetLangCustom('Common_OK')\n" +
+                    "MELVERIX.QYSerializeData.SetInt('lua_test', 42)\n" +
+                    "saved = MELVERIX.QYSerializeData.GetInt('lua_test', 0)\n" +
+                    "local fine, err = pcall(function() MELVERIX.QUIManager.Instance:CreateUI({}) end)\n" +
+                    "wrong = err");
+                Pump(() => Get<double>("pushed") > 0);
+                byte[] raw = new byte[(int)Get<double>("pushed")];
+                Marshal.Copy(buffer, raw, 0, raw.Length);
+                Assert.True(Serializer.Deserialize<OpenVirtualBattleUiPush>(new MemoryStream(raw)).open);
+                Assert.True(role.VirtualBattleUi);
+                Assert.NotNull(QUIManager.Instance.GetUIByName("UI_CommonTipsAuto"));
+                Assert.Equal(4, QSceneManager.Instance.GetCurrentSceneType());
+                Assert.Equal("確定", Get<string>("ok"));
+                Assert.Equal(42.0, Get<double>("saved"));
+                Assert.Contains("expected string at argument 2", Get<string>("wrong"));
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(buffer);
+            }
+        }
+
+        [Fact]
+        public void LoginDataLogsInFromAChunk()
+        {
+            var account = server.State.Login("alice");
+            server.State.CreateRole(account, "Hero1", 1);
+            // What the host, Ini.txt and the login screens leave: the game and resource managers, the desktop
+            // platform, the account typed in.
+            var manager = new GameObject("Manager");
+            manager.SetActive(false);
+            QGameManager.Instance = manager.AddComponent<QGameManager>();
+            QResourceManager.Instance = manager.AddComponent<QResourceManager>();
+            GameConfig.platformType = LoginPlatformType.LOGIN_WINDOWS;
+            QLoginData.Instance.CachedUserName = "alice";
+            Run(
+                "local login = MELVERIX.QLoginData.Instance\n" +
+                "local item = MELVERIX.QLoginData.ServerListItem.New()\n" +
+                "item.loginServerIp = '127.0.0.1'\n" +
+                "item.loginServerPort = " + server.LoginPort + "\n" +
+                "item.gameServerIp = '127.0.0.1'\n" +
+                "item.gameServerPort = " + server.GamePort + "\n" +
+                "login.SelectedServer = item\n" +
+                // As the game manager does on each link's connection.
+                "MELVERIX.QEventCenter.Instance:RegisterLuaEvent(1004, function(state)\n" +
+                "  if state == 1 then login:RequestLoginLs() elseif state == 2 then login:RequestLoginGs() end\n" +
+                "end, nil)\n" +
+                "login:ConnectLoginServer()");
+            Pump(() => QLoginData.Instance.RoleList != null);
+            Assert.Equal("Hero1", QLoginData.Instance.RoleList[0].name);
+            Run("accountId = MELVERIX.QLoginData.Instance.accountId\n" +
+                "local fine, err = pcall(function() MELVERIX.QLoginData.Instance:RequestEnterGame('Hero1') end)\n" +
+                "wrong = err");
+            Assert.Equal(account.Id, Get<int>("accountId"));
+            Assert.Contains("expected number at argument 2", Get<string>("wrong"));
+        }
+
+        [Fact]
+        public void DataClassesAnswerAChunk()
+        {
+            var role = EnterGame("alice", "Hero1");
+            role.VirtualBattleUi = true;
+            var manager = new GameObject("Manager");
+            manager.SetActive(false);
+            QGameManager.Instance = manager.AddComponent<QGameManager>();
+            QGameManager.Instance.SetGameState(QGameState.IN_GAME);
+            // The virtual battle's panel, a Lua screen, closes itself: the server hides it and pushes that back,
+            // and the C# resets the panel's state.
+            Run("local vb = MELVERIX.QVirtualBattleData.Instance\n" +
+                "vb:SetVirtualBattleMatchState(true)\n" +
+                "vb:CloseVirtualBattleUI()\n" +
+                "inTeam = MELVERIX.QTeamData.Instance:IsInTeam()");
+            Pump(() => !role.VirtualBattleUi && !QVirtualBattleData.Instance.GetVirtualBattleMatchState());
+            Run("matching = MELVERIX.QVirtualBattleData.Instance:GetVirtualBattleMatchState()");
+            Assert.False(Get<bool>("matching"));
+            Assert.False(Get<bool>("inTeam"));
+        }
+
+        [Fact]
+        public void ConfigRowsAnswerAChunk()
+        {
+            // Rows as CfgManager read them from the shipped tables, parsed on first look-up; their fields through
+            // the row wraps, the base row's Id included.
+            Run("local Cfg = MELVERIX.CfgManager\n" +
+                "local map = Cfg.GetConfigById(MELVERIX.MapCfg.GetClassType(), 16)\n" +
+                "mapId, mapRes, respawns = map.Id, map.MapRes, map.listRespawnPos.Length\n" +
+                "local prof = Cfg.GetConfigById(MELVERIX.ProfessionCfg.GetClassType(), 2)\n" +
+                "ability, model = prof.AbilityDesc, prof.Model\n" +
+                "missing = Cfg.GetConfigById(MELVERIX.ProfessionCfg.GetClassType(), 99)\n" +
+                "local fine, err = pcall(function() prof.NoSuchField = 1 end)\n" +
+                "wrong = err");
+            Assert.Equal(16, Get<int>("mapId"));
+            Assert.Equal("2_ZhuCheng_01", Get<string>("mapRes"));
+            Assert.Equal(1, Get<int>("respawns"));
+            Assert.Equal("7;4;8;4", Get<string>("ability"));
+            Assert.Equal(2, Get<int>("model"));
+            Assert.Null(mgr.GetConst<object>("missing", null));
+            Assert.Contains("NoSuchField does not exist", Get<string>("wrong"));
+        }
+
+        [Fact]
+        public void CommonHelpersAnswerAChunk()
+        {
+            // Engine values cross as tables (the quality colour back into the colour tag), arrays as userdata; a C#
+            // exception inside a helper (an unknown profession) reaches Lua as its error.
+            Run("local C = MELVERIX.QCommon\n" +
+                "index = C.GetIntFromStringEnding('Item_12(Clone)')\n" +
+                "colored = C.GetColorString('hi', C.GetQualityColor(3))\n" +
+                "prof = C.GetProfessionIndexById(12)\n" +
+                "bytes = C.StringToByte('幸運').Length\n" +
+                "tip = C.CreateAutoTips('提示')\n" +
+                "local fine, err = pcall(C.GetProfessionIndexById, 7)\n" +
+                "wrong = err");
+            Assert.Equal(12, Get<int>("index"));
+            Assert.Equal("[279da1]hi[-]", Get<string>("colored"));
+            Assert.Equal(5, Get<int>("prof"));
+            Assert.Equal(6, Get<int>("bytes"));
+            Assert.Equal("UI_CommonTipsAutoFly", Get<QUIManager.UI_Instance>("tip").uiName);
+            Assert.Contains("KeyNotFoundException", Get<string>("wrong"));
+        }
+
+        [Fact]
+        public void GridLoopFillsItsCellsForAChunk()
+        {
+            // A list as a screen holds it: a clipped scroll view 400 high, a vertical grid of 100-high cells with
+            // the loop, and the cell template the loop clones.
+            var list = new GameObject("List");
+            list.AddComponent<UIPanel>().baseClipRegion = new Vector4(0, 0, 300, 400);
+            list.AddComponent<UIScrollView>();
+            var grid = new GameObject("Grid");
+            grid.transform.parent = list.transform;
+            var layout = grid.AddComponent<UIGrid>();
+            layout.arrangement = UIGrid.Arrangement.Vertical;
+            layout.cellHeight = 100;
+            var loop = grid.AddComponent<QGridLoop>();
+            var item = new GameObject("Item");
+            item.AddComponent<UILabel>();
+            // The cells in view and around it are made and handed to the Lua callback; a new data count makes them
+            // again.
+            Run("function fill(grid, item)\n" +
+                "  grid:SetDelegate(function(cell) cells = (cells or '') .. cell.index .. ';' end, nil)\n" +
+                "  grid:Init(20, 4, item)\n" +
+                "  maxUsed, used10 = grid:GetMaxUsedCell(), grid:CheckIsUsedCell(10)\n" +
+                "  grid:UpdateDataSource(2)\n" +
+                "  local fine, err = pcall(function() grid:Init(20, 4, 'Item') end)\n" +
+                "  wrong = err\n" +
+                "end");
+            mgr.CallLuaFunction("fill", false, loop, item.transform);
+            string[] cells = Get<string>("cells").TrimEnd(';').Split(';');
+            int made = cells.Length - 2;
+            Assert.True(made > 4, "at least the visible count");
+            Assert.Equal(Enumerable.Range(0, made).Select(i => i.ToString()).Concat(new[] { "0", "1" }), cells);
+            Assert.Equal(made - 1, Get<int>("maxUsed"));
+            Assert.False(Get<bool>("used10"));
+            Assert.Equal(2, grid.transform.Cast<Transform>().Count(t => t.name == "0" || t.name == "1"));
+            Assert.Contains("expected UnityEngine.Transform at argument 4", Get<string>("wrong"));
+        }
+
+        [Fact]
+        public void TutorialBattleRunsItsStepsInItsOwnLuaState()
+        {
+            var dialogs = new System.Collections.Generic.List<object>();
+            var rounds = new System.Collections.Generic.List<object>();
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FIRST_COMBAT_CREATE_DIALOG, p => dialogs.Add(p));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FIRST_COMBAT_ROUND_START, p => rounds.Add(p));
+            // A new role's tutorial battle, as the role's creation starts it: battle/FirstCombatNewRole_1.lua in a
+            // Lua state of its own builds the teams the fight is entered with.
+            Run("MELVERIX.QFirstCombat.StartCombat('FirstCombatNewRole', 1, false, 'Hero1')");
+            QFirstCombat combat = QFirstCombat.CombatInstance;
+            Assert.NotEqual(mgr.lua.L, combat.lua.L);
+            CombatDto dto = QYGlobalData.Instance.CombatInfo.combatDto;
+            Assert.Equal("Hero1", dto.host_team.combater.Single().name);
+            Assert.Equal(new[] { 6, 8 }, dto.guest_team.combater.Select(c => c.position_id));
+            Assert.Equal(new[] { 1001 }, combat.playerSkillIdList);
+
+            // As the fight does once it starts: the start event, then a step of the battle each frame; the
+            // script's steps come out as the fight's first-combat events.
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_FIRST_COMBAT_START, null);
+            for (int frame = 0; frame < 25; frame++)
+            {
+                PlayerLoopStandIn.RunFrame(0.1f);
+                QEventCenter.Instance.Update();
+                combat.Update(0.1f);
+            }
+            var dialog = (QFirstCombat.QCombatDialogParam)dialogs.Single();
+            Assert.Equal("小心，敵人來了！", dialog.content);
+            var round = (QStartRoundData)rounds.Single();
+            Assert.Equal(1001, round.skillEmitter.skill_id);
+            Assert.Equal(120, round.skillTargets.Single(t => t.position_id == 6).damage);
+
+            Run("MELVERIX.QFirstCombat.DestroyInstance()");
+            Assert.Null(QFirstCombat.CombatInstance);
+            Assert.Equal(IntPtr.Zero, combat.lua?.L ?? IntPtr.Zero);
+        }
+
+        [Fact]
+        public void CutsceneFliesItsCameraDownThePathAndShowsItsLines()
+        {
+            var exits = new System.Collections.Generic.List<object>();
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_EXIT_CUTSCENE, p => exits.Add(p));
+            // The scene a new account is shown: its controller plays the cutscene over the player loop.
+            Application.LoadLevel("2_PVP_ZhanChang_05");
+            PlayerLoopStandIn.RunFrame(0.02f);
+            Transform camera = GameObject.Find("2_PVP_ZhanChang_05/Cutscene/Camera").transform;
+            Transform path = GameObject.Find("2_PVP_ZhanChang_05/Cutscene/Path").transform;
+            Vector3 start = path.GetChild(0).position, middle = path.GetChild(1).position, end = path.GetChild(2).position;
+            var lines = new System.Collections.Generic.List<string>();
+            var positions = new System.Collections.Generic.List<Vector3>();
+            while (exits.Count == 0)
+            {
+                Assert.True(Time.time < 20, "the cutscene did not end");
+                PlayerLoopStandIn.RunFrame(0.1f);
+                QEventCenter.Instance.Update();
+                var subtitle = GameObject.Find("Global/UI/UI_Cutscene/Root/Panel/Container_B/Subtitle");
+                if (subtitle != null && (lines.Count == 0 || lines[lines.Count - 1] != subtitle.GetComponent<UILabel>().text))
+                    lines.Add(subtitle.GetComponent<UILabel>().text);
+                positions.Add(camera.position);
+            }
+            Assert.Equal(new[] { "", "邊境戰場，烽煙再起。", "新的勇士，你的旅程從這裡開始。" }, lines);
+            // The camera leaves from the path's first point, passes its second and stays on its last.
+            Assert.True(Vector3.Distance(start, positions[0]) < 2);
+            Assert.True(positions.Min(p => Vector3.Distance(middle, p)) < 2);
+            Assert.True(Vector3.Distance(end, positions[positions.Count - 1]) < 0.01f);
+        }
+
+        [Fact]
+        public void NewAccountSeesTheCutsceneThenMakesItsRole()
+        {
+            using (var play = new Play())
+            {
+                play.Do("click UI/UI_Login/Root/Panel/BtnLogin");
+                play.WaitFor("UI/UI_LoginAccount/Root/Panel/BtnLogin");
+                play.Do("type UI/UI_LoginAccount/Root/Panel/InputAccount carol");
+                play.Do("click UI/UI_LoginAccount/Root/Panel/BtnLogin");
+                play.Do("click UI/UI_Login/Root/Panel/BtnStartGame");
+                // No role yet: the first scene plays its cutscene, line by line, before the role screen.
+                string cutscene = "UI/UI_Cutscene/Root/Panel/";
+                play.Until(() => play.Label(cutscene + "Container_B/Subtitle") == "邊境戰場，烽煙再起。");
+                play.Until(() => play.Label(cutscene + "Container_B/Subtitle") == "新的勇士，你的旅程從這裡開始。");
+                play.Until(() => play.Label(cutscene + "DlgLabel(Clone)/Label") == "快！援軍就在前方！");
+                play.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/NameGroup/Input");
+                Assert.DoesNotContain("UI_Cutscene", play.Dump());
+                play.Do("type UI/UI_ChangeProfile/Root/Panel/Anchor_B/NameGroup/Input Hero3");
+                play.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/NameGroup/Image_Button_OK");
+                play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 60);
+                Assert.Equal("Hero3", play.Server.State.Accounts["carol"].Roles.Single().Name);
+            }
+        }
+    }
+}
