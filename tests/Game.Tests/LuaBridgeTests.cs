@@ -242,14 +242,14 @@ namespace Game.Tests
             // Rows as CfgManager read them from the shipped tables, parsed on first look-up; their fields through
             // the row wraps, the base row's Id included.
             Run("local Cfg = MELVERIX.CfgManager\n" +
-                "local map = Cfg.GetConfigById(MELVERIX.MapCfg.GetClassType(), 16)\n" +
+                "local map = Cfg.GetConfigById(MELVERIX.MapCfg.GetClassType(), 1)\n" +
                 "mapId, mapRes, respawns = map.Id, map.MapRes, map.listRespawnPos.Length\n" +
                 "local prof = Cfg.GetConfigById(MELVERIX.ProfessionCfg.GetClassType(), 2)\n" +
                 "ability, model = prof.AbilityDesc, prof.Model\n" +
                 "missing = Cfg.GetConfigById(MELVERIX.ProfessionCfg.GetClassType(), 99)\n" +
                 "local fine, err = pcall(function() prof.NoSuchField = 1 end)\n" +
                 "wrong = err");
-            Assert.Equal(16, Get<int>("mapId"));
+            Assert.Equal(1, Get<int>("mapId"));
             Assert.Equal("2_ZhuCheng_01", Get<string>("mapRes"));
             Assert.Equal(1, Get<int>("respawns"));
             Assert.Equal("7;4;8;4", Get<string>("ability"));
