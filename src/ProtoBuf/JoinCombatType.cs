@@ -16,6 +16,7 @@ namespace ProtoBuf
     [ProtoEnum(Name = @"RESUME", Value = 5)] RESUME = 5,
     [ProtoEnum(Name = @"REPLAY_RESUME", Value = 6)] REPLAY_RESUME = 6,
     [ProtoEnum(Name = @"IsMoving", Value = 7)] IsMoving = 7,
-    [ProtoEnum(Name = @"TEST", Value = 8)] TEST = 8
+    // The fight's name for the tutorial battle's join, which QFirstCombat enters with FIRST_COMBAT's 4.
+    [ProtoEnum(Name = @"TEST", Value = 4)] TEST = 4
   }
 }

@@ -331,7 +331,7 @@ namespace Game.Tests
             CombatDto dto = QYGlobalData.Instance.CombatInfo.combatDto;
             Assert.Equal("Hero1", dto.host_team.combater.Single().name);
             Assert.Equal(new[] { 6, 8 }, dto.guest_team.combater.Select(c => c.position_id));
-            Assert.Equal(new[] { 1001 }, combat.playerSkillIdList);
+            Assert.Equal(new[] { 1011 }, combat.playerSkillIdList);
 
             // As the fight does once it starts: the start event, then a step of the battle each frame; the
             // script's steps come out as the fight's first-combat events.
@@ -345,7 +345,7 @@ namespace Game.Tests
             var dialog = (QFirstCombat.QCombatDialogParam)dialogs.Single();
             Assert.Equal("小心，敵人來了！", dialog.content);
             var round = (QStartRoundData)rounds.Single();
-            Assert.Equal(1001, round.skillEmitter.skill_id);
+            Assert.Equal(1011, round.skillEmitter.skill_id);
             Assert.Equal(120, round.skillTargets.Single(t => t.position_id == 6).damage);
 
             Run("MELVERIX.QFirstCombat.DestroyInstance()");

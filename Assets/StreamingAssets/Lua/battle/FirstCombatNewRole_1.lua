@@ -4,12 +4,12 @@
 FirstCombat = {
     CombatCfgId = 90001,
     PlayerPosition = 0,
-    CombatersId = { 1, 0, 0, 0, 0, 0, 101, 0, 101, 0, 0, 0 },
+    CombatersId = { 1, 0, 0, 0, 0, 0, 3001, 0, 3001, 0, 0, 0 },
     CombatersType = { 1, 0, 0, 0, 0, 0, 3, 0, 3, 0, 0, 0 },
     CombatersHp = { 500, 0, 0, 0, 0, 0, 120, 0, 120, 0, 0, 0 },
     CombatersSpeed = { 100, 0, 0, 0, 0, 0, 80, 0, 80, 0, 0, 0 },
     CombatersInitProgress = { 50, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0 },
-    PlayerSkill = { 1001, 0 },
+    PlayerSkill = { 1011, 0 },
     PlayerEnergy = { 0, 100 },
 }
 
@@ -33,7 +33,7 @@ end
 function FirstCombat.Strike()
     local combat = MELVERIX.QFirstCombat.CombatInstance
     combat:SetType(TYPE_EMIT_SKILL)
-    combat:CreateSkillEmitter(1001, 0, false, 100, 0, 12)
+    combat:CreateSkillEmitter(1011, 0, false, 100, 0, 12)
     combat:CreateSkillTarget(6, false, true, false, 120)
 end
 
