@@ -893,7 +893,7 @@ namespace MELVERIX
         public const int Default = 6067;
         public const int ENABLE_MOUNT_INDICATOR = 6068;
         public const int MAP_LOADING_FINISH = 6069;
-        public const int ON_ENTER_SCENE_FINISHED = 6070;
+        public const int ON_ENTER_SCENE_FINISHED = EVENT_GUIDE_SCENE_ENTER;
         public const int ENABLE_TOUCH_IN_MAP_SCENE = 6071;
         public const int ENTER_SCENE_RESPONSED = 6072;
         public const int TEAM_UPDATEINFO = 6077;
@@ -1155,7 +1155,7 @@ namespace MELVERIX
         public const int UPDATE_PROGRESS_COUNT_TASK_G = EVENT_TASK_TIPS_UPDATE_INFO;
         public const int OPTION_DIALOG_SELECT_G = EVENT_TASK_DIALOG_SELECTION;
         public const int FUNCTION_UNLOCK_G = EVENT_UI_NEW_FUNCTION_UNLOCK_UPDATE;
-        public const int HUNTING_ASSIST_G = 6429;
+        public const int HUNTING_ASSIST_G = MapScene_OnRequestHuntNavigation;
         public const int QEvent_Timer_Second = 6430;
         public const int QEvent_ExitMap_RareMonster = 6431;
         public const int QEvent_NoticePush = 6432;
@@ -1311,10 +1311,10 @@ namespace MELVERIX
         public const int ID_TIMER_CHANGEPROFILE_SPECIAL_POS1 = 6646;
         public const int ID_TIMER_CLCIKSKILLUI = 6647;
         public const int MapScene_OnRequestHuntNavigation = 6649;
-        public const int UIEvent_SelectOption = 6650;
+        public const int UIEvent_SelectOption = EVENT_HUNT_SELECT_RESULT;
         public const int MapScene_NavigateHunt = 6651;
         public const int UIEvent_ChangeHuntTaskInfoState = 6652;
-        public const int UIEvent_UpdateMainTaskUI = 6653;
+        public const int UIEvent_UpdateMainTaskUI = EVENT_MAP_UPDATE_HUNT_STATUS;
         public const int UIEvent_ChangeMainTaskInfoState = 6654;
         public const int BEAST_DATA_UPDATE = 6655;
         public const int BEAST_SOUL_UPDATE = 6656;
