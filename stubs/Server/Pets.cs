@@ -14,34 +14,23 @@ namespace StandInServer
     {
         public partial class Role
         {
-            // A new role starts with four pets of the lowest quality, one of the next and one of the top, two
-            // spirits, two skill books, fragments for one promotion, stones for one tongling level and a soul for
-            // each of two beasts.
+            // A new role starts with four pets of the lowest quality, one of the next and one of the top.
             public readonly List<PetDto> Pets = new[] { 10101, 10102, 10101, 10102, 10201, 10501 }.Select(Handlers.NewPet).ToList();
             public readonly List<PetDto> DepositPets = new List<PetDto>();
             public int DepositRoom = 5;
-            public readonly List<PetSpiritDto> Spirits = new List<PetSpiritDto>
-            {
-                new PetSpiritDto { id = NewId(), cfg_id = 50001, potential = 10, can_activate_skill_id = { 1911, 1912, 1913 } },
-                new PetSpiritDto { id = NewId(), cfg_id = 50002, potential = 20, can_activate_skill_id = { 1911, 1912, 1913 } },
-            };
-            public readonly List<SkillBookDto> SkillBooks = new List<SkillBookDto>
-            {
-                new SkillBookDto { id = NewId(), config_id = 20001, star = 1 }, new SkillBookDto { id = NewId(), config_id = 20002, star = 1 },
-            };
-            public readonly List<MaterialDto> Materials = new List<MaterialDto>
-            {
-                new MaterialDto { id = NewId(), config_id = Handlers.Fragment, count = 3 }, new MaterialDto { id = NewId(), config_id = 202001, count = 2 },
-                new MaterialDto { id = NewId(), config_id = 204001, count = 1 }, new MaterialDto { id = NewId(), config_id = 204002, count = 1 },
-                new MaterialDto { id = NewId(), config_id = Handlers.Stone, count = 3 },
-            };
             public readonly BeastDto Beast = new BeastDto { front_beast_id = 1, mood_level = 1, soul_level = 1, opened_beast_id = { 1 } };
+
+            /// <summary>Into the bag (Bag.cs) go two spirits, two skill books, fragments for one promotion, an
+            /// experience book, stones for one tongling level and a soul for each of two beasts.</summary>
+            public Role()
+            {
+                foreach (int kind in new[] { 50001, 50002 })
+                    Bag.pet_spirit.Add(new PetSpiritDto { id = NewItemId(), cfg_id = kind, potential = 10 * (kind - 50000), can_activate_skill_id = { 1911, 1912, 1913 } });
+                foreach (int kind in new[] { 20001, 20002 }) Bag.skill_book.Add(new SkillBookDto { id = NewItemId(), config_id = kind, star = 1 });
+                int[] items = { Handlers.Fragment, 3, Handlers.XpBook, 2, 204001, 1, 204002, 1, Handlers.Stone, 3 };
+                for (int i = 0; i < items.Length; i += 2) Bag.material.Add(new MaterialDto { id = NewItemId(), config_id = items[i], count = items[i + 1] });
+            }
         }
-
-        private static int lastItemId;
-
-        /// <summary>Item ids (pets, spirits, skill books, materials) are unique on the server.</summary>
-        public static int NewId() { return System.Threading.Interlocked.Increment(ref lastItemId); }
     }
 
     public partial class Handlers
@@ -73,7 +62,7 @@ namespace StandInServer
 
         public static PetDto NewPet(int kind)
         {
-            var pet = new PetDto { pet_id = State.NewId(), cfg_id = kind, name = "", formation_slot = -1, qualification_level = 1 };
+            var pet = new PetDto { pet_id = State.Role.NewItemId(), cfg_id = kind, name = "", formation_slot = -1, qualification_level = 1 };
             SetProps(pet);
             return pet;
         }
@@ -90,32 +79,18 @@ namespace StandInServer
 
         private static PetDto Pet(State.Role r, int petId) { return r.Pets.FirstOrDefault(p => p.pet_id == petId); }
 
-        private static MaterialDto Material(State.Role r, int cfgId) { return r.Materials.FirstOrDefault(m => m.config_id == cfgId); }
+        private static int Count(State.Role r, int cfgId) { var m = r.Material(cfgId); return m == null ? 0 : m.count; }
 
-        private static int Count(State.Role r, int cfgId) { var m = Material(r, cfgId); return m == null ? 0 : m.count; }
+        /// <summary>Takes materials from the bag and notes it in the change; false (and nothing taken) when too few.</summary>
+        private static bool Take(State.Role r, int cfgId, int count, PlayerChangeDto change) { return count <= 0 || r.TakeItem(cfgId, count, change); }
 
-        /// <summary>Takes materials from the role and records the change; false (and nothing taken) when too few.</summary>
-        private static bool Take(State.Role r, int cfgId, int count, PlayerChangeDto change)
-        {
-            var m = Material(r, cfgId);
-            if (count <= 0) return true;
-            if (m == null || m.count < count) return false;
-            m.count -= count;
-            if (m.count > 0) change.modified_material.Add(m);
-            else
-            {
-                r.Materials.Remove(m);
-                change.removed_item.Add(new RemovedItemDto { item_id = m.id, cfg_id = m.config_id });
-            }
-            return true;
-        }
-
+        /// <summary>Adds a material of the code's own ids (20xxxx, which the bag's AddItem does not keep) to the bag.</summary>
         private static void Give(State.Role r, int cfgId, int count, PlayerChangeDto change)
         {
-            var m = Material(r, cfgId);
+            var m = r.Material(cfgId);
             if (m != null) { m.count += count; change.modified_material.Add(m); return; }
-            m = new MaterialDto { id = State.NewId(), config_id = cfgId, count = count };
-            r.Materials.Add(m);
+            m = new MaterialDto { id = State.Role.NewItemId(), config_id = cfgId, count = count };
+            r.Bag.material.Add(m);
             change.new_material.Add(m);
         }
 
@@ -125,12 +100,6 @@ namespace StandInServer
             change.removed_item.Add(new RemovedItemDto { item_id = pet.pet_id, cfg_id = pet.cfg_id });
             foreach (var spirit in new[] { pet.pet_spirit, pet.sub_pet_spirit })
                 if (spirit != null) { spirit.is_equipped = false; change.modified_pet_spirit.Add(spirit); }
-        }
-
-        /// <summary>Sends the change of a request (new, modified and removed items) as the game's push.</summary>
-        private void Change(Session s, MsgIdEnum id, PlayerChangeDto change)
-        {
-            Reply(s, MsgIdEnum.PUSH_PLAYER_CHANGE, new PlayerChangePush { msg_id = (int)id, change = change });
         }
 
         private static void Refused(Session s, string request, string why) { Console.WriteLine("[{0}] {1} refused: {2}", s.Kind, request, why); }
@@ -155,21 +124,6 @@ namespace StandInServer
         {
             return new SimplePetDto { pet_id = p.pet_id, cfg_id = p.cfg_id, name = p.name, qualification_level = p.qualification_level,
                 extra_qualification = p.extra_qualification, protection_status = p.protection_status, bound = p.bound };
-        }
-
-        // The bag's pet items (spirits, skill books, pet and beast materials) until the bag's own handler keeps
-        // the role's whole bag.
-        [Answers(MsgIdEnum.MSG_GET_BAG)]
-        private void GetBag(Session s, GetBagRequest req)
-        {
-            var bag = (ItemBagDto)Msg.Empty(typeof(ItemBagDto), 0, true);
-            lock (state)
-            {
-                bag.pet_spirit.AddRange(s.Role.Spirits);
-                bag.skill_book.AddRange(s.Role.SkillBooks);
-                bag.material.AddRange(s.Role.Materials);
-            }
-            Reply(s, MsgIdEnum.MSG_GET_BAG, new GetBagResponse { bag = bag });
         }
 
         [Answers(MsgIdEnum.MSG_CHANGE_PET_NAME)]
@@ -213,7 +167,7 @@ namespace StandInServer
                 s.Role.Pets.Add(made);
                 change.new_pet.Add(made);
             }
-            Change(s, MsgIdEnum.MSG_COMPOSE_PET, change);
+            PushChange(s, MsgIdEnum.MSG_COMPOSE_PET, change);
             Reply(s, MsgIdEnum.MSG_COMPOSE_PET, new ComposePetResponse());
         }
 
@@ -233,11 +187,11 @@ namespace StandInServer
                 SetProps(pet);
                 change.modified_pet.Add(pet);
             }
-            Change(s, MsgIdEnum.MSG_LEVEL_UP_QUALIFICATION, change);
+            PushChange(s, MsgIdEnum.MSG_LEVEL_UP_QUALIFICATION, change);
             Reply(s, MsgIdEnum.MSG_LEVEL_UP_QUALIFICATION, new LevelUpQualificationResponse());
         }
 
-        private static PetSpiritDto Spirit(State.Role r, int id) { return r.Spirits.FirstOrDefault(x => x.id == id); }
+        private static PetSpiritDto Spirit(State.Role r, int id) { return r.Bag.pet_spirit.FirstOrDefault(x => x.id == id); }
 
         // A spirit goes on the main (type 1) or second (type 2) place of a pet; the one there comes off. Both bind.
         [Answers(MsgIdEnum.MSG_EQUIP_PET_SPIRIT)]
@@ -286,7 +240,7 @@ namespace StandInServer
                 spirit.potential += added;
                 RemovePet(s.Role, eaten, change);
             }
-            Change(s, MsgIdEnum.MSG_LEVEL_UP_PET_SPIRIT, change);
+            PushChange(s, MsgIdEnum.MSG_LEVEL_UP_PET_SPIRIT, change);
             Reply(s, MsgIdEnum.MSG_LEVEL_UP_PET_SPIRIT, new LevelUpPetSpiritResponse { add_potential = added });
         }
 
@@ -299,11 +253,11 @@ namespace StandInServer
             {
                 var spirit = Spirit(s.Role, req.pet_sprit_id);
                 if (spirit == null || spirit.is_equipped) { Refused(s, "decompose spirit", "no such free spirit"); return; }
-                s.Role.Spirits.Remove(spirit);
+                s.Role.Bag.pet_spirit.Remove(spirit);
                 change.removed_item.Add(new RemovedItemDto { item_id = spirit.id, cfg_id = spirit.cfg_id });
                 Give(s.Role, SpiritTicket, SpiritTickets[spirit.cfg_id] + spirit.potential / 10, change);
             }
-            Change(s, MsgIdEnum.MSG_DECOMPOSE_PET_SPIRIT, change);
+            PushChange(s, MsgIdEnum.MSG_DECOMPOSE_PET_SPIRIT, change);
             Reply(s, MsgIdEnum.MSG_DECOMPOSE_PET_SPIRIT, new DecomposePetSpiritResponse());
         }
 
@@ -331,7 +285,7 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_CHANGE_PET_PLACE, res);
         }
 
-        private static SkillBookDto Book(State.Role r, int id) { return r.SkillBooks.FirstOrDefault(b => b.id == id); }
+        private static SkillBookDto Book(State.Role r, int id) { return r.Bag.skill_book.FirstOrDefault(b => b.id == id); }
 
         // A free book goes into the slot asked for (the book there comes off) or the first free of eight.
         [Answers(MsgIdEnum.MSG_EQUIP_SKILL_BOOK)]
@@ -354,7 +308,7 @@ namespace StandInServer
                 change.modified_skill_book.Add(book);
                 change.modified_pet.Add(pet);
             }
-            Change(s, MsgIdEnum.MSG_EQUIP_SKILL_BOOK, change);
+            PushChange(s, MsgIdEnum.MSG_EQUIP_SKILL_BOOK, change);
             Reply(s, MsgIdEnum.MSG_EQUIP_SKILL_BOOK, new EquipSkillBookResponse { equipped_slot = slot });
         }
 
@@ -373,7 +327,7 @@ namespace StandInServer
                 change.modified_skill_book.Add(book);
                 change.modified_pet.Add(pet);
             }
-            Change(s, MsgIdEnum.MSG_UNEQUIP_SKILL_BOOK, change);
+            PushChange(s, MsgIdEnum.MSG_UNEQUIP_SKILL_BOOK, change);
             Reply(s, MsgIdEnum.MSG_UNEQUIP_SKILL_BOOK, new UnequipSkillBookResponse());
         }
 
@@ -388,13 +342,13 @@ namespace StandInServer
                 var r = s.Role;
                 book = Book(r, req.skill_book_id);
                 var eaten = req.ate_skill_book_id != 0 ? Book(r, req.ate_skill_book_id) : null;
-                var xpBook = req.ate_xp_book_id != 0 ? r.Materials.FirstOrDefault(m => m.id == req.ate_xp_book_id) : null;
+                var xpBook = req.ate_xp_book_id != 0 ? r.Bag.material.FirstOrDefault(m => m.id == req.ate_xp_book_id) : null;
                 if (book == null || (eaten == null) == (xpBook == null) || eaten == book || (eaten != null && eaten.equiped))
                 { Refused(s, "skill book star", "no such book, or not one free book or experience book to eat"); return; }
                 if (xpBook != null) { Take(r, xpBook.config_id, 1, change); book.xp += 100; }
                 else
                 {
-                    r.SkillBooks.Remove(eaten);
+                    r.Bag.skill_book.Remove(eaten);
                     change.removed_item.Add(new RemovedItemDto { item_id = eaten.id, cfg_id = eaten.config_id });
                     book.xp += 50 * eaten.star;
                 }
@@ -402,7 +356,7 @@ namespace StandInServer
                 book.xp %= 100;
                 change.modified_skill_book.Add(book);
             }
-            Change(s, MsgIdEnum.MSG_ADD_STAR_SKILL_BOOK, change);
+            PushChange(s, MsgIdEnum.MSG_ADD_STAR_SKILL_BOOK, change);
             Reply(s, MsgIdEnum.MSG_ADD_STAR_SKILL_BOOK, new AddStarSkillBookResponse { new_star = book.star, xp = book.xp });
         }
 
@@ -418,14 +372,14 @@ namespace StandInServer
                 if (books.Any(b => b == null || b.equiped) || books[0] == books[1]) { Refused(s, "compose skill books", "not two free books"); return; }
                 foreach (var b in books)
                 {
-                    r.SkillBooks.Remove(b);
+                    r.Bag.skill_book.Remove(b);
                     change.removed_item.Add(new RemovedItemDto { item_id = b.id, cfg_id = b.config_id });
                 }
-                var made = new SkillBookDto { id = State.NewId(), config_id = books[0].config_id + 100, star = 1 };
-                r.SkillBooks.Add(made);
+                var made = new SkillBookDto { id = State.Role.NewItemId(), config_id = books[0].config_id + 100, star = 1 };
+                r.Bag.skill_book.Add(made);
                 change.new_skill_book.Add(made);
             }
-            Change(s, MsgIdEnum.MSG_COMPOSE_SKILL_BOOK, change);
+            PushChange(s, MsgIdEnum.MSG_COMPOSE_SKILL_BOOK, change);
             Reply(s, MsgIdEnum.MSG_COMPOSE_SKILL_BOOK, new ComposeSkillBookResponse());
         }
 
@@ -459,7 +413,7 @@ namespace StandInServer
                 b.opened_beast_id.Add(req.beast_cfg_id);
                 b.front_beast_id = req.beast_cfg_id;
             }
-            Change(s, MsgIdEnum.MSG_UNLOCK_BEAST, change);
+            PushChange(s, MsgIdEnum.MSG_UNLOCK_BEAST, change);
             Reply(s, MsgIdEnum.MSG_UNLOCK_BEAST, new UnlockBeastResponse { unlocked_beast_cfg_id = req.beast_cfg_id });
         }
 
@@ -490,7 +444,7 @@ namespace StandInServer
                 b.mood_level += b.mood / MoodPerLevel;
                 b.mood %= MoodPerLevel;
             }
-            Change(s, MsgIdEnum.MSG_PLEASE_BEAST, change);
+            PushChange(s, MsgIdEnum.MSG_PLEASE_BEAST, change);
             Reply(s, MsgIdEnum.MSG_PLEASE_BEAST, new PleaseBeastResponse { new_mood_level = b.mood_level, new_mood_value = b.mood });
         }
 
@@ -508,7 +462,7 @@ namespace StandInServer
                 b.soul_level += b.soul / SoulPerLevel;
                 b.soul %= SoulPerLevel;
             }
-            Change(s, MsgIdEnum.MSG_LEVEL_UP_BEAST, change);
+            PushChange(s, MsgIdEnum.MSG_LEVEL_UP_BEAST, change);
             Reply(s, MsgIdEnum.MSG_LEVEL_UP_BEAST, new LevelUpBeastResponse { new_soul_level = b.soul_level, new_soul_value = b.soul });
         }
     }
