@@ -24,8 +24,9 @@ namespace StandInServer
             /// experience book, stones for one tongling level and a soul for each of two beasts.</summary>
             public Role()
             {
-                foreach (int kind in new[] { 50001, 50002 })
-                    Bag.pet_spirit.Add(new PetSpiritDto { id = NewItemId(), cfg_id = kind, potential = 10 * (kind - 50000), can_activate_skill_id = { 1911, 1912, 1913 } });
+                foreach (int kind in new[] { 50001, 50002 }) Bag.pet_spirit.Add(new PetSpiritDto { id = NewItemId(), cfg_id = kind, potential = 10 * (kind - 50000) });
+                // Every spirit can wake the same three skills, one after another.
+                foreach (var spirit in Bag.pet_spirit.Where(x => x.can_activate_skill_id.Count == 0)) spirit.can_activate_skill_id.AddRange(new[] { 1911, 1912, 1913 });
                 foreach (int kind in new[] { 20001, 20002 }) Bag.skill_book.Add(new SkillBookDto { id = NewItemId(), config_id = kind, star = 1 });
                 int[] items = { Handlers.Fragment, 3, Handlers.XpBook, 2, 204001, 1, 204002, 1, Handlers.Stone, 3 };
                 for (int i = 0; i < items.Length; i += 2) Bag.material.Add(new MaterialDto { id = NewItemId(), config_id = items[i], count = items[i + 1] });
@@ -45,7 +46,7 @@ namespace StandInServer
 
         /// <summary>The spirits' kinds: config id and the tickets a spirit breaks into before its potential counts
         /// (as PetSpiritCfg.Quality and the Misc rows 240008 less the quality).</summary>
-        private static readonly Dictionary<int, int> SpiritTickets = new Dictionary<int, int> { { 50001, 1 }, { 50002, 3 } };
+        private static readonly Dictionary<int, int> SpiritTickets = new Dictionary<int, int> { { 50001, 1 }, { 50002, 3 }, { 51001, 5 } };
 
         /// <summary>Fragments a promotion takes from each qualification level (as PetPromotionCfg).</summary>
         private const int PromotionFragments = 2;
@@ -83,16 +84,6 @@ namespace StandInServer
 
         /// <summary>Takes materials from the bag and notes it in the change; false (and nothing taken) when too few.</summary>
         private static bool Take(State.Role r, int cfgId, int count, PlayerChangeDto change) { return count <= 0 || r.TakeItem(cfgId, count, change); }
-
-        /// <summary>Adds a material of the code's own ids (20xxxx, which the bag's AddItem does not keep) to the bag.</summary>
-        private static void Give(State.Role r, int cfgId, int count, PlayerChangeDto change)
-        {
-            var m = r.Material(cfgId);
-            if (m != null) { m.count += count; change.modified_material.Add(m); return; }
-            m = new MaterialDto { id = State.Role.NewItemId(), config_id = cfgId, count = count };
-            r.Bag.material.Add(m);
-            change.new_material.Add(m);
-        }
 
         private static void RemovePet(State.Role r, PetDto pet, PlayerChangeDto change)
         {
@@ -255,7 +246,7 @@ namespace StandInServer
                 if (spirit == null || spirit.is_equipped) { Refused(s, "decompose spirit", "no such free spirit"); return; }
                 s.Role.Bag.pet_spirit.Remove(spirit);
                 change.removed_item.Add(new RemovedItemDto { item_id = spirit.id, cfg_id = spirit.cfg_id });
-                Give(s.Role, SpiritTicket, SpiritTickets[spirit.cfg_id] + spirit.potential / 10, change);
+                s.Role.AddItem(SpiritTicket, SpiritTickets[spirit.cfg_id] + spirit.potential / 10, change);
             }
             PushChange(s, MsgIdEnum.MSG_DECOMPOSE_PET_SPIRIT, change);
             Reply(s, MsgIdEnum.MSG_DECOMPOSE_PET_SPIRIT, new DecomposePetSpiritResponse());

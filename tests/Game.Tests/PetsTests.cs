@@ -63,12 +63,12 @@ namespace Game.Tests
                 play.Do("click UI/UI_PetResult/Root/Panel/BtnContinue");
                 play.Do("click UI/UI_PetPromotion/Root/Panel/BtnClose");
 
-                // The first spirit is broken into tickets, the other worn and grown by eating the top pet.
+                // The best spirit (chosen first) is broken into tickets, the next worn and grown by eating the top pet.
                 play.Do("click " + Tips + "Left/Btns/BtnPetSpirit");
                 play.Do("click " + Spirit + "Left/Info/Btn/Btn_1");
                 play.Do("click UI/UI_PetSpiritDecompose/Root/Panel/BtnDecompose");
                 play.Do(Ok);
-                play.Until(() => play.Label(Tip) == "分解獲得5張靈契券");
+                play.Until(() => play.Label(Tip) == "分解獲得6張靈契券");
                 play.Do("click " + Spirit + "Left/Info/Btn/Btn_0");
                 play.Do(Ok);
                 play.Do(Ok);
@@ -77,9 +77,9 @@ namespace Game.Tests
                 play.Do("click UI/UI_PetSpiritUpgrade/Root/Panel/Right/List/Grid/0/0");
                 play.Do(Ok);
                 play.Do(Ok);
-                play.Until(() => play.Label("UI/UI_PetSpiritUpgrade/Root/Panel/Left/Props/Potential/Value") == "60/100");
-                PetSpiritDto worn = Read(play, r => r.Bag.pet_spirit.Single());
-                Assert.True(worn.is_equipped);
+                play.Until(() => play.Label("UI/UI_PetSpiritUpgrade/Root/Panel/Left/Props/Potential/Value") == "70/100");
+                PetSpiritDto worn = Read(play, r => r.Bag.pet_spirit.Single(x => x.is_equipped));
+                Assert.Equal(2, Read(play, r => r.Bag.pet_spirit.Count));
                 Assert.Equal(worn.id, Read(play, r => r.Pets.Single(p => p.pet_spirit != null).pet_spirit.id));
                 Assert.DoesNotContain(Read(play, r => r.Pets), p => p.cfg_id == 10501);
                 play.Do("click UI/UI_PetSpiritUpgrade/Root/Panel/BtnClose");
