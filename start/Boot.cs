@@ -64,12 +64,12 @@ namespace Start
             do Tick(); while (DateTime.UtcNow < until && !Application.QuitRequested);
         }
 
-        /// <summary>One typed command: click, type, touch, wait, dump or quit. Returns false on quit.</summary>
+        /// <summary>One typed command: click, type, touch, lua, wait, dump or quit. Returns false on quit.</summary>
         public static bool Command(string line, TextWriter output)
         {
             string[] parts = line.Trim().Split(new[] { ' ' }, 3);
             if (parts[0].Length == 0) return true;
-            GameObject target = parts.Length > 1 && parts[0] != "wait" && parts[0] != "touch" ? GameObject.Find(parts[1]) : null;
+            GameObject target = parts.Length > 1 && parts[0] != "wait" && parts[0] != "touch" && parts[0] != "lua" ? GameObject.Find(parts[1]) : null;
             switch (parts[0])
             {
                 case "click":
@@ -93,10 +93,18 @@ namespace Start
                 case "dump":
                     output.Write(Dump());
                     break;
+                case "lua":
+                    // A Lua chunk run by the game's Lua state, in place of a Lua screen of the game (those are not in
+                    // this code) calling the C# that only Lua calls; its error, if any, is printed.
+                    IntPtr L = LuaInterface.LuaScriptMgr.Instance.lua.L;
+                    int top = LuaInterface.LuaDLL.lua_gettop(L);
+                    if (LuaInterface.LuaDLL.luaL_dostring(L, line.Trim().Substring(3)) != 0) output.WriteLine("lua: " + LuaInterface.LuaScriptMgr.GetLuaString(L, -1));
+                    LuaInterface.LuaDLL.lua_settop(L, top);
+                    break;
                 case "quit":
                     return false;
                 default:
-                    output.WriteLine("commands: click <path>, type <path> <text>, touch <x> <y>, wait <seconds>, dump, quit");
+                    output.WriteLine("commands: click <path>, type <path> <text>, touch <x> <y>, lua <chunk>, wait <seconds>, dump, quit");
                     break;
             }
             Tick();

@@ -463,6 +463,7 @@ namespace MELVERIX
         protected override void DoDestroy()
         {
             QYGameDataManager.Destroy();
+            QLoginData.Destroy();
 
             QGameModeManager.Destroy();
 

@@ -91,9 +91,12 @@ namespace StandInServer
         private readonly List<TcpListener> listeners = new List<TcpListener>();
         private HttpListener http;
 
-        public GameServer(int httpPort, int loginPort, int gamePort, int chatPort)
+        /// <summary>playerLimit: how many accounts may be in the game at once (0: no limit); a login past it waits
+        /// in line.</summary>
+        public GameServer(int httpPort, int loginPort, int gamePort, int chatPort, int playerLimit = 0)
         {
             HttpPort = httpPort; LoginPort = loginPort; GamePort = gamePort; ChatPort = chatPort;
+            State.PlayerLimit = playerLimit;
             handlers = new Handlers(State);
         }
 

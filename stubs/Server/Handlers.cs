@@ -37,7 +37,11 @@ namespace StandInServer
 
         public void Opened(Session s) { lock (sessions) sessions.Add(s); }
 
-        public void Closed(Session s) { lock (sessions) sessions.Remove(s); }
+        public void Closed(Session s)
+        {
+            lock (sessions) sessions.Remove(s);
+            LeftLine(s);
+        }
 
         /// <summary>The open connections of one kind ("game", "chat") whose role is logged in.</summary>
         private List<Session> Online(string kind)
@@ -90,6 +94,7 @@ namespace StandInServer
                 return;
             }
             var a = state.Login(name);
+            if (WaitsInLine(s, a)) return;
             Reply(s, MsgIdEnum.PUSH_LOGIN_LS_RESULT, new LoginLsResultPush { result = LoginLsResultPush.Result.OK, account_id = a.Id, identifying_code = a.Code.ToString() });
         }
 

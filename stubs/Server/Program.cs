@@ -1,7 +1,8 @@
 // Stand-in for the game's servers (resource, login, game and chat servers): a plain stand-in, not a game server.
 // It speaks the client's framing ([u16 magic 0x7FAB][u16 id][i32 len][protobuf body], big-endian) with the
 // project's own message classes, and answers each request a job sends from a small in-memory state.
-// usage: Server <httpPort> <loginPort> <gamePort> <chatPort>   (all on 127.0.0.1)
+// usage: Server <httpPort> <loginPort> <gamePort> <chatPort> [playerLimit]   (all on 127.0.0.1; past the limit a login
+// waits in line)
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,8 +22,8 @@ namespace StandInServer
         public static int Main(string[] args)
         {
             int[] ports = args.Select(int.Parse).ToArray();
-            if (ports.Length != 4) { Console.Error.WriteLine("usage: Server <http> <login> <game> <chat>"); return 2; }
-            var server = new GameServer(ports[0], ports[1], ports[2], ports[3]);
+            if (ports.Length != 4 && ports.Length != 5) { Console.Error.WriteLine("usage: Server <http> <login> <game> <chat> [playerLimit]"); return 2; }
+            var server = new GameServer(ports[0], ports[1], ports[2], ports[3], ports.Length > 4 ? ports[4] : 0);
             server.Start();
             Console.WriteLine("stand-in server: http {0}, login {1}, game {2}, chat {3} on 127.0.0.1", ports[0], ports[1], ports[2], ports[3]);
             Thread.Sleep(Timeout.Infinite);

@@ -273,12 +273,13 @@ namespace UnityEngine
         {
             if (destroyed) return;
             if (activeInHierarchy) PlayerLoopStandIn.ActiveChanged(this, false);
-            foreach (Transform child in ownTransform.children.ToArray()) child.owner.DestroyNow();
+            // As Unity does, a parent's OnDestroy runs before its children's (what it moves out of its tree stays).
             foreach (Component c in components.ToArray())
             {
                 if (c is MonoBehaviour mb) PlayerLoopStandIn.Destroyed(mb);
                 c.destroyed = true;
             }
+            foreach (Transform child in ownTransform.children.ToArray()) child.owner.DestroyNow();
             if (ownTransform.parent != null) ownTransform.parent.children.Remove(ownTransform);
             roots.Remove(this);
             destroyed = true;
