@@ -189,6 +189,7 @@ namespace StandInServer
             player.gold = r.Gold;
             player.blue_diamond = r.BlueDiamond;
             player.red_diamond = r.RedDiamond;
+            TotemPlayer(r, player);
             return player;
         }
     }

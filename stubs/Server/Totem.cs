@@ -105,4 +105,174 @@ namespace StandInServer
             MoveLine();
         }
     }
+
+    // The totem: layers of ten loops (the MagicLoop rows in id order, ten a layer), each loop ten nodes lit one after
+    // another for essence; every fifth node is free, the others cost the row's EssenceCostN and light with its
+    // SucceedRateN (percent), N counting the paid nodes. A cleared layer gives way to the next when the client asks.
+    public partial class State
+    {
+        public const int LoopNodes = 10, LayerLoops = 10, FreeEvery = 5;
+
+        public partial class Role
+        {
+            /// <summary>The totem's layer and how many nodes of each of its loops are lit (the nodes cost the role's
+            /// Essence, which the guardians' daily essence adds to).</summary>
+            public int TotemLayer;
+            public readonly int[] TotemLit = new int[LayerLoops];
+        }
+
+        /// <summary>The MagicLoop rows of a layer, in id order (fewer than ten past the last layer).</summary>
+        public static List<System.Text.Json.JsonElement> LayerRows(int layer)
+        {
+            return ConfigRows.Table("MagicLoop").OrderBy(r => r.Key).Skip(layer * LayerLoops).Take(LayerLoops).Select(r => r.Value).ToList();
+        }
+    }
+
+    public partial class Handlers
+    {
+        private static readonly Random luck = new Random();
+
+        private static MagicLevelDto MagicLevel(State.Role r)
+        {
+            var level = new MagicLevelDto();
+            var rows = State.LayerRows(r.TotemLayer);
+            for (int i = 0; i < rows.Count; i++)
+                level.loop.Add(new MagicLoopDto { cfg_id = ConfigRows.Int(rows[i], "Id"), lighted_node_id = r.TotemLit[i] });
+            return level;
+        }
+
+        // The layer's loops; a cleared layer moves on to the next one, with nothing lit.
+        [Answers(MsgIdEnum.MSG_GET_MAGIC_LEVEL)]
+        private void GetMagicLevel(Session s, GetMagicLevelRequest req)
+        {
+            var r = s.Role;
+            lock (state)
+            {
+                if (r.TotemLit.All(n => n >= State.LoopNodes) && State.LayerRows(r.TotemLayer + 1).Count == State.LayerLoops)
+                {
+                    r.TotemLayer++;
+                    Array.Clear(r.TotemLit, 0, r.TotemLit.Length);
+                    Console.WriteLine("[game] {0}'s totem: layer {1}", r.Name, r.TotemLayer + 1);
+                }
+                Reply(s, MsgIdEnum.MSG_GET_MAGIC_LEVEL, new GetMagicLevelResponse { magic_level = MagicLevel(r) });
+            }
+        }
+
+        // Lights the next node of a loop of the layer: a free node always lights; a paid one takes its essence and
+        // lights with its chance (the essence is spent either way).
+        [Answers(MsgIdEnum.MSG_LIGHT_MAGIC_NODE)]
+        private void LightMagicNode(Session s, LightMagicNodeRequest req)
+        {
+            var r = s.Role;
+            var change = new PlayerChangeDto();
+            bool success;
+            MagicLevelDto level;
+            lock (state)
+            {
+                var rows = State.LayerRows(r.TotemLayer);
+                int loop = rows.FindIndex(x => ConfigRows.Int(x, "Id") == req.loop_cfg_id);
+                int node = loop < 0 ? State.LoopNodes : r.TotemLit[loop];
+                bool free = node % State.FreeEvery == State.FreeEvery - 1;
+                int paid = node - node / State.FreeEvery + 1;
+                int cost = free ? 0 : ConfigRows.Int(rows[Math.Max(loop, 0)], "EssenceCost" + paid);
+                if (node >= State.LoopNodes || r.Essence < cost)
+                {
+                    Console.WriteLine("[game] {0}'s totem: loop {1} not lit", r.Name, req.loop_cfg_id);
+                    return;
+                }
+                if (cost > 0) change.new_essence = r.Essence -= cost;
+                lock (luck) success = free || luck.Next(100) < ConfigRows.Int(rows[loop], "SucceedRate" + paid);
+                if (success) r.TotemLit[loop]++;
+                level = MagicLevel(r);
+                Console.WriteLine("[game] {0}'s totem: loop {1} node {2} {3}, {4} essence left", r.Name, req.loop_cfg_id, node + 1, success ? "lit" : "failed", r.Essence);
+            }
+            if (change.new_essenceSpecified) PushChange(s, MsgIdEnum.MSG_LIGHT_MAGIC_NODE, change);
+            Reply(s, MsgIdEnum.MSG_LIGHT_MAGIC_NODE, new LightMagicNodeResponse { success = success, magic_level = level });
+        }
+
+        /// <summary>What the role's PlayerDto carries of this part: its essence.</summary>
+        private static void TotemPlayer(State.Role r, PlayerDto player)
+        {
+            player.essence = r.Essence;
+        }
+    }
+
+    // The map guardians (the MapGuardian rows): those whose opening level the role has reached are open; the last of
+    // them gives its daily essence, claimed once a day.
+    public partial class State
+    {
+        public partial class Role
+        {
+            /// <summary>The day (days since 1970) the guardians' daily essence was last claimed.</summary>
+            public int GuardianEssenceDay = -1;
+        }
+
+        public static int Today() { return (int)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() / 86400); }
+
+        /// <summary>The guardians open to the role, in id order.</summary>
+        public static List<System.Text.Json.JsonElement> OpenGuardians(Role r)
+        {
+            return ConfigRows.Table("MapGuardian").OrderBy(x => x.Key).Select(x => x.Value).Where(x => ConfigRows.Int(x, "OpenLv") <= r.Level).ToList();
+        }
+
+        /// <summary>Today's essence: the last open guardian's daily essence.</summary>
+        public static int DailyEssence(Role r)
+        {
+            var open = OpenGuardians(r);
+            return open.Count == 0 ? 0 : ConfigRows.Int(open[open.Count - 1], "DailyEssenceReward");
+        }
+    }
+
+    public partial class Handlers
+    {
+        [Answers(MsgIdEnum.MSG_GET_MAP_GUARDIAN_INFO)]
+        private void GetMapGuardianInfo(Session s, GetMapGuardianInfoRequest req)
+        {
+            var res = new GetMapGuardianInfoResponse();
+            lock (state) res.map_guardians.AddRange(State.OpenGuardians(s.Role).Select(x => new MapGuardianDto { cfg_id = ConfigRows.Int(x, "Id") }));
+            Reply(s, MsgIdEnum.MSG_GET_MAP_GUARDIAN_INFO, res);
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_SPECIFIC_GUARDIAN_INFO)]
+        private void GetSpecificGuardianInfo(Session s, GetSpecificGuardianInfoRequest req)
+        {
+            bool open;
+            lock (state) open = State.OpenGuardians(s.Role).Any(x => ConfigRows.Int(x, "Id") == req.cfg_id);
+            Reply(s, MsgIdEnum.MSG_GET_SPECIFIC_GUARDIAN_INFO, new GetSpecificGuardianInfoResponse { map_guardian = open ? new MapGuardianDto { cfg_id = req.cfg_id } : null });
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_MAP_GUARDIAN_DAILY_REWARD_INFO)]
+        private void GetMapGuardianDailyRewardInfo(Session s, GetMapGuardianDailyRewardInfoRequest req)
+        {
+            var res = new GetMapGuardianDailyRewardInfoResponse();
+            lock (state)
+            {
+                res.daily_reward = State.DailyEssence(s.Role);
+                res.is_claimed = s.Role.GuardianEssenceDay == State.Today();
+            }
+            Reply(s, MsgIdEnum.MSG_GET_MAP_GUARDIAN_DAILY_REWARD_INFO, res);
+        }
+
+        // Today's essence, once a day.
+        [Answers(MsgIdEnum.MSG_CLAIM_GUARDIAN_DAILY_ESSENCE)]
+        private void ClaimGuardianDailyEssence(Session s, ClaimGuardianDailyEssenceRequest req)
+        {
+            var r = s.Role;
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                int essence = State.DailyEssence(r);
+                if (essence <= 0 || r.GuardianEssenceDay == State.Today())
+                {
+                    Console.WriteLine("[game] {0}: no guardian essence to claim", r.Name);
+                    return;
+                }
+                r.GuardianEssenceDay = State.Today();
+                change.new_essence = r.Essence += essence;
+                Console.WriteLine("[game] {0} claims {1} guardian essence: {2}", r.Name, essence, r.Essence);
+            }
+            PushChange(s, MsgIdEnum.MSG_CLAIM_GUARDIAN_DAILY_ESSENCE, change);
+            Reply(s, MsgIdEnum.MSG_CLAIM_GUARDIAN_DAILY_ESSENCE, new ClaimGuardianDailyEssenceResponse());
+        }
+    }
 }
