@@ -189,12 +189,6 @@ namespace StandInServer
             if (change.new_essenceSpecified) PushChange(s, MsgIdEnum.MSG_LIGHT_MAGIC_NODE, change);
             Reply(s, MsgIdEnum.MSG_LIGHT_MAGIC_NODE, new LightMagicNodeResponse { success = success, magic_level = level });
         }
-
-        /// <summary>What the role's PlayerDto carries of this part: its essence.</summary>
-        private static void TotemPlayer(State.Role r, PlayerDto player)
-        {
-            player.essence = r.Essence;
-        }
     }
 
     // The map guardians (the MapGuardian rows): those whose opening level the role has reached are open; the last of
@@ -273,6 +267,116 @@ namespace StandInServer
             }
             PushChange(s, MsgIdEnum.MSG_CLAIM_GUARDIAN_DAILY_ESSENCE, change);
             Reply(s, MsgIdEnum.MSG_CLAIM_GUARDIAN_DAILY_ESSENCE, new ClaimGuardianDailyEssenceResponse());
+        }
+    }
+
+    // Signets: bag items (SignetMain rows: type, load, the experience one gives) worn by type within the load the
+    // signet level allows (SignetLevelUp rows: LoadMax, LevelupExp, LevelLimit, LevelupPrice); one not worn and not
+    // kept is eaten for its experience at the level's price in gold, and enough experience raises the level.
+    public partial class State
+    {
+        public partial class Role
+        {
+            public readonly SignetLvInfoDto SignetLevel = new SignetLvInfoDto { lv = 1, exp = 0 };
+            private bool outfitted;
+
+            /// <summary>Puts what a new role has for these screens into its bag once: four signets (two of fire, one of
+            /// wind, one of water) and two wings. The player info that entering the game asks for first (before the bag)
+            /// calls it.</summary>
+            public void Outfit()
+            {
+                if (outfitted) return;
+                outfitted = true;
+                foreach (var s in new[] { new[] { 80001, 1, 30 }, new[] { 80001, 2, 20 }, new[] { 80002, 1, 50 }, new[] { 80003, 3, 20 }, new[] { 80004, 2, 20 } })
+                    Bag.signet.Add(new SignetDto { id = NewItemId(), cfgId = s[0], signet_property = { new SignetPropertyDto { signetAttribute = s[1], signetQuality = 2, signetValue = s[2] } } });
+                foreach (int wing in new[] { 70001, 70002 }) Bag.wing.Add(new WingDto { id = NewItemId(), cfg_id = wing });
+            }
+        }
+
+        public static System.Text.Json.JsonElement SignetRow(int cfgId) { return ConfigRows.Row("SignetMain", cfgId).Value; }
+    }
+
+    public partial class Handlers
+    {
+        /// <summary>What the role's PlayerDto carries of this part: its essence; the signets and wing go into its bag.</summary>
+        private static void TotemPlayer(State.Role r, PlayerDto player)
+        {
+            r.Outfit();
+            player.essence = r.Essence;
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_SIGNET_LV)]
+        private void GetSignetLv(Session s, GetSignetLvRequest req)
+        {
+            lock (state) Reply(s, MsgIdEnum.MSG_GET_SIGNET_LV, new GetSignetLvResponse { signet_lv_info = s.Role.SignetLevel });
+        }
+
+        // Wears a signet while its type's worn load stays within the level's, or takes it off.
+        [Answers(MsgIdEnum.MSG_EQUIP_SIGNET)]
+        private void EquipSignet(Session s, EquipSignetRequest req)
+        {
+            var r = s.Role;
+            lock (state)
+            {
+                var signet = r.Bag.signet.FirstOrDefault(x => x.id == req.signetId);
+                if (signet == null || signet.equiped == req.equip) { Console.WriteLine("[game] signet {0}: not in the bag", req.signetId); return; }
+                int type = ConfigRows.Int(State.SignetRow(signet.cfgId), "Type");
+                int worn = r.Bag.signet.Where(x => x.equiped && ConfigRows.Int(State.SignetRow(x.cfgId), "Type") == type).Sum(x => ConfigRows.Int(State.SignetRow(x.cfgId), "Load"));
+                int max = ConfigRows.Int(ConfigRows.Row("SignetLevelUp", r.SignetLevel.lv).Value, "LoadMax");
+                if (req.equip && worn + ConfigRows.Int(State.SignetRow(signet.cfgId), "Load") > max) { Console.WriteLine("[game] signet {0}: too heavy", req.signetId); return; }
+                signet.equiped = req.equip;
+                Console.WriteLine("[game] {0} {1} signet {2}", r.Name, req.equip ? "wears" : "takes off", signet.cfgId);
+            }
+            Reply(s, MsgIdEnum.MSG_EQUIP_SIGNET, new EquipSignetResponse());
+        }
+
+        [Answers(MsgIdEnum.MSG_SAVE_SIGNET)]
+        private void SaveSignet(Session s, SaveSignetRequest req)
+        {
+            lock (state)
+            {
+                var signet = s.Role.Bag.signet.FirstOrDefault(x => x.id == req.signetId);
+                if (signet == null) return;
+                signet.save = req.save;
+            }
+            Reply(s, MsgIdEnum.MSG_SAVE_SIGNET, new SaveSignetResponse());
+        }
+
+        // Eats signets neither worn nor kept, for the level's price in gold each; their experience raises the level
+        // while it reaches the level's need and the role's level allows (the experience past the top level stays).
+        [Answers(MsgIdEnum.MSG_EAT_SIGNET)]
+        private void EatSignet(Session s, EatSignetRequest req)
+        {
+            var r = s.Role;
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                var eaten = r.Bag.signet.Where(x => req.signetId.Contains(x.id) && !x.equiped && !x.save).ToList();
+                int price = ConfigRows.Int(ConfigRows.Row("SignetLevelUp", r.SignetLevel.lv).Value, "LevelupPrice") * eaten.Count;
+                if (eaten.Count == 0 || eaten.Count != req.signetId.Count || !r.Pay(State.Gold, price, change))
+                {
+                    Console.WriteLine("[game] {0} eats signets: refused", r.Name);
+                    return;
+                }
+                foreach (var x in eaten)
+                {
+                    r.Bag.signet.Remove(x);
+                    change.removed_item.Add(new RemovedItemDto { item_id = x.id, cfg_id = x.cfgId });
+                    r.SignetLevel.exp += ConfigRows.Int(State.SignetRow(x.cfgId), "Exp");
+                }
+                int top = int.Parse(ConfigRows.Str(ConfigRows.Row("Misc", 650001).Value, "Para1"));
+                for (var row = ConfigRows.Row("SignetLevelUp", r.SignetLevel.lv); row != null && r.SignetLevel.lv < top
+                    && r.SignetLevel.exp >= ConfigRows.Int(row.Value, "LevelupExp") && r.Level >= ConfigRows.Int(row.Value, "LevelLimit");
+                    row = ConfigRows.Row("SignetLevelUp", r.SignetLevel.lv))
+                {
+                    r.SignetLevel.exp -= ConfigRows.Int(row.Value, "LevelupExp");
+                    r.SignetLevel.lv++;
+                }
+                Console.WriteLine("[game] {0} eats {1} signets: level {2}, {3} experience", r.Name, eaten.Count, r.SignetLevel.lv, r.SignetLevel.exp);
+            }
+            // The bag first: the reply makes the screen list the signets again.
+            PushChange(s, MsgIdEnum.MSG_EAT_SIGNET, change);
+            Reply(s, MsgIdEnum.MSG_EAT_SIGNET, new EatSignetResponse { signet_lv_info = r.SignetLevel });
         }
     }
 }
