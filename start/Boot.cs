@@ -67,7 +67,8 @@ namespace Start
         /// <summary>One typed command: click, type, touch, wait, dump or quit. Returns false on quit.</summary>
         public static bool Command(string line, TextWriter output)
         {
-            string[] parts = line.Trim().Split(new[] { ' ' }, 3);
+            // A click's path is the rest of the line (views name objects such as "Scroll View").
+            string[] parts = line.Trim().Split(new[] { ' ' }, line.TrimStart().StartsWith("click ") ? 2 : 3);
             if (parts[0].Length == 0) return true;
             GameObject target = parts.Length > 1 && parts[0] != "wait" && parts[0] != "touch" ? GameObject.Find(parts[1]) : null;
             switch (parts[0])

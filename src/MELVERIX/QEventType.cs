@@ -1299,9 +1299,9 @@ namespace MELVERIX
         public const int RefreshAuction = 6629;
         public const int QEvent_EternalTowerInfoChange = 6631;
         public const int Custom_Guild_Task_Limit_Count_Change = 6632;
-        public const int QPVPLadderArenaRivalListUpdate = 6633;
-        public const int QPVPLadderArenaPkLogUpdate = 6634;
-        public const int QPVPLadderArenaPKResponseReceived = 6635;
+        public const int QPVPLadderArenaRivalListUpdate = UI_GetLadderRivalListResponse;
+        public const int QPVPLadderArenaPkLogUpdate = UI_Get_Ladder_Log;
+        public const int QPVPLadderArenaPKResponseReceived = EVENT_UI_PVP_LADDER_PK_RESPONSE;
         public const int TEAM_INFO_RECEIVED = 6637;
         public const int TEAM_INVITE_REPLY = 6638;
         public const int ID_TIMER_CHANGEPROFILE_SPECIAL_POS0 = 6645;

@@ -1,0 +1,66 @@
+using System.Linq;
+using ProtoBuf;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The PVP and team jobs from the map's HUD, as the README runs them, against the server stand-in
+    /// (other roles as second players speaking the protocol).</summary>
+    public class PvpTests
+    {
+        const string Ladder = "UI/UI_PVPLadderArena/Root/Panel";
+        const string Challenge = Ladder + "/Page_1/Scroll View/Grid/Rival_Item(Clone)/Button_Challenge";
+        const string Tip = "UI/UI_CommonTipsAuto/Root/Panel/Content";
+
+        [Fact]
+        public void LadderFightTakesTheRivalsRankUntilNoChallengesAreLeftAndCreditsBuyRewards()
+        {
+            using (var play = new Play())
+            using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
+            using (var carol = new Play.Client(play.Server, "carol", "Hero3"))
+            {
+                play.ToMap();
+                var state = play.Server.State;
+                var me = state.Accounts["alice"].Roles[0];
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_TR/Normal/Btns/Btn_210021");
+                play.WaitFor(Challenge);
+                Assert.Equal("3", play.Label(Ladder + "/InfoGroup/Label_Rank_Value"));
+                Assert.Equal("Hero2", play.Label(Ladder + "/Page_1/Scroll View/Grid/Rival_Item(Clone)/Label_Name"));
+
+                // A win over the better rank swaps the two; a win over a worse one changes no rank.
+                play.Do("click " + Challenge);
+                play.Until(() => me.PkLogs.Count == 1);
+                play.Do("click " + Ladder + "/Page_1/Button_RefreshRivals");
+                play.Until(() => play.Label(Ladder + "/InfoGroup/Label_Rank_Value") == "1");
+                Assert.Equal(new[] { me.Id, carol.RoleId, bob.RoleId }, state.LadderRanks);
+                Assert.Equal("Hero3", play.Label(Ladder + "/Page_1/Scroll View/Grid/Rival_Item(Clone)/Label_Name"));
+                play.Command("wait 0.6"); // the refresh locks the screen for half a second
+                play.Do("click " + Challenge);
+                play.Until(() => me.PkLogs.Count == 2);
+                Assert.Equal(new[] { me.Id, carol.RoleId, bob.RoleId }, state.LadderRanks);
+                Assert.True(state.RoleById(bob.RoleId).PkLogs.Single().won);
+
+                // No challenges left: the code's tip, and nothing is sent.
+                play.Command("wait 0.5");
+                play.Do("click " + Challenge);
+                Assert.Equal("挑戰次數不足", play.Label(Tip));
+                Assert.Equal(0, me.LadderStamina);
+                Assert.Equal(2, me.PkLogs.Count);
+
+                play.Do("click " + Ladder + "/Tab_3");
+                play.Until(() => play.Label(Ladder + "/Page_3/Scroll View/Grid/2/Label_Info") == "你擊敗了Hero2");
+
+                // Credits buy rewards into the bag at the row's price for the times taken; too few is the tip.
+                play.Do("click " + Ladder + "/Tab_2");
+                play.Do("click " + Ladder + "/Page_2/Scroll View/Grid/Item_1/Item/ButtonBuy");
+                play.Do("click " + Ladder + "/Page_2/Scroll View/Grid/Item_2/Item/ButtonBuy");
+                play.Until(() => play.Label(Ladder + "/InfoGroup/Label_Credit_Value") == "20");
+                Assert.Equal(7, me.Material(209001).count);
+                Assert.Equal("40", play.Label(Ladder + "/Page_2/Scroll View/Grid/Item_1/Item/Img_ItemPrice/Label_ItemPrice"));
+                play.Do("click " + Ladder + "/Page_2/Scroll View/Grid/Item_1/Item/ButtonBuy");
+                play.Until(() => play.Label(Tip) == "積分不足");
+                Assert.Equal(20, me.LadderCredits);
+            }
+        }
+    }
+}
