@@ -2,7 +2,9 @@
 // first made first), keeps each role's challenges (stamina), credits, fight log and credit rewards; the rules'
 // numbers are the game's own Misc and Ladder rows. Until the battle rules a ladder fight, the stand-in decides it
 // at once: the challenger wins when his level is at least the rival's, and the two swap ranks when the winner
-// stood below.
+// stood below. Teams are shared between roles: up to three members, the first the leader, made by an invitation
+// or an application that the other side agrees to, or by a quick match that puts two roles waiting for the same
+// kind of match together.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -168,6 +170,266 @@ namespace StandInServer
                 PushChange(s, MsgIdEnum.MSG_CLAIM_LADDER_REWARD, change);
                 Reply(s, MsgIdEnum.MSG_CLAIM_LADDER_REWARD, new ClaimLadderRewardResponse { item_cfg_id = req.item_cfg_id, buy_count = bought });
             }
+        }
+    }
+
+    public partial class State
+    {
+        /// <summary>A team: its members in order (rows), the leader among them, its hunt.</summary>
+        public sealed class Team
+        {
+            public int Leader, HuntLibId;
+            public readonly List<int> Members = new List<int>();
+        }
+
+        public const int TeamSize = 3;
+        public readonly List<Team> Teams = new List<Team>();
+        /// <summary>Invitations (invitee, from whom) and applications (leader, from whom) not yet answered.</summary>
+        public readonly HashSet<(int, int)> Invitations = new HashSet<(int, int)>(), Applications = new HashSet<(int, int)>();
+        /// <summary>The roles waiting for a quick match, with what they match for, first come first.</summary>
+        public readonly List<(int Role, TeamMatchConditionType Type)> Matching = new List<(int, TeamMatchConditionType)>();
+
+        public Team TeamOf(int roleId) { return Teams.FirstOrDefault(t => t.Members.Contains(roleId)); }
+
+        /// <summary>Adds a role to a team (a new one led by the leader when he has none).</summary>
+        public Team Join(int leader, int member)
+        {
+            Team t = TeamOf(leader);
+            if (t == null) { t = new Team { Leader = leader }; t.Members.Add(leader); Teams.Add(t); }
+            t.Members.Add(member);
+            Invitations.RemoveWhere(x => x.Item1 == member);
+            Applications.RemoveWhere(x => x.Item2 == member);
+            Matching.RemoveAll(x => x.Role == member || x.Role == leader);
+            return t;
+        }
+
+        /// <summary>Takes a role out of its team; a team left with one member is dismissed, a leader's place
+        /// goes to the next member. Returns whether it was dismissed.</summary>
+        public bool Leave(Team t, int roleId)
+        {
+            t.Members.Remove(roleId);
+            if (t.Members.Count < 2) { Teams.Remove(t); return true; }
+            if (t.Leader == roleId) t.Leader = t.Members[0];
+            return false;
+        }
+    }
+
+    public partial class Handlers
+    {
+        TeamOpPlayerDto Op(State.Role r)
+        {
+            return r == null ? null : new TeamOpPlayerDto { id = r.Id, name = r.Name, level = r.Level, profession = r.Profession };
+        }
+
+        TeamDto TeamDto(State.Team t)
+        {
+            if (t == null) return null;
+            var dto = new TeamDto { leader_id = t.Leader, hunt_lib_id = t.HuntLibId };
+            foreach (var r in t.Members.Select(state.RoleById))
+                dto.row.Add(new TeamRowDto { cell1 = new TeamCellDto { player = new TeamPlayerDto { player_id = r.Id, name = r.Name, level = r.Level, profession = r.Profession, online = OnlineRole("game", r.Id) != null } } });
+            return dto;
+        }
+
+        /// <summary>Sends a push to the online members of a team (but one).</summary>
+        void ToTeam(IEnumerable<int> members, MsgIdEnum id, IExtensible push, int but = 0)
+        {
+            foreach (int m in members.Where(m => m != but).ToList())
+            {
+                Session to = OnlineRole("game", m);
+                if (to != null) Reply(to, id, push);
+            }
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_MY_TEAM)]
+        private void GetMyTeam(Session s, GetMyTeamRequest req)
+        {
+            lock (state) Reply(s, MsgIdEnum.MSG_GET_MY_TEAM, new GetMyTeamResponse { team = TeamDto(state.TeamOf(s.Role.Id)) });
+        }
+
+        /// <summary>Invites a role: one not on line, or already in a team, is refused; a member who is not the
+        /// leader invites nobody.</summary>
+        [Answers(MsgIdEnum.MSG_SEND_TEAM_INVITATION)]
+        private void SendTeamInvitation(Session s, SendTeamInvitationRequest req)
+        {
+            lock (state)
+            {
+                Session to = OnlineRole("game", req.to_player_id);
+                State.Team mine = state.TeamOf(s.Role.Id);
+                var result = to == null || to.Role == s.Role ? SendTeamInvitationResponse.Result.OFF_LINE
+                    : state.TeamOf(req.to_player_id) != null ? SendTeamInvitationResponse.Result.IN_TEAM
+                    : mine != null && (mine.Leader != s.Role.Id || mine.Members.Count >= State.TeamSize) ? SendTeamInvitationResponse.Result.NOT_OPEN
+                    : SendTeamInvitationResponse.Result.OK;
+                Console.WriteLine("[game] team: {0} invites {1}: {2}", s.Role.Name, to?.Role.Name ?? req.to_player_id.ToString(), result);
+                Reply(s, MsgIdEnum.MSG_SEND_TEAM_INVITATION, new SendTeamInvitationResponse { result = result });
+                if (result != SendTeamInvitationResponse.Result.OK) return;
+                state.Invitations.Add((req.to_player_id, s.Role.Id));
+                Reply(to, MsgIdEnum.PUSH_SEND_TEAM_INVITATION, new SendTeamInvitationPush { sender = Op(s.Role) });
+            }
+        }
+
+        /// <summary>Answers an invitation once: agreed, the role joins the inviter's team (made if he had none).</summary>
+        [Answers(MsgIdEnum.MSG_REPLY_TO_TEAM_INVITATION)]
+        private void ReplyToTeamInvitation(Session s, ReplyToTeamInvitationRequest req)
+        {
+            lock (state)
+            {
+                State.Role me = s.Role, inviter = state.RoleById(req.sender_id);
+                State.Team theirs = state.TeamOf(req.sender_id);
+                var result = !state.Invitations.Remove((me.Id, req.sender_id)) ? ReplyToTeamInvitationResponse.Result.EXPIRED
+                    : OnlineRole("game", req.sender_id) == null ? ReplyToTeamInvitationResponse.Result.OFFLINE
+                    : state.TeamOf(me.Id) != null ? ReplyToTeamInvitationResponse.Result.FAILED
+                    : theirs != null && theirs.Members.Count >= State.TeamSize ? ReplyToTeamInvitationResponse.Result.TEAM_FULL
+                    : theirs != null && theirs.Leader != req.sender_id ? ReplyToTeamInvitationResponse.Result.NOT_LEADER
+                    : ReplyToTeamInvitationResponse.Result.OK;
+                if (result == ReplyToTeamInvitationResponse.Result.OK && req.agreed)
+                {
+                    State.Team t = state.Join(req.sender_id, me.Id);
+                    ToTeam(t.Members, MsgIdEnum.PUSH_NEW_MEMBER_JOIN_IN, new NewMemberJoinInPush { member = Op(me) }, me.Id);
+                    Console.WriteLine("[game] team: {0} joins {1}'s team", me.Name, inviter.Name);
+                }
+                Reply(s, MsgIdEnum.MSG_REPLY_TO_TEAM_INVITATION, new ReplyToTeamInvitationResponse { result = result });
+                if (result == ReplyToTeamInvitationResponse.Result.OK)
+                    Reply(OnlineRole("game", req.sender_id), MsgIdEnum.PUSH_REPLY_TO_TEAM_INVITATION, new ReplyToTeamInvitationPush { agreed = req.agreed, player = Op(me) });
+            }
+        }
+
+        /// <summary>Applies to join a role's team: he must be on line and lead a team that is not full.</summary>
+        [Answers(MsgIdEnum.MSG_SEND_TEAM_APPLICATION)]
+        private void SendTeamApplication(Session s, SendTeamApplicationRequest req)
+        {
+            lock (state)
+            {
+                Session to = OnlineRole("game", req.to_player_id);
+                State.Team t = state.TeamOf(req.to_player_id);
+                var result = to == null ? SendTeamApplicationResponse.Result.OFFLINE
+                    : t == null ? SendTeamApplicationResponse.Result.NO_TEAM
+                    : t.Leader != req.to_player_id ? SendTeamApplicationResponse.Result.NOT_LEADER
+                    : t.Members.Count >= State.TeamSize ? SendTeamApplicationResponse.Result.TEAM_FULL
+                    : SendTeamApplicationResponse.Result.OK;
+                Console.WriteLine("[game] team: {0} applies to {1}: {2}", s.Role.Name, to?.Role.Name ?? req.to_player_id.ToString(), result);
+                Reply(s, MsgIdEnum.MSG_SEND_TEAM_APPLICATION, new SendTeamApplicationResponse { result = result });
+                if (result != SendTeamApplicationResponse.Result.OK) return;
+                state.Applications.Add((req.to_player_id, s.Role.Id));
+                Reply(to, MsgIdEnum.PUSH_SEND_TEAM_APPLICATION, new SendTeamApplicationPush { sender = Op(s.Role) });
+            }
+        }
+
+        /// <summary>The leader answers an application once: agreed, the applicant joins.</summary>
+        [Answers(MsgIdEnum.MSG_REPLY_TO_TEAM_APPLICATION)]
+        private void ReplyToTeamApplication(Session s, ReplyToTeamApplicationRequest req)
+        {
+            lock (state)
+            {
+                State.Role me = s.Role, applicant = state.RoleById(req.applicant_id);
+                State.Team t = state.TeamOf(me.Id);
+                var result = !state.Applications.Remove((me.Id, req.applicant_id)) ? ReplyToTeamApplicationResponse.Result.EXPIRED
+                    : t == null ? ReplyToTeamApplicationResponse.Result.NO_TEAM
+                    : t.Leader != me.Id ? ReplyToTeamApplicationResponse.Result.NOT_LEADER
+                    : OnlineRole("game", req.applicant_id) == null ? ReplyToTeamApplicationResponse.Result.OFFLINE
+                    : state.TeamOf(req.applicant_id) != null ? ReplyToTeamApplicationResponse.Result.JOIN_OTHER_TEAM
+                    : t.Members.Count >= State.TeamSize ? ReplyToTeamApplicationResponse.Result.TEAM_FULL
+                    : ReplyToTeamApplicationResponse.Result.OK;
+                if (result == ReplyToTeamApplicationResponse.Result.OK && req.agreed)
+                {
+                    state.Join(me.Id, applicant.Id);
+                    ToTeam(t.Members, MsgIdEnum.PUSH_NEW_MEMBER_JOIN_IN, new NewMemberJoinInPush { member = Op(applicant) }, me.Id);
+                    Console.WriteLine("[game] team: {0} joins {1}'s team", applicant.Name, me.Name);
+                }
+                Reply(s, MsgIdEnum.MSG_REPLY_TO_TEAM_APPLICATION, new ReplyToTeamApplicationResponse { result = result, member = Op(applicant) });
+                if (result == ReplyToTeamApplicationResponse.Result.OK)
+                    Reply(OnlineRole("game", req.applicant_id), MsgIdEnum.PUSH_REPLY_TO_TEAM_APPLICATION, new ReplyToTeamApplicationPush { agreed = req.agreed, leader = Op(me) });
+            }
+        }
+
+        [Answers(MsgIdEnum.MSG_QUIT_TEAM)]
+        private void QuitTeam(Session s, QuitTeamRequest req)
+        {
+            lock (state)
+            {
+                State.Team t = state.TeamOf(s.Role.Id);
+                if (t != null)
+                {
+                    bool wasLeader = t.Leader == s.Role.Id, dismissed = state.Leave(t, s.Role.Id);
+                    Console.WriteLine("[game] team: {0} quits{1}", s.Role.Name, dismissed ? "; the team is dismissed" : "");
+                    ToTeam(t.Members, MsgIdEnum.PUSH_QUIT_TEAM, new QuitTeamPush { quitter = Op(s.Role), is_dismissed = dismissed, new_leader = wasLeader && !dismissed ? Op(state.RoleById(t.Leader)) : null });
+                }
+                Reply(s, MsgIdEnum.MSG_QUIT_TEAM, new QuitTeamResponse());
+            }
+        }
+
+        /// <summary>The leader puts a member out of the team.</summary>
+        [Answers(MsgIdEnum.MSG_KICK_OUT_MEMBER)]
+        private void KickOutMember(Session s, KickOutMemberRequest req)
+        {
+            lock (state)
+            {
+                State.Team t = state.TeamOf(s.Role.Id);
+                bool ok = t != null && t.Leader == s.Role.Id && req.member_id != s.Role.Id && t.Members.Contains(req.member_id);
+                Reply(s, MsgIdEnum.MSG_KICK_OUT_MEMBER, new KickOutMemberResponse { ok = ok });
+                if (!ok) return;
+                var before = t.Members.ToList();
+                bool dismissed = state.Leave(t, req.member_id);
+                Console.WriteLine("[game] team: {0} puts {1} out{2}", s.Role.Name, state.RoleById(req.member_id).Name, dismissed ? "; the team is dismissed" : "");
+                ToTeam(before, MsgIdEnum.PUSH_KICK_OUT_MEMBER, new KickOutMemberPush { kicked_out = Op(state.RoleById(req.member_id)), is_dismissed = dismissed });
+            }
+        }
+
+        [Answers(MsgIdEnum.MSG_TRANSFER_LEADER)]
+        private void TransferLeader(Session s, TransferLeaderRequest req)
+        {
+            lock (state)
+            {
+                State.Team t = state.TeamOf(s.Role.Id);
+                bool ok = t != null && t.Leader == s.Role.Id && req.to_player_id != s.Role.Id && t.Members.Contains(req.to_player_id);
+                Reply(s, MsgIdEnum.MSG_TRANSFER_LEADER, new TransferLeaderResponse { ok = ok });
+                if (!ok) return;
+                t.Leader = req.to_player_id;
+                Console.WriteLine("[game] team: {0} leads", state.RoleById(t.Leader).Name);
+                ToTeam(t.Members, MsgIdEnum.PUSH_TRANSFER_LEADER, new TransferLeaderPush { new_leader = Op(state.RoleById(t.Leader)), old_leader = Op(s.Role) });
+            }
+        }
+
+        /// <summary>Waits for a quick match: a role (or a team's leader, its team not full) waiting for the same
+        /// kind of match makes a team with the first that waits (led by the one with a team, else the first).</summary>
+        [Answers(MsgIdEnum.MSG_START_MATCH_TEAM)]
+        private void StartMatchTeam(Session s, StartMatchTeamRequest req)
+        {
+            lock (state)
+            {
+                Reply(s, MsgIdEnum.MSG_START_MATCH_TEAM, new StartMatchTeamResponse());
+                var type = req.match_condition == null ? 0 : req.match_condition.type;
+                state.Matching.RemoveAll(x => x.Role == s.Role.Id);
+                State.Team mine = state.TeamOf(s.Role.Id);
+                var other = state.Matching.Where(x => x.Type == type && OnlineRole("game", x.Role) != null)
+                    .Select(x => x.Role).FirstOrDefault(r => mine == null || state.TeamOf(r) == null);
+                if (other == 0 || (mine != null && mine.Leader != s.Role.Id))
+                {
+                    state.Matching.Add((s.Role.Id, type));
+                    Console.WriteLine("[game] team: {0} waits for a match", s.Role.Name);
+                    return;
+                }
+                State.Team t = mine != null ? state.Join(s.Role.Id, other) : state.Join(other, s.Role.Id);
+                Console.WriteLine("[game] team: {0} and {1} matched, {2} leads", state.RoleById(other).Name, s.Role.Name, state.RoleById(t.Leader).Name);
+                ToTeam(t.Members, MsgIdEnum.PUSH_TEAM_MATCH_RESULT, new TeamMatchResultPush { result = TeamMatchResultType.TEAM_MATCH_RESULT_OK, team = TeamDto(t) });
+            }
+        }
+
+        [Answers(MsgIdEnum.MSG_CANCEL_MATCH_TEAM)]
+        private void CancelMatchTeam(Session s, CancelMatchTeamRequest req)
+        {
+            lock (state) state.Matching.RemoveAll(x => x.Role == s.Role.Id);
+            Console.WriteLine("[game] team: {0} stops waiting", s.Role.Name);
+            Reply(s, MsgIdEnum.MSG_CANCEL_MATCH_TEAM, new CancelMatchTeamResponse());
+        }
+
+        /// <summary>A leader calls for teammates: every role on line without a team hears it.</summary>
+        [Answers(MsgIdEnum.MSG_SUMMON_TEAMMATE)]
+        private void SummonTeammate(Session s, SummonTeammateRequest req)
+        {
+            Reply(s, MsgIdEnum.MSG_SUMMON_TEAMMATE, new SummonTeammateResponse());
+            lock (state)
+                foreach (Session to in Online("game").Where(x => x.Role != s.Role && state.TeamOf(x.Role.Id) == null))
+                    Reply(to, MsgIdEnum.PUSH_SUMMON_TEAMMATE, new SummonTeammatePush { player_id = s.Role.Id, player_name = s.Role.Name, pro_id = s.Role.Profession, match_condition = req.match_condition });
         }
     }
 }
