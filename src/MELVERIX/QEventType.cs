@@ -1274,7 +1274,7 @@ namespace MELVERIX
         public const int QEVENT_GUILD_BOX_INFO_UPDATE = 6583;
         public const int QEVENT_COMPLETE_TASK = 6584;
         public const int QEVENT_COMMON_DESSTROY_FX_BY_UIOBJECT = 6585;
-        public const int QRealPVPChangePetSuccess = 6586;
+        public const int QRealPVPChangePetSuccess = EVENT_REAL_PVP_UPDATE_PET;
         public const int CHARACTERINFO_BUYDIAMOND_SUCCESS = 6587;
         public const int CARVE_GEM_RESULT = 6588;
         public const int PLAYERUI_SETTINGS_DEFER = 6589;

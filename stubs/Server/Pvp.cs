@@ -4,7 +4,8 @@
 // at once: the challenger wins when his level is at least the rival's, and the two swap ranks when the winner
 // stood below. Teams are shared between roles: up to three members, the first the leader, made by an invitation
 // or an application that the other side agrees to, or by a quick match that puts two roles waiting for the same
-// kind of match together.
+// kind of match together. Real-time PVP is open all day: each role has its matches for the day (Misc 290002), a
+// pet and a place (in front or behind); the roles waiting to be matched are paired two by two.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -430,6 +431,100 @@ namespace StandInServer
             lock (state)
                 foreach (Session to in Online("game").Where(x => x.Role != s.Role && state.TeamOf(x.Role.Id) == null))
                     Reply(to, MsgIdEnum.PUSH_SUMMON_TEAMMATE, new SummonTeammatePush { player_id = s.Role.Id, player_name = s.Role.Name, pro_id = s.Role.Profession, match_condition = req.match_condition });
+        }
+    }
+
+    public partial class State
+    {
+        public partial class Role
+        {
+            public int RealPvpPet;
+            public bool RealPvpInFront = true;
+            public int RealPvpMatchesLeft = Ladder.Misc(290002);
+        }
+
+        /// <summary>The roles waiting for a real-time match, first come first, and the pairs matched so far.</summary>
+        public readonly List<int> RealPvpWaiting = new List<int>();
+        public readonly List<int[]> RealPvpMatches = new List<int[]>();
+    }
+
+    public partial class Handlers
+    {
+        [Answers(MsgIdEnum.MSG_GET_REAL_PVP_STATE)]
+        private void GetRealPvpState(Session s, GetRealPvpStateRequest req)
+        {
+            Reply(s, MsgIdEnum.MSG_GET_REAL_PVP_STATE, new GetRealPvpStateResponse { is_opened = true });
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_REAL_PVP_INFO)]
+        private void GetRealPvpInfo(Session s, GetRealPvpInfoRequest req)
+        {
+            lock (state)
+                Reply(s, MsgIdEnum.MSG_GET_REAL_PVP_INFO, new GetRealPvpInfoResponse { info = new RealPvpInfoDto { is_in_front = s.Role.RealPvpInFront, left_match_count = s.Role.RealPvpMatchesLeft, pet_id = s.Role.RealPvpPet } });
+        }
+
+        // Only a pet of the role's own goes into the fight.
+        [Answers(MsgIdEnum.MSG_CHANGE_REAL_PVP_PET)]
+        private void ChangeRealPvpPet(Session s, ChangeRealPvpPetRequest req)
+        {
+            lock (state)
+                if (s.Role.Pets.Any(p => p.pet_id == req.pet_id))
+                {
+                    s.Role.RealPvpPet = req.pet_id;
+                    Console.WriteLine("[game] real-time PVP: {0} fights with pet {1}", s.Role.Name, req.pet_id);
+                }
+            Reply(s, MsgIdEnum.MSG_CHANGE_REAL_PVP_PET, new ChangeRealPvpPetResponse());
+        }
+
+        [Answers(MsgIdEnum.MSG_SWAP_REAL_PVP_POS)]
+        private void SwapRealPvpPos(Session s, SwapRealPvpPosRequest req)
+        {
+            lock (state) s.Role.RealPvpInFront = !s.Role.RealPvpInFront;
+            Console.WriteLine("[game] real-time PVP: {0} stands {1}", s.Role.Name, s.Role.RealPvpInFront ? "in front" : "behind");
+            Reply(s, MsgIdEnum.MSG_SWAP_REAL_PVP_POS, new SwapRealPvpPosResponse());
+        }
+
+        /// <summary>Tells each waiting role how many wait.</summary>
+        void RealPvpWaitingCount()
+        {
+            foreach (int id in state.RealPvpWaiting)
+                Reply(OnlineRole("game", id), MsgIdEnum.PUSH_REAL_PVP_MATCH, new RealPvpMatchPush { matched_count = state.RealPvpWaiting.Count });
+        }
+
+        /// <summary>Waits for a match (a role with no matches left waits for none); the second waiting role makes a
+        /// pair with the first, and each pays one of its matches.</summary>
+        [Answers(MsgIdEnum.MSG_START_REAL_PVP_MATCH)]
+        private void StartRealPvpMatch(Session s, StartRealPvpMatchRequest req)
+        {
+            lock (state)
+            {
+                Reply(s, MsgIdEnum.MSG_START_REAL_PVP_MATCH, new StartRealPvpMatchResponse());
+                state.RealPvpWaiting.RemoveAll(id => id == s.Role.Id || OnlineRole("game", id) == null);
+                if (s.Role.RealPvpMatchesLeft <= 0) return;
+                state.RealPvpWaiting.Add(s.Role.Id);
+                if (state.RealPvpWaiting.Count < 2) { RealPvpWaitingCount(); return; }
+                int[] pair = state.RealPvpWaiting.Take(2).ToArray();
+                state.RealPvpWaiting.RemoveRange(0, 2);
+                state.RealPvpMatches.Add(pair);
+                foreach (int id in pair)
+                {
+                    state.RoleById(id).RealPvpMatchesLeft--;
+                    Reply(OnlineRole("game", id), MsgIdEnum.PUSH_REAL_PVP_MATCH, new RealPvpMatchPush { is_match_success = true, matched_count = 2 });
+                }
+                Console.WriteLine("[game] real-time PVP: {0} and {1} matched", state.RoleById(pair[0]).Name, state.RoleById(pair[1]).Name);
+            }
+        }
+
+        [Answers(MsgIdEnum.MSG_CANCEL_REAL_PVP_MATCH)]
+        private void CancelRealPvpMatch(Session s, CancelRealPvpMatchRequest req)
+        {
+            lock (state)
+            {
+                state.RealPvpWaiting.Remove(s.Role.Id);
+                Reply(s, MsgIdEnum.MSG_CANCEL_REAL_PVP_MATCH, new CancelRealPvpMatchResponse());
+                RealPvpWaitingCount();
+            }
+            Console.WriteLine("[game] real-time PVP: {0} stops waiting", s.Role.Name);
         }
     }
 }
