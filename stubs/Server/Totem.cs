@@ -379,4 +379,35 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_EAT_SIGNET, new EatSignetResponse { signet_lv_info = r.SignetLevel });
         }
     }
+
+    // The merge notice: the servers this one was merged from, when, and what every role of them gets for it.
+    public partial class State
+    {
+        public string MergedFrom = "Local 1, Local 2";
+        public int[] MergeGifts = { 209001, 5 }, MergeExtraGifts = { 216001, 1 };
+    }
+
+    public partial class Handlers
+    {
+        private static List<ItemDto> Items(int[] list)
+        {
+            var items = new List<ItemDto>();
+            for (int i = 0; i < list.Length; i += 2) items.Add(new ItemDto { cfg_id = list[i], count = list[i + 1] });
+            return items;
+        }
+
+        // Nothing to tell on a server never merged.
+        [Answers(MsgIdEnum.MSG_GET_MERGE_SERVER_INFO)]
+        private void GetMergeServerInfo(Session s, GetMergeServerInfoRequest req)
+        {
+            var res = new GetMergeServerInfoResponse();
+            if (!string.IsNullOrEmpty(state.MergedFrom))
+            {
+                res.merge_info = new MergeGiftInfoDto { merge_server = state.MergedFrom, merge_time = state.OpenTime.ToString("yyyy-MM-dd HH:mm") };
+                res.merge_info.item_info.AddRange(Items(state.MergeGifts));
+                res.merge_info.extra_item_info.AddRange(Items(state.MergeExtraGifts));
+            }
+            Reply(s, MsgIdEnum.MSG_GET_MERGE_SERVER_INFO, res);
+        }
+    }
 }
