@@ -1,0 +1,171 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using ProtoBuf;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The totem, guardians, signets, wing and titles; the profile and stamina; the login queue; logging out and
+    /// in again: from the start, as the README runs them, against the server stand-in.</summary>
+    public class TotemTests
+    {
+        const string Hud = "UI/UI_Map/Root/Panel/M_Anchor_BR/Root/";
+        const string More = "UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_0/BtnGrid_0/";
+        const string Guardians = "UI/UI_GuardianList/Root/Panel/";
+        const string Totem = "UI_Totem/Root/Panel/";
+        const string Signet = "UI/UI_Signet/Root/Panel/";
+        const string Popup = "UI/UI_CommonPopup/Root/Panel/Content";
+        const string Tip = "UI/UI_CommonTipsAutoFly/Root/Panel/Tips/Info";
+        const string Profile = "UI/UI_ChangeProfile/Root/Panel/";
+        const string RoleName = "UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName";
+
+        static StandInServer.State.Role Role(Play play, int i = 0) { return play.Server.State.Accounts["alice"].Roles[i]; }
+
+        static T Read<T>(Play play, Func<StandInServer.State.Role, T> what) { lock (play.Server.State) return what(Role(play)); }
+
+        [Fact]
+        public void GuardiansGiveEssenceTheTotemLightsNodesForItAndSignetsAreWornAndEaten()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                // The guardians open to the role, the locked one with its level; today's essence is claimed once.
+                play.Do("click " + Hud + "Btn_211002");
+                play.Do("click " + More + "Btn_210013");
+                play.WaitFor(Guardians + "Bottom/List/Grid/Item_2");
+                Assert.Equal("20級開放", play.Label(Guardians + "Bottom/List/Grid/Item_2/Desc2"));
+                Assert.Equal("狼王", play.Label(Guardians + "Left/Name/Label"));
+                int essence = Read(play, r => r.Essence);
+                play.Do("click " + Guardians + "Right/Exp/BtnGetExp");
+                play.Until(() => play.Label(Guardians + "Right/Exp/Value") == "0");
+                Assert.Equal(essence + 60, Read(play, r => r.Essence));
+                play.Do("click " + Guardians + "Right/Exp/BtnGetExp");
+                play.Do("click " + Guardians + "BtnClose");
+
+                // The totem lights the first loop's nodes while the essence lasts (each costs more), then the code offers
+                // the shop for essence and sends nothing.
+                play.Do("click " + Hud + "Btn_210018");
+                play.WaitFor(Totem + "Anchor_Bottom/InfoGroup/Label_Cost_V");
+                Assert.Equal("力量之環", play.Label(Totem + "Anchor_Bottom/InfoGroup/Title"));
+                int[] costs = { 100, 150, 200, 250 };
+                int lit = 0;
+                for (; Read(play, r => r.Essence) >= costs[lit]; lit++)
+                {
+                    Assert.Equal(costs[lit].ToString(), play.Label(Totem + "Anchor_Bottom/InfoGroup/Label_Cost_V"));
+                    play.Do("click " + Totem + "Anchor_Bottom/InfoGroup/Btn_Upgrade");
+                    play.Until(() => play.Label(Totem + "Anchor_Bottom/InfoGroup/Label_Sum_V") == (10 * (lit + 1)).ToString());
+                    play.Do("wait 1");
+                }
+                essence = Read(play, r => r.Essence);
+                Assert.Equal(essence.ToString(), play.Label(Totem + "Anchor_TopLeft/Label_Essence_V"));
+                play.Do("click " + Totem + "Anchor_Bottom/InfoGroup/Btn_Upgrade");
+                Assert.Equal("精華不足，去神秘商店購買？", play.Label(Popup));
+                Assert.Equal(lit, Read(play, r => r.TotemLit[0]));
+                Assert.Equal(essence, Read(play, r => r.Essence));
+                play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_1");
+                play.Do("click " + Totem + "Anchor_TopRight/BtnExit");
+
+                // Signets: two of fire worn fill the level's load, a third is too heavy (the code's tip); two eaten raise the level.
+                play.Do("lua MELVERIX.QUIManager.Instance:CreateUI(\"UI_Signet\")");
+                play.WaitFor(Signet + "RightBottom/List/Grid/UItem_3");
+                for (int i = 0; i < 2; i++)
+                {
+                    play.Do("click " + Signet + "RightBottom/List/Grid/UItem_3");
+                    play.Do("click " + Signet + "LeftBottom/BaseInfo/Button_Equip");
+                    play.Until(() => play.Label(Signet + "LeftTop/Label_Weight") == "負重：" + 2 * (i + 1) + "/4");
+                }
+                play.Do("click " + Signet + "RightBottom/List/Grid/UItem_2");
+                play.Do("click " + Signet + "LeftBottom/BaseInfo/Button_Equip");
+                Assert.Equal("負重不足，無法佩戴", play.Label(Tip));
+                Assert.Equal(2, Read(play, r => r.Bag.signet.Count(x => x.equiped)));
+                int gold = Read(play, r => r.Gold);
+                // The signet after the one eaten is chosen next by itself.
+                play.Do("click " + Signet + "Tab_3");
+                play.Do("click " + Signet + "RightLevelTop/List/Grid/Item_0");
+                for (int i = 0; i < 2; i++)
+                {
+                    play.Do("click " + Signet + "RightLevelBottom/Button_Devour");
+                    play.Until(() => Read(play, r => r.Bag.signet.Count) == 4 - i);
+                }
+                play.Until(() => play.Label(Signet + "LeftTop/Mark_3/Label_Level") == "Lv.2");
+                Assert.Equal(2, Read(play, r => r.SignetLevel.lv));
+                Assert.Equal(gold - 2 * 500, Read(play, r => r.Gold));
+            }
+        }
+
+        static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void LoginPastThePlayerLimitWaitsInLineAndMovesOnWhenARoleExits()
+        {
+            var server = new StandInServer.GameServer(FreePort(), FreePort(), FreePort(), FreePort(), 1);
+            server.Start();
+            try
+            {
+                using (var bob = new Play.Client(server, "bob", "Bob1"))
+                using (var play = new Play(server))
+                {
+                    play.Do("click UI/UI_Login/Root/Panel/BtnLogin");
+                    play.Do("type UI/UI_LoginAccount/Root/Panel/InputAccount alice");
+                    play.Do("click UI/UI_LoginAccount/Root/Panel/BtnLogin");
+                    play.Do("click UI/UI_Login/Root/Panel/BtnStartGame");
+                    play.WaitFor("UI/UI_LoginLineup/Root/Panel/Desc");
+                    Assert.Equal("伺服器已滿，排隊中：共1人，你排在第1位，預計不到一分鐘", play.Label("UI/UI_LoginLineup/Root/Panel/Desc"));
+                    lock (server.State) Assert.Single(server.State.Line);
+                    bob.Send(MsgIdEnum.MSG_EXIT, new ExitRequest());
+                    bob.Read<ExitResponse>(MsgIdEnum.MSG_EXIT);
+                    play.WaitFor(Profile + "Anchor_B/NameGroup/Input");
+                    Assert.False(play.Shown("UI/UI_LoginLineup"));
+                    lock (server.State) Assert.Empty(server.State.Line);
+                }
+            }
+            finally { server.Stop(); }
+        }
+
+        [Fact]
+        public void BackToRoleSelectMakesASecondRoleAndLoggingOutLetsTheAccountInAgain()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                // The merge notice (its function has no button; the game's Lua screens open it).
+                play.Do("lua MELVERIX.QCommon.OpenFunctionUi(210068)");
+                Assert.Equal("Local 1, Local 2", play.Label("UI/UI_NoticeHe/Root/Panel/Content/Server/Desc"));
+                play.Do("click UI/UI_NoticeHe/Root/Panel/BtnClose");
+
+                // Back to the role screen (the game's settings screen, Lua, calls this), a second role, its HUD.
+                play.Do("lua MELVERIX.QGameManager.Instance:ReturnToSelectRole()");
+                play.WaitFor(Profile + "Anchor_L/SelectRole_ButtonBox/List/Grid/SelectRoleItem(Clone)");
+                play.Do("wait 3");
+                play.Do("click " + Profile + "Anchor_L/SelectRole_ButtonBox/SelectRole_New_Button");
+                play.WaitFor(Profile + "Anchor_B/NameGroup/Input");
+                play.Do("type " + Profile + "Anchor_B/NameGroup/Input Hero2");
+                play.Do("click " + Profile + "Anchor_B/NameGroup/Image_Button_OK");
+                play.Until(() => play.Label(RoleName) == "Hero2", 60, "no second role");
+                Assert.Equal(2, play.Server.State.Accounts["alice"].Roles.Count);
+
+                // Logging out shows the login screen; the account logs in again and enters with the role it used last.
+                play.Do("lua MELVERIX.QGameManager.Instance:Logout(\"\")");
+                play.WaitFor("UI/UI_Login/Root/Panel/BtnStartGame");
+                play.Do("click UI/UI_Login/Root/Panel/BtnLogin");
+                play.WaitFor("UI/UI_LoginAccount/Root/Panel/BtnLogin");
+                play.Do("type UI/UI_LoginAccount/Root/Panel/InputAccount alice");
+                play.Do("click UI/UI_LoginAccount/Root/Panel/BtnLogin");
+                play.Do("click UI/UI_Login/Root/Panel/BtnStartGame");
+                play.WaitFor(Profile + "Anchor_B/Image_Button_GameStart");
+                play.Do("click " + Profile + "Anchor_B/Image_Button_GameStart");
+                play.Until(() => play.Label(RoleName) == "Hero2", 60, "not in again");
+                Assert.DoesNotContain("Exception", play.Log());
+            }
+        }
+    }
+}
