@@ -64,12 +64,12 @@ namespace Start
             do Tick(); while (DateTime.UtcNow < until && !Application.QuitRequested);
         }
 
-        /// <summary>One typed command: click, type, touch, wait, dump or quit. Returns false on quit.</summary>
+        /// <summary>One typed command: click, type, touch, lua, wait, dump or quit. Returns false on quit.</summary>
         public static bool Command(string line, TextWriter output)
         {
             string[] parts = line.Trim().Split(new[] { ' ' }, 3);
             if (parts[0].Length == 0) return true;
-            GameObject target = parts.Length > 1 && parts[0] != "wait" && parts[0] != "touch" ? GameObject.Find(parts[1]) : null;
+            GameObject target = parts.Length > 1 && parts[0] != "wait" && parts[0] != "touch" && parts[0] != "lua" ? GameObject.Find(parts[1]) : null;
             switch (parts[0])
             {
                 case "click":
@@ -87,6 +87,15 @@ namespace Start
                     Tick();
                     FingerGestures.Lift(0);
                     break;
+                case "lua":
+                    // A chunk of Lua run in the game's Lua state, as the Lua screens call the C# wraps; what it returns
+                    // (or its error) is printed.
+                    string chunk = line.Trim().Substring(3);
+                    LuaInterface.LuaDLL.luaL_dostring(LuaInterface.LuaScriptMgr.Instance.lua.L, "local ok, r = pcall(function()\n" + chunk
+                        + "\nend) lua_result = (not ok) and ('lua: ' .. tostring(r)) or (r ~= nil and tostring(r) or nil)");
+                    string result = LuaInterface.LuaScriptMgr.Instance.GetConst<string>("lua_result", null);
+                    if (result != null) output.WriteLine(result);
+                    break;
                 case "wait":
                     Run(parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
                     break;
@@ -96,7 +105,7 @@ namespace Start
                 case "quit":
                     return false;
                 default:
-                    output.WriteLine("commands: click <path>, type <path> <text>, touch <x> <y>, wait <seconds>, dump, quit");
+                    output.WriteLine("commands: click <path>, type <path> <text>, touch <x> <y>, lua <chunk>, wait <seconds>, dump, quit");
                     break;
             }
             Tick();

@@ -2,7 +2,7 @@ namespace MELVERIX
 {
 	public static class MapID
 	{
-		public const int MapID_GuildFightFreeTime = 1;
-		public const int MapID_GuildBattle = 2;
+		public const int MapID_GuildFightFreeTime = 601;
+		public const int MapID_GuildBattle = 400;
 	}
 }

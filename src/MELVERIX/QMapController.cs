@@ -463,7 +463,7 @@ namespace MELVERIX
             eventCenter.RegisterEvent((int)QEventType.ON_REMOVE_ALL_FALLEN_ICEBOX, RemoveAllFallenWareBox_Handler);
             eventCenter.RegisterEvent((int)QEventType.ON_ENTER_SCENE_FINISHED, MapSceneEnterFovDone_Handler);
             eventCenter.RegisterEvent((int)QEventType.ON_RENAME_SUCCESS, ChangePlayerHeadInfoName_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_RENAME_GUILD, RenameGuild_Handler);
+            eventCenter.RegisterEvent((int)QEventType.GUILD_RENAME_UPDATE, RenameGuild_Handler);
 
             eventCenter.RegisterEvent((int)QEventType.REFRESH_MARRY_GUEST_HEADINFO, UpdateMarryGuestHeadInfo_Handler);
 
@@ -515,7 +515,7 @@ namespace MELVERIX
             eventCenter.UnregisterEvent((int)QEventType.ON_ENTER_SCENE_FINISHED, MapSceneEnterFovDone_Handler);
             eventCenter.UnregisterEvent((int)QEventType.ON_REMOVE_ALL_FALLEN_ICEBOX, RemoveAllFallenWareBox_Handler);
             eventCenter.UnregisterEvent((int)QEventType.ON_RENAME_SUCCESS, ChangePlayerHeadInfoName_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_RENAME_GUILD, RenameGuild_Handler);
+            eventCenter.UnregisterEvent((int)QEventType.GUILD_RENAME_UPDATE, RenameGuild_Handler);
 
             eventCenter.UnregisterEvent((int)QEventType.REFRESH_MARRY_GUEST_HEADINFO, UpdateMarryGuestHeadInfo_Handler);
 

@@ -184,6 +184,13 @@ namespace StandInServer
             player.gold = r.Gold;
             player.blue_diamond = r.BlueDiamond;
             player.red_diamond = r.RedDiamond;
+            if (r.Guild != null)
+            {
+                player.public_info.guild_id = r.Guild.Id;
+                player.public_info.guild_statue = (int)GuildStatus.GUILD_STATUS_FINISHED;
+                player.public_info.guild_name = r.Guild.Name;
+                player.public_info.guild_position = r.GuildPosition;
+            }
             return player;
         }
     }

@@ -1,0 +1,319 @@
+// Stand-in for the game's servers: guilds shared between roles (found, apply, invite and agree, info, rename,
+// merge), guild tasks, the campfire, red packets between members, the guild war's rivals, top guilds and tokens,
+// and marriages between two roles, as parts of the handlers and of the state.
+// Founding a guild, applying to one and offering a merge were requests of the Lua guild screen, which the code does
+// not hold: their request classes are the stand-in's own (below), sent by a role that speaks the protocol.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ProtoBuf;
+
+namespace StandInServer
+{
+    [ProtoContract(Name = @"CreateGuildRequest")]
+    public class CreateGuildRequest : Extensible
+    {
+        [ProtoMember(1, Name = @"name")] public string name { get; set; }
+    }
+
+    [ProtoContract(Name = @"ApplyJoinGuildRequest")]
+    public class ApplyJoinGuildRequest : Extensible
+    {
+        [ProtoMember(1, Name = @"guild_id")] public int guild_id { get; set; }
+    }
+
+    /// <summary>The sender's guild offers to take in the guild guild_id.</summary>
+    [ProtoContract(Name = @"MergeGuildRequest")]
+    public class MergeGuildRequest : Extensible
+    {
+        [ProtoMember(1, Name = @"guild_id")] public int guild_id { get; set; }
+    }
+
+    public partial class State
+    {
+        public sealed class Guild
+        {
+            public int Id, Level = 1, CampfireLevel = 1;
+            public string Name;
+            public bool CanRename = true;
+            /// <summary>Members in the order they joined, the founder first; roles that applied or were invited;
+            /// guilds that offered to take this one in.</summary>
+            public readonly List<Role> Members = new List<Role>(), Applicants = new List<Role>(), Invited = new List<Role>();
+            public readonly List<Guild> MergeOffers = new List<Guild>();
+
+            public Role President { get { return Members.FirstOrDefault(m => m.GuildPosition == (int)GuildPosition.GUILD_POSITION_PRESIDENT); } }
+        }
+
+        public partial class Role
+        {
+            public Guild Guild;
+            public int GuildPosition, GuildJoinTime;
+        }
+
+        public readonly List<Guild> Guilds = new List<Guild>();
+        private int nextGuild = 300;
+
+        /// <summary>Below this level a role joins as a trainee (the client's Misc row 230004).</summary>
+        public const int BecomeMemberLevel = 20;
+
+        public Guild GuildById(int id) { return Guilds.FirstOrDefault(g => g.Id == id); }
+
+        /// <summary>A new guild with its founder as president, or null when the role has a guild or the name is taken.</summary>
+        public Guild Found(Role r, string name)
+        {
+            if (r.Guild != null || string.IsNullOrEmpty(name) || Guilds.Any(x => x.Name == name)) return null;
+            var g = new Guild { Id = ++nextGuild, Name = name };
+            Guilds.Add(g);
+            Join(g, r, GuildPosition.GUILD_POSITION_PRESIDENT);
+            return g;
+        }
+
+        public void Join(Guild g, Role r, GuildPosition position)
+        {
+            r.Guild = g;
+            r.GuildPosition = (int)position;
+            r.GuildJoinTime = Now();
+            g.Members.Add(r);
+            g.Invited.Remove(r);
+            g.Applicants.Remove(r);
+            foreach (var other in Guilds) other.Applicants.Remove(r);
+        }
+
+        /// <summary>A role that joins an existing guild: a trainee below BecomeMemberLevel.</summary>
+        public GuildPosition Newcomer(Role r)
+        {
+            return r.Level < BecomeMemberLevel ? GuildPosition.GUILD_POSITION_TRAINEE_MEMBER : GuildPosition.GUILD_POSITION_MEMBER;
+        }
+
+        public static int Now() { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+    }
+
+    public partial class Handlers
+    {
+        /// <summary>Tells a role (if online) which guild it is in now; its client fetches that guild's info.</summary>
+        private void PushGuildStatus(State.Role r)
+        {
+            var s = OnlineRole("game", r.Id);
+            if (s != null)
+                Reply(s, MsgIdEnum.PUSH_GUILD_STATUS, new GuildStatusPush
+                {
+                    guild_id = r.Guild == null ? 0 : r.Guild.Id,
+                    status = (int)(r.Guild == null ? GuildStatus.GUILD_STATUS_NO_GUILD : GuildStatus.GUILD_STATUS_FINISHED)
+                });
+        }
+
+        /// <summary>The online members of a guild, but one.</summary>
+        private List<Session> Members(State.Guild g, State.Role but = null)
+        {
+            return g.Members.Where(m => m != but).Select(m => OnlineRole("game", m.Id)).Where(s => s != null).ToList();
+        }
+
+        private static GuildBasicInfoDto Basic(State.Guild g)
+        {
+            var p = g.President;
+            return new GuildBasicInfoDto
+            {
+                id = g.Id, name = g.Name, level = g.Level, member_num = g.Members.Count, manifesto = "",
+                trainee_num = g.Members.Count(m => m.GuildPosition == (int)GuildPosition.GUILD_POSITION_TRAINEE_MEMBER),
+                creator_name = g.Members[0].Name, president_name = p == null ? "" : p.Name,
+                guild_status = (int)GuildStatus.GUILD_STATUS_FINISHED,
+            };
+        }
+
+        private GuildMemberBasicDto Member(State.Role r)
+        {
+            return new GuildMemberBasicDto
+            {
+                player_id = r.Id, name = r.Name, level = r.Level, profession = r.Profession, position = r.GuildPosition,
+                join_time = r.GuildJoinTime, online = OnlineRole("game", r.Id) != null,
+            };
+        }
+
+        // Only a role with no guild founds one, under a name no guild has.
+        [Answers(MsgIdEnum.MSG_CREATE_GUILD)]
+        private void CreateGuild(Session s, CreateGuildRequest req)
+        {
+            State.Guild g;
+            lock (state) g = state.Found(s.Role, req.name);
+            if (g == null) { Console.WriteLine("[game] {0} founds {1}: refused", s.Role.Name, req.name); return; }
+            Console.WriteLine("[game] {0} founds guild {1} ({2})", s.Role.Name, g.Name, g.Id);
+            Reply(s, MsgIdEnum.MSG_CREATE_GUILD, new CreateGuildResponse());
+            PushGuildStatus(s.Role);
+        }
+
+        // A role with no guild asks to join; the members who may approve hear of it.
+        [Answers(MsgIdEnum.MSG_APPLY_JOIN_GUILD)]
+        private void ApplyJoinGuild(Session s, ApplyJoinGuildRequest req)
+        {
+            State.Guild g;
+            lock (state)
+            {
+                g = state.GuildById(req.guild_id);
+                if (g == null || s.Role.Guild != null) { Console.WriteLine("[game] {0} applies to {1}: refused", s.Role.Name, req.guild_id); return; }
+                if (!g.Applicants.Contains(s.Role)) g.Applicants.Add(s.Role);
+            }
+            Reply(s, MsgIdEnum.MSG_APPLY_JOIN_GUILD, new ApplyJoinGuildResponse());
+            var push = new ApplyJoinGuildPush { apply_member = Applicant(s.Role) };
+            foreach (var m in Members(g).Where(m => m.Role.GuildPosition <= (int)GuildPosition.GUILD_POSITION_VICE_PRESIDENT))
+                Reply(m, MsgIdEnum.PUSH_APPLY_JOIN_GUILD, push);
+        }
+
+        private static GuildApplyMemberDto Applicant(State.Role r)
+        {
+            return new GuildApplyMemberDto { player_id = r.Id, name = r.Name, level = r.Level, profession = r.Profession, apply_time_stamp = State.Now() };
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_GUILD_APPLY_MEMBER_INFO)]
+        private void GetGuildApplyMemberInfo(Session s, GetGuildApplyMemberInfoRequest req)
+        {
+            var res = new GetGuildApplyMemberInfoResponse();
+            lock (state) if (s.Role.Guild != null) res.apply_member.AddRange(s.Role.Guild.Applicants.Select(Applicant));
+            Reply(s, MsgIdEnum.MSG_GET_GUILD_APPLY_MEMBER_INFO, res);
+        }
+
+        // President, vice president and elite invite a role that is online and has no guild.
+        [Answers(MsgIdEnum.MSG_INVITE_JOIN_GUILD)]
+        private void InviteJoinGuild(Session s, InviteJoinGuildRequest req)
+        {
+            var g = s.Role.Guild;
+            var invitee = OnlineRole("game", req.invitee_id);
+            lock (state)
+            {
+                if (g == null || g.Id != req.guild_id || s.Role.GuildPosition > (int)GuildPosition.GUILD_POSITION_ELITE
+                    || invitee == null || invitee.Role.Guild != null)
+                {
+                    Console.WriteLine("[game] {0} invites {1}: refused", s.Role.Name, req.invitee_id);
+                    return;
+                }
+                if (!g.Invited.Contains(invitee.Role)) g.Invited.Add(invitee.Role);
+            }
+            Reply(s, MsgIdEnum.MSG_INVITE_JOIN_GUILD, new InviteJoinGuildResponse());
+            Reply(invitee, MsgIdEnum.PUSH_INVITE_JOIN_GUILD, new InviteJoinGuildPush { guild_id = g.Id, guild_name = g.Name, inviter_name = s.Role.Name });
+        }
+
+        // An invitation is taken once, by a role that has no guild yet (result 1 otherwise).
+        [Answers(MsgIdEnum.MSG_AGREE_INVITE_JOIN_GUILD)]
+        private void AgreeInviteJoinGuild(Session s, AgreeInviteJoinGuildRequest req)
+        {
+            State.Guild g;
+            lock (state)
+            {
+                g = state.GuildById(req.guild_id);
+                bool ok = g != null && g.Invited.Contains(s.Role) && s.Role.Guild == null;
+                if (ok) state.Join(g, s.Role, state.Newcomer(s.Role));
+                Reply(s, MsgIdEnum.MSG_AGREE_INVITE_JOIN_GUILD, new AgreeInviteJoinGuildResponse { result = ok ? 0 : 1 });
+                if (!ok) return;
+            }
+            Console.WriteLine("[game] {0} joins guild {1}", s.Role.Name, g.Name);
+            PushGuildStatus(s.Role);
+            var joined = new GuildEventPush { guild_event = new GuildEventDto { event_type = (int)GuildEventType.NEW_MEMBER_JOIN, time = State.Now(), member_join = new GuildMemberJoinDto { new_member = Member(s.Role) } } };
+            foreach (var m in Members(g, s.Role)) Reply(m, MsgIdEnum.PUSH_GUILD_EVENT, joined);
+        }
+
+        // The role's own guild in full.
+        [Answers(MsgIdEnum.MSG_GET_GUILD_INFO)]
+        private void GetGuildInfo(Session s, GetGuildInfoRequest req)
+        {
+            GuildDto dto;
+            lock (state)
+            {
+                var g = s.Role.Guild;
+                if (g == null || g.Id != req.guild_id) { Console.WriteLine("[game] guild {0}: not {1}'s", req.guild_id, s.Role.Name); return; }
+                dto = new GuildDto
+                {
+                    basic_info = Basic(g), my_guild_info = new GuildMemberDto { member_basic_info = Member(s.Role) },
+                    guild_title = new GuildTitleDto(), can_rename = g.CanRename, notice = "",
+                };
+            }
+            Reply(s, MsgIdEnum.MSG_GET_GUILD_INFO, new GetGuildInfoResponse { guild = dto });
+        }
+
+        // Any guild's public face, with the position a role holds in it.
+        [Answers(MsgIdEnum.MSG_GET_GUILD_BASIC_INFO)]
+        private void GetGuildBasicInfo(Session s, GetGuildBasicInfoRequest req)
+        {
+            var res = new GetGuildBasicInfoResponse();
+            lock (state)
+            {
+                var g = state.GuildById(req.guild_id);
+                var who = state.RoleById(req.player_id);
+                res.not_exist = g == null;
+                if (g != null) res.guild = Basic(g);
+                if (who != null && who.Guild == g) res.player_position = who.GuildPosition;
+            }
+            Reply(s, MsgIdEnum.MSG_GET_GUILD_BASIC_INFO, res);
+        }
+
+        // Once per guild, to a name no other guild has and of at most 8 characters (results 4, 2, 3); every online
+        // member hears the new name.
+        [Answers(MsgIdEnum.MSG_RENAME_GUILD)]
+        private void RenameGuild(Session s, RenameGuildRequest req)
+        {
+            int result;
+            State.Guild g;
+            lock (state)
+            {
+                g = s.Role.Guild;
+                if (g == null) return;
+                string name = req.new_name ?? "";
+                result = !g.CanRename ? 4 : state.Guilds.Any(x => x != g && x.Name == name) ? 2 : name.Length == 0 || name.Length > 8 ? 3 : 1;
+                if (result == 1) { g.Name = name; g.CanRename = false; }
+            }
+            Console.WriteLine("[game] {0} renames guild {1} to {2}: {3}", s.Role.Name, g.Id, req.new_name, result);
+            Reply(s, MsgIdEnum.MSG_RENAME_GUILD, new RenameGuildResponse { result = result });
+            if (result == 1)
+                foreach (var m in Members(g)) Reply(m, MsgIdEnum.PUSH_RENAME_GUILD, new RenameGuildPush { guild_id = g.Id, guild_new_name = g.Name });
+        }
+
+        // The president offers to take another guild in; its online members are asked.
+        [Answers(MsgIdEnum.MSG_MERGE_GUILD)]
+        private void MergeGuild(Session s, MergeGuildRequest req)
+        {
+            State.Guild g, into = s.Role.Guild;
+            lock (state)
+            {
+                g = state.GuildById(req.guild_id);
+                if (into == null || g == null || g == into || s.Role.GuildPosition != (int)GuildPosition.GUILD_POSITION_PRESIDENT)
+                {
+                    Console.WriteLine("[game] {0} offers to merge {1}: refused", s.Role.Name, req.guild_id);
+                    return;
+                }
+                if (!g.MergeOffers.Contains(into)) g.MergeOffers.Add(into);
+            }
+            Reply(s, MsgIdEnum.MSG_MERGE_GUILD, new MergeGuildResponse());
+            foreach (var m in Members(g)) Reply(m, MsgIdEnum.PUSH_MERGE_GUILD, new MergeGuildPush { guild_info = Basic(into) });
+        }
+
+        // Only the president answers an offer (result 1 otherwise); on yes every member moves to the other guild (the
+        // president as its vice president) and this guild ends.
+        [Answers(MsgIdEnum.MSG_RESPOND_MERGE_GUILD)]
+        private void RespondMergeGuild(Session s, RespondMergeGuildRequest req)
+        {
+            State.Guild g = s.Role.Guild, into;
+            List<State.Role> moved;
+            lock (state)
+            {
+                into = state.GuildById(req.guild_id);
+                if (g == null || into == null || !g.MergeOffers.Contains(into) || s.Role.GuildPosition != (int)GuildPosition.GUILD_POSITION_PRESIDENT)
+                {
+                    Console.WriteLine("[game] {0} answers the merge with {1}: refused", s.Role.Name, req.guild_id);
+                    Reply(s, MsgIdEnum.MSG_RESPOND_MERGE_GUILD, new RespondMergeGuildResponse { result = 1 });
+                    return;
+                }
+                g.MergeOffers.Remove(into);
+                if (req.agree != 1)
+                {
+                    Reply(s, MsgIdEnum.MSG_RESPOND_MERGE_GUILD, new RespondMergeGuildResponse { result = 0, new_guild_id = g.Id });
+                    return;
+                }
+                moved = g.Members.ToList();
+                state.Guilds.Remove(g);
+                foreach (var m in moved)
+                    state.Join(into, m, m == s.Role ? GuildPosition.GUILD_POSITION_VICE_PRESIDENT : (GuildPosition)m.GuildPosition);
+            }
+            Console.WriteLine("[game] guild {0} merges into {1}", g.Name, into.Name);
+            Reply(s, MsgIdEnum.MSG_RESPOND_MERGE_GUILD, new RespondMergeGuildResponse { result = 0, new_guild_id = into.Id });
+            foreach (var m in moved.Where(m => m != s.Role)) PushGuildStatus(m);
+        }
+    }
+}
