@@ -70,18 +70,18 @@ namespace MELVERIX{
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(QEventType.QEVENT_GUILD_TASK_INFO_UPDATE,InitTaskValue);
+            QEventCenter.Instance.RegisterEvent(QEventType.UI_UPDATE_GUILD_MAIN,InitTaskValue);
             QEventCenter.Instance.RegisterEvent(QEventType.QEVENT_CHOOSE_PET_FROM_LIST,OnChoicePetDone);
-            QEventCenter.Instance.RegisterEvent(QEventType.QEVENT_GUILD_BOX_INFO_UPDATE,InitBoxValue);
-            QEventCenter.Instance.RegisterEvent(QEventType.QEVENT_COMPLETE_TASK,OnTaskComplete_Handler);  
+            QEventCenter.Instance.RegisterEvent(QEventType.REFRESH_LOOP_REWARD_STATUS,InitBoxValue);
+            QEventCenter.Instance.RegisterEvent(QEventType.UI_REFRESH_GUILD_LIST,OnTaskComplete_Handler);  
         }
         
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(QEventType.QEVENT_GUILD_TASK_INFO_UPDATE,InitTaskValue);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UI_UPDATE_GUILD_MAIN,InitTaskValue);
             QEventCenter.Instance.UnregisterEvent(QEventType.QEVENT_CHOOSE_PET_FROM_LIST,OnChoicePetDone);
-            QEventCenter.Instance.UnregisterEvent(QEventType.QEVENT_GUILD_BOX_INFO_UPDATE,InitBoxValue);
-            QEventCenter.Instance.UnregisterEvent(QEventType.QEVENT_COMPLETE_TASK,OnTaskComplete_Handler);  
+            QEventCenter.Instance.UnregisterEvent(QEventType.REFRESH_LOOP_REWARD_STATUS,InitBoxValue);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UI_REFRESH_GUILD_LIST,OnTaskComplete_Handler);  
         }
 
         protected override void DoAwakeUI()

@@ -84,7 +84,7 @@ namespace MELVERIX
             QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_MAP_UPDATE_HUNT_STATUS, new QEventCenter.Event_Handler(UpdateHuntStatus_Handler));
             QEventCenter.Instance.RegisterEvent((int)QEventType.UI_EVENT_UPDATE_GUILDINFO, new QEventCenter.Event_Handler(InitGuildTaskInfo));
             QEventCenter.Instance.RegisterEvent((int)QEventType.UI_UPDATE_GUILD_TASK, new QEventCenter.Event_Handler(InitGuildTaskInfo));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.ClientEvent_YouAreGuildStatus, new QEventCenter.Event_Handler(OnGuildStatusChange_Handler));
+            QEventCenter.Instance.RegisterEvent((int)QEventType.UI_EVENT_UPDATE_GUILDINFO, new QEventCenter.Event_Handler(OnGuildStatusChange_Handler));
             QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_LEVEL_UP, new QEventCenter.Event_Handler(UpdateLevelupRefresh_Handler));
         }
 
@@ -99,7 +99,7 @@ namespace MELVERIX
             QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_MAP_UPDATE_HUNT_STATUS, new QEventCenter.Event_Handler(UpdateHuntStatus_Handler));
             QEventCenter.Instance.UnregisterEvent((int)QEventType.UI_EVENT_UPDATE_GUILDINFO, new QEventCenter.Event_Handler(InitGuildTaskInfo));
             QEventCenter.Instance.UnregisterEvent((int)QEventType.UI_UPDATE_GUILD_TASK, new QEventCenter.Event_Handler(InitGuildTaskInfo));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.ClientEvent_YouAreGuildStatus, new QEventCenter.Event_Handler(OnGuildStatusChange_Handler));
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.UI_EVENT_UPDATE_GUILDINFO, new QEventCenter.Event_Handler(OnGuildStatusChange_Handler));
             QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_LEVEL_UP, new QEventCenter.Event_Handler(UpdateLevelupRefresh_Handler));
         }
 
@@ -564,9 +564,9 @@ namespace MELVERIX
                 return;
 			}
 
-            // The no-guild text is used when there is no guild, the status is below dimission, or
+            // The no-guild text is used when there is no guild, the guild is not formed yet, or
             // no task id is set. These returns skip the change effect and the grid reposition.
-            if (QYPlayerInfoData.Instance.GuildId == 0 || QYPlayerInfoData.Instance.GuildStatus < (int)GuildStatus.GUILD_STATUS_BREAK_UP || QGuildData.Instance.taskId == 0)
+            if (QYPlayerInfoData.Instance.GuildId == 0 || QYPlayerInfoData.Instance.GuildStatus < (int)GuildStatus.GUILD_STATUS_FINISHED || QGuildData.Instance.taskId == 0)
             {
                 guildTaskTitleLabel.text = QCommon.GetColorString(guildTaskTitleLabel.text, ColorStringOther);
 				guildTaskContentLabel.text = QLanguage.GetLangCustom("TaskTips_GuildInfo_NOGUILD");

@@ -86,6 +86,41 @@ namespace StandInServer
         }
 
         public static int Now() { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+
+        /// <summary>A guild task (the client's GuildTask rows): hand in Count of Item for Gold and red diamonds (times
+        /// the star's multiple) and Extra (config id, count, ...).</summary>
+        public sealed class GuildTaskDef
+        {
+            public int Item, Count, Gold, Red;
+            public int[] Extra = new int[0];
+        }
+
+        /// <summary>The tasks in the order a role gets them, over and over.</summary>
+        public static readonly Dictionary<int, GuildTaskDef> GuildTasks = new Dictionary<int, GuildTaskDef>
+        {
+            { 101, new GuildTaskDef { Item = 209001, Count = 3, Gold = 200, Red = 10, Extra = new[] { 222001, 1 } } },
+            { 102, new GuildTaskDef { Item = 216001, Count = 1, Gold = 300, Red = 10 } },
+            { 103, new GuildTaskDef { Item = 204005, Count = 2, Gold = 400, Red = 20 } },
+        };
+
+        /// <summary>The client's GuildTaskStar, GuildTaskStarQuickDown, GuildTaskRefresh and GuildTaskComboReward rows
+        /// (difficulty 1): the reward's multiple at each star, a star's price in blue diamonds, a change of task's
+        /// price in gold, the tasks a week holds and what each count box (the n-th at n tasks) gives.</summary>
+        public static readonly int[] GuildTaskStarMultiple = { 1, 1, 2, 2, 3 };
+        public const int GuildTaskStarPrice = 20, GuildTasksAWeek = 5, GuildTaskBox = 208001;
+        public static int GuildTaskChangePrice(int changes) { return 100 * Math.Min(changes + 1, 5); }
+
+        public partial class Role
+        {
+            public int GuildTask, GuildTaskStar = 1, GuildTasksDone, GuildTaskChanges;
+            public readonly List<int> GuildTaskBoxes = new List<int>();
+
+            public void NextGuildTask()
+            {
+                var ids = GuildTasks.Keys.ToList();
+                GuildTask = ids[(ids.IndexOf(GuildTask) + 1) % ids.Count];
+            }
+        }
     }
 
     public partial class Handlers
@@ -314,6 +349,117 @@ namespace StandInServer
             Console.WriteLine("[game] guild {0} merges into {1}", g.Name, into.Name);
             Reply(s, MsgIdEnum.MSG_RESPOND_MERGE_GUILD, new RespondMergeGuildResponse { result = 0, new_guild_id = into.Id });
             foreach (var m in moved.Where(m => m != s.Role)) PushGuildStatus(m);
+        }
+    
+        // A member's task: the first one when it has none yet.
+        [Answers(MsgIdEnum.MSG_GET_GUILD_TASK_INFO)]
+        private void GetGuildTaskInfo(Session s, GetGuildTaskInfoRequest req)
+        {
+            var r = s.Role;
+            var res = new GetGuildTaskInfoResponse();
+            lock (state)
+            {
+                if (r.Guild == null) return;
+                if (r.GuildTask == 0) r.NextGuildTask();
+                res.guild_task_id = r.GuildTask;
+                res.guild_status = (int)GuildTaskStatus.UNFINISHED_GUILD_TASK;
+                res.guild_star = r.GuildTaskStar;
+                res.task_difficult = 1;
+                res.weekly_finished_count = r.GuildTasksDone;
+                res.refresh_countdown = r.GuildTaskChanges;
+                res.guild_count_reward.AddRange(r.GuildTaskBoxes);
+            }
+            Reply(s, MsgIdEnum.MSG_GET_GUILD_TASK_INFO, res);
+        }
+
+        // Another task for gold, dearer with each change.
+        [Answers(MsgIdEnum.MSG_REFRESH_GUILD_TASK)]
+        private void RefreshGuildTask(Session s, RefreshGuildTaskRequest req)
+        {
+            var r = s.Role;
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                if (r.Guild == null || r.GuildTask == 0 || !r.Pay(State.Gold, State.GuildTaskChangePrice(r.GuildTaskChanges), change))
+                {
+                    Console.WriteLine("[game] {0} changes the guild task: refused", r.Name);
+                    return;
+                }
+                r.GuildTaskChanges++;
+                r.NextGuildTask();
+            }
+            Console.WriteLine("[game] {0} changes the guild task to {1}", r.Name, r.GuildTask);
+            Reply(s, MsgIdEnum.MSG_REFRESH_GUILD_TASK, new RefreshGuildTaskResponse { guild_task_id = r.GuildTask, start = r.GuildTaskStar, guild_status = (int)GuildTaskStatus.UNFINISHED_GUILD_TASK });
+            PushChange(s, MsgIdEnum.MSG_REFRESH_GUILD_TASK, change);
+        }
+
+        // The task's items are handed in for its reward (times the star's multiple); the next task starts at one star.
+        // Handing in tasks has no quick way (the quick way is for fights).
+        [Answers(MsgIdEnum.MSG_COMPLETE_GUILD_TASK)]
+        private void CompleteGuildTask(Session s, CompleteGuildTaskRequest req)
+        {
+            var r = s.Role;
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                State.GuildTaskDef task;
+                if (r.Guild == null || req.guild_task_id != r.GuildTask || req.quick_complete || r.GuildTasksDone >= State.GuildTasksAWeek
+                    || !State.GuildTasks.TryGetValue(r.GuildTask, out task) || !r.TakeItem(task.Item, task.Count, change))
+                {
+                    Console.WriteLine("[game] {0} hands in guild task {1}: refused", r.Name, req.guild_task_id);
+                    return;
+                }
+                int times = State.GuildTaskStarMultiple[r.GuildTaskStar - 1];
+                r.AddItem(State.Gold, task.Gold * times, change);
+                r.AddItem(State.RedDiamond, task.Red * times, change);
+                for (int i = 0; i < task.Extra.Length; i += 2) r.AddItem(task.Extra[i], task.Extra[i + 1], change);
+                r.GuildTasksDone++;
+                r.GuildTaskStar = 1;
+                r.NextGuildTask();
+            }
+            Console.WriteLine("[game] {0} hands in guild task {1}: {2} this week", r.Name, req.guild_task_id, r.GuildTasksDone);
+            Reply(s, MsgIdEnum.MSG_COMPLETE_GUILD_TASK, new CompleteGuildTaskResponse { guild_task_id = r.GuildTask, star = r.GuildTaskStar, guild_status = (int)GuildTaskStatus.UNFINISHED_GUILD_TASK });
+            PushChange(s, MsgIdEnum.MSG_COMPLETE_GUILD_TASK, change);
+        }
+
+        // One more star for blue diamonds, up to five.
+        [Answers(MsgIdEnum.MSG_LEVEL_UP_TASK_STAR)]
+        private void LevelUpTaskStar(Session s, LevelUpTaskStarRequest req)
+        {
+            var r = s.Role;
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                if (r.Guild == null || req.current_star != r.GuildTaskStar || r.GuildTaskStar >= State.GuildTaskStarMultiple.Length
+                    || !r.Pay(State.BlueDiamond, State.GuildTaskStarPrice, change))
+                {
+                    Console.WriteLine("[game] {0} stars up the guild task: refused", r.Name);
+                    return;
+                }
+                r.GuildTaskStar++;
+            }
+            Reply(s, MsgIdEnum.MSG_LEVEL_UP_TASK_STAR, new LevelUpTaskStarResponse { star = r.GuildTaskStar });
+            PushChange(s, MsgIdEnum.MSG_LEVEL_UP_TASK_STAR, change);
+        }
+
+        // The n-th box, once, when n tasks are done this week.
+        [Answers(MsgIdEnum.MSG_CLAIM_TASK_COUNT_REWARD)]
+        private void ClaimTaskCountReward(Session s, ClaimTaskCountRewardRequest req)
+        {
+            var r = s.Role;
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                if (r.Guild == null || req.index < 1 || req.index > State.GuildTasksAWeek || r.GuildTasksDone < req.index || r.GuildTaskBoxes.Contains(req.index))
+                {
+                    Console.WriteLine("[game] {0} claims guild task box {1}: refused", r.Name, req.index);
+                    return;
+                }
+                r.GuildTaskBoxes.Add(req.index);
+                r.AddItem(State.GuildTaskBox, 1, change);
+            }
+            Reply(s, MsgIdEnum.MSG_CLAIM_TASK_COUNT_REWARD, new ClaimTaskCountRewardResponse());
+            PushChange(s, MsgIdEnum.MSG_CLAIM_TASK_COUNT_REWARD, change);
         }
     }
 }

@@ -80,5 +80,48 @@ namespace Game.Tests
                 }
             }
         }
+    
+        [Fact]
+        public void TheGuildTraderHandsOutTasksThatAreHandedInStarredUpChangedAndCounted()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                // The guild trader, left of and beyond the role, has nothing for a role with no guild: the code's tip.
+                play.Command("wait 3.5");
+                play.Do("touch 458 522");
+                play.Until(() => play.Label(Fly) == "公會任務未開放", 10, "no tip");
+                Assert.False(play.Shown("UI/UI_GuildTask"));
+                using (var bob = JoinBobsGuild(play))
+                {
+                    var hero1 = Hero1(play);
+                    // The HUD shows the guild task; the trader (now just left of and beyond the role) hands it out.
+                    string cell = "UI/UI_Map/Root/Panel/M_Anchor_TL/Normal/Dummy_Navigation/TaskTips/Grid/item(Clone)";
+                    play.Until(() => play.Dump().Contains(cell + "/content = \"上交3株草藥\""), 10, "no guild task on the HUD");
+                    play.Do("touch 605 371");
+                    string task = "UI/UI_GuildTask/Root/Panel/", change = task + "TaskTop/TaskChange/";
+                    play.WaitFor(task + "TaskTop/TaskTitle/title", 15);
+                    Assert.Equal("採集草藥", play.Label(task + "TaskTop/TaskTitle/title"));
+                    Assert.Equal("3/3", play.Label(task + "TaskRight/TaskTarget/TargetCollectItem/Icon_Item/Count"));
+                    play.Do("click " + task + "TaskRight/TaskTarget/BtnComplete");
+                    play.Until(() => play.Label(task + "TaskLeft/Label") == "本週已完成1個", 10, "not handed in");
+                    Assert.Equal("精力補給", play.Label(task + "TaskTop/TaskTitle/title"));
+                    Assert.Equal(new[] { 2, 5200, 310, 1 }, new[] { hero1.Material(209001).count, hero1.Gold, hero1.RedDiamond, hero1.Material(222001).count });
+                    // One more star for 20 blue diamonds, then another task for 100 gold.
+                    play.Do("click " + change + "ButtonStarUp");
+                    play.Until(() => hero1.GuildTaskStar == 2, 10, "no star");
+                    Assert.Equal(480, hero1.BlueDiamond);
+                    play.Do("click " + change + "ButtonMoney");
+                    play.Until(() => play.Label(task + "TaskTop/TaskTitle/title") == "獸魂收集", 10, "not changed");
+                    Assert.Equal("200", play.Label(change + "Img_MoneyBg/Label"));
+                    Assert.Equal(5100, hero1.Gold);
+                    // The first count box holds a gift.
+                    play.Do("click " + task + "TaskLeft/Box/Grid/1");
+                    play.Do("click UI/UI_GuildTaskTips/Root/Panel/BtnReceive");
+                    play.Until(() => hero1.Material(208001).count == 4, 10, "no box");
+                    Assert.Equal(new[] { 1 }, hero1.GuildTaskBoxes);
+                }
+            }
+        }
     }
 }
