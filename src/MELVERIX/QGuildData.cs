@@ -229,7 +229,7 @@ namespace MELVERIX
 
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
 
-            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_GET_RED_PACKET_DISAPPEAR, GetRedPacketDisappear_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_RAB_PACKET_LIST, GetRedPacketDisappear_Handler);
         }
 
 
@@ -264,7 +264,7 @@ namespace MELVERIX
 
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_GET_RED_PACKET_DISAPPEAR, GetRedPacketDisappear_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_RAB_PACKET_LIST, GetRedPacketDisappear_Handler);
         }
 
         private void CreateGuildRedPacketPush_Handler(QProtoMessage msg)
@@ -1528,11 +1528,11 @@ namespace MELVERIX
                     if (QYGlobalData.Instance.CurrentMapId == 400)
                     {
                         RequesetCampFireInfo();
-                        QEventCenter.Instance.SendEvent(QEventType.UI_GUILD_SHOW_RED_INFO, CampFireRemind.INSIDE_GUILD_OPEN);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_GUILD_CAMP_OPEN_REMIND, CampFireRemind.INSIDE_GUILD_OPEN);
                     }
                     else
                     {
-                        QEventCenter.Instance.SendEvent(QEventType.UI_GUILD_SHOW_RED_INFO, CampFireRemind.OUTSIDE_GUILD_OPEN);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_GUILD_CAMP_OPEN_REMIND, CampFireRemind.OUTSIDE_GUILD_OPEN);
                     }
                     break;
                 case (int)GuildEventType.CAMP_FIRE_END:
@@ -1544,11 +1544,11 @@ namespace MELVERIX
                     if (QYGlobalData.Instance.CurrentMapId == 400)
                     {
                         RequesetCampFireInfo();
-                        QEventCenter.Instance.SendEvent(QEventType.UI_GUILD_SHOW_RED_INFO, CampFireRemind.INSIDE_GUILD_END);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_GUILD_CAMP_OPEN_REMIND, CampFireRemind.INSIDE_GUILD_END);
                     }
                     else
                     {
-                        QEventCenter.Instance.SendEvent(QEventType.UI_GUILD_SHOW_RED_INFO, CampFireRemind.OUTSIDE_GUILD_END);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_GUILD_CAMP_OPEN_REMIND, CampFireRemind.OUTSIDE_GUILD_END);
                     }
                     break;
                 // A level-up push applies the level directly, with no campfire info request.

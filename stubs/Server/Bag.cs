@@ -29,6 +29,7 @@ namespace StandInServer
             { 209001, new Goods { Price = 10 } },                               // herb
             { 216001, new Goods { Power = 20 } },                               // energy potion
             { 218002, new Goods { Gives = new[] { Gold, 200, 209001, 1 } } },   // treasure map: what digging finds
+            { 222001, new Goods() },                                            // guild red packet (Guild.cs sends it)
         };
 
         public partial class Role
@@ -174,6 +175,9 @@ namespace StandInServer
             lock (state) Reply(s, MsgIdEnum.MSG_GET_BAG, new GetBagResponse { bag = s.Role.Bag });
         }
 
+        /// <summary>What using an item does beyond the bag, in the file of the group it belongs to.</summary>
+        partial void Used(Session s, int cfgId, int num);
+
         // Opening a gift gives what it holds, a potion gives physical power; each of num items.
         [Answers(MsgIdEnum.MSG_USE_MATERIAL)]
         private void UseMaterial(Session s, UseMaterialRequest req)
@@ -191,6 +195,7 @@ namespace StandInServer
                 }
                 for (int i = 0; i < goods.Gives.Length; i += 2) role.AddItem(goods.Gives[i], goods.Gives[i + 1] * req.num, change);
                 if (goods.Power > 0) change.new_physical_power = role.PhysicalPower += goods.Power * req.num;
+                Used(s, m.config_id, req.num);
             }
             Reply(s, MsgIdEnum.MSG_USE_MATERIAL, new UseMaterialResponse());
             PushChange(s, MsgIdEnum.MSG_USE_MATERIAL, change);

@@ -110,6 +110,20 @@ namespace StandInServer
         public const int GuildTaskStarPrice = 20, GuildTasksAWeek = 5, GuildTaskBox = 208001;
         public static int GuildTaskChangePrice(int changes) { return 100 * Math.Min(changes + 1, 5); }
 
+        /// <summary>A red packet sent to a guild: its gold, for the first Shares members to grab it, until it
+        /// expires (the client's Material row: RedPacketSeconds in Para3).</summary>
+        public sealed class RedPacket
+        {
+            public string Uuid;
+            public Guild Guild;
+            public Role Sender;
+            public int CfgId, Created, Gold = 100, Shares = 1;
+            public readonly List<Role> Grabbed = new List<Role>();
+        }
+
+        public const int RedPacketItem = 222001, RedPacketSeconds = 60;
+        public readonly Dictionary<string, RedPacket> RedPackets = new Dictionary<string, RedPacket>();
+
         public partial class Role
         {
             public int GuildTask, GuildTaskStar = 1, GuildTasksDone, GuildTaskChanges;
@@ -460,6 +474,67 @@ namespace StandInServer
             }
             Reply(s, MsgIdEnum.MSG_CLAIM_TASK_COUNT_REWARD, new ClaimTaskCountRewardResponse());
             PushChange(s, MsgIdEnum.MSG_CLAIM_TASK_COUNT_REWARD, change);
+        }
+    
+        // A red packet used from the bag goes to the sender's guild: every online member is offered it.
+        partial void Used(Session s, int cfgId, int num)
+        {
+            if (cfgId != State.RedPacketItem) return;
+            var g = s.Role.Guild;
+            if (g == null) { Console.WriteLine("[game] {0}'s red packet: no guild to send it to", s.Role.Name); return; }
+            for (int i = 0; i < num; i++)
+            {
+                var p = new State.RedPacket { Uuid = Guid.NewGuid().ToString("N"), Guild = g, Sender = s.Role, CfgId = cfgId, Created = State.Now() };
+                state.RedPackets[p.Uuid] = p;
+                Console.WriteLine("[game] {0} sends a red packet to guild {1}", s.Role.Name, g.Name);
+                foreach (var m in Members(g))
+                    Reply(m, MsgIdEnum.PUSH_CREATE_GUILD_RED_PACKET, new CreateGuildRedPacketPush { uuid = p.Uuid, sender_name = s.Role.Name, red_packet_id = cfgId, create_time = p.Created });
+            }
+        }
+
+        // A member of the packet's guild grabs a share once, while shares are left and the packet lives.
+        [Answers(MsgIdEnum.MSG_GET_RED_PACKET)]
+        private void GetRedPacket(Session s, GetRedPacketRequest req)
+        {
+            var r = s.Role;
+            var change = new PlayerChangeDto();
+            int result;
+            lock (state)
+            {
+                State.RedPacket p;
+                if (!state.RedPackets.TryGetValue(req.uuid ?? "", out p) || State.Now() - p.Created >= State.RedPacketSeconds) result = 1;
+                else if (r.Guild != p.Guild) result = 3;
+                else if (p.Grabbed.Contains(r) || p.Grabbed.Count >= p.Shares) result = 2;
+                else
+                {
+                    p.Grabbed.Add(r);
+                    r.AddItem(State.Gold, p.Gold / p.Shares, change);
+                    result = 0;
+                }
+            }
+            Console.WriteLine("[game] {0} grabs red packet {1}: {2}", r.Name, req.uuid, result);
+            Reply(s, MsgIdEnum.MSG_GET_RED_PACKET, new GetRedPacketResponse { uuid = req.uuid, result = result });
+            if (result == 0) PushChange(s, MsgIdEnum.MSG_GET_RED_PACKET, change);
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_GUILD_ONLINE_NUM)]
+        private void GetGuildOnlineNum(Session s, GetGuildOnlineNumRequest req)
+        {
+            var g = s.Role.Guild;
+            Reply(s, MsgIdEnum.MSG_GET_GUILD_ONLINE_NUM, new GetGuildOnlineNumResponse { has_guild = g != null, online_num = g == null ? 0 : Members(g).Count });
+        }
+
+        // A guild's campfire burns all day, at the guild's campfire level; a role with no guild has none.
+        [Answers(MsgIdEnum.MSG_GET_CAMPFIRE_INFO)]
+        private void GetCampfireInfo(Session s, GetCampfireInfoRequest req)
+        {
+            var g = s.Role.Guild;
+            var now = DateTime.Now;
+            Reply(s, MsgIdEnum.MSG_GET_CAMPFIRE_INFO, new GetCampfireInfoResponse
+            {
+                is_daily_open = g != null, level = g == null ? 0 : g.CampfireLevel,
+                left_time = g == null ? 0 : (int)(now.Date.AddDays(1) - now).TotalSeconds,
+            });
         }
     }
 }
