@@ -123,5 +123,31 @@ namespace Game.Tests
                 }
             }
         }
+
+        [Fact]
+        public void RedPacketsGoBetweenTheGuildsMembers()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                using (var bob = JoinBobsGuild(play))
+                {
+                    var hero1 = Hero1(play);
+                    // Bob hands in his first guild task for a red packet and sends it to the guild.
+                    bob.Send(MsgIdEnum.MSG_GET_GUILD_TASK_INFO, new GetGuildTaskInfoRequest());
+                    bob.Read<GetGuildTaskInfoResponse>(MsgIdEnum.MSG_GET_GUILD_TASK_INFO);
+                    bob.Send(MsgIdEnum.MSG_COMPLETE_GUILD_TASK, new CompleteGuildTaskRequest { guild_task_id = 101 });
+                    var packet = bob.Read<PlayerChangePush>(MsgIdEnum.PUSH_PLAYER_CHANGE).change.new_material.Single(m => m.config_id == 222001);
+                    bob.Send(MsgIdEnum.MSG_USE_MATERIAL, new UseMaterialRequest { id = packet.id, num = 1 });
+                    string red = "UI/UI_RedPacket/Root/Panel/Content/";
+                    play.WaitFor(red + "SrcName", 10);
+                    Assert.Equal("Hero2", play.Label(red + "SrcName"));
+                    play.Do("click UI/UI_RedPacket/Root/Panel/Content");
+                    play.Until(() => hero1.Gold == 5100, 10, "no gold");
+                    Assert.False(play.Shown("UI/UI_RedPacket"));
+                    System.IO.File.WriteAllText("/tmp/gw/dump.txt", play.Dump() + "\n---LOG---\n" + play.Log());
+                }
+            }
+        }
     }
 }
