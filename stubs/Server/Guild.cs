@@ -124,6 +124,58 @@ namespace StandInServer
         public const int RedPacketItem = 222001, RedPacketSeconds = 60;
         public readonly Dictionary<string, RedPacket> RedPackets = new Dictionary<string, RedPacket>();
 
+        /// <summary>The guild war's points and wins of a guild, and the tokens a role holds and bought today. A token
+        /// costs TokenPrices[n] red diamonds as the n-th of the day (the client's QuickBuy rows), and VIP 0 buys
+        /// TokensADay (its Vip row).</summary>
+        public readonly Dictionary<int, int> FightPoints = new Dictionary<int, int>(), FightWins = new Dictionary<int, int>();
+        public static readonly int[] TokenPrices = { 20, 40, 60 };
+        public const int TokensADay = 3;
+
+        /// <summary>The guilds in the war, two by two in the order they were founded: the first of each pair hosts.</summary>
+        public List<Guild[]> FightPairs()
+        {
+            var pairs = new List<Guild[]>();
+            for (int i = 0; i + 1 < Guilds.Count; i += 2) pairs.Add(new[] { Guilds[i], Guilds[i + 1] });
+            return pairs;
+        }
+
+        /// <summary>The guilds by war points, then level.</summary>
+        public List<Guild> TopGuilds()
+        {
+            return Guilds.OrderByDescending(g => FightPoints.GetValueOrDefault(g.Id)).ThenByDescending(g => g.Level).ToList();
+        }
+
+        /// <summary>A marriage of two roles (the first the main player) at a MarryCfg scope, its wedding order and
+        /// the guests the main player invited.</summary>
+        public sealed class Marriage
+        {
+            public int Id, Scope = 1, Engaged;
+            public Role Main, Other;
+            public readonly List<Role> Guests = new List<Role>();
+        }
+
+        public readonly List<Marriage> Marriages = new List<Marriage>();
+        private int nextMarriage = 700;
+
+        /// <summary>Two roles wed (the proposal was made on a Lua screen, whose request the code does not hold).</summary>
+        public Marriage Wed(Role main, Role other, int scope)
+        {
+            if (main.Marriage != null || other.Marriage != null || main == other) return null;
+            var m = new Marriage { Id = ++nextMarriage, Main = main, Other = other, Scope = scope, Engaged = Now() };
+            Marriages.Add(m);
+            main.Marriage = other.Marriage = m;
+            return m;
+        }
+
+        /// <summary>How many guests each MarryCfg scope lets the main player invite.</summary>
+        public static readonly int[] GuestsOfScope = { 0, 3, 6 };
+
+        public partial class Role
+        {
+            public int GuildFightTokens, TokensBought;
+            public Marriage Marriage;
+        }
+
         public partial class Role
         {
             public int GuildTask, GuildTaskStar = 1, GuildTasksDone, GuildTaskChanges;
@@ -535,6 +587,148 @@ namespace StandInServer
                 is_daily_open = g != null, level = g == null ? 0 : g.CampfireLevel,
                 left_time = g == null ? 0 : (int)(now.Date.AddDays(1) - now).TotalSeconds,
             });
+        }
+    
+        [Answers(MsgIdEnum.MSG_GET_GUILD_FIGHT_RIVAL_INFO)]
+        private void GetGuildFightRivalInfo(Session s, GetGuildFightRivalInfoRequest req)
+        {
+            var res = new GetGuildFightRivalInfoResponse();
+            lock (state)
+            {
+                var pairs = state.FightPairs();
+                for (int i = 0; i < pairs.Count; i++)
+                    for (int j = 0; j < 2; j++)
+                        res.rival.Add(new GuildFightRivalDto { group = i + 1, guild_id = pairs[i][j].Id, guild_name = pairs[i][j].Name, is_host = j == 0 });
+            }
+            Reply(s, MsgIdEnum.MSG_GET_GUILD_FIGHT_RIVAL_INFO, res);
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_GUILD_FIGHT_TOP_GUILD_INFO)]
+        private void GetGuildFightTopGuildInfo(Session s, GetGuildFightTopGuildInfoRequest req)
+        {
+            var res = new GetGuildFightTopGuildInfoResponse { type = req.type };
+            lock (state)
+                foreach (var g in state.TopGuilds())
+                    res.guild_info.Add(new GuildFightTopGuildDto
+                    {
+                        guild_id = g.Id, guild_name = g.Name, guild_lv = g.Level,
+                        win_count = state.FightWins.GetValueOrDefault(g.Id), total_point = state.FightPoints.GetValueOrDefault(g.Id),
+                    });
+            Reply(s, MsgIdEnum.MSG_GET_GUILD_FIGHT_TOP_GUILD_INFO, res);
+        }
+
+        // The guild with the most war points, once any has points.
+        [Answers(MsgIdEnum.MSG_GET_GUILD_FIGHT_FIRST_GUILD_ID)]
+        private void GetGuildFightFirstGuildId(Session s, GetGuildFightFirstGuildIdRequest req)
+        {
+            int first = 0;
+            lock (state)
+            {
+                var top = state.TopGuilds().FirstOrDefault();
+                if (top != null && state.FightPoints.GetValueOrDefault(top.Id) > 0) first = top.Id;
+            }
+            Reply(s, MsgIdEnum.MSG_GET_GUILD_FIGHT_FIRST_GUILD_ID, new GetGuildFightFirstGuildIdResponse { guildId = first });
+        }
+
+        // Quick buys of guild war tokens for red diamonds, dearer with each of the day (other kinds are not sold here).
+        [Answers(MsgIdEnum.MSG_QUICKLY_BUY)]
+        private void QuicklyBuy(Session s, QuicklyBuyRequest req)
+        {
+            var r = s.Role;
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                if (req.buy_type != (int)QuicklyBuyType.QUICKLY_BUY_GUILD_TOKEN || r.TokensBought >= State.TokensADay
+                    || !r.Pay(State.RedDiamond, State.TokenPrices[r.TokensBought], change))
+                {
+                    Console.WriteLine("[game] {0} quick buy {1}: refused", r.Name, req.buy_type);
+                    return;
+                }
+                r.TokensBought++;
+                r.GuildFightTokens++;
+            }
+            Console.WriteLine("[game] {0} buys a guild war token: {1} held", r.Name, r.GuildFightTokens);
+            Reply(s, MsgIdEnum.MSG_QUICKLY_BUY, new QuicklyBuyResponse { new_value = r.TokensBought });
+            PushChange(s, MsgIdEnum.MSG_QUICKLY_BUY, change);
+        }
+
+        private static MarryPlayerDto Spouse(State.Role r)
+        {
+            return new MarryPlayerDto { player_id = r.Id, player_name = r.Name, profession = r.Profession };
+        }
+
+        private static MarryOrderDto Order(State.Marriage m)
+        {
+            var o = new MarryOrderDto { marry_id = m.Id, main_player_info = Spouse(m.Main), other_player_info = Spouse(m.Other), engage_time = m.Engaged, marry_scope = m.Scope };
+            o.guest.AddRange(m.Guests.Select(Spouse));
+            return o;
+        }
+
+        // The role's marriage: its spouse, state 2 (married), scope and guests; nothing for a single role.
+        [Answers(MsgIdEnum.MSG_GET_MY_MARRY_INFO)]
+        private void GetMyMarryInfo(Session s, GetMyMarryInfoRequest req)
+        {
+            var res = new GetMyMarryInfoResponse();
+            lock (state)
+            {
+                var m = s.Role.Marriage;
+                if (m != null)
+                {
+                    res.marry_id = m.Id;
+                    res.marry_state = 2;
+                    res.marry_scope = m.Scope;
+                    res.is_main_player = m.Main == s.Role;
+                    res.other_info = Spouse(m.Main == s.Role ? m.Other : m.Main);
+                    res.invite_list.AddRange(m.Guests.Select(Spouse));
+                }
+            }
+            Reply(s, MsgIdEnum.MSG_GET_MY_MARRY_INFO, res);
+        }
+
+        // The weddings the role is a guest of.
+        [Answers(MsgIdEnum.MSG_GET_MY_MARRIAGE_INVITE_INFO)]
+        private void GetMyMarriageInviteInfo(Session s, GetMyMarriageInviteInfoRequest req)
+        {
+            var res = new GetMyMarriageInviteInfoResponse();
+            lock (state) res.invite_list.AddRange(state.Marriages.Where(m => m.Guests.Contains(s.Role)).Select(Order));
+            Reply(s, MsgIdEnum.MSG_GET_MY_MARRIAGE_INVITE_INFO, res);
+        }
+
+        // The wedding to come: the role's own, or else the first it is a guest of.
+        [Answers(MsgIdEnum.MSG_GET_WEDDING_INFO)]
+        private void GetWeddingInfo(Session s, GetWeddingInfoRequest req)
+        {
+            var res = new GetWeddingInfoResponse();
+            lock (state)
+            {
+                var m = s.Role.Marriage ?? state.Marriages.FirstOrDefault(x => x.Guests.Contains(s.Role));
+                if (m != null) res.marry_order = Order(m);
+            }
+            Reply(s, MsgIdEnum.MSG_GET_WEDDING_INFO, res);
+        }
+
+        // The main player invites an online role other than the spouse, once, up to the scope's number of guests;
+        // the guest is asked.
+        [Answers(MsgIdEnum.MSG_INVITE_GUEST)]
+        private void InviteGuest(Session s, InviteGuestRequest req)
+        {
+            var m = s.Role.Marriage;
+            var guest = OnlineRole("game", req.be_invited_id);
+            MarryOrderDto order;
+            lock (state)
+            {
+                if (m == null || m.Main != s.Role || guest == null || guest.Role == m.Other || m.Guests.Contains(guest.Role)
+                    || m.Guests.Count >= State.GuestsOfScope[m.Scope])
+                {
+                    Console.WriteLine("[game] {0} invites {1} to the wedding: refused", s.Role.Name, req.be_invited_id);
+                    return;
+                }
+                m.Guests.Add(guest.Role);
+                order = Order(m);
+            }
+            Console.WriteLine("[game] {0} invites {1} to the wedding", s.Role.Name, guest.Role.Name);
+            Reply(s, MsgIdEnum.MSG_INVITE_GUEST, new InviteGuestResponse());
+            Reply(guest, MsgIdEnum.PUSH_INVITE_GUEST, new InviteGuestPush { marry_info = order });
         }
     }
 }

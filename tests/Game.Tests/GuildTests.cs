@@ -149,5 +149,65 @@ namespace Game.Tests
                 }
             }
         }
+
+        /// <summary>Hero1 leaves the map for the role screen and comes back, as a new login: the guild, the war and
+        /// the marriage are asked for again.</summary>
+        static void Relogin(Play play)
+        {
+            play.Do("lua MELVERIX.QGameManager.Instance:ReturnToSelectRole()");
+            play.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart", 20);
+            play.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+            play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 40);
+        }
+
+        [Fact]
+        public void TheGuildWarPairsTheGuildsAndSellsTokensOnlyWhileItPrepares()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                using (var bob = JoinBobsGuild(play))
+                using (var carol = new Play.Client(play.Server, "carol", "Hero3"))
+                {
+                    carol.Send(MsgIdEnum.MSG_CREATE_GUILD, new StandInServer.CreateGuildRequest { name = "Ember" });
+                    carol.Read<GuildStatusPush>(MsgIdEnum.PUSH_GUILD_STATUS);
+                    Relogin(play);
+                    // Dawn, founded first, hosts Ember in the first group.
+                    play.Until(() => play.Command("lua return MELVERIX.QGuildFightData.Instance.MyGuildGroup") == "1\n", 10, "no rival");
+                    Assert.Equal("true\n", play.Command("lua return MELVERIX.QGuildFightData.Instance.IsHost"));
+                    // Tokens are sold only while the war prepares (the Lua war screen keeps its state): the code's tip.
+                    play.Do("lua MELVERIX.QCommon.CheckBuyType(13)");
+                    System.IO.File.WriteAllText("/tmp/gw/dump.txt", play.Dump() + "\n---LOG---\n" + play.Log());
+                    Assert.Equal("公會戰準備階段才能購買令牌", play.Label(Fly));
+                    play.Do("lua MELVERIX.QGuildFightData.Instance.GuildFightState = 2 MELVERIX.QCommon.CheckBuyType(13)");
+                    string token = "UI/UI_GuildFightBuyToken/Root/Panel/";
+                    Assert.Equal("今日還可購買3次", play.Label(token + "LimitCount"));
+                    Assert.Equal("20", play.Label(token + "Cost/Label"));
+                    play.Do("click " + token + "BtnBuy");
+                    var hero1 = Hero1(play);
+                    play.Until(() => hero1.GuildFightTokens == 1, 10, "no token");
+                    Assert.Equal(280, hero1.RedDiamond);
+                }
+            }
+        }
+
+        [Fact]
+        public void ReloginExplore()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                using (var bob = JoinBobsGuild(play))
+                {
+                    play.Do("lua MELVERIX.QGameManager.Instance:ReturnToSelectRole()");
+                    play.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart", 20);
+                    play.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+                    play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 40);
+                    play.Command("wait 2");
+                    System.IO.File.WriteAllText("/tmp/gw/dump.txt", play.Dump() + "\n---LOG---\n" + play.Log());
+                    System.IO.File.WriteAllText("/tmp/gw/lua.txt", play.Command("lua return MELVERIX.QGuildFightData.Instance.MyGuildGroup") + play.Command("lua return MELVERIX.QGuildData.Instance.guildDto.my_guild_info.member_basic_info.position"));
+                }
+            }
+        }
     }
 }
