@@ -89,7 +89,7 @@ namespace Game.Tests
                 play.ToMap();
                 // The guild trader, left of and beyond the role, has nothing for a role with no guild: the code's tip.
                 play.Command("wait 3.5");
-                play.Do("touch 458 522");
+                play.Do("touch 436 456");
                 play.Until(() => play.Label(Fly) == "公會任務未開放", 10, "no tip");
                 Assert.False(play.Shown("UI/UI_GuildTask"));
                 using (var bob = JoinBobsGuild(play))
@@ -98,7 +98,7 @@ namespace Game.Tests
                     // The HUD shows the guild task; the trader (now just left of and beyond the role) hands it out.
                     string cell = "UI/UI_Map/Root/Panel/M_Anchor_TL/Normal/Dummy_Navigation/TaskTips/Grid/item(Clone)";
                     play.Until(() => play.Dump().Contains(cell + "/content = \"上交3株草藥\""), 10, "no guild task on the HUD");
-                    play.Do("touch 605 371");
+                    play.Do("touch 601 366");
                     string task = "UI/UI_GuildTask/Root/Panel/", change = task + "TaskTop/TaskChange/";
                     play.WaitFor(task + "TaskTop/TaskTitle/title", 15);
                     Assert.Equal("採集草藥", play.Label(task + "TaskTop/TaskTitle/title"));
