@@ -82,11 +82,12 @@ namespace Game.Tests
         }
     
         [Fact]
-        public void TheGuildTraderHandsOutTasksThatAreHandedInStarredUpChangedAndCounted()
+        public void GuildTasksAreHandedInForRedPacketsThatTheMembersGrab()
         {
             using (var play = new Play())
             {
                 play.ToMap();
+                var hero1 = Hero1(play);
                 // The guild trader, left of and beyond the role, has nothing for a role with no guild: the code's tip.
                 play.Command("wait 3.5");
                 play.Do("touch 436 456");
@@ -94,8 +95,20 @@ namespace Game.Tests
                 Assert.False(play.Shown("UI/UI_GuildTask"));
                 using (var bob = JoinBobsGuild(play))
                 {
-                    var hero1 = Hero1(play);
-                    // The HUD shows the guild task; the trader (now just left of and beyond the role) hands it out.
+                    // Bob hands in his first guild task by the protocol and sends its red packet: Hero1 grabs it.
+                    bob.Send(MsgIdEnum.MSG_GET_GUILD_TASK_INFO, new GetGuildTaskInfoRequest());
+                    bob.Read<GetGuildTaskInfoResponse>(MsgIdEnum.MSG_GET_GUILD_TASK_INFO);
+                    bob.Send(MsgIdEnum.MSG_COMPLETE_GUILD_TASK, new CompleteGuildTaskRequest { guild_task_id = 101 });
+                    var packet = bob.Read<PlayerChangePush>(MsgIdEnum.PUSH_PLAYER_CHANGE).change.new_material.Single(m => m.config_id == 222001);
+                    bob.Send(MsgIdEnum.MSG_USE_MATERIAL, new UseMaterialRequest { id = packet.id, num = 1 });
+                    bob.Read<CreateGuildRedPacketPush>(MsgIdEnum.PUSH_CREATE_GUILD_RED_PACKET);
+                    string red = "UI/UI_RedPacket/Root/Panel/Content";
+                    play.WaitFor(red + "/SrcName", 10);
+                    Assert.Equal("Hero2", play.Label(red + "/SrcName"));
+                    play.Do("click " + red);
+                    play.Until(() => hero1.Gold == 5100, 10, "no gold");
+
+                    // The HUD shows Hero1's guild task; the trader (now just left of and beyond the role) hands it out.
                     string cell = "UI/UI_Map/Root/Panel/M_Anchor_TL/Normal/Dummy_Navigation/TaskTips/Grid/item(Clone)";
                     play.Until(() => play.Dump().Contains(cell + "/content = \"上交3株草藥\""), 10, "no guild task on the HUD");
                     play.Do("touch 601 366");
@@ -106,7 +119,7 @@ namespace Game.Tests
                     play.Do("click " + task + "TaskRight/TaskTarget/BtnComplete");
                     play.Until(() => play.Label(task + "TaskLeft/Label") == "本週已完成1個", 10, "not handed in");
                     Assert.Equal("精力補給", play.Label(task + "TaskTop/TaskTitle/title"));
-                    Assert.Equal(new[] { 2, 5200, 310, 1 }, new[] { hero1.Material(209001).count, hero1.Gold, hero1.RedDiamond, hero1.Material(222001).count });
+                    Assert.Equal(new[] { 2, 5300, 310, 1 }, new[] { hero1.Material(209001).count, hero1.Gold, hero1.RedDiamond, hero1.Material(222001).count });
                     // One more star for 20 blue diamonds, then another task for 100 gold.
                     play.Do("click " + change + "ButtonStarUp");
                     play.Until(() => hero1.GuildTaskStar == 2, 10, "no star");
@@ -114,38 +127,30 @@ namespace Game.Tests
                     play.Do("click " + change + "ButtonMoney");
                     play.Until(() => play.Label(task + "TaskTop/TaskTitle/title") == "獸魂收集", 10, "not changed");
                     Assert.Equal("200", play.Label(change + "Img_MoneyBg/Label"));
-                    Assert.Equal(5100, hero1.Gold);
+                    Assert.Equal(5200, hero1.Gold);
                     // The first count box holds a gift.
                     play.Do("click " + task + "TaskLeft/Box/Grid/1");
                     play.Do("click UI/UI_GuildTaskTips/Root/Panel/BtnReceive");
                     play.Until(() => hero1.Material(208001).count == 4, 10, "no box");
                     Assert.Equal(new[] { 1 }, hero1.GuildTaskBoxes);
-                }
-            }
-        }
+                    play.Do("click " + task + "Button_Close");
 
-        [Fact]
-        public void RedPacketsGoBetweenTheGuildsMembers()
-        {
-            using (var play = new Play())
-            {
-                play.ToMap();
-                using (var bob = JoinBobsGuild(play))
-                {
-                    var hero1 = Hero1(play);
-                    // Bob hands in his first guild task for a red packet and sends it to the guild.
-                    bob.Send(MsgIdEnum.MSG_GET_GUILD_TASK_INFO, new GetGuildTaskInfoRequest());
-                    bob.Read<GetGuildTaskInfoResponse>(MsgIdEnum.MSG_GET_GUILD_TASK_INFO);
-                    bob.Send(MsgIdEnum.MSG_COMPLETE_GUILD_TASK, new CompleteGuildTaskRequest { guild_task_id = 101 });
-                    var packet = bob.Read<PlayerChangePush>(MsgIdEnum.PUSH_PLAYER_CHANGE).change.new_material.Single(m => m.config_id == 222001);
-                    bob.Send(MsgIdEnum.MSG_USE_MATERIAL, new UseMaterialRequest { id = packet.id, num = 1 });
-                    string red = "UI/UI_RedPacket/Root/Panel/Content/";
-                    play.WaitFor(red + "SrcName", 10);
-                    Assert.Equal("Hero2", play.Label(red + "SrcName"));
-                    play.Do("click UI/UI_RedPacket/Root/Panel/Content");
-                    play.Until(() => hero1.Gold == 5100, 10, "no gold");
-                    Assert.False(play.Shown("UI/UI_RedPacket"));
-                    System.IO.File.WriteAllText("/tmp/gw/dump.txt", play.Dump() + "\n---LOG---\n" + play.Log());
+                    // Hero1 sends the task's red packet from the bag (it comes first); Bob is quicker to grab it.
+                    play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/BtnBag");
+                    play.WaitFor("UI/UI_Bag/Root/Panel/RedPacketInfo");
+                    play.Do("click UI/UI_Bag/Root/Panel/Btns/Use");
+                    string share = "UI/UI_ShareRedPacket/Root/Panel/";
+                    play.Until(() => play.Label(share + "Content/onlineCount") == "公會在線2人可搶", 10, "no online count");
+                    play.Do("click " + share + "UseBtn");
+                    play.WaitFor(red + "/SrcName", 10);
+                    Assert.Equal("Hero1", play.Label(red + "/SrcName"));
+                    Assert.Null(hero1.Material(222001));
+                    string uuid = bob.Read<CreateGuildRedPacketPush>(MsgIdEnum.PUSH_CREATE_GUILD_RED_PACKET).uuid;
+                    bob.Send(MsgIdEnum.MSG_GET_RED_PACKET, new GetRedPacketRequest { uuid = uuid });
+                    Assert.Equal(0, bob.Read<GetRedPacketResponse>(MsgIdEnum.MSG_GET_RED_PACKET).result);
+                    play.Do("click " + red);
+                    play.Until(() => play.Label(Tip) == "領取太慢了！", 10, "no tip");
+                    Assert.Equal(5200, hero1.Gold);
                 }
             }
         }
@@ -187,25 +192,6 @@ namespace Game.Tests
                     var hero1 = Hero1(play);
                     play.Until(() => hero1.GuildFightTokens == 1, 10, "no token");
                     Assert.Equal(280, hero1.RedDiamond);
-                }
-            }
-        }
-
-        [Fact]
-        public void ReloginExplore()
-        {
-            using (var play = new Play())
-            {
-                play.ToMap();
-                using (var bob = JoinBobsGuild(play))
-                {
-                    play.Do("lua MELVERIX.QGameManager.Instance:ReturnToSelectRole()");
-                    play.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart", 20);
-                    play.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
-                    play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 40);
-                    play.Command("wait 2");
-                    System.IO.File.WriteAllText("/tmp/gw/dump.txt", play.Dump() + "\n---LOG---\n" + play.Log());
-                    System.IO.File.WriteAllText("/tmp/gw/lua.txt", play.Command("lua return MELVERIX.QGuildFightData.Instance.MyGuildGroup") + play.Command("lua return MELVERIX.QGuildData.Instance.guildDto.my_guild_info.member_basic_info.position"));
                 }
             }
         }
