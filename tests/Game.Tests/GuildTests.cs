@@ -192,6 +192,34 @@ namespace Game.Tests
                     var hero1 = Hero1(play);
                     play.Until(() => hero1.GuildFightTokens == 1, 10, "no token");
                     Assert.Equal(280, hero1.RedDiamond);
+                    play.Do("click " + token + "BtnClose");
+
+                    // The guild's campfire burns: its function takes the role to the guild's own scene.
+                    play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002");
+                    play.Do("click UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_1/BtnGrid_1/Btn_210084");
+                    play.Until(() => play.Label("UI/UI_Map/Root/Panel/M_Anchor_TR/Info/MapName") == "公會領地", 40, "not in the guild's scene");
+                    System.IO.File.WriteAllText("/tmp/gw/dump.txt", play.Dump() + "\n---LOG---\n" + play.Log());
+                }
+            }
+        }
+
+        [Fact]
+        public void AMarriageAndItsWeddingReachTheCoupleAtLogin()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                const string spouse = "lua return MELVERIX.QYPlayerInfoData.Instance.SpouseInfo ~= nil";
+                Assert.Equal("false\n", play.Command(spouse));
+                using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
+                {
+                    // The proposal was made on a Lua screen whose request the code does not hold: the two wed on the
+                    // server stand-in, Hero1 as the main player.
+                    var state = play.Server.State;
+                    lock (state) state.Wed(Hero1(play), state.RoleById(bob.RoleId), 1);
+                    Relogin(play);
+                    play.Until(() => play.Command(spouse) == "true\n", 10, "no spouse");
+                    System.IO.File.WriteAllText("/tmp/gw/dump.txt", play.Dump() + "\n---LOG---\n" + play.Log());
                 }
             }
         }
