@@ -124,8 +124,7 @@ namespace StandInServer
         public const int RedPacketItem = 222001, RedPacketSeconds = 60;
         public readonly Dictionary<string, RedPacket> RedPackets = new Dictionary<string, RedPacket>();
 
-        /// <summary>The guild war's points and wins of a guild, and the tokens a role holds and bought today. A token
-        /// costs TokenPrices[n] red diamonds as the n-th of the day (the client's QuickBuy rows), and VIP 0 buys
+        /// <summary>The guild war's points and wins of each guild. A token costs TokenPrices[n] red diamonds as the n-th of the day (the client's QuickBuy rows), and VIP 0 buys
         /// TokensADay (its Vip row).</summary>
         public readonly Dictionary<int, int> FightPoints = new Dictionary<int, int>(), FightWins = new Dictionary<int, int>();
         public static readonly int[] TokenPrices = { 20, 40, 60 };
@@ -170,16 +169,13 @@ namespace StandInServer
         /// <summary>How many guests each MarryCfg scope lets the main player invite.</summary>
         public static readonly int[] GuestsOfScope = { 0, 3, 6 };
 
+        /// <summary>A role's guild task (its star, the tasks done this week, the changes of task and the boxes
+        /// claimed), its guild war tokens (held and bought today) and its marriage.</summary>
         public partial class Role
         {
-            public int GuildFightTokens, TokensBought;
-            public Marriage Marriage;
-        }
-
-        public partial class Role
-        {
-            public int GuildTask, GuildTaskStar = 1, GuildTasksDone, GuildTaskChanges;
+            public int GuildTask, GuildTaskStar = 1, GuildTasksDone, GuildTaskChanges, GuildFightTokens, TokensBought;
             public readonly List<int> GuildTaskBoxes = new List<int>();
+            public Marriage Marriage;
 
             public void NextGuildTask()
             {

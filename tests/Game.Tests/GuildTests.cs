@@ -76,7 +76,6 @@ namespace Game.Tests
                         play.Until(() => play.Command("lua return MELVERIX.QYPlayerInfoData.Instance.GuildId") == ember + "\n", 10, "not in Ember");
                         Assert.Equal(3, Hero1(play).Guild.Members.Count);
                     }
-                    System.IO.File.WriteAllText("/tmp/gw/dump.txt", play.Dump() + "\n---LOG---\n" + play.Log());
                 }
             }
         }
@@ -182,7 +181,6 @@ namespace Game.Tests
                     Assert.Equal("true\n", play.Command("lua return MELVERIX.QGuildFightData.Instance.IsHost"));
                     // Tokens are sold only while the war prepares (the Lua war screen keeps its state): the code's tip.
                     play.Do("lua MELVERIX.QCommon.CheckBuyType(13)");
-                    System.IO.File.WriteAllText("/tmp/gw/dump.txt", play.Dump() + "\n---LOG---\n" + play.Log());
                     Assert.Equal("公會戰準備階段才能購買令牌", play.Label(Fly));
                     play.Do("lua MELVERIX.QGuildFightData.Instance.GuildFightState = 2 MELVERIX.QCommon.CheckBuyType(13)");
                     string token = "UI/UI_GuildFightBuyToken/Root/Panel/";
@@ -198,7 +196,7 @@ namespace Game.Tests
                     play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002");
                     play.Do("click UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_1/BtnGrid_1/Btn_210084");
                     play.Until(() => play.Label("UI/UI_Map/Root/Panel/M_Anchor_TR/Info/MapName") == "公會領地", 40, "not in the guild's scene");
-                    System.IO.File.WriteAllText("/tmp/gw/dump.txt", play.Dump() + "\n---LOG---\n" + play.Log());
+                    play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_BL/BtnGoFire", 10);
                 }
             }
         }
@@ -219,7 +217,6 @@ namespace Game.Tests
                     lock (state) state.Wed(Hero1(play), state.RoleById(bob.RoleId), 1);
                     Relogin(play);
                     play.Until(() => play.Command(spouse) == "true\n", 10, "no spouse");
-                    System.IO.File.WriteAllText("/tmp/gw/dump.txt", play.Dump() + "\n---LOG---\n" + play.Log());
                 }
             }
         }
