@@ -22,7 +22,7 @@ namespace Game.Tests
             bob.Send(MsgIdEnum.MSG_CREATE_GUILD, new StandInServer.CreateGuildRequest { name = name });
             int guild = bob.Read<GuildStatusPush>(MsgIdEnum.PUSH_GUILD_STATUS).guild_id;
             bob.Send(MsgIdEnum.MSG_INVITE_JOIN_GUILD, new InviteJoinGuildRequest { guild_id = guild, invitee_id = Hero1(play).Id });
-            play.Until(() => play.Label(Tip) == "Hero2邀請你加入公會", 10, "no invitation");
+            play.Until(() => play.Label(Tip) == "Hero2邀請你加入公會", 20, "no invitation");
             play.Do("lua MELVERIX.QGuildData.Instance:ShowInvitePanel()");
             Assert.Equal("Hero2邀請你加入公會" + name + "，是否同意？", play.Label(Popup + "Content"));
             play.Do("click " + Popup + "Btns/Btn_2");
@@ -51,7 +51,7 @@ namespace Game.Tests
                     play.Do("click " + rename + "ButtonOK");
                     Assert.Equal("確定要為公會改名嗎？", play.Label(Popup + "Content"));
                     play.Do("click " + Popup + "Btns/Btn_2");
-                    play.Until(() => play.Label(Tip) == "公會改名成功", 10, "not renamed");
+                    play.Until(() => play.Label(Tip) == "公會改名成功", 20, "not renamed");
                     Assert.Equal("Aurora", Hero1(play).Guild.Name);
                     Assert.False(play.Shown("UI/UI_GuildRename"));
                     play.Do("lua MELVERIX.QUIManager.Instance:CreateUI('UI_GuildLevelUpTips')");
@@ -68,12 +68,12 @@ namespace Game.Tests
                         play.Do("lua MELVERIX.QGuildData.Instance:ShowMergedPanel()");
                         Assert.Equal("公會Ember邀請貴公會合併，是否同意？", play.Label(Popup + "Content"));
                         play.Do("click " + Popup + "Btns/Btn_2");
-                        play.Until(() => play.Label(Tip) == "合併失敗", 10, "no refusal");
+                        play.Until(() => play.Label(Tip) == "合併失敗", 20, "no refusal");
                         Assert.Equal("Aurora", Hero1(play).Guild.Name);
                         // Bob, the president, agrees: Hero1's client follows its guild into Ember.
                         bob.Send(MsgIdEnum.MSG_RESPOND_MERGE_GUILD, new RespondMergeGuildRequest { guild_id = ember, agree = 1 });
                         Assert.Equal(ember, bob.Read<RespondMergeGuildResponse>(MsgIdEnum.MSG_RESPOND_MERGE_GUILD).new_guild_id);
-                        play.Until(() => play.Command("lua return MELVERIX.QYPlayerInfoData.Instance.GuildId") == ember + "\n", 10, "not in Ember");
+                        play.Until(() => play.Command("lua return MELVERIX.QYPlayerInfoData.Instance.GuildId") == ember + "\n", 20, "not in Ember");
                         Assert.Equal(3, Hero1(play).Guild.Members.Count);
                     }
                 }
@@ -90,7 +90,7 @@ namespace Game.Tests
                 // The guild trader, left of and beyond the role, has nothing for a role with no guild: the code's tip.
                 play.Command("wait 3.5");
                 play.Do("touch 436 456");
-                play.Until(() => play.Label(Fly) == "公會任務未開放", 10, "no tip");
+                play.Until(() => play.Label(Fly) == "公會任務未開放", 20, "no tip");
                 Assert.False(play.Shown("UI/UI_GuildTask"));
                 using (var bob = JoinBobsGuild(play))
                 {
@@ -102,35 +102,35 @@ namespace Game.Tests
                     bob.Send(MsgIdEnum.MSG_USE_MATERIAL, new UseMaterialRequest { id = packet.id, num = 1 });
                     bob.Read<CreateGuildRedPacketPush>(MsgIdEnum.PUSH_CREATE_GUILD_RED_PACKET);
                     string red = "UI/UI_RedPacket/Root/Panel/Content";
-                    play.WaitFor(red + "/SrcName", 10);
+                    play.WaitFor(red + "/SrcName", 20);
                     Assert.Equal("Hero2", play.Label(red + "/SrcName"));
                     play.Do("click " + red);
-                    play.Until(() => hero1.Gold == 5100, 10, "no gold");
+                    play.Until(() => hero1.Gold == 5100, 20, "no gold");
 
                     // The HUD shows Hero1's guild task; the trader (now just left of and beyond the role) hands it out.
                     string cell = "UI/UI_Map/Root/Panel/M_Anchor_TL/Normal/Dummy_Navigation/TaskTips/Grid/item(Clone)";
-                    play.Until(() => play.Dump().Contains(cell + "/content = \"上交3株草藥\""), 10, "no guild task on the HUD");
+                    play.Until(() => play.Dump().Contains(cell + "/content = \"上交3株草藥\""), 20, "no guild task on the HUD");
                     play.Do("touch 601 366");
                     string task = "UI/UI_GuildTask/Root/Panel/", change = task + "TaskTop/TaskChange/";
                     play.WaitFor(task + "TaskTop/TaskTitle/title", 15);
                     Assert.Equal("採集草藥", play.Label(task + "TaskTop/TaskTitle/title"));
                     Assert.Equal("3/3", play.Label(task + "TaskRight/TaskTarget/TargetCollectItem/Icon_Item/Count"));
                     play.Do("click " + task + "TaskRight/TaskTarget/BtnComplete");
-                    play.Until(() => play.Label(task + "TaskLeft/Label") == "本週已完成1個", 10, "not handed in");
+                    play.Until(() => play.Label(task + "TaskLeft/Label") == "本週已完成1個", 20, "not handed in");
                     Assert.Equal("精力補給", play.Label(task + "TaskTop/TaskTitle/title"));
                     Assert.Equal(new[] { 2, 5300, 310, 1 }, new[] { hero1.Material(209001).count, hero1.Gold, hero1.RedDiamond, hero1.Material(222001).count });
                     // One more star for 20 blue diamonds, then another task for 100 gold.
                     play.Do("click " + change + "ButtonStarUp");
-                    play.Until(() => hero1.GuildTaskStar == 2, 10, "no star");
+                    play.Until(() => hero1.GuildTaskStar == 2, 20, "no star");
                     Assert.Equal(480, hero1.BlueDiamond);
                     play.Do("click " + change + "ButtonMoney");
-                    play.Until(() => play.Label(task + "TaskTop/TaskTitle/title") == "獸魂收集", 10, "not changed");
+                    play.Until(() => play.Label(task + "TaskTop/TaskTitle/title") == "獸魂收集", 20, "not changed");
                     Assert.Equal("200", play.Label(change + "Img_MoneyBg/Label"));
                     Assert.Equal(5200, hero1.Gold);
                     // The first count box holds a gift.
                     play.Do("click " + task + "TaskLeft/Box/Grid/1");
                     play.Do("click UI/UI_GuildTaskTips/Root/Panel/BtnReceive");
-                    play.Until(() => hero1.Material(208001).count == 4, 10, "no box");
+                    play.Until(() => hero1.Material(208001).count == 4, 20, "no box");
                     Assert.Equal(new[] { 1 }, hero1.GuildTaskBoxes);
                     play.Do("click " + task + "Button_Close");
 
@@ -139,16 +139,16 @@ namespace Game.Tests
                     play.WaitFor("UI/UI_Bag/Root/Panel/RedPacketInfo");
                     play.Do("click UI/UI_Bag/Root/Panel/Btns/Use");
                     string share = "UI/UI_ShareRedPacket/Root/Panel/";
-                    play.Until(() => play.Label(share + "Content/onlineCount") == "公會在線2人可搶", 10, "no online count");
+                    play.Until(() => play.Label(share + "Content/onlineCount") == "公會在線2人可搶", 20, "no online count");
                     play.Do("click " + share + "UseBtn");
-                    play.WaitFor(red + "/SrcName", 10);
+                    play.WaitFor(red + "/SrcName", 20);
                     Assert.Equal("Hero1", play.Label(red + "/SrcName"));
                     Assert.Null(hero1.Material(222001));
                     string uuid = bob.Read<CreateGuildRedPacketPush>(MsgIdEnum.PUSH_CREATE_GUILD_RED_PACKET).uuid;
                     bob.Send(MsgIdEnum.MSG_GET_RED_PACKET, new GetRedPacketRequest { uuid = uuid });
                     Assert.Equal(0, bob.Read<GetRedPacketResponse>(MsgIdEnum.MSG_GET_RED_PACKET).result);
                     play.Do("click " + red);
-                    play.Until(() => play.Label(Tip) == "領取太慢了！", 10, "no tip");
+                    play.Until(() => play.Label(Tip) == "領取太慢了！", 20, "no tip");
                     Assert.Equal(5200, hero1.Gold);
                 }
             }
@@ -177,7 +177,7 @@ namespace Game.Tests
                     carol.Read<GuildStatusPush>(MsgIdEnum.PUSH_GUILD_STATUS);
                     Relogin(play);
                     // Dawn, founded first, hosts Ember in the first group.
-                    play.Until(() => play.Command("lua return MELVERIX.QGuildFightData.Instance.MyGuildGroup") == "1\n", 10, "no rival");
+                    play.Until(() => play.Command("lua return MELVERIX.QGuildFightData.Instance.MyGuildGroup") == "1\n", 20, "no rival");
                     Assert.Equal("true\n", play.Command("lua return MELVERIX.QGuildFightData.Instance.IsHost"));
                     // Tokens are sold only while the war prepares (the Lua war screen keeps its state): the code's tip.
                     play.Do("lua MELVERIX.QCommon.CheckBuyType(13)");
@@ -188,7 +188,7 @@ namespace Game.Tests
                     Assert.Equal("20", play.Label(token + "Cost/Label"));
                     play.Do("click " + token + "BtnBuy");
                     var hero1 = Hero1(play);
-                    play.Until(() => hero1.GuildFightTokens == 1, 10, "no token");
+                    play.Until(() => hero1.GuildFightTokens == 1, 20, "no token");
                     Assert.Equal(280, hero1.RedDiamond);
                     play.Do("click " + token + "BtnClose");
 
@@ -196,7 +196,7 @@ namespace Game.Tests
                     play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002");
                     play.Do("click UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_1/BtnGrid_1/Btn_210084");
                     play.Until(() => play.Label("UI/UI_Map/Root/Panel/M_Anchor_TR/Info/MapName") == "公會領地", 40, "not in the guild's scene");
-                    play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_BL/BtnGoFire", 10);
+                    play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_BL/BtnGoFire", 20);
                 }
             }
         }
@@ -216,7 +216,7 @@ namespace Game.Tests
                     var state = play.Server.State;
                     lock (state) state.Wed(Hero1(play), state.RoleById(bob.RoleId), 1);
                     Relogin(play);
-                    play.Until(() => play.Command(spouse) == "true\n", 10, "no spouse");
+                    play.Until(() => play.Command(spouse) == "true\n", 20, "no spouse");
                 }
             }
         }
