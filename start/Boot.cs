@@ -88,19 +88,20 @@ namespace Start
                     Tick();
                     FingerGestures.Lift(0);
                     break;
+                case "lua":
+                    // A chunk of Lua run in the game's Lua state, as the Lua screens call the C# wraps; what it returns
+                    // (or its error) is printed.
+                    string chunk = line.Trim().Substring(3);
+                    LuaInterface.LuaDLL.luaL_dostring(LuaInterface.LuaScriptMgr.Instance.lua.L, "local ok, r = pcall(function()\n" + chunk
+                        + "\nend) lua_result = (not ok) and ('lua: ' .. tostring(r)) or (r ~= nil and tostring(r) or nil)");
+                    string result = LuaInterface.LuaScriptMgr.Instance.GetConst<string>("lua_result", null);
+                    if (result != null) output.WriteLine(result);
+                    break;
                 case "wait":
                     Run(parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
                     break;
                 case "dump":
                     output.Write(Dump());
-                    break;
-                case "lua":
-                    // A Lua chunk run by the game's Lua state, in place of a Lua screen of the game (those are not in
-                    // this code) calling the C# that only Lua calls; its error, if any, is printed.
-                    IntPtr L = LuaInterface.LuaScriptMgr.Instance.lua.L;
-                    int top = LuaInterface.LuaDLL.lua_gettop(L);
-                    if (LuaInterface.LuaDLL.luaL_dostring(L, line.Trim().Substring(3)) != 0) output.WriteLine("lua: " + LuaInterface.LuaScriptMgr.GetLuaString(L, -1));
-                    LuaInterface.LuaDLL.lua_settop(L, top);
                     break;
                 case "quit":
                     return false;

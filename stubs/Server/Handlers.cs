@@ -190,6 +190,13 @@ namespace StandInServer
             player.blue_diamond = r.BlueDiamond;
             player.red_diamond = r.RedDiamond;
             TotemPlayer(r, player);
+            if (r.Guild != null)
+            {
+                player.public_info.guild_id = r.Guild.Id;
+                player.public_info.guild_statue = (int)GuildStatus.GUILD_STATUS_FINISHED;
+                player.public_info.guild_name = r.Guild.Name;
+                player.public_info.guild_position = r.GuildPosition;
+            }
             return player;
         }
     }
