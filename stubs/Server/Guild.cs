@@ -626,10 +626,12 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_GET_GUILD_FIGHT_FIRST_GUILD_ID, new GetGuildFightFirstGuildIdResponse { guildId = first });
         }
 
-        // Quick buys of guild war tokens for red diamonds, dearer with each of the day (other kinds are not sold here).
+        // Quick buys of guild war tokens for red diamonds, dearer with each of the day (physical power: Totem.cs; other
+        // kinds are not sold here).
         [Answers(MsgIdEnum.MSG_QUICKLY_BUY)]
         private void QuicklyBuy(Session s, QuicklyBuyRequest req)
         {
+            if (req.buy_type == (int)QuicklyBuyType.QUICKLY_BUY_PHYSICAL_POWER) { BuyPhysicalPower(s); return; }
             var r = s.Role;
             var change = new PlayerChangeDto();
             lock (state)

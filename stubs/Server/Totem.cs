@@ -303,6 +303,7 @@ namespace StandInServer
         {
             r.Outfit();
             player.essence = r.Essence;
+            player.daily_buy_physical_power_count = r.PowerBoughtToday();
         }
 
         [Answers(MsgIdEnum.MSG_GET_SIGNET_LV)]
@@ -408,6 +409,48 @@ namespace StandInServer
                 res.merge_info.extra_item_info.AddRange(Items(state.MergeExtraGifts));
             }
             Reply(s, MsgIdEnum.MSG_GET_MERGE_SERVER_INFO, res);
+        }
+    }
+
+    // Physical power bought for red diamonds (blue ones make up what red ones lack), dearer with each of the day (the
+    // QuickBuy rows: how much for how many diamonds), a few times a day (the Vip row's PhysicalPowerBuyLimit), and only
+    // below the power's limit (its PhysicalPowerLimit); the power itself is kept with the bag (Bag.cs).
+    public partial class State
+    {
+        public partial class Role
+        {
+            /// <summary>How many times physical power was bought on PowerBoughtDay (days since 1970).</summary>
+            public int PowerBought, PowerBoughtDay;
+
+            public int PowerBoughtToday() { return PowerBoughtDay == Today() ? PowerBought : 0; }
+        }
+    }
+
+    public partial class Handlers
+    {
+        private void BuyPhysicalPower(Session s)
+        {
+            var r = s.Role;
+            var change = new PlayerChangeDto();
+            int bought;
+            lock (state)
+            {
+                var vip = ConfigRows.Row("Vip", 1).Value;
+                bought = r.PowerBoughtToday();
+                var row = ConfigRows.Row("QuickBuy", bought + 1);
+                if (bought >= ConfigRows.Int(vip, "PhysicalPowerBuyLimit") || row == null || r.PhysicalPower >= ConfigRows.Int(vip, "PhysicalPowerLimit")
+                    || !r.Pay(State.RedDiamond, ConfigRows.Int(row.Value, "PhysicalPowerPrice"), change))
+                {
+                    Console.WriteLine("[game] {0} buys physical power: refused", r.Name);
+                    return;
+                }
+                r.PowerBoughtDay = State.Today();
+                r.PowerBought = ++bought;
+                change.new_physical_power = r.PhysicalPower += ConfigRows.Int(row.Value, "PhysicalPowerNum");
+                Console.WriteLine("[game] {0} buys physical power: {1}, bought {2} today", r.Name, r.PhysicalPower, bought);
+            }
+            Reply(s, MsgIdEnum.MSG_QUICKLY_BUY, new QuicklyBuyResponse { new_value = bought });
+            PushChange(s, MsgIdEnum.MSG_QUICKLY_BUY, change);
         }
     }
 }
