@@ -1,8 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
+using MELVERIX;
 using ProtoBuf;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -166,6 +170,71 @@ namespace Game.Tests
                 play.Until(() => play.Label(RoleName) == "Hero2", 60, "not in again");
                 Assert.DoesNotContain("Exception", play.Log());
             }
+        }
+    }
+
+    /// <summary>The game manager's teardown (its DoDestroy, when its object goes) drops every message handler; the next
+    /// login is still answered, as the login data is made again with its handlers. In this process, against the server
+    /// stand-in.</summary>
+    public class LoginAfterTeardownTests : IDisposable
+    {
+        readonly string persistent = Path.Combine(Path.GetTempPath(), "login-teardown-" + Guid.NewGuid().ToString("N"));
+        readonly StandInServer.GameServer server;
+
+        public LoginAfterTeardownTests()
+        {
+            PlayerLoopStandIn.Reset();
+            Application.persistentDataPath = Application.temporaryCachePath = persistent;
+            Directory.CreateDirectory(persistent);
+            var ports = Enumerable.Range(0, 4).Select(_ => { var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); int p = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); return p; }).ToArray();
+            server = new StandInServer.GameServer(ports[0], ports[1], ports[2], ports[3]);
+            server.Start();
+        }
+
+        public void Dispose()
+        {
+            QLoginData.Destroy();
+            QMessageService.Instance.Destroy();
+            QMessageService.Instance.Cleanup();
+            QEventCenter.Destroy();
+            QGameManager.Instance = null;
+            server.Stop();
+            PlayerLoopStandIn.Reset();
+            try { Directory.Delete(persistent, true); } catch (IOException) { }
+        }
+
+        static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 500 && !done(); i++)
+            {
+                PlayerLoopStandIn.RunFrame(0.01f);
+                QEventCenter.Instance.Update();
+                QMessageService.Instance.Update();
+                Thread.Sleep(5);
+            }
+            Assert.True(done(), "no login reply handled");
+        }
+
+        [Fact]
+        public void LoginAfterTheGameManagersTeardownIsAnsweredByTheLoginDataMadeAgain()
+        {
+            var global = new GameObject("Global");
+            global.AddComponent<QGameManager>();
+            QMessageService.Instance.Init();
+            QLoginData.Instance.CachedUserName = "alice";
+            UnityEngine.Object.DestroyImmediate(global);
+
+            // The services start again (as GameInitDone does), and an account logs in on the login server.
+            QMessageService.Instance.Init();
+            var data = QLoginData.Instance;
+            data.SelectedServer = new QLoginData.ServerListItem { gameServerIp = "127.0.0.1", gameServerPort = server.GamePort };
+            data.CachedUserName = "carol";
+            GameConfig.platformType = LoginPlatformType.LOGIN_WINDOWS;
+            QMessageService.Instance.ConnectServer(0, "127.0.0.1", server.LoginPort);
+            Pump(() => QMessageService.Instance.IsConnected(0));
+            data.RequestLoginLs();
+            Pump(() => data.accountId != 0);
+            Assert.Equal(server.State.Accounts["carol"].Id, data.accountId);
         }
     }
 }
