@@ -178,10 +178,11 @@ namespace StandInServer
         /// <summary>What using an item does beyond the bag, in the file of the group it belongs to.</summary>
         partial void Used(Session s, int cfgId, int num);
 
-        // Opening a gift gives what it holds, a potion gives physical power; each of num items.
+        // Opening a gift gives what it holds, a potion gives physical power; each of num items (a title item: Totem.cs).
         [Answers(MsgIdEnum.MSG_USE_MATERIAL)]
         private void UseMaterial(Session s, UseMaterialRequest req)
         {
+            if (UseTitleItem(s, req)) return;
             var change = new PlayerChangeDto();
             lock (state)
             {

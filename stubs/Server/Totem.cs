@@ -281,7 +281,7 @@ namespace StandInServer
             private bool outfitted;
 
             /// <summary>Puts what a new role has for these screens into its bag once: four signets (two of fire, one of
-            /// wind, one of water) and two wings. The player info that entering the game asks for first (before the bag)
+            /// wind, one of water), two wings and a title item. The player info that entering the game asks for first (before the bag)
             /// calls it.</summary>
             public void Outfit()
             {
@@ -290,8 +290,12 @@ namespace StandInServer
                 foreach (var s in new[] { new[] { 80001, 1, 30 }, new[] { 80001, 2, 20 }, new[] { 80002, 1, 50 }, new[] { 80003, 3, 20 }, new[] { 80004, 2, 20 } })
                     Bag.signet.Add(new SignetDto { id = NewItemId(), cfgId = s[0], signet_property = { new SignetPropertyDto { signetAttribute = s[1], signetQuality = 2, signetValue = s[2] } } });
                 foreach (int wing in new[] { 70001, 70002 }) Bag.wing.Add(new WingDto { id = NewItemId(), cfg_id = wing });
+                Bag.material.Add(new MaterialDto { id = NewItemId(), config_id = TitleItem, count = 1 });
             }
         }
+
+        /// <summary>A title item (of the Material rows), giving title 102.</summary>
+        public const int TitleItem = 221001;
 
         public static System.Text.Json.JsonElement SignetRow(int cfgId) { return ConfigRows.Row("SignetMain", cfgId).Value; }
     }
@@ -304,6 +308,8 @@ namespace StandInServer
             r.Outfit();
             player.essence = r.Essence;
             player.daily_buy_physical_power_count = r.PowerBoughtToday();
+            player.equip_wing_id = r.WingId;
+            player.public_info.wing_cfg = r.Bag.wing.Where(x => x.id == r.WingId).Select(x => x.cfg_id).FirstOrDefault();
         }
 
         [Answers(MsgIdEnum.MSG_GET_SIGNET_LV)]
@@ -452,5 +458,77 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_QUICKLY_BUY, new QuicklyBuyResponse { new_value = bought });
             PushChange(s, MsgIdEnum.MSG_QUICKLY_BUY, change);
         }
+    }
+
+    // The wing worn (one of the bag's wings, from its Wing row's level on; 0: none) and the titles gained (TitleStyle rows;
+    // a title item of the bag gives the title its Material row names).
+    public partial class State
+    {
+        public partial class Role
+        {
+            /// <summary>The wing worn (its item id; 0: none).</summary>
+            public int WingId;
+            public readonly List<TitleInfoDto> Titles = new List<TitleInfoDto>();
+        }
+    }
+
+    public partial class Handlers
+    {
+        [Answers(MsgIdEnum.MSG_EQUIP_WING)]
+        private void EquipWing(Session s, EquipWingRequest req)
+        {
+            var r = s.Role;
+            WingDto wing;
+            lock (state)
+            {
+                wing = r.Bag.wing.FirstOrDefault(x => x.id == req.wing_id);
+                if (req.wing_id != 0 && (wing == null || r.Level < ConfigRows.Int(ConfigRows.Row("Wing", wing.cfg_id).Value, "EquipLvl")))
+                {
+                    Console.WriteLine("[game] {0} wears wing {1}: refused", r.Name, req.wing_id);
+                    return;
+                }
+                r.WingId = req.wing_id;
+                Console.WriteLine("[game] {0} {1}", r.Name, wing != null ? "wears wing " + wing.cfg_id : "takes the wing off");
+            }
+            Reply(s, MsgIdEnum.MSG_EQUIP_WING, new EquipWingResponse { wing_id = req.wing_id, wing_cfg_id = wing != null ? wing.cfg_id : 0 });
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_SELF_TITLE_INFO)]
+        private void GetSelfTitleInfo(Session s, GetSelfTitleInfoRequest req)
+        {
+            var res = new GetSelfTitleInfoResponse { self_title = new SelfTitleDto() };
+            lock (state) res.self_title.title_info.AddRange(s.Role.Titles);
+            Reply(s, MsgIdEnum.MSG_GET_SELF_TITLE_INFO, res);
+        }
+
+        /// <summary>Uses a title item (its Material row's ItemType is the title's, its Para1 the title): the item goes, the
+        /// title comes once. False for any other item.</summary>
+        private bool UseTitleItem(Session s, UseMaterialRequest req)
+        {
+            var r = s.Role;
+            var change = new PlayerChangeDto();
+            int title;
+            lock (state)
+            {
+                var m = r.Bag.material.FirstOrDefault(x => x.id == req.id);
+                var row = m == null ? null : ConfigRows.Row("Material", m.config_id);
+                if (row == null || ConfigRows.Int(row.Value, "ItemType") != TitleItemType) return false;
+                title = ConfigRows.Int(row.Value, "Para1");
+                if (r.Titles.Any(t => t.title_id == title) || !r.TakeItem(m.config_id, 1, change))
+                {
+                    Console.WriteLine("[game] {0} has title {1} already", r.Name, title);
+                    return true;
+                }
+                r.Titles.Add(new TitleInfoDto { title_id = title });
+                Console.WriteLine("[game] {0} gains title {1}", r.Name, title);
+            }
+            Reply(s, MsgIdEnum.MSG_USE_MATERIAL, new UseMaterialResponse());
+            PushChange(s, MsgIdEnum.MSG_USE_MATERIAL, change);
+            Reply(s, MsgIdEnum.PUSH_ADD_TITLE, new AddTitlePush { title_id = title });
+            return true;
+        }
+
+        /// <summary>The client's QMaterialType.TITLE.</summary>
+        private const int TitleItemType = 21;
     }
 }
