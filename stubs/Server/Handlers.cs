@@ -32,7 +32,11 @@ namespace StandInServer
             this.state = state;
             foreach (var m in typeof(Handlers).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 foreach (var a in m.GetCustomAttributes<AnswersAttribute>())
+                {
+                    if (routes.ContainsKey((int)a.Id))
+                        throw new InvalidOperationException(a.Id + " is answered by both " + routes[(int)a.Id].Name + " and " + m.Name);
                     routes[(int)a.Id] = m;
+                }
         }
 
         public void Opened(Session s) { lock (sessions) sessions.Add(s); }
