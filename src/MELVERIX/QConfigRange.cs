@@ -2,8 +2,9 @@ namespace MELVERIX
 {
 	/// <summary>
 	/// Config id ranges, bounds included, that QCommon.GetConfigTypeByCfgId sorts ids by. Attribute
-	/// ids are the QAttributeType numbers; material ids are seven digits, their type in the
-	/// thousands and ten-thousands digits (QCommon.GetMaterialTypeByCfgId).
+	/// ids are the QAttributeType numbers; material ids have six or seven digits (the code names
+	/// 206501 and 209401), their type in the thousands and ten-thousands digits
+	/// (QCommon.GetMaterialTypeByCfgId).
 	/// </summary>
 	public static class QConfigRange
 	{
@@ -17,7 +18,7 @@ namespace MELVERIX
 		public const int EQUIP_MAX = 49999;
 		public const int ATTRIBUTE_MIN = 1;
 		public const int ATTRIBUTE_MAX = 999;
-		public const int MATERIAL_MIN = 1000000;
+		public const int MATERIAL_MIN = 200001;
 		public const int MATERIAL_MAX = 1999999;
 		public const int PET_SPIRIT_MIN = 50001;
 		public const int PET_SPIRIT_MAX = 59999;

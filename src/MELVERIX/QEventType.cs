@@ -6,7 +6,7 @@ namespace MELVERIX
     /// only reaches assemblies that are rebuilt against this class. Any script or data that uses
     /// the number directly keeps the old value. Codes are grouped in blocks of roughly a hundred by
     /// feature. New codes should go inside their feature's block on an unused number, and no
-    /// existing number should be reused. Every value in this class is distinct.
+    /// existing number should be reused. Two names of one event share its value.
     /// </summary>
     public class QEventType
     {
@@ -963,10 +963,10 @@ namespace MELVERIX
         public const int EGE_BUY_VIP_SUCCESS = 6161;
         public const int UpdateIconData = 6162;
         public const int UpdateGemToMake = 6163;
-        public const int EGameEvent_RefreshFormationInfo = 6164;
-        public const int EGameEvent_PetReleaseDone = 6165;
-        public const int EGameEvent_PetDrag = 6166;
-        public const int EGameEvent_OnSelectFormation = 6167;
+        public const int EGameEvent_RefreshFormationInfo = FORMATION_PETINFORM;
+        public const int EGameEvent_PetReleaseDone = FORMATION_RELEASE;
+        public const int EGameEvent_PetDrag = EVENT_UI_FORMATION_DRAG_PET;
+        public const int EGameEvent_OnSelectFormation = EVENT_UI_FORMATION_SELECT_PET;
         public const int eGameEvent_ShowReportUI = 6168;
         public const int ADVANCEDPVP_INFO_CHANGED = 6169;
         public const int UPDATE_ADVANCED_PVP_TOTAL_SCORE = 6170;
@@ -1057,7 +1057,7 @@ namespace MELVERIX
         public const int NoticeServerShareSucess = 6294;
         public const int Param_CombatDialog = 6295;
         public const int ON_ENTER_MAPLOADED_MARRY_CUTSCENE = 6297;
-        public const int UI_EVENT_SUM_POWER_CHANGE = 6298;
+        public const int UI_EVENT_SUM_POWER_CHANGE = EVENT_UI_REFRESH_COMBAT_EFFECTIVENESS;
         public const int ON_CLIENT_COMBAT_END_ERROR = 6299;
         public const int TIMER_ON_CHANGE_SHOW_DIAMOND_TYPE = 6300;
         public const int MARRY_NOTICE_TO_PLAYER = 6301;
@@ -1166,7 +1166,7 @@ namespace MELVERIX
         public const int UPDATE_TALENT_TYPE = 6444;
         public const int UPGRADE_SKILL_SUCCEEDBTN = 6445;
         public const int UPGRADE_SKILL_SUCCEEDULIST = 6446;
-        public const int UPDATE_HAS_SKILL_TO_UPGRADE = 6447;
+        public const int UPDATE_HAS_SKILL_TO_UPGRADE = EVENT_UI_SKILL_REMIND;
         public const int PlayerUpdateData = 6448;
         public const int PlayerChangePet = 6451;
         public const int Refresh_Remind = 6454;
@@ -1261,10 +1261,10 @@ namespace MELVERIX
         public const int RequestOperateTeamGuardian = 6572;
         public const int ECTaskType_TaskPack = 6573;
         public const int ECTaskType_OpenTaskBt = 6574;
-        public const int SKILL_CHANGE = 6575;
-        public const int SKILL_LEVELUP = 6576;
-        public const int SKILL_ACTIVE = 6577;
-        public const int SKILL_UPGRADE_COUNT = 6578;
+        public const int SKILL_CHANGE = UPDATE_TALENT_TYPE;
+        public const int SKILL_LEVELUP = UPGRADE_SKILL_SUCCEEDULIST;
+        public const int SKILL_ACTIVE = UPGRADE_SKILL_SUCCEEDBTN;
+        public const int SKILL_UPGRADE_COUNT = UPDATE_OPEN_SKILL_NODE;
         public const int SKILL_BAG_DATA_UPDATE = 6579;
         public const int QEVENT_GUILD_TASK_INFO_UPDATE = 6581;
         public const int QEVENT_CHOOSE_PET_FROM_LIST = 6582;
@@ -1360,7 +1360,7 @@ namespace MELVERIX
         public const int VIP_INFO_RESP = 6707;
         public const int VIP_CLAIM_RESPONSE = 6708;
         public const int BAG_INFO_UPDATE = 6709;
-        public const int EQUIPMENT_UPGRADE = 6717;
+        public const int EQUIPMENT_UPGRADE = EVENT_UI_EQUIPMENT_CUILIAN_SUCCESS;
         public const int REFRESH_EQUIPMENT_MAIN = 6718;
         public const int eEvent_OnGetServerOpenActivity = 6719;
         public const int eEvent_OnPushServerOpenActivityOpen = 6720;

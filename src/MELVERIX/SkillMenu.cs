@@ -2,6 +2,7 @@ namespace MELVERIX
 {
 	public static class SkillMenu
 	{
-		public const int Passive = 1;
+		/// <summary>The passive skills' list of a talent in QSkillData.skillListInfo (its Type 2).</summary>
+		public const int Passive = QSkillData.PASSIVE_SKILL_INDEX;
 	}
 }

@@ -178,6 +178,10 @@ namespace StandInServer
             player.public_info.profession = r.Profession;
             player.scene_id = r.SceneId;
             player.talent = r.Talent;
+            player.gold = r.Gold;
+            player.blue_diamond = r.BlueDiamond;
+            player.red_diamond = r.RedDiamond;
+            EquipPlayer(r, player);
             return player;
         }
     }
