@@ -108,27 +108,17 @@ namespace StandInServer
             public int FormationSlot = 1;
             public readonly Dictionary<int, int> PetSlots = new Dictionary<int, int>();
 
-            private bool geared;
-
-            /// <summary>The bag with what a new role has for the equipment screens put in once: a weapon and clothes,
+            /// <summary>A new role's bag also holds what the equipment screens work on: a weapon and clothes,
             /// tempering stones, star stones and carving knives.</summary>
-            public ItemBagDto GearedBag
+            public Role()
             {
-                get
-                {
-                    if (!geared)
-                    {
-                        geared = true;
-                        foreach (int cfg in new[] { 41001, 42001 })
-                            Bag.equipment.Add(new EquipmentDto { id = NewItemId(), config_id = cfg, type = Gears[cfg].Type, equipped_gem = { 0, 0, 0 } });
-                        foreach (var m in new[] { new[] { 1011001, 4 }, new[] { 1011002, 4 }, new[] { Knife, 3 } })
-                            Bag.material.Add(new MaterialDto { id = NewItemId(), config_id = m[0], count = m[1] });
-                    }
-                    return Bag;
-                }
+                foreach (int cfg in new[] { 41001, 42001 })
+                    Bag.equipment.Add(new EquipmentDto { id = NewItemId(), config_id = cfg, type = Gears[cfg].Type, equipped_gem = { 0, 0, 0 } });
+                foreach (var m in new[] { new[] { 1011001, 4 }, new[] { 1011002, 4 }, new[] { Knife, 3 } })
+                    Bag.material.Add(new MaterialDto { id = NewItemId(), config_id = m[0], count = m[1] });
             }
 
-            public EquipmentDto Equipment(int id) { return GearedBag.equipment.FirstOrDefault(e => e.id == id); }
+            public EquipmentDto Equipment(int id) { return Bag.equipment.FirstOrDefault(e => e.id == id); }
 
             public GemDto Gem(int cfgId) { return Gems.FirstOrDefault(g => g.config_id == cfgId); }
 
@@ -169,7 +159,7 @@ namespace StandInServer
             {
                 var p = new int[12];
                 p[1] = 40 + 10 * Level; p[2] = 20 + 5 * Level; p[3] = 400 + 50 * Level; p[4] = 100;
-                foreach (var e in GearedBag.equipment.Where(x => x.equipped))
+                foreach (var e in Bag.equipment.Where(x => x.equipped))
                 {
                     Gear gear = Gears[e.config_id];
                     var slot = Slots[gear.Type - 1];
@@ -218,7 +208,7 @@ namespace StandInServer
             {
                 var e = s.Role.Equipment(req.equipment_id);
                 if (e == null) { Console.WriteLine("[game] equip {0}: not in the bag", req.equipment_id); return; }
-                foreach (var worn in s.Role.GearedBag.equipment.Where(x => x.equipped && x.type == e.type)) worn.equipped = false;
+                foreach (var worn in s.Role.Bag.equipment.Where(x => x.equipped && x.type == e.type)) worn.equipped = false;
                 e.equipped = true;
             }
             Reply(s, MsgIdEnum.MSG_EQUIP_EQUIPMENT, new EquipEquipmentResponse());
@@ -586,61 +576,6 @@ namespace StandInServer
             }
             Reply(s, MsgIdEnum.MSG_OPEN_SKILL_NODE, new OpenSkillNodeResponse());
             PushChange(s, MsgIdEnum.MSG_OPEN_SKILL_NODE, change);
-        }
-    }
-
-    // Until the bag group's part (stubs/Server/Bag.cs) is in this tree: the role's coins and bag, and the change
-    // push, with the members and names that part gives them, so that the two join by dropping this block.
-    public partial class State
-    {
-        public const int Gold = 3, BlueDiamond = 4, RedDiamond = 5;
-
-        public partial class Role
-        {
-            public int Gold = 5000, BlueDiamond = 100, RedDiamond = 300;
-            public readonly ItemBagDto Bag = new ItemBagDto();
-            private static int nextItem = 500;
-
-            public static int NewItemId() { return System.Threading.Interlocked.Increment(ref nextItem); }
-
-            public MaterialDto Material(int cfgId) { return Bag.material.FirstOrDefault(m => m.config_id == cfgId); }
-
-            public bool TakeItem(int cfgId, int count, PlayerChangeDto change, int id = 0)
-            {
-                var m = Material(cfgId);
-                if (m == null || count <= 0 || m.count < count) return false;
-                m.count -= count;
-                if (m.count > 0) change.modified_material.Add(m);
-                else
-                {
-                    Bag.material.Remove(m);
-                    change.removed_item.Add(new RemovedItemDto { item_id = m.id, cfg_id = cfgId });
-                }
-                return true;
-            }
-
-            public bool Pay(int currency, int price, PlayerChangeDto change)
-            {
-                if (price < 0) return false;
-                if (currency == State.Gold && Gold >= price) change.new_gold = Gold -= price;
-                else if (currency == State.BlueDiamond && BlueDiamond >= price) change.new_blue_diamond = BlueDiamond -= price;
-                else return false;
-                return true;
-            }
-        }
-    }
-
-    public partial class Handlers
-    {
-        private void PushChange(Session s, MsgIdEnum cause, PlayerChangeDto change)
-        {
-            if (s != null) Reply(s, MsgIdEnum.PUSH_PLAYER_CHANGE, new PlayerChangePush { msg_id = (int)cause, change = change });
-        }
-
-        [Answers(MsgIdEnum.MSG_GET_BAG)]
-        private void GetBag(Session s, GetBagRequest req)
-        {
-            lock (state) Reply(s, MsgIdEnum.MSG_GET_BAG, new GetBagResponse { bag = s.Role.GearedBag });
         }
     }
 }
