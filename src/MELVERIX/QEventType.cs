@@ -962,7 +962,7 @@ namespace MELVERIX
         public const int EGE_RECHARGE_SUCCEEDED = 6160;
         public const int EGE_BUY_VIP_SUCCESS = 6161;
         public const int UpdateIconData = 6162;
-        public const int UpdateGemToMake = 6163;
+        public const int UpdateGemToMake = EVENT_UI_UPDATE_GEM_QUICKCOMPOSE;
         public const int EGameEvent_RefreshFormationInfo = FORMATION_PETINFORM;
         public const int EGameEvent_PetReleaseDone = FORMATION_RELEASE;
         public const int EGameEvent_PetDrag = EVENT_UI_FORMATION_DRAG_PET;

@@ -93,7 +93,7 @@ namespace StandInServer
             /// <summary>The gem bag: a stack per gem config.</summary>
             public readonly List<GemDto> Gems = new List<GemDto>
             {
-                new GemDto { config_id = 30101, count = 3 }, new GemDto { config_id = 30201, count = 2 }, new GemDto { config_id = 30105, count = 1 },
+                new GemDto { config_id = 30101, count = 5 }, new GemDto { config_id = 30201, count = 2 }, new GemDto { config_id = 30105, count = 1 },
             };
 
             public int Essence = 300;
@@ -271,7 +271,7 @@ namespace StandInServer
             PushChange(s, MsgIdEnum.MSG_LEVEL_UP_EQUIPMENT, change);
         }
 
-        // Refining rolls three properties (a locked one keeps its saved roll) into the unsaved list.
+        // Refining rolls three properties of quality 2-4 (a locked one keeps its saved roll) into the unsaved list.
         [Answers(MsgIdEnum.MSG_REFINE_EQUIPMENT)]
         private void RefineEquipment(Session s, RefineEquipmentRequest req)
         {
@@ -298,8 +298,8 @@ namespace StandInServer
                         e.unsaved_refined_property.Add(e.saved_refined_property[i]);
                         continue;
                     }
-                    int quality = 1 + state.Roll(3);
-                    e.unsaved_refined_property.Add(new RefinedPropertyDto { property_id = gear.Refines[state.Roll(gear.Refines.Length)], quality = quality, value = 10 * quality });
+                    int quality = 2 + state.Roll(3);
+                    e.unsaved_refined_property.Add(new RefinedPropertyDto { property_id = gear.Refines[state.Roll(gear.Refines.Length)], quality = quality, value = 10 * (quality - 1) });
                 }
                 change.modified_equipment.Add(e);
             }
