@@ -22,9 +22,9 @@ namespace StandInServer
 
         public static readonly Dictionary<int, Gear> Gears = new Dictionary<int, Gear>
         {
-            { 41001, new Gear { Type = 1, Props = new[] { 1, 40 }, MaxEnhance = 3, MaxStar = 3, GemLevel = 5, Next = 41002, LevelUpCost = new[] { Gold, 300, 1011001, 2 }, Refines = new[] { 5, 7, 10 } } },
+            { 41001, new Gear { Type = 1, Props = new[] { 1, 40 }, MaxEnhance = 3, MaxStar = 3, GemLevel = 5, Next = 41002, LevelUpCost = new[] { Gold, 300, 211001, 2 }, Refines = new[] { 5, 7, 10 } } },
             { 41002, new Gear { Type = 1, Props = new[] { 1, 80 }, MaxEnhance = 5, MaxStar = 3, GemLevel = 5, Refines = new[] { 5, 7, 10 } } },
-            { 42001, new Gear { Type = 2, Props = new[] { 2, 30, 3, 200 }, MaxEnhance = 3, MaxStar = 3, GemLevel = 2, Next = 42002, LevelUpCost = new[] { Gold, 300, 1011001, 2 }, Refines = new[] { 6, 8, 9 } } },
+            { 42001, new Gear { Type = 2, Props = new[] { 2, 30, 3, 200 }, MaxEnhance = 3, MaxStar = 3, GemLevel = 2, Next = 42002, LevelUpCost = new[] { Gold, 300, 211001, 2 }, Refines = new[] { 6, 8, 9 } } },
             { 42002, new Gear { Type = 2, Props = new[] { 2, 60, 3, 400 }, MaxEnhance = 5, MaxStar = 3, GemLevel = 2, Refines = new[] { 6, 8, 9 } } },
         };
 
@@ -38,8 +38,8 @@ namespace StandInServer
         /// count, ...).</summary>
         public static readonly Dictionary<int, int[][]> Stars = new Dictionary<int, int[][]>
         {
-            { 1001, new[] { new[] { 1, 15 }, new[] { 1011002, 2 } } }, { 1002, new[] { new[] { 1, 30 }, new[] { 1011002, 3 } } }, { 1003, new[] { new[] { 1, 50 }, new[] { 1011002, 4 } } },
-            { 2001, new[] { new[] { 3, 100 }, new[] { 1011002, 2 } } }, { 2002, new[] { new[] { 3, 200 }, new[] { 1011002, 3 } } }, { 2003, new[] { new[] { 3, 300 }, new[] { 1011002, 4 } } },
+            { 1001, new[] { new[] { 1, 15 }, new[] { 211002, 2 } } }, { 1002, new[] { new[] { 1, 30 }, new[] { 211002, 3 } } }, { 1003, new[] { new[] { 1, 50 }, new[] { 211002, 4 } } },
+            { 2001, new[] { new[] { 3, 100 }, new[] { 211002, 2 } } }, { 2002, new[] { new[] { 3, 200 }, new[] { 211002, 3 } } }, { 2003, new[] { new[] { 3, 300 }, new[] { 211002, 4 } } },
         };
 
         /// <summary>A gem: its main property and value, level, kind (1 plain, 2 carved), compose experience and
@@ -96,8 +96,6 @@ namespace StandInServer
                 new GemDto { config_id = 30101, count = 5 }, new GemDto { config_id = 30201, count = 2 }, new GemDto { config_id = 30105, count = 1 },
             };
 
-            public int Essence = 300;
-
             /// <summary>Skills: the first active skill learned and in both talents' battle slots, node 0.</summary>
             public readonly SkillInfoDto Skills = new SkillInfoDto
             {
@@ -108,17 +106,24 @@ namespace StandInServer
             public int FormationSlot = 1;
             public readonly Dictionary<int, int> PetSlots = new Dictionary<int, int>();
 
-            /// <summary>A new role's bag also holds what the equipment screens work on: a weapon and clothes,
-            /// tempering stones, star stones and carving knives.</summary>
-            public Role()
+            private bool geared;
+
+            /// <summary>Puts what a new role has for these screens into its bag once: a weapon and clothes,
+            /// tempering stones, star stones and carving knives, and 300 essence for the skill nodes. The player
+            /// info that entering the game asks for first (before the bag) and every request here call it.</summary>
+            public State.Role Geared()
             {
+                if (geared) return this;
+                geared = true;
                 foreach (int cfg in new[] { 41001, 42001 })
                     Bag.equipment.Add(new EquipmentDto { id = NewItemId(), config_id = cfg, type = Gears[cfg].Type, equipped_gem = { 0, 0, 0 } });
-                foreach (var m in new[] { new[] { 1011001, 4 }, new[] { 1011002, 4 }, new[] { Knife, 3 } })
+                foreach (var m in new[] { new[] { 211001, 4 }, new[] { 211002, 4 }, new[] { Knife, 3 } })
                     Bag.material.Add(new MaterialDto { id = NewItemId(), config_id = m[0], count = m[1] });
+                Essence += 300;
+                return this;
             }
 
-            public EquipmentDto Equipment(int id) { return Bag.equipment.FirstOrDefault(e => e.id == id); }
+            public EquipmentDto Equipment(int id) { return Geared().Bag.equipment.FirstOrDefault(e => e.id == id); }
 
             public GemDto Gem(int cfgId) { return Gems.FirstOrDefault(g => g.config_id == cfgId); }
 
@@ -159,7 +164,7 @@ namespace StandInServer
             {
                 var p = new int[12];
                 p[1] = 40 + 10 * Level; p[2] = 20 + 5 * Level; p[3] = 400 + 50 * Level; p[4] = 100;
-                foreach (var e in Bag.equipment.Where(x => x.equipped))
+                foreach (var e in Geared().Bag.equipment.Where(x => x.equipped))
                 {
                     Gear gear = Gears[e.config_id];
                     var slot = Slots[gear.Type - 1];
@@ -189,6 +194,7 @@ namespace StandInServer
         /// combat properties.</summary>
         private void EquipPlayer(State.Role r, PlayerDto player)
         {
+            r.Geared();
             player.essence = r.Essence;
             player.slot_info.AddRange(r.Slots);
             player.properties_dto = r.Properties();
@@ -564,7 +570,7 @@ namespace StandInServer
             var change = new PlayerChangeDto();
             lock (state)
             {
-                var r = s.Role;
+                var r = s.Role.Geared();
                 if (req.node_id != r.Skills.learned_skill_node_id + 1 || req.node_id >= State.SkillNodes.Length
                     || r.Level < State.SkillNodes[req.node_id][0] || r.Essence < State.SkillNodes[req.node_id][1])
                 {
