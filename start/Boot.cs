@@ -64,7 +64,7 @@ namespace Start
             do Tick(); while (DateTime.UtcNow < until && !Application.QuitRequested);
         }
 
-        /// <summary>One typed command: click, type, touch, wait, dump or quit. Returns false on quit.</summary>
+        /// <summary>One typed command: click, type, touch, drag, wait, dump or quit. Returns false on quit.</summary>
         public static bool Command(string line, TextWriter output)
         {
             string[] parts = line.Trim().Split(new[] { ' ' }, 3);
@@ -87,6 +87,20 @@ namespace Start
                     Tick();
                     FingerGestures.Lift(0);
                     break;
+                case "drag":
+                    // A drag from an object to a screen point (pixels from the bottom left): a finger goes down on the
+                    // object, NGUI's drag runs on it, the finger moves to the point and lifts there (Input's touches).
+                    if (target == null) { output.WriteLine("no object " + parts[1]); break; }
+                    string[] point = parts.Length > 2 ? parts[2].Split(' ') : new string[0];
+                    Vector2 from = ScreenPoint(target.transform), to = new Vector2(float.Parse(point[0], CultureInfo.InvariantCulture), float.Parse(point[1], CultureInfo.InvariantCulture));
+                    Input.SetFinger(0, from);
+                    Tick();
+                    UICamera.Drag(target, to - from);
+                    Tick();
+                    Input.SetFinger(0, to);
+                    Tick();
+                    Input.SetFinger(0, null);
+                    break;
                 case "wait":
                     Run(parts.Length > 1 ? float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
                     break;
@@ -96,11 +110,20 @@ namespace Start
                 case "quit":
                     return false;
                 default:
-                    output.WriteLine("commands: click <path>, type <path> <text>, touch <x> <y>, wait <seconds>, dump, quit");
+                    output.WriteLine("commands: click <path>, type <path> <text>, touch <x> <y>, drag <path> <x> <y>, wait <seconds>, dump, quit");
                     break;
             }
             Tick();
             return true;
+        }
+
+        /// <summary>Where an object is on the screen, through the camera of the screen (UI) it is on.</summary>
+        static Vector2 ScreenPoint(Transform t)
+        {
+            Transform screen = t;
+            while (screen.parent != null && screen.parent.GetComponent<UIRoot>() == null) screen = screen.parent;
+            Camera camera = screen.GetComponentInChildren<Camera>();
+            return camera != null ? (Vector2)camera.WorldToScreenPoint(t.position) : (Vector2)t.position;
         }
 
         /// <summary>The screen: every active object under a UI root, with its labels' text.</summary>

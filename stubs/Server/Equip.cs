@@ -102,9 +102,8 @@ namespace StandInServer
                 talent_type = TalentType.TALENT1, learned_skills = { 10011 }, front_active_skill_1 = { 10011 }, front_active_skill_2 = { 10011 },
             };
 
-            /// <summary>The formation: the role's own slot (0-5) and each placed pet's slot by pet id.</summary>
+            /// <summary>The role's own slot in the formation (0-5); a pet's is its formation_slot (-1: not placed).</summary>
             public int FormationSlot = 1;
-            public readonly Dictionary<int, int> PetSlots = new Dictionary<int, int>();
 
             private bool geared;
 
@@ -582,6 +581,49 @@ namespace StandInServer
             }
             Reply(s, MsgIdEnum.MSG_OPEN_SKILL_NODE, new OpenSkillNodeResponse());
             PushChange(s, MsgIdEnum.MSG_OPEN_SKILL_NODE, change);
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_FORMATION)]
+        private void GetFormation(Session s, GetFormationRequest req)
+        {
+            lock (state) Reply(s, MsgIdEnum.MSG_GET_FORMATION, new GetFormationResponse { player_formation_slot = s.Role.FormationSlot });
+        }
+
+        // SET puts a pet (id 0: the role) into a free slot, or a pet out of the formation (slot -1); SWAP trades
+        // the places of what stands in two slots. The reply names the moved one's new slot.
+        [Answers(MsgIdEnum.MSG_CHANGE_FORMATION)]
+        private void ChangeFormation(Session s, ChangeFormationRequest req)
+        {
+            int slot;
+            lock (state)
+            {
+                var r = s.Role;
+                Func<int, bool> inZone = x => x >= 0 && x < 6;
+                // What stands in a slot: the role (0), a pet's id, or -1 when it is free.
+                Func<int, int> standing = x => r.FormationSlot == x ? 0 : r.Pets.Where(p => p.formation_slot == x).Select(p => p.pet_id).DefaultIfEmpty(-1).First();
+                Action<int, int> place = (id, x) =>
+                {
+                    if (id == 0) r.FormationSlot = x;
+                    else r.Pets.First(p => p.pet_id == id).formation_slot = x;
+                };
+                bool known = req.pet_id == 0 || r.Pets.Any(p => p.pet_id == req.pet_id);
+                if (req.move_type == MoveType.SET && known && (req.formation_slot_1 == -1 ? req.pet_id != 0 : inZone(req.formation_slot_1) && standing(req.formation_slot_1) == -1))
+                    place(req.pet_id, req.formation_slot_1);
+                else if (req.move_type == MoveType.SWAP && known && inZone(req.formation_slot_1) && inZone(req.formation_slot_2)
+                    && standing(req.formation_slot_2) == req.pet_id && standing(req.formation_slot_1) != -1)
+                {
+                    int other = standing(req.formation_slot_1);
+                    place(req.pet_id, req.formation_slot_1);
+                    place(other, req.formation_slot_2);
+                }
+                else
+                {
+                    Console.WriteLine("[game] formation {0} {1}/{2} of {3}: refused", req.move_type, req.formation_slot_1, req.formation_slot_2, req.pet_id);
+                    return;
+                }
+                slot = req.pet_id == 0 ? r.FormationSlot : r.Pets.First(p => p.pet_id == req.pet_id).formation_slot;
+            }
+            Reply(s, MsgIdEnum.MSG_CHANGE_FORMATION, new ChangeFormationResponse { move_type = req.move_type, pet_id = req.pet_id, formation_slot_1 = slot });
         }
     }
 }
