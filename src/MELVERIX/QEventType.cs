@@ -853,7 +853,7 @@ namespace MELVERIX
         public const int EVENT_START_EXPLORATION = 6019;
         public const int EVENT_EXIT_EXPLORATION = 6020;
         public const int EVENT_CLAIM_OFFLINE_EXPLORATION_REWARD = 6021;
-        public const int OnItemsChanged = 6022;
+        public const int OnItemsChanged = EVENT_UI_UPDATE_GEM_DATA;
         public const int EVENT_TIMER_EFFECT_CHANGE_CAMERA = 6023;
         public const int EVENT_TIMER_EFFECT_CHANGE_CAMERA_FINISH = 6024;
         public const int SKILL_PREPARE_END = 6025;
