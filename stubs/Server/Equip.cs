@@ -276,7 +276,8 @@ namespace StandInServer
             PushChange(s, MsgIdEnum.MSG_LEVEL_UP_EQUIPMENT, change);
         }
 
-        // Refining rolls three properties of quality 2-4 (a locked one keeps its saved roll) into the unsaved list.
+        // Refining rolls four properties of quality 2-5 into the unsaved list; a locked one of the first three keeps its
+        // saved roll.
         [Answers(MsgIdEnum.MSG_REFINE_EQUIPMENT)]
         private void RefineEquipment(Session s, RefineEquipmentRequest req)
         {
@@ -288,7 +289,7 @@ namespace StandInServer
                 State.Gear gear = State.Gears[e.config_id];
                 int locked = req.locked.Count(x => x);
                 var r = s.Role;
-                if (gear.Refines.Length == 0 || r.Gold < State.RefineGold || r.BlueDiamond < State.RefineDiamonds[locked])
+                if (gear.Refines.Length == 0 || locked > 3 || r.Gold < State.RefineGold || r.BlueDiamond < State.RefineDiamonds[locked])
                 {
                     Console.WriteLine("[game] refine {0}: not refinable or too little to pay", req.equipment_id);
                     return;
@@ -296,14 +297,14 @@ namespace StandInServer
                 r.Pay(State.Gold, State.RefineGold, change);
                 r.Pay(State.BlueDiamond, State.RefineDiamonds[locked], change);
                 e.unsaved_refined_property.Clear();
-                for (int i = 0; i < 3; i++)
+                for (int i = 0; i < 4; i++)
                 {
-                    if (i < req.locked.Count && req.locked[i] && i < e.saved_refined_property.Count)
+                    if (i < 3 && i < req.locked.Count && req.locked[i] && i < e.saved_refined_property.Count)
                     {
                         e.unsaved_refined_property.Add(e.saved_refined_property[i]);
                         continue;
                     }
-                    int quality = 2 + state.Roll(3);
+                    int quality = 2 + state.Roll(4);
                     e.unsaved_refined_property.Add(new RefinedPropertyDto { property_id = gear.Refines[state.Roll(gear.Refines.Length)], quality = quality, value = 10 * (quality - 1) });
                 }
                 change.modified_equipment.Add(e);

@@ -258,7 +258,7 @@ namespace Game.Tests
                 s.Ask<EquipEquipmentResponse>(MsgIdEnum.MSG_EQUIP_EQUIPMENT, new EquipEquipmentRequest { equipment_id = sword.id });
                 s.Ask<RefineEquipmentResponse>(MsgIdEnum.MSG_REFINE_EQUIPMENT, new RefineEquipmentRequest { equipment_id = sword.id, locked = { false, false, false } });
                 var rolled = sword.unsaved_refined_property.ToList();
-                Assert.Equal(3, rolled.Count);
+                Assert.Equal(4, rolled.Count);
                 Assert.All(rolled, r => Assert.Contains(r.property_id, new[] { 5, 7, 10 }));
                 s.Ask<SaveEquipmentRefinementResponse>(MsgIdEnum.MSG_SAVE_EQUIPMENT_REFINEMENT, new SaveEquipmentRefinementRequest { equipment_id = sword.id, save = true });
                 Assert.Equal(rolled, sword.saved_refined_property);
