@@ -71,6 +71,12 @@ namespace StandInServer
             { 10031, new SkillLevel { Talent = 2, Gold = 100, Next = 10032 } }, { 10032, new SkillLevel { Talent = 2, Gold = 200 } },
             { 10041, new SkillLevel { Node = 2, Gold = 500, Next = 10042 } }, { 10042, new SkillLevel { Node = 2, Gold = 800 } },
             { 200011, new SkillLevel { Type = 2, Gold = 150, Next = 200012 } }, { 200012, new SkillLevel { Type = 2, Node = 1, Gold = 300 } },
+            // Type 0: each profession's two fight skills, which every role has (the fight's, Battle.cs); the client
+            // puts them into both talents' battle slots itself and sends them along with the learned ones.
+            { 1011, new SkillLevel { Type = 0 } }, { 1021, new SkillLevel { Type = 0 } }, { 2011, new SkillLevel { Profession = 2, Type = 0 } },
+            { 2021, new SkillLevel { Profession = 2, Type = 0 } }, { 3011, new SkillLevel { Profession = 3, Type = 0 } },
+            { 3021, new SkillLevel { Profession = 3, Type = 0 } }, { 4011, new SkillLevel { Profession = 4, Type = 0 } },
+            { 4021, new SkillLevel { Profession = 4, Type = 0 } },
         };
 
         /// <summary>Skill nodes by id: the level each needs and its essence cost.</summary>
@@ -169,7 +175,7 @@ namespace StandInServer
                     var slot = Slots[gear.Type - 1];
                     Add(p, gear.Props, 1);
                     Add(p, EnhanceProps[gear.Type], slot.enhance_level);
-                    for (int s = 1; s <= slot.star; s++) Add(p, Stars[gear.Type * 1000 + s][0], 1);
+                    for (int s = 1; s <= slot.star; s++) Add(p, State.Stars[gear.Type * 1000 + s][0], 1);
                     foreach (int g in e.equipped_gem.Where(g => g != 0)) p[Jewels[g].Prop] += Jewels[g].Value;
                     foreach (var r in e.saved_refined_property) p[r.property_id] += (int)r.value;
                 }
@@ -518,7 +524,7 @@ namespace StandInServer
                 var r = s.Role;
                 var k = r.Skills;
                 State.SkillLevel next, current = null;
-                bool ok = State.SkillLevels.TryGetValue(req.next_cfg_id, out next) && next.Profession == r.Profession % 10
+                bool ok = State.SkillLevels.TryGetValue(req.next_cfg_id, out next) && next.Profession == r.Profession % 10 && next.Type != 0
                     && (req.current_cfg_id == 0 ? req.next_cfg_id / 10 != 0 && !k.learned_skills.Any(x => x / 10 == req.next_cfg_id / 10)
                         : k.learned_skills.Contains(req.current_cfg_id) && State.SkillLevels.TryGetValue(req.current_cfg_id, out current) && current.Next == req.next_cfg_id)
                     && next.Node <= k.learned_skill_node_id && r.Pay(State.Gold, next.Gold, change);
@@ -533,15 +539,19 @@ namespace StandInServer
             PushChange(s, MsgIdEnum.MSG_LEVEL_UP_SKILL, change);
         }
 
-        // The battle slots of both talents: learned active skills of that talent, five at most.
+        // The battle slots of both talents, five at most: the profession's fight skills and learned active skills of
+        // that talent.
         [Answers(MsgIdEnum.MSG_ACTIVE_SKILL_CHANGE)]
         private void ActiveSkillChange(Session s, ActiveSkillChangeRequest req)
         {
             lock (state)
             {
                 var k = s.Role.Skills;
+                int profession = s.Role.Profession % 10;
+                State.SkillLevel l = null;
                 Func<List<int>, int, bool> fits = (ids, talent) => ids.Count <= 5 && ids.Distinct().Count() == ids.Count && ids.All(id =>
-                    k.learned_skills.Contains(id) && State.SkillLevels[id].Type == 1 && (State.SkillLevels[id].Talent == 0 || State.SkillLevels[id].Talent == talent));
+                    State.SkillLevels.TryGetValue(id, out l) && l.Profession == profession
+                    && (l.Type == 0 || k.learned_skills.Contains(id) && l.Type == 1 && (l.Talent == 0 || l.Talent == talent)));
                 if (!fits(req.talent_type_1_ids, 1) || !fits(req.talent_type_2_ids, 2)) { Console.WriteLine("[game] battle skills: refused"); return; }
                 k.front_active_skill_1.Clear();
                 k.front_active_skill_1.AddRange(req.talent_type_1_ids);

@@ -120,7 +120,7 @@ namespace Game.Tests
                 play.Do("click " + Rows + "10041");
                 Assert.Equal("未習得的技能不能上陣", play.Label(Tip));
                 play.Do("click " + T + "/Up/Rbg/Btn1/BtnConfirm");
-                play.Until(() => role.Skills.front_active_skill_1.SequenceEqual(new[] { 10021 }));
+                play.Until(() => role.Skills.front_active_skill_1.SequenceEqual(new[] { 1011, 1021, 10021 }));
 
                 // The other talent.
                 play.Do("click " + S + "/Tab_1");
@@ -342,6 +342,12 @@ namespace Game.Tests
                 Assert.Equal(new[] { 10012 }, k.front_active_skill_1);
                 s.Ask<ActiveSkillChangeResponse>(MsgIdEnum.MSG_ACTIVE_SKILL_CHANGE, new ActiveSkillChangeRequest { talent_type_1_ids = { 10012 }, talent_type_2_ids = { 10031, 10012 } });
                 Assert.Equal(new[] { 10031, 10012 }, k.front_active_skill_2);
+                // The profession's fight skills go into the slots unlearned; another profession's don't, nor one twice.
+                s.Refused(MsgIdEnum.MSG_ACTIVE_SKILL_CHANGE, new ActiveSkillChangeRequest { talent_type_1_ids = { 2011, 10012 } });
+                s.Refused(MsgIdEnum.MSG_ACTIVE_SKILL_CHANGE, new ActiveSkillChangeRequest { talent_type_1_ids = { 1011, 1021, 10012, 10012 } });
+                s.Refused(MsgIdEnum.MSG_LEVEL_UP_SKILL, new LevelUpSkillRequest { next_cfg_id = 1011 });
+                s.Ask<ActiveSkillChangeResponse>(MsgIdEnum.MSG_ACTIVE_SKILL_CHANGE, new ActiveSkillChangeRequest { talent_type_1_ids = { 1011, 1021, 10012 }, talent_type_2_ids = { 1011, 1021, 10031, 10012 } });
+                Assert.Equal(new[] { 1011, 1021, 10012 }, k.front_active_skill_1);
 
                 // Node 1 for its essence opens the next levels; node 2 needs level 5.
                 s.Ask<OpenSkillNodeResponse>(MsgIdEnum.MSG_OPEN_SKILL_NODE, new OpenSkillNodeRequest { node_id = 1 });
@@ -349,7 +355,7 @@ namespace Game.Tests
                 Assert.Equal(1, k.learned_skill_node_id);
                 Assert.Equal(200, s.Role.Essence);
                 s.Ask<LevelUpSkillResponse>(MsgIdEnum.MSG_LEVEL_UP_SKILL, new LevelUpSkillRequest { current_cfg_id = 10012, next_cfg_id = 10013 });
-                Assert.Equal(new[] { 10031, 10013 }, k.front_active_skill_2);
+                Assert.Equal(new[] { 1011, 1021, 10031, 10013 }, k.front_active_skill_2);
             }
         }
 
