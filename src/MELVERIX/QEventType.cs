@@ -6,7 +6,7 @@ namespace MELVERIX
     /// only reaches assemblies that are rebuilt against this class. Any script or data that uses
     /// the number directly keeps the old value. Codes are grouped in blocks of roughly a hundred by
     /// feature. New codes should go inside their feature's block on an unused number, and no
-    /// existing number should be reused. Every value in this class is distinct.
+    /// existing number should be reused. Two names of one event share its value.
     /// </summary>
     public class QEventType
     {
@@ -853,7 +853,7 @@ namespace MELVERIX
         public const int EVENT_START_EXPLORATION = 6019;
         public const int EVENT_EXIT_EXPLORATION = 6020;
         public const int EVENT_CLAIM_OFFLINE_EXPLORATION_REWARD = 6021;
-        public const int OnItemsChanged = 6022;
+        public const int OnItemsChanged = EVENT_UI_UPDATE_GEM_DATA;
         public const int EVENT_TIMER_EFFECT_CHANGE_CAMERA = 6023;
         public const int EVENT_TIMER_EFFECT_CHANGE_CAMERA_FINISH = 6024;
         public const int SKILL_PREPARE_END = 6025;
@@ -962,11 +962,11 @@ namespace MELVERIX
         public const int EGE_RECHARGE_SUCCEEDED = 6160;
         public const int EGE_BUY_VIP_SUCCESS = 6161;
         public const int UpdateIconData = 6162;
-        public const int UpdateGemToMake = 6163;
-        public const int EGameEvent_RefreshFormationInfo = 6164;
-        public const int EGameEvent_PetReleaseDone = 6165;
-        public const int EGameEvent_PetDrag = 6166;
-        public const int EGameEvent_OnSelectFormation = 6167;
+        public const int UpdateGemToMake = EVENT_UI_UPDATE_GEM_QUICKCOMPOSE;
+        public const int EGameEvent_RefreshFormationInfo = FORMATION_PETINFORM;
+        public const int EGameEvent_PetReleaseDone = FORMATION_RELEASE;
+        public const int EGameEvent_PetDrag = EVENT_UI_FORMATION_DRAG_PET;
+        public const int EGameEvent_OnSelectFormation = EVENT_UI_FORMATION_SELECT_PET;
         public const int eGameEvent_ShowReportUI = 6168;
         public const int ADVANCEDPVP_INFO_CHANGED = 6169;
         public const int UPDATE_ADVANCED_PVP_TOTAL_SCORE = 6170;
@@ -1060,7 +1060,7 @@ namespace MELVERIX
         public const int NoticeServerShareSucess = 6294;
         public const int Param_CombatDialog = 6295;
         public const int ON_ENTER_MAPLOADED_MARRY_CUTSCENE = 6297;
-        public const int UI_EVENT_SUM_POWER_CHANGE = 6298;
+        public const int UI_EVENT_SUM_POWER_CHANGE = EVENT_UI_REFRESH_COMBAT_EFFECTIVENESS;
         public const int ON_CLIENT_COMBAT_END_ERROR = 6299;
         public const int TIMER_ON_CHANGE_SHOW_DIAMOND_TYPE = 6300;
         public const int MARRY_NOTICE_TO_PLAYER = 6301;
@@ -1169,7 +1169,7 @@ namespace MELVERIX
         public const int UPDATE_TALENT_TYPE = 6444;
         public const int UPGRADE_SKILL_SUCCEEDBTN = 6445;
         public const int UPGRADE_SKILL_SUCCEEDULIST = 6446;
-        public const int UPDATE_HAS_SKILL_TO_UPGRADE = 6447;
+        public const int UPDATE_HAS_SKILL_TO_UPGRADE = EVENT_UI_SKILL_REMIND;
         public const int PlayerUpdateData = 6448;
         public const int PlayerChangePet = 6451;
         public const int Refresh_Remind = 6454;
@@ -1264,10 +1264,10 @@ namespace MELVERIX
         public const int RequestOperateTeamGuardian = 6572;
         public const int ECTaskType_TaskPack = EVENT_TASK_REWARD;
         public const int ECTaskType_OpenTaskBt = EVENT_TASK_CONTINUE_CURRENT_STEP;
-        public const int SKILL_CHANGE = 6575;
-        public const int SKILL_LEVELUP = 6576;
-        public const int SKILL_ACTIVE = 6577;
-        public const int SKILL_UPGRADE_COUNT = 6578;
+        public const int SKILL_CHANGE = UPDATE_TALENT_TYPE;
+        public const int SKILL_LEVELUP = UPGRADE_SKILL_SUCCEEDULIST;
+        public const int SKILL_ACTIVE = UPGRADE_SKILL_SUCCEEDBTN;
+        public const int SKILL_UPGRADE_COUNT = UPDATE_OPEN_SKILL_NODE;
         public const int SKILL_BAG_DATA_UPDATE = 6579;
         public const int QEVENT_GUILD_TASK_INFO_UPDATE = 6581;
         public const int QEVENT_CHOOSE_PET_FROM_LIST = 6582;
@@ -1363,7 +1363,7 @@ namespace MELVERIX
         public const int VIP_INFO_RESP = 6707;
         public const int VIP_CLAIM_RESPONSE = 6708;
         public const int BAG_INFO_UPDATE = 6709;
-        public const int EQUIPMENT_UPGRADE = 6717;
+        public const int EQUIPMENT_UPGRADE = EVENT_UI_EQUIPMENT_CUILIAN_SUCCESS;
         public const int REFRESH_EQUIPMENT_MAIN = 6718;
         public const int eEvent_OnGetServerOpenActivity = 6719;
         public const int eEvent_OnPushServerOpenActivityOpen = 6720;

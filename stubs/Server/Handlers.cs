@@ -195,6 +195,7 @@ namespace StandInServer
                 player.public_info.guild_name = r.Guild.Name;
                 player.public_info.guild_position = r.GuildPosition;
             }
+            EquipPlayer(r, player);
             return player;
         }
     }
