@@ -746,4 +746,70 @@ namespace StandInServer
             PushChange(s, MsgIdEnum.MSG_OPEN_CAPSULE_TOYS, change);
         }
     }
+
+    // Fashion: bought for diamonds by its price row, then worn (clothes and weapons, one of each; wearing the one
+    // worn takes it off). What the role wears is its look, which the role's PlayerDto carries.
+    public partial class State
+    {
+        /// <summary>A fashion price row (FashionPrice): which fashion it buys (its Fashion row, and whether that is
+        /// clothes, 2, or a weapon, 1), and its cost in which diamonds.</summary>
+        public sealed class FashionPrice
+        {
+            public int Fashion, Kind, Currency = BlueDiamond, Price;
+        }
+
+        public static readonly Dictionary<int, FashionPrice> FashionPrices = new Dictionary<int, FashionPrice>
+        {
+            { 90101, new FashionPrice { Fashion = 1, Kind = 2, Price = 200 } },
+            { 90201, new FashionPrice { Fashion = 2, Kind = 1, Price = 150 } },
+        };
+
+        public partial class Role
+        {
+            /// <summary>The fashion worn (item ids; 0: none).</summary>
+            public int FashionClothes, FashionWeapon;
+        }
+    }
+
+    public partial class Handlers
+    {
+        [Answers(MsgIdEnum.MSG_BUY_FASHION_ITEM)]
+        private void BuyFashionItem(Session s, BuyFashionItemRequest req)
+        {
+            var change = new PlayerChangeDto();
+            BuyFashionResult result;
+            lock (state)
+            {
+                State.FashionPrice price;
+                if (!State.FashionPrices.TryGetValue(req.fashion_price_id, out price) || price.Fashion != req.fashion_id) result = BuyFashionResult.FASHION_NOT_MATCH;
+                else if (!s.Role.Pay(price.Currency, price.Price, change)) result = BuyFashionResult.DIAMOND_NO_ENOUGH;
+                else
+                {
+                    s.Role.AddItem(req.fashion_price_id, 1, change);
+                    result = BuyFashionResult.BUY_FASHION_SUCCESS;
+                }
+            }
+            if (result == BuyFashionResult.BUY_FASHION_SUCCESS) PushChange(s, MsgIdEnum.MSG_BUY_FASHION_ITEM, change);
+            Reply(s, MsgIdEnum.MSG_BUY_FASHION_ITEM, new BuyFashionItemResponse { result = result });
+        }
+
+        [Answers(MsgIdEnum.MSG_EQUIP_FASHION)]
+        private void EquipFashion(Session s, EquipFashionRequest req)
+        {
+            lock (state)
+            {
+                var role = s.Role;
+                var f = role.Bag.fashion.FirstOrDefault(x => x.fashion_id == req.fashion_id);
+                State.FashionPrice price;
+                if (f == null || !State.FashionPrices.TryGetValue(f.fashion_cfg, out price))
+                {
+                    Console.WriteLine("[game] wear fashion {0}: not in the bag", req.fashion_id);
+                    return;
+                }
+                if (price.Kind == 2) role.FashionClothes = role.FashionClothes == f.fashion_id ? 0 : f.fashion_id;
+                else role.FashionWeapon = role.FashionWeapon == f.fashion_id ? 0 : f.fashion_id;
+            }
+            Reply(s, MsgIdEnum.MSG_EQUIP_FASHION, new EquipFashionResponse { fashion_id = req.fashion_id });
+        }
+    }
 }

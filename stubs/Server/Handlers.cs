@@ -184,6 +184,8 @@ namespace StandInServer
             player.gold = r.Gold;
             player.blue_diamond = r.BlueDiamond;
             player.red_diamond = r.RedDiamond;
+            player.fashion_clothes_id = r.FashionClothes;
+            player.fashion_weapon_id = r.FashionWeapon;
             return player;
         }
     }
