@@ -168,10 +168,21 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_GET_VIP_INFO, res);
         }
 
+        // The role's bag, with the pet items the pets' part keeps (spirits, skill books, pet and beast materials).
         [Answers(MsgIdEnum.MSG_GET_BAG)]
         private void GetBag(Session s, GetBagRequest req)
         {
-            lock (state) Reply(s, MsgIdEnum.MSG_GET_BAG, new GetBagResponse { bag = s.Role.Bag });
+            var bag = new ItemBagDto();
+            lock (state)
+            {
+                var r = s.Role;
+                bag.equipment.AddRange(r.Bag.equipment);
+                bag.material.AddRange(r.Bag.material.Concat(r.Materials));
+                bag.pet_spirit.AddRange(r.Bag.pet_spirit.Concat(r.Spirits));
+                bag.skill_book.AddRange(r.Bag.skill_book.Concat(r.SkillBooks));
+                bag.fashion.AddRange(r.Bag.fashion);
+            }
+            Reply(s, MsgIdEnum.MSG_GET_BAG, new GetBagResponse { bag = bag });
         }
 
         // Opening a gift gives what it holds, a potion gives physical power; each of num items.

@@ -157,21 +157,6 @@ namespace StandInServer
                 extra_qualification = p.extra_qualification, protection_status = p.protection_status, bound = p.bound };
         }
 
-        // The bag's pet items (spirits, skill books, pet and beast materials) until the bag's own handler keeps
-        // the role's whole bag.
-        [Answers(MsgIdEnum.MSG_GET_BAG)]
-        private void GetBag(Session s, GetBagRequest req)
-        {
-            var bag = (ItemBagDto)Msg.Empty(typeof(ItemBagDto), 0, true);
-            lock (state)
-            {
-                bag.pet_spirit.AddRange(s.Role.Spirits);
-                bag.skill_book.AddRange(s.Role.SkillBooks);
-                bag.material.AddRange(s.Role.Materials);
-            }
-            Reply(s, MsgIdEnum.MSG_GET_BAG, new GetBagResponse { bag = bag });
-        }
-
         [Answers(MsgIdEnum.MSG_CHANGE_PET_NAME)]
         private void ChangePetName(Session s, ChangePetNameRequest req)
         {
