@@ -49,7 +49,7 @@ namespace StandInServer
                 var bag = new ItemBagDto();
                 for (int i = 0; i < materials.Length; i += 2)
                     bag.material.Add(new MaterialDto { id = NewItemId(), config_id = materials[i], count = materials[i + 1] });
-                foreach (int cfg in spirits) bag.pet_spirit.Add(new PetSpiritDto { id = NewItemId(), cfg_id = cfg, potential = 10 });
+                foreach (int cfg in spirits) bag.pet_spirit.Add(new PetSpiritDto { id = NewItemId(), cfg_id = cfg, potential = 30 });
                 return bag;
             }
 
@@ -462,6 +462,8 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_BUY_TRADE_ITEM, new BuyTradeItemResponse { result = BuyTradeItemResponse.Result.OK });
             PushChange(s, MsgIdEnum.MSG_BUY_TRADE_ITEM, change);
             PayRole(l.Seller, State.BlueDiamond, (int)(price * (1 - State.TradeTax)), MsgIdEnum.MSG_BUY_TRADE_ITEM);
+            var seller = state.RoleById(l.Seller);
+            Console.WriteLine("[game] {0} buys {1} x{2} from {3} for {4}; {3} has {5} blue diamonds", s.Role.Name, l.Item.cfg_id, l.Item.amount, seller.Name, price, seller.BlueDiamond);
         }
 
         // Takes one's own listing off sale (result 0); an auction that has a bid can't be (result 1).
@@ -549,6 +551,7 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_AUCTION_TRADE_ITEM, new AuctionTradeItemResponse { result = result, item = item });
             if (result == 0)
             {
+                Console.WriteLine("[game] {0} bids {1} on listing {2}", s.Role.Name, req.money, req.trade_id);
                 PushChange(s, MsgIdEnum.MSG_AUCTION_TRADE_ITEM, change);
                 if (outbid != 0) PayRole(outbid, State.BlueDiamond, refund, MsgIdEnum.MSG_AUCTION_TRADE_ITEM);
             }
