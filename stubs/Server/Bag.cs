@@ -57,11 +57,6 @@ namespace StandInServer
 
             public MaterialDto Material(int cfgId) { return Bag.material.FirstOrDefault(m => m.config_id == cfgId); }
 
-            public int Money(int type)
-            {
-                return type == State.Gold ? Gold : type == State.BlueDiamond ? BlueDiamond : type == State.RedDiamond ? RedDiamond : 0;
-            }
-
             /// <summary>Adds money (attribute ids 3-5), materials (stacked), equipment or fashion, and notes it in
             /// the change that goes to the client.</summary>
             public void AddItem(int cfgId, int count, PlayerChangeDto change)
