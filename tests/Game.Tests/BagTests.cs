@@ -35,6 +35,8 @@ namespace Game.Tests
             }
         }
 
+        static int Fragments(State.Role role) { return role.Bag.material.Where(m => State.EggFragments.Contains(m.config_id)).Sum(m => m.count); }
+
         static void OpenBag(Play play, int tab)
         {
             play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/BtnBag");
@@ -169,7 +171,7 @@ namespace Game.Tests
                     Assert.Equal(3, Material(alice, 204005).count);
 
                     // Bob auctions his pet spirit; alice bids the start price, which her diamonds now hold.
-                    int spirit = bobRole.Bag.pet_spirit.Single().id;
+                    int spirit = bobRole.Bag.pet_spirit.First(x => x.cfg_id == 51001).id;
                     bob.Send(MsgIdEnum.MSG_SELL_TRADE_ITEM, new SellTradeItemRequest { item_id = spirit, cfg_id = 51001, count = 1, unit_price = 100, time = 12 });
                     bob.Read<SellTradeItemResponse>(MsgIdEnum.MSG_SELL_TRADE_ITEM);
                 }
@@ -225,14 +227,14 @@ namespace Game.Tests
                 play.Do("click " + egg + "Btn_10");
                 play.WaitFor("UI/UI_ShopOpenEgg_Result_10/Root/Panel/Grid/Item_9");
                 Assert.Equal(50, role.BlueDiamond);
-                Assert.Equal(10, role.Bag.material.Where(m => m.config_id / 1000 == 214).Sum(m => m.count));
+                Assert.Equal(10, Fragments(role));
                 play.Do("click UI/UI_ShopOpenEgg_Result_10/Root/Panel/BtnClose");
                 play.Do("click " + egg + "Btn_10");
                 play.WaitFor(Popup);
                 Assert.Equal("鑽石不足，是否前往充值？", play.Label(Popup));
                 play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_1");
                 play.Do("click " + egg + "Btn_1");
-                play.Until(() => role.Bag.material.Where(m => m.config_id / 1000 == 214).Sum(m => m.count) == 11);
+                play.Until(() => Fragments(role) == 11);
                 Assert.Equal(50, role.BlueDiamond);
             }
         }
