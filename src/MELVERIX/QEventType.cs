@@ -1196,10 +1196,10 @@ namespace MELVERIX
         public const int HavePlayerData = EVENT_UI_UPDATE_PLAYER_INFO_DATA;
         public const int GetOtherPlayerInfo_InRank = 6481;
         public const int PlayObtainMount = 6482;
-        public const int BagItemInventory = 6484;
+        public const int BagItemInventory = EVENT_LOGIC_PLAYER_CHANGE_CLOTHES;
         public const int PlayObtainPet = 6485;
         public const int PlayObtainWing = 6486;
-        public const int GetNewFashionItem = 6487;
+        public const int GetNewFashionItem = EEvent_BuyFashion;
         public const int GetNewPlayerLevel = 6488;
         public const int SHARE_SUCCESS_TIP = 6489;
         public const int RefreshShareBtn = 6490;

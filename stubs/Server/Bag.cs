@@ -745,8 +745,8 @@ namespace StandInServer
         }
     }
 
-    // Fashion: bought for diamonds by its price row, then worn (clothes and weapons, one of each; wearing the one
-    // worn takes it off). What the role wears is its look, which the role's PlayerDto carries.
+    // Fashion: bought for diamonds by its price row, then worn or taken off (clothes and weapons, one of each). What
+    // the role wears is its look, which the role's PlayerDto carries.
     public partial class State
     {
         /// <summary>A fashion price row (FashionPrice): which fashion it buys (its Fashion row, and whether that is
@@ -804,8 +804,9 @@ namespace StandInServer
                     Console.WriteLine("[game] wear fashion {0}: not in the bag", req.fashion_id);
                     return;
                 }
-                if (price.Kind == 2) role.FashionClothes = role.FashionClothes == f.fashion_id ? 0 : f.fashion_id;
-                else role.FashionWeapon = role.FashionWeapon == f.fashion_id ? 0 : f.fashion_id;
+                int worn = req.equip ? f.fashion_id : 0;
+                if (price.Kind == 2) role.FashionClothes = worn;
+                else role.FashionWeapon = worn;
             }
             Reply(s, MsgIdEnum.MSG_EQUIP_FASHION, new EquipFashionResponse { fashion_id = req.fashion_id });
         }
