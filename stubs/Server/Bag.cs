@@ -28,18 +28,18 @@ namespace StandInServer
             { 208001, new Goods { Gives = new[] { 209001, 2, Gold, 100 } } },   // starter gift
             { 209001, new Goods { Price = 10 } },                               // herb
             { 216001, new Goods { Power = 20 } },                               // energy potion
+            { 224001, new Goods() },                                            // fireworks: used, they are gone
             { 218002, new Goods { Gives = new[] { Gold, 200, 209001, 1 } } },   // treasure map: what digging finds
         };
 
         public partial class Role
         {
             public int Gold = 5000, BlueDiamond = 500, RedDiamond = 300;
-            /// <summary>0 at the start, as the default GetPhysicalPowerInfo reply says.</summary>
             public int PhysicalPower;
             /// <summary>The treasure map in use (its config id) until its treasure is dug up, 0 when none.</summary>
             public int TreasureMap;
             /// <summary>The bag: materials stack by config id, equipment and fashion are one item each.</summary>
-            public readonly ItemBagDto Bag = Starter(new[] { 208001, 3, 209001, 5, 216001, 2, 218002, 2, 204005, 5 }, 51001);
+            public readonly ItemBagDto Bag = Starter(new[] { 208001, 3, 209001, 5, 216001, 2, 218002, 2, 224001, 3, 204005, 5 }, 51001);
 
             private static int nextItem = 500;
 
@@ -169,7 +169,7 @@ namespace StandInServer
             lock (state) Reply(s, MsgIdEnum.MSG_GET_BAG, new GetBagResponse { bag = s.Role.Bag });
         }
 
-        // Opening a gift gives what it holds, a potion gives physical power; each of num items.
+        // Opening a gift gives what it holds, a potion gives physical power, fireworks go up; each of num items.
         [Answers(MsgIdEnum.MSG_USE_MATERIAL)]
         private void UseMaterial(Session s, UseMaterialRequest req)
         {

@@ -45,7 +45,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BagOpensGiftsUsesAPotionSellsHerbsAndDigsTreasure()
+        public void BagOpensGiftsUsesFireworksSellsHerbsAndDigsTreasure()
         {
             using (var play = new Play())
             {
@@ -64,11 +64,19 @@ namespace Game.Tests
                 Assert.Equal("5300", play.Label("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/Coin/Label"));
                 play.Do("click UI/UI_BagBatchOpenGift/Root/Panel/Item/BtnConfirm");
 
-                // A potion is used; herbs are sold, a count of 0 first (the code's tip, nothing sold).
+                // Two of three fireworks go up (the count picker, one less than all); a potion is refused while
+                // physical power is full (the code's tip); herbs are sold, a count of 0 first (the tip, nothing sold).
+                Select(play, "煙花");
+                play.Do("click " + Bag + "Btns/Use");
+                play.WaitFor("UI/UI_OpenBag_SelectNum/Root/Panel/Sprite_Item/OpenBtn");
+                play.Do("click UI/UI_OpenBag_SelectNum/Root/Panel/Sprite_Item/Sprite_OpenNumBg/BtnLeft");
+                play.Do("click UI/UI_OpenBag_SelectNum/Root/Panel/Sprite_Item/OpenBtn");
+                play.Until(() => Material(role, 224001).count == 1);
                 play.Do("click " + Bag + "Tab_2");
                 Select(play, "體力藥水");
                 play.Do("click " + Bag + "Btns/Use");
-                play.Until(() => role.PhysicalPower == 20);
+                TipShown(play, "體力已滿");
+                Assert.Equal(2, Material(role, 216001).count);
                 string herbs = Select(play, "草藥");
                 play.Do("click " + Bag + "Btns/BtnSale");
                 play.WaitFor(Sell + "BtnSell");
