@@ -49,7 +49,7 @@ namespace StandInServer
                 var bag = new ItemBagDto();
                 for (int i = 0; i < materials.Length; i += 2)
                     bag.material.Add(new MaterialDto { id = NewItemId(), config_id = materials[i], count = materials[i + 1] });
-                foreach (int cfg in spirits) bag.pet_spirit.Add(new PetSpiritDto { id = NewItemId(), cfg_id = cfg, potential = 30 });
+                foreach (int cfg in spirits) bag.pet_spirit.Add(new PetSpiritDto { id = NewItemId(), cfg_id = cfg, potential = 10 });
                 return bag;
             }
 
