@@ -1274,7 +1274,7 @@ namespace MELVERIX
         public const int QEVENT_GUILD_BOX_INFO_UPDATE = 6583;
         public const int QEVENT_COMPLETE_TASK = 6584;
         public const int QEVENT_COMMON_DESSTROY_FX_BY_UIOBJECT = 6585;
-        public const int QRealPVPChangePetSuccess = 6586;
+        public const int QRealPVPChangePetSuccess = EVENT_REAL_PVP_UPDATE_PET;
         public const int CHARACTERINFO_BUYDIAMOND_SUCCESS = 6587;
         public const int CARVE_GEM_RESULT = 6588;
         public const int PLAYERUI_SETTINGS_DEFER = 6589;
@@ -1302,9 +1302,9 @@ namespace MELVERIX
         public const int RefreshAuction = 6629;
         public const int QEvent_EternalTowerInfoChange = 6631;
         public const int Custom_Guild_Task_Limit_Count_Change = 6632;
-        public const int QPVPLadderArenaRivalListUpdate = 6633;
-        public const int QPVPLadderArenaPkLogUpdate = 6634;
-        public const int QPVPLadderArenaPKResponseReceived = 6635;
+        public const int QPVPLadderArenaRivalListUpdate = UI_GetLadderRivalListResponse;
+        public const int QPVPLadderArenaPkLogUpdate = UI_Get_Ladder_Log;
+        public const int QPVPLadderArenaPKResponseReceived = EVENT_UI_PVP_LADDER_PK_RESPONSE;
         public const int TEAM_INFO_RECEIVED = 6637;
         public const int TEAM_INVITE_REPLY = 6638;
         public const int ID_TIMER_CHANGEPROFILE_SPECIAL_POS0 = 6645;

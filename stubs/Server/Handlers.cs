@@ -186,6 +186,13 @@ namespace StandInServer
             player.red_diamond = r.RedDiamond;
             player.fashion_clothes_id = r.FashionClothes;
             player.fashion_weapon_id = r.FashionWeapon;
+            if (r.Guild != null)
+            {
+                player.public_info.guild_id = r.Guild.Id;
+                player.public_info.guild_statue = (int)GuildStatus.GUILD_STATUS_FINISHED;
+                player.public_info.guild_name = r.Guild.Name;
+                player.public_info.guild_position = r.GuildPosition;
+            }
             return player;
         }
     }
