@@ -28,6 +28,7 @@ namespace StandInServer
             { 208001, new Goods { Gives = new[] { 209001, 2, Gold, 100 } } },   // starter gift
             { 209001, new Goods { Price = 10 } },                               // herb
             { 216001, new Goods { Power = 20 } },                               // energy potion
+            { 224001, new Goods() },                                            // fireworks: used, they are gone
             { 218002, new Goods { Gives = new[] { Gold, 200, 209001, 1 } } },   // treasure map: what digging finds
             { 222001, new Goods() },                                            // guild red packet (Guild.cs sends it)
         };
@@ -35,12 +36,11 @@ namespace StandInServer
         public partial class Role
         {
             public int Gold = 5000, BlueDiamond = 500, RedDiamond = 300;
-            /// <summary>0 at the start, as the default GetPhysicalPowerInfo reply says.</summary>
             public int PhysicalPower;
             /// <summary>The treasure map in use (its config id) until its treasure is dug up, 0 when none.</summary>
             public int TreasureMap;
             /// <summary>The bag: materials stack by config id, equipment and fashion are one item each.</summary>
-            public readonly ItemBagDto Bag = Starter(new[] { 208001, 3, 209001, 5, 216001, 2, 218002, 2, 204005, 5 }, 51001);
+            public readonly ItemBagDto Bag = Starter(new[] { 208001, 3, 209001, 5, 216001, 2, 218002, 2, 224001, 3, 204005, 5 }, 51001);
 
             private static int nextItem = 500;
 
@@ -57,11 +57,6 @@ namespace StandInServer
             public static int NewItemId() { return System.Threading.Interlocked.Increment(ref nextItem); }
 
             public MaterialDto Material(int cfgId) { return Bag.material.FirstOrDefault(m => m.config_id == cfgId); }
-
-            public int Money(int type)
-            {
-                return type == State.Gold ? Gold : type == State.BlueDiamond ? BlueDiamond : type == State.RedDiamond ? RedDiamond : 0;
-            }
 
             /// <summary>Adds money (attribute ids 3-5), materials (stacked), equipment or fashion, and notes it in
             /// the change that goes to the client.</summary>
@@ -178,7 +173,7 @@ namespace StandInServer
         /// <summary>What using an item does beyond the bag, in the file of the group it belongs to.</summary>
         partial void Used(Session s, int cfgId, int num);
 
-        // Opening a gift gives what it holds, a potion gives physical power; each of num items.
+        // Opening a gift gives what it holds, a potion gives physical power, fireworks go up; each of num items.
         [Answers(MsgIdEnum.MSG_USE_MATERIAL)]
         private void UseMaterial(Session s, UseMaterialRequest req)
         {
@@ -456,6 +451,8 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_BUY_TRADE_ITEM, new BuyTradeItemResponse { result = BuyTradeItemResponse.Result.OK });
             PushChange(s, MsgIdEnum.MSG_BUY_TRADE_ITEM, change);
             PayRole(l.Seller, State.BlueDiamond, (int)(price * (1 - State.TradeTax)), MsgIdEnum.MSG_BUY_TRADE_ITEM);
+            var seller = state.RoleById(l.Seller);
+            Console.WriteLine("[game] {0} buys {1} x{2} from {3} for {4}; {3} has {5} blue diamonds", s.Role.Name, l.Item.cfg_id, l.Item.amount, seller.Name, price, seller.BlueDiamond);
         }
 
         // Takes one's own listing off sale (result 0); an auction that has a bid can't be (result 1).
@@ -543,6 +540,7 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_AUCTION_TRADE_ITEM, new AuctionTradeItemResponse { result = result, item = item });
             if (result == 0)
             {
+                Console.WriteLine("[game] {0} bids {1} on listing {2}", s.Role.Name, req.money, req.trade_id);
                 PushChange(s, MsgIdEnum.MSG_AUCTION_TRADE_ITEM, change);
                 if (outbid != 0) PayRole(outbid, State.BlueDiamond, refund, MsgIdEnum.MSG_AUCTION_TRADE_ITEM);
             }
@@ -749,6 +747,73 @@ namespace StandInServer
             }
             Reply(s, MsgIdEnum.MSG_OPEN_CAPSULE_TOYS, new OpenCapsuleToysResponse());
             PushChange(s, MsgIdEnum.MSG_OPEN_CAPSULE_TOYS, change);
+        }
+    }
+
+    // Fashion: bought for diamonds by its price row, then worn or taken off (clothes and weapons, one of each). What
+    // the role wears is its look, which the role's PlayerDto carries.
+    public partial class State
+    {
+        /// <summary>A fashion price row (FashionPrice): which fashion it buys (its Fashion row, and whether that is
+        /// clothes, 2, or a weapon, 1), and its cost in which diamonds.</summary>
+        public sealed class FashionPrice
+        {
+            public int Fashion, Kind, Currency = BlueDiamond, Price;
+        }
+
+        public static readonly Dictionary<int, FashionPrice> FashionPrices = new Dictionary<int, FashionPrice>
+        {
+            { 90101, new FashionPrice { Fashion = 1, Kind = 2, Price = 200 } },
+            { 90201, new FashionPrice { Fashion = 2, Kind = 1, Price = 150 } },
+        };
+
+        public partial class Role
+        {
+            /// <summary>The fashion worn (item ids; 0: none).</summary>
+            public int FashionClothes, FashionWeapon;
+        }
+    }
+
+    public partial class Handlers
+    {
+        [Answers(MsgIdEnum.MSG_BUY_FASHION_ITEM)]
+        private void BuyFashionItem(Session s, BuyFashionItemRequest req)
+        {
+            var change = new PlayerChangeDto();
+            BuyFashionResult result;
+            lock (state)
+            {
+                State.FashionPrice price;
+                if (!State.FashionPrices.TryGetValue(req.fashion_price_id, out price) || price.Fashion != req.fashion_id) result = BuyFashionResult.FASHION_NOT_MATCH;
+                else if (!s.Role.Pay(price.Currency, price.Price, change)) result = BuyFashionResult.DIAMOND_NO_ENOUGH;
+                else
+                {
+                    s.Role.AddItem(req.fashion_price_id, 1, change);
+                    result = BuyFashionResult.BUY_FASHION_SUCCESS;
+                }
+            }
+            if (result == BuyFashionResult.BUY_FASHION_SUCCESS) PushChange(s, MsgIdEnum.MSG_BUY_FASHION_ITEM, change);
+            Reply(s, MsgIdEnum.MSG_BUY_FASHION_ITEM, new BuyFashionItemResponse { result = result });
+        }
+
+        [Answers(MsgIdEnum.MSG_EQUIP_FASHION)]
+        private void EquipFashion(Session s, EquipFashionRequest req)
+        {
+            lock (state)
+            {
+                var role = s.Role;
+                var f = role.Bag.fashion.FirstOrDefault(x => x.fashion_id == req.fashion_id);
+                State.FashionPrice price;
+                if (f == null || !State.FashionPrices.TryGetValue(f.fashion_cfg, out price))
+                {
+                    Console.WriteLine("[game] wear fashion {0}: not in the bag", req.fashion_id);
+                    return;
+                }
+                int worn = req.equip ? f.fashion_id : 0;
+                if (price.Kind == 2) role.FashionClothes = worn;
+                else role.FashionWeapon = worn;
+            }
+            Reply(s, MsgIdEnum.MSG_EQUIP_FASHION, new EquipFashionResponse { fashion_id = req.fashion_id });
         }
     }
 }
