@@ -65,7 +65,7 @@ namespace Game.Tests
                 essence = Read(play, r => r.Essence);
                 Assert.Equal(essence.ToString(), play.Label(Totem + "Anchor_TopLeft/Label_Essence_V"));
                 play.Do("click " + Totem + "Anchor_Bottom/InfoGroup/Btn_Upgrade");
-                Assert.Equal("精華不足，去神秘商店購買？", play.Label(Popup));
+                Assert.Equal("精華不足，是否購買？", play.Label(Popup));
                 Assert.Equal(lit, Read(play, r => r.TotemLit[0]));
                 Assert.Equal(essence, Read(play, r => r.Essence));
                 play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_1");
