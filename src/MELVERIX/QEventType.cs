@@ -1198,7 +1198,7 @@ namespace MELVERIX
         public const int PlayObtainMount = 6482;
         public const int BagItemInventory = EVENT_LOGIC_PLAYER_CHANGE_CLOTHES;
         public const int PlayObtainPet = 6485;
-        public const int PlayObtainWing = 6486;
+        public const int PlayObtainWing = EVENT_LOGIC_PLAYER_CHANGE_WING;
         public const int GetNewFashionItem = EEvent_BuyFashion;
         public const int GetNewPlayerLevel = 6488;
         public const int SHARE_SUCCESS_TIP = 6489;

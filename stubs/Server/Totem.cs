@@ -488,9 +488,12 @@ namespace StandInServer
                     return;
                 }
                 r.WingId = req.wing_id;
+                // A wing worn is in use from then on (a wing for a time starts counting it).
+                if (wing != null) wing.useState = 1;
                 Console.WriteLine("[game] {0} {1}", r.Name, wing != null ? "wears wing " + wing.cfg_id : "takes the wing off");
             }
             Reply(s, MsgIdEnum.MSG_EQUIP_WING, new EquipWingResponse { wing_id = req.wing_id, wing_cfg_id = wing != null ? wing.cfg_id : 0 });
+            if (wing != null) PushChange(s, MsgIdEnum.MSG_EQUIP_WING, new PlayerChangeDto { modified_wing = { wing } });
         }
 
         [Answers(MsgIdEnum.MSG_GET_SELF_TITLE_INFO)]
