@@ -1205,7 +1205,7 @@ namespace MELVERIX
         public const int RefreshShareBtn = 6490;
         public const int GetShareRewardSuccess = 6491;
         public const int TITLE_COMBAT_UPDATE = 6493;
-        public const int CachedEvent = 6494;
+        public const int CachedEvent = EVENT_PUSH_ADD_EVENT;
         public const int SHOW_GET_NEW_TITLE = 6495;
         public const int ON_WAIT_CRIT_DISPLAY_FINISH = 6498;
         public const int PET_EVOLVELIST_CHANGED = 6499;
