@@ -20,6 +20,7 @@ namespace Game.Tests
         const string Guardians = "UI/UI_GuardianList/Root/Panel/";
         const string Totem = "UI_Totem/Root/Panel/";
         const string Signet = "UI/UI_Signet/Root/Panel/";
+        const string Info = "UI/UI_PlayerInfo/Root/Panel/Panel/";
         const string Popup = "UI/UI_CommonPopup/Root/Panel/Content";
         const string Tip = "UI/UI_CommonTipsAutoFly/Root/Panel/Tips/Info";
         const string Profile = "UI/UI_ChangeProfile/Root/Panel/";
@@ -30,7 +31,7 @@ namespace Game.Tests
         static T Read<T>(Play play, Func<StandInServer.State.Role, T> what) { lock (play.Server.State) return what(Role(play)); }
 
         [Fact]
-        public void GuardiansGiveEssenceTheTotemLightsNodesForItAndSignetsAreWornAndEaten()
+        public void GuardiansGiveEssenceTheTotemLightsNodesSignetsAreWornAndEatenAWingWornAndATitleGained()
         {
             using (var play = new Play())
             {
@@ -49,7 +50,7 @@ namespace Game.Tests
                 play.Do("click " + Guardians + "BtnClose");
 
                 // The totem lights the first loop's nodes while the essence lasts (each costs more), then the code offers
-                // the shop for essence and sends nothing.
+                // to buy essence and sends nothing.
                 play.Do("click " + Hud + "Btn_210018");
                 play.WaitFor(Totem + "Anchor_Bottom/InfoGroup/Label_Cost_V");
                 Assert.Equal("力量之環", play.Label(Totem + "Anchor_Bottom/InfoGroup/Title"));
@@ -62,6 +63,7 @@ namespace Game.Tests
                     play.Until(() => play.Label(Totem + "Anchor_Bottom/InfoGroup/Label_Sum_V") == (10 * (lit + 1)).ToString());
                     play.Do("wait 1");
                 }
+                Assert.True(lit > 0);
                 essence = Read(play, r => r.Essence);
                 Assert.Equal(essence.ToString(), play.Label(Totem + "Anchor_TopLeft/Label_Essence_V"));
                 play.Do("click " + Totem + "Anchor_Bottom/InfoGroup/Btn_Upgrade");
@@ -71,8 +73,11 @@ namespace Game.Tests
                 play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_1");
                 play.Do("click " + Totem + "Anchor_TopRight/BtnExit");
 
-                // Signets: two of fire worn fill the level's load, a third is too heavy (the code's tip); two eaten raise the level.
-                play.Do("lua MELVERIX.QUIManager.Instance:CreateUI(\"UI_Signet\")");
+                // Signets, from the role's screen: two of fire worn fill the level's load, a third is too heavy (the code's
+                // tip); two eaten raise the level.
+                play.WaitFor(Hud + "Btn_211001");
+                play.Do("click " + Hud + "Btn_211001");
+                play.Do("click " + Info + "Left/BtnSignet");
                 play.WaitFor(Signet + "RightBottom/List/Grid/UItem_3");
                 for (int i = 0; i < 2; i++)
                 {
@@ -96,6 +101,72 @@ namespace Game.Tests
                 play.Until(() => play.Label(Signet + "LeftTop/Mark_3/Label_Level") == "Lv.2");
                 Assert.Equal(2, Read(play, r => r.SignetLevel.lv));
                 Assert.Equal(gold - 2 * 500, Read(play, r => r.Gold));
+                play.Do("click " + Signet + "Button_Close");
+
+                // Wings: one above the role's level is the code's tip; the other is worn.
+                play.Do("click " + Hud + "Btn_211001");
+                play.Do("click " + Info + "Left/Equipments/Button_Fashion");
+                play.Do("click " + Info + "Left/Equipments/Icon_8");
+                string wings = Info + "Right_FashionStore/List/Grid/";
+                Assert.Equal("[bc37b8]熾天之翼[-]", play.Label(wings + "Item_0/BaseInfo/Name"));
+                play.Do("click " + wings + "Item_0/Button");
+                Assert.Equal("角色等級達到10級才能操作", play.Label(Tip));
+                play.Do("click " + wings + "Item_1/Button");
+                play.Until(() => play.Label(wings + "Item_0/Button/Label") == "卸下");
+                Assert.Equal("[279da1]天使之翼[-]", play.Label(wings + "Item_0/BaseInfo/Name"));
+                Assert.Equal(70001, Read(play, r => r.Bag.wing.Single(w => w.id == r.WingId).cfg_id));
+                play.Do("click " + Info + "BtnClose");
+
+                // A title item of the bag: the title comes once, the popup shows it.
+                play.Do("click " + Hud + "BtnBag");
+                play.Do("click UI/UI_Bag/Root/Panel/Tab_2");
+                play.Do("click UI/UI_Bag/Root/Panel/Content/List/Grid/0/Grid/Item_0");
+                Assert.Equal("稱號：圖騰勇士", play.Label("UI/UI_Bag/Root/Panel/CommonInfo/BaseInfo/Name"));
+                play.Do("click UI/UI_Bag/Root/Panel/Btns/Use");
+                play.Until(() => play.Label("UI/UI_GetTitle/Root/Panel/NamePanel/TitleName") == "[ffd700]圖騰勇士[-]");
+                Assert.Equal(new[] { 102 }, Read(play, r => r.Titles.Select(t => t.title_id).ToArray()));
+                Assert.Null(Read(play, r => r.Material(StandInServer.State.TitleItem)));
+            }
+        }
+
+        [Fact]
+        public void TheProfileShowsTheRolesNumbersAndPhysicalPowerIsBoughtBelowItsLimit()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                const string Power = "UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/Physical/";
+                // Full physical power: the code's tip, nothing bought.
+                Assert.Equal("100/100", play.Label(Power + "Label"));
+                play.Do("click " + Power + "BtnBuy");
+                Assert.Equal("體力已滿", play.Label(Tip));
+                Assert.Equal(0, Read(play, r => r.PowerBoughtToday()));
+
+                // The role's screen: what the server keeps of the role, its properties, the stars' steps.
+                play.Do("click " + Hud + "Btn_211001");
+                play.WaitFor(Info + "RightMine/BaseProps/Content/MainProps/Prop1");
+                Assert.Equal("Hero1", play.Label(Info + "Left/TopMine/PlayerName"));
+                Assert.Equal("1", play.Label(Info + "Left/TopMine/Level"));
+                Assert.Equal("[f4dc7c]攻擊[-] [fcf9b6]" + Read(play, r => r.Properties().attack) + "[-]", play.Label(Info + "RightMine/BaseProps/Content/MainProps/Prop1"));
+                Assert.Equal("[f4dc7c]生命[-] [fcf9b6]" + Read(play, r => r.Properties().hp) + "[-]", play.Label(Info + "RightMine/BaseProps/Content/MainProps/Prop3"));
+                play.Do("click " + Info + "Left/BtnTotalStar");
+                Assert.True(play.Shown(Info + "StarInfo/List/Grid/Item_0"));
+                play.Do("click " + Info + "BtnClose");
+
+                // Power spent (as a chapter's fight spends it) shows when the chapter screen asks for it; then it is
+                // bought for red diamonds, once within the day's limit.
+                lock (play.Server.State) Role(play).PhysicalPower = 40;
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_TR/Normal/Btns/Btn_210012");
+                play.WaitFor("Scene_SelectLevel/UI_SelectLevel/Root/Panel/BtnExit");
+                play.Do("click Scene_SelectLevel/UI_SelectLevel/Root/Panel/BtnExit");
+                play.Until(() => play.Label(Power + "Label") == "40/100", 30, "power not spent");
+                int red = Read(play, r => r.RedDiamond);
+                play.Do("click " + Power + "BtnBuy");
+                Assert.Equal("花費50紅鑽購買60點體力？（今日已購買0次，還可購買2次）", play.Label(Popup));
+                play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_2");
+                play.Until(() => play.Label(Power + "Label") == "100/100");
+                Assert.Equal(red - 50, Read(play, r => r.RedDiamond));
+                Assert.Equal(1, Read(play, r => r.PowerBoughtToday()));
             }
         }
 
