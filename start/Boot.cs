@@ -36,6 +36,9 @@ namespace Start
                     parent = child;
                 }
             }
+            // The pieces a chat line is made of (ChatBlock clones them): a text and an image (an emoji).
+            global.transform.Find("Pool/UI/ChatLabelPerfab").gameObject.AddComponent<UILabel>();
+            global.transform.Find("Pool/UI/ChatImgPerfab").gameObject.AddComponent<UISprite>();
             global.transform.Find("UI").gameObject.AddComponent<UIRoot>();
             global.transform.Find("UI").gameObject.AddComponent<UICamera>();
             global.AddComponent<QGameManager>().enabled = false;
@@ -72,6 +75,8 @@ namespace Start
             switch (parts[0])
             {
                 case "click":
+                    int nth;
+                    if (parts.Length > 2 && int.TryParse(parts[2], out nth)) target = FindNth(parts[1], nth);
                     if (target == null) output.WriteLine("no object " + parts[1]);
                     else UICamera.Click(target);
                     break;
@@ -88,7 +93,7 @@ namespace Start
                 case "quit":
                     return false;
                 default:
-                    output.WriteLine("commands: click <path>, type <path> <text>, wait <seconds>, dump, quit");
+                    output.WriteLine("commands: click <path> [n], type <path> <text>, wait <seconds>, dump, quit");
                     break;
             }
             Tick();
@@ -102,6 +107,23 @@ namespace Start
             foreach (UIRoot root in UnityEngine.Object.FindObjectsOfType(typeof(UIRoot)))
                 DumpTree(root.transform, root.name, sb);
             return sb.ToString();
+        }
+
+        /// <summary>The n-th (from 1) object on the screen at a path that several objects share (the lines of the
+        /// chat, the pieces of a line), in the order dump lists them.</summary>
+        static GameObject FindNth(string path, int n)
+        {
+            var found = new System.Collections.Generic.List<GameObject>();
+            foreach (UIRoot root in UnityEngine.Object.FindObjectsOfType(typeof(UIRoot)))
+                Collect(root.transform, root.name, path, found);
+            return n >= 1 && n <= found.Count ? found[n - 1] : null;
+        }
+
+        static void Collect(Transform t, string at, string path, System.Collections.Generic.List<GameObject> found)
+        {
+            if (!t.gameObject.activeInHierarchy || (at != path && !path.StartsWith(at + "/"))) return;
+            if (at == path) found.Add(t.gameObject);
+            else for (int i = 0; i < t.childCount; i++) Collect(t.GetChild(i), at + "/" + t.GetChild(i).name, path, found);
         }
 
         static void DumpTree(Transform t, string path, StringBuilder sb)

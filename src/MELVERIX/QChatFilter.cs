@@ -24,14 +24,19 @@ namespace MELVERIX
         }
 
         /// <summary>
-        /// Another set of channels: what was received is dropped.
+        /// Another set of channels: the history is what the chat service holds of them after startChatID,
+        /// all of it new to the view.
         /// </summary>
         public void ChangeMask(bool[] channelMask, int maxLineCount)
         {
             mask = channelMask;
             maxLines = maxLineCount;
-            recvHistory.Clear();
-            newChatMsgCount = 0;
+            recvHistory = QChatService.Instance.GetChatMsg(startChatID, this);
+            if (maxLines > 0 && recvHistory.Count > maxLines)
+            {
+                recvHistory.RemoveRange(maxLines, recvHistory.Count - maxLines);
+            }
+            newChatMsgCount = recvHistory.Count;
         }
 
         /// <summary>
