@@ -844,7 +844,7 @@ namespace MELVERIX
         public const int EEvent_UIGuardian_UpdateGuardianKeyData = 6006;
         public const int EGE_FAMILY_HAVE_JOINED_GUILD = 6008;
         public const int EGE_CHAT_VOICE_VOLUME_CHANGED = 6009;
-        public const int EGE_GOT_PLAYER_BASIC_INFO = 6010;
+        public const int EGE_GOT_PLAYER_BASIC_INFO = EVENT_LOGIC_OTHER_PLAYER_INFO;
         public const int UIEvent_WorldBossMessage = 6011;
         public const int EEvent_WorldBossInspire = 6012;
         public const int WORLD_BOSS_UPDATEPROTECTTIME = 6015;
@@ -1291,7 +1291,7 @@ namespace MELVERIX
         public const int ClientEvent_InfoUINavigateTask = 6615;
         public const int MailLoad_OK = 6616;
         public const int On_MailDataUpdated_ReadMailList = 6619;
-        public const int On_MailDataUpdated_UnreadMailInfo = 6620;
+        public const int On_MailDataUpdated_UnreadMailInfo = EVENT_UI_MAIL_UPDATE_COUNT;
         public const int On_MailDataUpdated_MailList = 6621;
         public const int WORLDBOSS_PRESTART = 6622;
         public const int WORLDBOSS_GETRANKINFO = 6625;
