@@ -17,8 +17,6 @@ namespace StandInServer
             /// <summary>The private lines this role was sent.</summary>
             public readonly List<PrivateLine> Inbox = new List<PrivateLine>();
             public readonly List<Mail> Mails = Mail.ForNewRole();
-            /// <summary>Items by config id: a minimal bag kept here until the bag's own state takes the items.</summary>
-            public readonly Dictionary<int, int> BagItems = new Dictionary<int, int>();
         }
 
         public class PrivateLine
@@ -36,13 +34,13 @@ namespace StandInServer
             public bool Read;
             public readonly List<ItemDto> Items = new List<ItemDto>();
 
-            /// <summary>Two gifts (roses and refining stones, more stones), then a welcome without attachment.</summary>
+            /// <summary>Two gifts (roses and herbs, refining stones), then a welcome without attachment.</summary>
             public static List<Mail> ForNewRole()
             {
                 int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 var gift = new Mail { Id = 1, SentTime = now - 7200, Sender = "系統", Title = "新手禮包", Body = "送上鮮花與材料，請收下附件。" };
                 gift.Items.Add(new ItemDto { cfg_id = 1019001, count = 3 });
-                gift.Items.Add(new ItemDto { cfg_id = 1009002, count = 2 });
+                gift.Items.Add(new ItemDto { cfg_id = 1009001, count = 2 });
                 var stones = new Mail { Id = 2, SentTime = now - 3600, Sender = "系統", Title = "開服補償", Body = "伺服器維護補償。" };
                 stones.Items.Add(new ItemDto { cfg_id = 1009002, count = 5 });
                 var welcome = new Mail { Id = 3, SentTime = now - 60, Sender = "系統", Title = "歡迎", Body = "歡迎來到這個世界。" };
@@ -281,13 +279,12 @@ namespace StandInServer
                 if (result == OperateMailResultType.OPERATE_MAIL_OK)
                     foreach (var m in mails)
                     {
-                        foreach (var item in m.Items) AddToBag(s.Role, item.cfg_id, item.count, change);
+                        foreach (var item in m.Items) s.Role.AddItem(item.cfg_id, item.count, change);
                         m.Items.Clear();
                         m.Read = true;
                     }
             }
-            if (result == OperateMailResultType.OPERATE_MAIL_OK)
-                Reply(s, MsgIdEnum.PUSH_PLAYER_CHANGE, new PlayerChangePush { msg_id = (int)MsgIdEnum.MSG_OPEN_ATTACHMENT, change = change });
+            if (result == OperateMailResultType.OPERATE_MAIL_OK) PushChange(s, MsgIdEnum.MSG_OPEN_ATTACHMENT, change);
             Reply(s, MsgIdEnum.MSG_OPEN_ATTACHMENT, new OpenAttachmentResponse { result = result });
         }
 
@@ -296,17 +293,6 @@ namespace StandInServer
         {
             lock (state) s.Role.Mails.RemoveAll(m => m.Read && m.Items.Count == 0);
             Reply(s, MsgIdEnum.MSG_DELETE_READ_MAILS, new DeleteReadMailsResponse());
-        }
-
-        /// <summary>Adds items to the role's bag and notes the stack as the change shows it (a material stack's
-        /// id is its config id).</summary>
-        private static void AddToBag(State.Role r, int cfgId, int count, PlayerChangeDto change)
-        {
-            int had;
-            r.BagItems.TryGetValue(cfgId, out had);
-            r.BagItems[cfgId] = had + count;
-            var stack = new MaterialDto { id = cfgId, config_id = cfgId, count = had + count };
-            (had > 0 ? change.modified_material : change.new_material).Add(stack);
         }
     }
 }
