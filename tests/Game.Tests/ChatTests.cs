@@ -1,0 +1,148 @@
+using System.Linq;
+using ProtoBuf;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Chat, friends and other players, mail, from the map's HUD as the program runs them, against the
+    /// server stand-in in this process; a second player is a plain client of the protocol.</summary>
+    public class ChatTests
+    {
+        const string Chat = "UI/UI_Chat/Root/Panel/";
+        const string Pieces = Chat + "Right/ChatScroll/Txt_Chat/ChatItemPerfab(Clone)/ChatLabelPerfab(Clone)";
+        const string Mail = "UI/UI_Mail/Root/Panel/";
+
+        static void OpenChat(Play play)
+        {
+            play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BL/ChatFlex");
+            play.WaitFor(Chat + "Bottom/Input");
+        }
+
+        static void Say(Play play, string line)
+        {
+            play.Do("type " + Chat + "Bottom/Input " + line);
+            play.Do("click " + Chat + "Bottom/Button_Send");
+            // The code refuses a second line within a second.
+            play.Do("wait 1.1");
+        }
+
+        /// <summary>The n-th text piece of the chat window that reads text (colour marks aside), or 0.</summary>
+        static int Piece(Play play, string text)
+        {
+            var pieces = play.Dump().Split('\n').Where(l => l.StartsWith(Pieces + " = ")).ToList();
+            return pieces.FindIndex(l => l.Contains("]" + text + "[")) + 1;
+        }
+
+        [Fact]
+        public void LinesGoToTheRolesOfTheirChannelAndAnotherRolesLineShows()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                using (var bob = new Play.Client(play.Server, "bob", "Hero2", chat: true))
+                {
+                    // The other role stands on the same map.
+                    bob.Send(MsgIdEnum.MSG_ENTER_SCENE, new EnterSceneRequest { scene_id = play.Server.State.Accounts["alice"].Roles[0].SceneId });
+                    OpenChat(play);
+                    // The window opens on the common tab, which speaks on the map; then the world tab.
+                    Say(play, "hello map");
+                    var heard = bob.Read<ReceiveChatPush>(MsgIdEnum.PUSH_RECEIVE_CHAT, "chat").chat;
+                    Assert.Equal(ChannelType.CHANNEL_MAP, heard.channel);
+                    Assert.Equal("hello map", heard.msg);
+                    Assert.Equal("Hero1", heard.player_name);
+                    play.Do("click " + Chat + "Left/F_1");
+                    Say(play, "hello world");
+                    Assert.Equal("hello world", bob.Read<ReceiveChatPush>(MsgIdEnum.PUSH_RECEIVE_CHAT, "chat").chat.msg);
+
+                    // Without a team the team tab refuses the line with the code's tip; nothing goes out.
+                    play.Do("click " + Chat + "Left/F_6");
+                    play.Do("type " + Chat + "Bottom/Input anyone");
+                    play.Do("click " + Chat + "Bottom/Button_Send");
+                    Assert.Equal("你還沒有隊伍，不能在隊伍頻道發言", play.Label("UI/UI_CommonTipsAuto/Root/Panel/Content"));
+
+                    // Back on the world tab its history shows again; another role's world line reaches the window
+                    // and the HUD's chat bar.
+                    play.Do("click " + Chat + "Left/F_1");
+                    Assert.True(Piece(play, "hello world") > 0);
+                    bob.Send(MsgIdEnum.MSG_SEND_CHAT, new SendChatRequest { channel = ChannelType.CHANNEL_WORLD, msg = "hi from bob" }, "chat");
+                    play.Until(() => Piece(play, "hi from bob") > 0);
+                    play.Do("click " + Chat + "Close");
+                    play.Until(() => play.Dump().Contains("Hero2: hi from bob"));
+
+                    // A private line of the other role: the HUD counts it.
+                    bob.Send(MsgIdEnum.MSG_SEND_PRIVATE_CHAT, new SendPrivateChatRequest { player_id = play.Server.State.Accounts["alice"].Roles[0].Id, msg = "psst", speak_time = 1 });
+                    play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_BL/PrivateChat/Count");
+                    Assert.Equal("1", play.Label("UI/UI_Map/Root/Panel/M_Anchor_BL/PrivateChat/Count"));
+                }
+            }
+        }
+
+        [Fact]
+        public void AnotherRoleFromItsChatLineIsBefriendedAndRemoved()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                using (var bob = new Play.Client(play.Server, "bob", "Hero2", chat: true))
+                {
+                    var alice = play.Server.State.Accounts["alice"].Roles[0];
+                    OpenChat(play);
+                    bob.Send(MsgIdEnum.MSG_SEND_CHAT, new SendChatRequest { channel = ChannelType.CHANNEL_WORLD, msg = "hi from bob" }, "chat");
+                    play.Until(() => Piece(play, "【Hero2】") > 0);
+                    string name = "click " + Pieces + " " + Piece(play, "【Hero2】");
+                    play.Do(name);
+                    play.WaitFor("UI/UI_Interactive/Root/Panel/Grid/Icon_5");
+                    Assert.Equal("Hero2", play.Label("UI/UI_Interactive/Root/Panel/Top/Info/Name"));
+                    Assert.Equal("Lv.1", play.Label("UI/UI_Interactive/Root/Panel/Top/Info/Level"));
+
+                    // A level-1 role may not look at the other's zone: the code's tip, and the popup stays.
+                    play.Do("click UI/UI_Interactive/Root/Panel/Grid/Icon_9");
+                    Assert.Equal("等級達到10級才能查看空間", play.Label("UI/UI_CommonTipsAuto/Root/Panel/Content"));
+
+                    play.Do("click UI/UI_Interactive/Root/Panel/Grid/Icon_5");
+                    Assert.True(bob.Read<FriendPush>(MsgIdEnum.PUSH_FRIEND).player_id == alice.Id);
+                    Assert.Equal(new[] { bob.RoleId }, alice.Friends);
+                    play.Do(name);
+                    play.Until(() => play.Label("UI/UI_Interactive/Root/Panel/Grid/Icon_5/Label") == "刪除好友");
+
+                    play.Do("click UI/UI_Interactive/Root/Panel/Grid/Icon_5");
+                    play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_2");
+                    play.Until(() => alice.Friends.Count == 0);
+                }
+            }
+        }
+
+        [Fact]
+        public void AMailsAttachmentMovesIntoTheBagOnceAndReadMailsGo()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                var alice = play.Server.State.Accounts["alice"].Roles[0];
+                int herbs = alice.Material(1009001).count;
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002");
+                play.WaitFor("UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_1/BtnGrid_1/Btn_210024");
+                play.Do("click UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_1/BtnGrid_1/Btn_210024");
+                // Unread first, the newest on top: the welcome (read as it opens), the stones, the gift.
+                play.WaitFor(Mail + "Left/Content0/List/Grid/2");
+                play.Do("click " + Mail + "Left/Content0/List/Grid/2");
+                Assert.Equal("[系統] 新手禮包", play.Label(Mail + "Right/Title/Label"));
+                Assert.Equal("3", play.Label(Mail + "Right/Attachment/List/Item_0/Count"));
+
+                play.Do("click " + Mail + "Right/Attachment/BtnGet");
+                play.Until(() => alice.Material(1019001) != null);
+                Assert.Equal(3, alice.Material(1019001).count);
+                Assert.Equal(herbs + 2, alice.Material(1009001).count);
+                // The button is off once taken: a second take sends nothing.
+                play.Do("click " + Mail + "Right/Attachment/BtnGet");
+                play.Do("wait 0.5");
+                Assert.Equal(3, alice.Material(1019001).count);
+
+                play.Do("click " + Mail + "Left/BtnDelete");
+                play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_2");
+                play.Until(() => play.Label(Mail + "Left/Tab_1/Animation/Label") == "全部(1/99)");
+                Assert.Equal("開服補償", alice.Mails.Single().Title);
+            }
+        }
+    }
+}
