@@ -45,6 +45,14 @@ namespace MELVERIX
             }
         }
 
+        /// <summary>
+        /// A touch on the box opens the chat window.
+        /// </summary>
+        void OnClick()
+        {
+            QUIManager.Instance.CreateUI("UI_Chat");
+        }
+
         public void OnUIAwake()
         {
             _awake = true;
