@@ -54,6 +54,15 @@ namespace Game.Tests
                     Say(play, "hello world");
                     Assert.Equal("hello world", bob.Read<ReceiveChatPush>(MsgIdEnum.PUSH_RECEIVE_CHAT, "chat").chat.msg);
 
+                    // A second line within a second is refused with the code's tip.
+                    play.Do("type " + Chat + "Bottom/Input again");
+                    play.Do("click " + Chat + "Bottom/Button_Send");
+                    play.Do("type " + Chat + "Bottom/Input too soon");
+                    play.Do("click " + Chat + "Bottom/Button_Send");
+                    Assert.Equal("發言太快了", play.Label("UI/UI_CommonTipsAuto/Root/Panel/Content"));
+                    Assert.Equal("again", bob.Read<ReceiveChatPush>(MsgIdEnum.PUSH_RECEIVE_CHAT, "chat").chat.msg);
+                    play.Do("wait 1.1");
+
                     // Without a team the team tab refuses the line with the code's tip; nothing goes out.
                     play.Do("click " + Chat + "Left/F_6");
                     play.Do("type " + Chat + "Bottom/Input anyone");
