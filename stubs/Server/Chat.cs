@@ -1,7 +1,7 @@
 // Stand-in for the game's servers: chat, private chat, friends and mail. Chat lines go to every role logged in
-// on the chat server in the line's channel (the sender too); a private line goes to the one role it names. A
-// role's friends and black list, and its mails: a new role starts with mails that carry attachments, and an
-// attachment moves into the bag once.
+// on the chat server in the line's channel (the sender too), and a link in a line shows the linked pet or spirit;
+// a private line goes to the one role it names. A role's friends and black list, and its mails: a new role starts
+// with mails that carry attachments, and an attachment moves into the bag once.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,10 +39,10 @@ namespace StandInServer
             {
                 int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
                 var gift = new Mail { Id = 1, SentTime = now - 7200, Sender = "系統", Title = "新手禮包", Body = "送上鮮花與材料，請收下附件。" };
-                gift.Items.Add(new ItemDto { cfg_id = 1019001, count = 3 });
-                gift.Items.Add(new ItemDto { cfg_id = 1009001, count = 2 });
+                gift.Items.Add(new ItemDto { cfg_id = 219001, count = 3 });
+                gift.Items.Add(new ItemDto { cfg_id = 209001, count = 2 });
                 var stones = new Mail { Id = 2, SentTime = now - 3600, Sender = "系統", Title = "開服補償", Body = "伺服器維護補償。" };
-                stones.Items.Add(new ItemDto { cfg_id = 1009002, count = 5 });
+                stones.Items.Add(new ItemDto { cfg_id = 209002, count = 5 });
                 var welcome = new Mail { Id = 3, SentTime = now - 60, Sender = "系統", Title = "歡迎", Body = "歡迎來到這個世界。" };
                 return new List<Mail> { gift, stones, welcome };
             }
@@ -70,6 +70,21 @@ namespace StandInServer
                 if (hears) Reply(to, MsgIdEnum.PUSH_RECEIVE_CHAT, new ReceiveChatPush { chat = line });
             }
             Reply(s, MsgIdEnum.MSG_SEND_CHAT, new SendChatResponse());
+        }
+
+        // A link in a chat line: the pet or spirit of the role that put it there, as that role has it now.
+        [Answers(MsgIdEnum.MSG_GET_CHAT_HYPER_LINK_INFO)]
+        private void GetChatHyperLinkInfo(Session s, GetChatHyperLinkInfoRequest req)
+        {
+            var res = new GetChatHyperLinkInfoResponse();
+            var owner = state.RoleById(req.player_id);
+            lock (state)
+                if (owner != null)
+                {
+                    res.pet = Pet(owner, req.pet_id);
+                    res.pet_spirit = Spirit(owner, req.pet_spirit_id);
+                }
+            Reply(s, MsgIdEnum.MSG_GET_CHAT_HYPER_LINK_INFO, res);
         }
 
         private bool Online(int roleId) { return OnlineRole("game", roleId) != null; }

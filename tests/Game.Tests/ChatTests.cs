@@ -81,6 +81,17 @@ namespace Game.Tests
                     Assert.True(Piece(play, "hello world") > 0);
                     bob.Send(MsgIdEnum.MSG_SEND_CHAT, new SendChatRequest { channel = ChannelType.CHANNEL_WORLD, msg = "hi from bob" }, "chat");
                     play.Until(() => Piece(play, "hi from bob") > 0);
+
+                    // A link to the other role's pet: the server shows the pet as that role has it.
+                    var link = new ChatHyperlinkDto { hyperlink_type = ChatHyperlinkType.CHAT_HYPERLINK_PET, start_index = 4, length = 4 };
+                    link.pet_id = play.Server.State.RoleById(bob.RoleId).Pets[0].pet_id;
+                    var linked = new SendChatRequest { channel = ChannelType.CHANNEL_WORLD, msg = "look【火狐】" };
+                    linked.hyper_link.Add(link);
+                    bob.Send(MsgIdEnum.MSG_SEND_CHAT, linked, "chat");
+                    play.Until(() => Piece(play, "【火狐】") > 0);
+                    play.Do("click " + Pieces + " " + Piece(play, "【火狐】"));
+                    play.WaitFor("UI/UI_PetTips/Root/Panel/UI_PetInfoTips/Center/Name");
+                    Assert.Equal("火狐", play.Label("UI/UI_PetTips/Root/Panel/UI_PetInfoTips/Center/Name"));
                     play.Do("click " + Chat + "Close");
                     play.Until(() => play.Dump().Contains("Hero2: hi from bob"));
 
@@ -134,7 +145,7 @@ namespace Game.Tests
             {
                 play.ToMap();
                 var alice = play.Server.State.Accounts["alice"].Roles[0];
-                int herbs = alice.Material(1009001).count;
+                int herbs = alice.Material(209001).count;
                 play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002");
                 play.WaitFor("UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_1/BtnGrid_1/Btn_210024");
                 play.Do("click UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_1/BtnGrid_1/Btn_210024");
@@ -145,13 +156,13 @@ namespace Game.Tests
                 Assert.Equal("3", play.Label(Mail + "Right/Attachment/List/Item_0/Count"));
 
                 play.Do("click " + Mail + "Right/Attachment/BtnGet");
-                play.Until(() => alice.Material(1019001) != null);
-                Assert.Equal(3, alice.Material(1019001).count);
-                Assert.Equal(herbs + 2, alice.Material(1009001).count);
+                play.Until(() => alice.Material(219001) != null);
+                Assert.Equal(3, alice.Material(219001).count);
+                Assert.Equal(herbs + 2, alice.Material(209001).count);
                 // The button is off once taken: a second take sends nothing.
                 play.Do("click " + Mail + "Right/Attachment/BtnGet");
                 play.Do("wait 0.5");
-                Assert.Equal(3, alice.Material(1019001).count);
+                Assert.Equal(3, alice.Material(219001).count);
 
                 play.Do("click " + Mail + "Left/BtnDelete");
                 play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_2");
