@@ -116,6 +116,7 @@ namespace StandInServer
             info.public_info.level = r.Level;
             info.public_info.profession = r.Profession;
             info.talent = r.Talent;
+            lock (state) info.formation_pet.AddRange(r.Pets.Where(p => p.formation_slot >= 0));
             Reply(s, MsgIdEnum.MSG_QUERY_OTHER_PLAYER_INFO, new QueryOtherPlayerInfoResponse { other_player_info = info });
         }
 
