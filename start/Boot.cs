@@ -77,8 +77,10 @@ namespace Start
             switch (parts[0])
             {
                 case "click":
-                    int nth;
-                    if (parts.Length > 2 && int.TryParse(parts[2], out nth)) target = FindNth(parts[1], nth);
+                    // "<path> <n>": the n-th of the objects at a path that several share.
+                    int nth, cut = parts.Length > 1 ? parts[1].LastIndexOf(' ') : -1;
+                    if (target == null && cut > 0 && int.TryParse(parts[1].Substring(cut + 1), out nth))
+                        target = FindNth(parts[1].Substring(0, cut), nth);
                     if (target == null) output.WriteLine("no object " + parts[1]);
                     else UICamera.Click(target);
                     break;
