@@ -134,6 +134,13 @@ namespace Game.Tests
                     play.Do("click UI/UI_Interactive/Root/Panel/Grid/Icon_5");
                     play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_2");
                     play.Until(() => alice.Friends.Count == 0);
+
+                    // His info, as the server has it.
+                    play.Do(name);
+                    play.WaitFor("UI/UI_Interactive/Root/Panel/Grid/Icon_7");
+                    play.Do("click UI/UI_Interactive/Root/Panel/Grid/Icon_7");
+                    play.WaitFor("UI/UI_PlayerInfo/Root/Panel/Panel/Left/TopOthers/PlayerName");
+                    Assert.Equal("[ffffd7]Hero2 [e39e19]Lv.1[-][-]", play.Label("UI/UI_PlayerInfo/Root/Panel/Panel/Left/TopOthers/PlayerName"));
                 }
             }
         }
