@@ -309,6 +309,7 @@ namespace StandInServer
             player.essence = r.Essence;
             player.daily_buy_physical_power_count = r.PowerBoughtToday();
             player.equip_wing_id = r.WingId;
+            player.share_state_type = r.ShareState;
             player.public_info.wing_cfg = r.Bag.wing.Where(x => x.id == r.WingId).Select(x => x.cfg_id).FirstOrDefault();
         }
 
@@ -457,6 +458,49 @@ namespace StandInServer
             }
             Reply(s, MsgIdEnum.MSG_QUICKLY_BUY, new QuicklyBuyResponse { new_value = bought });
             PushChange(s, MsgIdEnum.MSG_QUICKLY_BUY, change);
+        }
+    }
+
+    // Sharing: the share itself is the platform SDK's (not rebuilt); the client tells the server of a share it made
+    // (share state 1), and the share's reward (this stand-in's: a few red diamonds) is claimed once after it (state 2).
+    public partial class State
+    {
+        public const int ShareReward = 20;
+
+        public partial class Role
+        {
+            /// <summary>0: not shared, 1: shared, 2: the share's reward claimed.</summary>
+            public int ShareState;
+        }
+    }
+
+    public partial class Handlers
+    {
+        [Answers(MsgIdEnum.MSG_NOTICE_SHARE_SUCCESS)]
+        private void NoticeShareSuccess(Session s, NoticeShareSuccessRequest req)
+        {
+            lock (state) if (s.Role.ShareState == 0) s.Role.ShareState = 1;
+            Reply(s, MsgIdEnum.MSG_NOTICE_SHARE_SUCCESS, new NoticeShareSuccessResponse());
+        }
+
+        [Answers(MsgIdEnum.MSG_CLAIM_SHARE_REWARD)]
+        private void ClaimShareReward(Session s, ClaimShareRewardRequest req)
+        {
+            var r = s.Role;
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                if (r.ShareState != 1)
+                {
+                    Console.WriteLine("[game] {0} claims the share's reward: refused", r.Name);
+                    return;
+                }
+                r.ShareState = 2;
+                r.AddItem(State.RedDiamond, State.ShareReward, change);
+                Console.WriteLine("[game] {0} claims the share's reward: {1} red diamonds", r.Name, State.ShareReward);
+            }
+            Reply(s, MsgIdEnum.MSG_CLAIM_SHARE_REWARD, new ClaimShareRewardResponse());
+            PushChange(s, MsgIdEnum.MSG_CLAIM_SHARE_REWARD, change);
         }
     }
 

@@ -167,6 +167,21 @@ namespace Game.Tests
                 play.Until(() => play.Label(Power + "Label") == "100/100");
                 Assert.Equal(red - 50, Read(play, r => r.RedDiamond));
                 Assert.Equal(1, Read(play, r => r.PowerBoughtToday()));
+
+                // The share's reward (claimed from the share screen's Lua): nothing before a share; once after the
+                // platform's share is told to the server (the SDK's part, which its stand-in never does).
+                const string Red = "lua return MELVERIX.QYPlayerInfoData.Instance.RedDiamond";
+                play.Do("lua MELVERIX.QYPlayerInfoData.Instance:RequestClaimShareReward()");
+                play.Do("wait 1");
+                Assert.Equal((red - 50).ToString(), play.Command(Red).Trim());
+                lock (play.Server.State) Role(play).ShareState = 1;
+                play.Do("wait 5"); // the client sends a request again only after its reply or 5 s
+                play.Do("lua MELVERIX.QYPlayerInfoData.Instance:RequestClaimShareReward()");
+                play.Until(() => play.Command(Red).Trim() == (red - 50 + StandInServer.State.ShareReward).ToString());
+                play.Do("lua MELVERIX.QYPlayerInfoData.Instance:RequestClaimShareReward()");
+                play.Do("wait 1");
+                Assert.Equal(red - 50 + StandInServer.State.ShareReward, Read(play, r => r.RedDiamond));
+                Assert.Equal(2, Read(play, r => r.ShareState));
             }
         }
 
