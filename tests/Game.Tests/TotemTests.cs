@@ -142,8 +142,8 @@ namespace Game.Tests
                 Assert.Equal("體力已滿", play.Label(Tip));
                 Assert.Equal(0, Read(play, r => r.PowerBoughtToday()));
 
-                // The role's screen: what the server keeps of the role, its properties, the stars' steps.
-                play.Do("click " + Hud + "Btn_211001");
+                // The player head opens the role's screen: what the server keeps of the role, its properties, the stars' steps.
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo");
                 play.WaitFor(Info + "RightMine/BaseProps/Content/MainProps/Prop1");
                 Assert.Equal("Hero1", play.Label(Info + "Left/TopMine/PlayerName"));
                 Assert.Equal("1", play.Label(Info + "Left/TopMine/Level"));
