@@ -280,7 +280,7 @@ namespace StandInServer
             public readonly SignetLvInfoDto SignetLevel = new SignetLvInfoDto { lv = 1, exp = 0 };
             private bool outfitted;
 
-            /// <summary>Puts what a new role has for these screens into its bag once: four signets (two of fire, one of
+            /// <summary>Puts what a new role has for these screens into its bag once: five signets (three of fire, one of
             /// wind, one of water), two wings and a title item. The player info that entering the game asks for first (before the bag)
             /// calls it.</summary>
             public void Outfit()
