@@ -812,6 +812,7 @@ namespace StandInServer
                 int worn = req.equip ? f.fashion_id : 0;
                 if (price.Kind == 2) role.FashionClothes = worn;
                 else role.FashionWeapon = worn;
+                Console.WriteLine("[game] {0} {1} fashion {2}", role.Name, req.equip ? "wears" : "takes off", f.fashion_cfg);
             }
             Reply(s, MsgIdEnum.MSG_EQUIP_FASHION, new EquipFashionResponse { fashion_id = req.fashion_id });
         }

@@ -248,6 +248,53 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FashionIsBoughtForDiamondsAndWornUntilTooFewAreLeft()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                var role = play.Server.State.Accounts["alice"].Roles[0];
+                const string Role = "UI/UI_PlayerInfo/Root/Panel/Panel/";
+                const string Store = Role + "Right_FashionStore/";
+                const string Item = Store + "List/Grid/Item_0/Button";
+                const string Buy = "UI/UI_BuyFashion/Root/Panel/BuyInfo/Tab_0/Button";
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211001");
+                play.WaitFor(Role + "Left/Equipments/Button_Fashion");
+                play.Do("click " + Role + "Left/Equipments/Button_Fashion");
+                // The weapon's slot opens first, then the clothes': each fashion is bought in the shop tab (its price
+                // in blue diamonds) and worn from the owned tab.
+                for (int n = 1; n <= 2; n++)
+                {
+                    if (n == 2) play.Do("click " + Role + "Left/Equipments/Icon_7");
+                    play.WaitFor(Item);
+                    play.Do("click " + Item);
+                    play.WaitFor(Buy);
+                    play.Do("click " + Buy);
+                    play.WaitFor(Ok);
+                    play.Do("click " + Ok);
+                    play.Until(() => role.Bag.fashion.Count == n && !play.Shown("UI/UI_BuyFashion"));
+                    play.Do("click " + Store + "Tabs/Tab_OP_0");
+                    play.Do("click " + Item);
+                    play.Until(() => (n == 1 ? role.FashionWeapon : role.FashionClothes) == role.Bag.fashion.Last().fashion_id);
+                }
+                Assert.Equal(150, role.BlueDiamond);
+
+                // The clothes again, for more than the diamonds left: the code's tip, nothing bought; the owned tab
+                // shows them worn.
+                play.Do("click " + Store + "Tabs/Tab_OP_1");
+                play.Do("click " + Item);
+                play.WaitFor(Buy);
+                play.Do("click " + Buy);
+                play.Until(() => play.Label("UI/UI_CommonTipsAuto/Root/Panel/Content") == "鑽石不足");
+                Assert.Equal(2, role.Bag.fashion.Count);
+                Assert.Equal(150, role.BlueDiamond);
+                play.Do("click UI/UI_BuyFashion/Root/MaskBg");
+                play.Do("click " + Store + "Tabs/Tab_OP_0");
+                Assert.Equal("卸下", play.Label(Item + "/Label"));
+            }
+        }
+
+        [Fact]
         public void MarketSellsForRedDiamondsAndBuysBackAtFourFifths()
         {
             using (var play = new Play())
