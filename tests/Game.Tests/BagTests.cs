@@ -248,6 +248,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TonglingWithNoStonesLeftOffersTheQuickBuy()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                var role = play.Server.State.Accounts["alice"].Roles[0];
+                const string Quick = "UI/UI_CommonQuickBuy/Root/Panel/";
+                const string Try = "UI/UI_BeastTongling/Root/Panel/Left/BtnTongling";
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_210020");
+                play.WaitFor("UI/UI_Beast/Root/Panel/Right/Tongling/BtnTongling");
+                play.Do("click UI/UI_Beast/Root/Panel/Right/Tongling/BtnTongling");
+                play.WaitFor(Try);
+                for (int left = 2; left >= 0; left--)
+                {
+                    play.Do("click " + Try);
+                    play.Until(() => { lock (play.Server.State) return (Material(role, Handlers.Stone)?.count ?? 0) == left; });
+                }
+                // The fourth try finds no stone: the quick-buy window says how many are missing; its button (to the
+                // shop, a Lua screen) closes it.
+                play.Do("click " + Try);
+                play.Until(() => play.Label(Quick + "Content") == "通靈石不足1個");
+                Assert.Equal("去完成", play.Label(Quick + "Btn/Label"));
+                play.Do("click " + Quick + "Btn");
+                play.Until(() => !play.Shown("UI/UI_CommonQuickBuy"));
+            }
+        }
+
+        [Fact]
         public void FashionIsBoughtForDiamondsAndWornUntilTooFewAreLeft()
         {
             using (var play = new Play())
