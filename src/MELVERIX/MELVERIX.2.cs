@@ -265,7 +265,8 @@ namespace MELVERIX
 		REMOVED = 7,
 		TRANSFORM = 8,
 		SUMMON = 9,
-		MANUNAL = 10,
+		// The state the role is played by hand in is the living one, as the skill buttons' cool-down reads it.
+		MANUNAL = ALIVE,
 		SELFIE = 11,
 		PAUSE = 12,
 		BLOCK = 13

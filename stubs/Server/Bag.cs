@@ -40,16 +40,18 @@ namespace StandInServer
             /// <summary>The treasure map in use (its config id) until its treasure is dug up, 0 when none.</summary>
             public int TreasureMap;
             /// <summary>The bag: materials stack by config id, equipment and fashion are one item each.</summary>
-            public readonly ItemBagDto Bag = Starter(new[] { 208001, 3, 209001, 5, 216001, 2, 218002, 2, 224001, 3, 204005, 5 }, 51001);
+            public readonly ItemBagDto Bag = Starter(new[] { 208001, 3, 209001, 5, 216001, 2, 218002, 2, 224001, 3, 204005, 5, 110001, 3 }, 51001);
 
             private static int nextItem = 500;
 
-            /// <summary>A bag with these materials (config id, count, ...) and pet spirits.</summary>
+            /// <summary>A bag with these materials and combat items (config id, count, ...; the combat items offered in
+            /// fights) and pet spirits.</summary>
             private static ItemBagDto Starter(int[] materials, params int[] spirits)
             {
                 var bag = new ItemBagDto();
                 for (int i = 0; i < materials.Length; i += 2)
-                    bag.material.Add(new MaterialDto { id = NewItemId(), config_id = materials[i], count = materials[i + 1] });
+                    if (CombatItem(materials[i])) bag.combat_item.Add(new CombatItemDto { id = NewItemId(), config_id = materials[i], count = materials[i + 1], is_common = true });
+                    else bag.material.Add(new MaterialDto { id = NewItemId(), config_id = materials[i], count = materials[i + 1] });
                 foreach (int cfg in spirits) bag.pet_spirit.Add(new PetSpiritDto { id = NewItemId(), cfg_id = cfg, potential = 10 });
                 return bag;
             }
@@ -57,6 +59,9 @@ namespace StandInServer
             public static int NewItemId() { return System.Threading.Interlocked.Increment(ref nextItem); }
 
             public MaterialDto Material(int cfgId) { return Bag.material.FirstOrDefault(m => m.config_id == cfgId); }
+
+            /// <summary>Combat items (the client's QConfigRange) stack by config id, as materials do.</summary>
+            private static bool CombatItem(int cfgId) { return cfgId >= 110001 && cfgId <= 119999; }
 
             /// <summary>Adds money (attribute ids 3-5), materials (stacked), equipment or fashion, and notes it in
             /// the change that goes to the client.</summary>
@@ -80,6 +85,21 @@ namespace StandInServer
                         change.new_material.Add(m);
                     }
                 }
+                else if (CombatItem(cfgId))
+                {
+                    var c = Bag.combat_item.FirstOrDefault(x => x.config_id == cfgId);
+                    if (c != null)
+                    {
+                        c.count += count;
+                        change.modified_combat_item.Add(c);
+                    }
+                    else
+                    {
+                        c = new CombatItemDto { id = NewItemId(), config_id = cfgId, count = count };
+                        Bag.combat_item.Add(c);
+                        change.new_combat_item.Add(c);
+                    }
+                }
                 else if (cfgId >= 40001 && cfgId <= 49999)
                     for (int i = 0; i < count; i++)
                     {
@@ -97,10 +117,23 @@ namespace StandInServer
                 else Console.WriteLine("[game] item {0}: not kept in the bag", cfgId);
             }
 
-            /// <summary>Takes count of a material (by config id), or one piece of equipment or fashion (by item
-            /// id), noting it in the change; false, and nothing taken, when the bag holds too few.</summary>
+            /// <summary>Takes count of a material or combat item (by config id), or one piece of equipment or fashion
+            /// (by item id), noting it in the change; false, and nothing taken, when the bag holds too few.</summary>
             public bool TakeItem(int cfgId, int count, PlayerChangeDto change, int id = 0)
             {
+                var c = CombatItem(cfgId) ? Bag.combat_item.FirstOrDefault(x => x.config_id == cfgId) : null;
+                if (c != null)
+                {
+                    if (count <= 0 || c.count < count) return false;
+                    c.count -= count;
+                    if (c.count > 0) change.modified_combat_item.Add(c);
+                    else
+                    {
+                        Bag.combat_item.Remove(c);
+                        change.removed_item.Add(new RemovedItemDto { item_id = c.id, cfg_id = cfgId });
+                    }
+                    return true;
+                }
                 var m = Material(cfgId);
                 if (m != null)
                 {

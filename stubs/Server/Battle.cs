@@ -1,13 +1,15 @@
 // Stand-in for the game's servers: turn-based fights, the PVE chapters and the world boss. Not a game server: a fight
-// is two sides of combatants (the role, monsters, or whatever another caller puts in: StartFight takes any two
-// sides), the server plays every side but the role's, and one plain rule computes each hit: the attacker's attack
-// times the skill's power (percent), less the target's defence, at least 1. The role acts when it picks a skill (or
-// at once while auto is on), then each living opponent hits back, one round each; the fight ends when one side has
-// no HP left, and the result pays the reward into the role. Chapters keep each level's stars and challenges left;
-// the world boss keeps one HP that every role's fights take from.
+// is two sides of combatants (the role with its formation's pets, monsters, or whatever another caller puts in:
+// StartFight takes any two sides), the server plays every side but the role's, and one plain rule computes each hit:
+// the attacker's attack times the skill's power (percent), less the target's defence, at least 1. The role acts when
+// it picks a skill or a combat item (or at once while auto is on), then its pets and each living opponent, one round
+// each; the fight ends when the role or the whole other side has no HP left, and the result pays the reward into the
+// role. Chapters keep each level's stars and challenges left; the world boss keeps one HP that every role's fights
+// take from.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 using ProtoBuf;
 
 namespace StandInServer
@@ -15,24 +17,33 @@ namespace StandInServer
     public partial class State
     {
         /// <summary>A skill as the server rules it: power (percent of attack), cool-down (seconds), energy it costs
-        /// (negative: it gives energy) and whether it hits every living opponent.</summary>
+        /// (negative: it gives energy) and how many opponents it hits (the main target first).</summary>
         public sealed class Skill
         {
-            public int Power, Cd, Cost;
-            public bool All;
+            public int Power, Cd, Cost, Targets = 1;
         }
 
-        /// <summary>The skills by id (skill * 10 + level): a role's are profession * 1000 + 11 and + 21 (the client's
-        /// Skill and SkillLvUp rows match), a monster's 9001.</summary>
+        /// <summary>The skills by id (skill * 10 + level), from the client's Skill rows (cool-down, energy, targets)
+        /// and the power of each skill here, 10 more a level: the professions' fight skills x01 and x02, the
+        /// learned skills 1001-1004, the plain hit 900 of monsters and pets, the fire bomb's blast 910.</summary>
         public static readonly Dictionary<int, Skill> Skills = new Dictionary<int, Skill>();
+
+        private static readonly Dictionary<int, int> Powers = new Dictionary<int, int>
+        {
+            { 101, 150 }, { 102, 120 }, { 201, 150 }, { 202, 120 }, { 301, 150 }, { 302, 120 }, { 401, 150 }, { 402, 120 },
+            { 1001, 130 }, { 1002, 160 }, { 1003, 110 }, { 1004, 140 }, { 900, 100 }, { 910, 200 },
+        };
+
+        /// <summary>Combat items (the client's CombatItem rows match) by the skill that using one casts.</summary>
+        public static readonly Dictionary<int, int> CombatItems = new Dictionary<int, int> { { 110001, 9101 } };
 
         /// <summary>A monster: hit points, attack, defence, speed (the client's MonsterDesc rows match).</summary>
         public static readonly Dictionary<int, int[]> Monsters = new Dictionary<int, int[]>
         {
-            { 3001, new[] { 160, 45, 5, 90 } },
+            { 3001, new[] { 120, 45, 5, 90 } },
             { 3002, new[] { 420, 55, 8, 95 } },
             { 3003, new[] { 600, 70, 12, 100 } },
-            { 3100, new[] { 500, 160, 10, 80 } },    // the world boss
+            { 3100, new[] { 500, 175, 10, 80 } },    // the world boss
         };
 
         /// <summary>A chapter level: its combat row, monsters, physical power it costs, challenges a day, exp and
@@ -59,12 +70,16 @@ namespace StandInServer
 
         static State()
         {
-            for (int p = 1; p <= 4; p++)
+            foreach (var row in ConfigRows.Table("Skill"))
             {
-                Skills[p * 1000 + 11] = new Skill { Power = 150, Cost = -20 };
-                Skills[p * 1000 + 21] = new Skill { Power = 120, Cd = 8, Cost = 40, All = true };
+                int power;
+                if (!Powers.TryGetValue(row.Key / 10, out power)) continue;
+                Skills[row.Key] = new Skill
+                {
+                    Power = power + 10 * (ConfigRows.Int(row.Value, "Level") - 1), Cd = ConfigRows.Int(row.Value, "Cd"),
+                    Cost = ConfigRows.Int(row.Value, "EnegyCost"), Targets = Math.Max(1, ConfigRows.Int(row.Value, "TargetNum")),
+                };
             }
-            Skills[9001] = new Skill { Power = 100 };
         }
 
         public sealed class Combatant
@@ -85,13 +100,30 @@ namespace StandInServer
                 };
             }
 
+            /// <summary>The role with its combat properties (Equip.cs: level, gear, gems) and the skills the client
+            /// shows in the fight: the profession's fight skills (SkillLvUp type 0, which the client always puts in
+            /// the battle slots) and the battle slots of the role's talent.</summary>
             public static Combatant OfRole(Role r, int position)
             {
+                CombatPropertiesDto p = r.Properties();
+                List<int> slots = r.Skills.talent_type == TalentType.TALENT2 ? r.Skills.front_active_skill_2 : r.Skills.front_active_skill_1;
                 return new Combatant
                 {
                     Type = 1, ConfigId = r.Profession, PlayerId = r.Id, Position = position, Name = r.Name,
-                    Hp = 400 + 40 * r.Level, MaxHp = 400 + 40 * r.Level, Attack = 60 + 8 * r.Level, Defense = 10 + 3 * r.Level,
-                    Speed = 100, Energy = 50, SkillIds = new[] { r.Profession % 10 * 1000 + 11, r.Profession % 10 * 1000 + 21 },
+                    Hp = p.hp, MaxHp = p.hp, Attack = p.attack, Defense = p.defense, Speed = p.speed, Energy = 50,
+                    SkillIds = SkillLevels.Where(l => l.Value.Type == 0 && l.Value.Profession == r.Profession % 10).Select(l => l.Key)
+                        .Union(slots).Where(Skills.ContainsKey).OrderBy(id => id / 10).ToArray(),
+                };
+            }
+
+            /// <summary>A pet with its combat properties (Pets.cs), hitting with the plain hit.</summary>
+            public static Combatant OfPet(PetDto pet, int position)
+            {
+                CombatPropertiesDto p = pet.combat_props;
+                return new Combatant
+                {
+                    Type = 2, ConfigId = pet.cfg_id, Position = position, Name = pet.name, Hp = p.hp, MaxHp = p.hp, Attack = p.attack,
+                    Defense = p.defense, Speed = p.speed, SkillIds = new[] { 9001 },
                 };
             }
 
@@ -147,6 +179,20 @@ namespace StandInServer
                 int left;
                 return Left.TryGetValue(levelId, out left) ? left : Levels[levelId].Daily;
             }
+
+            /// <summary>Exp into the role and the levels it makes, for every reward of exp: the next level takes its
+            /// LevelXp row's PlayerXp, and the exp counts on within the new level (as the client's HUD shows it),
+            /// up to the last row.</summary>
+            public void GainExp(int exp, PlayerChangeDto change)
+            {
+                Exp += exp;
+                for (JsonElement? next; (next = ConfigRows.Row("LevelXp", Level + 1)) != null && Exp >= ConfigRows.Int(next.Value, "PlayerXp");)
+                {
+                    Exp -= ConfigRows.Int(next.Value, "PlayerXp");
+                    change.new_level = ++Level;
+                }
+                change.new_exp = Exp;
+            }
         }
 
         /// <summary>A fight of the role against the given opponents (positions 6 on), or any other two sides.</summary>
@@ -157,6 +203,15 @@ namespace StandInServer
             f.Guest.AddRange(guest);
             role.Fight = f;
             return f;
+        }
+
+        /// <summary>A role's side as its formation (Equip.cs, Pets.cs) places it: the role in its slot and the pets in
+        /// theirs, positions from offset on (0 for the host side, 6 for the guest side); the role comes first.</summary>
+        public static List<Combatant> Side(Role r, int offset = 0)
+        {
+            var side = new List<Combatant> { Combatant.OfRole(r, offset + r.FormationSlot) };
+            side.AddRange(r.Pets.Where(p => p.formation_slot >= 0 && p.formation_slot < 6).Select(p => Combatant.OfPet(p, offset + p.formation_slot)));
+            return side;
         }
 
         public static IEnumerable<Combatant> Opponents(IEnumerable<int> monsters)
@@ -275,7 +330,7 @@ namespace StandInServer
                         res.fail_type = CombatChallengeFailType.PHYSICAL_POWER_NOT_ENOUGH;
                     else
                     {
-                        f = State.StartFight(r, req.combat_type, level.Combat, new[] { State.Combatant.OfRole(r, 0) }, State.Opponents(level.Monsters));
+                        f = State.StartFight(r, req.combat_type, level.Combat, State.Side(r), State.Opponents(level.Monsters));
                         f.LevelId = req.chapter_level_cfg_id;
                     }
                 }
@@ -286,7 +341,7 @@ namespace StandInServer
                     {
                         var boss = State.Combatant.OfMonster(State.BossMonster, 6);
                         boss.Hp = state.BossHp;
-                        f = State.StartFight(r, req.combat_type, State.BossCombat, new[] { State.Combatant.OfRole(r, 0) }, new[] { boss });
+                        f = State.StartFight(r, req.combat_type, State.BossCombat, State.Side(r), new[] { boss });
                         state.Inspired.TryGetValue(r.Id, out f.Inspire);
                         f.Me.Attack += f.Me.Attack * f.Inspire / 100;
                     }
@@ -367,15 +422,55 @@ namespace StandInServer
             }
         }
 
+        /// <summary>A combat item from the bag on a living opponent is the role's round: one is taken, and it casts
+        /// its skill on that target; the item waits while a round is played (in cool-down, as the client shows it).</summary>
+        [Answers(MsgIdEnum.MSG_USE_COMBAT_ITEM)]
+        private void UseCombatItem(Session s, UseCombatItemRequest req)
+        {
+            lock (state)
+            {
+                State.Role r = s.Role;
+                State.Fight f = r.Fight;
+                int skillId;
+                if (f == null || f.Over || !State.CombatItems.TryGetValue(req.item_cfg_id, out skillId)
+                    || !f.Guest.Any(c => c.Position == req.main_target_position && c.Alive)) return;
+                var res = new UseCombatItemResponse { item_cfg_id = req.item_cfg_id };
+                var change = new PlayerChangeDto();
+                if (f.InRound || f.Turns.Count > 0 || f.Pending != 0) { res.result = (int)UseCombatItemResponse.Result.IN_CD; res.item_cd = 1; }
+                else if (!r.TakeItem(req.item_cfg_id, 1, change)) res.result = (int)UseCombatItemResponse.Result.NO_LEFT_COUNT;
+                Reply(s, MsgIdEnum.MSG_USE_COMBAT_ITEM, res);
+                if (res.result != 0) return;
+                PushChange(s, MsgIdEnum.MSG_USE_COMBAT_ITEM, change);
+                Reply(s, MsgIdEnum.PUSH_USE_COMBAT_ITEM, new UseCombatItemPush { position_id = f.Me.Position, item_cfg_id = req.item_cfg_id });
+                f.Target = req.main_target_position;
+                Round(s, f, f.Me, skillId, Targets(f, State.Skills[skillId].Targets));
+                QueueTurns(f);
+            }
+        }
+
+        /// <summary>A combat item the fights offer (common), three at most, or not.</summary>
+        [Answers(MsgIdEnum.MSG_CHANGE_COMBAT_ITEM_STATE)]
+        private void ChangeCombatItemState(Session s, ChangeCombatItemStateRequest req)
+        {
+            lock (state)
+            {
+                var items = s.Role.Bag.combat_item;
+                var item = items.FirstOrDefault(x => x.config_id == req.item_cfg_id);
+                if (item == null) return;
+                if (!req.is_common || items.Count(x => x.is_common) < 3) item.is_common = req.is_common;
+                Reply(s, MsgIdEnum.MSG_CHANGE_COMBAT_ITEM_STATE, new ChangeCombatItemStateResponse { item_cfg_id = item.config_id, is_common = item.is_common });
+            }
+        }
+
         /// <summary>The role's round: the skill it picked (or, on auto, its strongest one that is ready, which the
-        /// client is told of as if the role had picked it).</summary>
+        /// client is told of as if the role had picked it); then its pets' and the opponents' turns.</summary>
         private void RoleRound(Session s, State.Fight f)
         {
             State.Combatant me = f.Me;
             int skillId = f.Pending;
             if (skillId == 0)
             {
-                skillId = me.SkillIds.Reverse().FirstOrDefault(id => Ready(me, id));
+                skillId = me.SkillIds.Where(id => Ready(me, id)).OrderByDescending(id => State.Skills[id].Power).FirstOrDefault();
                 if (skillId != 0) Reply(s, MsgIdEnum.PUSH_USE_SKILL, new UseSkillPush { position_id = me.Position, skill_id = skillId });
             }
             if (skillId == 0 || !me.Alive) return;
@@ -383,10 +478,22 @@ namespace StandInServer
             State.Skill skill = State.Skills[skillId];
             me.Energy = Math.Min(me.MaxEnergy, me.Energy - skill.Cost);
             if (skill.Cd > 0) me.ReadyAt[skillId] = DateTime.UtcNow.AddSeconds(skill.Cd);
-            var targets = skill.All ? f.Guest.Where(c => c.Alive).ToList()
-                : new List<State.Combatant> { f.Guest.FirstOrDefault(c => c.Position == f.Target && c.Alive) ?? f.Guest.First(c => c.Alive) };
-            Round(s, f, me, skillId, targets);
-            foreach (var c in f.Guest.Where(c => c.Alive)) f.Turns.Enqueue(c);
+            Round(s, f, me, skillId, Targets(f, skill.Targets));
+            QueueTurns(f);
+        }
+
+        /// <summary>The living opponents a skill of the role's side hits: the main target (the first living one when
+        /// none is chosen) and the others after it, as many as the skill takes.</summary>
+        private static List<State.Combatant> Targets(State.Fight f, int count)
+        {
+            var main = f.Guest.FirstOrDefault(c => c.Position == f.Target && c.Alive) ?? f.Guest.First(c => c.Alive);
+            return new[] { main }.Concat(f.Guest.Where(c => c.Alive && c != main)).Take(count).ToList();
+        }
+
+        /// <summary>After the role: each living pet of its side, then each living opponent.</summary>
+        private static void QueueTurns(State.Fight f)
+        {
+            foreach (var c in f.Host.Where(c => c != f.Me && c.Alive).Concat(f.Guest.Where(c => c.Alive))) f.Turns.Enqueue(c);
         }
 
         private static bool Ready(State.Combatant c, int skillId)
@@ -405,7 +512,8 @@ namespace StandInServer
                 round_id = ++f.RoundId,
                 skill_emitter = new SkillEmitter
                 {
-                    position_id = from.Position, skill_id = skillId, skill_type = from == f.Me ? SkillEmitPriorityType.PLAYER_MANUAL_ATTACK : SkillEmitPriorityType.NORMAL_ATTACK,
+                    position_id = from.Position, skill_id = skillId, skill_type = State.CombatItems.ContainsValue(skillId) ? SkillEmitPriorityType.PLAYER_MANUAL_ITEM
+                        : from == f.Me ? SkillEmitPriorityType.PLAYER_MANUAL_ATTACK : SkillEmitPriorityType.NORMAL_ATTACK,
                     energy_cost = skill.Cost, cfg_id = from.ConfigId, combater_type = from.Type,
                 },
             };
@@ -419,8 +527,8 @@ namespace StandInServer
                 {
                     state.BossHp = t.Hp;
                     int had;
-                    state.BossDamage.TryGetValue(from.PlayerId, out had);
-                    state.BossDamage[from.PlayerId] = had + damage;
+                    state.BossDamage.TryGetValue(f.Me.PlayerId, out had);
+                    state.BossDamage[f.Me.PlayerId] = had + damage;
                 }
                 push.skill_target.Add(new SkillTarget { position_id = t.Position, damage = damage, kill_ok = !t.Alive });
             }
@@ -437,14 +545,15 @@ namespace StandInServer
                 State.Fight f = s.Role.Fight;
                 if (f == null || !f.InRound || req.round_id != f.RoundId) return;
                 f.InRound = false;
-                bool over = !f.Host.Any(c => c.Alive) || !f.Guest.Any(c => c.Alive);
+                bool over = !f.Me.Alive || !f.Guest.Any(c => c.Alive);
                 Reply(s, MsgIdEnum.MSG_END_ROUND, new EndRoundResponse { running = !over });
                 if (over) { End(s, f, f.Me.Alive); return; }
                 while (f.Turns.Count > 0)
                 {
+                    // A pet hits the role's target; an opponent the front of the role's side (its lowest place).
                     State.Combatant c = f.Turns.Dequeue();
                     if (!c.Alive) continue;
-                    Round(s, f, c, c.SkillIds[0], new List<State.Combatant> { f.Host.First(h => h.Alive) });
+                    Round(s, f, c, c.SkillIds[0], f.Host.Contains(c) ? Targets(f, 1) : new List<State.Combatant> { f.Host.Where(h => h.Alive).OrderBy(h => h.Position).First() });
                     return;
                 }
                 if (f.Auto || f.Pending != 0) RoleRound(s, f);
@@ -524,7 +633,7 @@ namespace StandInServer
                         r.Left[f.LevelId] = r.ChallengesLeft(f.LevelId) - 1;
                         change.new_physical_power = r.PhysicalPower -= level.Cost;
                         r.AddItem(State.Gold, level.Gold, change);
-                        change.new_exp = r.Exp += level.Exp;
+                        r.GainExp(level.Exp, change);
                     }
                     res.chapter_level_combat_result = new ChapterLevelCombatResultDto { is_win = f.Won, star = stars };
                 }
@@ -533,7 +642,7 @@ namespace StandInServer
                     // This fight's damage pays exp (1 a point) and gold (1 for 2 points), more when inspired (the
                     // client's WorldBossLevel and Misc 990039/990040 rows match).
                     int rate = 100 + f.Inspire;
-                    change.new_exp = r.Exp += f.Damage * rate / 100;
+                    r.GainExp(f.Damage * rate / 100, change);
                     r.AddItem(State.Gold, f.Damage * rate / 200, change);
                     res.world_boss_combat_result = new WorldBossCombatResultDto { is_win = f.Won, combat_total_damage = f.Damage, world_boss_combat_result = BossInfo(r) };
                 }
@@ -563,7 +672,8 @@ namespace StandInServer
                 else
                 {
                     r.Left[req.level_cfg_id] = r.ChallengesLeft(req.level_cfg_id) - req.count;
-                    var change = new PlayerChangeDto { new_physical_power = r.PhysicalPower -= level.Cost * req.count, new_exp = r.Exp += level.Exp * req.count };
+                    var change = new PlayerChangeDto { new_physical_power = r.PhysicalPower -= level.Cost * req.count };
+                    r.GainExp(level.Exp * req.count, change);
                     r.AddItem(State.Gold, level.Gold * req.count, change);
                     res.physical_power = r.PhysicalPower;
                     PushChange(s, MsgIdEnum.MSG_SWEEP_CHAPTER_LEVEL, change);
