@@ -56,13 +56,20 @@ namespace Game.Tests
                 EnterLevel(play, 0);
                 var fight = role.Fight;
 
-                // The role's strike: attack 68 * 150% - defence 5 = 97 of the wolf's 160; the wolf bites back
-                // 45 - 13 = 32 of the role's 440. The head infos' bars show what the server computed.
-                UseSkill(play, 1011);
-                Assert.Equal(63, fight.Guest[0].Hp);
-                Assert.Equal(408, fight.Me.Hp);
-                play.Until(() => play.Label(Fight + "HeadInfo/HeadInfo_6/Basic/HpBar") == "0.39");
-                Assert.Equal("0.93", play.Label(Fight + "HeadInfo/HeadInfo_0/Basic/HpBar"));
+                // A fire bomb from the bag on the wolf: its blast, the role's attack 50 * 200% - defence 5 = 95 of
+                // the wolf's 120, is the role's round; the wolf bites back 45 - 25 = 20 of the role's 450 (its place
+                // in the formation is 1). The head infos' bars show what the server computed.
+                int rounds = fight.RoundId;
+                play.Do("click " + Fight + "Panel/Anchor_BR/CombatItemGrid/110001");
+                play.WaitFor("UI/UI_SelectCombatItemTarget/Root/Panel/Anchor_BR/PosRight/6");
+                play.Do("click UI/UI_SelectCombatItemTarget/Root/Panel/Anchor_BR/PosRight/6");
+                play.Until(() => fight.RoundId > rounds && !fight.InRound && fight.Turns.Count == 0);
+                Assert.Equal(25, fight.Guest[0].Hp);
+                Assert.Equal(430, fight.Me.Hp);
+                Assert.Equal(2, role.Bag.combat_item[0].count);
+                play.Until(() => play.Label(Fight + "HeadInfo/HeadInfo_6/Basic/HpBar") == "0.21");
+                Assert.Equal("0.96", play.Label(Fight + "HeadInfo/HeadInfo_1/Basic/HpBar"));
+                Assert.Equal("2", play.Label(Fight + "Panel/Anchor_BR/CombatItemGrid/110001/Count"));
 
                 // Speed-up is the code's: below level 15 it only tips.
                 play.Do("click " + Fight + "Panel/Anchor_TL/BgTL/Grid/BtnSpeedUp");
@@ -108,6 +115,9 @@ namespace Game.Tests
                 Assert.Equal(0, role.ChallengesLeft(10001));
                 Assert.Equal(90, role.PhysicalPower);
                 Assert.Equal(5200, role.Gold);
+                // Its 60 exp on the fight's 60 make the 100 that level 2 takes (LevelXp): 20 count on.
+                Assert.Equal(2, role.Level);
+                Assert.Equal(20, role.Exp);
                 play.Until(() => { play.Command("click " + Result + "Common/BtnOK"); play.Command("wait 0.5"); return !play.Shown(Result + "Common/BtnOK"); });
 
                 // The three-star box: its rewards go into the role.
@@ -132,15 +142,15 @@ namespace Game.Tests
                 Assert.Equal(2, role.ChallengesLeft(10002));
 
                 // Level 2's two wolves: a tap on the right one (its feet at 692,410 on the screen) makes it the
-                // target, and the strike takes its HP, not the other's.
+                // target, and the strike (level 2: attack 60 * 150% - 5 = 85) takes its HP, not the other's.
                 play.Do("click " + Level + "Info/Detail/Btn2");
                 play.WaitFor(Fight + "Panel/Anchor_BR/SkillGrid/Skill_1011");
                 var fight = role.Fight;
                 play.Until(() => fight.Target == 6);
                 play.Until(() => { play.Command("touch 692 415"); play.Command("wait 0.5"); return fight.Target == 7; });
                 UseSkill(play, 1011);
-                Assert.Equal(63, fight.Guest.First(g => g.Position == 7).Hp);
-                Assert.Equal(160, fight.Guest.First(g => g.Position == 6).Hp);
+                Assert.Equal(35, fight.Guest.First(g => g.Position == 7).Hp);
+                Assert.Equal(120, fight.Guest.First(g => g.Position == 6).Hp);
             }
         }
 
@@ -160,7 +170,7 @@ namespace Game.Tests
                 play.Do("click " + Enter + "Button_Enter");
                 play.WaitFor(Tips + "Bottom/BtnGo");
 
-                // The basic inspire: 10 blue diamonds for 10% more attack (74: 111 - 10 = 101 a strike).
+                // The basic inspire: 10 blue diamonds for 10% more attack (55: 82 - 10 = 72 a strike).
                 int blue = role.BlueDiamond;
                 play.Do("click " + Tips + "Left/nerve/basic");
                 play.WaitFor("UI/UI_WorldBossInspire/Root/Panel/Inspire/basic/BtnActive");
@@ -168,23 +178,23 @@ namespace Game.Tests
                 play.Until(() => role.BlueDiamond == blue - 10);
                 Assert.Equal(10, state.Inspired[role.Id]);
 
-                // Another role has left the boss 250 HP: the role walks up, fights and kills it in three rounds.
-                lock (state) state.BossHp = 250;
+                // Another role has left the boss 200 HP: the role walks up, fights and kills it in three rounds.
+                lock (state) state.BossHp = 200;
                 play.Do("click " + Tips + "Bottom/BtnGo");
                 play.WaitFor(Fight + "Panel/Anchor_BR/SkillGrid/Skill_1011");
                 UseSkill(play, 1011);
-                Assert.Equal(149, state.BossHp);
+                Assert.Equal(128, state.BossHp);
                 UseSkill(play, 1021);
                 UseSkill(play, 1011);
                 play.WaitFor("UI/UI_WorldBossDead/Root/Panel/attack/count");
-                Assert.Equal("250", play.Label("UI/UI_WorldBossDead/Root/Panel/attack/count"));
+                Assert.Equal("200", play.Label("UI/UI_WorldBossDead/Root/Panel/attack/count"));
                 Assert.Equal("Hero1", state.BossKiller);
                 Assert.Equal(DateTime.Today.AddDays(1), state.BossDay);
 
                 // Back in the boss's map, the reward of the first rank (the killer's gold twice) and of the damage.
                 play.WaitFor("UI/UI_WorldBossReward/Root/Panel/infoBg/exitButton", 40);
                 Assert.Equal("排名第1", play.Label("UI/UI_WorldBossReward/Root/Panel/infoBg/LabelrankReward"));
-                Assert.Equal(5000 + 250 * 110 / 200 + 1000, role.Gold);
+                Assert.Equal(5000 + 200 * 110 / 200 + 1000, role.Gold);
 
                 // Entering again: the code's tip that it has gone, and the enter button does nothing.
                 play.Do("click UI/UI_WorldBossReward/Root/Panel/infoBg/exitButton");
@@ -237,29 +247,37 @@ namespace Game.Tests
                 c.Send(MsgIdEnum.MSG_START_COMBAT, new StartCombatRequest());
                 c.Read<StartRunPush>(MsgIdEnum.PUSH_START_RUN);
 
-                // The burst costs 40 of 50 energy and hits every opponent: 68 * 120% - 5 = 76.
-                c.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 0, skill_id = 1021, main_target_position = 6 });
+                // The burst costs 40 of 50 energy and hits every opponent: 50 * 120% - 5 = 55.
+                c.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 1, skill_id = 1021, main_target_position = 6 });
                 Assert.Equal(0, c.Read<UseSkillResponse>(MsgIdEnum.MSG_USE_SKILL).result);
                 var round = c.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND);
-                Assert.Equal(76, round.skill_target[0].damage);
-                Assert.Equal(84, round.sync_combater.First(x => x.position == 6).hp);
-                Assert.Equal(10, round.sync_combater.First(x => x.position == 0).energy);
+                Assert.Equal(55, round.skill_target[0].damage);
+                Assert.Equal(65, round.sync_combater.First(x => x.position == 6).hp);
+                Assert.Equal(10, round.sync_combater.First(x => x.position == 1).energy);
 
                 // Still cooling down: refused with the seconds left; a skill of another profession: refused.
-                c.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 0, skill_id = 1021 });
+                c.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 1, skill_id = 1021 });
                 var cd = c.Read<UseSkillResponse>(MsgIdEnum.MSG_USE_SKILL);
                 Assert.Equal(2, cd.result);
                 Assert.InRange(cd.skill_cd, 1, 8);
-                c.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 0, skill_id = 2011 });
+                c.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 1, skill_id = 2011 });
                 Assert.Equal(1, c.Read<UseSkillResponse>(MsgIdEnum.MSG_USE_SKILL).result);
 
-                // The round ends; the wolf bites back (45 - 13 = 32).
+                // The round ends; the wolf bites back (45 - 25 = 20).
                 c.Send(MsgIdEnum.MSG_END_ROUND, new EndRoundRequest { round_id = round.round_id });
                 Assert.True(c.Read<EndRoundResponse>(MsgIdEnum.MSG_END_ROUND).running);
                 var bite = c.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND);
                 Assert.Equal(6, bite.skill_emitter.position_id);
-                Assert.Equal(32, bite.skill_target[0].damage);
-                Assert.Equal(408, bite.sync_combater.First(x => x.position == 0).hp);
+                Assert.Equal(20, bite.skill_target[0].damage);
+                Assert.Equal(430, bite.sync_combater.First(x => x.position == 1).hp);
+
+                // Auto: once the bite ends, the server plays the role's strongest ready skill (the burst cools
+                // down; the strike's 150% before the learned skill's 130%) and tells the client so.
+                c.Send(MsgIdEnum.MSG_ENABLE_AI, new EnableAiRequest { enabled = true });
+                c.Read<EnableAiResponse>(MsgIdEnum.MSG_ENABLE_AI);
+                c.Send(MsgIdEnum.MSG_END_ROUND, new EndRoundRequest { round_id = bite.round_id });
+                Assert.Equal(1011, c.Read<UseSkillPush>(MsgIdEnum.PUSH_USE_SKILL).skill_id);
+                Assert.Equal(0, c.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND).sync_combater.First(x => x.position == 6).hp);
             }
         }
 
@@ -279,6 +297,8 @@ namespace Game.Tests
                 Assert.Equal(0, role.ChallengesLeft(10001));
                 Assert.Equal(5200, role.Gold);
                 Assert.Equal(90, role.PhysicalPower);
+                Assert.Equal(2, role.Level);
+                Assert.Equal(20, role.Exp);
 
                 foreach (int price in new[] { 20, 40, 60 })
                 {
@@ -316,21 +336,21 @@ namespace Game.Tests
                     c.Send(MsgIdEnum.MSG_START_COMBAT, new StartCombatRequest());
                     c.Read<StartRunPush>(MsgIdEnum.PUSH_START_RUN);
                 }
-                // Each strike (68 * 150% - 10 = 92) takes from the one HP both fights show.
-                a.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 0, skill_id = 1011 });
-                Assert.Equal(408, a.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND).sync_combater.First(x => x.position == 6).hp);
-                b.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 0, skill_id = 1011 });
-                Assert.Equal(316, b.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND).sync_combater.First(x => x.position == 6).hp);
+                // Each strike (50 * 150% - 10 = 65) takes from the one HP both fights show.
+                a.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 1, skill_id = 1011 });
+                Assert.Equal(435, a.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND).sync_combater.First(x => x.position == 6).hp);
+                b.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 1, skill_id = 1011 });
+                Assert.Equal(370, b.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND).sync_combater.First(x => x.position == 6).hp);
 
-                // Carol gives up: her damage stays hers, the fight pays her 92 exp and 46 gold.
+                // Carol gives up: her damage stays hers, the fight pays her 65 exp and 32 gold.
                 int gold = state.RoleById(b.RoleId).Gold;
                 b.Send(MsgIdEnum.MSG_SURRENDER, new SurrenderRequest());
                 b.Read<EndCombatPush>(MsgIdEnum.PUSH_END_COMBAT);
                 b.Send(MsgIdEnum.MSG_GET_COMBAT_RESULT, new GetCombatResultRequest { combat_type = CombatType.COMBAT_WORLD_BOSS });
                 var result = b.Read<GetCombatResultResponse>(MsgIdEnum.MSG_GET_COMBAT_RESULT).world_boss_combat_result;
                 Assert.False(result.is_win);
-                Assert.Equal(92, result.combat_total_damage);
-                Assert.Equal(gold + 46, state.RoleById(b.RoleId).Gold);
+                Assert.Equal(65, result.combat_total_damage);
+                Assert.Equal(gold + 32, state.RoleById(b.RoleId).Gold);
 
                 // Bob finishes it: both are told, ranked by damage, and paid by rank (the killer's gold twice); the
                 // boss is gone until tomorrow.
@@ -340,7 +360,7 @@ namespace Game.Tests
                 a.Send(MsgIdEnum.MSG_END_ROUND, new EndRoundRequest { round_id = round });
                 a.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND);
                 a.Send(MsgIdEnum.MSG_END_ROUND, new EndRoundRequest { round_id = round + 1 });
-                a.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 0, skill_id = 1011 });
+                a.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 1, skill_id = 1011 });
                 a.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND);
                 a.Send(MsgIdEnum.MSG_END_ROUND, new EndRoundRequest { round_id = round + 2 });
                 var mine = a.Read<EndBossCombatPush>(MsgIdEnum.PUSH_END_BOSS_COMBAT);
@@ -348,7 +368,7 @@ namespace Game.Tests
                 Assert.Equal(new[] { 1, 2 }, new[] { mine.rank, hers.rank });
                 Assert.Equal("Hero2", hers.terminator_name);
                 Assert.Equal(bobGold + 500 * 2, mine.change.new_gold);
-                Assert.Equal(gold + 46 + 300, hers.change.new_gold);
+                Assert.Equal(gold + 32 + 300, hers.change.new_gold);
                 Assert.Equal(CombatChallengeFailType.ACTIVITY_NOT_OPEN, ChallengeBoss(b).fail_type);
                 Assert.Equal(500, state.BossHp);
             }
