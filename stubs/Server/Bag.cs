@@ -85,21 +85,6 @@ namespace StandInServer
                         change.new_material.Add(m);
                     }
                 }
-                else if (CombatItem(cfgId))
-                {
-                    var c = Bag.combat_item.FirstOrDefault(x => x.config_id == cfgId);
-                    if (c != null)
-                    {
-                        c.count += count;
-                        change.modified_combat_item.Add(c);
-                    }
-                    else
-                    {
-                        c = new CombatItemDto { id = NewItemId(), config_id = cfgId, count = count };
-                        Bag.combat_item.Add(c);
-                        change.new_combat_item.Add(c);
-                    }
-                }
                 else if (cfgId >= 40001 && cfgId <= 49999)
                     for (int i = 0; i < count; i++)
                     {

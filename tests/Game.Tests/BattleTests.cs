@@ -282,6 +282,47 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void CombatItemsComeFromTheBagAndTheFormationsPetsTakeTheirTurns()
+        {
+            using (var server = new Server())
+            using (var c = new Play.Client(server.Game, "bob", "Hero2"))
+            {
+                var role = server.Game.State.RoleById(c.RoleId);
+                role.Stars[10001] = 3;
+                role.Pets[0].formation_slot = 0;
+                role.Bag.combat_item[0].count = 1;
+                var res = Challenge(c, 10002);
+                Assert.Equal(new[] { 1, 0 }, res.combat.host_team.combater.Select(x => x.position_id));
+                c.Send(MsgIdEnum.MSG_START_COMBAT, new StartCombatRequest());
+                c.Read<StartRunPush>(MsgIdEnum.PUSH_START_RUN);
+
+                // The last fire bomb leaves the bag; its blast (50 * 200% - 5 = 95) is the role's round.
+                c.Send(MsgIdEnum.MSG_USE_COMBAT_ITEM, new UseCombatItemRequest { position_id = 1, item_cfg_id = 110001, main_target_position = 7 });
+                Assert.Equal(0, c.Read<UseCombatItemResponse>(MsgIdEnum.MSG_USE_COMBAT_ITEM).result);
+                var blast = c.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND);
+                Assert.Equal(95, blast.skill_target.Single(t => t.position_id == 7).damage);
+                Assert.Empty(role.Bag.combat_item);
+
+                // The pet (attack 110) finishes the role's target; the other wolf bites the front of the side, the
+                // pet, whose defence 88 leaves it the least hit, 1.
+                c.Send(MsgIdEnum.MSG_END_ROUND, new EndRoundRequest { round_id = blast.round_id });
+                var pet = c.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND);
+                Assert.Equal(0, pet.skill_emitter.position_id);
+                Assert.True(pet.skill_target.Single(t => t.position_id == 7).kill_ok);
+                c.Send(MsgIdEnum.MSG_END_ROUND, new EndRoundRequest { round_id = pet.round_id });
+                var bite = c.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND);
+                Assert.Equal(6, bite.skill_emitter.position_id);
+                Assert.Equal(1, bite.skill_target.Single(t => t.position_id == 0).damage);
+
+                // None left: refused, and nothing is played.
+                c.Send(MsgIdEnum.MSG_END_ROUND, new EndRoundRequest { round_id = bite.round_id });
+                c.Send(MsgIdEnum.MSG_USE_COMBAT_ITEM, new UseCombatItemRequest { position_id = 1, item_cfg_id = 110001, main_target_position = 6 });
+                Assert.Equal(2, c.Read<UseCombatItemResponse>(MsgIdEnum.MSG_USE_COMBAT_ITEM).result);
+                Assert.Equal(bite.round_id, role.Fight.RoundId);
+            }
+        }
+
+        [Fact]
         public void SweepNeedsThreeStarsAndChallengesAreBoughtBackThreeTimesAtRisingPrices()
         {
             using (var server = new Server())
