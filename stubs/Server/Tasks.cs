@@ -153,7 +153,7 @@ namespace StandInServer
             var change = new PlayerChangeDto();
             foreach (int[] p in ConfigRows.Pairs(reward).Where(p => p.Length > 1 && p[0] > 0 && p[1] > 0))
             {
-                if (p[0] == 1) change.new_exp = r.Exp += p[1];
+                if (p[0] == 1) r.GainExp(p[1], change);
                 else if (p[0] == 2) change.new_essence = r.Essence += p[1];
                 else r.AddItem(p[0], p[1], change);
             }
