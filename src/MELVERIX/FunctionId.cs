@@ -102,7 +102,6 @@ namespace MELVERIX
         /// Functions the code names that have no number above; they continue the 2100xx run.
         /// </summary>
         ACTIVITY_FIRST_SIGN_IN = 210087,
-        ACTIVITY_INTRODUCE = 210088,
         ADVANCED_PVP_SHOP = 210089,
         AUCTION = 210090,
         COMPENSATION = 210091,
@@ -153,6 +152,7 @@ namespace MELVERIX
         SHOP_SECRET = SECRET_SHOP,
         SHOP_MYSTERIOUS = SECRET_SHOP,
         RECHARGE = PAYMENT,
+        ACTIVITY_INTRODUCE = ACTIVITY_SUMMARY,
         SEVEN_DAY = SEVEN_DAYS,
         RANK = RANKING_LIST,
         SIGNIN = DAY_SIGN,

@@ -952,7 +952,7 @@ namespace MELVERIX
         public const int InitUICharge = 6149;
         public const int UpdateChargeCount = 6150;
         public const int UpdateFavorableActivityRemind = 6151;
-        public const int UpdateFirstPurchaseNewRemind = 6152;
+        public const int UpdateFirstPurchaseNewRemind = EVENT_UI_FIRST_PURCHASE_REWARD_RESPONSE;
         public const int DiamondCountChange = 6153;
         public const int ShowClaimReward = 6154;
         public const int SecretShop_InitSecretShop = 6155;
@@ -991,7 +991,7 @@ namespace MELVERIX
         public const int FriendList_BlackSingleUpdate = 6201;
         public const int FriendListUpdate_ItemPosUpdate = 6202;
         public const int QRefreshSceneFrdPlayerHud = 6205;
-        public const int UPDATE_VIP_LEVEL = 6206;
+        public const int UPDATE_VIP_LEVEL = InitUICharge;
         public const int ActionEvent_FadeAnimationPlay = 6208;
         public const int ActionEvent_PlayFx = 6209;
         public const int ActionEvent_PlayAnimationSound_ForCommon = 6210;
@@ -1360,8 +1360,8 @@ namespace MELVERIX
         public const int UpdateActivityRecord = 6702;
         public const int CancelCombatActivity = 6703;
         public const int UiOpenFinish = 6704;
-        public const int VIP_INFO_RESP = 6707;
-        public const int VIP_CLAIM_RESPONSE = 6708;
+        public const int VIP_INFO_RESP = InitUICharge;
+        public const int VIP_CLAIM_RESPONSE = ShowClaimReward;
         public const int BAG_INFO_UPDATE = 6709;
         public const int EQUIPMENT_UPGRADE = 6717;
         public const int REFRESH_EQUIPMENT_MAIN = 6718;

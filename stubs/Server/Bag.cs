@@ -164,6 +164,7 @@ namespace StandInServer
             {
                 res.vip_info.current_blue_diamond = s.Role.BlueDiamond;
                 res.vip_info.current_red_diamond = s.Role.RedDiamond;
+                VipInfo(s.Role, res.vip_info);
             }
             Reply(s, MsgIdEnum.MSG_GET_VIP_INFO, res);
         }

@@ -1,0 +1,169 @@
+// Stand-in for the game's servers: the activities and welfare a role takes part in, the rank lists, and VIP and
+// recharge as the server keeps them. Not a billing server: a recharge is paid only when the store tells the game
+// server so, and no store is here; the client's payment goes to the platform's Android call, which answers nothing,
+// so every recharge stays unpaid and nothing is credited. Paid() is that notice; nothing in this program calls it
+// (a test may). The activities' rows are the game's own config (Assets/StreamingAssets/Config).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+using ProtoBuf;
+
+namespace StandInServer
+{
+    public partial class State
+    {
+        public partial class Role
+        {
+            /// <summary>What the role has paid (in the money the Recharge rows name) and each recharge paid.</summary>
+            public int Recharged, RechargedToday;
+            public readonly List<RechargeDto> Recharges = new List<RechargeDto>();
+            /// <summary>Per VIP level, whether its free pack and its pack for sale were taken.</summary>
+            public readonly Dictionary<int, VipDetailDto> VipClaims = new Dictionary<int, VipDetailDto>();
+            public bool FirstRechargeClaimed;
+
+            /// <summary>The VIP level that what the role paid reaches (the Vip rows' NeedRmb, row id = level + 1).</summary>
+            public int VipLevel
+            {
+                get
+                {
+                    return ConfigRows.Table("Vip").Values.Where(v => ConfigRows.Int(v, "NeedRmb") <= Recharged)
+                        .Select(v => ConfigRows.Int(v, "VipLvl")).DefaultIfEmpty(0).Max();
+                }
+            }
+        }
+
+        /// <summary>The store's notice that a recharge (its Recharge row) was paid: the role's diamonds, its VIP and
+        /// its first purchase follow. No part of this program calls it.</summary>
+        public void Paid(Role role, int rechargeId)
+        {
+            JsonElement row = ConfigRows.Row("Recharge", rechargeId).Value;
+            lock (this)
+            {
+                int money = ConfigRows.Int(row, "ChargeMoney"), type = ConfigRows.Int(row, "LastType");
+                bool first = !role.Recharges.Any(r => r.addRMB == money && r.type == type);
+                role.BlueDiamond += ConfigRows.Int(row, "BasicDiamond") + ConfigRows.Int(row, "ExtraDiamond")
+                    + (first ? ConfigRows.Int(row, "FirstChargeDiamond") : 0);
+                role.Recharged += money;
+                role.RechargedToday += money;
+                role.Recharges.Add(new RechargeDto { addRMB = money, type = type });
+            }
+        }
+    }
+
+    public partial class Handlers
+    {
+        /// <summary>The role's VIP part of the VIP reply (Bag.cs answers it with the diamonds).</summary>
+        private static void VipInfo(State.Role r, VipInfoDto info)
+        {
+            info.vip_level = r.VipLevel;
+            info.total_recharge = r.Recharged;
+            info.today_recharge = r.RechargedToday;
+            info.recharged_rmbs.AddRange(r.Recharges);
+            info.claim_frist_recharge = r.FirstRechargeClaimed;
+            info.detail.AddRange(r.VipClaims.Values);
+        }
+
+        // A VIP level's free pack, or its pack for sale at its Vip row's price, once each, for a level the role has
+        // reached.
+        [Answers(MsgIdEnum.MSG_CLAIM_VIP_REWARD)]
+        private void ClaimVipReward(Session s, ClaimVipRewardRequest req)
+        {
+            State.Role r = s.Role;
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                JsonElement? row = ConfigRows.Row("Vip", req.vip_level + 1);
+                VipDetailDto taken;
+                if (!r.VipClaims.TryGetValue(req.vip_level, out taken)) taken = new VipDetailDto { vip_level = req.vip_level };
+                bool free = req.spend_type == SpendType.SPEND_FREE;
+                int[] pack = row == null ? null : ConfigRows.Pairs(ConfigRows.Str(row.Value, free ? "FreeItem" : "BuyItem").Replace(';', ',')).FirstOrDefault();
+                if (row == null || req.vip_level < 1 || req.vip_level > r.VipLevel || pack == null || pack.Length < 2 || (free ? taken.free_item : taken.buy_item)
+                    || (!free && ((int)req.spend_type != ConfigRows.Int(row.Value, "PriceType") || !r.Pay((int)req.spend_type, ConfigRows.Int(row.Value, "PriceNum"), change))))
+                {
+                    Console.WriteLine("[game] {0} VIP {1} pack ({2}): refused", r.Name, req.vip_level, req.spend_type);
+                    return;
+                }
+                if (free) taken.free_item = true;
+                else taken.buy_item = true;
+                r.VipClaims[req.vip_level] = taken;
+                r.AddItem(pack[0], pack[1], change);
+            }
+            Console.WriteLine("[game] {0} takes the VIP {1} pack ({2})", r.Name, req.vip_level, req.spend_type);
+            Reply(s, MsgIdEnum.MSG_CLAIM_VIP_REWARD, new ClaimVipRewardResponse { spend_type = req.spend_type, vip_level = req.vip_level });
+            PushChange(s, MsgIdEnum.MSG_CLAIM_VIP_REWARD, change);
+        }
+
+        // The first purchase's reward (its Misc row 370001) goes once to a role that has paid a recharge.
+        [Answers(MsgIdEnum.MSG_CLAIM_FIRST_RECHARGE_REWARD)]
+        private void ClaimFirstRechargeReward(Session s, ClaimFirstRechargeRewardRequest req)
+        {
+            State.Role r = s.Role;
+            lock (state)
+            {
+                if (r.Recharged <= 0 || r.FirstRechargeClaimed)
+                {
+                    Console.WriteLine("[game] {0} first purchase reward: {1}", r.Name, r.Recharged <= 0 ? "nothing paid" : "already taken");
+                    return;
+                }
+                r.FirstRechargeClaimed = true;
+                var pairs = ConfigRows.Str(ConfigRows.Row("Misc", 370001).Value, "Para1").Split(';');
+                Give(s, MsgIdEnum.MSG_CLAIM_FIRST_RECHARGE_REWARD, string.Join(";", Enumerable.Range(0, pairs.Length / 2).Select(i => pairs[2 * i] + "," + pairs[2 * i + 1])));
+            }
+            Reply(s, MsgIdEnum.MSG_CLAIM_FIRST_RECHARGE_REWARD, new ClaimFirstRechargeRewardResponse());
+        }
+
+        // The closed beta's recharges are given back here; no role of this server paid one.
+        [Answers(MsgIdEnum.MSG_CLAIM_RECHARGE_REBATE)]
+        private void ClaimRechargeRebate(Session s, ClaimRechargeRebateRequest req)
+        {
+            Reply(s, MsgIdEnum.MSG_CLAIM_RECHARGE_REBATE, new ClaimRechargeRebateResponse { result = ClaimRechargeRebateResponse.Result.NOT_AVALIABLE });
+        }
+    }
+
+    // The rank lists: every role the server holds, by level or by power.
+    public partial class State
+    {
+        public partial class Role
+        {
+            /// <summary>The role's power as the rank counts it: its level and the pets it keeps.</summary>
+            public int Power { get { return Level * 100 + Pets.Count * 50; } }
+        }
+
+        public List<Role> AllRoles() { lock (this) return Accounts.Values.SelectMany(a => a.Roles).ToList(); }
+    }
+
+    public partial class Handlers
+    {
+        /// <summary>The best first (ties: the older role first), at most 50.</summary>
+        private static List<State.Role> Ranked(IEnumerable<State.Role> roles, Func<State.Role, int> by)
+        {
+            return roles.OrderByDescending(by).ThenBy(r => r.Id).Take(50).ToList();
+        }
+
+        // By level and by power; the role's own place (1-based, -1 when not listed) comes with each list. The other
+        // kinds (chapter stars, glamour, guilds, ...) have no entries here.
+        [Answers(MsgIdEnum.MSG_GET_RANK_INFO)]
+        private void GetRankInfo(Session s, GetRankInfoRequest req)
+        {
+            var res = new GetRankInfoResponse { my_rank = new MyRankDto { player_id = s.Role.Id, player_level = s.Role.Level } };
+            List<State.Role> list = null;
+            lock (state)
+            {
+                if (req.rank_type == RankType.RANK_PLAYER_LEVEL)
+                {
+                    list = Ranked(state.AllRoles(), r => r.Level);
+                    res.rank_by_level.AddRange(list.Select(r => new RankByLevelDto { player_id = r.Id, player_name = r.Name, level = r.Level, profession = r.Profession }));
+                }
+                else if (req.rank_type == RankType.RANK_PLAYER_COMBAT_VALUE)
+                {
+                    list = Ranked(state.AllRoles(), r => r.Power);
+                    res.rank_by_combat_value.AddRange(list.Select(r => new RankBySumCombatPropertyDto { player_id = r.Id, player_name = r.Name, profession = r.Profession, sum_combat_value = r.Power }));
+                    res.my_rank.combat_value = s.Role.Power;
+                }
+                res.my_rank.my_rank = list == null || !list.Contains(s.Role) ? -1 : list.IndexOf(s.Role) + 1;
+            }
+            Reply(s, MsgIdEnum.MSG_GET_RANK_INFO, res);
+        }
+    }
+}
