@@ -166,4 +166,64 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_GET_RANK_INFO, res);
         }
     }
+
+    // Golden touch: blue diamonds for gold (the BuyGold rows, one row a buy of the day), a number of times a day
+    // that the role's VIP row sets; some buys hit critically and pay the gold several times, and every role sees the
+    // critical hits of others.
+    public partial class State
+    {
+        public partial class Role
+        {
+            /// <summary>The golden touches of the day (GoldDay) so far.</summary>
+            public int GoldTouches;
+            public DateTime GoldDay;
+
+            public int GoldTouchesToday { get { return GoldDay == DateTime.Today ? GoldTouches : 0; } }
+        }
+
+        /// <summary>The critical hits of every role, the newest last (id, name, times).</summary>
+        public readonly List<OtherGoldenTouchCriticalInfoDto> CriticalHits = new List<OtherGoldenTouchCriticalInfoDto>();
+        private readonly Random luck = new Random();
+
+        /// <summary>How many times a golden touch pays: mostly once, sometimes twice, five or ten times.</summary>
+        public int CriticalTimes() { lock (luck) { int n = luck.Next(100); return n < 70 ? 1 : n < 90 ? 2 : n < 98 ? 5 : 10; } }
+    }
+
+    public partial class Handlers
+    {
+        [Answers(MsgIdEnum.MSG_GET_OTHER_GOLDEN_TOUCH_CRITICAL_INFO)]
+        private void GetOtherGoldenTouchCriticalInfo(Session s, GetOtherGoldenTouchCriticalInfoRequest req)
+        {
+            var res = new GetOtherGoldenTouchCriticalInfoResponse();
+            lock (state) res.other_critical_info.AddRange(state.CriticalHits.Skip(Math.Max(0, state.CriticalHits.Count - 10)));
+            Reply(s, MsgIdEnum.MSG_GET_OTHER_GOLDEN_TOUCH_CRITICAL_INFO, res);
+        }
+
+        [Answers(MsgIdEnum.MSG_GOLDEN_TOUCH)]
+        private void GoldenTouch(Session s, GoldenTouchRequest req)
+        {
+            State.Role r = s.Role;
+            var change = new PlayerChangeDto();
+            int times;
+            lock (state)
+            {
+                int done = r.GoldTouchesToday;
+                JsonElement? row = ConfigRows.Row("BuyGold", done + 1);
+                JsonElement? vip = ConfigRows.Row("Vip", r.VipLevel + 1);
+                if (row == null || vip == null || done >= ConfigRows.Int(vip.Value, "GoldBuyLimit") || !r.Pay(State.BlueDiamond, ConfigRows.Int(row.Value, "NeedMoney"), change))
+                {
+                    Console.WriteLine("[game] {0} golden touch {1}: refused", r.Name, done + 1);
+                    return;
+                }
+                r.GoldDay = DateTime.Today;
+                r.GoldTouches = done + 1;
+                times = state.CriticalTimes();
+                r.AddItem(State.Gold, ConfigRows.Int(row.Value, "Gold") * times, change);
+                if (times > 1) state.CriticalHits.Add(new OtherGoldenTouchCriticalInfoDto { id = state.CriticalHits.Count + 1, player_name = r.Name, critical_times = times });
+            }
+            Console.WriteLine("[game] {0} golden touch {1}: gold x{2}, {3} gold now", r.Name, r.GoldTouches, times, r.Gold);
+            Reply(s, MsgIdEnum.MSG_GOLDEN_TOUCH, new GoldenTouchResponse { critical_times = times });
+            PushChange(s, MsgIdEnum.MSG_GOLDEN_TOUCH, change);
+        }
+    }
 }

@@ -184,6 +184,7 @@ namespace StandInServer
             player.gold = r.Gold;
             player.blue_diamond = r.BlueDiamond;
             player.red_diamond = r.RedDiamond;
+            player.daily_buy_gold_count = r.GoldTouchesToday;
             return player;
         }
     }
