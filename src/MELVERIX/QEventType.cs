@@ -941,7 +941,7 @@ namespace MELVERIX
         public const int ACTIVITY2_EVENTLIST_RESPONE = 6136;
         public const int ACTIVITY2_EVENTLIST_PUSH = 6137;
         public const int UPDATE_LIMITEDTIME_ACTIVITY_LIST = 6138;
-        public const int FALLEN_WELFARE_DROP_INFO = 6140;
+        public const int FALLEN_WELFARE_DROP_INFO = EVENT_SET_AUTO_GAIN_EXP_PARAM;
         public const int PLAY_NOTICE = 6141;
         public const int BROADCAST_UI_NEW_MSG = 6142;
         public const int PURCHASEWINDOWSUPDATA = 6143;

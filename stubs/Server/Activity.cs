@@ -226,4 +226,88 @@ namespace StandInServer
             PushChange(s, MsgIdEnum.MSG_GOLDEN_TOUCH, change);
         }
     }
+
+    // The timed activities the server runs: their ActivitySummary rows (the client reads the times from the same
+    // rows); an activity is open while the time of day is inside one of its row's windows on a day the row names.
+    // The welfare activity gives the roles on its map exp every so often while it is open.
+    public partial class State
+    {
+        /// <summary>The ActivitySummary rows of the activities this server runs (the others stay closed).</summary>
+        public static readonly int[] Schedule = { 310059 };
+
+        /// <summary>Whether the activity of a function runs now, by its scheduled row.</summary>
+        public static bool IsOpen(int functionId, DateTime now)
+        {
+            foreach (int id in Schedule)
+            {
+                JsonElement row = ConfigRows.Row("ActivitySummary", id).Value;
+                if (ConfigRows.Int(row, "MiscId") != functionId) continue;
+                int day = now.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)now.DayOfWeek, hhmm = now.Hour * 100 + now.Minute;
+                if (!ConfigRows.Pairs(ConfigRows.Str(row, "OpenTimeWeek")).Any(d => d[0] == day)) continue;
+                var times = ConfigRows.Pairs(ConfigRows.Str(row, "OpenTime")).Select(t => t[0]).ToList();
+                for (int i = 0; i + 1 < times.Count; i += 2)
+                    if (hhmm >= times[i] && hhmm < times[i + 1]) return true;
+            }
+            return false;
+        }
+
+        /// <summary>The map the welfare activity takes place on (its Misc row 620001).</summary>
+        public static int WelfareMap { get { return ConfigRows.Int(ConfigRows.Row("Misc", 620001).Value, "Para1"); } }
+
+        public partial class Role
+        {
+            /// <summary>When the role last got the welfare's exp.</summary>
+            public DateTime WelfareExpAt;
+        }
+    }
+
+    public partial class Handlers
+    {
+        [Answers(MsgIdEnum.MSG_GET_TIMING_ACTIVITY_OPEN_INFO)]
+        private void GetTimingActivityOpenInfo(Session s, GetTimingActivityOpenInfoRequest req)
+        {
+            var res = new GetTimingActivityOpenInfoResponse();
+            res.activity_cfg_id.AddRange(State.Schedule);
+            Reply(s, MsgIdEnum.MSG_GET_TIMING_ACTIVITY_OPEN_INFO, res);
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_FALLEN_WELFARE_ACTIVITY_STATE)]
+        private void GetFallenWelfareActivityState(Session s, GetFallenWelfareActivityStateRequest req)
+        {
+            Reply(s, MsgIdEnum.MSG_GET_FALLEN_WELFARE_ACTIVITY_STATE, new GetFallenWelfareActivityStateResponse { is_opened = State.IsOpen(210059, DateTime.Now) });
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_CITY_RUINS_STATE)]
+        private void GetCityRuinsState(Session s, GetCityRuinsStateRequest req)
+        {
+            Reply(s, MsgIdEnum.MSG_GET_CITY_RUINS_STATE, new GetCityRuinsStateResponse { is_open = State.IsOpen(210054, DateTime.Now) });
+        }
+
+        // While the welfare runs, a role on its map gets exp by its level, at most once in the row's frequency (the
+        // AutoGainExp row of the welfare's map); elsewhere, or closed, nothing.
+        [Answers(MsgIdEnum.MSG_GET_FALLEN_WELFARE_EXP)]
+        private void GetFallenWelfareExp(Session s, GetFallenWelfareExpRequest req)
+        {
+            State.Role r = s.Role;
+            var res = new GetFallenWelfareExpResponse();
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                var gain = ConfigRows.Table("AutoGainExp").Values.FirstOrDefault(g => ConfigRows.Int(g, "MapId") == State.WelfareMap);
+                int every = gain.ValueKind == JsonValueKind.Undefined ? 0 : ConfigRows.Int(gain, "Frequency");
+                if (!State.IsOpen(210059, DateTime.Now) || r.SceneId != State.WelfareMap || (DateTime.Now - r.WelfareExpAt).TotalSeconds < every - 1)
+                {
+                    Console.WriteLine("[game] {0} welfare exp: none (not open, not on its map, or too soon)", r.Name);
+                    return;
+                }
+                r.WelfareExpAt = DateTime.Now;
+                int exp = 10 * r.Level;
+                change.new_exp = r.Exp += exp;
+                res.drop.Add(new FallenWelfareDropDto { typeid = 1, num = exp, everynum = exp });
+            }
+            Console.WriteLine("[game] {0} welfare exp +{1}: {2}", r.Name, res.drop[0].num, r.Exp);
+            Reply(s, MsgIdEnum.MSG_GET_FALLEN_WELFARE_EXP, res);
+            PushChange(s, MsgIdEnum.MSG_GET_FALLEN_WELFARE_EXP, change);
+        }
+    }
 }
