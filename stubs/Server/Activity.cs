@@ -310,4 +310,115 @@ namespace StandInServer
             PushChange(s, MsgIdEnum.MSG_GET_FALLEN_WELFARE_EXP, change);
         }
     }
+
+    // The recharge activities the server opens (a GM's, kept here as the server's own data): a cumulative one whose
+    // tiers give rewards once the role has paid their amount during it, and a ranked one that pays a share back by
+    // place. What a role has paid only grows through Paid(), so both show every role at nothing paid.
+    public partial class State
+    {
+        public readonly DateTime RechargeActivityEnd = DateTime.Today.AddDays(7);
+
+        /// <summary>The activities as the client sees them (ids 1001 cumulative, 1002 ranked).</summary>
+        public List<RechargeActivityDto> RechargeActivities()
+        {
+            int end = (int)new DateTimeOffset(RechargeActivityEnd).ToUnixTimeSeconds();
+            var cumulative = new RechargeActivityDto { activity_id = 1001, type = 20, activity_name = "累計充值", activity_icon = "icon_leichong", weight = 20, end_time = end };
+            cumulative.accumulative.Add(Tier(1, 6, 209001, 10));
+            cumulative.accumulative.Add(Tier(2, 30, 204005, 2));
+            var ranked = new RechargeActivityDto { activity_id = 1002, type = 2, activity_name = "充值排行", activity_icon = "icon_paihang", weight = 10, end_time = end };
+            ranked.rank.Add(new RechargeActivityRankDto { rank = 0, desc = "返還", reward_percent = 5 });
+            for (int place = 1; place <= 3; place++)
+            {
+                var tier = new RechargeActivityRankDto { rank = place, desc = "返還", reward_percent = 20 - 5 * place };
+                tier.reward.Add(new ItemDto { cfg_id = 204006, count = 4 - place });
+                ranked.rank.Add(tier);
+            }
+            return new List<RechargeActivityDto> { cumulative, ranked };
+        }
+
+        private static RechargeActivityAccumulativeDto Tier(int id, int amount, int item, int count)
+        {
+            var t = new RechargeActivityAccumulativeDto { id = id, recharge_amount = amount, title_icon = "tier" + id };
+            t.reward.Add(new ItemDto { cfg_id = item, count = count });
+            return t;
+        }
+
+        public partial class Role
+        {
+            /// <summary>Per recharge activity, the tiers whose rewards were taken.</summary>
+            public readonly Dictionary<int, List<int>> RechargeTiersTaken = new Dictionary<int, List<int>>();
+        }
+    }
+
+    public partial class Handlers
+    {
+        [Answers(MsgIdEnum.MSG_GET_OPEN_RECHARGE_ACTIVITIES)]
+        private void GetOpenRechargeActivities(Session s, GetOpenRechargeActivitiesRequest req)
+        {
+            var res = new GetOpenRechargeActivitiesResponse();
+            if (DateTime.Now < state.RechargeActivityEnd) res.acitivity.AddRange(state.RechargeActivities());
+            Reply(s, MsgIdEnum.MSG_GET_OPEN_RECHARGE_ACTIVITIES, res);
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_WEEKLY_RECHARGE_ACTIVITY_INFO)]
+        private void GetWeeklyRechargeActivityInfo(Session s, GetWeeklyRechargeActivityInfoRequest req)
+        {
+            var res = new GetWeeklyRechargeActivityInfoResponse();
+            lock (state)
+                foreach (var a in state.RechargeActivities())
+                {
+                    var status = new RechargeActivityWeekyRewardStatusDto { activity_cfg_id = a.activity_id, recharge_amount = s.Role.Recharged };
+                    List<int> taken;
+                    if (s.Role.RechargeTiersTaken.TryGetValue(a.activity_id, out taken)) status.reward_cfg_id.AddRange(taken);
+                    res.reward.Add(status);
+                }
+            Reply(s, MsgIdEnum.MSG_GET_WEEKLY_RECHARGE_ACTIVITY_INFO, res);
+        }
+
+        [Answers(MsgIdEnum.MSG_ASK_RECHARGE_ACTIVITY_IS_OPEN)]
+        private void AskRechargeActivityIsOpen(Session s, AskRechargeActivityIsOpenRequest req)
+        {
+            bool open = DateTime.Now < state.RechargeActivityEnd && state.RechargeActivities().Any(a => a.activity_id == req.activity_cfg_id);
+            Reply(s, MsgIdEnum.MSG_ASK_RECHARGE_ACTIVITY_IS_OPEN, new AskRechargeActivityIsOpenResponse { is_open = open });
+        }
+
+        // A cumulative tier's reward, once, when what the role has paid reaches it.
+        [Answers(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD)]
+        private void ClaimRechargeActivityReward(Session s, ClaimRechargeActivityRewardRequest req)
+        {
+            State.Role r = s.Role;
+            var res = new ClaimRechargeActivityRewardResponse { activity_cfg_id = req.activity_cfg_id, reward_cfg_id = req.reward_cfg_id };
+            var change = new PlayerChangeDto();
+            lock (state)
+            {
+                var activity = state.RechargeActivities().FirstOrDefault(a => a.activity_id == req.activity_cfg_id);
+                var tier = activity == null ? null : activity.accumulative.FirstOrDefault(t => t.id == req.reward_cfg_id);
+                List<int> taken;
+                if (!r.RechargeTiersTaken.TryGetValue(req.activity_cfg_id, out taken)) r.RechargeTiersTaken[req.activity_cfg_id] = taken = new List<int>();
+                if (activity == null || DateTime.Now >= state.RechargeActivityEnd) res.result = MELVERIX.ERechargeActivityRewardResultType.ACTIVITY_TO_OVERDUE;
+                else if (tier == null || r.Recharged < tier.recharge_amount) res.result = MELVERIX.ERechargeActivityRewardResultType.CONDITIONS_ARE_NOT_NATISFIED;
+                else if (taken.Contains(tier.id)) res.result = MELVERIX.ERechargeActivityRewardResultType.HAVE_TO_RECEIVE;
+                else
+                {
+                    taken.Add(tier.id);
+                    foreach (var item in tier.reward) r.AddItem(item.cfg_id, item.count, change);
+                    res.result = MELVERIX.ERechargeActivityRewardResultType.SUCCEED;
+                }
+            }
+            Console.WriteLine("[game] {0} recharge tier {1}/{2}: {3}", r.Name, req.activity_cfg_id, req.reward_cfg_id, res.result);
+            Reply(s, MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD, res);
+            if (res.result == MELVERIX.ERechargeActivityRewardResultType.SUCCEED) PushChange(s, MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD, change);
+        }
+
+        // The ranked activity's places: the roles that paid anything, the most first.
+        [Answers(MsgIdEnum.MSG_GET_RECHARGE_ACTIVITY_RANK_INFO)]
+        private void GetRechargeActivityRankInfo(Session s, GetRechargeActivityRankInfoRequest req)
+        {
+            var res = new GetRechargeActivityRankInfoResponse();
+            var paid = Ranked(state.AllRoles().Where(r => r.Recharged > 0), r => r.Recharged);
+            for (int i = 0; i < paid.Count; i++)
+                res.recharge_player.Add(new RechargeActivityPlayerRankDto { rank = i + 1, player_id = paid[i].Id, player_name = paid[i].Name, amount = paid[i].Recharged });
+            Reply(s, MsgIdEnum.MSG_GET_RECHARGE_ACTIVITY_RANK_INFO, res);
+        }
+    }
 }
