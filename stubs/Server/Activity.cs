@@ -421,4 +421,95 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_GET_RECHARGE_ACTIVITY_RANK_INFO, res);
         }
     }
+
+    // The daily challenge: a ladder of warriors, one a DailyChallenge row (1 the strongest), taken on from the last
+    // upward, one a day each; they are the server's other roles, the strongest first, and where it holds too few,
+    // its guards. A won fight marks the warrior and pays its row's rewards when the role next looks at the ladder.
+    public partial class State
+    {
+        /// <summary>The guards that stand where no other role does (name, profession, level), strongest first.</summary>
+        public static readonly Tuple<string, int, int>[] DailyGuards =
+        {
+            Tuple.Create("阿林", 2, 5), Tuple.Create("貝卡", 3, 3), Tuple.Create("柯沃", 4, 1),
+        };
+
+        public partial class Role
+        {
+            /// <summary>The day's ladder positions beaten, and the ladder's fight under way (its position).</summary>
+            public readonly HashSet<int> DailyBeaten = new HashSet<int>();
+            public DateTime DailyDay;
+            public Fight DailyFight;
+            public int DailyFightPosition;
+        }
+
+        /// <summary>The day's ladder for a role: position (1-based) to its warrior (a role, or a guard made up as one
+        /// with a negative id).</summary>
+        public List<Role> DailyLadder(Role me)
+        {
+            int rows = ConfigRows.Table("DailyChallenge").Count;
+            var others = AllRoles().Where(r => r != me).OrderByDescending(r => r.Level).ThenBy(r => r.Id).Take(rows).ToList();
+            for (int i = 0; others.Count < rows && i < DailyGuards.Length; i++)
+                others.Add(new Role { Id = -(i + 1), Name = DailyGuards[i].Item1, Profession = DailyGuards[i].Item2, Level = DailyGuards[i].Item3 });
+            return others;
+        }
+    }
+
+    public partial class Handlers
+    {
+        /// <summary>A new day clears the ladder; a won ladder fight is marked and paid once.</summary>
+        private void SettleDaily(Session s, State.Role r)
+        {
+            if (r.DailyDay != DateTime.Today) { r.DailyDay = DateTime.Today; r.DailyBeaten.Clear(); }
+            State.Fight f = r.DailyFight;
+            if (f == null || !f.Over) return;
+            r.DailyFight = null;
+            if (!f.Won || !r.DailyBeaten.Add(r.DailyFightPosition)) return;
+            JsonElement row = ConfigRows.Row("DailyChallenge", r.DailyFightPosition).Value;
+            Give(s, MsgIdEnum.MSG_GET_DAILY_CHALLENGE_INFO, string.Join(";", Enumerable.Range(1, 3).Select(i => ConfigRows.Int(row, "RewardId" + i) + "," + ConfigRows.Int(row, "RewardNum" + i))));
+            Console.WriteLine("[game] {0} beats daily challenger {1}", r.Name, r.DailyFightPosition);
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_DAILY_CHALLENGE_INFO)]
+        private void GetDailyChallengeInfo(Session s, GetDailyChallengeInfoRequest req)
+        {
+            State.Role r = s.Role;
+            var res = new GetDailyChallengeInfoResponse();
+            lock (state)
+            {
+                SettleDaily(s, r);
+                var ladder = state.DailyLadder(r);
+                for (int i = 0; i < ladder.Count; i++)
+                    res.daily_challenge.Add(new DailyChallengeDto
+                    {
+                        player_id = ladder[i].Id < 0 ? -ladder[i].Id : ladder[i].Id, player_name = ladder[i].Name, player_level = ladder[i].Level,
+                        profession = ladder[i].Profession, combat_effectiveness = ladder[i].Power, is_challenged = r.DailyBeaten.Contains(i + 1),
+                    });
+            }
+            Reply(s, MsgIdEnum.MSG_GET_DAILY_CHALLENGE_INFO, res);
+        }
+
+        // Only the next warrior (the one below the lowest beaten, the last at first) may be fought.
+        [Answers(MsgIdEnum.MSG_PK_DAILY_CHALLENGE)]
+        private void PkDailyChallenge(Session s, PkDailyChallengeRequest req)
+        {
+            State.Role r = s.Role;
+            State.Fight f;
+            lock (state)
+            {
+                SettleDaily(s, r);
+                var ladder = state.DailyLadder(r);
+                int next = (r.DailyBeaten.Count == 0 ? ladder.Count + 1 : r.DailyBeaten.Min()) - 1;
+                State.Role foe = next >= 1 ? ladder[next - 1] : null;
+                if (foe == null || Math.Abs(foe.Id) != req.player_id)
+                {
+                    Console.WriteLine("[game] {0} daily challenge of {1}: not the next warrior", r.Name, req.player_id);
+                    return;
+                }
+                f = State.StartFight(r, CombatType.COMBAT_DAILY_CHALLENGE, 0, new[] { State.Combatant.OfRole(r, 0) }, new[] { State.Combatant.OfRole(foe, 6) });
+                r.DailyFight = f;
+                r.DailyFightPosition = next;
+            }
+            Reply(s, MsgIdEnum.MSG_PK_DAILY_CHALLENGE, new PkDailyChallengeResponse { combat = f.Dto() });
+        }
+    }
 }
