@@ -1,0 +1,293 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using ProtoBuf;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Activities and welfare, the rank lists, VIP and recharge from the start, as the README runs them, and
+    /// the rules of the server stand-in's answers that those screens rest on.</summary>
+    public class ActivityTests
+    {
+        const string Tl = "UI/UI_Map/Root/Panel/M_Anchor_TL/Normal/Btns/";
+        const string More = "UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_3/BtnGrid_3/";
+        const string Gold = "UI/UI_GOLD/Root/Panel/Right/";
+        const string Daily = "UI/UI_DailyChallenge/Root/Panel/";
+        const string Skill = "click UI/UI_Battle/Root/Panel/Anchor_BR/SkillGrid/Skill_1011";
+        const string Vip = "UI/UI_Vip/Root/Panel/";
+
+        static StandInServer.State.Role Role(StandInServer.GameServer server, string account = "alice")
+        {
+            return server.State.Accounts[account].Roles[0];
+        }
+
+        static T Read<T>(Play play, Func<StandInServer.State.Role, T> what) { lock (play.Server.State) return what(Role(play.Server)); }
+
+        static void OpenMore(Play play, string function)
+        {
+            play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002");
+            play.WaitFor(More + function);
+            play.Do("click " + More + function);
+        }
+
+        [Fact]
+        public void GoldenTouchTwiceThenTheLimitAndTheWelfaresExpOnItsMap()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                OpenMore(play, "Btn_210042");
+                play.WaitFor(Gold + "count/num");
+                Assert.Equal("2/2", play.Label(Gold + "count/num"));
+                play.Do("click " + Gold + "BtnGoldFinger");
+                play.Until(() => play.Label(Gold + "count/num") == "1/2");
+                play.Do("click " + Gold + "BtnGoldFinger");
+                play.Until(() => play.Label(Gold + "count/num") == "0/2");
+                // Two buys: 10 and 20 blue diamonds, 1000 and 1100 gold each times its critical hit.
+                Assert.Equal(470, Read(play, r => r.BlueDiamond));
+                Assert.Equal(2, Read(play, r => r.GoldTouchesToday));
+                Assert.True(Read(play, r => r.Gold) >= 5000 + 2100);
+                // A third is the code's VIP popup, and nothing is sent.
+                play.Do("click " + Gold + "BtnGoldFinger");
+                Assert.Equal("今日點金次數已用完，提升VIP等級可增加次數，是否前往？", play.Label("UI/UI_CommonPopup/Root/Panel/Content"));
+                Assert.Equal(2, Read(play, r => r.GoldTouchesToday));
+                play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_1");
+                play.Do("click UI/UI_GOLD/Root/Panel/BtnClose");
+
+                // The welfare runs all day: its screen, then its map (the main city), where exp comes every 5 s.
+                play.Do("click " + Tl + "Btn_210059");
+                play.WaitFor("UI/UI_Welfare/Root/Panel/Information/Time/Value");
+                Assert.Equal("每天全天", play.Label("UI/UI_Welfare/Root/Panel/Information/Time/Value"));
+                Assert.Equal(0, Read(play, r => r.Exp));
+                play.Do("click UI/UI_Welfare/Root/Panel/BtnEnter");
+                play.Until(() => play.Label("UI/UI_Map/Root/Panel/M_Anchor_TR/Info/MapName") == "主城", 40);
+                play.Until(() => Read(play, r => r.Exp) >= 10, 20);
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_R/AutoExp/BtnIcon");
+                Assert.Equal("每5秒獲得10經驗", play.Label("UI/UI_Map/Root/Panel/M_Anchor_R/AutoExp/Desc"));
+
+                // The city ruins are not run: closed, with the time to their opening.
+                play.Do("click " + Tl + "Btn_210054");
+                play.WaitFor("UI/UI_CityRuinsEnter/Root/Panel/Countdown/OpenStateDesc");
+                Assert.Equal("距離開啟", play.Label("UI/UI_CityRuinsEnter/Root/Panel/Countdown/OpenStateDesc"));
+            }
+        }
+
+        [Fact]
+        public void TheDailyChallengesLastWarriorIsFoughtBeatenAndPaidThenTheNextStands()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                play.Do("click " + Tl + "Btn_210047");
+                play.WaitFor(Daily + "Right/ScrollView/UIGrid/3/BtnChallenge_3");
+                Assert.Equal("柯沃", play.Label(Daily + "Left/Name"));
+                play.Do("click " + Daily + "Right/ScrollView/UIGrid/3/BtnChallenge_3");
+                play.WaitFor("UI/UI_Battle/Root/Panel/Anchor_BR/SkillGrid/Skill_1011", 30);
+                // The role's first skill until the warrior falls (five hits; each round the warrior hits back).
+                play.Until(() =>
+                {
+                    if (play.Shown("UI/UI_Result/Root/Panel/Win")) return true;
+                    play.Do(Skill);
+                    play.Command("wait 3");
+                    return false;
+                }, 60);
+                play.Command("wait 2");
+                play.Do("click UI/UI_Result/Root/Panel/Common/BtnOK");
+                // Back on the map, the ladder reopens: the warrior beaten, its rewards paid, the next one stands.
+                play.Until(() => play.Label(Daily + "Left/Name") == "貝卡", 40);
+                Assert.Equal(new[] { 3 }, Read(play, r => r.DailyBeaten.ToArray()));
+                Assert.Equal(5200, Read(play, r => r.Gold));
+                Assert.Equal(510, Read(play, r => r.BlueDiamond));
+                Assert.True(play.Shown(Daily + "Right/ScrollView/UIGrid/2/BtnChallenge_2"));
+                Assert.True(play.Shown(Daily + "Right/ScrollView/UIGrid/3/Complete"));
+            }
+        }
+
+        [Fact]
+        public void TheRankListsEveryRoleByLevelThenByPower()
+        {
+            using (var play = new Play())
+            using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
+            {
+                lock (play.Server.State) Role(play.Server, "bob").Level = 5;
+                play.ToMap();
+                const string list = "UI/UI_Rank/Root/Panel/Rank/Right/List/";
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_TR/Normal/Btns/Btn_210050");
+                play.WaitFor(list + "ScrollView1/UIGrid/1/PropValue1");
+                Assert.Equal("Hero2", play.Label(list + "ScrollView1/UIGrid/0/PropValue1"));
+                Assert.Equal("5", play.Label(list + "ScrollView1/UIGrid/0/PropValue3"));
+                Assert.Equal("Hero1", play.Label(list + "ScrollView1/UIGrid/1/PropValue1"));
+                // The kind switched: the list is asked again, by power (level and pets).
+                play.Do("click UI/UI_Rank/Root/Panel/Rank/Left/List/Table/Level1MenuItem_0/Tween/Grid/Level2MenuItem_1");
+                play.WaitFor(list + "ScrollView9/UIGrid/1/PropValue3");
+                Assert.Equal("800", play.Label(list + "ScrollView9/UIGrid/0/PropValue3"));
+                Assert.Equal("400", play.Label(list + "ScrollView9/UIGrid/1/PropValue3"));
+            }
+        }
+
+        [Fact]
+        public void RechargeStaysUnpaidThenATestsPaymentRaisesVipAndItsPackIsClaimedOnce()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                // VIP 0: level 1's packs are shown and cannot be taken.
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/Btn_210030");
+                play.WaitFor(Vip + "Top/Current/Level");
+                Assert.Equal("0", play.Label(Vip + "Top/Current/Level"));
+                Assert.Equal("再充值6元可升至VIP1", play.Label(Vip + "Top/NextLevelNeed"));
+                play.Do("click " + Vip + "Bottom/BtnClaim");
+                play.Do("click " + Vip + "BtnClose");
+
+                // The recharge activities show nothing paid; recharging goes to the platform, which answers nothing.
+                OpenMore(play, "Btn_210055");
+                const string page = "UI/UI_RechargeBonus/Root/Panel/RightContent/";
+                play.WaitFor(page + "1001/ScrollView/UIGrid/0/RechageCount");
+                Assert.Equal("0/6", play.Label(page + "1001/ScrollView/UIGrid/0/RechageCount"));
+                play.Do("click UI/UI_RechargeBonus/Root/Panel/LeftContent/ScrollView/UIGrid/tab_1002");
+                play.WaitFor(page + "1002/SelfInfo_NoRank/PropValue3");
+                Assert.Equal("再充值6元即可上榜", play.Label(page + "1002/SelfInfo_NoRank/PropValue3"));
+                play.Do("click " + page + "1002/Top/BtnRecharge");
+                play.Command("wait 2");
+                Assert.Equal(0, Read(play, r => r.Recharged));
+                Assert.Empty(Read(play, r => r.VipClaims));
+
+                // The store's notice, which only a test gives: 6 paid. Started again, the role is VIP 1.
+                play.Server.State.Paid(Role(play.Server), 1);
+                Assert.Equal(620, Read(play, r => r.BlueDiamond));
+                using (var again = new Play(play.Server))
+                {
+                    again.Do("click UI/UI_Login/Root/Panel/BtnLogin");
+                    again.WaitFor("UI/UI_LoginAccount/Root/Panel/BtnLogin");
+                    again.Do("type UI/UI_LoginAccount/Root/Panel/InputAccount alice");
+                    again.Do("click UI/UI_LoginAccount/Root/Panel/BtnLogin");
+                    again.Do("click UI/UI_Login/Root/Panel/BtnStartGame");
+                    again.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+                    again.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+                    again.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 60);
+                    again.Command("wait 2");
+                    again.Do("click UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/Btn_210030");
+                    again.WaitFor(Vip + "Top/Current/Level");
+                    Assert.Equal("1", again.Label(Vip + "Top/Current/Level"));
+                    int herbs = Read(play, r => r.Material(209001).count);
+                    again.Do("click " + Vip + "Bottom/BtnClaim");
+                    again.Until(() => again.Label(Vip + "Bottom/BtnClaim/Label") == "已領取");
+                    Assert.Equal(herbs + 5, Read(play, r => r.Material(209001).count));
+                    Assert.True(Read(play, r => r.VipClaims[1].free_item));
+                }
+            }
+        }
+
+        // ---- the server's rules, through a client of the protocol ----
+
+        static StandInServer.GameServer Server()
+        {
+            int[] ports = Enumerable.Range(0, 4).Select(_ =>
+            {
+                var l = new TcpListener(IPAddress.Loopback, 0);
+                l.Start();
+                int port = ((IPEndPoint)l.LocalEndpoint).Port;
+                l.Stop();
+                return port;
+            }).ToArray();
+            var server = new StandInServer.GameServer(ports[0], ports[1], ports[2], ports[3]);
+            server.Start();
+            return server;
+        }
+
+        /// <summary>A request whose refusal gets no reply, followed by one that does: by its reply the first is done.</summary>
+        static void Then(Play.Client c, MsgIdEnum id, IExtensible msg)
+        {
+            c.Send(id, msg);
+            c.Send(MsgIdEnum.MSG_GET_VIP_INFO, new GetVipInfoRequest());
+            c.Read<GetVipInfoResponse>(MsgIdEnum.MSG_GET_VIP_INFO);
+        }
+
+        [Fact]
+        public void VipPacksNeedTheLevelAndGoOnceFirstPurchaseAndTiersNeedAPayment()
+        {
+            var server = Server();
+            try
+            {
+                using (var c = new Play.Client(server, "carol", "Hero3"))
+                {
+                    var r = Role(server, "carol");
+                    Then(c, MsgIdEnum.MSG_CLAIM_VIP_REWARD, new ClaimVipRewardRequest { spend_type = SpendType.SPEND_FREE, vip_level = 1 });
+                    Then(c, MsgIdEnum.MSG_CLAIM_FIRST_RECHARGE_REWARD, new ClaimFirstRechargeRewardRequest());
+                    c.Send(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD, new ClaimRechargeActivityRewardRequest { activity_cfg_id = 1001, reward_cfg_id = 1 });
+                    Assert.Equal(MELVERIX.ERechargeActivityRewardResultType.CONDITIONS_ARE_NOT_NATISFIED, c.Read<ClaimRechargeActivityRewardResponse>(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD).result);
+                    Assert.Empty(r.VipClaims);
+                    Assert.False(r.FirstRechargeClaimed);
+
+                    server.State.Paid(r, 2);
+                    c.Send(MsgIdEnum.MSG_GET_VIP_INFO, new GetVipInfoRequest());
+                    var info = c.Read<GetVipInfoResponse>(MsgIdEnum.MSG_GET_VIP_INFO).vip_info;
+                    Assert.Equal(2, info.vip_level);
+                    Assert.Equal(500 + 330 + 300, info.current_blue_diamond);
+                    // Level 2's pack for sale (50 red diamonds), then again: refused; level 3 is not reached.
+                    c.Send(MsgIdEnum.MSG_CLAIM_VIP_REWARD, new ClaimVipRewardRequest { spend_type = SpendType.SPEND_RED_DIAMOND, vip_level = 2 });
+                    Assert.Equal(2, c.Read<ClaimVipRewardResponse>(MsgIdEnum.MSG_CLAIM_VIP_REWARD).vip_level);
+                    Then(c, MsgIdEnum.MSG_CLAIM_VIP_REWARD, new ClaimVipRewardRequest { spend_type = SpendType.SPEND_RED_DIAMOND, vip_level = 2 });
+                    Then(c, MsgIdEnum.MSG_CLAIM_VIP_REWARD, new ClaimVipRewardRequest { spend_type = SpendType.SPEND_FREE, vip_level = 3 });
+                    Assert.Equal(250, r.RedDiamond);
+                    Assert.Equal(1, r.Material(204006).count);
+                    Assert.Equal(new[] { 2 }, r.VipClaims.Keys.ToArray());
+
+                    c.Send(MsgIdEnum.MSG_CLAIM_FIRST_RECHARGE_REWARD, new ClaimFirstRechargeRewardRequest());
+                    c.Read<ClaimFirstRechargeRewardResponse>(MsgIdEnum.MSG_CLAIM_FIRST_RECHARGE_REWARD);
+                    Then(c, MsgIdEnum.MSG_CLAIM_FIRST_RECHARGE_REWARD, new ClaimFirstRechargeRewardRequest());
+                    Assert.Equal(5 + 5, r.Material(209001).count);
+                    c.Send(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD, new ClaimRechargeActivityRewardRequest { activity_cfg_id = 1001, reward_cfg_id = 2 });
+                    Assert.Equal(MELVERIX.ERechargeActivityRewardResultType.SUCCEED, c.Read<ClaimRechargeActivityRewardResponse>(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD).result);
+                    c.Send(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD, new ClaimRechargeActivityRewardRequest { activity_cfg_id = 1001, reward_cfg_id = 2 });
+                    Assert.Equal(MELVERIX.ERechargeActivityRewardResultType.HAVE_TO_RECEIVE, c.Read<ClaimRechargeActivityRewardResponse>(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD).result);
+                    c.Send(MsgIdEnum.MSG_GET_RECHARGE_ACTIVITY_RANK_INFO, new GetRechargeActivityRankInfoRequest { activity_cfg_id = 1002 });
+                    var place = c.Read<GetRechargeActivityRankInfoResponse>(MsgIdEnum.MSG_GET_RECHARGE_ACTIVITY_RANK_INFO).recharge_player.Single();
+                    Assert.Equal(Tuple.Create(1, "Hero3", 30), Tuple.Create(place.rank, place.player_name, place.amount));
+                }
+            }
+            finally { server.Stop(); }
+        }
+
+        [Fact]
+        public void GoldenTouchNeedsDiamondsOnlyTheNextWarriorIsFoughtAndWelfareExpNeedsItsMap()
+        {
+            var server = Server();
+            try
+            {
+                using (var c = new Play.Client(server, "dave", "Hero4"))
+                {
+                    var r = Role(server, "dave");
+                    r.BlueDiamond = 15;
+                    c.Send(MsgIdEnum.MSG_GOLDEN_TOUCH, new GoldenTouchRequest());
+                    int times = c.Read<GoldenTouchResponse>(MsgIdEnum.MSG_GOLDEN_TOUCH).critical_times;
+                    Assert.Equal(5000 + 1000 * times, r.Gold);
+                    Then(c, MsgIdEnum.MSG_GOLDEN_TOUCH, new GoldenTouchRequest());
+                    Assert.Equal(Tuple.Create(5, 1), Tuple.Create(r.BlueDiamond, r.GoldTouchesToday));
+
+                    // The ladder is the other roles (bob's none here) and the guards; the first one is refused.
+                    c.Send(MsgIdEnum.MSG_GET_DAILY_CHALLENGE_INFO, new GetDailyChallengeInfoRequest());
+                    var ladder = c.Read<GetDailyChallengeInfoResponse>(MsgIdEnum.MSG_GET_DAILY_CHALLENGE_INFO).daily_challenge;
+                    Assert.Equal(new[] { "阿林", "貝卡", "柯沃" }, ladder.Select(d => d.player_name).ToArray());
+                    Then(c, MsgIdEnum.MSG_PK_DAILY_CHALLENGE, new PkDailyChallengeRequest { player_id = ladder[0].player_id });
+                    Assert.Null(r.DailyFight);
+                    c.Send(MsgIdEnum.MSG_PK_DAILY_CHALLENGE, new PkDailyChallengeRequest { player_id = ladder[2].player_id });
+                    var fight = c.Read<PkDailyChallengeResponse>(MsgIdEnum.MSG_PK_DAILY_CHALLENGE).combat;
+                    Assert.Equal("柯沃", fight.guest_team.combater.Single().name);
+
+                    // Off the welfare's map, no exp.
+                    r.SceneId = 16;
+                    Then(c, MsgIdEnum.MSG_GET_FALLEN_WELFARE_EXP, new GetFallenWelfareExpRequest());
+                    Assert.Equal(0, r.Exp);
+                    r.SceneId = StandInServer.State.WelfareMap;
+                    c.Send(MsgIdEnum.MSG_GET_FALLEN_WELFARE_EXP, new GetFallenWelfareExpRequest());
+                    Assert.Equal(10, c.Read<GetFallenWelfareExpResponse>(MsgIdEnum.MSG_GET_FALLEN_WELFARE_EXP).drop.Single().num);
+                    Assert.Equal(10, r.Exp);
+                }
+            }
+            finally { server.Stop(); }
+        }
+    }
+}
