@@ -1351,7 +1351,7 @@ namespace MELVERIX
         public const int Beast_Dialog = 6691;
         public const int Beast_ChangeBeastShaderWhenUnlock = 6694;
         public const int LaunchCombatActivity = 6695;
-        public const int LevelingActivityRewardClaimed = 6696;
+        public const int LevelingActivityRewardClaimed = EVENT_UI_CLAIM_LEVELING_REWARD;
         public const int LevelingActivityAllRewardClaimed = 6697;
         public const int SetTeamCondition = 6698;
         public const int ActivitySentForTeam = 6699;

@@ -512,4 +512,38 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_PK_DAILY_CHALLENGE, new PkDailyChallengeResponse { combat = f.Dto() });
         }
     }
+
+    // The level-up gifts: each LvUpActive row's rewards, once, for a role of its level.
+    public partial class State
+    {
+        public partial class Role
+        {
+            public readonly List<int> LevelRewardsTaken = new List<int>();
+        }
+    }
+
+    public partial class Handlers
+    {
+        [Answers(MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD)]
+        private void ClaimLevelingActivityReward(Session s, ClaimLevelingActivityRewardRequest req)
+        {
+            State.Role r = s.Role;
+            var res = new ClaimLevelingActivityRewardResponse();
+            lock (state)
+            {
+                JsonElement? row = ConfigRows.Row("LvUpActive", req.cfg_id);
+                if (row == null || r.Level < ConfigRows.Int(row.Value, "NeedLv")) res.result = (int)ClaimLevelingActivityRewardResponse.Result.LEVEL_ERROR;
+                else if (r.LevelRewardsTaken.Contains(req.cfg_id)) res.result = (int)ClaimLevelingActivityRewardResponse.Result.REPEAT_ERROR;
+                else
+                {
+                    r.LevelRewardsTaken.Add(req.cfg_id);
+                    Give(s, MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD, string.Join(";", new[] { "", "2", "3", "4", "5", "6" }
+                        .Select(n => ConfigRows.Str(row.Value, "RewardId" + n).Split(';')[0] + "," + ConfigRows.Int(row.Value, "RewardNum" + n))));
+                    res.result = (int)ClaimLevelingActivityRewardResponse.Result.OK;
+                }
+            }
+            Console.WriteLine("[game] {0} level-up gift {1}: {2}", r.Name, req.cfg_id, (ClaimLevelingActivityRewardResponse.Result)res.result);
+            Reply(s, MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD, res);
+        }
+    }
 }

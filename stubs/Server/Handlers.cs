@@ -185,6 +185,7 @@ namespace StandInServer
             player.blue_diamond = r.BlueDiamond;
             player.red_diamond = r.RedDiamond;
             player.daily_buy_gold_count = r.GoldTouchesToday;
+            player.claimedLevelingActivityReward.AddRange(r.LevelRewardsTaken);
             return player;
         }
     }

@@ -252,7 +252,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GoldenTouchNeedsDiamondsOnlyTheNextWarriorIsFoughtAndWelfareExpNeedsItsMap()
+        public void GoldenTouchNeedsDiamondsOnlyTheNextWarriorIsFoughtWelfareExpNeedsItsMapAndLevelGiftsTheLevel()
         {
             var server = Server();
             try
@@ -285,6 +285,16 @@ namespace Game.Tests
                     c.Send(MsgIdEnum.MSG_GET_FALLEN_WELFARE_EXP, new GetFallenWelfareExpRequest());
                     Assert.Equal(10, c.Read<GetFallenWelfareExpResponse>(MsgIdEnum.MSG_GET_FALLEN_WELFARE_EXP).drop.Single().num);
                     Assert.Equal(10, r.Exp);
+
+                    // The level-up gifts: level 1's once, level 5's not at level 1.
+                    foreach (var want in new[] { ClaimLevelingActivityRewardResponse.Result.OK, ClaimLevelingActivityRewardResponse.Result.REPEAT_ERROR })
+                    {
+                        c.Send(MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD, new ClaimLevelingActivityRewardRequest { cfg_id = 1 });
+                        Assert.Equal((int)want, c.Read<ClaimLevelingActivityRewardResponse>(MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD).result);
+                    }
+                    c.Send(MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD, new ClaimLevelingActivityRewardRequest { cfg_id = 2 });
+                    Assert.Equal((int)ClaimLevelingActivityRewardResponse.Result.LEVEL_ERROR, c.Read<ClaimLevelingActivityRewardResponse>(MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD).result);
+                    Assert.Equal(Tuple.Create(10, 6000 + 1000 * times), Tuple.Create(r.Material(209001).count, r.Gold));
                 }
             }
             finally { server.Stop(); }
