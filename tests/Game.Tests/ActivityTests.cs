@@ -1,8 +1,13 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
+using LuaInterface;
+using MELVERIX;
 using ProtoBuf;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -182,7 +187,7 @@ namespace Game.Tests
 
         // ---- the server's rules, through a client of the protocol ----
 
-        static StandInServer.GameServer Server()
+        internal static StandInServer.GameServer Server()
         {
             int[] ports = Enumerable.Range(0, 4).Select(_ =>
             {
@@ -217,7 +222,7 @@ namespace Game.Tests
                     Then(c, MsgIdEnum.MSG_CLAIM_VIP_REWARD, new ClaimVipRewardRequest { spend_type = SpendType.SPEND_FREE, vip_level = 1 });
                     Then(c, MsgIdEnum.MSG_CLAIM_FIRST_RECHARGE_REWARD, new ClaimFirstRechargeRewardRequest());
                     c.Send(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD, new ClaimRechargeActivityRewardRequest { activity_cfg_id = 1001, reward_cfg_id = 1 });
-                    Assert.Equal(MELVERIX.ERechargeActivityRewardResultType.CONDITIONS_ARE_NOT_NATISFIED, c.Read<ClaimRechargeActivityRewardResponse>(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD).result);
+                    Assert.Equal(ERechargeActivityRewardResultType.CONDITIONS_ARE_NOT_NATISFIED, c.Read<ClaimRechargeActivityRewardResponse>(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD).result);
                     Assert.Empty(r.VipClaims);
                     Assert.False(r.FirstRechargeClaimed);
 
@@ -240,9 +245,9 @@ namespace Game.Tests
                     Then(c, MsgIdEnum.MSG_CLAIM_FIRST_RECHARGE_REWARD, new ClaimFirstRechargeRewardRequest());
                     Assert.Equal(5 + 5, r.Material(209001).count);
                     c.Send(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD, new ClaimRechargeActivityRewardRequest { activity_cfg_id = 1001, reward_cfg_id = 2 });
-                    Assert.Equal(MELVERIX.ERechargeActivityRewardResultType.SUCCEED, c.Read<ClaimRechargeActivityRewardResponse>(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD).result);
+                    Assert.Equal(ERechargeActivityRewardResultType.SUCCEED, c.Read<ClaimRechargeActivityRewardResponse>(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD).result);
                     c.Send(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD, new ClaimRechargeActivityRewardRequest { activity_cfg_id = 1001, reward_cfg_id = 2 });
-                    Assert.Equal(MELVERIX.ERechargeActivityRewardResultType.HAVE_TO_RECEIVE, c.Read<ClaimRechargeActivityRewardResponse>(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD).result);
+                    Assert.Equal(ERechargeActivityRewardResultType.HAVE_TO_RECEIVE, c.Read<ClaimRechargeActivityRewardResponse>(MsgIdEnum.MSG_CLAIM_RECHARGE_ACTIVITY_REWARD).result);
                     c.Send(MsgIdEnum.MSG_GET_RECHARGE_ACTIVITY_RANK_INFO, new GetRechargeActivityRankInfoRequest { activity_cfg_id = 1002 });
                     var place = c.Read<GetRechargeActivityRankInfoResponse>(MsgIdEnum.MSG_GET_RECHARGE_ACTIVITY_RANK_INFO).recharge_player.Single();
                     Assert.Equal(Tuple.Create(1, "Hero3", 30), Tuple.Create(place.rank, place.player_name, place.amount));
@@ -298,6 +303,133 @@ namespace Game.Tests
                 }
             }
             finally { server.Stop(); }
+        }
+    }
+
+    /// <summary>The activity summary and the recharge screen were opened by Lua screens: a Lua chunk reaches them through
+    /// their wraps, against the server stand-in in this process (the client's game link connects to it as the start's
+    /// does). The boot scene's UI root, the config rows and the texts are made as the game makes them.</summary>
+    public class ActivityLuaTests : IDisposable
+    {
+        readonly StandInServer.GameServer server;
+        readonly LuaScriptMgr mgr = new LuaScriptMgr();
+        readonly string persistent = Path.Combine(Path.GetTempPath(), "activity-lua-" + Guid.NewGuid().ToString("N"));
+
+        static string Assets([System.Runtime.CompilerServices.CallerFilePath] string file = null)
+        {
+            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", "..", "Assets"));
+        }
+
+        public ActivityLuaTests()
+        {
+            PlayerLoopStandIn.Reset();
+            Application.dataPath = Assets();
+            Application.streamingAssetsPath = Path.Combine(Application.dataPath, "StreamingAssets");
+            Application.persistentDataPath = persistent;
+            Directory.CreateDirectory(persistent);
+            var ui = new GameObject("Global");
+            new GameObject("UI").transform.parent = ui.transform;
+            ui.transform.Find("UI").gameObject.AddComponent<UIRoot>();
+            QSoundManager.Instance = new GameObject("Sound").AddComponent<QSoundManager>();
+            QUIManager.Instance.Init();
+            int done = 0;
+            QEventCenter.Event_Handler initDone = p => done |= 1 << (int)p;
+            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_GAME_INIT_DONE, initDone);
+            CfgManager.Init();
+            QLanguage.Init();
+            Pump(() => done == 6);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_GAME_INIT_DONE, initDone);
+            server = ActivityTests.Server();
+            QMessageService.Instance.Init();
+            mgr.Init();
+        }
+
+        public void Dispose()
+        {
+            mgr.Destroy();
+            QMessageService.Instance.Destroy();
+            QMessageService.Instance.Cleanup();
+            server.Stop();
+            QYGameDataManager.Destroy();
+            QUIManager.Destroy();
+            CfgManager.Destroy();
+            QEventCenter.Destroy();
+            PlayerLoopStandIn.Reset();
+            try { Directory.Delete(persistent, true); } catch (IOException) { }
+        }
+
+        /// <summary>Runs frames as QGameManager.Update does (event timers, then message routing) until done.</summary>
+        static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 1000 && !done(); i++)
+            {
+                PlayerLoopStandIn.RunFrame(0.02f);
+                QEventCenter.Instance.Update();
+                QMessageService.Instance.Update();
+                Thread.Sleep(5);
+            }
+            Assert.True(done(), "timed out");
+        }
+
+        void Run(string chunk) { Assert.Equal(0, LuaDLL.luaL_dostring(mgr.lua.L, chunk)); }
+
+        /// <summary>A role on the game link, as the login leaves it.</summary>
+        StandInServer.State.Role EnterGame()
+        {
+            var account = server.State.Login("alice");
+            var role = server.State.CreateRole(account, "Hero1", 1);
+            bool up = false, entered = false;
+            QEventCenter.Event_Handler onStatus = p => up |= (QNetworkConnectState)p == QNetworkConnectState.GAME_SERVER_CONNECTED;
+            QMessageService.Message_Handler onEnter = m => entered = true;
+            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_CONNECTION_STATUS, onStatus);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_ENTER_GAME, onEnter);
+            QMessageService.Instance.ConnectServer(QMessageService.GAME, "127.0.0.1", server.GamePort);
+            Pump(() => up);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_LOGIN_GS, new LoginGsRequest { account_id = account.Id, identifying_code = account.Code.ToString() });
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ENTER_GAME, new EnterGameRequest { player_id = role.Id });
+            Pump(() => entered);
+            return role;
+        }
+
+        [Fact]
+        public void TheSummaryListsTheActivitiesTheServerRunsWithTheirTimes()
+        {
+            EnterGame();
+            // As the login asks: the timed activities the server runs, the welfare's and the city ruins' states.
+            QActivitySummaryData.Instance.RequestGetTimingActivityOpenInfo();
+            QFallenWelfareData.Instance.RequestGetFallenWelfareState();
+            QCityRuinsData.Instance.RequestGetCityRuinsState();
+            Pump(() => QActivitySummaryData.Instance.FindParamByFunctionId(210059) != null && QFallenWelfareData.Instance.IsFallenWelfareOpened && !QCityRuinsData.Instance.IsOpen);
+            Run("local d = MELVERIX.QActivitySummaryData.Instance\n" +
+                "d:UpdateActivityState()\n" +
+                "welfare, ruins = d:GetOpenTimeDesc(210059), d:GetOpenTimeDesc(210054)\n" +
+                "welfareEnds, ruinsOpens = d:GetLeftCloseTime(210059), d:GetLeftOpenTime(210054)");
+            Assert.Equal("00:00-23:59", mgr.GetConst<string>("welfare", null));
+            Assert.Equal("20:00-21:00", mgr.GetConst<string>("ruins", null));
+            Assert.True(mgr.GetConst<double>("welfareEnds", 0) > 0);
+            Assert.True(mgr.GetConst<double>("ruinsOpens", 0) > 0);
+            // The summary's line for the welfare says it runs; the ruins' says when they open.
+            Assert.Equal("進行中", QActivitySummaryData.Instance.FindParamByFunctionId(210059).desc);
+            Assert.Equal("20:00開啟", QActivitySummaryData.Instance.FindParamByFunctionId(210054).desc);
+        }
+
+        [Fact]
+        public void TheRechargeScreenListsTheGoodsAndBuyingPaysNothing()
+        {
+            var role = EnterGame();
+            // The role's data as the login leaves it (the VIP reply writes into it).
+            QYPlayerInfoData.Instance.PlayerInfo = (PlayerDto)StandInServer.Msg.Empty(typeof(PlayerDto), 0, true);
+            QLoginData.Instance.SelectedServer = new QLoginData.ServerListItem();
+            new GameObject("SDK").AddComponent<SDKManager>();
+            Run("MELVERIX.QUIManager.Instance:CreateUI('UI_Recharge')");
+            Transform grid = QUIManager.Instance.GetUIByName("UI_Recharge").objRoot.transform.Find("Root/Panel/ScrollView/UIGrid");
+            Pump(() => grid.childCount == 3);
+            Assert.Equal(new[] { "6元", "30元", "98元" }, Enumerable.Range(0, 3).Select(i => grid.GetChild(i).Find("RMB").GetComponent<UILabel>().text).ToArray());
+            Assert.Equal("額外贈送30鑽石", grid.Find("2/note").GetComponent<UILabel>().text);
+            // A buy goes to the platform's store through SDKManager; on this player nothing answers and nothing is paid.
+            UICamera.Click(grid.Find("1").gameObject);
+            for (int i = 0; i < 50; i++) { PlayerLoopStandIn.RunFrame(0.02f); QMessageService.Instance.Update(); }
+            lock (server.State) Assert.Equal(Tuple.Create(0, 500, 0), Tuple.Create(role.Recharged, role.BlueDiamond, role.VipLevel));
         }
     }
 }
