@@ -183,10 +183,10 @@ namespace StandInServer
 
         /// <summary>The critical hits of every role, the newest last (id, name, times).</summary>
         public readonly List<OtherGoldenTouchCriticalInfoDto> CriticalHits = new List<OtherGoldenTouchCriticalInfoDto>();
-        private readonly Random luck = new Random();
+        private readonly Random goldLuck = new Random();
 
         /// <summary>How many times a golden touch pays: mostly once, sometimes twice, five or ten times.</summary>
-        public int CriticalTimes() { lock (luck) { int n = luck.Next(100); return n < 70 ? 1 : n < 90 ? 2 : n < 98 ? 5 : 10; } }
+        public int CriticalTimes() { lock (goldLuck) { int n = goldLuck.Next(100); return n < 70 ? 1 : n < 90 ? 2 : n < 98 ? 5 : 10; } }
     }
 
     public partial class Handlers
