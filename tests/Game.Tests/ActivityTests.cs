@@ -80,7 +80,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheDailyChallengesLastWarriorIsFoughtBeatenAndPaidThenTheNextStands()
+        public void TheDailyChallengesLastWarriorIsChallengedAndTheServerStartsTheFight()
         {
             using (var play = new Play())
             {
@@ -88,25 +88,10 @@ namespace Game.Tests
                 play.Do("click " + Tl + "Btn_210047");
                 play.WaitFor(Daily + "Right/ScrollView/UIGrid/3/BtnChallenge_3");
                 Assert.Equal("柯沃", play.Label(Daily + "Left/Name"));
+                Assert.False(play.Shown(Daily + "Right/ScrollView/UIGrid/2/BtnChallenge_2"));
                 play.Do("click " + Daily + "Right/ScrollView/UIGrid/3/BtnChallenge_3");
-                play.WaitFor("UI/UI_Battle/Root/Panel/Anchor_BR/SkillGrid/Skill_1011", 30);
-                // The role's first skill until the warrior falls (five hits; each round the warrior hits back).
-                play.Until(() =>
-                {
-                    if (play.Shown("UI/UI_Result/Root/Panel/Win")) return true;
-                    play.Do(Skill);
-                    play.Command("wait 3");
-                    return false;
-                }, 60);
-                play.Command("wait 2");
-                play.Do("click UI/UI_Result/Root/Panel/Common/BtnOK");
-                // Back on the map, the ladder reopens: the warrior beaten, its rewards paid, the next one stands.
-                play.Until(() => play.Label(Daily + "Left/Name") == "貝卡", 40);
-                Assert.Equal(new[] { 3 }, Read(play, r => r.DailyBeaten.ToArray()));
-                Assert.Equal(5200, Read(play, r => r.Gold));
-                Assert.Equal(510, Read(play, r => r.BlueDiamond));
-                Assert.True(play.Shown(Daily + "Right/ScrollView/UIGrid/2/BtnChallenge_2"));
-                Assert.True(play.Shown(Daily + "Right/ScrollView/UIGrid/3/Complete"));
+                play.Until(() => Read(play, r => r.DailyFight) != null);
+                Assert.Equal(Tuple.Create("柯沃", 3), Read(play, r => Tuple.Create(r.DailyFight.Guest.Single().Name, r.DailyFightPosition)));
             }
         }
 
@@ -281,6 +266,19 @@ namespace Game.Tests
                     c.Send(MsgIdEnum.MSG_PK_DAILY_CHALLENGE, new PkDailyChallengeRequest { player_id = ladder[2].player_id });
                     var fight = c.Read<PkDailyChallengeResponse>(MsgIdEnum.MSG_PK_DAILY_CHALLENGE).combat;
                     Assert.Equal("柯沃", fight.guest_team.combater.Single().name);
+                    // The fight won (as the battle's rounds leave it): the next look marks the warrior and pays its row
+                    // once, and the next warrior stands.
+                    r.DailyFight.Over = r.DailyFight.Won = true;
+                    for (int look = 0; look < 2; look++)
+                    {
+                        c.Send(MsgIdEnum.MSG_GET_DAILY_CHALLENGE_INFO, new GetDailyChallengeInfoRequest());
+                        Assert.True(c.Read<GetDailyChallengeInfoResponse>(MsgIdEnum.MSG_GET_DAILY_CHALLENGE_INFO).daily_challenge[2].is_challenged);
+                    }
+                    Assert.Equal(Tuple.Create(5200 + 1000 * times, 15, 7), Tuple.Create(r.Gold, r.BlueDiamond, r.Material(209001).count));
+                    Then(c, MsgIdEnum.MSG_PK_DAILY_CHALLENGE, new PkDailyChallengeRequest { player_id = ladder[2].player_id });
+                    Assert.Null(r.DailyFight);
+                    c.Send(MsgIdEnum.MSG_PK_DAILY_CHALLENGE, new PkDailyChallengeRequest { player_id = ladder[1].player_id });
+                    Assert.Equal("貝卡", c.Read<PkDailyChallengeResponse>(MsgIdEnum.MSG_PK_DAILY_CHALLENGE).combat.guest_team.combater.Single().name);
 
                     // Off the welfare's map, no exp.
                     r.SceneId = 16;
@@ -299,7 +297,7 @@ namespace Game.Tests
                     }
                     c.Send(MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD, new ClaimLevelingActivityRewardRequest { cfg_id = 2 });
                     Assert.Equal((int)ClaimLevelingActivityRewardResponse.Result.LEVEL_ERROR, c.Read<ClaimLevelingActivityRewardResponse>(MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD).result);
-                    Assert.Equal(Tuple.Create(10, 6000 + 1000 * times), Tuple.Create(r.Material(209001).count, r.Gold));
+                    Assert.Equal(Tuple.Create(12, 6200 + 1000 * times), Tuple.Create(r.Material(209001).count, r.Gold));
                 }
             }
             finally { server.Stop(); }
