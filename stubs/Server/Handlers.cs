@@ -190,6 +190,8 @@ namespace StandInServer
             player.red_diamond = r.RedDiamond;
             player.daily_buy_gold_count = r.GoldTouchesToday;
             player.claimedLevelingActivityReward.AddRange(r.LevelRewardsTaken);
+            player.fashion_clothes_id = r.FashionClothes;
+            player.fashion_weapon_id = r.FashionWeapon;
             if (r.Guild != null)
             {
                 player.public_info.guild_id = r.Guild.Id;
