@@ -850,8 +850,8 @@ namespace MELVERIX
         public const int WORLD_BOSS_UPDATEPROTECTTIME = 6015;
         public const int EVENT_LEAVE_BATTLE = 6017;
         public const int MAP_SCENE_ENTER_FOVDONE = 6018;
-        public const int EVENT_START_EXPLORATION = 6019;
-        public const int EVENT_EXIT_EXPLORATION = 6020;
+        public const int EVENT_START_EXPLORATION = EVENT_MAP_EXPLORATION_START;
+        public const int EVENT_EXIT_EXPLORATION = EVENT_MAP_EXPLORATION_END;
         public const int EVENT_CLAIM_OFFLINE_EXPLORATION_REWARD = 6021;
         public const int OnItemsChanged = EVENT_UI_UPDATE_GEM_DATA;
         public const int EVENT_TIMER_EFFECT_CHANGE_CAMERA = 6023;
@@ -958,7 +958,7 @@ namespace MELVERIX
         public const int SecretShop_InitSecretShop = 6155;
         public const int UpdatePlayerMoney = 6157;
         public const int LimitTimeDiamondFreeStateChanged = 6158;
-        public const int eEvent_MapExploreStart = 6159;
+        public const int eEvent_MapExploreStart = EVENT_MAP_EXPLORATION_START;
         public const int EGE_RECHARGE_SUCCEEDED = 6160;
         public const int EGE_BUY_VIP_SUCCESS = 6161;
         public const int UpdateIconData = 6162;

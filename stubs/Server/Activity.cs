@@ -546,4 +546,51 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD, res);
         }
     }
+
+    // Map exploration: a role explores the map it stands on, when that map's row names exploration fights; it goes
+    // on until the role stops it. (Its fights are asked for through the fight request, which the battle's file answers.)
+    public partial class State
+    {
+        public partial class Role
+        {
+            /// <summary>The map the role explores (0: none), since when.</summary>
+            public int ExploreMap;
+            public DateTime ExploreSince;
+        }
+    }
+
+    public partial class Handlers
+    {
+        [Answers(MsgIdEnum.MSG_START_MAP_EXPLORATION)]
+        private void StartMapExploration(Session s, StartMapExplorationRequest req)
+        {
+            State.Role r = s.Role;
+            JsonElement? row = ConfigRows.Row("Map", req.map_config_id);
+            bool ok;
+            lock (state)
+            {
+                ok = row != null && ConfigRows.Str(row.Value, "ExplorationCombatList") != "" && r.SceneId == req.map_config_id;
+                if (ok) { r.ExploreMap = req.map_config_id; r.ExploreSince = DateTime.Now; }
+            }
+            Console.WriteLine("[game] {0} explores map {1}: {2}", r.Name, req.map_config_id, ok ? "started" : "refused (not explorable, or not there)");
+            if (ok) Reply(s, MsgIdEnum.MSG_START_MAP_EXPLORATION, new StartMapExplorationResponse());
+            else Reply(s, MsgIdEnum.MSG_CANCEL_MAP_EXPLORATION, new CancelMapExplorationResponse());
+        }
+
+        [Answers(MsgIdEnum.MSG_CANCEL_MAP_EXPLORATION)]
+        private void CancelMapExploration(Session s, CancelMapExplorationRequest req)
+        {
+            State.Role r = s.Role;
+            int map;
+            double seconds;
+            lock (state)
+            {
+                map = r.ExploreMap;
+                seconds = (DateTime.Now - r.ExploreSince).TotalSeconds;
+                r.ExploreMap = 0;
+            }
+            if (map != 0) Console.WriteLine("[game] {0} stops exploring map {1} after {2:0} s", r.Name, map, seconds);
+            Reply(s, MsgIdEnum.MSG_CANCEL_MAP_EXPLORATION, new CancelMapExplorationResponse());
+        }
+    }
 }
