@@ -96,6 +96,43 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheVillageUnlockedByTheFirstTaskIsExploredUntilStopped()
+        {
+            const string Explore = "UI/UI_MapExplore/Root/Panel/", Card = Explore + "MapTab/ScrollView/Grid/MapCard(Clone)/";
+            const string Board = "UI/UI_Map/Root/Panel/M_Anchor_R/MapExplore/Board/";
+            const string Cell = "UI/UI_Map/Root/Panel/M_Anchor_TL/Normal/Dummy_Navigation/TaskTips/Grid/item(Clone)";
+            using (var play = new Play())
+            {
+                play.ToMap();
+                // A new role has no map unlocked: no card.
+                play.Do("click " + Tl + "Btn_210041");
+                play.WaitFor(Explore + "HintLabel");
+                Assert.False(play.Shown(Card.TrimEnd('/')));
+                play.Do("click " + Explore + "Button_Close");
+
+                // The first task unlocks the village.
+                play.Do("click " + Cell);
+                foreach (string path in new[] { "UI/UI_Dialog/Root/Panel/M_Anchor_BR/BtnContinue", "UI/UI_TaskReward/Root/Panel/Task/BtnExit" })
+                {
+                    play.WaitFor(path);
+                    play.Until(() => { play.Command("click " + path); play.Command("wait 0.3"); return !play.Shown(path); });
+                }
+                play.Do("click " + Tl + "Btn_210041");
+                play.WaitFor(Card + "Btn_16");
+                Assert.Equal("新手村", play.Label(Card + "Label_Name"));
+                play.Do("click " + Card + "Btn_16");
+                play.WaitFor(Board + "BtnStop");
+                Assert.Equal(16, Read(play, r => r.ExploreMap));
+                Assert.False(play.Shown("UI/UI_MapExplore"));
+                Assert.False(play.Shown(Tl.TrimEnd('/')));
+                play.Do("click " + Board + "BtnStop");
+                play.Until(() => !play.Shown(Board.TrimEnd('/')));
+                Assert.Equal(0, Read(play, r => r.ExploreMap));
+                Assert.True(play.Shown(Tl.TrimEnd('/')));
+            }
+        }
+
+        [Fact]
         public void TheRankListsEveryRoleByLevelThenByPower()
         {
             using (var play = new Play())
@@ -242,7 +279,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GoldenTouchNeedsDiamondsOnlyTheNextWarriorIsFoughtWelfareExpNeedsItsMapAndLevelGiftsTheLevel()
+        public void GoldenTouchNeedsDiamondsOnlyTheNextWarriorIsFoughtWelfareExpNeedsItsMapLevelGiftsTheLevelExplorationTheMap()
         {
             var server = Server();
             try
@@ -298,6 +335,12 @@ namespace Game.Tests
                     c.Send(MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD, new ClaimLevelingActivityRewardRequest { cfg_id = 2 });
                     Assert.Equal((int)ClaimLevelingActivityRewardResponse.Result.LEVEL_ERROR, c.Read<ClaimLevelingActivityRewardResponse>(MsgIdEnum.MSG_CLAIM_LEVELING_ACTIVITY_REWARD).result);
                     Assert.Equal(Tuple.Create(12, 6200 + 1000 * times), Tuple.Create(r.Material(209001).count, r.Gold));
+
+                    // Exploring a map the role does not stand on is refused: the answer stops the client's exploration.
+                    r.SceneId = 16;
+                    c.Send(MsgIdEnum.MSG_START_MAP_EXPLORATION, new StartMapExplorationRequest { map_config_id = 1 });
+                    c.Read<CancelMapExplorationResponse>(MsgIdEnum.MSG_CANCEL_MAP_EXPLORATION);
+                    Assert.Equal(0, r.ExploreMap);
                 }
             }
             finally { server.Stop(); }
