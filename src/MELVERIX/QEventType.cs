@@ -1217,7 +1217,7 @@ namespace MELVERIX
         public const int UPDATE_PET_PROTECT_LIST = 6506;
         public const int UI_PETDEPOSIT_UPDATE = 6509;
         public const int UI_PETINFOTIPS_UPDATE = 6511;
-        public const int eEvent_RewardClaimed = 6513;
+        public const int eEvent_RewardClaimed = EVENT_CLAIM_OFFLINE_EXPLORATION_REWARD;
         public const int eTimerEvent_PlayEndlessStaticSE = 6514;
         public const int HideUIForReconn = 6515;
         public const int DisconnectForFatal = 6516;

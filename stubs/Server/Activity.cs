@@ -549,6 +549,9 @@ namespace StandInServer
 
     // Map exploration: a role explores the map it stands on, when that map's row names exploration fights; it goes
     // on until the role stops it. (Its fights are asked for through the fight request, which the battle's file answers.)
+    // One left running when the role goes ends at its next login: a fight each cycle (Misc 380003) of the time away,
+    // the map's exploration fights in turn, each paying the exp and gold of the chapter level that fight is; claimed
+    // once, plainly or several times over for red diamonds a fight (Misc 380001, 380002: times, price).
     public partial class State
     {
         public partial class Role
@@ -556,6 +559,10 @@ namespace StandInServer
             /// <summary>The map the role explores (0: none), since when.</summary>
             public int ExploreMap;
             public DateTime ExploreSince;
+            /// <summary>What an exploration left running while the role was away brought (its fights, their exp
+            /// and gold as one fight pays them, the time), until claimed.</summary>
+            public int AwayFights, AwayExp, AwayGold;
+            public float AwaySeconds;
         }
     }
 
@@ -591,6 +598,60 @@ namespace StandInServer
             }
             if (map != 0) Console.WriteLine("[game] {0} stops exploring map {1} after {2:0} s", r.Name, map, seconds);
             Reply(s, MsgIdEnum.MSG_CANCEL_MAP_EXPLORATION, new CancelMapExplorationResponse());
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_OFFLINE_EXPLORATION_REWARD)]
+        private void GetOfflineExplorationReward(Session s, GetOfflineExplorationRewardRequest req)
+        {
+            State.Role r = s.Role;
+            var res = new GetOfflineExplorationRewardResponse();
+            lock (state)
+            {
+                if (r.ExploreMap != 0)
+                {
+                    var fights = ConfigRows.Pairs(ConfigRows.Str(ConfigRows.Row("Map", r.ExploreMap).Value, "ExplorationCombatList"))
+                        .Select(p => State.Levels.Values.FirstOrDefault(l => l.Combat == p[0])).Where(l => l != null).ToList();
+                    int cycle = Math.Max(1, ConfigRows.Int(ConfigRows.Row("Misc", 380003).Value, "Para1"));
+                    r.AwaySeconds = (float)(DateTime.Now - r.ExploreSince).TotalSeconds;
+                    r.AwayFights = fights.Count == 0 ? 0 : (int)(r.AwaySeconds / cycle);
+                    r.AwayExp = Enumerable.Range(0, r.AwayFights).Sum(i => fights[i % fights.Count].Exp);
+                    r.AwayGold = Enumerable.Range(0, r.AwayFights).Sum(i => fights[i % fights.Count].Gold);
+                    Console.WriteLine("[game] {0} explored map {1} away for {2:0} s: {3} fights, {4} exp, {5} gold", r.Name, r.ExploreMap, r.AwaySeconds, r.AwayFights, r.AwayExp, r.AwayGold);
+                    r.ExploreMap = 0;
+                }
+                res.combat_counts = r.AwayFights;
+                res.offline_exploration_time = r.AwaySeconds;
+                if (r.AwayFights > 0)
+                {
+                    res.drop.Add(new ItemDto { cfg_id = 1, count = r.AwayExp });
+                    res.drop.Add(new ItemDto { cfg_id = State.Gold, count = r.AwayGold });
+                }
+            }
+            Reply(s, MsgIdEnum.MSG_GET_OFFLINE_EXPLORATION_REWARD, res);
+        }
+
+        [Answers(MsgIdEnum.MSG_CLAIM_OFFLINE_EXPLORATION_REWARD)]
+        private void ClaimOfflineExplorationReward(Session s, ClaimOfflineExplorationRewardRequest req)
+        {
+            State.Role r = s.Role;
+            bool ok;
+            lock (state)
+            {
+                var change = new PlayerChangeDto();
+                JsonElement? row = new[] { 380001, 380002 }.Select(id => ConfigRows.Row("Misc", id))
+                    .FirstOrDefault(m => m != null && ConfigRows.Int(m.Value, "Para1") == req.claim_multiple);
+                int price = row == null ? 0 : (int)Math.Ceiling(double.Parse(ConfigRows.Str(row.Value, "Para2"), System.Globalization.CultureInfo.InvariantCulture) * r.AwayFights);
+                ok = r.AwayFights > 0 && (req.claim_multiple == 1 || row != null) && r.Pay(State.RedDiamond, price, change);
+                if (ok)
+                {
+                    PushChange(s, MsgIdEnum.MSG_CLAIM_OFFLINE_EXPLORATION_REWARD, change);
+                    Give(s, MsgIdEnum.MSG_CLAIM_OFFLINE_EXPLORATION_REWARD, "1," + r.AwayExp * req.claim_multiple + ";" + State.Gold + "," + r.AwayGold * req.claim_multiple);
+                    r.AwayFights = r.AwayExp = r.AwayGold = 0;
+                    r.AwaySeconds = 0;
+                }
+                Console.WriteLine("[game] {0} claims the exploration x{1}: {2}, {3} gold now", r.Name, req.claim_multiple, ok ? "paid" : "refused", r.Gold);
+            }
+            if (ok) Reply(s, MsgIdEnum.MSG_CLAIM_OFFLINE_EXPLORATION_REWARD, new ClaimOfflineExplorationRewardResponse());
         }
     }
 }

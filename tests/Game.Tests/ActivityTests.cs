@@ -22,6 +22,7 @@ namespace Game.Tests
         const string Daily = "UI/UI_DailyChallenge/Root/Panel/";
         const string Skill = "click UI/UI_Battle/Root/Panel/Anchor_BR/SkillGrid/Skill_1011";
         const string Vip = "UI/UI_Vip/Root/Panel/";
+        const string Tip = "UI/UI_CommonTipsAutoFly/Root/Panel/Tips/Info";
 
         static StandInServer.State.Role Role(StandInServer.GameServer server, string account = "alice")
         {
@@ -96,7 +97,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheVillageUnlockedByTheFirstTaskIsExploredUntilStopped()
+        public void TheVillageUnlockedByTheFirstTaskIsExploredUntilStoppedAndWhileAwayClaimedAtTheNextLogin()
         {
             const string Explore = "UI/UI_MapExplore/Root/Panel/", Card = Explore + "MapTab/ScrollView/Grid/MapCard(Clone)/";
             const string Board = "UI/UI_Map/Root/Panel/M_Anchor_R/MapExplore/Board/";
@@ -129,6 +130,34 @@ namespace Game.Tests
                 play.Until(() => !play.Shown(Board.TrimEnd('/')));
                 Assert.Equal(0, Read(play, r => r.ExploreMap));
                 Assert.True(play.Shown(Tl.TrimEnd('/')));
+
+                // Left running while away (95 s, as the test winds it back): the next login shows three fights (levels
+                // 10001, 10002, 10001's exp and gold) and claims them twice over for 3 red diamonds.
+                play.Do("click " + Tl + "Btn_210041");
+                play.WaitFor(Card + "Btn_16");
+                play.Do("click " + Card + "Btn_16");
+                play.Until(() => Read(play, r => r.ExploreMap) == 16);
+                lock (play.Server.State) Role(play.Server).ExploreSince = DateTime.Now.AddSeconds(-95);
+                const string Result = "UI/UI_MapExploreResult/Root/Panel/";
+                using (var again = new Play(play.Server))
+                {
+                    again.Do("click UI/UI_Login/Root/Panel/BtnLogin");
+                    again.WaitFor("UI/UI_LoginAccount/Root/Panel/BtnLogin");
+                    again.Do("type UI/UI_LoginAccount/Root/Panel/InputAccount alice");
+                    again.Do("click UI/UI_LoginAccount/Root/Panel/BtnLogin");
+                    again.Do("click UI/UI_Login/Root/Panel/BtnStartGame");
+                    again.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+                    again.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+                    again.WaitFor(Result + "ControlGroup/Label_BtCount", 60);
+                    Assert.Equal(new[] { "戰鬥3次", "200", "350" }, new[] { "ControlGroup/Label_BtCount", "Label_Exp/Label", "Label_Gold/Label" }.Select(l => again.Label(Result + l)));
+                    Assert.Equal("3", again.Label(Result + "Button_Double/Diamonds/num"));
+                    int gold = Read(play, r => r.Gold);
+                    again.Do("click " + Result + "Button_Double");
+                    again.WaitFor(Tip);
+                    Assert.Equal("已領取", again.Label(Tip));
+                    Assert.False(again.Shown("UI/UI_MapExploreResult"));
+                    Assert.Equal(Tuple.Create(gold + 700, 297, 0), Read(play, r => Tuple.Create(r.Gold, r.RedDiamond, r.AwayFights)));
+                }
             }
         }
 
@@ -341,6 +370,15 @@ namespace Game.Tests
                     c.Send(MsgIdEnum.MSG_START_MAP_EXPLORATION, new StartMapExplorationRequest { map_config_id = 1 });
                     c.Read<CancelMapExplorationResponse>(MsgIdEnum.MSG_CANCEL_MAP_EXPLORATION);
                     Assert.Equal(0, r.ExploreMap);
+                    // The time away claimed once, and three times over only for the diamonds it costs.
+                    r.AwayFights = 2;
+                    r.RedDiamond = r.BlueDiamond = 1;
+                    Then(c, MsgIdEnum.MSG_CLAIM_OFFLINE_EXPLORATION_REWARD, new ClaimOfflineExplorationRewardRequest { claim_multiple = 3 });
+                    Assert.Equal(2, r.AwayFights);
+                    c.Send(MsgIdEnum.MSG_CLAIM_OFFLINE_EXPLORATION_REWARD, new ClaimOfflineExplorationRewardRequest { claim_multiple = 1 });
+                    c.Read<ClaimOfflineExplorationRewardResponse>(MsgIdEnum.MSG_CLAIM_OFFLINE_EXPLORATION_REWARD);
+                    Then(c, MsgIdEnum.MSG_CLAIM_OFFLINE_EXPLORATION_REWARD, new ClaimOfflineExplorationRewardRequest { claim_multiple = 1 });
+                    Assert.Equal(0, r.AwayFights);
                 }
             }
             finally { server.Stop(); }
