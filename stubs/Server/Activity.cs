@@ -302,7 +302,7 @@ namespace StandInServer
                 }
                 r.WelfareExpAt = DateTime.Now;
                 int exp = 10 * r.Level;
-                change.new_exp = r.Exp += exp;
+                r.GainExp(exp, change);
                 res.drop.Add(new FallenWelfareDropDto { typeid = 1, num = exp, everynum = exp });
             }
             Console.WriteLine("[game] {0} welfare exp +{1}: {2}", r.Name, res.drop[0].num, r.Exp);
