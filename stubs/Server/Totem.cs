@@ -420,8 +420,8 @@ namespace StandInServer
     }
 
     // Physical power bought for red diamonds (blue ones make up what red ones lack), dearer with each of the day (the
-    // QuickBuy rows: how much for how many diamonds), a few times a day (the Vip row's PhysicalPowerBuyLimit), and only
-    // below the power's limit (its PhysicalPowerLimit); the power itself is kept with the bag (Bag.cs).
+    // QuickBuy rows: how much for how many diamonds), a few times a day (the role's Vip row's PhysicalPowerBuyLimit), and
+    // only below the power's limit (its PhysicalPowerLimit); the power itself is kept with the bag (Bag.cs).
     public partial class State
     {
         public partial class Role
@@ -442,7 +442,7 @@ namespace StandInServer
             int bought;
             lock (state)
             {
-                var vip = ConfigRows.Row("Vip", 1).Value;
+                var vip = ConfigRows.Row("Vip", r.VipLevel + 1).Value;
                 bought = r.PowerBoughtToday();
                 var row = ConfigRows.Row("QuickBuy", bought + 1);
                 if (bought >= ConfigRows.Int(vip, "PhysicalPowerBuyLimit") || row == null || r.PhysicalPower >= ConfigRows.Int(vip, "PhysicalPowerLimit")
