@@ -680,7 +680,7 @@ namespace MELVERIX
         /// </summary>
         public readonly List<int> LimitTimeActivityList = new List<int>
         {
-            (int)FunctionId.REFRESH_MONSTER,(int)FunctionId.REAL_PVP,(int)FunctionId.WORLD_BOSS,(int)FunctionId.CITY_RUINS,(int)FunctionId.VIRTUAL_BATTLE,(int)FunctionId.FALLEN_WELFARE,(int)FunctionId.GUILD_FIGHT,(int)FunctionId.DANCING_FEVER,(int)FunctionId.SEAPEOPLE_CELEBRATION
+            (int)FunctionId.REFRESH_MONSTER,(int)FunctionId.REAL_PVP,(int)FunctionId.ADVANCED_PVP,(int)FunctionId.WORLD_BOSS,(int)FunctionId.CITY_RUINS,(int)FunctionId.VIRTUAL_BATTLE,(int)FunctionId.FALLEN_WELFARE,(int)FunctionId.GUILD_FIGHT,(int)FunctionId.DANCING_FEVER,(int)FunctionId.SEAPEOPLE_CELEBRATION
         };
 
         /// <summary>

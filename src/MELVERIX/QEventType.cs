@@ -1126,10 +1126,10 @@ namespace MELVERIX
         public const int CLAIM_PET_TARGET_REWARD_FINISHED = 6391;
         public const int GET_ADDITEMTIPS_EVENT = 6392;
         public const int FUNCSHOW_CHANGED = 6393;
-        public const int ADVANCEDPVP_RANK_CHANGED = 6394;
+        public const int ADVANCEDPVP_RANK_CHANGED = EVENT_UI_UPDATE_ADVANCED_RANK_INFO;
         public const int ADVANCEDPVP_ENTER_FIGHTING_UI = 6395;
         public const int ADVANCEDPVP_JOIN_COMBAT_CHANGED = 6396;
-        public const int ADVANCEDPVP_MALL_SCORE_CHANGED = 6397;
+        public const int ADVANCEDPVP_MALL_SCORE_CHANGED = EVENT_UI_UPDATE_BUY_CREDIT_ITEM;
         public const int ADVANCEDPVP_COLSEUI = 6398;
         public const int SYSTEM_NOTIFICATION = 6399;
         public const int ADVANCEDPVP_SEASON_OVER = 6400;

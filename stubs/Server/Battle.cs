@@ -108,6 +108,10 @@ namespace StandInServer
             public CombatType Type;
             public int Combat, LevelId, RoundId, Target = -1, Pending, Damage, Inspire;
             public bool Auto, InRound, Started, Over, Won;
+            /// <summary>What another mode does when the fight ends (with whether the role won), and what it adds to
+            /// the result.</summary>
+            public Action<bool> Ended;
+            public Action<GetCombatResultResponse> Result;
             public readonly List<Combatant> Host = new List<Combatant>(), Guest = new List<Combatant>();
             /// <summary>The opponents still to act after the role's round.</summary>
             public readonly Queue<Combatant> Turns = new Queue<Combatant>();
@@ -470,6 +474,7 @@ namespace StandInServer
             f.Turns.Clear();
             Reply(s, MsgIdEnum.PUSH_END_COMBAT, new EndCombatPush { is_over = true, combat_cfg_id = f.Combat });
             if (f.Type == CombatType.COMBAT_WORLD_BOSS && won) BossKilled(s.Role);
+            f.Ended?.Invoke(won);
         }
 
         /// <summary>The boss falls: every role that hit it gets its rank's reward (the killer twice the gold) and
@@ -538,6 +543,7 @@ namespace StandInServer
                     res.world_boss_combat_result = new WorldBossCombatResultDto { is_win = f.Won, combat_total_damage = f.Damage, world_boss_combat_result = BossInfo(r) };
                 }
                 else res.default_combat_result = new DefaultCombatResultDto { is_win = f.Won };
+                f.Result?.Invoke(res);
                 PushChange(s, MsgIdEnum.MSG_GET_COMBAT_RESULT, change);
                 Reply(s, MsgIdEnum.MSG_GET_COMBAT_RESULT, res);
             }

@@ -527,4 +527,135 @@ namespace StandInServer
             Console.WriteLine("[game] real-time PVP: {0} stops waiting", s.Role.Name);
         }
     }
+    public partial class State
+    {
+        public partial class Role
+        {
+            // Advanced PVP: the mode the role plays (pets a side; 0 until its first match), its record, its glory
+            // (score) and the task rows it has done.
+            public int AdvType, AdvWins, AdvLosses, AdvCombo, AdvBestCombo, AdvScore;
+            public readonly List<int> AdvTasksDone = new List<int>();
+        }
+
+        /// <summary>Advanced PVP: the roles waiting for a qualifying match, first come first.</summary>
+        public readonly List<int> AdvWaiting = new List<int>();
+        public const int AdvLives = 3, AdvCombat = 12;
+
+        /// <summary>The qualifying's order of a mode: most wins first, then fewest losses, then the first made.</summary>
+        public List<Role> AdvRanks(int type)
+        {
+            return Accounts.Values.SelectMany(a => a.Roles).Where(r => type != 0 && r.AdvType == type)
+                .OrderByDescending(r => r.AdvWins).ThenBy(r => r.AdvLosses).ThenBy(r => r.Id).ToList();
+        }
+    }
+
+    public partial class Handlers
+    {
+        static AdvancedPvpDto Adv(State.Role r)
+        {
+            return new AdvancedPvpDto { id = r.Id, name = r.Name, lvl = r.Level, profession = r.Profession, win_count = r.AdvWins, lost_count = r.AdvLosses, max_win_combo = r.AdvBestCombo };
+        }
+
+        /// <summary>The season of the stand-in stays in its qualifying (the finals are not fought): the role's record,
+        /// rank in its mode and glory.</summary>
+        [Answers(MsgIdEnum.MSG_GET_ADVANCED_PVP_INFO)]
+        private void GetAdvancedPvpInfo(Session s, GetAdvancedPvpInfoRequest req)
+        {
+            lock (state)
+            {
+                State.Role r = s.Role;
+                Reply(s, MsgIdEnum.MSG_GET_ADVANCED_PVP_INFO, new GetAdvancedPvpInfoResponse
+                {
+                    my_info = Adv(r), my_rank = state.AdvRanks(r.AdvType).IndexOf(r) + 1, type = r.AdvType,
+                    statue = (int)AdvancedPvpStatue.ADVANCED_PVP_STATUE_STEP_1, total_score = r.AdvScore,
+                });
+            }
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_ADVANCED_PVP_RANK)]
+        private void GetAdvancedPvpRank(Session s, GetAdvancedPvpRankRequest req)
+        {
+            lock (state)
+            {
+                List<State.Role> ranks = state.AdvRanks(req.type);
+                var res = new GetAdvancedPvpRankResponse { type = req.type, my_rank = ranks.IndexOf(s.Role) + 1 };
+                res.ranks.AddRange(ranks.Select(Adv));
+                Reply(s, MsgIdEnum.MSG_GET_ADVANCED_PVP_RANK, res);
+            }
+        }
+
+        /// <summary>The finals' places: the best four of the role's mode so far (no finalist or winner yet).</summary>
+        [Answers(MsgIdEnum.MSG_GET_ADVANCED_PVP_WINNERS)]
+        private void GetAdvancedPvpWinners(Session s, GetAdvancedPvpWinnersRequest req)
+        {
+            var res = new GetAdvancedPvpWinnersResponse();
+            lock (state) res.ranks_4.AddRange(state.AdvRanks(s.Role.AdvType).Take(4).Select(Adv));
+            Reply(s, MsgIdEnum.MSG_GET_ADVANCED_PVP_WINNERS, res);
+        }
+
+        /// <summary>Waits for a qualifying match (the first one fixes the role's mode), or stops waiting. A role of
+        /// the same mode already waiting makes a pair: each fights the other (the stand-in plays the other side).
+        /// A role with no lives left (three losses) waits for none.</summary>
+        [Answers(MsgIdEnum.MSG_MATCH_ADVANCED_PVP)]
+        private void MatchAdvancedPvp(Session s, MatchAdvancedPvpRequest req)
+        {
+            lock (state)
+            {
+                State.Role me = s.Role;
+                state.AdvWaiting.RemoveAll(id => id == me.Id || OnlineRole("game", id) == null);
+                int type = (int)req.type;
+                bool wait = req.is_match && me.AdvLosses < State.AdvLives && (type == 2 || type == 3 || type == 5) && (me.AdvType == 0 || me.AdvType == type);
+                if (wait) me.AdvType = type;
+                Reply(s, MsgIdEnum.MSG_MATCH_ADVANCED_PVP, new MatchAdvancedPvpResponse { is_match = wait });
+                if (!wait) { Console.WriteLine("[game] advanced PVP: {0} does not wait", me.Name); return; }
+                State.Role other = state.AdvWaiting.Select(state.RoleById).FirstOrDefault(r => r.AdvType == type);
+                if (other == null) { state.AdvWaiting.Add(me.Id); Console.WriteLine("[game] advanced PVP: {0} waits ({1} a side)", me.Name, type); return; }
+                state.AdvWaiting.Remove(other.Id);
+                Console.WriteLine("[game] advanced PVP: {0} and {1} matched", other.Name, me.Name);
+                foreach (var (r, rival) in new[] { (me, other), (other, me) })
+                {
+                    State.Fight f = State.StartFight(r, CombatType.COMBAT_ADVANCED_PVP, State.AdvCombat, new[] { State.Combatant.OfRole(r, 0) }, new[] { State.Combatant.OfRole(rival, 6) });
+                    State.Role role = r;
+                    f.Ended = won => AdvFought(role, won);
+                    Reply(OnlineRole("game", r.Id), MsgIdEnum.PUSH_CHALLENGE_COMBAT, new ChallengeCombatPush { combat_type = CombatType.COMBAT_ADVANCED_PVP, combat = f.Dto(), combat_cfg_id = State.AdvCombat, combat_stage_count = 1 });
+                }
+            }
+        }
+
+        /// <summary>A qualifying fight's end: the record, the win streak, and the glory of each task row (AdvancePvpTask:
+        /// 1 matches, 2 wins, 3 the best streak) reached for the first time.</summary>
+        void AdvFought(State.Role r, bool won)
+        {
+            if (won) { r.AdvWins++; r.AdvBestCombo = Math.Max(r.AdvBestCombo, ++r.AdvCombo); }
+            else { r.AdvLosses++; r.AdvCombo = 0; }
+            foreach (var row in ConfigRows.Table("AdvancePvpTask"))
+            {
+                int type = ConfigRows.Int(row.Value, "TaskType"), para = ConfigRows.Int(row.Value, "TaskPara");
+                int progress = type == 1 ? r.AdvWins + r.AdvLosses : type == 2 ? r.AdvWins : r.AdvBestCombo;
+                if (progress < para || r.AdvTasksDone.Contains(row.Key)) continue;
+                r.AdvTasksDone.Add(row.Key);
+                r.AdvScore += ConfigRows.Int(row.Value, "TaskScore");
+            }
+            Console.WriteLine("[game] advanced PVP: {0} {1}; {2} won, {3} lost, glory {4}", r.Name, won ? "wins" : "loses", r.AdvWins, r.AdvLosses, r.AdvScore);
+        }
+
+        /// <summary>Buys a CreditShop row's item with glory: its price times the count; too little glory buys nothing.</summary>
+        [Answers(MsgIdEnum.MSG_BUY_CREDIT_ITEM)]
+        private void BuyCreditItem(Session s, BuyCreditItemRequest req)
+        {
+            lock (state)
+            {
+                State.Role r = s.Role;
+                JsonElement? row = ConfigRows.Row("CreditShop", req.credit_id);
+                int price = row == null || req.count <= 0 ? -1 : ConfigRows.Int(row.Value, "CurrencyNum") * req.count;
+                if (price < 0 || r.AdvScore < price) { Console.WriteLine("[game] advanced PVP shop {0}: refused", req.credit_id); return; }
+                r.AdvScore -= price;
+                var change = new PlayerChangeDto();
+                r.AddItem(req.credit_id, req.count, change);
+                Console.WriteLine("[game] advanced PVP shop {0}: glory {1} left", req.credit_id, r.AdvScore);
+                PushChange(s, MsgIdEnum.MSG_BUY_CREDIT_ITEM, change);
+                Reply(s, MsgIdEnum.MSG_BUY_CREDIT_ITEM, new BuyCreditItemResponse { score = r.AdvScore });
+            }
+        }
+    }
 }

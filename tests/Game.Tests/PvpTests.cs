@@ -62,5 +62,58 @@ namespace Game.Tests
                 Assert.Equal(20, me.LadderCredits);
             }
         }
+
+        const string Adv = "Scene_AdvancedPVP_02/UI_AdvancedPVP/Root/Panel";
+        const string Fight = "UI/UI_Battle/Root/Panel";
+        const string Popup = "UI/UI_CommonPopup/Root/Panel/Btns/Btn_2";
+
+        [Fact]
+        public void AdvancedPvpPairsTwoWaitingRolesAndTheFightScoresGloryForTheShop()
+        {
+            using (var play = new Play())
+            using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
+            {
+                play.ToMap();
+                var me = play.Server.State.Accounts["alice"].Roles[0];
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_TR/Normal/Btns/Btn_210038");
+                play.WaitFor("UI/UI_AdvancedPVPSelectMode/Root/Panel/Top/2v2");
+                play.Do("click UI/UI_AdvancedPVPSelectMode/Root/Panel/Top/2v2");
+                play.WaitFor(Adv + "/M_Anchor_B/BtnStartMatch");
+
+                // Bob waits for two pets a side; Alice's match pairs them and each gets a fight.
+                bob.Send(MsgIdEnum.MSG_MATCH_ADVANCED_PVP, new MatchAdvancedPvpRequest { is_match = true, type = AdvancedPvpType.ADVANCED_PVP_PET_2 });
+                Assert.True(bob.Read<MatchAdvancedPvpResponse>(MsgIdEnum.MSG_MATCH_ADVANCED_PVP).is_match);
+                play.Do("click " + Adv + "/M_Anchor_B/BtnStartMatch");
+                Assert.Equal("Hero1", bob.Read<ChallengeCombatPush>(MsgIdEnum.PUSH_CHALLENGE_COMBAT).combat.guest_team.combater.Single().name);
+
+                // Alice gives up: a loss, and the task row for one match played pays its glory.
+                play.WaitFor(Fight + "/Anchor_TR/Escape");
+                play.Do("click " + Fight + "/Anchor_TR/Escape");
+                play.WaitFor(Popup);
+                play.Do("click " + Popup);
+                play.WaitFor("UI/UI_Result/Root/Panel/Common/BtnOK");
+                play.Do("click UI/UI_Result/Root/Panel/Common/BtnOK");
+                play.Until(() => play.Label(Adv + "/M_Anchor_R/Information/Score/TotalScore") == "20");
+                Assert.Equal(new[] { 0, 1, 20 }, new[] { me.AdvWins, me.AdvLosses, me.AdvScore });
+
+                // The ranking of the mode: no losses first.
+                play.Do("click " + Adv + "/M_Anchor_R/Information/Rank/BtnRank");
+                const string Ranks = "UI/UI_AdvancedPVPRank/Root/Panel/List/Content2v2/ScrollView/UIGrid";
+                play.Until(() => play.Label(Ranks + "/1/Name") == "Hero1");
+                Assert.Equal("Hero2", play.Label(Ranks + "/0/Name"));
+                play.Do("click UI/UI_AdvancedPVPRank/Root/Panel/Btn_Exit");
+
+                // Glory buys the shop's item into the bag; too little is the code's tip, and nothing is sent.
+                const string Shop = "UI/UI_AdvancedPVPShop/Root/Panel";
+                int had = me.Material(209001).count;
+                play.Do("click " + Adv + "/M_Anchor_R/Information/Score/BtnShop");
+                play.Do("click " + Shop + "/Rbg02/content0/ScrollView/UIGird/0/buttonExchange");
+                play.Until(() => play.Label(Shop + "/TotalScore") == "0");
+                Assert.Equal(had + 1, me.Material(209001).count);
+                play.Do("click " + Shop + "/Rbg02/content0/ScrollView/UIGird/0/buttonExchange");
+                Assert.Equal("榮譽不足", play.Label("UI/UI_CommonTipsAutoFly/Root/Panel/Tips/Info"));
+                Assert.Equal(0, me.AdvScore);
+            }
+        }
     }
 }
