@@ -1,8 +1,8 @@
 // Stand-in for the game's servers: the PVP modes and teams. The ladder ranks every role the stand-in holds (the
 // first made first), keeps each role's challenges (stamina), credits, fight log and credit rewards; the rules'
-// numbers are the game's own Misc and Ladder rows. Until the battle rules a ladder fight, the stand-in decides it
-// at once: the challenger wins when his level is at least the rival's, and the two swap ranks when the winner
-// stood below. Teams are shared between roles: up to three members, the first the leader, made by an invitation
+// numbers are the game's own Misc and Ladder rows. A challenge is a fight through the battle against the rival (the
+// stand-in plays his side); the two swap ranks when the winner stood below. Advanced PVP keeps its qualifying
+// (see below). Teams are shared between roles: up to three members, the first the leader, made by an invitation
 // or an application that the other side agrees to, or by a quick match that puts two roles waiting for the same
 // kind of match together. Real-time PVP is open all day: each role has its matches for the day (Misc 290002), a
 // pet and a place (in front or behind); the roles waiting to be matched are paired two by two.
@@ -22,6 +22,8 @@ namespace StandInServer
             public int LadderStamina = Ladder.Misc(150002), LadderCredits = 100;
             public DateTime LadderStaminaAt = DateTime.Now, LadderCreditsAt = DateTime.Now;
             public readonly List<PkLogDto> PkLogs = new List<PkLogDto>();
+            /// <summary>The best rank the role has fought its way to (0: none yet).</summary>
+            public int LadderBest;
             /// <summary>Per credit reward (its LadderCreditsReward row), how many the role has taken.</summary>
             public readonly Dictionary<int, int> LadderBought = new Dictionary<int, int>();
         }
@@ -38,6 +40,9 @@ namespace StandInServer
         }
 
         public int LadderRank(Role r) { return LadderOrder().IndexOf(r.Id) + 1; }
+
+        /// <summary>The ladder's fights (the client's default for them, CombatDesc row 11).</summary>
+        public const int LadderCombat = 11;
 
         public static class Ladder
         {
@@ -97,7 +102,8 @@ namespace StandInServer
         }
 
         /// <summary>A challenge (or a revenge) of another role: it costs the Misc 150004 challenges; none left, or
-        /// no such rival, is refused. The fight's end goes to both roles' logs.</summary>
+        /// no such rival, is refused. The role then fights the rival through the battle (the stand-in plays the
+        /// rival's side); a win over a better rank swaps the two, and the end goes to both roles' logs.</summary>
         [Answers(MsgIdEnum.MSG_PK_LADDER_RIVAL)]
         private void PkLadderRival(Session s, PkLadderRivalRequest req)
         {
@@ -113,18 +119,26 @@ namespace StandInServer
                 }
                 if (me.LadderStamina >= State.Ladder.Misc(150002)) me.LadderStaminaAt = DateTime.Now;
                 me.LadderStamina -= cost;
-                List<int> ranks = state.LadderOrder();
-                int mine = ranks.IndexOf(me.Id), theirs = ranks.IndexOf(rival.Id);
-                bool won = me.Level >= rival.Level;
-                if (won && theirs < mine) { ranks[mine] = rival.Id; ranks[theirs] = me.Id; }
-                int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-                // A log entry names the other role and whether that role won.
-                me.PkLogs.Add(new PkLogDto { id = rival.Id, level = rival.Level, name = rival.Name, profession = rival.Profession, won = !won, time_stamp = now, rank_before_pk = mine + 1, rank_after_pk = ranks.IndexOf(me.Id) + 1 });
-                rival.PkLogs.Add(new PkLogDto { id = me.Id, level = me.Level, name = me.Name, profession = me.Profession, won = won, time_stamp = now, rank_before_pk = theirs + 1, rank_after_pk = ranks.IndexOf(rival.Id) + 1 });
-                Console.WriteLine("[game] ladder: {0} {1} {2}; {0} rank {3}, {2} rank {4}", me.Name, won ? "beats" : "loses to", rival.Name, ranks.IndexOf(me.Id) + 1, ranks.IndexOf(rival.Id) + 1);
                 PushChange(s, MsgIdEnum.MSG_PK_LADDER_RIVAL, new PlayerChangeDto { new_stamina = me.LadderStamina });
                 Reply(s, MsgIdEnum.MSG_PK_LADDER_RIVAL, new PkLadderRivalResponse { ok = true });
+                State.Fight f = State.StartFight(me, CombatType.COMBAT_LADDER, State.LadderCombat, new[] { State.Combatant.OfRole(me, 0) }, new[] { State.Combatant.OfRole(rival, 6) });
+                f.Ended = won => LadderFought(me, rival, won);
+                f.Result = res => res.ladder_combat_result = new LadderCombatResultDto { is_win = f.Won, new_rank = state.LadderRank(me), best_rank = me.LadderBest };
+                Reply(s, MsgIdEnum.PUSH_CHALLENGE_COMBAT, new ChallengeCombatPush { combat_type = CombatType.COMBAT_LADDER, combat = f.Dto(), combat_cfg_id = State.LadderCombat, combat_stage_count = 1 });
             }
+        }
+
+        void LadderFought(State.Role me, State.Role rival, bool won)
+        {
+            List<int> ranks = state.LadderOrder();
+            int mine = ranks.IndexOf(me.Id), theirs = ranks.IndexOf(rival.Id);
+            if (won && theirs < mine) { ranks[mine] = rival.Id; ranks[theirs] = me.Id; }
+            me.LadderBest = me.LadderBest == 0 ? state.LadderRank(me) : Math.Min(me.LadderBest, state.LadderRank(me));
+            int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            // A log entry names the other role and whether that role won.
+            me.PkLogs.Add(new PkLogDto { id = rival.Id, level = rival.Level, name = rival.Name, profession = rival.Profession, won = !won, time_stamp = now, rank_before_pk = mine + 1, rank_after_pk = ranks.IndexOf(me.Id) + 1 });
+            rival.PkLogs.Add(new PkLogDto { id = me.Id, level = me.Level, name = me.Name, profession = me.Profession, won = won, time_stamp = now, rank_before_pk = theirs + 1, rank_after_pk = ranks.IndexOf(rival.Id) + 1 });
+            Console.WriteLine("[game] ladder: {0} {1} {2}; {0} rank {3}, {2} rank {4}", me.Name, won ? "beats" : "loses to", rival.Name, ranks.IndexOf(me.Id) + 1, ranks.IndexOf(rival.Id) + 1);
         }
 
         [Answers(MsgIdEnum.MSG_GET_PK_LOG_LIST)]

@@ -11,6 +11,37 @@ namespace Game.Tests
         const string Ladder = "UI/UI_PVPLadderArena/Root/Panel";
         const string Challenge = Ladder + "/Page_1/Scroll View/Grid/Rival_Item(Clone)/Button_Challenge";
         const string Tip = "UI/UI_CommonTipsAuto/Root/Panel/Content";
+        const string Fight = "UI/UI_Battle/Root/Panel";
+        const string Popup = "UI/UI_CommonPopup/Root/Panel/Btns/Btn_2";
+        const string ResultOK = "UI/UI_Result/Root/Panel/Common/BtnOK";
+
+        /// <summary>Strikes until the role's fight is won (the rival's copy falls first), then leaves the result.</summary>
+        static void Win(Play play, StandInServer.State.Role role)
+        {
+            play.WaitFor(Fight + "/Anchor_BR/SkillGrid/Skill_1011");
+            var fight = role.Fight;
+            play.Until(() =>
+            {
+                if (fight.Over) return true;
+                play.Command("click " + Fight + "/Anchor_BR/SkillGrid/Skill_1011");
+                play.Command("wait 1");
+                return false;
+            }, 60);
+            Assert.True(fight.Won);
+            play.WaitFor(ResultOK);
+            play.Do("click " + ResultOK);
+        }
+
+        /// <summary>Gives the fight up (a loss), then leaves the result.</summary>
+        static void GiveUp(Play play)
+        {
+            play.WaitFor(Fight + "/Anchor_TR/Escape");
+            play.Do("click " + Fight + "/Anchor_TR/Escape");
+            play.WaitFor(Popup);
+            play.Do("click " + Popup);
+            play.WaitFor(ResultOK);
+            play.Do("click " + ResultOK);
+        }
 
         [Fact]
         public void LadderFightTakesTheRivalsRankUntilNoChallengesAreLeftAndCreditsBuyRewards()
@@ -27,18 +58,18 @@ namespace Game.Tests
                 Assert.Equal("3", play.Label(Ladder + "/InfoGroup/Label_Rank_Value"));
                 Assert.Equal("Hero2", play.Label(Ladder + "/Page_1/Scroll View/Grid/Rival_Item(Clone)/Label_Name"));
 
-                // A win over the better rank swaps the two; a win over a worse one changes no rank.
+                // A challenge is a fight: a win over the better rank swaps the two; a loss changes no rank.
                 play.Do("click " + Challenge);
-                play.Until(() => me.PkLogs.Count == 1);
-                play.Do("click " + Ladder + "/Page_1/Button_RefreshRivals");
+                Win(play, me);
                 play.Until(() => play.Label(Ladder + "/InfoGroup/Label_Rank_Value") == "1");
                 Assert.Equal(new[] { me.Id, carol.RoleId, bob.RoleId }, state.LadderRanks);
                 Assert.Equal("Hero3", play.Label(Ladder + "/Page_1/Scroll View/Grid/Rival_Item(Clone)/Label_Name"));
-                play.Command("wait 0.6"); // the refresh locks the screen for half a second
                 play.Do("click " + Challenge);
+                GiveUp(play);
                 play.Until(() => me.PkLogs.Count == 2);
                 Assert.Equal(new[] { me.Id, carol.RoleId, bob.RoleId }, state.LadderRanks);
-                Assert.True(state.RoleById(bob.RoleId).PkLogs.Single().won);
+                Assert.False(state.RoleById(carol.RoleId).PkLogs.Single().won); // Hero3's log: Hero1 did not win
+                play.WaitFor(Challenge);
 
                 // No challenges left: the code's tip, and nothing is sent.
                 play.Command("wait 0.5");
@@ -49,6 +80,7 @@ namespace Game.Tests
 
                 play.Do("click " + Ladder + "/Tab_3");
                 play.Until(() => play.Label(Ladder + "/Page_3/Scroll View/Grid/2/Label_Info") == "你擊敗了Hero2");
+                Assert.Equal("Hero3擊敗了你", play.Label(Ladder + "/Page_3/Scroll View/Grid/1/Label_Info"));
 
                 // Credits buy rewards into the bag at the row's price for the times taken; too few is the tip.
                 play.Do("click " + Ladder + "/Tab_2");
@@ -64,8 +96,6 @@ namespace Game.Tests
         }
 
         const string Adv = "Scene_AdvancedPVP_02/UI_AdvancedPVP/Root/Panel";
-        const string Fight = "UI/UI_Battle/Root/Panel";
-        const string Popup = "UI/UI_CommonPopup/Root/Panel/Btns/Btn_2";
 
         [Fact]
         public void AdvancedPvpPairsTwoWaitingRolesAndTheFightScoresGloryForTheShop()
@@ -87,12 +117,7 @@ namespace Game.Tests
                 Assert.Equal("Hero1", bob.Read<ChallengeCombatPush>(MsgIdEnum.PUSH_CHALLENGE_COMBAT).combat.guest_team.combater.Single().name);
 
                 // Alice gives up: a loss, and the task row for one match played pays its glory.
-                play.WaitFor(Fight + "/Anchor_TR/Escape");
-                play.Do("click " + Fight + "/Anchor_TR/Escape");
-                play.WaitFor(Popup);
-                play.Do("click " + Popup);
-                play.WaitFor("UI/UI_Result/Root/Panel/Common/BtnOK");
-                play.Do("click UI/UI_Result/Root/Panel/Common/BtnOK");
+                GiveUp(play);
                 play.Until(() => play.Label(Adv + "/M_Anchor_R/Information/Score/TotalScore") == "20");
                 Assert.Equal(new[] { 0, 1, 20 }, new[] { me.AdvWins, me.AdvLosses, me.AdvScore });
 
