@@ -1143,7 +1143,7 @@ namespace MELVERIX
         public const int JOIN_TEAM = 6408;
         public const int TEAM_JOINED = 6409;
         public const int TEAMING_GUARDIAN = 6410;
-        public const int UpdateTeamInfo = 6412;
+        public const int UpdateTeamInfo = EVENT_TEAM_UPDATE_MY_TEAM;
         public const int TEAM_CACHED_REQUEST_UPDATE = 6413;
         public const int TEAM_CACHED_REQUEST_UPDATE_TIP = 6414;
         public const int OWN_TEAMTAG_CHANGED = 6415;

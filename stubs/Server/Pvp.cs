@@ -352,7 +352,7 @@ namespace StandInServer
                 }
                 Reply(s, MsgIdEnum.MSG_REPLY_TO_TEAM_APPLICATION, new ReplyToTeamApplicationResponse { result = result, member = Op(applicant) });
                 if (result == ReplyToTeamApplicationResponse.Result.OK)
-                    Reply(OnlineRole("game", req.applicant_id), MsgIdEnum.PUSH_REPLY_TO_TEAM_APPLICATION, new ReplyToTeamApplicationPush { agreed = req.agreed, leader = Op(me) });
+                    Reply(OnlineRole("game", req.applicant_id), MsgIdEnum.PUSH_REPLY_TO_TEAM_APPLICATION, new ReplyToTeamApplicationPush { agreed = req.agreed, leader = Op(me), leader_location = new MapLocationDto { map_id = me.SceneId, position = new PositionDto { x = me.X, y = me.Y, z = me.Z } } });
             }
         }
 

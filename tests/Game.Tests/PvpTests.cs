@@ -11,6 +11,7 @@ namespace Game.Tests
         const string Ladder = "UI/UI_PVPLadderArena/Root/Panel";
         const string Challenge = Ladder + "/Page_1/Scroll View/Grid/Rival_Item(Clone)/Button_Challenge";
         const string Tip = "UI/UI_CommonTipsAuto/Root/Panel/Content";
+        const string Fly = "UI/UI_CommonTipsAutoFly/Root/Panel/Tips/Info";
         const string Fight = "UI/UI_Battle/Root/Panel";
         const string Popup = "UI/UI_CommonPopup/Root/Panel/Btns/Btn_2";
         const string ResultOK = "UI/UI_Result/Root/Panel/Common/BtnOK";
@@ -136,8 +137,63 @@ namespace Game.Tests
                 play.Until(() => play.Label(Shop + "/TotalScore") == "0");
                 Assert.Equal(had + 1, me.Material(209001).count);
                 play.Do("click " + Shop + "/Rbg02/content0/ScrollView/UIGird/0/buttonExchange");
-                Assert.Equal("榮譽不足", play.Label("UI/UI_CommonTipsAutoFly/Root/Panel/Tips/Info"));
+                Assert.Equal("榮譽不足", play.Label(Fly));
                 Assert.Equal(0, me.AdvScore);
+            }
+        }
+
+        const string Team = "UI/UI_Map/Root/Panel/M_Anchor_TL/Normal/Team";
+
+        /// <summary>The team screen was Lua: its calls (QTeamData's wrap) are typed as the start's lua chunks, and what
+        /// only that screen sent (answers, kick, leader) is sent by the other roles speaking the protocol.</summary>
+        [Fact]
+        public void TeamMadeByInvitationAndApplicationPassesItsLeadOn()
+        {
+            using (var play = new Play())
+            using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
+            using (var carol = new Play.Client(play.Server, "carol", "Hero3"))
+            {
+                play.ToMap();
+                var state = play.Server.State;
+                var me = state.Accounts["alice"].Roles[0];
+                const string Lua = "lua return MELVERIX.QTeamData.Instance:";
+                // Bob's team: he invites Carol, who agrees.
+                bob.Send(MsgIdEnum.MSG_SEND_TEAM_INVITATION, new SendTeamInvitationRequest { to_player_id = carol.RoleId });
+                carol.Read<SendTeamInvitationPush>(MsgIdEnum.PUSH_SEND_TEAM_INVITATION);
+                carol.Send(MsgIdEnum.MSG_REPLY_TO_TEAM_INVITATION, new ReplyToTeamInvitationRequest { agreed = true, sender_id = bob.RoleId });
+                Assert.Equal(ReplyToTeamInvitationResponse.Result.OK, carol.Read<ReplyToTeamInvitationResponse>(MsgIdEnum.MSG_REPLY_TO_TEAM_INVITATION).result);
+
+                // Inviting a role already in a team: the code's tip for the server's answer.
+                Assert.Equal("true", play.Command(Lua + "InviteJoinTeam(" + carol.RoleId + ")").Trim());
+                play.Until(() => play.Label(Fly) == "對方已在隊伍中");
+
+                // Alice applies to Bob's team; he agrees, and she goes to him (the main city).
+                play.Command(Lua + "ApplyJoinTeam(" + bob.RoleId + ")");
+                bob.Read<SendTeamApplicationPush>(MsgIdEnum.PUSH_SEND_TEAM_APPLICATION);
+                bob.Send(MsgIdEnum.MSG_REPLY_TO_TEAM_APPLICATION, new ReplyToTeamApplicationRequest { agreed = true, applicant_id = me.Id });
+                play.WaitFor(Team + "/Item_" + bob.RoleId + "/Leader", 40);
+                Assert.Equal("Hero3", play.Label(Team + "/Item_" + carol.RoleId + "/Name"));
+                Assert.Equal("主城", play.Label("UI/UI_Map/Root/Panel/M_Anchor_TR/Info/MapName"));
+
+                // Bob puts Carol out and hands the lead to Alice.
+                bob.Send(MsgIdEnum.MSG_KICK_OUT_MEMBER, new KickOutMemberRequest { member_id = carol.RoleId });
+                play.Until(() => !play.Shown(Team + "/Item_" + carol.RoleId + "/Name"));
+                bob.Send(MsgIdEnum.MSG_TRANSFER_LEADER, new TransferLeaderRequest { to_player_id = me.Id });
+                play.Until(() => play.Command(Lua + "IsTeamLeader()").Trim() == "true");
+
+                // Alice invites Carol, who agrees: three again, led by Alice.
+                Assert.Equal("true", play.Command(Lua + "InviteJoinTeam(" + carol.RoleId + ")").Trim());
+                carol.Read<SendTeamInvitationPush>(MsgIdEnum.PUSH_SEND_TEAM_INVITATION);
+                carol.Send(MsgIdEnum.MSG_REPLY_TO_TEAM_INVITATION, new ReplyToTeamInvitationRequest { agreed = true, sender_id = me.Id });
+                play.WaitFor(Team + "/Item_" + carol.RoleId + "/Name");
+                Assert.Equal("3", play.Command(Lua + "GetTeamMemberCount()").Trim());
+                Assert.Equal(me.Id, state.TeamOf(me.Id).Leader);
+
+                // Alice quits: the lead passes to the next member.
+                play.Command(Lua + "RequestQuitTeam()");
+                play.Until(() => play.Command(Lua + "IsInTeam()").Trim() == "false");
+                Assert.Equal(new[] { bob.RoleId, carol.RoleId }, state.TeamOf(bob.RoleId).Members);
+                Assert.Equal(bob.RoleId, state.TeamOf(bob.RoleId).Leader);
             }
         }
     }
