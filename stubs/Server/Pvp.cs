@@ -5,7 +5,7 @@
 // (see below). Teams are shared between roles: up to three members, the first the leader, made by an invitation
 // or an application that the other side agrees to, or by a quick match that puts two roles waiting for the same
 // kind of match together. Real-time PVP is open all day: each role has its matches for the day (Misc 290002), a
-// pet and a place (in front or behind); the roles waiting to be matched are paired two by two.
+// pet and a place (in front or behind); the roles waiting to be matched are paired two by two and fight.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -41,7 +41,7 @@ namespace StandInServer
 
         public int LadderRank(Role r) { return LadderOrder().IndexOf(r.Id) + 1; }
 
-        /// <summary>The ladder's fights (the client's default for them, CombatDesc row 11).</summary>
+        /// <summary>The ladder's and real-time PVP's fights (the client's default for them, CombatDesc row 11).</summary>
         public const int LadderCombat = 11;
 
         public static class Ladder
@@ -506,7 +506,8 @@ namespace StandInServer
         }
 
         /// <summary>Waits for a match (a role with no matches left waits for none); the second waiting role makes a
-        /// pair with the first, and each pays one of its matches.</summary>
+        /// pair with the first, each pays one of its matches and fights the other through the battle (the stand-in
+        /// plays the other side).</summary>
         [Answers(MsgIdEnum.MSG_START_REAL_PVP_MATCH)]
         private void StartRealPvpMatch(Session s, StartRealPvpMatchRequest req)
         {
@@ -520,12 +521,16 @@ namespace StandInServer
                 int[] pair = state.RealPvpWaiting.Take(2).ToArray();
                 state.RealPvpWaiting.RemoveRange(0, 2);
                 state.RealPvpMatches.Add(pair);
+                Console.WriteLine("[game] real-time PVP: {0} and {1} matched", state.RoleById(pair[0]).Name, state.RoleById(pair[1]).Name);
                 foreach (int id in pair)
                 {
-                    state.RoleById(id).RealPvpMatchesLeft--;
+                    State.Role r = state.RoleById(id), rival = state.RoleById(pair[0] == id ? pair[1] : pair[0]);
+                    r.RealPvpMatchesLeft--;
                     Reply(OnlineRole("game", id), MsgIdEnum.PUSH_REAL_PVP_MATCH, new RealPvpMatchPush { is_match_success = true, matched_count = 2 });
+                    State.Fight f = State.StartFight(r, CombatType.COMBAT_REAL_PVP, State.LadderCombat, new[] { State.Combatant.OfRole(r, 0) }, new[] { State.Combatant.OfRole(rival, 6) });
+                    f.Result = res => res.real_pvp_combat_result = new RealPVPCombatResultDto { is_win = f.Won };
+                    Reply(OnlineRole("game", id), MsgIdEnum.PUSH_CHALLENGE_COMBAT, new ChallengeCombatPush { combat_type = CombatType.COMBAT_REAL_PVP, combat = f.Dto(), combat_cfg_id = State.LadderCombat, combat_stage_count = 1 });
                 }
-                Console.WriteLine("[game] real-time PVP: {0} and {1} matched", state.RoleById(pair[0]).Name, state.RoleById(pair[1]).Name);
             }
         }
 

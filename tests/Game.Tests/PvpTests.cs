@@ -196,5 +196,46 @@ namespace Game.Tests
                 Assert.Equal(bob.RoleId, state.TeamOf(bob.RoleId).Leader);
             }
         }
+
+        /// <summary>Real-time PVP's screen was opened by the Lua activity summary: a lua chunk opens it the same way.</summary>
+        [Fact]
+        public void RealTimePvpFromTheLuaSummaryPairsTwoWaitingRolesIntoAFight()
+        {
+            using (var play = new Play())
+            using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
+            {
+                play.ToMap();
+                var state = play.Server.State;
+                var me = state.Accounts["alice"].Roles[0];
+                const string Real = "UI/UI_RealPVP/Root/Panel";
+                play.Do("lua MELVERIX.QGameModeManager.Instance:OpenUI(210038)");
+                play.WaitFor(Real + "/Right/BtnStartMatch");
+
+                // Another pet and the place behind.
+                play.Until(() => me.RealPvpPet != 0);
+                int first = me.RealPvpPet;
+                play.Do("click " + Real + "/Left/PosBack/PosPet/TouchBg");
+                play.WaitFor("UI/UI_RealPVPChangePet/Root/Panel/List/Grid/Item_1/BtnChange_1");
+                play.Do("click UI/UI_RealPVPChangePet/Root/Panel/List/Grid/Item_1/BtnChange_1");
+                play.Until(() => me.RealPvpPet != first);
+                play.Do("click " + Real + "/Left/BtnSwap");
+                play.Until(() => !me.RealPvpInFront);
+
+                // Waiting alone, then no more.
+                play.Do("click " + Real + "/Right/BtnStartMatch");
+                play.Until(() => state.RealPvpWaiting.Contains(me.Id));
+                play.Do("click " + Real + "/Right/BtnCancelMatch");
+                play.Until(() => state.RealPvpWaiting.Count == 0);
+
+                // Bob waits; Alice's match pairs them, and each fights the other.
+                bob.Send(MsgIdEnum.MSG_START_REAL_PVP_MATCH, new StartRealPvpMatchRequest());
+                bob.Read<RealPvpMatchPush>(MsgIdEnum.PUSH_REAL_PVP_MATCH);
+                play.Do("click " + Real + "/Right/BtnStartMatch");
+                Assert.Equal("Hero1", bob.Read<ChallengeCombatPush>(MsgIdEnum.PUSH_CHALLENGE_COMBAT).combat.guest_team.combater.Single().name);
+                play.WaitFor(Fight + "/Anchor_BR/SkillGrid/Skill_1011");
+                Assert.Equal(CombatType.COMBAT_REAL_PVP, me.Fight.Type);
+                Assert.Equal(0, me.RealPvpMatchesLeft);
+            }
+        }
     }
 }
