@@ -32,7 +32,11 @@ namespace StandInServer
             this.state = state;
             foreach (var m in typeof(Handlers).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 foreach (var a in m.GetCustomAttributes<AnswersAttribute>())
+                {
+                    if (routes.ContainsKey((int)a.Id))
+                        throw new InvalidOperationException(a.Id + " is answered by both " + routes[(int)a.Id].Name + " and " + m.Name);
                     routes[(int)a.Id] = m;
+                }
         }
 
         public void Opened(Session s) { lock (sessions) sessions.Add(s); }
@@ -184,6 +188,8 @@ namespace StandInServer
             player.gold = r.Gold;
             player.blue_diamond = r.BlueDiamond;
             player.red_diamond = r.RedDiamond;
+            player.fashion_clothes_id = r.FashionClothes;
+            player.fashion_weapon_id = r.FashionWeapon;
             if (r.Guild != null)
             {
                 player.public_info.guild_id = r.Guild.Id;
@@ -191,6 +197,7 @@ namespace StandInServer
                 player.public_info.guild_name = r.Guild.Name;
                 player.public_info.guild_position = r.GuildPosition;
             }
+            EquipPlayer(r, player);
             return player;
         }
     }
