@@ -1,0 +1,300 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using LuaInterface;
+using MELVERIX;
+using ProtoBuf;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Chat, friends and other players, mail, from the map's HUD as the program runs them, against the
+    /// server stand-in in this process; a second player is a plain client of the protocol.</summary>
+    public class ChatTests
+    {
+        const string Chat = "UI/UI_Chat/Root/Panel/";
+        const string Pieces = Chat + "Right/ChatScroll/Txt_Chat/ChatItemPerfab(Clone)/ChatLabelPerfab(Clone)";
+        const string Mail = "UI/UI_Mail/Root/Panel/";
+
+        static void OpenChat(Play play)
+        {
+            play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BL/ChatFlex");
+            play.WaitFor(Chat + "Bottom/Input");
+        }
+
+        static void Say(Play play, string line)
+        {
+            play.Do("type " + Chat + "Bottom/Input " + line);
+            play.Do("click " + Chat + "Bottom/Button_Send");
+            // The code refuses a second line within a second.
+            play.Do("wait 1.1");
+        }
+
+        /// <summary>The n-th text piece of the chat window that reads text (colour marks aside), or 0.</summary>
+        static int Piece(Play play, string text)
+        {
+            var pieces = play.Dump().Split('\n').Where(l => l.StartsWith(Pieces + " = ")).ToList();
+            return pieces.FindIndex(l => l.Contains("]" + text + "[")) + 1;
+        }
+
+        [Fact]
+        public void LinesGoToTheRolesOfTheirChannelAndAnotherRolesLineShows()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                using (var bob = new Play.Client(play.Server, "bob", "Hero2", chat: true))
+                {
+                    // The other role stands on the same map.
+                    bob.Send(MsgIdEnum.MSG_ENTER_SCENE, new EnterSceneRequest { scene_id = play.Server.State.Accounts["alice"].Roles[0].SceneId });
+                    OpenChat(play);
+                    // The window opens on the common tab, which speaks on the map; then the world tab.
+                    Say(play, "hello map");
+                    var heard = bob.Read<ReceiveChatPush>(MsgIdEnum.PUSH_RECEIVE_CHAT, "chat").chat;
+                    Assert.Equal(ChannelType.CHANNEL_MAP, heard.channel);
+                    Assert.Equal("hello map", heard.msg);
+                    Assert.Equal("Hero1", heard.player_name);
+                    play.Do("click " + Chat + "Left/F_1");
+                    Say(play, "hello world");
+                    Assert.Equal("hello world", bob.Read<ReceiveChatPush>(MsgIdEnum.PUSH_RECEIVE_CHAT, "chat").chat.msg);
+
+                    // A second line within a second is refused with the code's tip.
+                    play.Do("type " + Chat + "Bottom/Input again");
+                    play.Do("click " + Chat + "Bottom/Button_Send");
+                    play.Do("type " + Chat + "Bottom/Input too soon");
+                    play.Do("click " + Chat + "Bottom/Button_Send");
+                    Assert.Equal("發言太快了", play.Label("UI/UI_CommonTipsAuto/Root/Panel/Content"));
+                    Assert.Equal("again", bob.Read<ReceiveChatPush>(MsgIdEnum.PUSH_RECEIVE_CHAT, "chat").chat.msg);
+                    play.Do("wait 1.1");
+
+                    // Without a team the team tab refuses the line with the code's tip; nothing goes out.
+                    play.Do("click " + Chat + "Left/F_6");
+                    play.Do("type " + Chat + "Bottom/Input anyone");
+                    play.Do("click " + Chat + "Bottom/Button_Send");
+                    Assert.Equal("你還沒有隊伍，不能在隊伍頻道發言", play.Label("UI/UI_CommonTipsAuto/Root/Panel/Content"));
+
+                    // Back on the world tab its history shows again; another role's world line reaches the window
+                    // and the HUD's chat bar.
+                    play.Do("click " + Chat + "Left/F_1");
+                    Assert.True(Piece(play, "hello world") > 0);
+                    bob.Send(MsgIdEnum.MSG_SEND_CHAT, new SendChatRequest { channel = ChannelType.CHANNEL_WORLD, msg = "hi from bob" }, "chat");
+                    play.Until(() => Piece(play, "hi from bob") > 0);
+
+                    // A link to the other role's pet: the server shows the pet as that role has it.
+                    var link = new ChatHyperlinkDto { hyperlink_type = ChatHyperlinkType.CHAT_HYPERLINK_PET, start_index = 4, length = 4 };
+                    link.pet_id = play.Server.State.RoleById(bob.RoleId).Pets[0].pet_id;
+                    var linked = new SendChatRequest { channel = ChannelType.CHANNEL_WORLD, msg = "look【火狐】" };
+                    linked.hyper_link.Add(link);
+                    bob.Send(MsgIdEnum.MSG_SEND_CHAT, linked, "chat");
+                    play.Until(() => Piece(play, "【火狐】") > 0);
+                    play.Do("click " + Pieces + " " + Piece(play, "【火狐】"));
+                    play.WaitFor("UI/UI_PetTips/Root/Panel/UI_PetInfoTips/Center/Name");
+                    Assert.Equal("火狐", play.Label("UI/UI_PetTips/Root/Panel/UI_PetInfoTips/Center/Name"));
+                    play.Do("click " + Chat + "Close");
+                    play.Until(() => play.Dump().Contains("Hero2: hi from bob"));
+
+                    // A private line of the other role: the HUD counts it.
+                    bob.Send(MsgIdEnum.MSG_SEND_PRIVATE_CHAT, new SendPrivateChatRequest { player_id = play.Server.State.Accounts["alice"].Roles[0].Id, msg = "psst", speak_time = 1 });
+                    play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_BL/PrivateChat/Count");
+                    Assert.Equal("1", play.Label("UI/UI_Map/Root/Panel/M_Anchor_BL/PrivateChat/Count"));
+                }
+            }
+        }
+
+        [Fact]
+        public void AnotherRoleFromItsChatLineIsBefriendedAndRemoved()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                using (var bob = new Play.Client(play.Server, "bob", "Hero2", chat: true))
+                {
+                    var alice = play.Server.State.Accounts["alice"].Roles[0];
+                    OpenChat(play);
+                    bob.Send(MsgIdEnum.MSG_SEND_CHAT, new SendChatRequest { channel = ChannelType.CHANNEL_WORLD, msg = "hi from bob" }, "chat");
+                    play.Until(() => Piece(play, "【Hero2】") > 0);
+                    string name = "click " + Pieces + " " + Piece(play, "【Hero2】");
+                    play.Do(name);
+                    play.WaitFor("UI/UI_Interactive/Root/Panel/Grid/Icon_5");
+                    Assert.Equal("Hero2", play.Label("UI/UI_Interactive/Root/Panel/Top/Info/Name"));
+                    Assert.Equal("Lv.1", play.Label("UI/UI_Interactive/Root/Panel/Top/Info/Level"));
+
+                    // A level-1 role may not look at the other's zone: the code's tip, and the popup stays.
+                    play.Do("click UI/UI_Interactive/Root/Panel/Grid/Icon_9");
+                    Assert.Equal("等級達到10級才能查看空間", play.Label("UI/UI_CommonTipsAuto/Root/Panel/Content"));
+
+                    play.Do("click UI/UI_Interactive/Root/Panel/Grid/Icon_5");
+                    Assert.True(bob.Read<FriendPush>(MsgIdEnum.PUSH_FRIEND).player_id == alice.Id);
+                    Assert.Equal(new[] { bob.RoleId }, alice.Friends);
+                    play.Do(name);
+                    play.Until(() => play.Label("UI/UI_Interactive/Root/Panel/Grid/Icon_5/Label") == "刪除好友");
+
+                    play.Do("click UI/UI_Interactive/Root/Panel/Grid/Icon_5");
+                    play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_2");
+                    play.Until(() => alice.Friends.Count == 0);
+
+                    // His info, as the server has it.
+                    play.Do(name);
+                    play.WaitFor("UI/UI_Interactive/Root/Panel/Grid/Icon_7");
+                    play.Do("click UI/UI_Interactive/Root/Panel/Grid/Icon_7");
+                    play.WaitFor("UI/UI_PlayerInfo/Root/Panel/Panel/Left/TopOthers/PlayerName");
+                    Assert.Equal("[ffffd7]Hero2 [e39e19]Lv.1[-][-]", play.Label("UI/UI_PlayerInfo/Root/Panel/Panel/Left/TopOthers/PlayerName"));
+                }
+            }
+        }
+
+        [Fact]
+        public void AMailsAttachmentMovesIntoTheBagOnceAndReadMailsGo()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                var alice = play.Server.State.Accounts["alice"].Roles[0];
+                int herbs = alice.Material(209001).count;
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002");
+                play.WaitFor("UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_1/BtnGrid_1/Btn_210024");
+                play.Do("click UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_1/BtnGrid_1/Btn_210024");
+                // Unread first, the newest on top: the welcome (read as it opens), the stones, the gift.
+                play.WaitFor(Mail + "Left/Content0/List/Grid/2");
+                play.Do("click " + Mail + "Left/Content0/List/Grid/2");
+                Assert.Equal("[系統] 新手禮包", play.Label(Mail + "Right/Title/Label"));
+                Assert.Equal("3", play.Label(Mail + "Right/Attachment/List/Item_0/Count"));
+
+                play.Do("click " + Mail + "Right/Attachment/BtnGet");
+                play.Until(() => alice.Material(219001) != null);
+                Assert.Equal(3, alice.Material(219001).count);
+                Assert.Equal(herbs + 2, alice.Material(209001).count);
+                // The button is off once taken: a second take sends nothing.
+                play.Do("click " + Mail + "Right/Attachment/BtnGet");
+                play.Do("wait 0.5");
+                Assert.Equal(3, alice.Material(219001).count);
+
+                play.Do("click " + Mail + "Left/BtnDelete");
+                play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_2");
+                play.Until(() => play.Label(Mail + "Left/Tab_1/Animation/Label") == "全部(1/99)");
+                Assert.Equal("開服補償", alice.Mails.Single().Title);
+            }
+        }
+    }
+
+    /// <summary>The black list, which only the Lua screens reached: a Lua chunk calls QFriendData's wrap, over the game's
+    /// own link logged in to the server stand-in in this process; the other role is a plain client of the protocol.</summary>
+    public class ChatLuaTests : IDisposable
+    {
+        readonly StandInServer.GameServer server = new StandInServer.GameServer(Port(), Port(), Port(), Port());
+        readonly LuaScriptMgr mgr = new LuaScriptMgr();
+
+        public ChatLuaTests()
+        {
+            PlayerLoopStandIn.Reset();
+            Application.dataPath = Path.GetFullPath(Path.Combine(RepoDir(), "Assets"));
+            Application.streamingAssetsPath = Path.Combine(Application.dataPath, "StreamingAssets");
+            // The boot scene's UI root and pools, for the tips the friend data shows.
+            var global = new GameObject("Global");
+            foreach (var path in new[] { "Pool/UI/Pool/img", "UI" })
+            {
+                Transform parent = global.transform;
+                foreach (var part in path.Split('/'))
+                {
+                    Transform child = parent.Find(part) ?? new GameObject(part).transform;
+                    child.parent = parent;
+                    parent = child;
+                }
+            }
+            global.transform.Find("UI").gameObject.AddComponent<UIRoot>();
+            QSoundManager.Instance = new GameObject("Sound").AddComponent<QSoundManager>();
+            QSceneManager.Instance.Init();
+            QUIManager.Instance.Init();
+            int done = 0;
+            QEventCenter.Event_Handler initDone = p => done |= 1 << (int)p;
+            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_GAME_INIT_DONE, initDone);
+            CfgManager.Init();
+            QLanguage.Init();
+            Pump(() => done == 6);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_GAME_INIT_DONE, initDone);
+            server.Start();
+            QMessageService.Instance.Init();
+            mgr.Init();
+        }
+
+        public void Dispose()
+        {
+            mgr.Destroy();
+            QMessageService.Instance.Destroy();
+            QMessageService.Instance.Cleanup();
+            server.Stop();
+            QFriendData.Destroy();
+            QUIManager.Destroy();
+            QSceneManager.Destroy();
+            CfgManager.Destroy();
+            QEventCenter.Destroy();
+            PlayerLoopStandIn.Reset();
+        }
+
+        static int Port()
+        {
+            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        static string RepoDir([System.Runtime.CompilerServices.CallerFilePath] string file = null)
+        {
+            return Path.Combine(Path.GetDirectoryName(file), "..", "..");
+        }
+
+        static void Pump(Func<bool> done)
+        {
+            for (int i = 0; i < 1000; i++)
+            {
+                PlayerLoopStandIn.RunFrame(0.02f);
+                QEventCenter.Instance.Update();
+                QMessageService.Instance.Update();
+                if (done()) return;
+                Thread.Sleep(5);
+            }
+            Assert.Fail("timed out");
+        }
+
+        [Fact]
+        public void ARoleBlackListedFromLuaHasItsPrivateLinesRefusedUntilTakenOff()
+        {
+            // The game link logged in as a role, as the login leaves it, and the friends it loads.
+            var account = server.State.Login("alice");
+            var alice = server.State.CreateRole(account, "Hero1", 1);
+            bool up = false;
+            QEventCenter.Event_Handler onStatus = p => up |= (QNetworkConnectState)p == QNetworkConnectState.GAME_SERVER_CONNECTED;
+            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_CONNECTION_STATUS, onStatus);
+            QMessageService.Instance.ConnectServer(QMessageService.GAME, "127.0.0.1", server.GamePort);
+            Pump(() => up);
+            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_CONNECTION_STATUS, onStatus);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_LOGIN_GS, new LoginGsRequest { account_id = account.Id, identifying_code = account.Code.ToString() });
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ENTER_GAME, new EnterGameRequest { player_id = alice.Id });
+            bool loaded = false;
+            QMessageService.Message_Handler onFriends = m => loaded = true;
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_FRIEND_INFO, onFriends);
+            QFriendData.Instance.RequestGetFriendInfo();
+            Pump(() => loaded);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_FRIEND_INFO, onFriends);
+            using (var bob = new Play.Client(server, "bob", "Hero2"))
+            {
+                LuaDLL.luaL_dostring(mgr.lua.L, "MELVERIX.QFriendData.Instance:RequestAddBlack(" + bob.RoleId + ")");
+                Pump(() => QFriendData.Instance.IsInBlackList(bob.RoleId));
+                Assert.Equal(new[] { bob.RoleId }, alice.Blacks);
+                bob.Send(MsgIdEnum.MSG_SEND_PRIVATE_CHAT, new SendPrivateChatRequest { player_id = alice.Id, msg = "psst", speak_time = 1 });
+                Assert.Equal(SendPrivateChatResponse.Result.OTHER_BLACK_YOU, bob.Read<SendPrivateChatResponse>(MsgIdEnum.MSG_SEND_PRIVATE_CHAT).result);
+                Assert.Empty(alice.Inbox);
+
+                LuaDLL.luaL_dostring(mgr.lua.L, "MELVERIX.QFriendData.Instance:RequestRemoveBlack(" + bob.RoleId + ")");
+                Pump(() => !QFriendData.Instance.IsInBlackList(bob.RoleId));
+                bob.Send(MsgIdEnum.MSG_SEND_PRIVATE_CHAT, new SendPrivateChatRequest { player_id = alice.Id, msg = "psst", speak_time = 2 });
+                Pump(() => QFriendData.Instance.numNotRead == 1);
+                Assert.Empty(alice.Blacks);
+            }
+        }
+    }
+}
