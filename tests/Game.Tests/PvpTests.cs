@@ -197,6 +197,55 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The quick match's screen was opened by the Lua team screen: a lua chunk opens it the same way.</summary>
+        [Fact]
+        public void QuickMatchForTheHuntWaitsCallsForTeammatesAndPairsTwoRoles()
+        {
+            using (var play = new Play())
+            using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
+            {
+                play.ToMap();
+                var state = play.Server.State;
+                var me = state.Accounts["alice"].Roles[0];
+                const string Quick = "UI/UI_QuickMatchTeam/Root/Panel";
+                const string Wait = "UI/UI_QuickMatchTeamWaiting/Root/Panel";
+                const string Open = "lua MELVERIX.QUIManager.Instance:CreateUI(\"UI_QuickMatchTeam\")";
+                // A new role is below the hunt's level (Misc 170022): nothing to match for.
+                play.Do(Open);
+                play.Do("click " + Quick + "/Tab_1");
+                Assert.Equal("暫無可匹配的目標", play.Label(Quick + "/Content1/Desc"));
+                play.Do("click " + Quick + "/BtnMatchTeam");
+                Assert.False(play.Shown(Wait + "/BtnCancel"));
+
+                // At level 10 (the next login), the hunt's row; matching waits, calls for teammates, is cancelled.
+                me.Level = 10;
+                play.Do("lua MELVERIX.QGameManager.Instance:ReturnToSelectRole()");
+                play.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart", 20);
+                play.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+                play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 40);
+                play.Do(Open);
+                play.Do("click " + Quick + "/Tab_1");
+                play.WaitFor(Quick + "/Content1/List/Grid/Item_0/Join/Checkbox_0");
+                play.Do("click " + Quick + "/BtnMatchTeam");
+                play.WaitFor(Wait + "/BtnCallUp");
+                play.Until(() => state.Matching.Contains((me.Id, TeamMatchConditionType.TEAM_MATCH_HUNT)));
+                play.Do("click " + Wait + "/BtnCallUp");
+                var call = bob.Read<SummonTeammatePush>(MsgIdEnum.PUSH_SUMMON_TEAMMATE);
+                Assert.Equal("Hero1", call.player_name);
+                Assert.Equal(TeamMatchConditionType.TEAM_MATCH_HUNT, call.match_condition.type);
+                play.Do("click " + Wait + "/BtnCancel");
+                play.Until(() => state.Matching.Count == 0);
+
+                // Alice waits again; Bob's match for the hunt makes a team of the two, led by Alice who waited first.
+                play.Do("click " + Quick + "/BtnMatchTeam");
+                play.Until(() => state.Matching.Count == 1);
+                bob.Send(MsgIdEnum.MSG_START_MATCH_TEAM, new StartMatchTeamRequest { match_condition = new TeamMatchConditionDto { type = TeamMatchConditionType.TEAM_MATCH_HUNT } });
+                play.WaitFor(Team + "/Item_" + bob.RoleId + "/Name");
+                Assert.Equal(me.Id, state.TeamOf(bob.RoleId).Leader);
+                Assert.False(play.Shown(Wait + "/BtnCancel"));
+            }
+        }
+
         /// <summary>Real-time PVP's screen was opened by the Lua activity summary: a lua chunk opens it the same way.</summary>
         [Fact]
         public void RealTimePvpFromTheLuaSummaryPairsTwoWaitingRolesIntoAFight()
