@@ -4,8 +4,9 @@
 // stand-in plays his side); the two swap ranks when the winner stood below. Advanced PVP keeps its qualifying
 // (see below). Teams are shared between roles: up to three members, the first the leader, made by an invitation
 // or an application that the other side agrees to, or by a quick match that puts two roles waiting for the same
-// kind of match together. Real-time PVP is open all day: each role has its matches for the day (Misc 290002), a
-// pet and a place (in front or behind); the roles waiting to be matched are paired two by two and fight.
+// kind of match together; a team's leader takes a hunt on for his team. Real-time PVP is open all day: each role
+// has its matches for the day (Misc 290002), a pet and a place (in front or behind); the roles waiting to be
+// matched are paired two by two and fight.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -445,6 +446,26 @@ namespace StandInServer
             lock (state)
                 foreach (Session to in Online("game").Where(x => x.Role != s.Role && state.TeamOf(x.Role.Id) == null))
                     Reply(to, MsgIdEnum.PUSH_SUMMON_TEAMMATE, new SummonTeammatePush { player_id = s.Role.Id, player_name = s.Role.Name, pro_id = s.Role.Profession, match_condition = req.match_condition });
+        }
+
+        /// <summary>A team's leader takes on a hunt for his team (the first HuntLib row): the team needs two members
+        /// on line, each at the hunt's level (Misc 170022), and no hunt yet; the others are told. Refused, the
+        /// reply names no hunt.</summary>
+        [Answers(MsgIdEnum.MSG_ACCEPT_HUNT_TASK)]
+        private void AcceptHuntTask(Session s, AcceptHuntTaskRequest req)
+        {
+            lock (state)
+            {
+                State.Team t = state.TeamOf(s.Role.Id);
+                JsonElement? misc = ConfigRows.Row("Misc", 170022);
+                int level = misc == null ? 0 : int.Parse(ConfigRows.Str(misc.Value, "Para1"));
+                bool ok = t != null && t.Leader == s.Role.Id && t.HuntLibId == 0 && t.Members.Count >= 2
+                    && t.Members.All(m => state.RoleById(m).Level >= level && OnlineRole("game", m) != null);
+                if (ok) t.HuntLibId = ConfigRows.Table("HuntLib").Keys.DefaultIfEmpty(0).Min();
+                Console.WriteLine("[game] team: {0} takes on hunt {1}", s.Role.Name, ok ? t.HuntLibId : 0);
+                Reply(s, MsgIdEnum.MSG_ACCEPT_HUNT_TASK, new AcceptHuntTaskResponse { hunt_lib_id = ok ? t.HuntLibId : 0 });
+                if (ok) ToTeam(t.Members, MsgIdEnum.PUSH_ACCEPT_HUNT_TASK, new AcceptHuntTaskPush { hunt_lib_id = t.HuntLibId }, s.Role.Id);
+            }
         }
     }
 

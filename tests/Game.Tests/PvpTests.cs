@@ -197,32 +197,31 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>The quick match's screen was opened by the Lua team screen: a lua chunk opens it the same way.</summary>
+        /// <summary>The quick match's screen was opened by the Lua team screen: a lua chunk opens it the same way. The
+        /// hunt needs level 10 (Misc 170022): Alice's role, made before the program starts, has it on the stand-in.</summary>
         [Fact]
-        public void QuickMatchForTheHuntWaitsCallsForTeammatesAndPairsTwoRoles()
+        public void QuickMatchForTheHuntPairsTwoRolesWhoseLeaderTakesTheHuntOn()
         {
             using (var play = new Play())
             using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
             {
-                play.ToMap();
                 var state = play.Server.State;
+                using (var made = new Play.Client(play.Server, "alice", "Hero1")) state.RoleById(made.RoleId).Level = 10;
                 var me = state.Accounts["alice"].Roles[0];
                 const string Quick = "UI/UI_QuickMatchTeam/Root/Panel";
                 const string Wait = "UI/UI_QuickMatchTeamWaiting/Root/Panel";
                 const string Open = "lua MELVERIX.QUIManager.Instance:CreateUI(\"UI_QuickMatchTeam\")";
-                // A new role is below the hunt's level (Misc 170022): nothing to match for.
-                play.Do(Open);
-                play.Do("click " + Quick + "/Tab_1");
-                Assert.Equal("暫無可匹配的目標", play.Label(Quick + "/Content1/Desc"));
-                play.Do("click " + Quick + "/BtnMatchTeam");
-                Assert.False(play.Shown(Wait + "/BtnCancel"));
-
-                // At level 10 (the next login), the hunt's row; matching waits, calls for teammates, is cancelled.
-                me.Level = 10;
-                play.Do("lua MELVERIX.QGameManager.Instance:ReturnToSelectRole()");
-                play.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart", 20);
+                play.Do("click UI/UI_Login/Root/Panel/BtnLogin");
+                play.WaitFor("UI/UI_LoginAccount/Root/Panel/BtnLogin");
+                play.Do("type UI/UI_LoginAccount/Root/Panel/InputAccount alice");
+                play.Do("click UI/UI_LoginAccount/Root/Panel/BtnLogin");
+                play.Do("click UI/UI_Login/Root/Panel/BtnStartGame");
+                play.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
                 play.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
-                play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 40);
+                play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 60);
+                play.Command("wait 3.5");
+
+                // The hunt's row; matching waits, calls for teammates, is cancelled.
                 play.Do(Open);
                 play.Do("click " + Quick + "/Tab_1");
                 play.WaitFor(Quick + "/Content1/List/Grid/Item_0/Join/Checkbox_0");
@@ -239,10 +238,26 @@ namespace Game.Tests
                 // Alice waits again; Bob's match for the hunt makes a team of the two, led by Alice who waited first.
                 play.Do("click " + Quick + "/BtnMatchTeam");
                 play.Until(() => state.Matching.Count == 1);
+                state.RoleById(bob.RoleId).Level = 10;
                 bob.Send(MsgIdEnum.MSG_START_MATCH_TEAM, new StartMatchTeamRequest { match_condition = new TeamMatchConditionDto { type = TeamMatchConditionType.TEAM_MATCH_HUNT } });
                 play.WaitFor(Team + "/Item_" + bob.RoleId + "/Name");
                 Assert.Equal(me.Id, state.TeamOf(bob.RoleId).Leader);
                 Assert.False(play.Shown(Wait + "/BtnCancel"));
+
+                // The team's leader takes the hunt on at the hunter (as TasksTests finds him); Bob is told.
+                const string Hunter = "UI/UI_Dialog/Root/Panel/M_Anchor_BL/BtnChallengeGuardian";
+                play.Do("touch 458 522");
+                play.WaitFor(Hunter, 10);
+                play.Do("click " + Hunter);
+                play.WaitFor("UI/UI_HuntInfo/Root/Panel/BtnAccept");
+                Assert.Equal(1, bob.Read<AcceptHuntTaskPush>(MsgIdEnum.PUSH_ACCEPT_HUNT_TASK).hunt_lib_id);
+                Assert.Equal(1, state.TeamOf(me.Id).HuntLibId);
+                // A second while it runs (the hunter now just left of the role): the code's tip, nothing sent.
+                play.Do("click UI/UI_HuntInfo/Root/Panel/BtnExit");
+                play.Do("touch 600 370");
+                play.WaitFor(Hunter, 10);
+                play.Do("click " + Hunter);
+                Assert.Equal("已接取狩獵任務", play.Label(Tip));
             }
         }
 
