@@ -450,7 +450,7 @@ namespace StandInServer
 
         /// <summary>A team's leader takes on a hunt for his team (the first HuntLib row): the team needs two members
         /// on line, each at the hunt's level (Misc 170022), and no hunt yet; the others are told. Refused, the
-        /// reply names no hunt.</summary>
+        /// reply names the hunt the role's team has (none without one).</summary>
         [Answers(MsgIdEnum.MSG_ACCEPT_HUNT_TASK)]
         private void AcceptHuntTask(Session s, AcceptHuntTaskRequest req)
         {
@@ -463,7 +463,7 @@ namespace StandInServer
                     && t.Members.All(m => state.RoleById(m).Level >= level && OnlineRole("game", m) != null);
                 if (ok) t.HuntLibId = ConfigRows.Table("HuntLib").Keys.DefaultIfEmpty(0).Min();
                 Console.WriteLine("[game] team: {0} takes on hunt {1}", s.Role.Name, ok ? t.HuntLibId : 0);
-                Reply(s, MsgIdEnum.MSG_ACCEPT_HUNT_TASK, new AcceptHuntTaskResponse { hunt_lib_id = ok ? t.HuntLibId : 0 });
+                Reply(s, MsgIdEnum.MSG_ACCEPT_HUNT_TASK, new AcceptHuntTaskResponse { hunt_lib_id = t == null ? 0 : t.HuntLibId });
                 if (ok) ToTeam(t.Members, MsgIdEnum.PUSH_ACCEPT_HUNT_TASK, new AcceptHuntTaskPush { hunt_lib_id = t.HuntLibId }, s.Role.Id);
             }
         }
