@@ -188,6 +188,8 @@ namespace StandInServer
             player.gold = r.Gold;
             player.blue_diamond = r.BlueDiamond;
             player.red_diamond = r.RedDiamond;
+            player.daily_buy_gold_count = r.GoldTouchesToday;
+            player.claimedLevelingActivityReward.AddRange(r.LevelRewardsTaken);
             player.fashion_clothes_id = r.FashionClothes;
             player.fashion_weapon_id = r.FashionWeapon;
             if (r.Guild != null)
