@@ -1,11 +1,12 @@
 // Stand-in for the game's servers: the PVP modes and teams. The ladder ranks every role the stand-in holds (the
 // first made first), keeps each role's challenges (stamina), credits, fight log and credit rewards; the rules'
-// numbers are the game's own Misc and Ladder rows. Until the battle rules a ladder fight, the stand-in decides it
-// at once: the challenger wins when his level is at least the rival's, and the two swap ranks when the winner
-// stood below. Teams are shared between roles: up to three members, the first the leader, made by an invitation
+// numbers are the game's own Misc and Ladder rows. A challenge is a fight through the battle against the rival (the
+// stand-in plays his side); the two swap ranks when the winner stood below. Advanced PVP keeps its qualifying
+// (see below). Teams are shared between roles: up to three members, the first the leader, made by an invitation
 // or an application that the other side agrees to, or by a quick match that puts two roles waiting for the same
-// kind of match together. Real-time PVP is open all day: each role has its matches for the day (Misc 290002), a
-// pet and a place (in front or behind); the roles waiting to be matched are paired two by two.
+// kind of match together; a team's leader takes a hunt on for his team. Real-time PVP is open all day: each role
+// has its matches for the day (Misc 290002), a pet and a place (in front or behind); the roles waiting to be
+// matched are paired two by two and fight.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,6 +23,8 @@ namespace StandInServer
             public int LadderStamina = Ladder.Misc(150002), LadderCredits = 100;
             public DateTime LadderStaminaAt = DateTime.Now, LadderCreditsAt = DateTime.Now;
             public readonly List<PkLogDto> PkLogs = new List<PkLogDto>();
+            /// <summary>The best rank the role has fought its way to (0: none yet).</summary>
+            public int LadderBest;
             /// <summary>Per credit reward (its LadderCreditsReward row), how many the role has taken.</summary>
             public readonly Dictionary<int, int> LadderBought = new Dictionary<int, int>();
         }
@@ -38,6 +41,9 @@ namespace StandInServer
         }
 
         public int LadderRank(Role r) { return LadderOrder().IndexOf(r.Id) + 1; }
+
+        /// <summary>The ladder's and real-time PVP's fights (the client's default for them, CombatDesc row 11).</summary>
+        public const int LadderCombat = 11;
 
         public static class Ladder
         {
@@ -97,7 +103,8 @@ namespace StandInServer
         }
 
         /// <summary>A challenge (or a revenge) of another role: it costs the Misc 150004 challenges; none left, or
-        /// no such rival, is refused. The fight's end goes to both roles' logs.</summary>
+        /// no such rival, is refused. The role then fights the rival through the battle (the stand-in plays the
+        /// rival's side); a win over a better rank swaps the two, and the end goes to both roles' logs.</summary>
         [Answers(MsgIdEnum.MSG_PK_LADDER_RIVAL)]
         private void PkLadderRival(Session s, PkLadderRivalRequest req)
         {
@@ -113,18 +120,26 @@ namespace StandInServer
                 }
                 if (me.LadderStamina >= State.Ladder.Misc(150002)) me.LadderStaminaAt = DateTime.Now;
                 me.LadderStamina -= cost;
-                List<int> ranks = state.LadderOrder();
-                int mine = ranks.IndexOf(me.Id), theirs = ranks.IndexOf(rival.Id);
-                bool won = me.Level >= rival.Level;
-                if (won && theirs < mine) { ranks[mine] = rival.Id; ranks[theirs] = me.Id; }
-                int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-                // A log entry names the other role and whether that role won.
-                me.PkLogs.Add(new PkLogDto { id = rival.Id, level = rival.Level, name = rival.Name, profession = rival.Profession, won = !won, time_stamp = now, rank_before_pk = mine + 1, rank_after_pk = ranks.IndexOf(me.Id) + 1 });
-                rival.PkLogs.Add(new PkLogDto { id = me.Id, level = me.Level, name = me.Name, profession = me.Profession, won = won, time_stamp = now, rank_before_pk = theirs + 1, rank_after_pk = ranks.IndexOf(rival.Id) + 1 });
-                Console.WriteLine("[game] ladder: {0} {1} {2}; {0} rank {3}, {2} rank {4}", me.Name, won ? "beats" : "loses to", rival.Name, ranks.IndexOf(me.Id) + 1, ranks.IndexOf(rival.Id) + 1);
                 PushChange(s, MsgIdEnum.MSG_PK_LADDER_RIVAL, new PlayerChangeDto { new_stamina = me.LadderStamina });
                 Reply(s, MsgIdEnum.MSG_PK_LADDER_RIVAL, new PkLadderRivalResponse { ok = true });
+                State.Fight f = State.StartFight(me, CombatType.COMBAT_LADDER, State.LadderCombat, new[] { State.Combatant.OfRole(me, 0) }, new[] { State.Combatant.OfRole(rival, 6) });
+                f.Ended = won => LadderFought(me, rival, won);
+                f.Result = res => res.ladder_combat_result = new LadderCombatResultDto { is_win = f.Won, new_rank = state.LadderRank(me), best_rank = me.LadderBest };
+                Reply(s, MsgIdEnum.PUSH_CHALLENGE_COMBAT, new ChallengeCombatPush { combat_type = CombatType.COMBAT_LADDER, combat = f.Dto(), combat_cfg_id = State.LadderCombat, combat_stage_count = 1 });
             }
+        }
+
+        void LadderFought(State.Role me, State.Role rival, bool won)
+        {
+            List<int> ranks = state.LadderOrder();
+            int mine = ranks.IndexOf(me.Id), theirs = ranks.IndexOf(rival.Id);
+            if (won && theirs < mine) { ranks[mine] = rival.Id; ranks[theirs] = me.Id; }
+            me.LadderBest = me.LadderBest == 0 ? state.LadderRank(me) : Math.Min(me.LadderBest, state.LadderRank(me));
+            int now = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            // A log entry names the other role and whether that role won.
+            me.PkLogs.Add(new PkLogDto { id = rival.Id, level = rival.Level, name = rival.Name, profession = rival.Profession, won = !won, time_stamp = now, rank_before_pk = mine + 1, rank_after_pk = ranks.IndexOf(me.Id) + 1 });
+            rival.PkLogs.Add(new PkLogDto { id = me.Id, level = me.Level, name = me.Name, profession = me.Profession, won = won, time_stamp = now, rank_before_pk = theirs + 1, rank_after_pk = ranks.IndexOf(rival.Id) + 1 });
+            Console.WriteLine("[game] ladder: {0} {1} {2}; {0} rank {3}, {2} rank {4}", me.Name, won ? "beats" : "loses to", rival.Name, ranks.IndexOf(me.Id) + 1, ranks.IndexOf(rival.Id) + 1);
         }
 
         [Answers(MsgIdEnum.MSG_GET_PK_LOG_LIST)]
@@ -338,7 +353,7 @@ namespace StandInServer
                 }
                 Reply(s, MsgIdEnum.MSG_REPLY_TO_TEAM_APPLICATION, new ReplyToTeamApplicationResponse { result = result, member = Op(applicant) });
                 if (result == ReplyToTeamApplicationResponse.Result.OK)
-                    Reply(OnlineRole("game", req.applicant_id), MsgIdEnum.PUSH_REPLY_TO_TEAM_APPLICATION, new ReplyToTeamApplicationPush { agreed = req.agreed, leader = Op(me) });
+                    Reply(OnlineRole("game", req.applicant_id), MsgIdEnum.PUSH_REPLY_TO_TEAM_APPLICATION, new ReplyToTeamApplicationPush { agreed = req.agreed, leader = Op(me), leader_location = new MapLocationDto { map_id = me.SceneId, position = new PositionDto { x = me.X, y = me.Y, z = me.Z } } });
             }
         }
 
@@ -432,6 +447,26 @@ namespace StandInServer
                 foreach (Session to in Online("game").Where(x => x.Role != s.Role && state.TeamOf(x.Role.Id) == null))
                     Reply(to, MsgIdEnum.PUSH_SUMMON_TEAMMATE, new SummonTeammatePush { player_id = s.Role.Id, player_name = s.Role.Name, pro_id = s.Role.Profession, match_condition = req.match_condition });
         }
+
+        /// <summary>A team's leader takes on a hunt for his team (the first HuntLib row): the team needs two members
+        /// on line, each at the hunt's level (Misc 170022), and no hunt yet; the others are told. Refused, the
+        /// reply names the hunt the role's team has (none without one).</summary>
+        [Answers(MsgIdEnum.MSG_ACCEPT_HUNT_TASK)]
+        private void AcceptHuntTask(Session s, AcceptHuntTaskRequest req)
+        {
+            lock (state)
+            {
+                State.Team t = state.TeamOf(s.Role.Id);
+                JsonElement? misc = ConfigRows.Row("Misc", 170022);
+                int level = misc == null ? 0 : int.Parse(ConfigRows.Str(misc.Value, "Para1"));
+                bool ok = t != null && t.Leader == s.Role.Id && t.HuntLibId == 0 && t.Members.Count >= 2
+                    && t.Members.All(m => state.RoleById(m).Level >= level && OnlineRole("game", m) != null);
+                if (ok) t.HuntLibId = ConfigRows.Table("HuntLib").Keys.DefaultIfEmpty(0).Min();
+                Console.WriteLine("[game] team: {0} takes on hunt {1}", s.Role.Name, ok ? t.HuntLibId : 0);
+                Reply(s, MsgIdEnum.MSG_ACCEPT_HUNT_TASK, new AcceptHuntTaskResponse { hunt_lib_id = t == null ? 0 : t.HuntLibId });
+                if (ok) ToTeam(t.Members, MsgIdEnum.PUSH_ACCEPT_HUNT_TASK, new AcceptHuntTaskPush { hunt_lib_id = t.HuntLibId }, s.Role.Id);
+            }
+        }
     }
 
     public partial class State
@@ -492,7 +527,8 @@ namespace StandInServer
         }
 
         /// <summary>Waits for a match (a role with no matches left waits for none); the second waiting role makes a
-        /// pair with the first, and each pays one of its matches.</summary>
+        /// pair with the first, each pays one of its matches and fights the other through the battle (the stand-in
+        /// plays the other side).</summary>
         [Answers(MsgIdEnum.MSG_START_REAL_PVP_MATCH)]
         private void StartRealPvpMatch(Session s, StartRealPvpMatchRequest req)
         {
@@ -506,12 +542,16 @@ namespace StandInServer
                 int[] pair = state.RealPvpWaiting.Take(2).ToArray();
                 state.RealPvpWaiting.RemoveRange(0, 2);
                 state.RealPvpMatches.Add(pair);
+                Console.WriteLine("[game] real-time PVP: {0} and {1} matched", state.RoleById(pair[0]).Name, state.RoleById(pair[1]).Name);
                 foreach (int id in pair)
                 {
-                    state.RoleById(id).RealPvpMatchesLeft--;
+                    State.Role r = state.RoleById(id), rival = state.RoleById(pair[0] == id ? pair[1] : pair[0]);
+                    r.RealPvpMatchesLeft--;
                     Reply(OnlineRole("game", id), MsgIdEnum.PUSH_REAL_PVP_MATCH, new RealPvpMatchPush { is_match_success = true, matched_count = 2 });
+                    State.Fight f = State.StartFight(r, CombatType.COMBAT_REAL_PVP, State.LadderCombat, new[] { State.Combatant.OfRole(r, 0) }, new[] { State.Combatant.OfRole(rival, 6) });
+                    f.Result = res => res.real_pvp_combat_result = new RealPVPCombatResultDto { is_win = f.Won };
+                    Reply(OnlineRole("game", id), MsgIdEnum.PUSH_CHALLENGE_COMBAT, new ChallengeCombatPush { combat_type = CombatType.COMBAT_REAL_PVP, combat = f.Dto(), combat_cfg_id = State.LadderCombat, combat_stage_count = 1 });
                 }
-                Console.WriteLine("[game] real-time PVP: {0} and {1} matched", state.RoleById(pair[0]).Name, state.RoleById(pair[1]).Name);
             }
         }
 
@@ -525,6 +565,137 @@ namespace StandInServer
                 RealPvpWaitingCount();
             }
             Console.WriteLine("[game] real-time PVP: {0} stops waiting", s.Role.Name);
+        }
+    }
+    public partial class State
+    {
+        public partial class Role
+        {
+            // Advanced PVP: the mode the role plays (pets a side; 0 until its first match), its record, its glory
+            // (score) and the task rows it has done.
+            public int AdvType, AdvWins, AdvLosses, AdvCombo, AdvBestCombo, AdvScore;
+            public readonly List<int> AdvTasksDone = new List<int>();
+        }
+
+        /// <summary>Advanced PVP: the roles waiting for a qualifying match, first come first.</summary>
+        public readonly List<int> AdvWaiting = new List<int>();
+        public const int AdvLives = 3, AdvCombat = 12;
+
+        /// <summary>The qualifying's order of a mode: most wins first, then fewest losses, then the first made.</summary>
+        public List<Role> AdvRanks(int type)
+        {
+            return Accounts.Values.SelectMany(a => a.Roles).Where(r => type != 0 && r.AdvType == type)
+                .OrderByDescending(r => r.AdvWins).ThenBy(r => r.AdvLosses).ThenBy(r => r.Id).ToList();
+        }
+    }
+
+    public partial class Handlers
+    {
+        static AdvancedPvpDto Adv(State.Role r)
+        {
+            return new AdvancedPvpDto { id = r.Id, name = r.Name, lvl = r.Level, profession = r.Profession, win_count = r.AdvWins, lost_count = r.AdvLosses, max_win_combo = r.AdvBestCombo };
+        }
+
+        /// <summary>The season of the stand-in stays in its qualifying (the finals are not fought): the role's record,
+        /// rank in its mode and glory.</summary>
+        [Answers(MsgIdEnum.MSG_GET_ADVANCED_PVP_INFO)]
+        private void GetAdvancedPvpInfo(Session s, GetAdvancedPvpInfoRequest req)
+        {
+            lock (state)
+            {
+                State.Role r = s.Role;
+                Reply(s, MsgIdEnum.MSG_GET_ADVANCED_PVP_INFO, new GetAdvancedPvpInfoResponse
+                {
+                    my_info = Adv(r), my_rank = state.AdvRanks(r.AdvType).IndexOf(r) + 1, type = r.AdvType,
+                    statue = (int)AdvancedPvpStatue.ADVANCED_PVP_STATUE_STEP_1, total_score = r.AdvScore,
+                });
+            }
+        }
+
+        [Answers(MsgIdEnum.MSG_GET_ADVANCED_PVP_RANK)]
+        private void GetAdvancedPvpRank(Session s, GetAdvancedPvpRankRequest req)
+        {
+            lock (state)
+            {
+                List<State.Role> ranks = state.AdvRanks(req.type);
+                var res = new GetAdvancedPvpRankResponse { type = req.type, my_rank = ranks.IndexOf(s.Role) + 1 };
+                res.ranks.AddRange(ranks.Select(Adv));
+                Reply(s, MsgIdEnum.MSG_GET_ADVANCED_PVP_RANK, res);
+            }
+        }
+
+        /// <summary>The finals' places: the best four of the role's mode so far (no finalist or winner yet).</summary>
+        [Answers(MsgIdEnum.MSG_GET_ADVANCED_PVP_WINNERS)]
+        private void GetAdvancedPvpWinners(Session s, GetAdvancedPvpWinnersRequest req)
+        {
+            var res = new GetAdvancedPvpWinnersResponse();
+            lock (state) res.ranks_4.AddRange(state.AdvRanks(s.Role.AdvType).Take(4).Select(Adv));
+            Reply(s, MsgIdEnum.MSG_GET_ADVANCED_PVP_WINNERS, res);
+        }
+
+        /// <summary>Waits for a qualifying match (the first one fixes the role's mode), or stops waiting. A role of
+        /// the same mode already waiting makes a pair: each fights the other (the stand-in plays the other side).
+        /// A role with no lives left (three losses) waits for none.</summary>
+        [Answers(MsgIdEnum.MSG_MATCH_ADVANCED_PVP)]
+        private void MatchAdvancedPvp(Session s, MatchAdvancedPvpRequest req)
+        {
+            lock (state)
+            {
+                State.Role me = s.Role;
+                state.AdvWaiting.RemoveAll(id => id == me.Id || OnlineRole("game", id) == null);
+                int type = (int)req.type;
+                bool wait = req.is_match && me.AdvLosses < State.AdvLives && (type == 2 || type == 3 || type == 5) && (me.AdvType == 0 || me.AdvType == type);
+                if (wait) me.AdvType = type;
+                Reply(s, MsgIdEnum.MSG_MATCH_ADVANCED_PVP, new MatchAdvancedPvpResponse { is_match = wait });
+                if (!wait) { Console.WriteLine("[game] advanced PVP: {0} does not wait", me.Name); return; }
+                State.Role other = state.AdvWaiting.Select(state.RoleById).FirstOrDefault(r => r.AdvType == type);
+                if (other == null) { state.AdvWaiting.Add(me.Id); Console.WriteLine("[game] advanced PVP: {0} waits ({1} a side)", me.Name, type); return; }
+                state.AdvWaiting.Remove(other.Id);
+                Console.WriteLine("[game] advanced PVP: {0} and {1} matched", other.Name, me.Name);
+                foreach (var (r, rival) in new[] { (me, other), (other, me) })
+                {
+                    State.Fight f = State.StartFight(r, CombatType.COMBAT_ADVANCED_PVP, State.AdvCombat, new[] { State.Combatant.OfRole(r, 0) }, new[] { State.Combatant.OfRole(rival, 6) });
+                    State.Role role = r;
+                    f.Ended = won => AdvFought(role, won);
+                    Reply(OnlineRole("game", r.Id), MsgIdEnum.PUSH_CHALLENGE_COMBAT, new ChallengeCombatPush { combat_type = CombatType.COMBAT_ADVANCED_PVP, combat = f.Dto(), combat_cfg_id = State.AdvCombat, combat_stage_count = 1 });
+                }
+            }
+        }
+
+        /// <summary>A qualifying fight's end: the record, the win streak, and the glory of each task row (AdvancePvpTask:
+        /// 1 matches, 2 wins, 3 the best streak) reached for the first time.</summary>
+        void AdvFought(State.Role r, bool won)
+        {
+            if (won) { r.AdvWins++; r.AdvBestCombo = Math.Max(r.AdvBestCombo, ++r.AdvCombo); }
+            else { r.AdvLosses++; r.AdvCombo = 0; }
+            foreach (var row in ConfigRows.Table("AdvancePvpTask"))
+            {
+                int type = ConfigRows.Int(row.Value, "TaskType"), para = ConfigRows.Int(row.Value, "TaskPara");
+                int progress = type == 1 ? r.AdvWins + r.AdvLosses : type == 2 ? r.AdvWins : r.AdvBestCombo;
+                if (progress < para || r.AdvTasksDone.Contains(row.Key)) continue;
+                r.AdvTasksDone.Add(row.Key);
+                r.AdvScore += ConfigRows.Int(row.Value, "TaskScore");
+            }
+            Console.WriteLine("[game] advanced PVP: {0} {1}; {2} won, {3} lost, glory {4}", r.Name, won ? "wins" : "loses", r.AdvWins, r.AdvLosses, r.AdvScore);
+        }
+
+        /// <summary>Buys a CreditShop row's item with glory: its price times the count; too little glory buys nothing.</summary>
+        [Answers(MsgIdEnum.MSG_BUY_CREDIT_ITEM)]
+        private void BuyCreditItem(Session s, BuyCreditItemRequest req)
+        {
+            lock (state)
+            {
+                State.Role r = s.Role;
+                JsonElement? row = ConfigRows.Row("CreditShop", req.credit_id);
+                int price = row == null || req.count <= 0 ? -1 : ConfigRows.Int(row.Value, "CurrencyNum") * req.count;
+                if (price < 0 || r.AdvScore < price) { Console.WriteLine("[game] advanced PVP shop {0}: refused", req.credit_id); return; }
+                r.AdvScore -= price;
+                var change = new PlayerChangeDto();
+                r.AddItem(req.credit_id, req.count, change);
+                Console.WriteLine("[game] advanced PVP shop {0}: glory {1} left", req.credit_id, r.AdvScore);
+                PushChange(s, MsgIdEnum.MSG_BUY_CREDIT_ITEM, change);
+                Reply(s, MsgIdEnum.MSG_BUY_CREDIT_ITEM, new BuyCreditItemResponse { score = r.AdvScore });
+            }
         }
     }
 }
