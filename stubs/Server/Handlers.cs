@@ -194,6 +194,7 @@ namespace StandInServer
             player.blue_diamond = r.BlueDiamond;
             player.red_diamond = r.RedDiamond;
             TotemPlayer(r, player);
+            HuntPlayer(r, player);
             player.daily_buy_gold_count = r.GoldTouchesToday;
             player.claimedLevelingActivityReward.AddRange(r.LevelRewardsTaken);
             player.fashion_clothes_id = r.FashionClothes;

@@ -462,6 +462,7 @@ namespace StandInServer
                 bool ok = t != null && t.Leader == s.Role.Id && t.HuntLibId == 0 && t.Members.Count >= 2
                     && t.Members.All(m => state.RoleById(m).Level >= level && OnlineRole("game", m) != null);
                 if (ok) t.HuntLibId = ConfigRows.Table("HuntLib").Keys.DefaultIfEmpty(0).Min();
+                if (ok) HuntTarget(t.HuntLibId, true);
                 Console.WriteLine("[game] team: {0} takes on hunt {1}", s.Role.Name, ok ? t.HuntLibId : 0);
                 Reply(s, MsgIdEnum.MSG_ACCEPT_HUNT_TASK, new AcceptHuntTaskResponse { hunt_lib_id = t == null ? 0 : t.HuntLibId });
                 if (ok) ToTeam(t.Members, MsgIdEnum.PUSH_ACCEPT_HUNT_TASK, new AcceptHuntTaskPush { hunt_lib_id = t.HuntLibId }, s.Role.Id);
