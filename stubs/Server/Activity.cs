@@ -548,7 +548,7 @@ namespace StandInServer
     }
 
     // Map exploration: a role explores the map it stands on, when that map's row names exploration fights; it goes
-    // on until the role stops it. (Its fights are asked for through the fight request, which the battle's file answers.)
+    // on until the role stops it; its fights (asked for through the fight request) are in Monsters.cs.
     // One left running when the role goes ends at its next login: a fight each cycle (Misc 380003) of the time away,
     // the map's exploration fights in turn, each paying the exp and gold of the chapter level that fight is; claimed
     // once, plainly or several times over for red diamonds a fight (Misc 380001, 380002: times, price).
@@ -564,6 +564,13 @@ namespace StandInServer
             public int AwayFights, AwayExp, AwayGold;
             public float AwaySeconds;
         }
+
+        /// <summary>A map's exploration fights in turn, as the chapter levels they are (what each one pays).</summary>
+        public static List<Level> ExploreLevels(int map)
+        {
+            return ConfigRows.Pairs(ConfigRows.Str(ConfigRows.Row("Map", map).Value, "ExplorationCombatList"))
+                .Select(p => Levels.Values.FirstOrDefault(l => l.Combat == p[0])).Where(l => l != null).ToList();
+        }
     }
 
     public partial class Handlers
@@ -577,7 +584,7 @@ namespace StandInServer
             lock (state)
             {
                 ok = row != null && ConfigRows.Str(row.Value, "ExplorationCombatList") != "" && r.SceneId == req.map_config_id;
-                if (ok) { r.ExploreMap = req.map_config_id; r.ExploreSince = DateTime.Now; }
+                if (ok) { r.ExploreMap = req.map_config_id; r.ExploreSince = DateTime.Now; r.ExploreFights = 0; }
             }
             Console.WriteLine("[game] {0} explores map {1}: {2}", r.Name, req.map_config_id, ok ? "started" : "refused (not explorable, or not there)");
             if (ok) Reply(s, MsgIdEnum.MSG_START_MAP_EXPLORATION, new StartMapExplorationResponse());
@@ -609,8 +616,7 @@ namespace StandInServer
             {
                 if (r.ExploreMap != 0)
                 {
-                    var fights = ConfigRows.Pairs(ConfigRows.Str(ConfigRows.Row("Map", r.ExploreMap).Value, "ExplorationCombatList"))
-                        .Select(p => State.Levels.Values.FirstOrDefault(l => l.Combat == p[0])).Where(l => l != null).ToList();
+                    var fights = State.ExploreLevels(r.ExploreMap);
                     int cycle = Math.Max(1, ConfigRows.Int(ConfigRows.Row("Misc", 380003).Value, "Para1"));
                     r.AwaySeconds = (float)(DateTime.Now - r.ExploreSince).TotalSeconds;
                     r.AwayFights = fights.Count == 0 ? 0 : (int)(r.AwaySeconds / cycle);

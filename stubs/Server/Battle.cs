@@ -350,6 +350,7 @@ namespace StandInServer
                         f.Me.Attack += f.Me.Attack * f.Inspire / 100;
                     }
                 }
+                else if (req.combat_type == CombatType.COMBAT_MAP_EXPLORATION) f = ExploreFight(s, res);
                 else res.fail_type = CombatChallengeFailType.ACTIVITY_NOT_OPEN;
                 if (f != null)
                 {
