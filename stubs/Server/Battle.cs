@@ -351,6 +351,7 @@ namespace StandInServer
                     }
                 }
                 else if (req.combat_type == CombatType.COMBAT_MAP_EXPLORATION) f = ExploreFight(s, res);
+                else if (req.combat_type == CombatType.COMBAT_RARE_MONSTER) f = RareMonsterFight(s, req, res);
                 else res.fail_type = CombatChallengeFailType.ACTIVITY_NOT_OPEN;
                 if (f != null)
                 {

@@ -152,7 +152,7 @@ namespace StandInServer
         {
             if (s.Role != null) s.Role.SceneId = req.scene_id;
             if (s.Role != null && req.position != null) { s.Role.X = req.position.x; s.Role.Y = req.position.y; s.Role.Z = req.position.z; }
-            Default(s, (int)MsgIdEnum.MSG_ENTER_SCENE, "MSG_ENTER_SCENE");
+            Reply(s, MsgIdEnum.MSG_ENTER_SCENE, SceneMonsters(req.scene_id));
         }
 
         // The chat server knows the role by the id the client logs in with.

@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using ProtoBuf;
 using Xunit;
 
@@ -49,6 +51,95 @@ namespace Game.Tests
                 Assert.Equal(Tuple.Create(gold + 100, 2, 16, 1), Read(play, r => Tuple.Create(r.Gold, r.Level, r.ExploreMap, r.ExploreFights)));
                 Assert.Equal("5200", play.Label("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/Coin/Label"));
             }
+        }
+        [Fact]
+        public void RefreshedMonstersAreOutOnTheVillageAndAWonFightTakesOneAwayForEveryone()
+        {
+            const string Heads = "UI/UI_Map/Root/HeadInfo/Panel3/", Dialog = "UI/UI_Dialog/Root/Panel/M_Anchor_BR/BtnChallengeRareMonster";
+            using (var play = new Play())
+            {
+                play.ToMap();
+                play.Command("wait 3");
+                // The last refresh (RareMonsterTime 12:00, a day's stay by Misc 220016) put the wolf and the bear out.
+                Assert.Equal(new[] { "灰狼", "黑熊" }, new[] { "3001", "3003" }.Select(m => play.Label(Heads + m + "/Basic/Name")));
+                play.Do("click " + Tl + "Btn_210034");
+                play.WaitFor("UI/UI_RandomBattles/Root/Panel/LabelTip");
+                Assert.Equal("怪物已出現", play.Label("UI/UI_RandomBattles/Root/Panel/LabelTip"));
+                Assert.False(play.Shown("UI/UI_RandomBattles/Root/Panel/NextFefreshTime"));
+                play.Do("click UI/UI_RandomBattles/Root/Panel/BtnClose");
+
+                // The wolf, up-left of the role: its dialog's challenge, then the fight (70 + 55 of its 120 HP).
+                play.Do("touch 579 522");
+                play.WaitFor(Dialog);
+                play.Do("click " + Dialog);
+                play.WaitFor(Skills + "Skill_1011", 60);
+                Assert.Equal(StandInServer.State.RareCombat, Read(play, r => r.Fight.Combat));
+                play.Until(() => { play.Command("click " + Skills + "Skill_1011"); play.Command("click " + Skills + "Skill_1021"); play.Command("wait 1"); return Read(play, r => r.Fight == null); });
+                lock (play.Server.State) Assert.Equal(new[] { 16002 }, play.Server.State.RareOut.Keys.ToArray());
+                play.Until(() => { play.Command("click UI/UI_Result/Root/Panel/Common/BtnOK"); play.Command("wait 1"); return play.Shown("UI/UI_Map/Root/Panel"); });
+                play.Until(() => !play.Shown(Heads + "3001") && play.Shown(Heads + "3003"));
+            }
+        }
+
+        static int FreePort()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            return port;
+        }
+
+        static ChallengeCombatResponse Challenge(Play.Client c, CombatType type, int id = 0)
+        {
+            c.Send(MsgIdEnum.MSG_CHALLENGE_COMBAT, new ChallengeCombatRequest { combat_type = type, challenge_cfg_id = id });
+            return c.Read<ChallengeCombatResponse>(MsgIdEnum.MSG_CHALLENGE_COMBAT);
+        }
+
+        [Fact]
+        public void AFightIsRefusedWhenNotExploringOrTheMonsterIsFoughtGoneOrAboveTheRole()
+        {
+            var server = new StandInServer.GameServer(FreePort(), FreePort(), FreePort(), FreePort());
+            server.Start();
+            try
+            {
+                using (var bob = new Play.Client(server, "bob", "Hero2"))
+                using (var carol = new Play.Client(server, "carol", "Hero3"))
+                {
+                    Assert.Equal(CombatChallengeFailType.MAP_NOT_OPEN, Challenge(bob, CombatType.COMBAT_MAP_EXPLORATION).fail_type);
+                    foreach (var c in new[] { bob, carol })
+                    {
+                        c.Send(MsgIdEnum.MSG_ENTER_SCENE, new EnterSceneRequest { scene_id = 16 });
+                        var scene = c.Read<EnterSceneResponse>(MsgIdEnum.MSG_ENTER_SCENE);
+                        Assert.Equal(new[] { 16001, 16002 }, scene.rare_monster.Select(m => m.cfg_id).OrderBy(x => x));
+                        Assert.Equal(2, scene.monster_count.Single(m => m.cfg_id == 16).rare_count);
+                    }
+                    // The bear needs level 10; the wolf fights one role at a time, and the others are told.
+                    Assert.Equal(CombatChallengeFailType.ACTIVITY_LEVEL_NOT_ENOUGH, Challenge(bob, CombatType.COMBAT_RARE_MONSTER, 16002).fail_type);
+                    var res = Challenge(bob, CombatType.COMBAT_RARE_MONSTER, 16001);
+                    Assert.Equal(Tuple.Create(CombatChallengeFailType.CHALLENGE_OK, 3001), Tuple.Create(res.fail_type, res.combat.guest_team.combater[0].config_id));
+                    Assert.Equal(MonsterState.LM_STATE_COMBAT, carol.Read<ChangeRareMonsterStatePush>(MsgIdEnum.PUSH_CHANGE_RARE_MONSTER_STATE).new_state);
+                    Assert.Equal(CombatChallengeFailType.MONSTER_IS_COMBAT, Challenge(carol, CombatType.COMBAT_RARE_MONSTER, 16001).fail_type);
+
+                    // Bob wins (the burst, then the strike): the wolf is dead for Carol, gone from the maps' counts.
+                    bob.Send(MsgIdEnum.MSG_START_COMBAT, new StartCombatRequest());
+                    bob.Read<StartRunPush>(MsgIdEnum.PUSH_START_RUN);
+                    foreach (int skill in new[] { 1021, 1011 })
+                    {
+                        bob.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 1, skill_id = skill, main_target_position = 6 });
+                        var round = bob.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND);
+                        bob.Send(MsgIdEnum.MSG_END_ROUND, new EndRoundRequest { round_id = round.round_id });
+                        if (skill == 1021)
+                        {
+                            bob.Send(MsgIdEnum.MSG_END_ROUND, new EndRoundRequest { round_id = bob.Read<StartRoundPush>(MsgIdEnum.PUSH_START_ROUND).round_id });
+                        }
+                    }
+                    Assert.Equal(MonsterState.LM_STATE_DEAD, carol.Read<ChangeRareMonsterStatePush>(MsgIdEnum.PUSH_CHANGE_RARE_MONSTER_STATE).new_state);
+                    Assert.Equal(1, carol.Read<HasRareMonsterMapPush>(MsgIdEnum.PUSH_HAS_RARE_MONSTER_MAP).monster_count.Single().rare_count);
+                    Assert.Equal(CombatChallengeFailType.MONSTER_IS_MISS, Challenge(carol, CombatType.COMBAT_RARE_MONSTER, 16001).fail_type);
+                }
+            }
+            finally { server.Stop(); }
         }
     }
 }
