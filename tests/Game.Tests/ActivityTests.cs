@@ -238,20 +238,7 @@ namespace Game.Tests
 
         // ---- the server's rules, through a client of the protocol ----
 
-        internal static StandInServer.GameServer Server()
-        {
-            int[] ports = Enumerable.Range(0, 4).Select(_ =>
-            {
-                var l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                int port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
-                return port;
-            }).ToArray();
-            var server = new StandInServer.GameServer(ports[0], ports[1], ports[2], ports[3]);
-            server.Start();
-            return server;
-        }
+        internal static StandInServer.GameServer Server() { return LuaGame.Server(); }
 
         /// <summary>A request whose refusal gets no reply, followed by one that does: by its reply the first is done.</summary>
         static void Then(Play.Client c, MsgIdEnum id, IExtensible msg)
@@ -388,88 +375,8 @@ namespace Game.Tests
     /// <summary>The activity summary and the recharge screen were opened by Lua screens: a Lua chunk reaches them through
     /// their wraps, against the server stand-in in this process (the client's game link connects to it as the start's
     /// does). The boot scene's UI root, the config rows and the texts are made as the game makes them.</summary>
-    public class ActivityLuaTests : IDisposable
+    public class ActivityLuaTests : LuaGame
     {
-        readonly StandInServer.GameServer server;
-        readonly LuaScriptMgr mgr = new LuaScriptMgr();
-        readonly string persistent = Path.Combine(Path.GetTempPath(), "activity-lua-" + Guid.NewGuid().ToString("N"));
-
-        static string Assets([System.Runtime.CompilerServices.CallerFilePath] string file = null)
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", "..", "Assets"));
-        }
-
-        public ActivityLuaTests()
-        {
-            PlayerLoopStandIn.Reset();
-            Application.dataPath = Assets();
-            Application.streamingAssetsPath = Path.Combine(Application.dataPath, "StreamingAssets");
-            Application.persistentDataPath = persistent;
-            Directory.CreateDirectory(persistent);
-            var ui = new GameObject("Global");
-            new GameObject("UI").transform.parent = ui.transform;
-            ui.transform.Find("UI").gameObject.AddComponent<UIRoot>();
-            QSoundManager.Instance = new GameObject("Sound").AddComponent<QSoundManager>();
-            QUIManager.Instance.Init();
-            int done = 0;
-            QEventCenter.Event_Handler initDone = p => done |= 1 << (int)p;
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_GAME_INIT_DONE, initDone);
-            CfgManager.Init();
-            QLanguage.Init();
-            Pump(() => done == 6);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_GAME_INIT_DONE, initDone);
-            server = ActivityTests.Server();
-            QMessageService.Instance.Init();
-            mgr.Init();
-        }
-
-        public void Dispose()
-        {
-            mgr.Destroy();
-            QMessageService.Instance.Destroy();
-            QMessageService.Instance.Cleanup();
-            server.Stop();
-            QYGameDataManager.Destroy();
-            QUIManager.Destroy();
-            CfgManager.Destroy();
-            QEventCenter.Destroy();
-            PlayerLoopStandIn.Reset();
-            try { Directory.Delete(persistent, true); } catch (IOException) { }
-        }
-
-        /// <summary>Runs frames as QGameManager.Update does (event timers, then message routing) until done.</summary>
-        static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 1000 && !done(); i++)
-            {
-                PlayerLoopStandIn.RunFrame(0.02f);
-                QEventCenter.Instance.Update();
-                QMessageService.Instance.Update();
-                Thread.Sleep(5);
-            }
-            Assert.True(done(), "timed out");
-        }
-
-        void Run(string chunk) { Assert.Equal(0, LuaDLL.luaL_dostring(mgr.lua.L, chunk)); }
-
-        /// <summary>A role on the game link, as the login leaves it.</summary>
-        StandInServer.State.Role EnterGame()
-        {
-            var account = server.State.Login("alice");
-            var role = server.State.CreateRole(account, "Hero1", 1);
-            bool up = false, entered = false;
-            QEventCenter.Event_Handler onStatus = p => up |= (QNetworkConnectState)p == QNetworkConnectState.GAME_SERVER_CONNECTED;
-            QMessageService.Message_Handler onEnter = m => entered = true;
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_CONNECTION_STATUS, onStatus);
-            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_ENTER_GAME, onEnter);
-            QMessageService.Instance.ConnectServer(QMessageService.GAME, "127.0.0.1", server.GamePort);
-            Pump(() => up);
-            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_LOGIN_GS, new LoginGsRequest { account_id = account.Id, identifying_code = account.Code.ToString() });
-            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ENTER_GAME, new EnterGameRequest { player_id = role.Id });
-            Pump(() => entered);
-            return role;
-        }
-
         [Fact]
         public void TheSummaryListsTheActivitiesTheServerRunsWithTheirTimes()
         {

@@ -1,8 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Threading;
-using LuaInterface;
 using MELVERIX;
 using ProtoBuf;
 using UnityEngine;
@@ -181,99 +178,13 @@ namespace Game.Tests
 
     /// <summary>The black list, which only the Lua screens reached: a Lua chunk calls QFriendData's wrap, over the game's
     /// own link logged in to the server stand-in in this process; the other role is a plain client of the protocol.</summary>
-    public class ChatLuaTests : IDisposable
+    public class ChatLuaTests : LuaGame
     {
-        readonly StandInServer.GameServer server = new StandInServer.GameServer(Port(), Port(), Port(), Port());
-        readonly LuaScriptMgr mgr = new LuaScriptMgr();
-
-        public ChatLuaTests()
-        {
-            PlayerLoopStandIn.Reset();
-            Application.dataPath = Path.GetFullPath(Path.Combine(RepoDir(), "Assets"));
-            Application.streamingAssetsPath = Path.Combine(Application.dataPath, "StreamingAssets");
-            // The boot scene's UI root and pools, for the tips the friend data shows.
-            var global = new GameObject("Global");
-            foreach (var path in new[] { "Pool/UI/Pool/img", "UI" })
-            {
-                Transform parent = global.transform;
-                foreach (var part in path.Split('/'))
-                {
-                    Transform child = parent.Find(part) ?? new GameObject(part).transform;
-                    child.parent = parent;
-                    parent = child;
-                }
-            }
-            global.transform.Find("UI").gameObject.AddComponent<UIRoot>();
-            QSoundManager.Instance = new GameObject("Sound").AddComponent<QSoundManager>();
-            QSceneManager.Instance.Init();
-            QUIManager.Instance.Init();
-            int done = 0;
-            QEventCenter.Event_Handler initDone = p => done |= 1 << (int)p;
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_GAME_INIT_DONE, initDone);
-            CfgManager.Init();
-            QLanguage.Init();
-            Pump(() => done == 6);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_GAME_INIT_DONE, initDone);
-            server.Start();
-            QMessageService.Instance.Init();
-            mgr.Init();
-        }
-
-        public void Dispose()
-        {
-            mgr.Destroy();
-            QMessageService.Instance.Destroy();
-            QMessageService.Instance.Cleanup();
-            server.Stop();
-            QFriendData.Destroy();
-            QUIManager.Destroy();
-            QSceneManager.Destroy();
-            CfgManager.Destroy();
-            QEventCenter.Destroy();
-            PlayerLoopStandIn.Reset();
-        }
-
-        static int Port()
-        {
-            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
-        static string RepoDir([System.Runtime.CompilerServices.CallerFilePath] string file = null)
-        {
-            return Path.Combine(Path.GetDirectoryName(file), "..", "..");
-        }
-
-        static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 1000; i++)
-            {
-                PlayerLoopStandIn.RunFrame(0.02f);
-                QEventCenter.Instance.Update();
-                QMessageService.Instance.Update();
-                if (done()) return;
-                Thread.Sleep(5);
-            }
-            Assert.Fail("timed out");
-        }
-
         [Fact]
         public void ARoleBlackListedFromLuaHasItsPrivateLinesRefusedUntilTakenOff()
         {
             // The game link logged in as a role, as the login leaves it, and the friends it loads.
-            var account = server.State.Login("alice");
-            var alice = server.State.CreateRole(account, "Hero1", 1);
-            bool up = false;
-            QEventCenter.Event_Handler onStatus = p => up |= (QNetworkConnectState)p == QNetworkConnectState.GAME_SERVER_CONNECTED;
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_CONNECTION_STATUS, onStatus);
-            QMessageService.Instance.ConnectServer(QMessageService.GAME, "127.0.0.1", server.GamePort);
-            Pump(() => up);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_CONNECTION_STATUS, onStatus);
-            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_LOGIN_GS, new LoginGsRequest { account_id = account.Id, identifying_code = account.Code.ToString() });
-            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ENTER_GAME, new EnterGameRequest { player_id = alice.Id });
+            var alice = EnterGame();
             bool loaded = false;
             QMessageService.Message_Handler onFriends = m => loaded = true;
             QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_FRIEND_INFO, onFriends);
@@ -282,14 +193,14 @@ namespace Game.Tests
             QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_FRIEND_INFO, onFriends);
             using (var bob = new Play.Client(server, "bob", "Hero2"))
             {
-                LuaDLL.luaL_dostring(mgr.lua.L, "MELVERIX.QFriendData.Instance:RequestAddBlack(" + bob.RoleId + ")");
+                Run("MELVERIX.QFriendData.Instance:RequestAddBlack(" + bob.RoleId + ")");
                 Pump(() => QFriendData.Instance.IsInBlackList(bob.RoleId));
                 Assert.Equal(new[] { bob.RoleId }, alice.Blacks);
                 bob.Send(MsgIdEnum.MSG_SEND_PRIVATE_CHAT, new SendPrivateChatRequest { player_id = alice.Id, msg = "psst", speak_time = 1 });
                 Assert.Equal(SendPrivateChatResponse.Result.OTHER_BLACK_YOU, bob.Read<SendPrivateChatResponse>(MsgIdEnum.MSG_SEND_PRIVATE_CHAT).result);
                 Assert.Empty(alice.Inbox);
 
-                LuaDLL.luaL_dostring(mgr.lua.L, "MELVERIX.QFriendData.Instance:RequestRemoveBlack(" + bob.RoleId + ")");
+                Run("MELVERIX.QFriendData.Instance:RequestRemoveBlack(" + bob.RoleId + ")");
                 Pump(() => !QFriendData.Instance.IsInBlackList(bob.RoleId));
                 bob.Send(MsgIdEnum.MSG_SEND_PRIVATE_CHAT, new SendPrivateChatRequest { player_id = alice.Id, msg = "psst", speak_time = 2 });
                 Pump(() => QFriendData.Instance.numNotRead == 1);

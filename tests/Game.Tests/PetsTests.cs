@@ -1,9 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using LuaInterface;
 using MELVERIX;
 using ProtoBuf;
 using UnityEngine;
@@ -150,30 +146,9 @@ namespace Game.Tests
         [Fact]
         public void SkillBooksAreEquippedStarredUnequippedAndComposedThroughTheLuaWrap()
         {
-            PlayerLoopStandIn.Reset();
-            Application.dataPath = Path.GetFullPath(Path.Combine(RepoDir(), "Assets"));
-            Application.streamingAssetsPath = Path.Combine(Application.dataPath, "StreamingAssets");
-            QSoundManager.Instance = new GameObject("Sound").AddComponent<QSoundManager>();
-            int done = 0;
-            QEventCenter.Event_Handler initDone = p => done |= 1 << (int)p;
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_GAME_INIT_DONE, initDone);
-            CfgManager.Init();
-            QLanguage.Init();
-            Pump(() => done == 6);
-            var server = new StandInServer.GameServer(FreePort(), FreePort(), FreePort(), FreePort());
-            server.Start();
-            var mgr = new LuaScriptMgr();
-            try
+            using (var game = new LuaGame())
             {
-                var account = server.State.Login("lua");
-                var role = server.State.CreateRole(account, "Lua1", 1);
-                QMessageService.Instance.Init();
-                bool up = false;
-                QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_CONNECTION_STATUS, p => up = true);
-                QMessageService.Instance.ConnectServer(1, "127.0.0.1", server.GamePort);
-                Pump(() => up);
-                QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_LOGIN_GS, new LoginGsRequest { account_id = account.Id, identifying_code = account.Code.ToString() });
-                QMessageService.Instance.SendLogicMsg((ushort)MsgIdEnum.MSG_ENTER_GAME, new EnterGameRequest { player_id = role.Id });
+                var role = game.EnterGame("lua", "Lua1");
                 // What the pets' combat values read: the player as GetPlayerInfo leaves it and the skills, as the login
                 // asks for them; the data manager takes the change pushes.
                 QYGameDataManager.Instance.Init();
@@ -186,70 +161,29 @@ namespace Game.Tests
                 QSkillData.Instance.RequestSkillInfo();
                 QYBagData.Instance.RequestGetBag();
                 QYPetData.Instance.RequestGetPetList();
-                Pump(() => QYPetData.Instance.PetList != null && QYBagData.Instance.BagGoods != null);
+                LuaGame.Pump(() => QYPetData.Instance.PetList != null && QYBagData.Instance.BagGoods != null);
                 QPetData.Instance.SelectedPet = new QPetData.PetBase { petDto = QYPetData.Instance.PetList[0] };
                 int pet = QYPetData.Instance.PetList[0].pet_id;
                 int[] books = role.Bag.skill_book.Select(b => b.id).ToArray();
                 int xp = role.Material(StandInServer.Handlers.XpBook).id;
-                mgr.Init();
 
-                Run(mgr, "MELVERIX.QPetData.Instance:RequestEquipSkillBook(" + pet + ", " + books[0] + ", 0)");
-                Pump(() => QYPetData.Instance.PetList.First(p => p.pet_id == pet).skill_books.Count == 1);
+                game.Run("MELVERIX.QPetData.Instance:RequestEquipSkillBook(" + pet + ", " + books[0] + ", 0)");
+                LuaGame.Pump(() => QYPetData.Instance.PetList.First(p => p.pet_id == pet).skill_books.Count == 1);
                 Assert.Equal(1, role.Pets[0].skill_books.Single().slot);
                 Assert.True(QYBagData.Instance.BagGoods.SkillBookList.First(b => b.id == books[0]).equiped);
 
                 QPetData.Instance.SelectedSkillBook = QYBagData.Instance.BagGoods.SkillBookList.First(b => b.id == books[0]);
-                Run(mgr, "MELVERIX.QPetData.Instance:RequestAddStarSkillBook(" + books[0] + ", " + xp + ", -1)");
-                Pump(() => QPetData.Instance.SelectedSkillBook.star == 2);
+                game.Run("MELVERIX.QPetData.Instance:RequestAddStarSkillBook(" + books[0] + ", " + xp + ", -1)");
+                LuaGame.Pump(() => QPetData.Instance.SelectedSkillBook.star == 2);
                 Assert.Equal(1, role.Material(StandInServer.Handlers.XpBook).count);
 
-                Run(mgr, "MELVERIX.QPetData.Instance:RequestUnequipSkillBook(" + pet + ", " + books[0] + ")");
-                Pump(() => QYPetData.Instance.PetList.First(p => p.pet_id == pet).skill_books.Count == 0);
-                Run(mgr, "MELVERIX.QPetData.Instance:RequestComposeSkillBook(" + books[0] + ", " + books[1] + ")");
-                Pump(() => QYBagData.Instance.BagGoods.SkillBookList.Count == 1);
+                game.Run("MELVERIX.QPetData.Instance:RequestUnequipSkillBook(" + pet + ", " + books[0] + ")");
+                LuaGame.Pump(() => QYPetData.Instance.PetList.First(p => p.pet_id == pet).skill_books.Count == 0);
+                game.Run("MELVERIX.QPetData.Instance:RequestComposeSkillBook(" + books[0] + ", " + books[1] + ")");
+                LuaGame.Pump(() => QYBagData.Instance.BagGoods.SkillBookList.Count == 1);
                 Assert.Equal(20101, role.Bag.skill_book.Single().config_id);
                 Assert.Equal(20101, QYBagData.Instance.BagGoods.SkillBookList.Single().config_id);
             }
-            finally
-            {
-                mgr.Destroy();
-                server.Stop();
-                QYGameDataManager.Destroy();
-                QMessageService.Instance.Destroy();
-                QMessageService.Instance.Cleanup();
-                CfgManager.Destroy();
-                QEventCenter.Destroy();
-                PlayerLoopStandIn.Reset();
-            }
-        }
-
-        static void Run(LuaScriptMgr mgr, string chunk) { Assert.Equal(0, LuaDLL.luaL_dostring(mgr.lua.L, chunk)); }
-
-        static void Pump(Func<bool> done)
-        {
-            var until = DateTime.UtcNow.AddSeconds(10);
-            while (!done())
-            {
-                Assert.True(DateTime.UtcNow < until, "timed out");
-                PlayerLoopStandIn.RunFrame(0.05f);
-                QEventCenter.Instance.Update();
-                QMessageService.Instance.Update();
-                System.Threading.Thread.Sleep(10);
-            }
-        }
-
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
-        static string RepoDir([System.Runtime.CompilerServices.CallerFilePath] string file = null)
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", ".."));
         }
     }
 }

@@ -1,11 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Runtime.InteropServices;
-using System.Threading;
-using LuaInterface;
 using MELVERIX;
 using ProtoBuf;
 using UnityEngine;
@@ -244,94 +240,13 @@ namespace Game.Tests
     /// <summary>The sign-in, whose screen was Lua: a Lua chunk run by LuaScriptMgr sends the raw request as the Lua
     /// screen does and opens its message box, against the server stand-in in this process; the reply reaches the
     /// game's C# (QEveryDayData) as the game's link receives it.</summary>
-    public class SignInLuaTests : IDisposable
+    public class SignInLuaTests : LuaGame
     {
-        readonly StandInServer.GameServer server;
-        readonly LuaScriptMgr mgr = new LuaScriptMgr();
-        readonly string persistent = Path.Combine(Path.GetTempPath(), "sign-in-" + Guid.NewGuid().ToString("N"));
-
-        static string Assets([System.Runtime.CompilerServices.CallerFilePath] string file = null)
-        {
-            return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", "..", "Assets"));
-        }
-
-        public SignInLuaTests()
-        {
-            PlayerLoopStandIn.Reset();
-            Application.dataPath = Assets();
-            Application.streamingAssetsPath = Path.Combine(Application.dataPath, "StreamingAssets");
-            Application.persistentDataPath = persistent;
-            Directory.CreateDirectory(persistent);
-            // The boot scene's UI root, the config rows and texts, as the game makes them.
-            var ui = new GameObject("Global");
-            new GameObject("UI").transform.parent = ui.transform;
-            ui.transform.Find("UI").gameObject.AddComponent<UIRoot>();
-            QSoundManager.Instance = new GameObject("Sound").AddComponent<QSoundManager>();
-            QUIManager.Instance.Init();
-            int done = 0;
-            QEventCenter.Event_Handler initDone = p => done |= 1 << (int)p;
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_GAME_INIT_DONE, initDone);
-            CfgManager.Init();
-            QLanguage.Init();
-            Pump(() => done == 6);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_GAME_INIT_DONE, initDone);
-            int[] ports = Enumerable.Range(0, 4).Select(_ =>
-            {
-                var l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                int port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
-                return port;
-            }).ToArray();
-            server = new StandInServer.GameServer(ports[0], ports[1], ports[2], ports[3]);
-            server.Start();
-            QMessageService.Instance.Init();
-            mgr.Init();
-        }
-
-        public void Dispose()
-        {
-            mgr.Destroy();
-            QMessageService.Instance.Destroy();
-            QMessageService.Instance.Cleanup();
-            server.Stop();
-            QYGameDataManager.Destroy();
-            QUIManager.Destroy();
-            CfgManager.Destroy();
-            QEventCenter.Destroy();
-            PlayerLoopStandIn.Reset();
-            try { Directory.Delete(persistent, true); } catch (IOException) { }
-        }
-
-        /// <summary>Runs frames as QGameManager.Update does (event timers, then message routing) until done.</summary>
-        static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 1000 && !done(); i++)
-            {
-                PlayerLoopStandIn.RunFrame(0.02f);
-                QEventCenter.Instance.Update();
-                QMessageService.Instance.Update();
-                Thread.Sleep(5);
-            }
-            Assert.True(done(), "timed out");
-        }
-
         [Fact]
         public void SigningInFromTheLuaScreenGivesTheDaysRewardOnce()
         {
             // A role on the game link, as the login leaves it.
-            var account = server.State.Login("alice");
-            var role = server.State.CreateRole(account, "Hero1", 1);
-            bool up = false, entered = false;
-            QEventCenter.Event_Handler onStatus = p => up |= (QNetworkConnectState)p == QNetworkConnectState.GAME_SERVER_CONNECTED;
-            QMessageService.Message_Handler onEnter = m => entered = true;
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_CONNECTION_STATUS, onStatus);
-            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_ENTER_GAME, onEnter);
-            QMessageService.Instance.ConnectServer(QMessageService.GAME, "127.0.0.1", server.GamePort);
-            Pump(() => up);
-            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_LOGIN_GS, new LoginGsRequest { account_id = account.Id, identifying_code = account.Code.ToString() });
-            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ENTER_GAME, new EnterGameRequest { player_id = role.Id });
-            Pump(() => entered);
+            var role = EnterGame();
             // The sign-in days, as the login asks for them.
             bool info = false;
             QMessageService.Message_Handler onInfo = m => info = true;
@@ -349,18 +264,18 @@ namespace Game.Tests
                 string signIn =
                     "MELVERIX.QCommon.SetProtoBufferPointer(" + buffer.ToInt64() + ")\n" +
                     "MELVERIX.QMessageService.Instance:SendMsgLua(" + (int)MsgIdEnum.MSG_SIGN_IN + ", " + body.Length + ")\n";
-                Assert.Equal(0, LuaDLL.luaL_dostring(mgr.lua.L,
+                Run(
                     "MELVERIX.QEventCenter.Instance:RegisterLuaEvent(" + QEventType.EVENT_UI_UPDATE_SIGININ + ", function(status)\n" +
                     "  signed = (signed or 0) + 1\n" +
                     "  MELVERIX.QCommon.CreateSignPopupUI('簽到成功', List_string.New(), List_int.New(), List_int.New(), List_object.New())\n" +
-                    "end, nil)\n" + signIn));
+                    "end, nil)\n" + signIn);
                 Pump(() => mgr.GetConst<double>("signed", 0) == 1);
                 Assert.Equal(5500, role.Gold);
                 Assert.Equal(50, role.Exp);
                 Assert.Equal("簽到成功", QUIManager.Instance.GetUIByName("UI_CommonSign").objRoot.transform.Find("Root/Panel/TitleContent").GetComponent<UILabel>().text);
 
                 // Signing in again the same day: the status comes back, nothing more is given.
-                Assert.Equal(0, LuaDLL.luaL_dostring(mgr.lua.L, signIn));
+                Run(signIn);
                 Pump(() => mgr.GetConst<double>("signed", 0) == 2);
                 Assert.Equal(5500, role.Gold);
                 Assert.Equal(new[] { 1 }, role.SignedDays);

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using MELVERIX;
 using ProtoBuf;
 using UnityEngine;
@@ -272,9 +271,7 @@ namespace Game.Tests
             PlayerLoopStandIn.Reset();
             Application.persistentDataPath = Application.temporaryCachePath = persistent;
             Directory.CreateDirectory(persistent);
-            var ports = Enumerable.Range(0, 4).Select(_ => { var l = new TcpListener(IPAddress.Loopback, 0); l.Start(); int p = ((IPEndPoint)l.LocalEndpoint).Port; l.Stop(); return p; }).ToArray();
-            server = new StandInServer.GameServer(ports[0], ports[1], ports[2], ports[3]);
-            server.Start();
+            server = LuaGame.Server();
         }
 
         public void Dispose()
@@ -287,18 +284,6 @@ namespace Game.Tests
             server.Stop();
             PlayerLoopStandIn.Reset();
             try { Directory.Delete(persistent, true); } catch (IOException) { }
-        }
-
-        static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 500 && !done(); i++)
-            {
-                PlayerLoopStandIn.RunFrame(0.01f);
-                QEventCenter.Instance.Update();
-                QMessageService.Instance.Update();
-                Thread.Sleep(5);
-            }
-            Assert.True(done(), "no login reply handled");
         }
 
         [Fact]
@@ -317,9 +302,9 @@ namespace Game.Tests
             data.CachedUserName = "carol";
             GameConfig.platformType = LoginPlatformType.LOGIN_WINDOWS;
             QMessageService.Instance.ConnectServer(0, "127.0.0.1", server.LoginPort);
-            Pump(() => QMessageService.Instance.IsConnected(0));
+            LuaGame.Pump(() => QMessageService.Instance.IsConnected(0));
             data.RequestLoginLs();
-            Pump(() => data.accountId != 0);
+            LuaGame.Pump(() => data.accountId != 0);
             Assert.Equal(server.State.Accounts["carol"].Id, data.accountId);
         }
     }
