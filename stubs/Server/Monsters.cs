@@ -53,9 +53,9 @@ namespace StandInServer
         public void RareRefresh(DateTime now, List<Rare> came, List<Rare> went)
         {
             var times = RareTimes.ToList();
-            DateTime node = times.Select(t => At(now, ConfigRows.Int(t, "RefreshTime"))).Where(d => d <= now)
-                .DefaultIfEmpty(times.Select(t => At(now.AddDays(-1), ConfigRows.Int(t, "RefreshTime"))).DefaultIfEmpty(DateTime.MinValue).Max()).Max();
-            if (node > RareNode && node != DateTime.MinValue)
+            DateTime node = times.SelectMany(t => new[] { At(now, ConfigRows.Int(t, "RefreshTime")), At(now.AddDays(-1), ConfigRows.Int(t, "RefreshTime")) })
+                .Where(d => d <= now).DefaultIfEmpty(DateTime.MinValue).Max();
+            if (node > RareNode)
             {
                 RareNode = node;
                 int stay = ConfigRows.Int(ConfigRows.Row("Misc", 220016).Value, "Para1");
@@ -106,8 +106,8 @@ namespace StandInServer
 
         // ---- refreshed (rare) monsters ----
 
-        /// <summary>Looks each second for a refresh or a monster whose time is over (from the first role's entering
-        /// a scene on).</summary>
+        /// <summary>Looks each second for a refresh or a monster whose time is over, while roles are on line (from a
+        /// role's entering a scene on).</summary>
         private Timer rareTimer;
 
         private void RareTick()
@@ -116,6 +116,7 @@ namespace StandInServer
             var went = new List<State.Rare>();
             lock (state)
             {
+                if (Online("game").Count == 0 && rareTimer != null) { rareTimer.Dispose(); rareTimer = null; return; }
                 state.RareRefresh(DateTime.Now, came, went);
                 if (came.Count + went.Count == 0) return;
                 RareMaps();
@@ -159,10 +160,10 @@ namespace StandInServer
         /// <summary>What a role entering a scene is told: the maps with rare monsters and the ones on this scene.</summary>
         private EnterSceneResponse SceneMonsters(int scene)
         {
-            if (rareTimer == null) rareTimer = new Timer(_ => RareTick(), null, 0, 1000);
             var res = new EnterSceneResponse();
             lock (state)
             {
+                if (rareTimer == null) rareTimer = new Timer(_ => RareTick(), null, 1000, 1000);
                 var none = new List<State.Rare>();
                 state.RareRefresh(DateTime.Now, none, none);
                 res.monster_count.AddRange(RareCounts());

@@ -68,8 +68,8 @@ namespace Game.Tests
                 Assert.False(play.Shown("UI/UI_RandomBattles/Root/Panel/NextFefreshTime"));
                 play.Do("click UI/UI_RandomBattles/Root/Panel/BtnClose");
 
-                // The wolf, up-left of the role: its dialog's challenge, then the fight (70 + 55 of its 120 HP).
-                play.Do("touch 579 522");
+                // The wolf, right of the role: its dialog's challenge, then the fight (70 + 55 of its 120 HP).
+                play.Do("touch 1004 300");
                 play.WaitFor(Dialog);
                 play.Do("click " + Dialog);
                 play.WaitFor(Skills + "Skill_1011", 60);
