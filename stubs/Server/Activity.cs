@@ -505,11 +505,13 @@ namespace StandInServer
                     Console.WriteLine("[game] {0} daily challenge of {1}: not the next warrior", r.Name, req.player_id);
                     return;
                 }
-                f = State.StartFight(r, CombatType.COMBAT_DAILY_CHALLENGE, 0, new[] { State.Combatant.OfRole(r, 0) }, new[] { State.Combatant.OfRole(foe, 6) });
+                f = State.StartFight(r, CombatType.COMBAT_DAILY_CHALLENGE, State.LadderCombat, new[] { State.Combatant.OfRole(r, 0) }, new[] { State.Combatant.OfRole(foe, 6) });
                 r.DailyFight = f;
                 r.DailyFightPosition = next;
             }
             Reply(s, MsgIdEnum.MSG_PK_DAILY_CHALLENGE, new PkDailyChallengeResponse { combat = f.Dto() });
+            // The reply names no combat row; the push that starts the fight does (the ladder's, as the client takes it).
+            Reply(s, MsgIdEnum.PUSH_CHALLENGE_COMBAT, new ChallengeCombatPush { combat_type = CombatType.COMBAT_DAILY_CHALLENGE, combat = f.Dto(), combat_cfg_id = State.LadderCombat, combat_stage_count = 1 });
         }
     }
 
