@@ -1353,12 +1353,12 @@ namespace MELVERIX
         public const int LaunchCombatActivity = 6695;
         public const int LevelingActivityRewardClaimed = EVENT_UI_CLAIM_LEVELING_REWARD;
         public const int LevelingActivityAllRewardClaimed = 6697;
-        public const int SetTeamCondition = 6698;
-        public const int ActivitySentForTeam = 6699;
-        public const int ChallengeReplyPush = 6700;
+        public const int SetTeamCondition = TEAM_INFO_RECEIVED;
+        public const int ActivitySentForTeam = TEAM_INVITE_ACTIVITY;
+        public const int ChallengeReplyPush = TEAM_INVITE_REPLY;
         public const int NewTeamCombatAgentRequest = 6701;
-        public const int UpdateActivityRecord = 6702;
-        public const int CancelCombatActivity = 6703;
+        public const int UpdateActivityRecord = QACTIVITY_CONTENT_UPDATE;
+        public const int CancelCombatActivity = TEAM_INVITE_CANCEL;
         public const int UiOpenFinish = 6704;
         public const int VIP_INFO_RESP = InitUICharge;
         public const int VIP_CLAIM_RESPONSE = ShowClaimReward;

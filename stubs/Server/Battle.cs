@@ -144,6 +144,8 @@ namespace StandInServer
             /// the result.</summary>
             public Action<bool> Ended;
             public Action<GetCombatResultResponse> Result;
+            /// <summary>What the result pays the role (Result may add to it).</summary>
+            public readonly PlayerChangeDto Change = new PlayerChangeDto();
             public readonly List<Combatant> Host = new List<Combatant>(), Guest = new List<Combatant>();
             /// <summary>The opponents still to act after the role's round.</summary>
             public readonly Queue<Combatant> Turns = new Queue<Combatant>();
@@ -350,6 +352,8 @@ namespace StandInServer
                         f.Me.Attack += f.Me.Attack * f.Inspire / 100;
                     }
                 }
+                else if (req.combat_type == CombatType.COMBAT_ACTIVITY) f = ActivityFight(r, req, res);
+                else if (req.combat_type == CombatType.COMBAT_AION_BATTLE) f = TowerFight(r, req, res);
                 else res.fail_type = CombatChallengeFailType.ACTIVITY_NOT_OPEN;
                 if (f != null)
                 {
@@ -624,7 +628,7 @@ namespace StandInServer
                 if (f == null || !f.Over) return;
                 r.Fight = null;
                 var res = new GetCombatResultResponse { combat_type = f.Type };
-                var change = new PlayerChangeDto();
+                var change = f.Change;
                 if (f.Type == CombatType.COMBAT_CHAPTER_LEVEL)
                 {
                     int stars = 0;

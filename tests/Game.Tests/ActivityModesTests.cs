@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using ProtoBuf;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The activity screen's challenge and sweep, the team's launch, and the eternal tower: from the More menu
+    /// (or, for the tower, the Lua chunk its Lua screen would run) as the README runs them, and the server stand-in's
+    /// rules through the protocol.</summary>
+    public class ActivityModesTests
+    {
+        const string More = "UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_3/BtnGrid_3/";
+        const string Win = "UI/UI_Activity/Root/Panel/Win_Common/";
+        const string Fight = "UI/UI_Battle/Root/";
+        const string Result = "UI/UI_Result/Root/Panel/";
+        const string Tip = "UI/UI_CommonTipsAutoFly/Root/Panel/Tips/Info";
+
+        static StandInServer.State.Role Role(Play play) { return play.Server.State.Accounts["alice"].Roles[0]; }
+
+        /// <summary>Plays the role's fight to its end with its first skill, then closes the result.</summary>
+        static void FightToEnd(Play play)
+        {
+            var role = Role(play);
+            play.WaitFor(Fight + "Panel/Anchor_BR/SkillGrid/Skill_1011");
+            play.Until(() =>
+            {
+                if (role.Fight == null || role.Fight.Over) return true;
+                play.Command("click " + Fight + "Panel/Anchor_BR/SkillGrid/Skill_1011");
+                play.Command("wait 0.5");
+                return false;
+            }, 90);
+            play.WaitFor(Result + "Common/BtnOK");
+            play.Until(() => { play.Command("click " + Result + "Common/BtnOK"); play.Command("wait 0.5"); return !play.Shown(Result + "Common/BtnOK"); });
+        }
+
+        [Fact]
+        public void ActivityIsFoughtThenSweptWithinTheDaysTries()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                var role = Role(play);
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002");
+                play.WaitFor(More + "Btn_210036");
+                play.Do("click " + More + "Btn_210036");
+                play.WaitFor(Win + "Btn_Start");
+                Assert.Equal("2/2", play.Label(Win + "Desc/ValueChanceLeft"));
+
+                // Nothing beaten yet: the sweep is the code's tip, nothing spent.
+                play.Do("click " + Win + "Btn_Sweep");
+                play.Until(() => play.Label(Tip) == "通過1波後才能掃蕩");
+                Assert.Equal(0, role.Tries(1));
+
+                // The fight: its three waves beaten pay 3 * 20 exp and 3 * 50 gold, one try spent.
+                play.Do("click " + Win + "Btn_Start");
+                FightToEnd(play);
+                Assert.Equal(3, role.BestWaves(1, 1));
+                Assert.Equal(1, role.Tries(1));
+                Assert.Equal(5150, role.Gold);
+                play.WaitFor(Win + "Btn_Sweep");
+                play.Until(() => play.Label(Win + "Desc/ValueChanceLeft") == "1/2" && play.Label(Win + "Btn_Sweep/Label") == "掃蕩(3波)");
+
+                // The sweep pays the three waves again and spends the last try.
+                play.Do("click " + Win + "Btn_Sweep");
+                play.WaitFor("UI/UI_CommonPopup/Root/Panel/Btns/Btn_2");
+                play.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_2");
+                play.Until(() => role.Tries(1) == 2);
+                Assert.Equal(5300, role.Gold);
+                play.WaitFor(Result + "Common/BtnOK");
+                play.Until(() => { play.Command("click " + Result + "Common/BtnOK"); play.Command("wait 0.5"); return !play.Shown(Result + "Common/BtnOK"); });
+                play.Until(() => play.Label(Win + "Desc/ValueChanceLeft") == "0/2");
+
+                // A third try today is the code's tip; nothing reaches the fight.
+                play.Do("click " + Win + "Btn_Start");
+                play.Until(() => play.Label("UI/UI_CommonTipsAuto/Root/Panel/Content") == "今日挑戰次數已用完");
+                Assert.Null(role.Fight);
+            }
+        }
+    }
+}
