@@ -31,7 +31,19 @@ namespace Game.Tests
                 return false;
             }, 90);
             play.WaitFor(Result + "Common/BtnOK");
+        }
+
+        static void CloseResult(Play play)
+        {
             play.Until(() => { play.Command("click " + Result + "Common/BtnOK"); play.Command("wait 0.5"); return !play.Shown(Result + "Common/BtnOK"); });
+        }
+
+        /// <summary>What the tower's Lua screen does for a floor: it names the floor for the result, opens the lineup
+        /// screen and asks for the fight.</summary>
+        static string Tower(int floor)
+        {
+            return "lua MELVERIX.QEventCenter.Instance:SendEvent(6631, " + floor + ") MELVERIX.QUIManager.Instance:CreateUI('UI_EternalTowerPrepare')"
+                + " MELVERIX.QYGlobalData.Instance:RequestChallengeEternalTower(" + floor + ")";
         }
 
         [Fact]
@@ -55,6 +67,7 @@ namespace Game.Tests
                 // The fight: its three waves beaten pay 3 * 20 exp and 3 * 50 gold, one try spent.
                 play.Do("click " + Win + "Btn_Start");
                 FightToEnd(play);
+                CloseResult(play);
                 Assert.Equal(3, role.BestWaves(1, 1));
                 Assert.Equal(1, role.Tries(1));
                 Assert.Equal(5150, role.Gold);
@@ -75,6 +88,34 @@ namespace Game.Tests
                 play.Do("click " + Win + "Btn_Start");
                 play.Until(() => play.Label("UI/UI_CommonTipsAuto/Root/Panel/Content") == "今日挑戰次數已用完");
                 Assert.Null(role.Fight);
+            }
+        }
+
+        [Fact]
+        public void TowerFloorWonPaysItsStarsOnceAndOnlyTheNextFloorOpens()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                var role = Role(play);
+
+                // Floor 1 won with the role's HP kept: its three stars, each star's reward paid.
+                play.Do(Tower(10001));
+                FightToEnd(play);
+                Assert.Equal(7, role.TowerStars[10001]);
+                Assert.Equal(5100, role.Gold);
+                Assert.Equal(510, role.BlueDiamond);
+                Assert.Equal(305, role.RedDiamond);
+                play.WaitFor(Result + "EternalTower/ItemPrefab(Clone)/CurrGet");
+                CloseResult(play);
+
+                // Floor 3 is beyond the next one: refused; floor 2 is the next, its fight (two monsters) starts.
+                play.Do(Tower(10003));
+                play.Do("wait 1");
+                Assert.Null(role.Fight);
+                play.Do(Tower(10002));
+                play.Until(() => role.Fight != null);
+                Assert.Equal(2, role.Fight.Guest.Count);
             }
         }
     }
