@@ -179,7 +179,7 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_SWEEP_ACTIVITY_COMBAT, res);
         }
 
-        /// <summary>The members' tries left for the team screen.</summary>
+        /// <summary>The other members' tries today (the client counts them against the day's limit) for the team screen.</summary>
         [Answers(MsgIdEnum.MSG_GET_ACTIVITY_TEAM_INFO)]
         private void GetActivityTeamInfo(Session s, GetActivityTeamInfoRequest req)
         {
@@ -188,7 +188,7 @@ namespace StandInServer
             {
                 State.Team t = state.TeamOf(s.Role.Id);
                 if (t != null)
-                    res.activity_info.AddRange(t.Members.Select(state.RoleById).Select(m => new ActivityTeamInfoDto { player_id = m.Id, left_count = m.Tries(req.activity_id) }));
+                    res.activity_info.AddRange(t.Members.Where(m => m != s.Role.Id).Select(state.RoleById).Select(m => new ActivityTeamInfoDto { player_id = m.Id, left_count = m.Tries(req.activity_id) }));
             }
             Reply(s, MsgIdEnum.MSG_GET_ACTIVITY_TEAM_INFO, res);
         }

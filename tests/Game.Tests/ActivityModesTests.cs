@@ -18,8 +18,8 @@ namespace Game.Tests
 
         static StandInServer.State.Role Role(Play play) { return play.Server.State.Accounts["alice"].Roles[0]; }
 
-        /// <summary>Plays the role's fight to its end with its first skill, then closes the result.</summary>
-        static void FightToEnd(Play play)
+        /// <summary>Plays the role's fight to its end with its first skill, up to its result.</summary>
+        static void FightToEnd(Play play, bool result = true)
         {
             var role = Role(play);
             play.WaitFor(Fight + "Panel/Anchor_BR/SkillGrid/Skill_1011");
@@ -30,7 +30,7 @@ namespace Game.Tests
                 play.Command("wait 0.5");
                 return false;
             }, 90);
-            play.WaitFor(Result + "Common/BtnOK");
+            if (result) play.WaitFor(Result + "Common/BtnOK");
         }
 
         static void CloseResult(Play play)
@@ -88,6 +88,49 @@ namespace Game.Tests
                 play.Do("click " + Win + "Btn_Start");
                 play.Until(() => play.Label("UI/UI_CommonTipsAuto/Root/Panel/Content") == "今日挑戰次數已用完");
                 Assert.Null(role.Fight);
+            }
+        }
+
+        [Fact]
+        public void TeamLaunchGoesToTheMembersAndTheirAgreementStartsTheFightPayingEach()
+        {
+            using (var play = new Play())
+            using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
+            {
+                play.ToMap();
+                var state = play.Server.State;
+                var role = Role(play);
+                var mate = state.RoleById(bob.RoleId);
+                const string Lua = "lua return MELVERIX.QTeamData.Instance:";
+
+                // Without a team, a launch is refused and nobody is asked.
+                bob.Send(MsgIdEnum.MSG_LAUNCH_CHALLENGE_ACTIVITY, new LaunchChallengeActivityRequest { activity_id = 1, difficulty = 1, challeng_type = 1 });
+                Assert.Equal("true", play.Command(Lua + "InviteJoinTeam(" + bob.RoleId + ")").Trim());
+                bob.Read<SendTeamInvitationPush>(MsgIdEnum.PUSH_SEND_TEAM_INVITATION);
+                Assert.Empty(state.Launches);
+                bob.Send(MsgIdEnum.MSG_REPLY_TO_TEAM_INVITATION, new ReplyToTeamInvitationRequest { agreed = true, sender_id = role.Id });
+                play.Until(() => play.Command(Lua + "IsTeamLeader()").Trim() == "true");
+
+                // The team's screen lists Bob with his tries; starting asks him first.
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002");
+                play.WaitFor(More + "Btn_210036");
+                play.Do("click " + More + "Btn_210036");
+                play.WaitFor(Win + "Tab_Mode_2/Teammate1/Name");
+                Assert.Equal("Hero2", play.Label(Win + "Tab_Mode_2/Teammate1/Name"));
+                play.Do("click " + Win + "Btn_Start");
+                var launch = bob.Read<LaunchChallengeActivityPush>(MsgIdEnum.PUSH_LAUNCH_CHALLENGE_ACTIVITY);
+                Assert.Equal(1, launch.activity_id);
+                play.Until(() => play.Label(Win + "Btn_Start/Label") == "等待隊員");
+                Assert.Null(role.Fight);
+
+                // Bob agrees: the leader's fight starts, and its end pays each of them and counts a try for each.
+                bob.Send(MsgIdEnum.MSG_RESPONSE_CHALLENGE_ACTIVITY, new ResponseChallengeActivityRequest { response = ResponseChallengeActivityType.AGREE });
+                FightToEnd(play, false);
+                play.Until(() => mate.Tries(1) == 1);
+                Assert.Equal(1, role.Tries(1));
+                Assert.Equal(1, mate.Tries(1));
+                Assert.Equal(5150, mate.Gold);
+                Assert.Equal(3, mate.BestWaves(1, 1));
             }
         }
 
