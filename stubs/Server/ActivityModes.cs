@@ -171,7 +171,8 @@ namespace StandInServer
                     var change = new PlayerChangeDto();
                     PayWaves(r, req.activityId, req.difficulty, waves, change);
                     Console.WriteLine("[game] {0} sweeps activity {1} ({2}): {3} waves, {4} gold", r.Name, req.activityId, req.difficulty, waves, State.WaveGold * req.difficulty * waves);
-                    PushChange(s, MsgIdEnum.MSG_SWEEP_ACTIVITY_COMBAT, change);
+                    // Sent as a fight's result pays: the sweep's result screen lists it.
+                    PushChange(s, MsgIdEnum.MSG_GET_COMBAT_RESULT, change);
                 }
                 if (res.result != SweepActivityCombatResponse.SweepActivityCombatResult.SWEEP_OK)
                     Console.WriteLine("[game] {0} sweep of activity {1}: {2}", r.Name, req.activityId, res.result);
