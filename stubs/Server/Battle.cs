@@ -144,6 +144,8 @@ namespace StandInServer
             /// the result.</summary>
             public Action<bool> Ended;
             public Action<GetCombatResultResponse> Result;
+            /// <summary>What the result pays the role (Result may add to it).</summary>
+            public readonly PlayerChangeDto Change = new PlayerChangeDto();
             public readonly List<Combatant> Host = new List<Combatant>(), Guest = new List<Combatant>();
             /// <summary>The opponents still to act after the role's round.</summary>
             public readonly Queue<Combatant> Turns = new Queue<Combatant>();
@@ -352,6 +354,8 @@ namespace StandInServer
                 }
                 else if (req.combat_type == CombatType.COMBAT_MAP_EXPLORATION) f = ExploreFight(s, res);
                 else if (req.combat_type == CombatType.COMBAT_RARE_MONSTER) f = RareMonsterFight(s, req, res);
+                else if (req.combat_type == CombatType.COMBAT_ACTIVITY) f = ActivityFight(r, req, res);
+                else if (req.combat_type == CombatType.COMBAT_AION_BATTLE) f = TowerFight(r, req, res);
                 else res.fail_type = CombatChallengeFailType.ACTIVITY_NOT_OPEN;
                 if (f != null)
                 {
@@ -626,7 +630,7 @@ namespace StandInServer
                 if (f == null || !f.Over) return;
                 r.Fight = null;
                 var res = new GetCombatResultResponse { combat_type = f.Type };
-                var change = new PlayerChangeDto();
+                var change = f.Change;
                 if (f.Type == CombatType.COMBAT_CHAPTER_LEVEL)
                 {
                     int stars = 0;
