@@ -48,7 +48,7 @@ namespace Game.Tests
             using (var play = new Play())
             {
                 play.ToMap();
-                Assert.Equal("新手村", play.Label(MapName));
+                Assert.Equal("新手村(Lv1)", play.Label(MapName));
                 play.Do("click " + Hud + "M_Anchor_TR/Info/BtnWorldmap");
                 string nodes = "UI/UI_WorldMap/Root/Panel/BgOne/BgLeft/mapNameNode/";
                 Assert.Equal("主城", play.Label(nodes + "1/1/mapnamelevel"));
