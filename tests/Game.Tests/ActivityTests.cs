@@ -141,13 +141,7 @@ namespace Game.Tests
                 const string Result = "UI/UI_MapExploreResult/Root/Panel/";
                 using (var again = new Play(play.Server))
                 {
-                    again.Do("click UI/UI_Login/Root/Panel/BtnLogin");
-                    again.WaitFor("UI/UI_LoginAccount/Root/Panel/BtnLogin");
-                    again.Do("type UI/UI_LoginAccount/Root/Panel/InputAccount alice");
-                    again.Do("click UI/UI_LoginAccount/Root/Panel/BtnLogin");
-                    again.Do("click UI/UI_Login/Root/Panel/BtnStartGame");
-                    again.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
-                    again.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+                    again.StartAgain();
                     again.WaitFor(Result + "ControlGroup/Label_BtCount", 60);
                     Assert.Equal(new[] { "戰鬥3次", "200", "350" }, new[] { "ControlGroup/Label_BtCount", "Label_Exp/Label", "Label_Gold/Label" }.Select(l => again.Label(Result + l)));
                     Assert.Equal("3", again.Label(Result + "Button_Double/Diamonds/num"));
@@ -215,13 +209,7 @@ namespace Game.Tests
                 Assert.Equal(620, Read(play, r => r.BlueDiamond));
                 using (var again = new Play(play.Server))
                 {
-                    again.Do("click UI/UI_Login/Root/Panel/BtnLogin");
-                    again.WaitFor("UI/UI_LoginAccount/Root/Panel/BtnLogin");
-                    again.Do("type UI/UI_LoginAccount/Root/Panel/InputAccount alice");
-                    again.Do("click UI/UI_LoginAccount/Root/Panel/BtnLogin");
-                    again.Do("click UI/UI_Login/Root/Panel/BtnStartGame");
-                    again.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
-                    again.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+                    again.StartAgain();
                     again.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 60);
                     again.Command("wait 2");
                     again.Do("click UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/Btn_210030");

@@ -75,6 +75,18 @@ namespace Game.Tests
             WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 60);
         }
 
+        /// <summary>An account made before logs in again and starts the role the role screen offers.</summary>
+        public void StartAgain(string account = "alice")
+        {
+            Do("click UI/UI_Login/Root/Panel/BtnLogin");
+            WaitFor("UI/UI_LoginAccount/Root/Panel/BtnLogin");
+            Do("type UI/UI_LoginAccount/Root/Panel/InputAccount " + account);
+            Do("click UI/UI_LoginAccount/Root/Panel/BtnLogin");
+            Do("click UI/UI_Login/Root/Panel/BtnStartGame");
+            WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+            Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+        }
+
         /// <summary>One typed command of the start, and what it printed. The start prints its usage line for a
         /// command it does not know ("?"), which marks the end of the command's output.</summary>
         public string Command(string line)

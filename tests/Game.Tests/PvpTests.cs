@@ -211,13 +211,7 @@ namespace Game.Tests
                 const string Quick = "UI/UI_QuickMatchTeam/Root/Panel";
                 const string Wait = "UI/UI_QuickMatchTeamWaiting/Root/Panel";
                 const string Open = "lua MELVERIX.QUIManager.Instance:CreateUI(\"UI_QuickMatchTeam\")";
-                play.Do("click UI/UI_Login/Root/Panel/BtnLogin");
-                play.WaitFor("UI/UI_LoginAccount/Root/Panel/BtnLogin");
-                play.Do("type UI/UI_LoginAccount/Root/Panel/InputAccount alice");
-                play.Do("click UI/UI_LoginAccount/Root/Panel/BtnLogin");
-                play.Do("click UI/UI_Login/Root/Panel/BtnStartGame");
-                play.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
-                play.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+                play.StartAgain();
                 play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 60);
                 play.Command("wait 3.5");
 

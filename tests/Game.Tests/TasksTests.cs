@@ -202,13 +202,7 @@ namespace Game.Tests
                 // The same role started again: the server has both guides done, none shows.
                 using (var again = new Play(play.Server))
                 {
-                    again.Do("click UI/UI_Login/Root/Panel/BtnLogin");
-                    again.WaitFor("UI/UI_LoginAccount/Root/Panel/BtnLogin");
-                    again.Do("type UI/UI_LoginAccount/Root/Panel/InputAccount alice");
-                    again.Do("click UI/UI_LoginAccount/Root/Panel/BtnLogin");
-                    again.Do("click UI/UI_Login/Root/Panel/BtnStartGame");
-                    again.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
-                    again.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+                    again.StartAgain();
                     again.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 60);
                     again.Command("wait 2");
                     Assert.False(again.Shown("UI/UI_NewbieGuide"));

@@ -245,13 +245,7 @@ namespace Game.Tests
                 // Logging out shows the login screen; the account logs in again and enters with the role it used last.
                 play.Do("lua MELVERIX.QGameManager.Instance:Logout(\"\")");
                 play.WaitFor("UI/UI_Login/Root/Panel/BtnStartGame");
-                play.Do("click UI/UI_Login/Root/Panel/BtnLogin");
-                play.WaitFor("UI/UI_LoginAccount/Root/Panel/BtnLogin");
-                play.Do("type UI/UI_LoginAccount/Root/Panel/InputAccount alice");
-                play.Do("click UI/UI_LoginAccount/Root/Panel/BtnLogin");
-                play.Do("click UI/UI_Login/Root/Panel/BtnStartGame");
-                play.WaitFor(Profile + "Anchor_B/Image_Button_GameStart");
-                play.Do("click " + Profile + "Anchor_B/Image_Button_GameStart");
+                play.StartAgain();
                 play.Until(() => play.Label(RoleName) == "Hero2", 60, "not in again");
                 Assert.DoesNotContain("Exception", play.Log());
             }
