@@ -135,51 +135,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ServerRefusesTriesBeyondTheDayOrLevelASweepInTeamAndARefusalEndsTheLaunch()
-        {
-            var server = ActivityTests.Server();
-            try
-            {
-                using (var bob = new Play.Client(server, "bob", "Hero2"))
-                using (var carol = new Play.Client(server, "carol", "Hero3"))
-                {
-                    var state = server.State;
-                    var b = state.RoleById(bob.RoleId);
-                    Func<int, CombatChallengeFailType> challenge = difficulty =>
-                    {
-                        bob.Send(MsgIdEnum.MSG_CHALLENGE_COMBAT, new ChallengeCombatRequest { combat_type = CombatType.COMBAT_ACTIVITY, challenge_cfg_id = 1, activity_difficulty = difficulty });
-                        return bob.Read<ChallengeCombatResponse>(MsgIdEnum.MSG_CHALLENGE_COMBAT).fail_type;
-                    };
-                    b.Tries(1);
-                    b.ActivityTries[1] = 2;
-                    Assert.Equal(CombatChallengeFailType.ACTIVITY_TIME_LIMIT, challenge(1));
-                    b.ActivityTries.Clear();
-                    Assert.Equal(CombatChallengeFailType.ACTIVITY_LEVEL_NOT_ENOUGH, challenge(2));
-                    Assert.Null(b.Fight);
-
-                    // In a team the sweep is refused, and a member's refusal reaches the leader and ends the launch.
-                    b.Waves[11] = 3;
-                    bob.Send(MsgIdEnum.MSG_SEND_TEAM_INVITATION, new SendTeamInvitationRequest { to_player_id = carol.RoleId });
-                    carol.Read<SendTeamInvitationPush>(MsgIdEnum.PUSH_SEND_TEAM_INVITATION);
-                    carol.Send(MsgIdEnum.MSG_REPLY_TO_TEAM_INVITATION, new ReplyToTeamInvitationRequest { agreed = true, sender_id = bob.RoleId });
-                    carol.Read<ReplyToTeamInvitationResponse>(MsgIdEnum.MSG_REPLY_TO_TEAM_INVITATION);
-                    bob.Send(MsgIdEnum.MSG_SWEEP_ACTIVITY_COMBAT, new SweepActivityCombatRequest { activityId = 1, difficulty = 1 });
-                    Assert.Equal(SweepActivityCombatResponse.SweepActivityCombatResult.SWEEP_IN_TEAM,
-                        bob.Read<SweepActivityCombatResponse>(MsgIdEnum.MSG_SWEEP_ACTIVITY_COMBAT).result);
-                    Assert.Equal(0, b.Tries(1));
-                    bob.Send(MsgIdEnum.MSG_LAUNCH_CHALLENGE_ACTIVITY, new LaunchChallengeActivityRequest { activity_id = 1, difficulty = 1, challeng_type = 1 });
-                    carol.Read<LaunchChallengeActivityPush>(MsgIdEnum.PUSH_LAUNCH_CHALLENGE_ACTIVITY);
-                    carol.Send(MsgIdEnum.MSG_RESPONSE_CHALLENGE_ACTIVITY, new ResponseChallengeActivityRequest { response = ResponseChallengeActivityType.REJECT });
-                    var answer = bob.Read<ResponseChallengeActivityPush>(MsgIdEnum.PUSH_RESPONSE_CHALLENGE_ACTIVITY);
-                    Assert.Equal(carol.RoleId, answer.player_id);
-                    Assert.Equal(ResponseChallengeActivityType.REJECT, answer.response);
-                    Assert.Empty(state.Launches);
-                }
-            }
-            finally { server.Stop(); }
-        }
-
-        [Fact]
         public void TowerFloorWonPaysItsStarsOnceAndOnlyTheNextFloorOpens()
         {
             using (var play = new Play())

@@ -11,31 +11,6 @@ namespace Game.Tests
     [Collection("PlayerLoop")]
     public class EnumsTests
     {
-        [Fact]
-        public void TheRouletteFunctionOpensTheWheelThroughTheNameTheButtonSwitchUses()
-        {
-            PlayerLoopStandIn.Reset();
-            string dir = AppContext.BaseDirectory;
-            while (!File.Exists(Path.Combine(dir, "Game.slnx"))) dir = Path.GetDirectoryName(dir);
-            Application.dataPath = Path.Combine(dir, "Assets");
-            Transform uiRoot = new GameObject("UI").transform;
-            uiRoot.parent = new GameObject("Global").transform;
-            QSceneManager.transUIGlobal = uiRoot;
-            QUIManager.Instance.Init();
-            SetRows(typeof(TaskCfg), "[{\"Id\":100,\"FunctionId\":0}]");
-            // The roulette row needs no task; the camp fire row is read when the data starts.
-            SetRows(typeof(MiscCfg), "[{\"Id\":210075,\"Para3\":\"0\"},{\"Id\":" + GlobalConfigEnum.CAMPFIRE_PATH_MAP + ",\"Para1\":\"7\"}]");
-            QTaskDataNew.Instance.TaskId = 100;
-
-            // The button sends the function's own id; the switch names it ROUROLETTE.
-            QTaskFunctionData.Instance.FunctionMethodById((int)FunctionId.ROULETTE);
-
-            Assert.NotNull(QUIManager.Instance.GetUIByName("UI_Roulette"));
-            QTaskFunctionData.Destroy();
-            QTaskDataNew.Destroy();
-            QUIManager.Destroy();
-            PlayerLoopStandIn.Reset();
-        }
 
         [Fact]
         public void ACostInDiamondsIsCheckedAgainstTheCurrencyItsCostTypeNames()

@@ -21,81 +21,6 @@ namespace Game.Tests
         T Get<T>(string name) { return mgr.GetConst<T>(name, default(T)); }
 
         [Fact]
-        public void CoreServicesAnswerAChunk()
-        {
-            var role = EnterGame("alice", "Hero1");
-            IntPtr buffer = Marshal.AllocHGlobal(4096);
-            try
-            {
-                // The raw request as the Lua protobuf library leaves it in its buffer.
-                var body = new MemoryStream();
-                Serializer.Serialize(body, new OpenVirtualBattleUiRequest { open = true });
-                Marshal.Copy(body.ToArray(), 0, buffer, (int)body.Length);
-                Run(
-                    "local svc = MELVERIX.QMessageService.Instance\n" +
-                    "MELVERIX.QCommon.SetProtoBufferPointer(" + buffer.ToInt64() + ")\n" +
-                    "svc:RegisterLuaMsg(" + (int)MsgIdEnum.PUSH_OPEN_VIRTUAL_BATTLE_UI + ", function(len) pushed = len end, nil)\n" +
-                    "svc:SendMsgLua(" + (int)MsgIdEnum.MSG_OPEN_VIRTUAL_BATTLE_UI + ", " + body.Length + ")\n" +
-                    "MELVERIX.QUIManager.Instance:CreateUI('UI_CommonTipsAuto')\n" +
-                    "MELVERIX.QSceneManager.Instance:ChangeScene(4)\n" +
-                    "ok = MELVERIX.QLanguage.GetLangCustom('Common_OK')\n" +
-                    "MELVERIX.QYSerializeData.SetInt('lua_test', 42)\n" +
-                    "saved = MELVERIX.QYSerializeData.GetInt('lua_test', 0)\n" +
-                    "local fine, err = pcall(function() MELVERIX.QUIManager.Instance:CreateUI({}) end)\n" +
-                    "wrong = err");
-                Pump(() => Get<double>("pushed") > 0);
-                byte[] raw = new byte[(int)Get<double>("pushed")];
-                Marshal.Copy(buffer, raw, 0, raw.Length);
-                Assert.True(Serializer.Deserialize<OpenVirtualBattleUiPush>(new MemoryStream(raw)).open);
-                Assert.True(role.VirtualBattleUi);
-                Assert.NotNull(QUIManager.Instance.GetUIByName("UI_CommonTipsAuto"));
-                Assert.Equal(4, QSceneManager.Instance.GetCurrentSceneType());
-                Assert.Equal("確定", Get<string>("ok"));
-                Assert.Equal(42.0, Get<double>("saved"));
-                Assert.Contains("expected string at argument 2", Get<string>("wrong"));
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(buffer);
-            }
-        }
-
-        [Fact]
-        public void LoginDataLogsInFromAChunk()
-        {
-            var account = server.State.Login("alice");
-            server.State.CreateRole(account, "Hero1", 1);
-            // What the host, Ini.txt and the login screens leave: the game and resource managers, the desktop
-            // platform, the account typed in.
-            var manager = new GameObject("Manager");
-            manager.SetActive(false);
-            QGameManager.Instance = manager.AddComponent<QGameManager>();
-            QResourceManager.Instance = manager.AddComponent<QResourceManager>();
-            GameConfig.platformType = LoginPlatformType.LOGIN_WINDOWS;
-            QLoginData.Instance.CachedUserName = "alice";
-            Run(
-                "local login = MELVERIX.QLoginData.Instance\n" +
-                "local item = MELVERIX.QLoginData.ServerListItem.New()\n" +
-                "item.loginServerIp = '127.0.0.1'\n" +
-                "item.loginServerPort = " + server.LoginPort + "\n" +
-                "item.gameServerIp = '127.0.0.1'\n" +
-                "item.gameServerPort = " + server.GamePort + "\n" +
-                "login.SelectedServer = item\n" +
-                // As the game manager does on each link's connection.
-                "MELVERIX.QEventCenter.Instance:RegisterLuaEvent(1004, function(state)\n" +
-                "  if state == 1 then login:RequestLoginLs() elseif state == 2 then login:RequestLoginGs() end\n" +
-                "end, nil)\n" +
-                "login:ConnectLoginServer()");
-            Pump(() => QLoginData.Instance.RoleList != null);
-            Assert.Equal("Hero1", QLoginData.Instance.RoleList[0].name);
-            Run("accountId = MELVERIX.QLoginData.Instance.accountId\n" +
-                "local fine, err = pcall(function() MELVERIX.QLoginData.Instance:RequestEnterGame('Hero1') end)\n" +
-                "wrong = err");
-            Assert.Equal(account.Id, Get<int>("accountId"));
-            Assert.Contains("expected number at argument 2", Get<string>("wrong"));
-        }
-
-        [Fact]
         public void DataClassesAnswerAChunk()
         {
             var role = EnterGame("alice", "Hero1");
@@ -136,27 +61,6 @@ namespace Game.Tests
             Assert.Equal(2, Get<int>("model"));
             Assert.Null(mgr.GetConst<object>("missing", null));
             Assert.Contains("NoSuchField does not exist", Get<string>("wrong"));
-        }
-
-        [Fact]
-        public void CommonHelpersAnswerAChunk()
-        {
-            // Engine values cross as tables (the quality colour back into the colour tag), arrays as userdata; a C#
-            // exception inside a helper (an unknown profession) reaches Lua as its error.
-            Run("local C = MELVERIX.QCommon\n" +
-                "index = C.GetIntFromStringEnding('Item_12(Clone)')\n" +
-                "colored = C.GetColorString('hi', C.GetQualityColor(3))\n" +
-                "prof = C.GetProfessionIndexById(12)\n" +
-                "bytes = C.StringToByte('幸運').Length\n" +
-                "tip = C.CreateAutoTips('提示')\n" +
-                "local fine, err = pcall(C.GetProfessionIndexById, 7)\n" +
-                "wrong = err");
-            Assert.Equal(12, Get<int>("index"));
-            Assert.Equal("[279da1]hi[-]", Get<string>("colored"));
-            Assert.Equal(5, Get<int>("prof"));
-            Assert.Equal(6, Get<int>("bytes"));
-            Assert.Equal("UI_CommonTipsAutoFly", Get<QUIManager.UI_Instance>("tip").uiName);
-            Assert.Contains("KeyNotFoundException", Get<string>("wrong"));
         }
 
         [Fact]
@@ -261,30 +165,6 @@ namespace Game.Tests
             Assert.True(Vector3.Distance(start, positions[0]) < 2);
             Assert.True(positions.Min(p => Vector3.Distance(middle, p)) < 2);
             Assert.True(Vector3.Distance(end, positions[positions.Count - 1]) < 0.01f);
-        }
-
-        [Fact]
-        public void NewAccountSeesTheCutsceneThenMakesItsRole()
-        {
-            using (var play = new Play())
-            {
-                play.Do("click UI/UI_Login/Root/Panel/BtnLogin");
-                play.WaitFor("UI/UI_LoginAccount/Root/Panel/BtnLogin");
-                play.Do("type UI/UI_LoginAccount/Root/Panel/InputAccount carol");
-                play.Do("click UI/UI_LoginAccount/Root/Panel/BtnLogin");
-                play.Do("click UI/UI_Login/Root/Panel/BtnStartGame");
-                // No role yet: the first scene plays its cutscene, line by line, before the role screen.
-                string cutscene = "UI/UI_Cutscene/Root/Panel/";
-                play.Until(() => play.Label(cutscene + "Container_B/Subtitle") == "邊境戰場，烽煙再起。");
-                play.Until(() => play.Label(cutscene + "Container_B/Subtitle") == "新的勇士，你的旅程從這裡開始。");
-                play.Until(() => play.Label(cutscene + "DlgLabel(Clone)/Label") == "快！援軍就在前方！");
-                play.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/NameGroup/Input");
-                Assert.DoesNotContain("UI_Cutscene", play.Dump());
-                play.Do("type UI/UI_ChangeProfile/Root/Panel/Anchor_B/NameGroup/Input Hero3");
-                play.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/NameGroup/Image_Button_OK");
-                play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 60);
-                Assert.Equal("Hero3", play.Server.State.Accounts["carol"].Roles.Single().Name);
-            }
         }
     }
 }

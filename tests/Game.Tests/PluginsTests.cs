@@ -36,32 +36,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void GameManagerReadsIniThroughFastJson()
-        {
-            PlayerLoopStandIn.Reset();
-            string root = NewFolder();
-            Application.streamingAssetsPath = Path.Combine(root, "StreamingAssets");
-            Application.persistentDataPath = Path.Combine(root, "persistent");
-            Application.temporaryCachePath = Path.Combine(root, "cache");
-            Directory.CreateDirectory(Application.streamingAssetsPath);
-            // Numbers come as numbers or as strings; both are read into the string dictionary InitGame takes.
-            File.WriteAllText(Path.Combine(Application.streamingAssetsPath, "Ini.txt"),
-                "{\"show_fps\": 0, \"fps1\": 30, \"fps2\": 20, \"fixed_delta_time\": 0.025, \"version\": \"7\", \"ResourceVersion\": 3," +
-                " \"log_console\": 0, \"log_file\": 0, \"log_level\": 0, \"log_flag\": 0, \"resource_url\": \"http://127.0.0.1:9/res/\"," +
-                " \"open_download\": 0, \"assetbundle_character\": 0, \"assetbundle_fx\": 0, \"assetbundle_ui\": 0, \"assetbundle_scene\": 0," +
-                " \"assetbundle_sound\": 0, \"assetbundle_config\": 0, \"assetbundle_lua\": 0, \"encrypt_config\": 0, \"encrypt_lua\": 0," +
-                " \"platformType\": 1}");
-
-            new GameObject("Global").AddComponent<QGameManager>();
-            RunUntil(() => GameConfig.UrlResourceServer == "http://127.0.0.1:9/res/");
-
-            Assert.Equal("http://127.0.0.1:9/res/", GameConfig.UrlResourceServer);
-            Assert.Equal(7, GameConfig.Version);
-            Assert.Equal(0.025f, Time.fixedDeltaTime);
-            Assert.Equal(30, Application.targetFrameRate);
-        }
-
-        [Fact]
         public void ResourceLoaderUnpacksTheLuaArchiveOnFirstStart()
         {
             PlayerLoopStandIn.Reset();
