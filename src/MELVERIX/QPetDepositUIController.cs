@@ -417,6 +417,7 @@ namespace MELVERIX
         {
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_DEPOSITPET_DETAIL, CreatPetDetail_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_MANOR_PET_COUNT, UpdateUI_Hanlder);
+            QEventCenter.Instance.RegisterEvent(QEventType.PET_DEPOSIT_RESTORED_SUCCESS, UpdateUI_Hanlder);
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_DEPOSITPET_LEFTUPDATE, UpdateLeftUI_Handler);
         }
 
@@ -424,6 +425,7 @@ namespace MELVERIX
         {
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_DEPOSITPET_DETAIL, CreatPetDetail_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_MANOR_PET_COUNT, UpdateUI_Hanlder);
+            QEventCenter.Instance.UnregisterEvent(QEventType.PET_DEPOSIT_RESTORED_SUCCESS, UpdateUI_Hanlder);
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_DEPOSITPET_LEFTUPDATE, UpdateLeftUI_Handler);
         }
 
@@ -445,7 +447,8 @@ namespace MELVERIX
 
         void UpdateUI_Hanlder(object param)
         {
-            UpdateUI((bool)param);
+            // A bought cell (PET_DEPOSIT_RESTORED_SUCCESS) comes with no param and does not scroll.
+            UpdateUI(param is bool && (bool)param);
         }
 
         /// <summary>
