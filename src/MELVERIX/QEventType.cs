@@ -1171,7 +1171,7 @@ namespace MELVERIX
         public const int UPGRADE_SKILL_SUCCEEDULIST = 6446;
         public const int UPDATE_HAS_SKILL_TO_UPGRADE = EVENT_UI_SKILL_REMIND;
         public const int PlayerUpdateData = 6448;
-        public const int PlayerChangePet = 6451;
+        public const int PlayerChangePet = EVENT_LOGIC_PLAYER_CHANGE_AUXILIARY_PET;
         public const int Refresh_Remind = 6454;
         public const int Timer_EuipEquipment = 6455;
         public const int Timer_PlayIdleAct = 6456;
@@ -1195,9 +1195,9 @@ namespace MELVERIX
         public const int PHYSICAL_POWER = 6479;
         public const int HavePlayerData = EVENT_UI_UPDATE_PLAYER_INFO_DATA;
         public const int GetOtherPlayerInfo_InRank = 6481;
-        public const int PlayObtainMount = 6482;
+        public const int PlayObtainMount = EVENT_LOGIC_PLAYER_CHANGE_MOUNT;
         public const int BagItemInventory = EVENT_LOGIC_PLAYER_CHANGE_CLOTHES;
-        public const int PlayObtainPet = 6485;
+        public const int PlayObtainPet = EVENT_LOGIC_PLAYER_CHANGE_AUXILIARY_PET;
         public const int PlayObtainWing = EVENT_LOGIC_PLAYER_CHANGE_WING;
         public const int GetNewFashionItem = EEvent_BuyFashion;
         public const int GetNewPlayerLevel = 6488;
@@ -1216,7 +1216,7 @@ namespace MELVERIX
         public const int PET_NOTICE_LIST_UPDATE = 6505;
         public const int UPDATE_PET_PROTECT_LIST = 6506;
         public const int UI_PETDEPOSIT_UPDATE = 6509;
-        public const int UI_PETINFOTIPS_UPDATE = 6511;
+        public const int UI_PETINFOTIPS_UPDATE = EVENT_PET_UPDATE_INFO;
         public const int eEvent_RewardClaimed = EVENT_CLAIM_OFFLINE_EXPLORATION_REWARD;
         public const int eTimerEvent_PlayEndlessStaticSE = 6514;
         public const int HideUIForReconn = 6515;

@@ -363,7 +363,7 @@ namespace MELVERIX
                 }
             }
 
-            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UPDATE_INFO, pet_dto);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_DEPOSITPET_DETAIL, pet_dto);
         }       
 
         /// <summary>

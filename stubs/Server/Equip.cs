@@ -332,6 +332,7 @@ namespace StandInServer
                 {
                     e.saved_refined_property.Clear();
                     e.saved_refined_property.AddRange(e.unsaved_refined_property);
+                    MarkHighProperties(e);
                 }
                 e.unsaved_refined_property.Clear();
                 change.modified_equipment.Add(e);

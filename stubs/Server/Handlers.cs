@@ -115,7 +115,11 @@ namespace StandInServer
         private void GetPlayerList(Session s, GetPlayerListRequest req)
         {
             var res = new GetPlayerListResponse { version_num = 1 };
-            if (s.Account != null) res.player.AddRange(s.Account.Roles.Select(PlayerInfo));
+            if (s.Account != null)
+            {
+                state.DropDeleted(s.Account);
+                res.player.AddRange(s.Account.Roles.Select(PlayerInfo));
+            }
             Reply(s, MsgIdEnum.MSG_GET_PLAYER_LIST, res);
         }
 
@@ -175,7 +179,7 @@ namespace StandInServer
 
         private PlayerInfo PlayerInfo(State.Role r)
         {
-            return new PlayerInfo { id = r.Id, name = r.Name, level = r.Level, profession = r.Profession };
+            return new PlayerInfo { id = r.Id, name = r.Name, level = r.Level, profession = r.Profession, delete_time_left = r.DeleteTimeLeft() };
         }
 
         private PlayerDto PlayerDto(State.Role r)
@@ -194,6 +198,7 @@ namespace StandInServer
             player.blue_diamond = r.BlueDiamond;
             player.red_diamond = r.RedDiamond;
             TotemPlayer(r, player);
+            RolesPlayer(r, player);
             HuntPlayer(r, player);
             player.daily_buy_gold_count = r.GoldTouchesToday;
             player.claimedLevelingActivityReward.AddRange(r.LevelRewardsTaken);

@@ -11,8 +11,8 @@ namespace StandInServer
         {
             /// <summary>Where the role stands on its scene (SceneId), as it last entered or moved there.</summary>
             public float X, Y, Z;
-            /// <summary>A new role has a mount (its fashion item and the MountCfg row), not ridden.</summary>
-            public int MountId = 1, MountCfgId = 1;
+            /// <summary>A new role has a mount (its item in the bag, Roles.cs, and the MountCfg row), not ridden.</summary>
+            public int MountId = 1, MountCfgId = 100001;
             public bool Riding;
         }
     }
