@@ -683,6 +683,7 @@ namespace MELVERIX
                 }
 
                 // 托管等级
+                ImgHosting = BtnHosting.GetComponent<UISprite>();
                 if (QYPlayerInfoData.Instance.Level < 15)
                 {
                     BtnHosting.gameObject.SetActive(false);
@@ -691,7 +692,6 @@ namespace MELVERIX
                 {
                     uiNum++;
                     BtnHosting.gameObject.SetActive(true);
-                    ImgHosting = BtnHosting.GetComponent<UISprite>();
                     UIEventListener.Get(BtnHosting.gameObject).onClick = OnClick_BtnHosting;
                     if (QYPlayerInfoData.Instance.Level < 20)
                     {

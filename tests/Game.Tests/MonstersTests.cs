@@ -50,6 +50,8 @@ namespace Game.Tests
                 play.WaitFor(Board + "BtnStop");
                 Assert.Equal(Tuple.Create(gold + 100, 2, 16, 1), Read(play, r => Tuple.Create(r.Gold, r.Level, r.ExploreMap, r.ExploreFights)));
                 Assert.Equal("5200", play.Label("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/Coin/Label"));
+                // Exploring hosts the fight below the level that shows the hosting button, too.
+                Assert.DoesNotContain("Exception", play.Log());
             }
         }
         [Fact]
