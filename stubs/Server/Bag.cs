@@ -14,19 +14,19 @@ namespace StandInServer
         /// <summary>Attribute ids of the money an item list or a price names (the client's QAttributeType).</summary>
         public const int Gold = 3, BlueDiamond = 4, RedDiamond = 5;
 
-        /// <summary>What the server knows of an item: the price it sells back for (0: it can't be sold), the money
-        /// that price is in, what opening one gives (config id, count, ...) and the physical power one gives.</summary>
+        /// <summary>What the server knows of an item: what opening one gives (config id, count, ...) and the physical
+        /// power one gives.</summary>
         public sealed class Goods
         {
-            public int Price, Currency = Gold, Power;
+            public int Power;
             public int[] Gives = new int[0];
         }
 
-        /// <summary>The items a new role starts with and what they are worth; the client's Material rows match.</summary>
+        /// <summary>The items a new role starts with and what using them does; the client's Material rows match.</summary>
         public static readonly Dictionary<int, Goods> Catalog = new Dictionary<int, Goods>
         {
             { 208001, new Goods { Gives = new[] { 209001, 2, Gold, 100 } } },   // starter gift
-            { 209001, new Goods { Price = 10 } },                               // herb
+            { 209001, new Goods() },                                            // herb
             { 216001, new Goods { Power = 20 } },                               // energy potion
             { 224001, new Goods() },                                            // fireworks: used, they are gone
             { 218002, new Goods { Gives = new[] { Gold, 200, 209001, 1 } } },   // treasure map: what digging finds
@@ -216,20 +216,25 @@ namespace StandInServer
             PushChange(s, MsgIdEnum.MSG_USE_MATERIAL, change);
         }
 
-        // Sells count of an item back for its catalog price; what has no price is not bought.
+        // Sells count of an item back for the price of its row (Material, Equipment or CombatItem), in the money the
+        // row's SoldType names (gold else); what has no price is not bought, and a refusal is the error push that the
+        // client takes for this request.
         [Answers(MsgIdEnum.MSG_SELL_ITEM)]
         private void SellItem(Session s, SellItemRequest req)
         {
             var change = new PlayerChangeDto();
             lock (state)
             {
-                State.Goods goods;
-                if (!State.Catalog.TryGetValue(req.cfg_id, out goods) || goods.Price <= 0 || !s.Role.TakeItem(req.cfg_id, req.count, change, req.id))
+                var row = new[] { "Material", "Equipment", "CombatItem" }.Select(t => ConfigRows.Row(t, req.cfg_id)).FirstOrDefault(r => r != null);
+                int price = row == null ? 0 : ConfigRows.Int(row.Value, "Price");
+                if (price <= 0 || !s.Role.TakeItem(req.cfg_id, req.count, change, req.id))
                 {
                     Console.WriteLine("[game] sell {0} x{1}: refused", req.cfg_id, req.count);
+                    Reply(s, MsgIdEnum.PUSH_ERROR, new ErrorPush { error_id = (int)ErrorCodeEnum.CLIENT_ERROR, msg_id = (uint)MsgIdEnum.MSG_SELL_ITEM, err_info = "無法出售" });
                     return;
                 }
-                s.Role.AddItem(goods.Currency, goods.Price * req.count, change);
+                int money = ConfigRows.Int(row.Value, "SoldType");
+                s.Role.AddItem(money > 0 ? money : State.Gold, price * req.count, change);
             }
             Reply(s, MsgIdEnum.MSG_SELL_ITEM, new SellItemResponse());
             PushChange(s, MsgIdEnum.MSG_SELL_ITEM, change);
