@@ -137,6 +137,15 @@ namespace MELVERIX
 		Mount
 	}
 
+	/// <summary>
+	/// What changed on the role's outfit, as QPlayerInfoUIController.PlayerChangeClothes_Handler takes it: 2 a
+	/// fashion (its list is refreshed), 1 equipment (back to the equipment info).
+	/// </summary>
+	public enum BagItemType
+	{
+		FASHION = 2
+	}
+
 	public enum FashionTimeType
 	{
 		None,

@@ -1135,7 +1135,7 @@ namespace MELVERIX
                 }
             }
 
-            QEventCenter.Instance.SendEvent(QEventType.BagItemInventory, (int)QConfigType.FASHION);
+            QEventCenter.Instance.SendEvent(QEventType.BagItemInventory, (int)BagItemType.FASHION);
             RequestGetCombatProperties();// 装备变化，战斗力刷新
             QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_PROTECT_UPDATE_COMBAT_EFFECT);
             QYGlobalData.Instance.UpdateTotalCombatEffect(false);

@@ -824,6 +824,7 @@ namespace StandInServer
         [Answers(MsgIdEnum.MSG_EQUIP_FASHION)]
         private void EquipFashion(Session s, EquipFashionRequest req)
         {
+            var change = new PlayerChangeDto();
             lock (state)
             {
                 var role = s.Role;
@@ -837,9 +838,13 @@ namespace StandInServer
                 int worn = req.equip ? f.fashion_id : 0;
                 if (price.Kind == 2) role.FashionClothes = worn;
                 else role.FashionWeapon = worn;
+                // A fashion worn is in use from then on, as a wing is (Totem.cs); the bag's push refreshes its list.
+                if (req.equip) f.use_state = 1;
+                change.modified_fashion.Add(f);
                 Console.WriteLine("[game] {0} {1} fashion {2}", role.Name, req.equip ? "wears" : "takes off", f.fashion_cfg);
             }
             Reply(s, MsgIdEnum.MSG_EQUIP_FASHION, new EquipFashionResponse { fashion_id = req.fashion_id });
+            PushChange(s, MsgIdEnum.MSG_EQUIP_FASHION, change);
         }
     }
 }

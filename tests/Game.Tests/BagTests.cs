@@ -304,6 +304,7 @@ namespace Game.Tests
                     play.Do("click " + Store + "Tabs/Tab_OP_0");
                     play.Do("click " + Item);
                     play.Until(() => (n == 1 ? role.FashionWeapon : role.FashionClothes) == role.Bag.fashion.Last().fashion_id);
+                    play.Until(() => play.Label(Item + "/Label") == "卸下");
                 }
                 Assert.Equal(150, role.BlueDiamond);
 
