@@ -128,6 +128,7 @@ namespace Game.Tests
                 play.WaitFor(Ok);
                 play.Do("click " + Ok);
                 play.Until(() => play.Label(Goods + "Right/RightContent_2/List/Grid/Item_0/PropValue1") == "3");
+                Assert.Equal("朱雀之魂", play.Label(Goods + "Right/RightContent_2/List/Grid/Item_1/PropValue0"));
                 var listing = play.Server.State.Listings.Single().Item;
                 Assert.Equal(new[] { 204005, 2, 30 }, new[] { listing.cfg_id, listing.amount, listing.unit_price });
 
