@@ -841,7 +841,7 @@ namespace MELVERIX
         public const int SIGNET_EQUIP_UPDATED = 6002;
         public const int SIGNET_SAVE_UPDATED = 6003;
         public const int SIGNET_ON_EAT_RESP = 6004;
-        public const int EEvent_UIGuardian_UpdateGuardianKeyData = 6006;
+        public const int EEvent_UIGuardian_UpdateGuardianKeyData = EVENT_UI_UPDATE_BAG_DATA;
         public const int EGE_FAMILY_HAVE_JOINED_GUILD = 6008;
         public const int EGE_CHAT_VOICE_VOLUME_CHANGED = 6009;
         public const int EGE_GOT_PLAYER_BASIC_INFO = EVENT_LOGIC_OTHER_PLAYER_INFO;
@@ -1261,7 +1261,7 @@ namespace MELVERIX
         public const int ClearNomalData = 6568;
         public const int HUNT_UI_TIME = 6569;
         public const int UpdategTeamGuardianState = 6570;
-        public const int RequestOperateTeamGuardian = 6572;
+        public const int RequestOperateTeamGuardian = TEAMING_GUARDIAN;
         public const int ECTaskType_TaskPack = EVENT_TASK_REWARD;
         public const int ECTaskType_OpenTaskBt = EVENT_TASK_CONTINUE_CURRENT_STEP;
         public const int SKILL_CHANGE = UPDATE_TALENT_TYPE;

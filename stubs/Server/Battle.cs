@@ -44,6 +44,7 @@ namespace StandInServer
             { 3002, new[] { 420, 55, 8, 95 } },
             { 3003, new[] { 600, 70, 12, 100 } },
             { 3100, new[] { 500, 175, 10, 80 } },    // the world boss
+            { 3101, new[] { 120, 40, 5, 80 } },      // the forest guardian (Totem.cs)
         };
 
         /// <summary>A chapter level: its combat row, monsters, physical power it costs, challenges a day, exp and
@@ -356,6 +357,7 @@ namespace StandInServer
                 else if (req.combat_type == CombatType.COMBAT_RARE_MONSTER) f = RareMonsterFight(s, req, res);
                 else if (req.combat_type == CombatType.COMBAT_ACTIVITY) f = ActivityFight(r, req, res);
                 else if (req.combat_type == CombatType.COMBAT_AION_BATTLE) f = TowerFight(r, req, res);
+                else if (req.combat_type == CombatType.COMBAT_MAP_GUARDIAN) f = GuardianFight(s, req, res);
                 else res.fail_type = CombatChallengeFailType.ACTIVITY_NOT_OPEN;
                 if (f != null)
                 {

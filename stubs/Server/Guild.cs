@@ -626,12 +626,13 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_GET_GUILD_FIGHT_FIRST_GUILD_ID, new GetGuildFightFirstGuildIdResponse { guildId = first });
         }
 
-        // Quick buys of guild war tokens for red diamonds, dearer with each of the day (physical power: Totem.cs; other
+        // Quick buys of guild war tokens for red diamonds, dearer with each of the day (physical power, guardian keys: Totem.cs; other
         // kinds are not sold here).
         [Answers(MsgIdEnum.MSG_QUICKLY_BUY)]
         private void QuicklyBuy(Session s, QuicklyBuyRequest req)
         {
             if (req.buy_type == (int)QuicklyBuyType.QUICKLY_BUY_PHYSICAL_POWER) { BuyPhysicalPower(s); return; }
+            if (req.buy_type == (int)QuicklyBuyType.QUICKLY_BUY_SPECIALKEY) { BuyGuardianKey(s); return; }
             var r = s.Role;
             var change = new PlayerChangeDto();
             lock (state)

@@ -223,16 +223,28 @@ namespace StandInServer
         private void GetMapGuardianInfo(Session s, GetMapGuardianInfoRequest req)
         {
             var res = new GetMapGuardianInfoResponse();
-            lock (state) res.map_guardians.AddRange(State.OpenGuardians(s.Role).Select(x => new MapGuardianDto { cfg_id = ConfigRows.Int(x, "Id") }));
+            lock (state)
+            {
+                res.map_guardians.AddRange(State.OpenGuardians(s.Role).Select(x => s.Role.Guardian(ConfigRows.Int(x, "Id"))));
+                res.assist_count = s.Role.AssistsToday();
+            }
             Reply(s, MsgIdEnum.MSG_GET_MAP_GUARDIAN_INFO, res);
         }
 
+        // A guardian open to the role, with its completion; a team's leader asking opens the team's window on it.
         [Answers(MsgIdEnum.MSG_GET_SPECIFIC_GUARDIAN_INFO)]
         private void GetSpecificGuardianInfo(Session s, GetSpecificGuardianInfoRequest req)
         {
-            bool open;
-            lock (state) open = State.OpenGuardians(s.Role).Any(x => ConfigRows.Int(x, "Id") == req.cfg_id);
-            Reply(s, MsgIdEnum.MSG_GET_SPECIFIC_GUARDIAN_INFO, new GetSpecificGuardianInfoResponse { map_guardian = open ? new MapGuardianDto { cfg_id = req.cfg_id } : null });
+            MapGuardianDto guardian = null;
+            State.Team t;
+            lock (state)
+            {
+                if (State.IsOpenGuardian(s.Role, req.cfg_id)) guardian = s.Role.Guardian(req.cfg_id);
+                t = state.TeamOf(s.Role.Id);
+                if (guardian != null && t != null && t.Leader == s.Role.Id) OpenRoom(t, req.cfg_id);
+            }
+            Reply(s, MsgIdEnum.MSG_GET_SPECIFIC_GUARDIAN_INFO, new GetSpecificGuardianInfoResponse { map_guardian = guardian });
+            if (guardian != null && t != null) SyncRoom(t);
         }
 
         [Answers(MsgIdEnum.MSG_GET_MAP_GUARDIAN_DAILY_REWARD_INFO)]
@@ -267,6 +279,237 @@ namespace StandInServer
             }
             PushChange(s, MsgIdEnum.MSG_CLAIM_GUARDIAN_DAILY_ESSENCE, change);
             Reply(s, MsgIdEnum.MSG_CLAIM_GUARDIAN_DAILY_ESSENCE, new ClaimGuardianDailyEssenceResponse());
+        }
+    }
+
+    // The guardians' challenge, at normal difficulty (the rows give no guardian a hard or daemon fight): the role fights
+    // the guardian's monster (GuardianMonsters; Battle.cs has its numbers) in the guardians' combat row, for the keys
+    // that Misc 990014 ("key;count") names, the guardian's own key (SpecialKeys + its id) taken before the common one.
+    // A win pays each of the row's drops once and raises the guardian's completion by ten a star (stars as the
+    // chapters count them), up to 100. In a team, the leader fights for the team: every other member must be ready or
+    // assisting; the ready ones pay their keys and gain as the leader does, the assisting ones gain the assist reward
+    // (Misc 300102 Para2) instead, three times a day. Keys are bought for red diamonds (QuickBuy's GuardKey), as many a
+    // day as the role's Vip row's KeyBuyLimit.
+    public partial class State
+    {
+        public const int GuardianCombat = 1100, CommonKey = 201999, SpecialKeys = 202000, AssistLimit = 3;
+
+        /// <summary>The monster each guardian fights as.</summary>
+        public static readonly Dictionary<int, int> GuardianMonsters = new Dictionary<int, int> { { 101, 3101 }, { 102, 3002 } };
+
+        public partial class Role
+        {
+            /// <summary>Each guardian's completion (percent), by its id.</summary>
+            public readonly Dictionary<int, int> GuardianProgress = new Dictionary<int, int>();
+            /// <summary>Assists given on AssistDay, keys bought on KeysDay (days since 1970).</summary>
+            public int Assists, AssistDay, KeysBought, KeysDay;
+
+            public int AssistsToday() { return AssistDay == Today() ? Assists : 0; }
+            public int KeysBoughtToday() { return KeysDay == Today() ? KeysBought : 0; }
+
+            public MapGuardianDto Guardian(int id) { return new MapGuardianDto { cfg_id = id, normal_progress = GuardianProgress.GetValueOrDefault(id) }; }
+
+            /// <summary>The keys that count for a guardian: its own and the common ones.</summary>
+            public int Keys(int guardian) { return (Material(SpecialKeys + guardian)?.count ?? 0) + (Material(CommonKey)?.count ?? 0); }
+
+            /// <summary>Takes a fight's keys, the guardian's own first; false (nothing taken) when they are too few.</summary>
+            public bool TakeKeys(int guardian, PlayerChangeDto change)
+            {
+                int cost = KeyCost, own = Math.Min(cost, Material(SpecialKeys + guardian)?.count ?? 0);
+                if (Keys(guardian) < cost) return false;
+                if (own > 0) TakeItem(SpecialKeys + guardian, own, change);
+                if (cost > own) TakeItem(CommonKey, cost - own, change);
+                return true;
+            }
+        }
+
+        public static int KeyCost { get { return int.Parse(ConfigRows.Str(ConfigRows.Row("Misc", 990014).Value, "Para1").Split(';')[1]); } }
+
+        public static bool IsOpenGuardian(Role r, int id) { return OpenGuardians(r).Any(x => ConfigRows.Int(x, "Id") == id); }
+
+        /// <summary>A team's guardian window: the guardian it is open on, and the members marked ready or assisting.</summary>
+        public sealed class GuardianRoom
+        {
+            public int Guardian;
+            public readonly Dictionary<int, TeamGuardianStateType> Marks = new Dictionary<int, TeamGuardianStateType>();
+        }
+
+        public readonly Dictionary<Team, GuardianRoom> GuardianRooms = new Dictionary<Team, GuardianRoom>();
+    }
+
+    public partial class Handlers
+    {
+        /// <summary>Opens the team's window on a guardian (another guardian clears the marks).</summary>
+        private void OpenRoom(State.Team t, int guardian)
+        {
+            State.GuardianRoom room;
+            if (!state.GuardianRooms.TryGetValue(t, out room)) state.GuardianRooms[t] = room = new State.GuardianRoom();
+            if (room.Guardian != guardian) room.Marks.Clear();
+            room.Guardian = guardian;
+        }
+
+        /// <summary>A member's state in the window: off line, the guardian not open to him, his mark, too few keys, or none.</summary>
+        private TeamGuardianStateType Mark(State.GuardianRoom room, int member)
+        {
+            State.Role m = state.RoleById(member);
+            TeamGuardianStateType mark;
+            if (OnlineRole("game", member) == null) return TeamGuardianStateType.OFFLINE;
+            if (!State.IsOpenGuardian(m, room.Guardian)) return TeamGuardianStateType.NOT_OPEN_GUARDIAN;
+            if (room.Marks.TryGetValue(member, out mark)) return mark;
+            return m.Keys(room.Guardian) < State.KeyCost ? TeamGuardianStateType.NOT_ENOUGH_KEYS : TeamGuardianStateType.NOT_READY_OR_ASSISTANT;
+        }
+
+        /// <summary>Tells each member of the team every member's state in its window (none once it is closed) and his assists.</summary>
+        private void SyncRoom(State.Team t)
+        {
+            var push = new List<KeyValuePair<Session, SyncOperateTeamGuardianPush>>();
+            lock (state)
+            {
+                State.GuardianRoom room;
+                state.GuardianRooms.TryGetValue(t, out room);
+                var states = room == null ? new List<TeamGuardianStateDto>() : t.Members.Select(id => state.RoleById(id))
+                    .Select(m => new TeamGuardianStateDto { player_id = m.Id, name = m.Name, profession = m.Profession, state = Mark(room, m.Id) }).ToList();
+                foreach (int id in t.Members)
+                {
+                    Session to = OnlineRole("game", id);
+                    var p = new SyncOperateTeamGuardianPush { assist_count = state.RoleById(id).AssistsToday() };
+                    p.team_guardian_states.AddRange(states);
+                    if (to != null) push.Add(new KeyValuePair<Session, SyncOperateTeamGuardianPush>(to, p));
+                }
+            }
+            foreach (var p in push) Reply(p.Key, MsgIdEnum.PUSH_SYNC_OPERATE_TEAM_GUARDIAN, p.Value);
+        }
+
+        // The team's window: the leader opens it on a guardian (a refresh names it again) and closes it; a member gets
+        // ready (with the keys), assists (within the day's three) or cancels either, or leaves it. Every member is told.
+        [Answers(MsgIdEnum.MSG_OPERATE_TEAM_GUARDIAN)]
+        private void OperateTeamGuardian(Session s, OperateTeamGuardianRequest req)
+        {
+            var r = s.Role;
+            State.Team t;
+            lock (state)
+            {
+                t = state.TeamOf(r.Id);
+                State.GuardianRoom room = null;
+                if (t != null && t.Leader == r.Id && req.cfg_id > 0 && State.IsOpenGuardian(r, req.cfg_id)
+                    && (req.operation_type == TeamGuardianOperationType.OPEN || req.operation_type == TeamGuardianOperationType.REFRESH_UI))
+                    OpenRoom(t, req.cfg_id);
+                if (t != null) state.GuardianRooms.TryGetValue(t, out room);
+                if (room != null)
+                {
+                    var now = Mark(room, r.Id);
+                    switch (req.operation_type)
+                    {
+                        case TeamGuardianOperationType.CLOSE:
+                            if (t.Leader == r.Id) state.GuardianRooms.Remove(t);
+                            else room.Marks.Remove(r.Id);
+                            break;
+                        case TeamGuardianOperationType.GET_READY:
+                            if (now == TeamGuardianStateType.NOT_READY_OR_ASSISTANT) room.Marks[r.Id] = TeamGuardianStateType.READY;
+                            break;
+                        case TeamGuardianOperationType.ASSIST:
+                            if ((now == TeamGuardianStateType.NOT_READY_OR_ASSISTANT || now == TeamGuardianStateType.NOT_ENOUGH_KEYS) && r.AssistsToday() < State.AssistLimit)
+                                room.Marks[r.Id] = TeamGuardianStateType.ASSISTED;
+                            break;
+                        case TeamGuardianOperationType.CANCEL_PREPARATION:
+                            if (now == TeamGuardianStateType.READY) room.Marks.Remove(r.Id);
+                            break;
+                        case TeamGuardianOperationType.CANCEL_ASSISTANT:
+                            if (now == TeamGuardianStateType.ASSISTED) room.Marks.Remove(r.Id);
+                            break;
+                    }
+                    Console.WriteLine("[game] {0}'s team guardian {1}: {2}, {3}", r.Name, room.Guardian, req.operation_type,
+                        state.GuardianRooms.ContainsKey(t) ? Mark(room, r.Id).ToString() : "closed");
+                }
+            }
+            Reply(s, MsgIdEnum.MSG_OPERATE_TEAM_GUARDIAN, new OperateTeamGuardianResponse());
+            if (t != null) SyncRoom(t);
+        }
+
+        /// <summary>The guardian's fight (ChallengeCombat, Battle.cs), started by its push; null with the reason when
+        /// refused: the guardian not open or not at normal difficulty, in a team not led by the role or with a member
+        /// neither ready nor assisting (off line), or too few keys (the role's or a ready member's).</summary>
+        private State.Fight GuardianFight(Session s, ChallengeCombatRequest req, ChallengeCombatResponse res)
+        {
+            State.Role r = s.Role;
+            int guardian = req.challenge_cfg_id, monster = 0;
+            State.Team t = state.TeamOf(r.Id);
+            State.GuardianRoom room = null;
+            if (t != null) state.GuardianRooms.TryGetValue(t, out room);
+            var others = t == null ? new List<int>() : t.Members.Where(id => id != r.Id).ToList();
+            var marks = others.ToDictionary(id => id, id => room == null || room.Guardian != guardian ? TeamGuardianStateType.NOT_READY_OR_ASSISTANT : Mark(room, id));
+            var ready = marks.Where(x => x.Value == TeamGuardianStateType.READY).Select(x => state.RoleById(x.Key)).ToList();
+            var assisting = marks.Where(x => x.Value == TeamGuardianStateType.ASSISTED).Select(x => state.RoleById(x.Key)).ToList();
+            if (!State.IsOpenGuardian(r, guardian) || req.activity_difficulty != 0 || !State.GuardianMonsters.TryGetValue(guardian, out monster))
+                res.fail_type = CombatChallengeFailType.MAP_NOT_OPEN;
+            else if (marks.Values.Any(m => m == TeamGuardianStateType.OFFLINE)) res.fail_type = CombatChallengeFailType.GUARDIAN_OFFLINE;
+            else if ((t != null && t.Leader != r.Id) || ready.Count + assisting.Count < others.Count) res.fail_type = CombatChallengeFailType.GURADIAN_NOT_READY;
+            else if (ready.Prepend(r).Any(m => m.Keys(guardian) < State.KeyCost)) res.fail_type = CombatChallengeFailType.GURADIAN_KEYS_NOT_ENOUGH;
+            Console.WriteLine("[game] {0} challenges guardian {1}: {2}", r.Name, guardian, res.fail_type);
+            if (res.fail_type != CombatChallengeFailType.CHALLENGE_OK) return null;
+
+            var fighters = ready.Prepend(r).ToList();
+            var paid = fighters.ToDictionary(m => m, m => new PlayerChangeDto());
+            foreach (var m in fighters) m.TakeKeys(guardian, paid[m]);
+            State.Fight f = State.StartFight(r, CombatType.COMBAT_MAP_GUARDIAN, State.GuardianCombat, State.Side(r), State.Opponents(new[] { monster }));
+            PushChange(s, MsgIdEnum.MSG_CHALLENGE_COMBAT, paid[r]);
+            foreach (var m in ready) PushChange(OnlineRole("game", m.Id), MsgIdEnum.MSG_CHALLENGE_COMBAT, paid[m]);
+            f.Result = result =>
+            {
+                int stars = !f.Won ? 0 : f.Me.Hp * 10 >= f.Me.MaxHp * 7 ? 3 : f.Me.Hp * 10 >= f.Me.MaxHp * 4 ? 2 : 1;
+                var row = ConfigRows.Row("MapGuardian", guardian).Value;
+                foreach (var m in f.Won ? fighters.Concat(assisting) : Enumerable.Empty<State.Role>())
+                {
+                    var change = m == r ? f.Change : new PlayerChangeDto();
+                    if (assisting.Contains(m))
+                    {
+                        if (m.AssistDay != State.Today()) m.Assists = 0;
+                        m.AssistDay = State.Today();
+                        m.Assists++;
+                        foreach (var item in ConfigRows.Pairs(ConfigRows.Str(ConfigRows.Row("Misc", 300102).Value, "Para2"))) m.AddItem(item[0], item[1], change);
+                    }
+                    else
+                    {
+                        m.GuardianProgress[guardian] = Math.Min(100, m.GuardianProgress.GetValueOrDefault(guardian) + 10 * stars);
+                        foreach (string drop in new[] { "DropDisplay1", "DropDisplay2", "DropDisplay3" }.Select(d => ConfigRows.Str(row, d)).Where(d => d.Length > 0))
+                            m.AddItem(int.Parse(drop), 1, change);
+                    }
+                    Console.WriteLine("[game] {0}: guardian {1} at {2}%, {3} assists today", m.Name, guardian, m.GuardianProgress.GetValueOrDefault(guardian), m.AssistsToday());
+                    if (m != r) PushChange(OnlineRole("game", m.Id), MsgIdEnum.MSG_GET_COMBAT_RESULT, change);
+                }
+                result.map_guardian_combat_result = new MapGuardianCombatResultDto { is_win = f.Won, star = stars, process = r.GuardianProgress.GetValueOrDefault(guardian) };
+                if (room == null) return;
+                room.Marks.Clear();
+                SyncRoom(t);
+            };
+            Reply(s, MsgIdEnum.PUSH_CHALLENGE_COMBAT, new ChallengeCombatPush { combat_type = CombatType.COMBAT_MAP_GUARDIAN, combat = f.Dto(), combat_cfg_id = f.Combat, combat_stage_count = 1 });
+            return f;
+        }
+
+        /// <summary>A key for red diamonds (blue ones make up what red ones lack), at the day's QuickBuy row's GuardKey,
+        /// within the role's Vip row's KeyBuyLimit.</summary>
+        private void BuyGuardianKey(Session s)
+        {
+            var r = s.Role;
+            var change = new PlayerChangeDto();
+            int bought;
+            lock (state)
+            {
+                bought = r.KeysBoughtToday();
+                var row = ConfigRows.Row("QuickBuy", bought + 1);
+                if (bought >= ConfigRows.Int(ConfigRows.Row("Vip", r.VipLevel + 1).Value, "KeyBuyLimit") || row == null
+                    || !r.Pay(State.RedDiamond, ConfigRows.Int(row.Value, "GuardKey"), change))
+                {
+                    Console.WriteLine("[game] {0} buys a guardian key: refused", r.Name);
+                    return;
+                }
+                r.KeysDay = State.Today();
+                r.KeysBought = ++bought;
+                r.AddItem(State.CommonKey, 1, change);
+                Console.WriteLine("[game] {0} buys a guardian key: {1} held, bought {2} today", r.Name, r.Material(State.CommonKey).count, bought);
+            }
+            Reply(s, MsgIdEnum.MSG_QUICKLY_BUY, new QuicklyBuyResponse { new_value = bought });
+            PushChange(s, MsgIdEnum.MSG_QUICKLY_BUY, change);
         }
     }
 
@@ -308,6 +551,7 @@ namespace StandInServer
             r.Outfit();
             player.essence = r.Essence;
             player.daily_buy_physical_power_count = r.PowerBoughtToday();
+            player.daily_buy_specia_key_count = r.KeysBoughtToday();
             player.equip_wing_id = r.WingId;
             player.share_state_type = r.ShareState;
             player.public_info.wing_cfg = r.Bag.wing.Where(x => x.id == r.WingId).Select(x => x.cfg_id).FirstOrDefault();

@@ -1,0 +1,130 @@
+using System;
+using System.Linq;
+using ProtoBuf;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The guardians' challenge and keys, from the start as the README runs them, against the server stand-in:
+    /// the walk to a guardian, its difficulty, its fight for a key and what the win gives; keys bought within the day's
+    /// limit; a team's leader fighting for a ready member (the member speaks the protocol).</summary>
+    public class GuardianTests
+    {
+        const string List = "UI/UI_GuardianList/Root/Panel/";
+        const string Guardian = "UI/UI_Guardian/Root/Panel/";
+        const string Keys = "UI/UI_GuardianKey/Root/Panel/";
+        const string Popup = "UI/UI_CommonPopup/Root/Panel/";
+        const string Skills = "UI/UI_Battle/Root/Panel/Anchor_BR/SkillGrid/";
+
+        static void OpenList(Play play)
+        {
+            play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002");
+            play.Do("click UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_0/BtnGrid_0/Btn_210013");
+            play.WaitFor(List + "Bottom/List/Grid/Item_0/Desc");
+        }
+
+        /// <summary>From the list to the forest guardian's challenge screen: the walk to its NPC, the dialog's function,
+        /// the normal difficulty.</summary>
+        static void ToChallenge(Play play)
+        {
+            OpenList(play);
+            play.Do("click " + List + "Bottom/List/Grid/Item_0");
+            play.Do("click " + List + "Left/BtnBattle");
+            play.WaitFor("UI/UI_Dialog/Root/Panel/M_Anchor_BL/BtnChallengeGuardian", 15);
+            Assert.Equal("樹妖", play.Label("UI/UI_Dialog/Root/Panel/M_Anchor_BL/Name"));
+            play.Do("click UI/UI_Dialog/Root/Panel/M_Anchor_BL/BtnChallengeGuardian");
+            play.WaitFor("UI/UI_GuardianSelect/Root/Panel/Item1/Icon");
+            play.Do("click UI/UI_GuardianSelect/Root/Panel/Item1/Icon");
+            play.WaitFor(Guardian + "Right/Progress/Percent");
+        }
+
+        static void BuyKey(Play play)
+        {
+            play.WaitFor(Keys + "item_1/BtnGo");
+            play.Do("click " + Keys + "item_1/BtnGo");
+            play.Do("click " + Popup + "Btns/Btn_2");
+        }
+
+        static void Win(Play play, StandInServer.State.Role me)
+        {
+            play.WaitFor(Skills + "Skill_1011", 20);
+            var fight = me.Fight;
+            play.Until(() =>
+            {
+                if (fight.Over) return true;
+                play.Command("click " + Skills + "Skill_1011");
+                play.Command("wait 1");
+                return false;
+            }, 60);
+            Assert.True(fight.Won);
+            play.WaitFor("UI/UI_Result/Root/Panel/Common/BtnOK", 20);
+        }
+
+        [Fact]
+        public void TheGuardiansFightTakesAKeyAndAWinPaysItsDropAndRaisesItsCompletion()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                var me = play.Server.State.Accounts["alice"].Roles[0];
+                ToChallenge(play);
+                Assert.Equal("樹妖 (森林守護)", play.Label(Guardian + "Left/Name"));
+                Assert.Equal("0%", play.Label(Guardian + "Right/Progress/Percent"));
+
+                // No key: the code's tip and the key screen, nothing sent; a key bought there makes the fight.
+                play.Do("click " + Guardian + "BottomSingle/BtnBattle");
+                Assert.Equal("魔核不足", play.Label("UI/UI_CommonTipsAutoFly/Root/Panel/Tips/Info"));
+                Assert.Null(me.Fight);
+                BuyKey(play);
+                play.Until(() => play.Label(Guardian + "Right/NormalCommonKey/Count") == "1");
+                int herbs = me.Material(209001).count;
+                play.Do("click " + Guardian + "BottomSingle/BtnBattle");
+                Win(play, me);
+
+                // The win: the guardian's drop (a herb), three stars of completion; the key is spent.
+                play.WaitFor("UI/UI_Result/Root/Panel/Win/Rewards/Icon_0");
+                Assert.Equal((herbs + 1, 30), (me.Material(209001).count, me.GuardianProgress[101]));
+                Assert.Null(me.Material(201999));
+                play.Do("click UI/UI_Result/Root/Panel/Common/BtnOK");
+                play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002", 30);
+                OpenList(play);
+                Assert.Equal("30%", play.Label(List + "Bottom/List/Grid/Item_0/Desc"));
+                Assert.Equal("0", play.Label(List + "Right/NormalCommonKey/Count"));
+            }
+        }
+
+        [Fact]
+        public void KeysAreBoughtForRedDiamondsWithinTheDaysLimit()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                var me = play.Server.State.Accounts["alice"].Roles[0];
+                OpenList(play);
+                for (int i = 0; i < 2; i++)
+                {
+                    play.Do("click " + List + "Right/BtnGetKey");
+                    Assert.Equal("挑戰守護者每次消耗1個魔核", play.Label(Keys + "item_0/Desc"));
+                    BuyKey(play);
+                    play.Until(() => play.Label(List + "Right/NormalCommonKey/Count") == (i + 1).ToString());
+                }
+                Assert.Equal((260, 2), (me.RedDiamond, me.KeysBoughtToday()));
+
+                // The day's count comes with the role's info: in again, a third is the code's offer of a VIP level.
+                play.Do("lua MELVERIX.QGameManager.Instance:ReturnToSelectRole()");
+                play.WaitFor("UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+                play.Do("wait 3");
+                play.Do("click UI/UI_ChangeProfile/Root/Panel/Anchor_B/Image_Button_GameStart");
+                play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002", 60);
+                OpenList(play);
+                play.Do("click " + List + "Right/BtnGetKey");
+                play.WaitFor(Keys + "item_1/BtnGo");
+                play.Do("click " + Keys + "item_1/BtnGo");
+                Assert.Equal("VIP1可購買更多魔核", play.Label(Popup + "Content"));
+                play.Do("click " + Popup + "Btns/Btn_1");
+                play.Do("wait 1");
+                Assert.Equal((260, 2), (me.RedDiamond, me.Material(201999).count));
+            }
+        }
+    }
+}
