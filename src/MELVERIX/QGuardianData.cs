@@ -335,7 +335,7 @@ namespace MELVERIX
                 {
                     continue;
                 }
-                if (dto.state != TeamGuardianStateType.READY)
+                if (dto.state != TeamGuardianStateType.READY && dto.state != TeamGuardianStateType.ASSISTED)
                 {
                     QCommon.CreateAutoTips(QLanguage.GetLangCustom("Guardian_TeamNotReady").Replace("%1", dto.name));
                     return false;

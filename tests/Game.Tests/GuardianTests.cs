@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using ProtoBuf;
 using Xunit;
@@ -45,6 +46,16 @@ namespace Game.Tests
             play.Do("click " + Popup + "Btns/Btn_2");
         }
 
+        /// <summary>Back to the guardian from a step away (the walk of a role already there stops at once).</summary>
+        static void Back(Play play)
+        {
+            play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002", 30);
+            play.Do("touch 640 100");
+            play.Do("wait 3");
+            ToChallenge(play);
+            play.WaitFor(Guardian + "BottomTeam/Member_0/State");
+        }
+
         static void Win(Play play, StandInServer.State.Role me)
         {
             play.WaitFor(Skills + "Skill_1011", 20);
@@ -57,7 +68,6 @@ namespace Game.Tests
                 return false;
             }, 60);
             Assert.True(fight.Won);
-            play.WaitFor("UI/UI_Result/Root/Panel/Common/BtnOK", 20);
         }
 
         [Fact]
@@ -82,6 +92,7 @@ namespace Game.Tests
                 Win(play, me);
 
                 // The win: the guardian's drop (a herb), three stars of completion; the key is spent.
+                play.WaitFor("UI/UI_Result/Root/Panel/Common/BtnOK", 20);
                 play.WaitFor("UI/UI_Result/Root/Panel/Win/Rewards/Icon_0");
                 Assert.Equal((herbs + 1, 30), (me.Material(209001).count, me.GuardianProgress[101]));
                 Assert.Null(me.Material(201999));
@@ -90,6 +101,62 @@ namespace Game.Tests
                 OpenList(play);
                 Assert.Equal("30%", play.Label(List + "Bottom/List/Grid/Item_0/Desc"));
                 Assert.Equal("0", play.Label(List + "Right/NormalCommonKey/Count"));
+            }
+        }
+
+        [Fact]
+        public void ATeamsLeaderFightsOnceEveryMemberIsReadyOrAssistsAndEachGainsAsHeTookPart()
+        {
+            using (var play = new Play())
+            using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
+            {
+                play.ToMap();
+                StandInServer.State.Role me = play.Server.State.Accounts["alice"].Roles[0], him = play.Server.State.RoleById(bob.RoleId);
+                ToChallenge(play);
+                for (int i = 1; i <= 2; i++)
+                {
+                    play.Do("click " + Guardian + "Right/BtnGetKey");
+                    BuyKey(play);
+                    play.Until(() => play.Label(Guardian + "Right/NormalCommonKey/Count") == i.ToString());
+                }
+
+                // A team for the guardian by the quick match (which closes the screens); back at the guardian, the
+                // leader's window shows the member, who has no key, and the fight waits for him (the code's check,
+                // nothing sent).
+                play.Do("click " + Guardian + "Left/BtnQuickTeam");
+                play.WaitFor("UI/UI_QuickMatchTeam/Root/Panel/Content0/List/Grid/Item_1/Join/Checkbox_1");
+                play.Do("click UI/UI_QuickMatchTeam/Root/Panel/Content0/List/Grid/Item_1/Join/Checkbox_1");
+                play.Do("click UI/UI_QuickMatchTeam/Root/Panel/BtnMatchTeam");
+                play.Until(() => play.Server.State.Matching.Count == 1);
+                bob.Send(MsgIdEnum.MSG_START_MATCH_TEAM, new StartMatchTeamRequest { match_condition = new TeamMatchConditionDto { type = TeamMatchConditionType.TEAM_MATCH_MAP_GUARDIAN, value = { 101 } } });
+                play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/Normal/Team/Item_" + bob.RoleId + "/Name");
+                Back(play);
+                Assert.Equal(("Hero2", "未準備"), (play.Label(Guardian + "BottomTeam/Member_0/Name"), play.Label(Guardian + "BottomTeam/Member_0/State")));
+                play.Do("click " + Guardian + "BottomTeam/BtnBattle");
+                Assert.Equal("Hero2還沒有準備", play.Label("UI/UI_CommonTipsAutoFly/Root/Panel/Tips/Info"));
+                Assert.Null(me.Fight);
+
+                // Without a key he cannot get ready, but he can assist: the win gives him the assist reward alone.
+                bob.Send(MsgIdEnum.MSG_OPERATE_TEAM_GUARDIAN, new OperateTeamGuardianRequest { operation_type = TeamGuardianOperationType.GET_READY });
+                Assert.Equal(TeamGuardianStateType.NOT_ENOUGH_KEYS, bob.Read<SyncOperateTeamGuardianPush>(MsgIdEnum.PUSH_SYNC_OPERATE_TEAM_GUARDIAN)
+                    .team_guardian_states.Single(x => x.player_id == him.Id).state);
+                bob.Send(MsgIdEnum.MSG_OPERATE_TEAM_GUARDIAN, new OperateTeamGuardianRequest { operation_type = TeamGuardianOperationType.ASSIST });
+                play.Until(() => play.Label(Guardian + "BottomTeam/Member_0/State") == "已準備");
+                play.Do("click " + Guardian + "BottomTeam/BtnBattle");
+                Win(play, me);
+                Assert.Equal((30, 0, 1), (me.GuardianProgress[101], him.GuardianProgress.GetValueOrDefault(101), him.AssistsToday()));
+                Assert.Equal((7, 3), (him.Material(209001).count, him.Material(216001).count));
+
+                // With a key bought he gets ready: the next win takes his key and gives him what it gives the leader.
+                bob.Send(MsgIdEnum.MSG_QUICKLY_BUY, new QuicklyBuyRequest { buy_type = (int)QuicklyBuyType.QUICKLY_BUY_SPECIALKEY });
+                bob.Read<QuicklyBuyResponse>(MsgIdEnum.MSG_QUICKLY_BUY);
+                Back(play);
+                bob.Send(MsgIdEnum.MSG_OPERATE_TEAM_GUARDIAN, new OperateTeamGuardianRequest { operation_type = TeamGuardianOperationType.GET_READY });
+                play.Until(() => play.Label(Guardian + "BottomTeam/Member_0/State") == "已準備");
+                play.Do("click " + Guardian + "BottomTeam/BtnBattle");
+                Win(play, me);
+                Assert.Equal((60, 30, 1), (me.GuardianProgress[101], him.GuardianProgress[101], him.AssistsToday()));
+                Assert.Equal((0, 8), (him.Keys(101), him.Material(209001).count));
             }
         }
 
