@@ -312,14 +312,12 @@ namespace StandInServer
             /// <summary>The keys that count for a guardian: its own and the common ones.</summary>
             public int Keys(int guardian) { return (Material(SpecialKeys + guardian)?.count ?? 0) + (Material(CommonKey)?.count ?? 0); }
 
-            /// <summary>Takes a fight's keys, the guardian's own first; false (nothing taken) when they are too few.</summary>
-            public bool TakeKeys(int guardian, PlayerChangeDto change)
+            /// <summary>Takes a fight's keys (the role has them), the guardian's own first.</summary>
+            public void TakeKeys(int guardian, PlayerChangeDto change)
             {
                 int cost = KeyCost, own = Math.Min(cost, Material(SpecialKeys + guardian)?.count ?? 0);
-                if (Keys(guardian) < cost) return false;
                 if (own > 0) TakeItem(SpecialKeys + guardian, own, change);
                 if (cost > own) TakeItem(CommonKey, cost - own, change);
-                return true;
             }
         }
 
