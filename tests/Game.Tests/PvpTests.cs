@@ -80,8 +80,8 @@ namespace Game.Tests
                 Assert.Equal(2, me.PkLogs.Count);
 
                 play.Do("click " + Ladder + "/Tab_3");
-                play.Until(() => play.Label(Ladder + "/Page_3/Scroll View/Grid/2/Label_Info") == "你擊敗了Hero2");
-                Assert.Equal("Hero3擊敗了你", play.Label(Ladder + "/Page_3/Scroll View/Grid/1/Label_Info"));
+                play.Until(() => play.Label(Ladder + "/Page_3/Scroll View/Grid/2/Label_Info").StartsWith("你擊敗了Hero2 "));
+                Assert.StartsWith("Hero3擊敗了你 ", play.Label(Ladder + "/Page_3/Scroll View/Grid/1/Label_Info"));
 
                 // Credits buy rewards into the bag at the row's price for the times taken; too few is the tip.
                 play.Do("click " + Ladder + "/Tab_2");
