@@ -46,6 +46,8 @@ namespace Game.Tests
                     // Worn, the power up, and its popup gone (the role's screen wakes then).
                     play.Until(() => role.Bag.equipment.Any(e => e.type == slot + 1 && e.equipped) && PowerOf(play) > before && !play.Shown("UI/UI_TotalCombatValue"));
                 }
+                // The icon's fly-in ran once each time, not again after its copy went.
+                Assert.DoesNotContain("EquipmentIcoMovingFinished", play.Log());
                 // Back to the properties: the server's, with both pieces.
                 play.Do("click " + Role + "/Right_EquipmentList/BtnExit/BtnExit");
                 play.Do("click " + Role + "/Right_EquipmentInfo/BtnExit");

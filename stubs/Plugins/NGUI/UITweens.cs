@@ -112,7 +112,8 @@ public abstract class UITweener : MonoBehaviour
         Sample(mFactor, false);
     }
 
-    /// <summary>The object's tween of this type (added if missing), set to play forward once from the start.</summary>
+    /// <summary>The object's tween of this type (added if missing), set to play forward once from the start; the
+    /// finish callbacks of an earlier play are dropped (callers chain Begin on one object and add their own).</summary>
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
         T comp = go.GetComponent<T>();
@@ -122,6 +123,7 @@ public abstract class UITweener : MonoBehaviour
         comp.mDirection = 1f;
         comp.duration = duration;
         comp.style = Style.Once;
+        comp.onFinished.Clear();
         comp.enabled = true;
         return comp;
     }
