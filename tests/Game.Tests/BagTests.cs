@@ -91,6 +91,11 @@ namespace Game.Tests
                 play.Until(() => play.Label(herbs + "/Count") == "9");
                 Assert.Equal(5320, role.Gold);
 
+                // The gems' tab prices a level 5 gem by the level 4 gems it splits into.
+                play.Do("click " + Bag + "Tab_4");
+                Select(play, "5級攻擊寶石");
+                Assert.DoesNotContain("DisplaySellPrice", play.Log());
+
                 // Two treasure maps: each is spent, walked to and dug, the hunt going on to the next, then ending.
                 play.Do("click " + Bag + "Tab_0");
                 Select(play, "藏寶圖");
