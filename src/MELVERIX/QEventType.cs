@@ -1313,7 +1313,7 @@ namespace MELVERIX
         public const int MapScene_OnRequestHuntNavigation = 6649;
         public const int UIEvent_SelectOption = EVENT_HUNT_SELECT_RESULT;
         public const int MapScene_NavigateHunt = 6651;
-        public const int UIEvent_ChangeHuntTaskInfoState = 6652;
+        public const int UIEvent_ChangeHuntTaskInfoState = EVENT_HUNT_UPDATE_INFO;
         public const int UIEvent_UpdateMainTaskUI = EVENT_MAP_UPDATE_HUNT_STATUS;
         public const int UIEvent_ChangeMainTaskInfoState = 6654;
         public const int BEAST_DATA_UPDATE = 6655;

@@ -42,6 +42,7 @@ namespace Game.Tests
                 play.Do("click " + Hunter);
                 play.WaitFor("UI/UI_HuntInfo/Root/Panel/BtnAccept");
                 Assert.Equal(1, bob.Read<AddNpcPush>(MsgIdEnum.PUSH_ADD_NPC).hunt_lib_id);
+                Assert.Equal("灰狼", play.Label("UI/UI_HuntInfo/Root/Panel/Name"));
                 play.Do("click UI/UI_HuntInfo/Root/Panel/BtnExit");
 
                 // The target (right of the hunter): going on to fight it, and winning.
