@@ -30,7 +30,8 @@ namespace Game.Tests
             }, 60);
             Assert.True(fight.Won);
             play.WaitFor(ResultOK);
-            play.Do("click " + ResultOK);
+            // The result's OK takes clicks once its rewards have shown (the code turns it off until then).
+            play.Until(() => { play.Command("click " + ResultOK); play.Command("wait 0.5"); return !play.Shown(ResultOK); });
         }
 
         /// <summary>Gives the fight up (a loss), then leaves the result.</summary>
@@ -41,7 +42,7 @@ namespace Game.Tests
             play.WaitFor(Popup);
             play.Do("click " + Popup);
             play.WaitFor(ResultOK);
-            play.Do("click " + ResultOK);
+            play.Until(() => { play.Command("click " + ResultOK); play.Command("wait 0.5"); return !play.Shown(ResultOK); });
         }
 
         [Fact]
