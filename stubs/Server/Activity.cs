@@ -284,11 +284,13 @@ namespace StandInServer
         }
 
         // While the welfare runs, a role on its map gets exp by its level, at most once in the row's frequency (the
-        // AutoGainExp row of the welfare's map); elsewhere, or closed, nothing.
+        // AutoGainExp row of the welfare's map); elsewhere, or closed, nothing. Each request is answered with the
+        // welfare's state too: the client's exp timer runs once, and an open state sets it again on the map.
         [Answers(MsgIdEnum.MSG_GET_FALLEN_WELFARE_EXP)]
         private void GetFallenWelfareExp(Session s, GetFallenWelfareExpRequest req)
         {
             State.Role r = s.Role;
+            Reply(s, MsgIdEnum.PUSH_FALLEN_WELFARE_ACTIVITY_STATE, new FallenWelfareActivityStatePush { open = State.IsOpen(210059, DateTime.Now) });
             var res = new GetFallenWelfareExpResponse();
             var change = new PlayerChangeDto();
             lock (state)

@@ -69,7 +69,7 @@ namespace Game.Tests
                 Assert.Equal(0, Read(play, r => r.Exp));
                 play.Do("click UI/UI_Welfare/Root/Panel/BtnEnter");
                 play.Until(() => play.Label("UI/UI_Map/Root/Panel/M_Anchor_TR/Info/MapName") == "主城", 40);
-                play.Until(() => Read(play, r => r.Exp) >= 10, 20);
+                play.Until(() => Read(play, r => r.Exp) >= 20, 20);
                 play.Do("click UI/UI_Map/Root/Panel/M_Anchor_R/AutoExp/BtnIcon");
                 Assert.Equal("每5秒獲得10經驗", play.Label("UI/UI_Map/Root/Panel/M_Anchor_R/AutoExp/Desc"));
 
