@@ -439,20 +439,23 @@ namespace StandInServer
         {
             /// <summary>The day's ladder positions beaten, and the ladder's fight under way (its position).</summary>
             public readonly HashSet<int> DailyBeaten = new HashSet<int>();
+            /// <summary>The day's ladder, as the role's first look of the day made it.</summary>
+            public List<Role> DailyWarriors;
             public DateTime DailyDay;
             public Fight DailyFight;
             public int DailyFightPosition;
         }
 
         /// <summary>The day's ladder for a role: position (1-based) to its warrior (a role, or a guard made up as one
-        /// with a negative id).</summary>
+        /// with a negative id); made at the day's first look and kept for the day, as levels change.</summary>
         public List<Role> DailyLadder(Role me)
         {
+            if (me.DailyWarriors != null) return me.DailyWarriors;
             int rows = ConfigRows.Table("DailyChallenge").Count;
             var others = AllRoles().Where(r => r != me).OrderByDescending(r => r.Level).ThenBy(r => r.Id).Take(rows).ToList();
             for (int i = 0; others.Count < rows && i < DailyGuards.Length; i++)
                 others.Add(new Role { Id = -(i + 1), Name = DailyGuards[i].Item1, Profession = DailyGuards[i].Item2, Level = DailyGuards[i].Item3 });
-            return others;
+            return me.DailyWarriors = others;
         }
     }
 
@@ -461,7 +464,7 @@ namespace StandInServer
         /// <summary>A new day clears the ladder; a won ladder fight is marked and paid once.</summary>
         private void SettleDaily(Session s, State.Role r)
         {
-            if (r.DailyDay != DateTime.Today) { r.DailyDay = DateTime.Today; r.DailyBeaten.Clear(); }
+            if (r.DailyDay != DateTime.Today) { r.DailyDay = DateTime.Today; r.DailyBeaten.Clear(); r.DailyWarriors = null; }
             State.Fight f = r.DailyFight;
             if (f == null || !f.Over) return;
             r.DailyFight = null;

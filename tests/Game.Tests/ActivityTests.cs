@@ -302,6 +302,8 @@ namespace Game.Tests
                     c.Send(MsgIdEnum.MSG_GET_DAILY_CHALLENGE_INFO, new GetDailyChallengeInfoRequest());
                     var ladder = c.Read<GetDailyChallengeInfoResponse>(MsgIdEnum.MSG_GET_DAILY_CHALLENGE_INFO).daily_challenge;
                     Assert.Equal(new[] { "阿林", "貝卡", "柯沃" }, ladder.Select(d => d.player_name).ToArray());
+                    // A role that comes later in the day leaves the day's ladder as it was.
+                    using (new Play.Client(server, "erin", "Hero5")) { }
                     Then(c, MsgIdEnum.MSG_PK_DAILY_CHALLENGE, new PkDailyChallengeRequest { player_id = ladder[0].player_id });
                     Assert.Null(r.DailyFight);
                     c.Send(MsgIdEnum.MSG_PK_DAILY_CHALLENGE, new PkDailyChallengeRequest { player_id = ladder[2].player_id });
