@@ -126,8 +126,38 @@ namespace StandInServer
     {
         public partial class Role
         {
-            /// <summary>The role's power as the rank counts it: its level and the pets it keeps.</summary>
-            public int Power { get { return Level * 100 + Pets.Count * 50; } }
+            /// <summary>The role's power as the client counts it (QYPlayerInfoData.CalulateCombatEffect plus
+            /// QYPetData.CalculatePetCombatEffect for the formation's pets, by Misc 960101's factors), which it does not
+            /// report: the combat properties with the beast's soul level, the learned passive skills and the signets'
+            /// properties; what the stand-in holds none of (guild trees, pierce, guardians from level 30) adds nothing.</summary>
+            public int Power
+            {
+                get
+                {
+                    JsonElement misc = ConfigRows.Row("Misc", 960101).Value;
+                    float value = 0, rate = 0;
+                    foreach (JsonElement? passive in Skills.learned_skills.Select(id => ConfigRows.Row("PassiveSkill", id)).Where(x => x != null))
+                    {
+                        value += Number(passive.Value, "ForceIndexValue");
+                        rate += Number(passive.Value, "ForceIndexRatio");
+                    }
+                    CombatPropertiesDto p = Properties();
+                    float signets = (p.kill_fly + p.damage_kill + p.clean_buff + p.remedy_adjust + p.reduce_cd + p.damage_reduce) / 6f;
+                    float pets = Pets.Where(x => x.formation_slot >= 0).Sum(x => Prep(x.combat_props) * Number(misc, "Para2"));
+                    return (int)((int)((Prep(p) + value) * (1 + rate + signets) * Number(misc, "Para1")) + pets);
+                }
+            }
+
+            /// <summary>The client's value of combat properties before skills (odds in per mille, speed 1% a 20).</summary>
+            private float Prep(CombatPropertiesDto p)
+            {
+                float soul = 1 + Beast.soul_level / 100f;
+                float hit = p.hit_odds / 1000f + p.wreck_odds / 1000f * 0.5f + p.critical_odds / 1000f * (0.5f + p.criti_damage_factor / 1000f);
+                float guard = p.dodge_odds / 1000f + p.parry_odds / 1000f * 0.5f + p.toughness_odds / 1000f;
+                return (p.attack * (1 + p.speed / 20f * 0.01f) * (1 + hit) + hit * 1000f) * soul + ((p.defense + p.hp / 8f) * (1 + guard) + guard * 1000f) * soul;
+            }
+
+            private static float Number(JsonElement row, string field) { return float.Parse(ConfigRows.Str(row, field), System.Globalization.CultureInfo.InvariantCulture); }
         }
 
         public List<Role> AllRoles() { lock (this) return Accounts.Values.SelectMany(a => a.Roles).ToList(); }

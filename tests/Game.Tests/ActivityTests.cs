@@ -169,11 +169,11 @@ namespace Game.Tests
                 Assert.Equal("Hero2", play.Label(list + "ScrollView1/UIGrid/0/PropValue1"));
                 Assert.Equal("5", play.Label(list + "ScrollView1/UIGrid/0/PropValue3"));
                 Assert.Equal("Hero1", play.Label(list + "ScrollView1/UIGrid/1/PropValue1"));
-                // The kind switched: the list is asked again, by power (level and pets).
+                // The kind switched: the list is asked again, by power (the combat value the client counts, as on the HUD).
                 play.Do("click UI/UI_Rank/Root/Panel/Rank/Left/List/Table/Level1MenuItem_0/Tween/Grid/Level2MenuItem_1");
                 play.WaitFor(list + "ScrollView9/UIGrid/1/PropValue3");
-                Assert.Equal("800", play.Label(list + "ScrollView9/UIGrid/0/PropValue3"));
-                Assert.Equal("400", play.Label(list + "ScrollView9/UIGrid/1/PropValue3"));
+                Assert.Equal("222", play.Label(list + "ScrollView9/UIGrid/0/PropValue3"));
+                Assert.Equal(play.Label("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/CombatEffectiveness/TotalValue"), play.Label(list + "ScrollView9/UIGrid/1/PropValue3"));
             }
         }
 
