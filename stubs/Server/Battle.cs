@@ -138,7 +138,7 @@ namespace StandInServer
         public sealed class Fight
         {
             public CombatType Type;
-            public int Combat, LevelId, RoundId, Target = -1, Pending, Damage, Inspire;
+            public int Combat, LevelId, RoundId, Target = -1, Pending, Damage, Inspire, BossBefore;
             public bool Auto, InRound, Started, Over, Won;
             /// <summary>What another mode does when the fight ends (with whether the role won), and what it adds to
             /// the result.</summary>
@@ -349,6 +349,7 @@ namespace StandInServer
                         boss.Hp = state.BossHp;
                         f = State.StartFight(r, req.combat_type, State.BossCombat, State.Side(r), new[] { boss });
                         state.Inspired.TryGetValue(r.Id, out f.Inspire);
+                        state.BossDamage.TryGetValue(r.Id, out f.BossBefore);
                         f.Me.Attack += f.Me.Attack * f.Inspire / 100;
                     }
                 }
@@ -650,11 +651,12 @@ namespace StandInServer
                 }
                 else if (f.Type == CombatType.COMBAT_WORLD_BOSS)
                 {
-                    // This fight's damage pays exp (1 a point) and gold (1 for 2 points), more when inspired (the
-                    // client's WorldBossLevel and Misc 990039/990040 rows match).
-                    int rate = 100 + f.Inspire;
-                    r.GainExp(f.Damage * rate / 100, change);
-                    r.AddItem(State.Gold, f.Damage * rate / 200, change);
+                    // The damage pays exp (1 a point) and gold (1 for 2 points), more when inspired (the client's
+                    // WorldBossLevel and Misc 990039/990040 rows match), by the reward screen's rule: on the role's whole
+                    // damage to this boss, so that a fight pays what its damage adds to that.
+                    int rate = 100 + f.Inspire, total = f.BossBefore + f.Damage;
+                    r.GainExp(total * rate / 100 - f.BossBefore * rate / 100, change);
+                    r.AddItem(State.Gold, total * rate / 200 - f.BossBefore * rate / 200, change);
                     res.world_boss_combat_result = new WorldBossCombatResultDto { is_win = f.Won, combat_total_damage = f.Damage, world_boss_combat_result = BossInfo(r) };
                 }
                 else res.default_combat_result = new DefaultCombatResultDto { is_win = f.Won };
