@@ -1270,7 +1270,7 @@ namespace MELVERIX
         public const int SKILL_UPGRADE_COUNT = UPDATE_OPEN_SKILL_NODE;
         public const int SKILL_BAG_DATA_UPDATE = 6579;
         public const int QEVENT_GUILD_TASK_INFO_UPDATE = 6581;
-        public const int QEVENT_CHOOSE_PET_FROM_LIST = 6582;
+        public const int QEVENT_CHOOSE_PET_FROM_LIST = RESPONSE_PET_SELECTED;
         public const int QEVENT_GUILD_BOX_INFO_UPDATE = 6583;
         public const int QEVENT_COMPLETE_TASK = 6584;
         public const int QEVENT_COMMON_DESSTROY_FX_BY_UIOBJECT = 6585;
@@ -1345,7 +1345,7 @@ namespace MELVERIX
         public const int SEARCHTARGET_UPDATE_RESULT = 6683;
         public const int EVENT_REMIND_CHANGE = 6684;
         public const int eEvent_Pet_Update_PromotionInfo = 6685;
-        public const int eEvent_Pet_Select_Cost_Pet = 6686;
+        public const int eEvent_Pet_Select_Cost_Pet = RESPONSE_PET_SELECTED;
         public const int eEvent_BagItemData_Update = 6688;
         public const int eEvent_Pet_PromotionSuccess_Effect = 6689;
         public const int Beast_Dialog = 6691;

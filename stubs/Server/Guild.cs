@@ -87,11 +87,11 @@ namespace StandInServer
 
         public static int Now() { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
 
-        /// <summary>A guild task (the client's GuildTask rows): hand in Count of Item for Gold and red diamonds (times
-        /// the star's multiple) and Extra (config id, count, ...).</summary>
+        /// <summary>A guild task (the client's GuildTask rows): hand in Count of Item (or Count pets of the kinds
+        /// PetMin..PetMax) for Gold and red diamonds (times the star's multiple) and Extra (config id, count, ...).</summary>
         public sealed class GuildTaskDef
         {
-            public int Item, Count, Gold, Red;
+            public int Item, Count, Gold, Red, PetMin, PetMax;
             public int[] Extra = new int[0];
         }
 
@@ -101,6 +101,7 @@ namespace StandInServer
             { 101, new GuildTaskDef { Item = 209001, Count = 3, Gold = 200, Red = 10, Extra = new[] { 222001, 1 } } },
             { 102, new GuildTaskDef { Item = 216001, Count = 1, Gold = 300, Red = 10 } },
             { 103, new GuildTaskDef { Item = 204005, Count = 2, Gold = 400, Red = 20 } },
+            { 104, new GuildTaskDef { PetMin = 10101, PetMax = 10102, Count = 1, Gold = 500, Red = 20 } },
         };
 
         /// <summary>The client's GuildTaskStar, GuildTaskStarQuickDown, GuildTaskRefresh and GuildTaskComboReward rows
@@ -466,7 +467,7 @@ namespace StandInServer
             {
                 State.GuildTaskDef task;
                 if (r.Guild == null || req.guild_task_id != r.GuildTask || req.quick_complete || r.GuildTasksDone >= State.GuildTasksAWeek
-                    || !State.GuildTasks.TryGetValue(r.GuildTask, out task) || !r.TakeItem(task.Item, task.Count, change))
+                    || !State.GuildTasks.TryGetValue(r.GuildTask, out task) || !(task.Item != 0 ? r.TakeItem(task.Item, task.Count, change) : TakePets(r, task, req.pet_ids, change)))
                 {
                     Console.WriteLine("[game] {0} hands in guild task {1}: refused", r.Name, req.guild_task_id);
                     return;

@@ -48,9 +48,6 @@ namespace StandInServer
         /// (as PetSpiritCfg.Quality and the Misc rows 240008 less the quality).</summary>
         private static readonly Dictionary<int, int> SpiritTickets = new Dictionary<int, int> { { 50001, 1 }, { 50002, 3 }, { 51001, 5 } };
 
-        /// <summary>Fragments a promotion takes from each qualification level (as PetPromotionCfg).</summary>
-        private const int PromotionFragments = 2;
-
         /// <summary>The beasts (as BeastCfg): the soul that unlocks each and how many it takes.</summary>
         private static readonly Dictionary<int, int[]> Beasts = new Dictionary<int, int[]>
         {
@@ -162,7 +159,8 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_COMPOSE_PET, new ComposePetResponse());
         }
 
-        // A promotion raises the qualification level by one for fragments (and eats the pet given, if any).
+        // A promotion raises the qualification level by one for the items of the pet's PetPromotion row (and eats the
+        // pet given, which must be of the row's range when the row asks for one).
         [Answers(MsgIdEnum.MSG_LEVEL_UP_QUALIFICATION)]
         private void LevelUpQualification(Session s, LevelUpQualificationRequest req)
         {
@@ -172,7 +170,14 @@ namespace StandInServer
                 var pet = Pet(s.Role, req.pet_id);
                 var eaten = req.ate_pet_id != 0 ? Pet(s.Role, req.ate_pet_id) : null;
                 if (pet == null || (req.ate_pet_id != 0 && (eaten == null || eaten == pet))) { Refused(s, "promotion", "no such pet"); return; }
-                if (!Take(s.Role, Fragment, PromotionFragments, change)) { Refused(s, "promotion", "too few fragments"); return; }
+                var row = ConfigRows.Table("PetPromotion").Values.Where(x => ConfigRows.Int(x, "MinPetId") <= pet.cfg_id && pet.cfg_id <= ConfigRows.Int(x, "MaxPetId")
+                    && ConfigRows.Int(x, "QualificationLvl") == pet.qualification_level).Cast<System.Text.Json.JsonElement?>().FirstOrDefault();
+                if (row == null) { Refused(s, "promotion", "no promotion row"); return; }
+                int least = ConfigRows.Int(row.Value, "PetCostMinId"), most = ConfigRows.Int(row.Value, "PetCostMaxId");
+                if (least != 0 && (eaten == null || eaten.cfg_id < least || eaten.cfg_id > most)) { Refused(s, "promotion", "no pet of its range to eat"); return; }
+                var items = new[] { 1, 2 }.Select(i => new[] { ConfigRows.Int(row.Value, "ItemCost" + i), ConfigRows.Int(row.Value, "ItemNum" + i) }).Where(x => x[0] != 0).ToList();
+                if (items.Any(x => Count(s.Role, x[0]) < x[1])) { Refused(s, "promotion", "too few materials"); return; }
+                foreach (var x in items) Take(s.Role, x[0], x[1], change);
                 if (eaten != null) RemovePet(s.Role, eaten, change);
                 pet.qualification_level++;
                 SetProps(pet);
