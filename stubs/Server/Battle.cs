@@ -62,10 +62,6 @@ namespace StandInServer
             { 20001, new Level { Combat = 1004, Monsters = new[] { 3003, 3003 }, Cost = 6, Daily = 2, Exp = 120, Gold = 250 } },
         };
 
-        /// <summary>Chapter star boxes: stars needed, then the gold, blue and red diamonds they give (the client's
-        /// ChapterLevelDroppack rows match).</summary>
-        public static readonly int[][] StarBoxes = { new[] { 3, 200, 10, 5 }, new[] { 9, 500, 50, 20 } };
-
         public const int PowerLimit = 100, BossCombat = 2001, BossLevel = 1, BossMonster = 3100;
 
         static State()
@@ -722,13 +718,11 @@ namespace StandInServer
             lock (state)
             {
                 State.Role r = s.Role;
-                int[] box = State.StarBoxes.FirstOrDefault(b => b[0] == req.star);
+                List<int[]> box = StarBox(req.chapter_cfg_id, req.star);
                 if (box == null || r.Claimed.Contains(req.chapter_cfg_id * 100 + req.star) || Chapter(r, req.chapter_cfg_id).total_star < req.star) return;
                 r.Claimed.Add(req.chapter_cfg_id * 100 + req.star);
                 var change = new PlayerChangeDto();
-                r.AddItem(State.Gold, box[1], change);
-                r.AddItem(State.BlueDiamond, box[2], change);
-                r.AddItem(State.RedDiamond, box[3], change);
+                foreach (int[] item in box) r.AddItem(item[0], item[1], change);
                 PushChange(s, MsgIdEnum.MSG_CLAIM_CHAPTER_STAR_REWARD, change);
                 Reply(s, MsgIdEnum.MSG_CLAIM_CHAPTER_STAR_REWARD, new ClaimChapterStarRewardResponse { chapter_cfg_id = req.chapter_cfg_id, star = req.star });
             }

@@ -1,7 +1,9 @@
 // Stand-in for the game's servers: what the lists chosen from hand in, the pets a guild task asks for (Guild.cs
-// keeps the task). Not a game server: the rows are the client's own config (Assets/StreamingAssets/Config).
+// keeps the task), and a chapter's star box paid from its Chapter and ChapterLevelDroppack rows (Battle.cs keeps the
+// stars). Not a game server: the rows are the client's own config (Assets/StreamingAssets/Config).
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.Json;
 using ProtoBuf;
 
 namespace StandInServer
@@ -19,5 +21,15 @@ namespace StandInServer
             return true;
         }
 
+        /// <summary>What a chapter's star box holds (config id and count: the droppack of the Chapter row's reward that
+        /// needs these stars), or null when the chapter has no box at that many stars.</summary>
+        private static List<int[]> StarBox(int chapter, int star)
+        {
+            JsonElement? row = ConfigRows.Row("Chapter", chapter);
+            int n = row == null || star <= 0 ? 0 : new[] { 1, 2, 3 }.FirstOrDefault(i => ConfigRows.Int(row.Value, "ChapterReward" + i) == star);
+            JsonElement? pack = n == 0 ? null : ConfigRows.Row("ChapterLevelDroppack", ConfigRows.Int(row.Value, "Droppack" + n));
+            return pack == null ? null : new[] { 1, 2, 3 }.Select(i => new[] { ConfigRows.Int(pack.Value, "ItemId" + i), ConfigRows.Int(pack.Value, "ItemNum" + i) })
+                .Where(x => x[0] != 0).ToList();
+        }
     }
 }
