@@ -196,7 +196,7 @@ namespace Game.Tests
         [Fact]
         public void ServerTakesOnlyAPetOfTheKindsItsRowAsksFor()
         {
-            var server = ActivityTests.Server();
+            var server = LuaGame.Server();
             try
             {
                 using (var bob = new Play.Client(server, "bob", "Hero2"))
