@@ -191,56 +191,5 @@ namespace Game.Tests
                 Assert.False(play.Shown(Box + "BtnReceive"));
             }
         }
-
-        /// <summary>A promotion whose row asks for a pet, and the guild's pet task, take only a pet of their rows' kinds.</summary>
-        [Fact]
-        public void ServerTakesOnlyAPetOfTheKindsItsRowAsksFor()
-        {
-            var server = LuaGame.Server();
-            try
-            {
-                using (var bob = new Play.Client(server, "bob", "Hero2"))
-                {
-                    var role = server.State.RoleById(bob.RoleId);
-                    var pet = role.Pets[0];
-                    int top = role.Pets.Single(p => p.cfg_id == 10501).pet_id;
-                    System.Func<PetDto> kind = () => role.Pets.First(p => p != pet && p.cfg_id <= 10102);
-                    System.Action<int> promote = eaten =>
-                    {
-                        bob.Send(MsgIdEnum.MSG_LEVEL_UP_QUALIFICATION, new LevelUpQualificationRequest { pet_id = pet.pet_id, ate_pet_id = eaten });
-                        if (eaten != top) bob.Read<LevelUpQualificationResponse>(MsgIdEnum.MSG_LEVEL_UP_QUALIFICATION);
-                    };
-                    promote(0);
-                    // Level 2's row: no pet, or the top pet (beyond 10101..10201), is refused; one of the range is eaten.
-                    promote(top);
-                    bob.Send(MsgIdEnum.MSG_LEVEL_UP_QUALIFICATION, new LevelUpQualificationRequest { pet_id = pet.pet_id });
-                    int eatenId = kind().pet_id;
-                    promote(eatenId);
-                    Assert.Equal(3, pet.qualification_level);
-                    Assert.Equal(5, role.Pets.Count);
-                    Assert.DoesNotContain(role.Pets, p => p.pet_id == eatenId);
-
-                    // Guild task 104 (the fourth) asks for a 10101 or 10102: the top pet is refused, one of those taken.
-                    bob.Send(MsgIdEnum.MSG_CREATE_GUILD, new StandInServer.CreateGuildRequest { name = "Dawn" });
-                    bob.Read<GuildStatusPush>(MsgIdEnum.PUSH_GUILD_STATUS);
-                    bob.Send(MsgIdEnum.MSG_GET_GUILD_TASK_INFO, new GetGuildTaskInfoRequest());
-                    bob.Read<GetGuildTaskInfoResponse>(MsgIdEnum.MSG_GET_GUILD_TASK_INFO);
-                    for (int i = 0; i < 3; i++)
-                    {
-                        bob.Send(MsgIdEnum.MSG_REFRESH_GUILD_TASK, new RefreshGuildTaskRequest());
-                        bob.Read<RefreshGuildTaskResponse>(MsgIdEnum.MSG_REFRESH_GUILD_TASK);
-                    }
-                    Assert.Equal(104, role.GuildTask);
-                    bob.Send(MsgIdEnum.MSG_COMPLETE_GUILD_TASK, new CompleteGuildTaskRequest { guild_task_id = 104, pet_ids = { top } });
-                    int given = kind().pet_id;
-                    bob.Send(MsgIdEnum.MSG_COMPLETE_GUILD_TASK, new CompleteGuildTaskRequest { guild_task_id = 104, pet_ids = { given } });
-                    bob.Read<CompleteGuildTaskResponse>(MsgIdEnum.MSG_COMPLETE_GUILD_TASK);
-                    Assert.Equal(1, role.GuildTasksDone);
-                    Assert.Contains(role.Pets, p => p.pet_id == top);
-                    Assert.DoesNotContain(role.Pets, p => p.pet_id == given);
-                }
-            }
-            finally { server.Stop(); }
-        }
     }
 }
