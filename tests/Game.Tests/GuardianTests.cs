@@ -95,7 +95,7 @@ namespace Game.Tests
                 play.WaitFor("UI/UI_Result/Root/Panel/Win/Rewards/Icon_0");
                 Assert.Equal((herbs + 1, 30), (me.Material(209001).count, me.GuardianProgress[101]));
                 Assert.Null(me.Material(201999));
-                play.Do("click UI/UI_Result/Root/Panel/Common/BtnOK");
+                play.Until(() => { play.Command("click UI/UI_Result/Root/Panel/Common/BtnOK"); play.Command("wait 0.5"); return !play.Shown("UI/UI_Result/Root/Panel/Common/BtnOK"); });
                 play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002", 30);
                 OpenList(play);
                 Assert.Equal("30%", play.Label(List + "Bottom/List/Grid/Item_0/Desc"));

@@ -173,7 +173,7 @@ namespace Game.Tests
                         }
                     FightToEnd(play, role);
                     play.WaitFor("UI/UI_Result/Root/Panel/Common/BtnOK");
-                    play.Do("click UI/UI_Result/Root/Panel/Common/BtnOK");
+                    play.Until(() => { play.Command("click UI/UI_Result/Root/Panel/Common/BtnOK"); play.Command("wait 0.5"); return !play.Shown("UI/UI_Result/Root/Panel/Common/BtnOK"); });
                 }
                 play.Until(() => play.Label(Level + "Anchor_Bottom/Star/stars/starNum") == "9/9", 30, "not nine stars");
 
