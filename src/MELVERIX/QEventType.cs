@@ -1127,13 +1127,13 @@ namespace MELVERIX
         public const int GET_ADDITEMTIPS_EVENT = 6392;
         public const int FUNCSHOW_CHANGED = 6393;
         public const int ADVANCEDPVP_RANK_CHANGED = EVENT_UI_UPDATE_ADVANCED_RANK_INFO;
-        public const int ADVANCEDPVP_ENTER_FIGHTING_UI = 6395;
+        public const int ADVANCEDPVP_ENTER_FIGHTING_UI = SHOW_PROMOTION_EFFECT;
         public const int ADVANCEDPVP_JOIN_COMBAT_CHANGED = 6396;
         public const int ADVANCEDPVP_MALL_SCORE_CHANGED = EVENT_UI_UPDATE_BUY_CREDIT_ITEM;
         public const int ADVANCEDPVP_COLSEUI = 6398;
         public const int SYSTEM_NOTIFICATION = 6399;
-        public const int ADVANCEDPVP_SEASON_OVER = 6400;
-        public const int ADVANCEDPVP_STATUE_CHANGED = 6401;
+        public const int ADVANCEDPVP_SEASON_OVER = UPDATE_ADVANCED_PVP_WINNERS_INFO;
+        public const int ADVANCEDPVP_STATUE_CHANGED = EVENT_UI_UPDATE_ADWANCED_OPEN_INFO;
         public const int ADVANCEDPVP_MATCH_CHANGED = 6402;
         public const int TimerEvent_CacheTeamRequest = 6403;
         public const int GET_QUICK_TEAM_INTITATION_LIST = 6404;

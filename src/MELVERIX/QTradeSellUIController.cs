@@ -274,6 +274,7 @@ namespace MELVERIX
                     btnList.gameObject.SetActive(false);
                     this.BtnsList.Add(btnList);
 
+                    this.BtnBroadcastList.Add(this.data.mInternalData.GetItemBtn(btnList, i, "BtnBroadcast", this.OnClick_BtnBroadcast));
                     this.BtnTakeDownList.Add(this.data.mInternalData.GetItemBtn(btnList, i, "BtnTakeDown", OnClick_BtnTakeDown));
                     this.BtnReSellList.Add(this.data.mInternalData.GetItemBtn(btnList, i, "BtnReSell", this.OnClick_BtnReSell));
                     this.BtnTakeBackList.Add(this.data.mInternalData.GetItemBtn(btnList, i, "BtnTakeBack", this.OnClick_BtnTakeBack));
@@ -319,8 +320,9 @@ namespace MELVERIX
             this.BtnsList[index].gameObject.SetActive(true);
 
 
-            // Selling rows offer only take down. Taken-down rows offer relist and reclaim, and
-            // other statuses show no buttons.
+            // Selling rows offer broadcast and take down. Taken-down rows offer relist and reclaim,
+            // and other statuses show no buttons.
+            this.BtnBroadcastList[index].gameObject.SetActive(selling);
             this.BtnTakeDownList[index].gameObject.SetActive(selling);
             this.BtnReSellList[index].gameObject.SetActive(takenDown);
             this.BtnTakeBackList[index].gameObject.SetActive(takenDown);

@@ -1087,8 +1087,10 @@ namespace ProtoBuf
         MSG_GET_GIVE_PET_REWARD = 7016,
         [global::ProtoBuf.ProtoEnum(Name = @"MSG_ON_CLIENT_COMBAT_END", Value = 7017)]
         MSG_ON_CLIENT_COMBAT_END = 7017,
-        [global::ProtoBuf.ProtoEnum(Name = @"MSG_CANCEL_ACTIVITY", Value = 7018)]
-        MSG_CANCEL_ACTIVITY = 7018,
+        /// <summary>The activity launch's cancel sends CloseActivityUiRequest and is answered on
+        /// MSG_CLOSE_ACTIVITY_UI: one request under two names, one number.</summary>
+        [global::ProtoBuf.ProtoEnum(Name = @"MSG_CANCEL_ACTIVITY", Value = 5329)]
+        MSG_CANCEL_ACTIVITY = MSG_CLOSE_ACTIVITY_UI,
         [global::ProtoBuf.ProtoEnum(Name = @"MSG_UPDATE_HUNT", Value = 7019)]
         MSG_UPDATE_HUNT = 7019,
         [global::ProtoBuf.ProtoEnum(Name = @"MSG_RANDOM_REFRESH_TARGET", Value = 7020)]
