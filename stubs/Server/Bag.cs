@@ -370,7 +370,7 @@ namespace StandInServer
         private void GetMyTradeInfo(Session s, GetMyTradeInfoRequest req)
         {
             SettleAuctions();
-            var res = new GetMyTradeInfoResponse { broadcast_cd = 0 };
+            var res = new GetMyTradeInfoResponse { broadcast_cd = BroadcastCd(s.Role) };
             lock (state) res.item.AddRange(state.Listings.Where(l => l.Seller == s.Role.Id).Select(l => l.Item));
             Reply(s, MsgIdEnum.MSG_GET_MY_TRADE_INFO, res);
         }

@@ -147,6 +147,8 @@ namespace StandInServer
             /// <summary>What the result pays the role (Result may add to it).</summary>
             public readonly PlayerChangeDto Change = new PlayerChangeDto();
             public readonly List<Combatant> Host = new List<Combatant>(), Guest = new List<Combatant>();
+            /// <summary>The roles watching it (Players.cs): its rounds and its end go to them too.</summary>
+            public readonly List<Session> Watchers = new List<Session>();
             /// <summary>The opponents still to act after the role's round.</summary>
             public readonly Queue<Combatant> Turns = new Queue<Combatant>();
 
@@ -545,6 +547,7 @@ namespace StandInServer
             push.sync_combater.AddRange(f.All.Select(c => new CombaterInfo { position = c.Position, hp = c.Hp, energy = c.Energy, progress = 0 }));
             f.InRound = true;
             Reply(s, MsgIdEnum.PUSH_START_ROUND, push);
+            foreach (Session w in f.Watchers) Reply(w, MsgIdEnum.PUSH_START_ROUND, push);
         }
 
         [Answers(MsgIdEnum.MSG_END_ROUND)]
@@ -588,6 +591,8 @@ namespace StandInServer
             f.Won = won;
             f.Turns.Clear();
             Reply(s, MsgIdEnum.PUSH_END_COMBAT, new EndCombatPush { is_over = true, combat_cfg_id = f.Combat });
+            foreach (Session w in f.Watchers) Reply(w, MsgIdEnum.PUSH_END_COMBAT, new EndCombatPush { is_over = true, combat_cfg_id = f.Combat });
+            f.Watchers.Clear();
             if (f.Type == CombatType.COMBAT_WORLD_BOSS && won) BossKilled(s.Role);
             f.Ended?.Invoke(won);
         }

@@ -72,7 +72,7 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_SEND_CHAT, new SendChatResponse());
         }
 
-        // A link in a chat line: the pet or spirit of the role that put it there, as that role has it now.
+        // A link in a chat line: the pet, spirit or listing on sale of the role that put it there, as that role has it now.
         [Answers(MsgIdEnum.MSG_GET_CHAT_HYPER_LINK_INFO)]
         private void GetChatHyperLinkInfo(Session s, GetChatHyperLinkInfoRequest req)
         {
@@ -83,6 +83,7 @@ namespace StandInServer
                 {
                     res.pet = Pet(owner, req.pet_id);
                     res.pet_spirit = Spirit(owner, req.pet_spirit_id);
+                    res.trade_item = state.Listings.FirstOrDefault(l => l.Item.id == req.trade_item_id && l.Seller == owner.Id && l.Item.status == TradeItemStatus.TRADE_ITEM_SELLING)?.Item;
                 }
             Reply(s, MsgIdEnum.MSG_GET_CHAT_HYPER_LINK_INFO, res);
         }
@@ -103,21 +104,6 @@ namespace StandInServer
             {
                 player_id = r.Id, name = r.Name, level = r.Level, profession = r.Profession, is_online = Online(r.Id),
             });
-        }
-
-        [Answers(MsgIdEnum.MSG_QUERY_OTHER_PLAYER_INFO)]
-        private void QueryOtherPlayerInfo(Session s, QueryOtherPlayerInfoRequest req)
-        {
-            var r = state.RoleById(req.player_id);
-            if (r == null) return;
-            var info = (OtherPlayerInfoDto)Msg.Empty(typeof(OtherPlayerInfoDto), 0, true);
-            info.public_info.id = r.Id;
-            info.public_info.name = r.Name;
-            info.public_info.level = r.Level;
-            info.public_info.profession = r.Profession;
-            info.talent = r.Talent;
-            lock (state) info.formation_pet.AddRange(r.Pets.Where(p => p.formation_slot >= 0));
-            Reply(s, MsgIdEnum.MSG_QUERY_OTHER_PLAYER_INFO, new QueryOtherPlayerInfoResponse { other_player_info = info });
         }
 
         [Answers(MsgIdEnum.MSG_GET_FRIEND_INFO)]

@@ -45,6 +45,7 @@ namespace StandInServer
         {
             lock (sessions) sessions.Remove(s);
             LeftLine(s);
+            LeftScene(s);
         }
 
         /// <summary>The open connections of one kind ("game", "chat") whose role is logged in.</summary>
@@ -150,9 +151,12 @@ namespace StandInServer
         [Answers(MsgIdEnum.MSG_ENTER_SCENE)]
         private void EnterScene(Session s, EnterSceneRequest req)
         {
+            int from = s.Role?.SceneId ?? 0;
             if (s.Role != null) s.Role.SceneId = req.scene_id;
             if (s.Role != null && req.position != null) { s.Role.X = req.position.x; s.Role.Y = req.position.y; s.Role.Z = req.position.z; }
-            Reply(s, MsgIdEnum.MSG_ENTER_SCENE, SceneMonsters(req.scene_id));
+            EnterSceneResponse res = SceneMonsters(req.scene_id);
+            if (s.Role != null) Meet(s, from, res);
+            Reply(s, MsgIdEnum.MSG_ENTER_SCENE, res);
         }
 
         // The chat server knows the role by the id the client logs in with.
@@ -168,7 +172,7 @@ namespace StandInServer
         {
             Reply(s, MsgIdEnum.MSG_GET_SERVER_TIME, new GetServerTimeResponse
             {
-                now_time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+                now_time = (int)(DateTimeOffset.UtcNow + state.Shift).ToUnixTimeSeconds(),
                 time_zone = (int)TimeZoneInfo.Local.BaseUtcOffset.TotalSeconds
             });
         }

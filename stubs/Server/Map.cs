@@ -32,6 +32,7 @@ namespace StandInServer
             lock (state) { s.Role.X = req.position.x; s.Role.Y = req.position.y; s.Role.Z = req.position.z; }
             Console.WriteLine("[game] {0} at ({1:0.##}, {2:0.##}, {3:0.##}) on scene {4}", s.Role.Name, s.Role.X, s.Role.Y, s.Role.Z, s.Role.SceneId);
             Reply(s, MsgIdEnum.MSG_PLAYER_MOVE, new PlayerMoveResponse());
+            ToScene(s, MsgIdEnum.PUSH_PLAYER_MOVE, new PlayerMovePush { player_id = s.Role.Id, position = req.position });
         }
 
         // Only a role with a mount rides.

@@ -597,18 +597,19 @@ namespace StandInServer
             return new AdvancedPvpDto { id = r.Id, name = r.Name, lvl = r.Level, profession = r.Profession, win_count = r.AdvWins, lost_count = r.AdvLosses, max_win_combo = r.AdvBestCombo };
         }
 
-        /// <summary>The season of the stand-in stays in its qualifying (the finals are not fought): the role's record,
-        /// rank in its mode and glory.</summary>
+        /// <summary>The role's record, rank in its mode and glory, and the season's stage (Players.cs).</summary>
         [Answers(MsgIdEnum.MSG_GET_ADVANCED_PVP_INFO)]
         private void GetAdvancedPvpInfo(Session s, GetAdvancedPvpInfoRequest req)
         {
             lock (state)
             {
                 State.Role r = s.Role;
+                SeasonStage(r, out FunctionStatePush bouts);
                 Reply(s, MsgIdEnum.MSG_GET_ADVANCED_PVP_INFO, new GetAdvancedPvpInfoResponse
                 {
                     my_info = Adv(r), my_rank = state.AdvRanks(r.AdvType).IndexOf(r) + 1, type = r.AdvType,
-                    statue = (int)AdvancedPvpStatue.ADVANCED_PVP_STATUE_STEP_1, total_score = r.AdvScore,
+                    statue = bouts.sub_state, total_score = r.AdvScore, combat_1 = bouts.combat_1, combat_2 = bouts.combat_2,
+                    combat_end_1 = bouts.combat_end_1, combat_end_2 = bouts.combat_end_2,
                 });
             }
         }
@@ -625,16 +626,16 @@ namespace StandInServer
             }
         }
 
-        /// <summary>The finals' places: the best four of the role's mode so far (no finalist or winner yet).</summary>
+        /// <summary>The finals' places: once drawn, the finals of the role's mode (Players.cs); before, the best four so far.</summary>
         [Answers(MsgIdEnum.MSG_GET_ADVANCED_PVP_WINNERS)]
         private void GetAdvancedPvpWinners(Session s, GetAdvancedPvpWinnersRequest req)
         {
             var res = new GetAdvancedPvpWinnersResponse();
-            lock (state) res.ranks_4.AddRange(state.AdvRanks(s.Role.AdvType).Take(4).Select(Adv));
+            lock (state) if (!FinalsPlaces(s.Role, res)) res.ranks_4.AddRange(state.AdvRanks(s.Role.AdvType).Take(4).Select(Adv));
             Reply(s, MsgIdEnum.MSG_GET_ADVANCED_PVP_WINNERS, res);
         }
 
-        /// <summary>Waits for a qualifying match (the first one fixes the role's mode), or stops waiting. A role of
+        /// <summary>Waits for a qualifying match while the qualifying lasts (the first one fixes the role's mode), or stops waiting. A role of
         /// the same mode already waiting makes a pair: each fights the other (the stand-in plays the other side).
         /// A role with no lives left (three losses) waits for none.</summary>
         [Answers(MsgIdEnum.MSG_MATCH_ADVANCED_PVP)]
@@ -645,7 +646,7 @@ namespace StandInServer
                 State.Role me = s.Role;
                 state.AdvWaiting.RemoveAll(id => id == me.Id || OnlineRole("game", id) == null);
                 int type = (int)req.type;
-                bool wait = req.is_match && me.AdvLosses < State.AdvLives && (type == 2 || type == 3 || type == 5) && (me.AdvType == 0 || me.AdvType == type);
+                bool wait = req.is_match && state.Qualifying && me.AdvLosses < State.AdvLives && (type == 2 || type == 3 || type == 5) && (me.AdvType == 0 || me.AdvType == type);
                 if (wait) me.AdvType = type;
                 Reply(s, MsgIdEnum.MSG_MATCH_ADVANCED_PVP, new MatchAdvancedPvpResponse { is_match = wait });
                 if (!wait) { Console.WriteLine("[game] advanced PVP: {0} does not wait", me.Name); return; }
