@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using ProtoBuf;
 using Xunit;
@@ -104,6 +105,8 @@ namespace Game.Tests
             using (var play = new Play())
             using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
             {
+                // The qualifying runs until 22:00 (Players.cs): the stand-in's clock is at noon.
+                play.Server.State.Shift = DateTime.Today.AddHours(12) - DateTime.Now;
                 play.ToMap();
                 var me = play.Server.State.Accounts["alice"].Roles[0];
                 play.Do("click UI/UI_Map/Root/Panel/M_Anchor_TR/Normal/Btns/Btn_210038");
