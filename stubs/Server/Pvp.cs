@@ -6,7 +6,7 @@
 // or an application that the other side agrees to, or by a quick match that puts two roles waiting for the same
 // kind of match together; a team's leader takes a hunt on for his team. Real-time PVP is open all day: each role
 // has its matches for the day (Misc 290002), a pet and a place (in front or behind); the roles waiting to be
-// matched are paired two by two and fight.
+// matched are paired two by two and fight. The advanced PVP finals: Players.cs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -635,9 +635,9 @@ namespace StandInServer
             Reply(s, MsgIdEnum.MSG_GET_ADVANCED_PVP_WINNERS, res);
         }
 
-        /// <summary>Waits for a qualifying match while the qualifying lasts (the first one fixes the role's mode), or stops waiting. A role of
-        /// the same mode already waiting makes a pair: each fights the other (the stand-in plays the other side).
-        /// A role with no lives left (three losses) waits for none.</summary>
+        /// <summary>Waits for a qualifying match while the qualifying lasts (the first one fixes the role's mode), or
+        /// stops waiting. A role of the same mode already waiting makes a pair: each fights the other (the stand-in
+        /// plays the other side). A role with no lives left (three losses) waits for none.</summary>
         [Answers(MsgIdEnum.MSG_MATCH_ADVANCED_PVP)]
         private void MatchAdvancedPvp(Session s, MatchAdvancedPvpRequest req)
         {
