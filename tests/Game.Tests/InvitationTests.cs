@@ -13,6 +13,8 @@ namespace Game.Tests
         const string More = "UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_3/BtnGrid_3/";
         const string Win = "UI/UI_Activity/Root/Panel/Win_Common/";
         const string Invitation = "UI/UI_TeamActivityInvitation/Root/Panel/";
+        const string Guardians = "UI/UI_GuardianList/Root/Panel/";
+        const string Match = "UI/UI_QuickMatchTeam/Root/Panel/";
         const string Skill = "UI/UI_Battle/Root/Panel/Anchor_BR/SkillGrid/Skill_1011";
         const string Promotion = "UI/UI_PetPromotion/Root/Panel/";
         const string Level = "Scene_SelectLevel/UI_SelectLevel/Root/Panel/";
@@ -41,22 +43,31 @@ namespace Game.Tests
             using (var play = new Play())
             {
                 var state = play.Server.State;
-                // The hunt's quick match makes the team; it needs level 10 (Misc 170022), given on the stand-in first.
-                foreach (var (account, name) in new[] { ("alice", "Hero1"), ("bob", "Hero2") })
-                    using (var made = new Play.Client(play.Server, account, name)) state.RoleById(made.RoleId).Level = 10;
-                StandInServer.State.Role leader = Role(play), member = Role(play, "bob");
                 using (var bob = new Play(play.Server))
                 {
-                    foreach (var (p, account) in new[] { (play, "alice"), (bob, "bob") })
+                    // The quick match's guardian tab makes the team, the first to wait leading; a guardian's row is
+                    // chosen only with a key, bought from the guardian list.
+                    foreach (var (p, account, name) in new[] { (play, "alice", "Hero1"), (bob, "bob", "Hero2") })
                     {
-                        p.StartAgain(account);
-                        p.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 60);
+                        p.ToMap(account, name);
                         p.Command("wait 3.5");
+                        p.Do("click " + Hud + "Btn_211002");
+                        p.WaitFor("UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_0/BtnGrid_0/Btn_210013");
+                        p.Do("click UI/UI_More/Root/Panel/ScrollView/TabGrid/Parent_0/BtnGrid_0/Btn_210013");
+                        p.WaitFor(Guardians + "Right/BtnGetKey");
+                        p.Do("click " + Guardians + "Right/BtnGetKey");
+                        p.WaitFor("UI/UI_GuardianKey/Root/Panel/item_1/BtnGo");
+                        p.Do("click UI/UI_GuardianKey/Root/Panel/item_1/BtnGo");
+                        p.Do("click UI/UI_CommonPopup/Root/Panel/Btns/Btn_2");
+                        p.Until(() => p.Label(Guardians + "Right/NormalCommonKey/Count") == "1");
+                        p.Do("click " + Guardians + "BtnClose");
                         p.Do("lua MELVERIX.QUIManager.Instance:CreateUI(\"UI_QuickMatchTeam\")");
-                        p.Do("click UI/UI_QuickMatchTeam/Root/Panel/Tab_1");
-                        p.Do("click UI/UI_QuickMatchTeam/Root/Panel/BtnMatchTeam");
-                        play.Until(() => state.Matching.Count == 1 || state.TeamOf(member.Id) != null);
+                        p.WaitFor(Match + "Content0/List/Grid/Item_0/Join/Checkbox_0");
+                        p.Do("click " + Match + "Content0/List/Grid/Item_0/Join/Checkbox_0");
+                        p.Do("click " + Match + "BtnMatchTeam");
+                        play.Until(() => state.Matching.Count == 1 || state.Teams.Count == 1);
                     }
+                    StandInServer.State.Role leader = Role(play), member = Role(play, "bob");
                     play.Until(() => state.TeamOf(member.Id) != null && state.TeamOf(member.Id).Leader == leader.Id);
 
                     // The member opening the activity himself: the team mode forbids it (the code's tip).
