@@ -278,7 +278,7 @@ namespace Game.Tests
                     var fight = alice.Fight;
                     Strike(play, () => fight.Over);
                     play.WaitFor("UI/UI_Result/Root/Panel/Common/BtnOK");
-                    play.Do("click UI/UI_Result/Root/Panel/Common/BtnOK");
+                    play.Until(() => { play.Command("click UI/UI_Result/Root/Panel/Common/BtnOK"); play.Command("wait 0.5"); return !play.Shown("UI/UI_Result/Root/Panel/Common/BtnOK"); });
                     play.WaitFor(P + "M_Anchor_L/final", 40);
                     play.Do("click " + P + "M_Anchor_L/final");
                     play.Until(() => play.Label(F + "Role6/Label_LV") == "Hero1");
