@@ -166,6 +166,7 @@ namespace Game.Tests
                 // His strike reaches the watcher's screen; his fight's end sends the watcher back to the map.
                 bob.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 1, skill_id = 1011, main_target_position = 6 });
                 play.Until(() => play.Label(Battle + "HeadInfo/HeadInfo_6/Basic/HpBar") == "0.42");
+                play.Do("wait 3");
                 bob.Send(MsgIdEnum.MSG_SURRENDER, new SurrenderRequest());
                 play.Until(() => !play.Shown("UI/UI_Battle") && play.Label("UI/UI_Map/Root/Panel/M_Anchor_TR/Info/MapName") == "主城", 40);
             }
