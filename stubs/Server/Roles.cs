@@ -220,7 +220,7 @@ namespace StandInServer
         private void EquipAuxiliaryPet(Session s, EquipAuxiliaryPetRequest req)
         {
             var r = s.Role;
-            AuxiliaryPetDto pet;
+            AuxiliaryPetDto pet, changed;
             lock (state)
             {
                 pet = r.Bag.auxiliary_pet.FirstOrDefault(x => x.id == req.auxiliary_id);
@@ -229,12 +229,13 @@ namespace StandInServer
                     Console.WriteLine("[game] {0} wears auxiliary pet {1}: refused", r.Name, req.auxiliary_id);
                     return;
                 }
+                changed = pet ?? r.Bag.auxiliary_pet.FirstOrDefault(x => x.id == r.AuxiliaryPetId);
                 r.AuxiliaryPetId = req.auxiliary_id;
                 if (pet != null) pet.useState = 1;
                 Console.WriteLine("[game] {0} {1}", r.Name, pet != null ? "wears auxiliary pet " + pet.cfg_id : "takes the auxiliary pet off");
             }
             Reply(s, MsgIdEnum.MSG_EQUIP_AUXILIARY_PET, new EquipAuxiliaryPetResponse { auxiliary_id = req.auxiliary_id, auxiliary_cfg = pet != null ? pet.cfg_id : 0 });
-            if (pet != null) PushChange(s, MsgIdEnum.MSG_EQUIP_AUXILIARY_PET, new PlayerChangeDto { modified_auxiliary = { pet } });
+            if (changed != null) PushChange(s, MsgIdEnum.MSG_EQUIP_AUXILIARY_PET, new PlayerChangeDto { modified_auxiliary = { changed } });
         }
 
         /// <summary>Marks on a worn piece the properties of its kept refinement that rolled the top quality (Equip.cs

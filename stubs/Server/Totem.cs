@@ -485,7 +485,7 @@ namespace StandInServer
         }
 
         /// <summary>A key for red diamonds (blue ones make up what red ones lack), at the day's QuickBuy row's GuardKey,
-        /// within the role's Vip row's KeyBuyLimit.</summary>
+        /// within the role's Vip row's KeyBuyLimit; a refusal is the error push that the client takes for this request.</summary>
         private void BuyGuardianKey(Session s)
         {
             var r = s.Role;
@@ -499,6 +499,7 @@ namespace StandInServer
                     || !r.Pay(State.RedDiamond, ConfigRows.Int(row.Value, "GuardKey"), change))
                 {
                     Console.WriteLine("[game] {0} buys a guardian key: refused", r.Name);
+                    Reply(s, MsgIdEnum.PUSH_ERROR, new ErrorPush { error_id = (int)ErrorCodeEnum.CLIENT_ERROR, msg_id = (uint)MsgIdEnum.MSG_QUICKLY_BUY, err_info = "無法購買" });
                     return;
                 }
                 r.KeysDay = State.Today();

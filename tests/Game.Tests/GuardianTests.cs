@@ -175,6 +175,12 @@ namespace Game.Tests
                     play.Until(() => play.Label(List + "Right/NormalCommonKey/Count") == (i + 1).ToString());
                 }
                 Assert.Equal((260, 2), (me.RedDiamond, me.KeysBoughtToday()));
+                // A third in the same session (the client's count is the role info's) is the stand-in's refusal.
+                play.Do("click " + List + "Right/BtnGetKey");
+                BuyKey(play);
+                play.Until(() => play.Label(Popup + "Content") == "無法購買");
+                play.Do("click " + Popup + "Btns/Btn_1");
+                Assert.Equal((260, 2), (me.RedDiamond, me.Material(201999).count));
 
                 // The day's count comes with the role's info: in again, a third is the code's offer of a VIP level.
                 play.Do("lua MELVERIX.QGameManager.Instance:ReturnToSelectRole()");

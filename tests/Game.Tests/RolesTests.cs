@@ -185,6 +185,10 @@ namespace Game.Tests
                 play.Do("click " + Store + "Item_1/Button");
                 play.Until(() => play.Label(Store + "Item_0/BaseInfo/Name") == "[5ca216]小狐[-]" && play.Label(Store + "Item_0/Button/Label") == "卸下");
                 Assert.Equal(60001, Read(play, r => r.Bag.auxiliary_pet.First(p => p.id == r.AuxiliaryPetId).cfg_id));
+                // Taking it off shows in the list at once.
+                play.Do("click " + Store + "Item_0/Button");
+                play.Until(() => play.Label(Store + "Item_0/Button/Label") == "佩戴" && play.Label(Store + "Item_1/Button/Label") == "佩戴");
+                Assert.Equal(0, Read(play, r => r.AuxiliaryPetId));
             }
         }
 
