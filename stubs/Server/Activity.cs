@@ -304,13 +304,13 @@ namespace StandInServer
         [Answers(MsgIdEnum.MSG_GET_FALLEN_WELFARE_ACTIVITY_STATE)]
         private void GetFallenWelfareActivityState(Session s, GetFallenWelfareActivityStateRequest req)
         {
-            Reply(s, MsgIdEnum.MSG_GET_FALLEN_WELFARE_ACTIVITY_STATE, new GetFallenWelfareActivityStateResponse { is_opened = State.IsOpen(210059, DateTime.Now) });
+            Reply(s, MsgIdEnum.MSG_GET_FALLEN_WELFARE_ACTIVITY_STATE, new GetFallenWelfareActivityStateResponse { is_opened = State.IsOpen(210059, state.Clock) });
         }
 
         [Answers(MsgIdEnum.MSG_GET_CITY_RUINS_STATE)]
         private void GetCityRuinsState(Session s, GetCityRuinsStateRequest req)
         {
-            Reply(s, MsgIdEnum.MSG_GET_CITY_RUINS_STATE, new GetCityRuinsStateResponse { is_open = State.IsOpen(210054, DateTime.Now) });
+            Reply(s, MsgIdEnum.MSG_GET_CITY_RUINS_STATE, new GetCityRuinsStateResponse { is_open = State.IsOpen(210054, state.Clock) });
         }
 
         // While the welfare runs, a role on its map gets exp by its level, at most once in the row's frequency (the
@@ -320,14 +320,14 @@ namespace StandInServer
         private void GetFallenWelfareExp(Session s, GetFallenWelfareExpRequest req)
         {
             State.Role r = s.Role;
-            Reply(s, MsgIdEnum.PUSH_FALLEN_WELFARE_ACTIVITY_STATE, new FallenWelfareActivityStatePush { open = State.IsOpen(210059, DateTime.Now) });
+            Reply(s, MsgIdEnum.PUSH_FALLEN_WELFARE_ACTIVITY_STATE, new FallenWelfareActivityStatePush { open = State.IsOpen(210059, state.Clock) });
             var res = new GetFallenWelfareExpResponse();
             var change = new PlayerChangeDto();
             lock (state)
             {
                 var gain = ConfigRows.Table("AutoGainExp").Values.FirstOrDefault(g => ConfigRows.Int(g, "MapId") == State.WelfareMap);
                 int every = gain.ValueKind == JsonValueKind.Undefined ? 0 : ConfigRows.Int(gain, "Frequency");
-                if (!State.IsOpen(210059, DateTime.Now) || r.SceneId != State.WelfareMap || (DateTime.Now - r.WelfareExpAt).TotalSeconds < every - 1)
+                if (!State.IsOpen(210059, state.Clock) || r.SceneId != State.WelfareMap || (DateTime.Now - r.WelfareExpAt).TotalSeconds < every - 1)
                 {
                     Console.WriteLine("[game] {0} welfare exp: none (not open, not on its map, or too soon)", r.Name);
                     return;

@@ -77,11 +77,10 @@ namespace StandInServer
 
         /// <summary>Whether an activity is open now: one of its days (1 Monday .. 7 Sunday) and within one of its
         /// "open,close" times (hhmm).</summary>
-        public static bool ActivityOpen(int activity)
+        public static bool ActivityOpen(int activity, DateTime now)
         {
             JsonElement? row = ConfigRows.Row("Activity", activity);
             if (row == null) return false;
-            DateTime now = DateTime.Now;
             int day = now.DayOfWeek == DayOfWeek.Sunday ? 7 : (int)now.DayOfWeek, hhmm = now.Hour * 100 + now.Minute;
             return ConfigRows.Pairs(ConfigRows.Str(row.Value, "OpenDay")).Any(d => d[0] == day)
                 && ConfigRows.Pairs(ConfigRows.Str(row.Value, "OpenTime")).Any(t => t.Length == 2 && t[0] <= hhmm && hhmm < t[1]);
@@ -120,7 +119,7 @@ namespace StandInServer
         {
             State.Team team = state.TeamOf(r.Id);
             JsonElement? detail = State.ActivityDetail(req.challenge_cfg_id, team == null ? 1 : 2, req.activity_difficulty);
-            if (detail == null || !State.ActivityOpen(req.challenge_cfg_id)) res.fail_type = CombatChallengeFailType.ACTIVITY_NOT_OPEN;
+            if (detail == null || !State.ActivityOpen(req.challenge_cfg_id, state.Clock)) res.fail_type = CombatChallengeFailType.ACTIVITY_NOT_OPEN;
             else if (r.Level < ConfigRows.Int(detail.Value, "RequiredLvl")) res.fail_type = CombatChallengeFailType.ACTIVITY_LEVEL_NOT_ENOUGH;
             else if (r.Tries(req.challenge_cfg_id) >= ConfigRows.Int(ConfigRows.Row("Activity", req.challenge_cfg_id).Value, "Limit"))
                 res.fail_type = CombatChallengeFailType.ACTIVITY_TIME_LIMIT;

@@ -239,20 +239,20 @@ namespace StandInServer
         {
             get
             {
-                if (BossDay < DateTime.Today)
+                if (BossDay < Clock.Date)
                 {
-                    BossDay = DateTime.Today;
+                    BossDay = Clock.Date;
                     BossHp = Monsters[BossMonster][0];
                     BossDamage.Clear();
                     Inspired.Clear();
                 }
-                return BossDay == DateTime.Today;
+                return BossDay == Clock.Date;
             }
         }
 
         /// <summary>Seconds to the next opening (0 while open) and to its end.</summary>
-        public int BossOpensIn { get { return BossOpen ? 0 : (int)(BossDay - DateTime.Now).TotalSeconds; } }
-        public int BossEndsIn { get { return BossOpen ? (int)(BossDay.AddDays(1) - DateTime.Now).TotalSeconds : 0; } }
+        public int BossOpensIn { get { return BossOpen ? 0 : (int)(BossDay - Clock).TotalSeconds; } }
+        public int BossEndsIn { get { return BossOpen ? (int)(BossDay.AddDays(1) - Clock).TotalSeconds : 0; } }
 
         /// <summary>The boss's rewards by rank (the client's WorldBossReward rows match): gold, blue and red diamonds.</summary>
         public static int[] BossReward(int rank) { return rank == 1 ? new[] { 500, 50, 20 } : rank <= 3 ? new[] { 300, 30, 10 } : new[] { 100, 10, 5 }; }
@@ -619,7 +619,7 @@ namespace StandInServer
             state.BossDamage.Clear();
             state.Inspired.Clear();
             state.BossHp = State.Monsters[State.BossMonster][0];
-            state.BossDay = DateTime.Today.AddDays(1);
+            state.BossDay = state.Clock.Date.AddDays(1);
         }
 
         /// <summary>The result: stars by the HP the role kept, and on a win the level's exp and gold, paid into the

@@ -51,6 +51,8 @@ namespace Game.Tests
         {
             using (var play = new Play())
             {
+                // The activity runs from 00:00 to 23:59 (its row): the stand-in's clock is at noon.
+                play.Server.State.Shift = DateTime.Today.AddHours(12) - DateTime.Now;
                 play.ToMap();
                 var role = Role(play);
                 play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_211002");
@@ -97,6 +99,7 @@ namespace Game.Tests
             using (var play = new Play())
             using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
             {
+                play.Server.State.Shift = DateTime.Today.AddHours(12) - DateTime.Now;
                 play.ToMap();
                 var state = play.Server.State;
                 var role = Role(play);

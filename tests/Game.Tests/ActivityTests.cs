@@ -43,6 +43,8 @@ namespace Game.Tests
         {
             using (var play = new Play())
             {
+                // The welfare runs from 00:00 to 23:59 (its row): the stand-in's clock is at noon.
+                play.Server.State.Shift = DateTime.Today.AddHours(12) - DateTime.Now;
                 play.ToMap();
                 OpenMore(play, "Btn_210042");
                 play.WaitFor(Gold + "count/num");
@@ -233,6 +235,7 @@ namespace Game.Tests
         [Fact]
         public void TheSummaryListsTheActivitiesTheServerRunsWithTheirTimes()
         {
+            server.State.Shift = DateTime.Today.AddHours(12) - DateTime.Now;
             EnterGame();
             // As the login asks: the timed activities the server runs, the welfare's and the city ruins' states.
             QActivitySummaryData.Instance.RequestGetTimingActivityOpenInfo();

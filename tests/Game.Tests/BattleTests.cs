@@ -159,6 +159,9 @@ namespace Game.Tests
         {
             using (var play = new Play())
             {
+                // The boss is out all day, its countdown to the next day runs in the day's last 25 minutes (the
+                // client's): the stand-in's clock is at noon.
+                play.Server.State.Shift = DateTime.Today.AddHours(12) - DateTime.Now;
                 play.ToMap();
                 var role = Role(play);
                 var state = play.Server.State;
@@ -189,7 +192,7 @@ namespace Game.Tests
                 play.WaitFor("UI/UI_WorldBossDead/Root/Panel/attack/count");
                 Assert.Equal("200", play.Label("UI/UI_WorldBossDead/Root/Panel/attack/count"));
                 Assert.Equal("Hero1", state.BossKiller);
-                Assert.Equal(DateTime.Today.AddDays(1), state.BossDay);
+                Assert.Equal(state.Clock.Date.AddDays(1), state.BossDay);
 
                 // Back in the boss's map, the reward of the first rank (the killer's gold twice) and of the damage.
                 play.WaitFor("UI/UI_WorldBossReward/Root/Panel/infoBg/exitButton", 40);

@@ -42,6 +42,8 @@ namespace Game.Tests
         {
             using (var play = new Play())
             {
+                // The activity runs from 00:00 to 23:59 (its row): the stand-in's clock is at noon.
+                play.Server.State.Shift = System.DateTime.Today.AddHours(12) - System.DateTime.Now;
                 var state = play.Server.State;
                 using (var bob = new Play(play.Server))
                 {

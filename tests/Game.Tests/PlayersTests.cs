@@ -298,6 +298,8 @@ namespace Game.Tests
             using (var play = new Play())
             using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
             {
+                // The activity runs from 00:00 to 23:59 (its row): the stand-in's clock is at noon.
+                play.Server.State.Shift = DateTime.Today.AddHours(12) - DateTime.Now;
                 play.ToMap();
                 var state = play.Server.State;
                 var alice = Alice(play);
