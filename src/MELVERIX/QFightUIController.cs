@@ -762,9 +762,9 @@ namespace MELVERIX
         private void InitCombatItemUI()
         {
             List<CombatItemDto> list = new List<CombatItemDto>();
-            // Items are listed only outside the first combat; in the first combat the list stays
-            // empty and the grid is hidden.
-            if (QFirstCombat.CombatInstance == null)
+            // Items are listed only outside the first combat and not to a watcher (whose bottom-right
+            // anchor is hidden); otherwise the list stays empty and the grid is hidden.
+            if (QFirstCombat.CombatInstance == null && !fightData.IsWatchingMode())
             {
                 List<int> itemTypeList = new List<int>();
                 // The time-limit config id is the combat type plus one.

@@ -169,6 +169,7 @@ namespace Game.Tests
                 play.Do("wait 3");
                 bob.Send(MsgIdEnum.MSG_SURRENDER, new SurrenderRequest());
                 play.Until(() => !play.Shown("UI/UI_Battle") && play.Label("UI/UI_Map/Root/Panel/M_Anchor_TR/Info/MapName") == "主城", 40);
+                Assert.DoesNotContain("Exception", play.Log());
             }
         }
 
