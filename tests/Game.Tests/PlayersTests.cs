@@ -163,7 +163,9 @@ namespace Game.Tests
                 Assert.Equal("灰狼", play.Label(Battle + "HeadInfo/HeadInfo_6/Basic/Name"));
                 Assert.Equal("Hero2", play.Label(Battle + "HeadInfo/HeadInfo_1/Basic/Name"));
 
-                // His strike reaches the watcher's screen; his fight's end sends the watcher back to the map.
+                // His strike, once the watcher's fight has resumed, reaches the watcher's screen; his fight's end sends
+                // the watcher back to the map.
+                play.Do("wait 3");
                 bob.Send(MsgIdEnum.MSG_USE_SKILL, new UseSkillRequest { position_id = 1, skill_id = 1011, main_target_position = 6 });
                 play.Until(() => play.Label(Battle + "HeadInfo/HeadInfo_6/Basic/HpBar") == "0.42");
                 play.Do("wait 3");
