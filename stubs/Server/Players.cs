@@ -26,7 +26,7 @@ namespace StandInServer
         }
 
         /// <summary>How far the stand-in's clock is from the real one (a start setting); the time it tells the
-        /// clients and the advanced PVP season go by it.</summary>
+        /// clients, the advanced PVP season, the world boss, the welfare and the activities' hours go by it.</summary>
         public TimeSpan Shift;
         public DateTime Clock { get { return DateTime.Now + Shift; } }
 
