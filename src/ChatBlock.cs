@@ -664,6 +664,7 @@ public class ChatBlock : MonoBehaviour {
 				ChangeLine(); //先换下一行
 				if (IsExceedingMaxLine()) {
 					Debug.LogWarning("IsExceedingMaxLine "+ _curPositionX + (int)size.x + ">" + itemMaxWidth + ", " + value);
+					ReleaseChildObject(slice);
                     return; //剩余空间不够了
 				}
 			}
@@ -704,6 +705,7 @@ public class ChatBlock : MonoBehaviour {
 				ChangeLine(); //先换行
 				if (IsExceedingMaxLine()) {
 					Debug.LogWarning("IsExceedingMaxLine "+ _curPositionX + (int)size.x + ">" + itemMaxWidth + ", " + value);
+					ReleaseChildObject(slice);
 					return; //不够了
 				}
 			}
