@@ -15,10 +15,10 @@ namespace LuaInterface
     }
 
     /// <summary>
-    /// Lua calls this through a native pointer with the StdCall convention. The int returned is the
+    /// Lua calls this through a native pointer with the Cdecl convention. The int returned is the
     /// number of results left on the stack.
     /// </summary>
-    [UnmanagedFunctionPointer(CallingConvention.StdCall)]
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
     public delegate int LuaCSFunction(IntPtr luaState);
     public delegate string LuaChunkReader(IntPtr luaState, ref ReaderInfo data, ref uint size);
     public delegate byte[] ReadLuaFile(string name);
