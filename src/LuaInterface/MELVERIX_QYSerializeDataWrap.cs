@@ -163,7 +163,8 @@ namespace LuaInterface
 				return 1;
 			}
 			
-			return 1;
+			LuaDLL.luaL_error(L, "invalid arguments to method: MELVERIX.QYSerializeData.GetString");
+			return 0;
 		}
 		
 		[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
@@ -211,7 +212,8 @@ namespace LuaInterface
 				return 1;
 			}
 			
-			return 1;
+			LuaDLL.luaL_error(L, "invalid arguments to method: MELVERIX.QYSerializeData.GetInt");
+			return 0;
 		}
 		
 		[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
@@ -248,7 +250,8 @@ namespace LuaInterface
 				return 1;
 			}
 			
-			return 1;
+			LuaDLL.luaL_error(L, "invalid arguments to method: MELVERIX.QYSerializeData.GetFloat");
+			return 0;
 		}
 		
 		[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
