@@ -84,7 +84,7 @@ namespace MELVERIX
             {
                 string bonePath = AnimConfig.GetBonePath("Head");
                 // Find returns null if the head bone path is not under Instance.
-                FaceParent = Instance.transform.Find(bonePath);
+                FaceParent = bonePath != null ? Instance.transform.Find(bonePath) : null;
             }
 
             ClothesIndex = clothesIndex;
@@ -125,7 +125,7 @@ namespace MELVERIX
             if (Instance != null && AnimConfig != null)
             {
                 string bonePath = AnimConfig.GetBonePath(bone);
-                return Instance.transform.Find(bonePath);
+                return bonePath != null ? Instance.transform.Find(bonePath) : null;
             }
             return null;
         }
