@@ -13,6 +13,7 @@ namespace MELVERIX
 		private readonly Queue<ITEM> queue = new Queue<ITEM>();
 		private readonly EventWaitHandle waitHandle = new EventWaitHandle(false, EventResetMode.ManualReset);
 		private readonly object lockObject = new object();
+		private bool closed;
 
 		public BlockingQueue() { }
 
@@ -20,7 +21,11 @@ namespace MELVERIX
 		{
 			// Leaves the handle set, so waiting and later GetItem calls return at once, with the
 			// default value while the queue is empty.
-			waitHandle.Set();
+			lock (lockObject)
+			{
+				closed = true;
+				waitHandle.Set();
+			}
 		}
 
 		public int Count
@@ -51,10 +56,10 @@ namespace MELVERIX
 				{
 					item = queue.Dequeue();
 				}
-				if (queue.Count < 1)
+				if (queue.Count < 1 && !closed)
 				{
-					// The handle is reset only once the queue is empty, so later callers keep
-					// going while items remain.
+					// The handle is reset only once the queue is empty and not closed, so later
+					// callers keep going while items remain.
 					waitHandle.Reset();
 				}
 				return item;
