@@ -756,8 +756,8 @@ namespace MELVERIX
                             {
                                 // Only the very last item still carries the ')' that was not
                                 // followed by ';', so that item alone has one trailing character
-                                // cut. A string ending in ");" would lose a real digit here.
-                                if (i == array.Length - 1 && j == array3.Length - 1)
+                                // cut. A string ending in ");" leaves no ')' there, so nothing is cut.
+                                if (i == array.Length - 1 && j == array3.Length - 1 && array3[j].EndsWith(")", StringComparison.Ordinal))
                                 {
                                     array3[j] = array3[j].Substring(0, array3[j].Length - 1);
                                 }
