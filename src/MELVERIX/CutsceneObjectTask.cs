@@ -20,6 +20,7 @@ namespace MELVERIX {
         Transform obj_this;
         Transform obj_to;
         bool toggle;
+        bool reparented;
 
         /// <summary>
         /// Bit 0x01 clears the X euler angle of the look-at rotation, 0x02 clears Y, 0x04 clears Z.
@@ -205,6 +206,7 @@ namespace MELVERIX {
                         Transform store = obj_this.parent;
                         obj_this.parent = obj_to;
                         obj_to = store;
+                        reparented = true;
                         // Resets local placement so the object sits at the new parent's origin.
                         obj_this.LocalNormalize();
                     }
@@ -309,7 +311,7 @@ namespace MELVERIX {
                 case ObjectTaskType.ReParent0:
                     // After the swap in OnStart, obj_to holds the original parent, so this
                     // restores it.
-                    if (obj_to!=null) obj_this.parent = obj_to;
+                    if (reparented) { obj_this.parent = obj_to; reparented = false; }
                     break;
             }
 
