@@ -32,6 +32,7 @@ namespace MELVERIX
         private List<KeyValuePair<string, GameObject>> _createdGameObjects = new List<KeyValuePair<string, GameObject>>();
         private List<KeyValuePair<string, GameObject>> _createdFx = new List<KeyValuePair<string, GameObject>>();
         private List<ActorBase> _createActorBase = new List<ActorBase>();
+        private List<GameObject> _createdShadows = new List<GameObject>();
         public Dictionary<string, CutsceneCharacterTitle> _cachedAllCharacterTitle = new Dictionary<string, CutsceneCharacterTitle>();
         public CutsceneTempMessage tempMessage;
         public int taskCount
@@ -189,6 +190,15 @@ namespace MELVERIX
             _cachedTransforms.Clear();
             _cachedAllCharacterTitle.Clear();
 
+            for (int ns = 0; ns < _createdShadows.Count; ++ns)
+            {
+                if (_createdShadows[ns] != null)
+                {
+                    Object.Destroy(_createdShadows[ns]);
+                }
+            }
+            _createdShadows.Clear();
+
             int NumActorBase_Count = _createActorBase.Count;
             for (int i = 0; i < NumActorBase_Count; ++i)
             {
@@ -333,10 +343,10 @@ namespace MELVERIX
                     r = sp.transform;
                     if (pp.Length>2)
                     {
-                        // For /A/B/C, pp[0] is empty, so this passes "/A/B" (the path minus its
-                        // last character) to Find on A. Keep this behavior in mind before changing
+                        // For /A/B/C, pp[0] is empty, so this passes "B/C" (the path after the
+                        // top object's name) to Find on A. Keep this behavior in mind before changing
                         // the path handling.
-                        r = r.Find(path.Substring(pp[0].Length, path.Length - pp[0].Length-1));
+                        r = r.Find(path.Substring(pp[0].Length + pp[1].Length + 2));
                     }
                 }
             }
@@ -526,6 +536,7 @@ namespace MELVERIX
             GameObject shadow = QResourceManager.LoadResource("Shadow");
             if (shadow != null)
             {
+                _createdShadows.Add(shadow);
                 Transform shadowTransform = shadow.transform;
                 shadowTransform.parent = t;
                 shadowTransform.LocalNormalize();
