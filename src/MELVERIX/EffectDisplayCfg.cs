@@ -55,12 +55,12 @@ namespace MELVERIX
             }
 
             // The Arg count depends on the type bits. Move/extend types take 1, or 2 with curve,
-            // or 3 with extend-return. Broken line takes 2, or 3 with curve. The last branch is
-            // reached only for other types, since extend-return is already covered above.
+            // or 3 with extend-return. Broken line takes 2, or 3 with curve. Extend-return on its
+            // own takes 3, or 4 with curve.
             if(Arg.Length>0)
             {
                 strs = Arg.Split(',');
-                if((_Type&(TYPE_MOVE+TYPE_REVERSE_MOVE+TYPE_EXTEND+TYPE_REVERSE_EXTEND+TYPE_EXTEND_RETURN))!=0)
+                if((_Type&(TYPE_MOVE+TYPE_REVERSE_MOVE+TYPE_EXTEND+TYPE_REVERSE_EXTEND))!=0)
                 {
                     if((_Type&TYPE_CURVE)!=0)
                     {
