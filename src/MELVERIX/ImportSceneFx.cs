@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 namespace MELVERIX
@@ -171,7 +172,7 @@ namespace MELVERIX
 								string[] info_rot = info[nStart + 1].Split(',');
 								string[] info_scale = info[nStart + 2].Split(',');
 								// Each vector needs exactly three comma-separated numbers;
-								// float.Parse uses the current culture.
+								// float.Parse uses the invariant culture.
 								if (info_pos.Length != 3 || info_rot.Length != 3 || info_scale.Length != 3)
 								{
 									break;
@@ -179,9 +180,9 @@ namespace MELVERIX
 
 								fxItem.name = scenefxname;
 								fxItem.path = path;
-								fxItem.localPos = new UnityEngine.Vector3(float.Parse(info_pos[0]), float.Parse(info_pos[1]), float.Parse(info_pos[2]));
-								fxItem.localRot = new UnityEngine.Vector3(float.Parse(info_rot[0]), float.Parse(info_rot[1]), float.Parse(info_rot[2]));
-								fxItem.localScale = new UnityEngine.Vector3(float.Parse(info_scale[0]), float.Parse(info_scale[1]), float.Parse(info_scale[2]));
+								fxItem.localPos = new UnityEngine.Vector3(float.Parse(info_pos[0], CultureInfo.InvariantCulture), float.Parse(info_pos[1], CultureInfo.InvariantCulture), float.Parse(info_pos[2], CultureInfo.InvariantCulture));
+								fxItem.localRot = new UnityEngine.Vector3(float.Parse(info_rot[0], CultureInfo.InvariantCulture), float.Parse(info_rot[1], CultureInfo.InvariantCulture), float.Parse(info_rot[2], CultureInfo.InvariantCulture));
+								fxItem.localScale = new UnityEngine.Vector3(float.Parse(info_scale[0], CultureInfo.InvariantCulture), float.Parse(info_scale[1], CultureInfo.InvariantCulture), float.Parse(info_scale[2], CultureInfo.InvariantCulture));
 							}
 							// Continues searching after the last ']' read, so the next entry's
 							// name is found after this one's groups.
@@ -272,9 +273,9 @@ namespace MELVERIX
 									}
 
 									fxItem.name = specialmeshname;
-									fxItem.localPos = new UnityEngine.Vector3(float.Parse(info_pos[0]), float.Parse(info_pos[1]), float.Parse(info_pos[2]));
-									fxItem.localRot = new UnityEngine.Vector3(float.Parse(info_rot[0]), float.Parse(info_rot[1]), float.Parse(info_rot[2]));
-									fxItem.localScale = new UnityEngine.Vector3(float.Parse(info_scale[0]), float.Parse(info_scale[1]), float.Parse(info_scale[2]));
+									fxItem.localPos = new UnityEngine.Vector3(float.Parse(info_pos[0], CultureInfo.InvariantCulture), float.Parse(info_pos[1], CultureInfo.InvariantCulture), float.Parse(info_pos[2], CultureInfo.InvariantCulture));
+									fxItem.localRot = new UnityEngine.Vector3(float.Parse(info_rot[0], CultureInfo.InvariantCulture), float.Parse(info_rot[1], CultureInfo.InvariantCulture), float.Parse(info_rot[2], CultureInfo.InvariantCulture));
+									fxItem.localScale = new UnityEngine.Vector3(float.Parse(info_scale[0], CultureInfo.InvariantCulture), float.Parse(info_scale[1], CultureInfo.InvariantCulture), float.Parse(info_scale[2], CultureInfo.InvariantCulture));
 								}
 								start = nSceneFxNameEnd + 1;
 							}
@@ -351,9 +352,9 @@ namespace MELVERIX
 									// Special effects never use a design path and stay under the
 									// transParent passed in.
 									fxItem.path = string.Empty;
-									fxItem.localPos = new UnityEngine.Vector3(float.Parse(info_pos[0]), float.Parse(info_pos[1]), float.Parse(info_pos[2]));
-									fxItem.localRot = new UnityEngine.Vector3(float.Parse(info_rot[0]), float.Parse(info_rot[1]), float.Parse(info_rot[2]));
-									fxItem.localScale = new UnityEngine.Vector3(float.Parse(info_scale[0]), float.Parse(info_scale[1]), float.Parse(info_scale[2]));
+									fxItem.localPos = new UnityEngine.Vector3(float.Parse(info_pos[0], CultureInfo.InvariantCulture), float.Parse(info_pos[1], CultureInfo.InvariantCulture), float.Parse(info_pos[2], CultureInfo.InvariantCulture));
+									fxItem.localRot = new UnityEngine.Vector3(float.Parse(info_rot[0], CultureInfo.InvariantCulture), float.Parse(info_rot[1], CultureInfo.InvariantCulture), float.Parse(info_rot[2], CultureInfo.InvariantCulture));
+									fxItem.localScale = new UnityEngine.Vector3(float.Parse(info_scale[0], CultureInfo.InvariantCulture), float.Parse(info_scale[1], CultureInfo.InvariantCulture), float.Parse(info_scale[2], CultureInfo.InvariantCulture));
 								}
 								start = nSceneFxNameEnd + 1;
 							}
@@ -387,6 +388,10 @@ namespace MELVERIX
 			{
 				for (int i = 0; i < allSceneMeshs.Length; i++)
 				{
+					if (allSceneMeshs[i] == null)
+					{
+						continue;
+					}
 					GameObject objFx = null;
 					if (GameConfig.UseABScene)
 					{
@@ -407,7 +412,10 @@ namespace MELVERIX
 					{
 						// Unloads only after every entry is placed, so a name repeated in the list
 						// is not unloaded before it is reused.
-						QResourceManager.Instance.UnloadWithDeps(allSceneMeshs[i].name, QAssetBundleType.Scene, false, false);
+						if (allSceneMeshs[i] != null)
+						{
+							QResourceManager.Instance.UnloadWithDeps(allSceneMeshs[i].name, QAssetBundleType.Scene, false, false);
+						}
 					}
 				}
 			}
@@ -419,6 +427,10 @@ namespace MELVERIX
 				QResourceManager QRM = QResourceManager.Instance;
 				for (int i = 0; i < allSceneFxs.Length; i++)
 				{
+					if (allSceneFxs[i] == null)
+					{
+						continue;
+					}
 					GameObject objFx = null;
 					if (GameConfig.UseABFx)
 					{
@@ -439,7 +451,10 @@ namespace MELVERIX
 				{
 					for (int i = 0; i < allSceneFxs.Length; i++)
 					{
-						QRM.UnloadWithDeps(allSceneFxs[i].name, QAssetBundleType.FX, false, false);
+						if (allSceneFxs[i] != null)
+						{
+							QRM.UnloadWithDeps(allSceneFxs[i].name, QAssetBundleType.FX, false, false);
+						}
 					}
 				}
 			}
@@ -452,6 +467,10 @@ namespace MELVERIX
 				for (int i = 0; i < fx.Meshs.Length; i++)
 				{
 					StructSceneMesh item = fx.Meshs[i];
+					if (item == null || item.name == null)
+					{
+						continue;
+					}
 					// The loaded object is used as the last copy and cloned for the others, so n
 					// placements give n-1 clones plus the original.
 					Transform go = (i < fx.Meshs.Length - 1) ? (Instantiate(instance) as GameObject).transform : instance.transform;
@@ -471,6 +490,10 @@ namespace MELVERIX
 				for (int i = 0; i < fx.Fxs.Length; i++)
 				{
 					StructSceneFx item = fx.Fxs[i];
+					if (item == null || item.path == null)
+					{
+						continue;
+					}
 					if (item.path.Length > 0)
 					{
 						// A design path is looked up under this object and replaces transParent
