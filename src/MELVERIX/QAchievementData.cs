@@ -230,13 +230,14 @@ namespace MELVERIX {
                 var unit = AchievementList[LIST_TYPE_UNACHIEVED][i];
                 if (unit.cfg.Id == push.id) {
                     unit.progress = push.progress;
+                    TotalPoint += GetPointByStar(push.star) - GetPointByStar(unit.star);
                     unit.star = push.star;
-                    TotalPoint += GetPointByStar(unit.star);
+                    unit.targetProgress = GetTargetProgress(unit.star, unit.cfg);
                     if (push.star == TOTAL_STAR_NUM) {
-                        // The follow-up is looked up through this unit's PreAchievement. It starts
+                        // The follow-up is the config whose PreAchievement is this unit's Id. It starts
                         // with the pushed progress, its stars are recomputed against its own
                         // thresholds, and no reward is claimed yet.
-                        var nextCfg = CfgManager.GetConfigById<AchievementCfg>(unit.cfg.PreAchievement, true);
+                        var nextCfg = GetFollowUpCfg(unit.cfg.Id);
                         if (nextCfg != null) {
                             var newUnit = new AchievementUnit {
                                 cfg = nextCfg,
@@ -246,6 +247,10 @@ namespace MELVERIX {
                                 star = GetReachStar(push.progress, nextCfg),
                                 rewardStar = 0
                             };
+                            newUnit.targetProgress = GetTargetProgress(newUnit.star, nextCfg);
+                            newUnit.rewardItem[0] = nextCfg.Star1Reward;
+                            newUnit.rewardItem[1] = nextCfg.Star2Reward;
+                            newUnit.rewardItem[2] = nextCfg.Star3Reward;
                             transferList.Add(newUnit);
                         }             
                     }
@@ -305,6 +310,17 @@ namespace MELVERIX {
                 total += int.Parse(point.Para1);
             }
             return total;
+        }
+
+        private AchievementCfg GetFollowUpCfg(int id) {
+            var cfgs = CfgManager.GetConfig<AchievementCfg>();
+            for (int i = 0; i < cfgs.Count; i++) {
+                var cfg = (AchievementCfg)cfgs[i];
+                if (cfg.PreAchievement == id) {
+                    return cfg;
+                }
+            }
+            return null;
         }
 
         private bool GetSequenceType(AchievementCfg cfg) {
