@@ -849,16 +849,29 @@ namespace MELVERIX
         // 获取可进入活动并发给 Activity ui/其他等
         public void QueryAnyOpenedAlive()
         {
+            bool loopFound = false, loopAlive = false, dailyFound = false, dailyAlive = false;
             foreach (ActivityRec ar in _playerRecords.Values)
             {
                 // Config id 1 drives the loop board badge, and every other id drives the daily
-                // board badge. Each record sends its own update.
-                var param = new QRemindParam()
+                // board badge. Each badge is lit when any of its records is alive.
+                if (ar.cfg.Id == 1)
                 {
-                    type = ar.cfg.Id == 1 ? QRemindType.LOOP_CHALLENGE_BOARD : QRemindType.DAILY_CHALLENGE_BOARD,
-                    hasNew = ar.alive,
-                };
-                QNewEventRemindManager.Instance.UpdateRemind(param);
+                    loopFound = true;
+                    loopAlive |= ar.alive;
+                }
+                else
+                {
+                    dailyFound = true;
+                    dailyAlive |= ar.alive;
+                }
+            }
+            if (loopFound)
+            {
+                QNewEventRemindManager.Instance.UpdateRemind(new QRemindParam() { type = QRemindType.LOOP_CHALLENGE_BOARD, hasNew = loopAlive });
+            }
+            if (dailyFound)
+            {
+                QNewEventRemindManager.Instance.UpdateRemind(new QRemindParam() { type = QRemindType.DAILY_CHALLENGE_BOARD, hasNew = dailyAlive });
             }
         }
 
@@ -1241,10 +1254,11 @@ namespace MELVERIX
         public void CheckOutTeamData(bool clear)
         {
             // if member& data exist
+            // clear drops the entries of players no longer in the team.
             if (clear && teamMemberRelpyInfo != null)
-                teamMemberRelpyInfo.Clear();
-            // Existing entries are updated in place and keep their replied and agreed flags unless
-            // clear is set. chance is not filled here.
+                teamMemberRelpyInfo.RemoveAll(info => !QTeamData.Instance.IsTeamMember(info.pid));
+            // Existing entries are updated in place and keep their replied and agreed flags.
+            // chance is not filled here.
             foreach (TeamPlayerDto playerInfo in QTeamData.Instance.TeamMemberList)
             {
                 if (playerInfo != null && !QYPlayerInfoData.Instance.IsSelf(playerInfo.player_id))
