@@ -711,6 +711,7 @@ namespace MELVERIX
                 if (mountBase != null)
                 {
                     QActorManager.Instance.ReleaseActor(mountBase, bReuse);
+                    mountBase = null;
                 }
                 actorBase = null;
                 cachedTransBase = null;
@@ -950,7 +951,7 @@ namespace MELVERIX
             if (actorBase != null && transBase != null)
             {
                 string path = AnimConfig.GetBonePath(bone);
-                return transBase.Find(path);
+                return path != null ? transBase.Find(path) : null;
             }
             return null;
         }
@@ -1282,10 +1283,10 @@ namespace MELVERIX
 
                     if (_auxPet != null)
                     {
-                        // A freshly created pet may already be visible, so it is counted once
-                        // here, before the visibility toggle below, to keep the counter in step
-                        // with what is on screen.
-                        if (bInit) globalVisiblePetCount += _auxPet.IsVisible() ? 1 : 0;
+                        // A freshly created pet of another player may already be visible, so it
+                        // is counted once here, before the visibility toggle below, to keep the
+                        // counter in step with what is on screen.
+                        if (bInit && IsOtherPlayer) globalVisiblePetCount += _auxPet.IsVisible() ? 1 : 0;
 
                         if (_auxPet.IsVisible() != show)
                         {
@@ -1335,7 +1336,7 @@ namespace MELVERIX
                     // slot of MaxWingInRange.
                     if (_wing != null && _wing.HasModel)
                     {
-                        if (bInit) globalVisibleWingCount += _wing.IsVisible() ? 1 : 0;
+                        if (bInit && IsOtherPlayer) globalVisibleWingCount += _wing.IsVisible() ? 1 : 0;
 
                         if (_wing.IsVisible() != show)
                         {
