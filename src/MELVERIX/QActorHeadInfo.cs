@@ -542,8 +542,9 @@ namespace MELVERIX
             }
 
             // The previous state effect is released before a new one may be created. fxPlayerState
-            // is not cleared, so a state without an effect keeps a reference to the released one.
+            // is cleared, so a state without an effect keeps no reference to the released one.
             QFxManager.Instance.ReleaseFx(fxPlayerState);
+            fxPlayerState = null;
             string fxName = null;
 
             string spriteName = STATE_NONE;
