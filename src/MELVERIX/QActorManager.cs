@@ -1388,10 +1388,12 @@ namespace MELVERIX
 					// Old weapons are pooled under their object name, which was set to the model
 					// name, matching the key GetFreeWeapon looks up.
 					ReleaseComponent(actorBase.Weapon1.name, poolFreeWeapon, actorBase.Weapon1.gameObject);
+					actorBase.Weapon1 = null;
 				}
 				if (actorBase.Weapon2 != null)
 				{
 					ReleaseComponent(actorBase.Weapon2.name, poolFreeWeapon, actorBase.Weapon2.gameObject);
+					actorBase.Weapon2 = null;
 				}
 				RemoveActorFx(actorBase, true);
 			}
