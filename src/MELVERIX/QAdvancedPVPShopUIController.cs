@@ -293,8 +293,8 @@ namespace MELVERIX
         }
 
         /// <summary>
-        /// The row is filled before the range check. The cell is then hidden if its index is past
-        /// this tab's item count.
+        /// The row is filled only when its index is within this tab's item count. The cell is
+        /// hidden if its index is past this tab's item count.
         /// </summary>
         private void setShopTab2Data(QGridLoop.CellInfo cellInfo)
         {
@@ -305,7 +305,7 @@ namespace MELVERIX
                 CacheCellParam(cellInfo);
             }
 
-            if (cellInfo.param != null)
+            if (cellInfo.param != null && index < mTab2Item.Count)
             {
                 setCellParam(cellInfo, 2);
             }
@@ -321,7 +321,7 @@ namespace MELVERIX
                 CacheCellParam(cellInfo);
             }
 
-            if (cellInfo.param != null)
+            if (cellInfo.param != null && index < mTab1Item.Count)
             {
                 setCellParam(cellInfo, 1);
             }
@@ -337,7 +337,7 @@ namespace MELVERIX
                 CacheCellParam(cellInfo);
             }
 
-            if (cellInfo.param != null)
+            if (cellInfo.param != null && index < mTab0Item.Count)
             {
                 setCellParam(cellInfo, 0);
             }
