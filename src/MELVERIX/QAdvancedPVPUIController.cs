@@ -122,8 +122,9 @@ namespace MELVERIX
         }
 
         /// <summary>
-        /// Returns how many days ahead the first listed weekday later than currentDay is, or 0 when
-        /// none is later. On the Sunday constant it returns the first list entry itself. The list
+        /// Returns how many days ahead the first listed weekday later than currentDay is, or the
+        /// days until the first listed weekday of next week when none is later. On the Sunday
+        /// constant it returns the first list entry itself. The list
         /// is assumed to be in ascending order, since the first match wins.
         /// </summary>
         private int GetNextOpenDay(List<int> weeks,int currentDay)
@@ -139,7 +140,7 @@ namespace MELVERIX
                     return weeks[i] - currentDay;
                 }
             }
-            return 0;
+            return weeks[0] + 7 - currentDay;
         }
         private void InitUI()
         {
