@@ -309,6 +309,7 @@ namespace MELVERIX
 			this.push = (ProtoBuf.PlayerChangePush)param;
 			List<QDropParam> dropList = QYGameDataManager.Instance.GetAllDropList(this.push.change);
 			// Transformation drops are checked on every push, not only on those handled below.
+			int usedMaterialCfgId = this.useMaterialCfgId;
 			this.CheckIsHaveTransformation(dropList);
 			// Only pushes caused by messages 1626, 6063 and 5822 open a result window. Other
 			// pushes stop after the transformation check.
@@ -316,7 +317,7 @@ namespace MELVERIX
 			{
 				if (this.push.msg_id == 1626)
 				{
-					QMaterialType quality = QCommon.GetMaterialTypeByCfgId(this.useMaterialCfgId);
+					QMaterialType quality = QCommon.GetMaterialTypeByCfgId(usedMaterialCfgId);
 					switch (quality)
 					{
 					case QMaterialType.PET_FRAGMENT:
