@@ -157,9 +157,8 @@ namespace MELVERIX {
 				if (instance != null && instance.camera != null)
 				{
 					Ray ray = instance.camera.ScreenPointToRay((Vector3)gesture.StartPosition);
-					// The third argument is the max distance; the value built with 1 << LAYER_UI
-					// goes there, not into a layer mask.
-					_dragCanceled = Physics.Raycast(ray.origin, ray.direction, 1 << GameConfig.LAYER_UI);
+					// The ray has no distance limit and only hits colliders on the UI layer.
+					_dragCanceled = Physics.Raycast(ray.origin, ray.direction, Mathf.Infinity, 1 << GameConfig.LAYER_UI);
 				}
 			}
 			
