@@ -281,7 +281,7 @@ namespace MELVERIX
             }
             else
             {
-                QGoodsIconParamStruct icon = QGoodsIconParamStruct.GetGoodsIconParamByCfgId(fpid, null);
+                QGoodsIconParamStruct icon = QGoodsIconParamStruct.GetGoodsIconParamByCfgId(_fashionCfg.ItemId, null);
 				string content = QLanguage.GetLangCustom(@"Buy_Fashion_Confirm");
                 content = content.Replace(@"%1", charmCost.ToString());
                 content = content.Replace(@"%2", diamondCost.ToString());
