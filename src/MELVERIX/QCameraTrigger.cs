@@ -141,6 +141,11 @@ namespace MELVERIX
                                 HandleTrigger(STATE_TRIGGER_NEXT, 0);
                             }
                         }
+                        else if (IsInTrigger)
+                        {
+                            _isInTriggerFromPositive = false;
+                            _isInTriggerFromNegative = false;
+                        }
                     }
                 }
             }
@@ -278,9 +283,9 @@ namespace MELVERIX
                 }
                 iTween.MoveTo(Camera.main.gameObject,parmas);
                 iTween.RotateTo(Camera.main.gameObject, parmas_r);
-                // The FOV ValueTo targets this trigger object; iTween's default onupdate for it is
-                // not set here.
-                Hashtable parmasFov = iTween.Hash("from", Camera.main.fieldOfView, "to", camera.fieldOfView, "easeType", iTween.EaseType.linear, "time", continue_time);
+                // The FOV ValueTo targets this trigger object, whose UpdateFov applies each value
+                // to the main camera.
+                Hashtable parmasFov = iTween.Hash("from", Camera.main.fieldOfView, "to", camera.fieldOfView, "easeType", iTween.EaseType.linear, "time", continue_time, "onupdate", "UpdateFov");
                 iTween.ValueTo(gameObject, parmasFov);
             }
             else
@@ -289,6 +294,11 @@ namespace MELVERIX
             }
         }
         
+        private void UpdateFov(float value)
+        {
+            Camera.main.fieldOfView = value;
+        }
+
         /// <summary>
         /// Position, rotation and FOV are all lerped from the entry snapshot, so percent 0 restores
         /// the entry view and 1 matches the target.
