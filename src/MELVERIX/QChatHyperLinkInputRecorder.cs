@@ -62,9 +62,10 @@ namespace MELVERIX
 						removed				= true;
 						i--;
 					}
-					else if (info.startIdx < startIdx)
+					else if (info.startIdx > startIdx + length - 1)
 					{
 						info.startIdx		-= length;
+						_infoList[i]		= info;
 					}
 				}
 
