@@ -847,6 +847,7 @@ namespace MELVERIX
 		/// </summary>
 		public void AfterVoiceRecStarted()
 		{
+			QEventCenter.Instance.RemoveTimerEvent((int)QEventType.ID_Voice_Action_Timeout);
 			QSoundManager.Instance.SetMute(true);
 			if (IsAutoPlayVoiceEnabled)
 			{
@@ -938,6 +939,7 @@ namespace MELVERIX
 				else
 				{
 					BeAutoPlayVoiceStopped();
+					PlayAutoVoice();
 				}
 			}
 		}
