@@ -698,7 +698,9 @@ namespace MELVERIX
                 chat.cid = GetChannelID((int)chat.chat.channel);
             }
 
-            if (!IsChannelDisabled(chat.cid))
+            int state = Channel_State_Disabled;
+            channelState.TryGetValue(chat.cid, out state);
+            if (state != Channel_State_Disabled)
             {
                 var queue = GetChatStockMsgByID(chat.cid);
                 if (queue != null)
