@@ -366,7 +366,7 @@ namespace MELVERIX
                                     {
                                         // The hide timer fires 0.1 seconds after delay plus
                                         // duration. It hides the effect only if lastStartTime plus
-                                        // duration plus delay has passed. A restart after
+                                        // duration has passed. A restart after
                                         // scheduling moves lastStartTime forward, so the old timer
                                         // leaves the new run alone.
                                         QEventCenter.Instance.SendTimerActionEvent(QEventType.ActionEvent_PlayFx, delegate (object o)
@@ -374,7 +374,7 @@ namespace MELVERIX
                                             AnimationEffectStruct temp_info = (AnimationEffectStruct)o;
                                             if (temp_info != null
                                                 && temp_info.fxInfo != null && temp_info.fxInfo.fxObject != null
-                                                && temp_info.lastStartTime + temp_info.duration + temp_info.delay <= Time.time)
+                                                && temp_info.lastStartTime + temp_info.duration <= Time.time)
                                             {
                                                 temp_info.fxInfo.fxObject.SetActive(false);
                                             }
