@@ -417,6 +417,10 @@ namespace MELVERIX
                     QCommon.CreateAutoTips(QLanguage.GetLangCustom("Trade_Price_Change"), QAutoTipsStackCtrl.AUTOTIPS_POSITION.P_CENTER_SCALING, 1);
                     // Shows the server's newer top price and recomputes the suggested bid from it.
                     // The dialog stays open so the player can bid again.
+                    if (auctItemResponse.item != null)
+                    {
+                        tradeItem = auctItemResponse.item;
+                    }
                     UpdateTradeInfo(auctItemResponse.item);
 
                     break;
