@@ -297,7 +297,15 @@ namespace MELVERIX
 		/// </summary>
 		void Sell()
 		{
-			DoSell(sellCount);
+			if (DoSell != null)
+			{
+				DoSell(sellCount);
+			}
+			else if (callbackLua != null)
+			{
+				object[] param = { sellCount };
+				((LuaFunction)callbackLua).Call(param);
+			}
 			CloseUI();
 		}
 
