@@ -125,9 +125,9 @@ namespace MELVERIX
                     string sDialog = QLanguage.GetLang(LangConfig.NPC_PROLOGUE, patrolNpcInfo.Npcid);
                     if (!string.IsNullOrEmpty(sDialog))
                     {
-                        // The controller is looked up from TargetNpcInfo, not from actor.ID. flag
+                        // The clicked actor is used as the controller. flag
                         // stays true, so dispatch on the target continues afterwards.
-                        m_PatrolNpcCtrler = map.GetNpcTransform(TargetNpcInfo.NpcId, TargetNpcInfo.RespawnId);
+                        m_PatrolNpcCtrler = actor;
                         QEventCenter.Instance.SendEvent(1601, m_PatrolNpcCtrler.ID);
                     }
                     else
