@@ -301,11 +301,10 @@ namespace MELVERIX
             ProfessionCfg proCfg = CfgManager.GetConfigById<ProfessionCfg>(cfg_id);
 
             m_SR_Name.text = QYPlayerInfoData.Instance.Name;
-            if (data.RareMonsterDialogIdList.Count >= 1)
+            if (m_DialogSerial < data.RareMonsterDialogIdList.Count)
             {
-                // Always reads index 1, so the list needs at least two entries; with exactly one
-                // this throws even though the guard passes.
-                m_DialogContent.text = QLanguage.GetLang(LangConfig.NPCDIALOGUE_TEXT, data.RareMonsterDialogIdList[1]);
+                // Reads the line at the current serial, then advances to the next one.
+                m_DialogContent.text = QLanguage.GetLang(LangConfig.NPCDIALOGUE_TEXT, data.RareMonsterDialogIdList[m_DialogSerial]);
                 m_DialogSerial += 1;
             }
             // Toggles the slot between 0 and 1 so the player appears on the opposite side from the
@@ -791,7 +790,8 @@ namespace MELVERIX
 
             if (data.isTaskDialog)
             {
-                // The last serial goes to the task system so it can pick up the branch.
+                // The serial (reset to 0 before a finish) goes to the task system; an option
+                // dialog's selection reads its two answers from that line and the next.
                 QEventCenter.Instance.SendEvent(1403, m_DialogSerial);
                 return;
             }
