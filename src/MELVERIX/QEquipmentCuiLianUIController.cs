@@ -328,6 +328,10 @@ namespace MELVERIX
                 float durationTime = QFxManager.GetParticleDuration(targetFxCanvas) + 0.2f;
                 QEventCenter.Instance.SendTimerHandlerEvent(1033, PlayEffectFinished, null, durationTime, 1);
             }
+            else
+            {
+                PlayEffectFinished(null);
+            }
         }
 
         private void PlayEffectFinished(object param)
