@@ -223,6 +223,12 @@ namespace MELVERIX
             data.GetEquipableGemList(equipCfg.GemLvl);
 
             UpdateGemList();
+
+            UIToggle activeTab = UIToggle.GetActiveToggle(1);
+            if (activeTab != null)
+            {
+                GoToPage(int.Parse(activeTab.gameObject.name));
+            }
         }
 
         private void UpdateGemList()
