@@ -264,6 +264,9 @@ namespace MELVERIX
                             QCommon.SetIconSprite(GemIcons[i], 0, (string)null);
                             QCommon.SetBorderSprite(GemBorders[i], 0, null);
                             GemIconBgs[i].spriteName = "bg_70";
+                            GemBtnUnequip[i].SetActive(false);
+                            GemBtnCarve[i].SetActive(false);
+                            GemBtnCompose[i].SetActive(false);
                             GemNames[i].text = string.Empty;
 
                             // The "new" marker on an empty slot shows only when a gem can be
