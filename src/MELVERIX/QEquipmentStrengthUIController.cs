@@ -344,6 +344,10 @@ namespace MELVERIX
                             essenceLabel.text = lvlCfg.CostEssence.ToString();
                             costGrid.repositionNow = true;
                         }
+                        else
+                        {
+                            essenceLabel.text = "0";
+                        }
                     }
                 }
                 else
