@@ -156,7 +156,7 @@ namespace MELVERIX
                                 }
                                 else if (tmpTimerEvent.handlerType == HandlerType.LuaFunction)
                                 {
-                                    List<LuaCallback> eventHandler = (List<LuaCallback>)tmpTimerEvent.handler;
+                                    List<LuaCallback> eventHandler = new List<LuaCallback>((List<LuaCallback>)tmpTimerEvent.handler);
 
                                     for (int i = 0; i < eventHandler.Count; i++)
                                     {
@@ -202,7 +202,7 @@ namespace MELVERIX
                         {
                             isNext = true;
                             LinkedListNode<TimerEvent> removeNode = currentNode;
-                            currentNode = currentNode.Next;
+                            currentNode = removeNode == lastNode ? null : currentNode.Next;
                             tmpTimerEvent.Clean();
                             lock (lockTimerEvent)
                             {
@@ -269,7 +269,7 @@ namespace MELVERIX
 
                         isNext = true;
                         LinkedListNode<TimerEvent> removeNode = currentNode;
-                        currentNode = currentNode.Next;
+                        currentNode = removeNode == lastNode ? null : currentNode.Next;
                         ObjectPool<TimerEvent>.Free(tmpTimerEvent);
                         listBuffTimerEvent.Remove(removeNode);
                     }
@@ -322,6 +322,7 @@ namespace MELVERIX
             {
                 if(eventLuaHandler != null)
                 {
+                    eventLuaHandler = new List<LuaCallback>(eventLuaHandler);
                     for(int i=0;i< eventLuaHandler.Count;i++)
                     {
                         LuaFunction luaFunc = (LuaFunction)eventLuaHandler[i].luaFunction;
