@@ -109,7 +109,8 @@ namespace MELVERIX
             SignInResponse response = (SignInResponse)(msg.Msg);
             // The server status is stored first so that a pending daily reset, just below,
             // overwrites it. Event 3511 still carries the server's status, not the reset one.
-            mSignInDto.status = response.status;
+            if (mSignInDto != null)
+                mSignInDto.status = response.status;
             if (QYGameDataManager.Instance.ResetDailyData)
             {
                 ClearSignInDto();
@@ -121,7 +122,8 @@ namespace MELVERIX
 
         void ClearSignInDto()
         {
-            mSignInDto.status = SignInStatus.SIGN_IN_STATUS_NO;
+            if (mSignInDto != null)
+                mSignInDto.status = SignInStatus.SIGN_IN_STATUS_NO;
         }
 
         public void NewRemind()
