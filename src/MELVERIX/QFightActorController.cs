@@ -824,8 +824,8 @@ namespace MELVERIX
                 if (AllBuffList[i].immediatelyRemove)
                 {
                     // forceUpdate true removes the buff from AllBuffList while this loop is still
-                    // indexing it.
-                    RemoveBuff(AllBuffList[i],null,true);
+                    // indexing it, so the index steps back to the buff that moves into its place.
+                    RemoveBuff(AllBuffList[i--],null,true);
                 }
             }
         }
