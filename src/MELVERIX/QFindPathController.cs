@@ -124,11 +124,13 @@ namespace MELVERIX
                 if (foundPath)
                 {
                     var pointList = _navPath.corners;
-                    // The straight end-to-start distance goes in first, so a candidate whose chord
-                    // already exceeds the best is skipped before its corners are summed.
-                    float dist = (pointList[pointList.Length - 1] - pointList[0]).magnitude;
-                    if (dist < minDist)
+                    // The straight end-to-start distance is checked first: no path is shorter than
+                    // its chord, so a candidate whose chord already exceeds the best is skipped
+                    // before its corners are summed.
+                    float chord = (pointList[pointList.Length - 1] - pointList[0]).magnitude;
+                    if (chord < minDist)
                     {
+                        float dist = 0f;
                         for (int pointIndex = 1; pointIndex < pointList.Length; ++pointIndex)
                         {
                             dist += (pointList[pointIndex] - pointList[pointIndex - 1]).magnitude;
@@ -137,9 +139,8 @@ namespace MELVERIX
                                 break;
                             }
                         }
-                        // The summed total also includes the chord, so it compares above the plain
-                        // path length. For example, a path of corners 0, 3 and 6 along one axis
-                        // gives 6 + 3 + 3 = 12, not 6.
+                        // The summed total is the plain path length. For example, a path of
+                        // corners 0, 3 and 6 along one axis gives 3 + 3 = 6.
                         if (dist < minDist)
                         {
                             minDist = dist;
