@@ -142,9 +142,9 @@ namespace MELVERIX
             string[] fxNamesStr = isFullScreen ? misc.Para3.Split(';') : misc.Para2.Split(';');
             if (FlowerCfgIdsStr != null && fxNamesStr != null)
             {
-                // An id missing from Para1 leaves divIndex at 0, so it gets the first effect name.
-                // Null is returned only when the name list is shorter than the index.
-                int divIndex = 0;
+                // An id missing from Para1 leaves divIndex at -1, so it gets no effect name.
+                // Null is also returned when the name list is shorter than the index.
+                int divIndex = -1;
                 for (int i = 0; i < FlowerCfgIdsStr.Length; i++)
                 {
                     if (flowerCfgId == int.Parse(FlowerCfgIdsStr[i]))
@@ -153,7 +153,7 @@ namespace MELVERIX
                         break;
                     }
                 }
-                if(divIndex < fxNamesStr.Length)
+                if(divIndex >= 0 && divIndex < fxNamesStr.Length)
                 {
                     return fxNamesStr[divIndex];
                 }
