@@ -254,9 +254,10 @@ namespace MELVERIX
         // 加载光效
         private void OnUpdataFormationInfo_Handler(object param)
         {
-            // Actors are released, but listTarget is not cleared here before new targets are
+            // Actors are released and listTarget is cleared here before new targets are
             // added.
             ClearPlayer();
+            listTarget.Clear();
 
             for (int i = 0; i < Num_Slot; i++)
             {
