@@ -250,6 +250,8 @@ namespace MELVERIX
                 // own. Auto release below goes through ReleaseFx, which returns the effect to the
                 // pool.
                 go = CreateFx(resName, fxType, parent, offset, rotation, false);
+                if (go.fxObject == null)
+                    return go;
 
                 if (fxType == 3)
                 {
