@@ -585,6 +585,7 @@ namespace MELVERIX
             eventCenter = QEventCenter.Instance;
             messageService = QMessageService.Instance;
 
+            flagWaitInit = 0;
             QResourceManager.Instance.Init();
 
             RegisterEvent();
