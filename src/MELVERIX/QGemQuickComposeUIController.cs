@@ -160,16 +160,10 @@ namespace MELVERIX
             ManualType = infoDic["ManualType"];
             ManualLvl = infoDic["ManualLvl"];
 
-            // Rebuilds from the cached market response instead of asking the server again.
+            // Asks the server again for the new target. Both lists are rebuilt when the response arrives.
             UpdateGemInfoData();
             UpdateGemInfo();
-            UpdateGemListData();
-            UpdateGemList();
-            UpdateGemListData2();
-            UpdateGemList2();
-
-            UpdateCarveMaterialInfo();
-            UpdateGemInfo2();
+            GetMarketGemInfoRequest();
         }
 
         void UpdateUI()
@@ -290,7 +284,7 @@ namespace MELVERIX
 
                         // Bag gems are taken in list order. Each one covers as much of the
                         // remaining experience as its count allows before the next one is tried.
-                        int composed_num = Mathf.CeilToInt(additionalExp / cfg.ComposeExp);
+                        int composed_num = Mathf.CeilToInt(additionalExp * 1.0f / cfg.ComposeExp);
                         composed_num = Mathf.Min(num, composed_num);
                         bool is_Equip = QYGemData.Instance.CheckIsEquip(cfg);
                         GemList.Add(new QuickComposeMaterial
