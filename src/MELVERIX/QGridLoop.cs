@@ -214,7 +214,7 @@ namespace MELVERIX
 				distance = Mathf.Clamp(distance + scrollViewRange.x, 0,
 					Mathf.Max(0, _maxCount * _grid.cellWidth -
 								 baseClipRegion.z + scrollViewRange.x));
-				target.x += distance;
+				target.x -= distance;
 			}
 
 			Vector3 relative = target - _scrollViewTrans.localPosition;
