@@ -245,8 +245,8 @@ namespace MELVERIX
         }
 
         /// <summary>
-        /// Picks the item just before the first locked one, or the second-to-last item when none is
-        /// locked, because line 232 sets the index to i - 1 in both cases.
+        /// Picks the item just before the first locked one, or the last item when none is
+        /// locked.
         /// </summary>
         IEnumerator SetLastOpen()
         {
@@ -278,7 +278,6 @@ namespace MELVERIX
                 if (find_last)
                 {
                     Grid.transform.localPosition = new Vector3(Grid.transform.localPosition.x, 155.0f, Grid.transform.localPosition.z);
-                    selectedItemIndex = i - 1;
                     float MoveDistance = 0;
                     if (selectedItemIndex > 1)
                     {
@@ -409,7 +408,10 @@ namespace MELVERIX
             if (open)
             {
                 // The previous highlight is cleared first, so at most one item is lit.
-                SetItemState(ItemObjectTransforms[selectedItemIndex], false);
+                if (selectedItemIndex >= 0 && selectedItemIndex < ItemObjectTransforms.Count)
+                {
+                    SetItemState(ItemObjectTransforms[selectedItemIndex], false);
+                }
                 SetItemState(ItemObjectTransforms[index], true);
                 if (daemon_mode)
                 {
@@ -429,6 +431,10 @@ namespace MELVERIX
         /// </summary>
         void OnClick_BtnBattle(GameObject obj)
         {
+            if (selectedItemIndex < 0 || selectedItemIndex >= data.GuardianList.Count)
+            {
+                return;
+            }
             MapGuardianDto d = data.GuardianList[selectedItemIndex].dto;
 
             IList<CfgBase> all_cfg = CfgManager.GetConfig<MapGuardianCfg>();
