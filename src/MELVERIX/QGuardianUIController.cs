@@ -202,6 +202,10 @@ namespace MELVERIX
                 // Index i is shared between otherList and Members, so more than MEMBER_NUM other
                 // players would index past the Members array; the rule kept is that the state list
                 // holds at most the local player plus MEMBER_NUM others.
+                for (int i = otherList.Count; i < MEMBER_NUM; i++)
+                {
+                    Members[i].gameObject.SetActive(false);
+                }
                 for (int i = 0; i < otherList.Count; i++)
                 {
                     TeamGuardianStateDto dto = otherList[i];
@@ -277,7 +281,12 @@ namespace MELVERIX
                 {
                     // Reached only for non-leaders in team mode; it reads teamGuardianStateDto,
                     // which is set only when the state list contained the local player, so a team
-                    // update arriving before any state list would hit a null here.
+                    // update arriving before any state list shows the default member buttons.
+                    if (teamGuardianStateDto == null)
+                    {
+                        ShowMemberBtn(true, true, false);
+                    }
+                    else
                     switch (teamGuardianStateDto.state)
                     {
                         case TeamGuardianStateType.READY:
