@@ -1418,6 +1418,8 @@ namespace MELVERIX
                 {
                     QFxManager.Instance.ReleaseFx(fx);
                 }
+                fxList.Clear();
+                lastCampFireLevel = 0;
             }
         }
 
