@@ -107,8 +107,9 @@ namespace MELVERIX
             m_Name.text = QLanguage.GetLang(LangConfig.HUNTLIBDESC_NAME, huntLibCfg.TargetId);
             m_Goal.text = QLanguage.GetLang(LangConfig.HUNTLIBDESC_GOAL, huntLibCfg.TargetId);
             m_Desc.text = QLanguage.GetLang(LangConfig.HUNTLIBDESC_DESC, huntLibCfg.TargetId);
-            // Each info update creates a new model without releasing the previous one, so repeated
-            // updates leave only the latest in actorBase.
+            // Each info update releases the previous model before creating a new one, so only the
+            // latest stays in actorBase.
+            DestroyNpcModel();
             CreateNpcModule(huntLibCfg.NpcId);
         }
 
