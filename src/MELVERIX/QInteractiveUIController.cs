@@ -301,7 +301,7 @@ namespace MELVERIX
             
             //判断是否在好友
             m_IsInFriendList = data.IsInFriendList(playerInfo.id);
-            UILabel label1 = itemImgBtnList[(int)QInteractiveType.TYPE_FRIEND].transform.Find("Label").GetComponent<UILabel>();
+            UILabel label1 = itemImgBtnList[interactiveList.IndexOf(QInteractiveType.TYPE_FRIEND)].transform.Find("Label").GetComponent<UILabel>();
             label1.text = QLanguage.GetLangCustom(m_IsInFriendList ? "Common_Friend_Remove" : "Common_Friend_Add");
             
             //是否在黑名单
