@@ -205,9 +205,9 @@ namespace MELVERIX
                 else
                 {
                     // Slot 0 reuses the template icon and every further reward gets a clone under
-                    // the same parent. The number of slots is fixed by the tier shown when the
-                    // cell is first built; SetCellItem shows at most that many, even when a tier
-                    // reached later has more rewards.
+                    // the same parent. The number of slots starts from the tier shown when the
+                    // cell is first built; SetCellItem adds more clones when a tier reached later
+                    // has more rewards.
                     item = (GameObject.Instantiate(itemIcon.gameObject) as GameObject).transform;
                     item.parent = itemIcon.parent;
                     item.LocalNormalize();
@@ -228,7 +228,7 @@ namespace MELVERIX
             if (_activityDto == null || cellInfo.index >= _rewardInfoList.Count)
                 return;
             // Cells are recycled by QGridLoop, so the child lookups and clones are done once per
-            // cell and cached in param.
+            // cell and cached in param; extra clones are added only when a tier needs more slots.
             if (cellInfo.param == null)
             {
                 SetCellParam(cellInfo);
@@ -244,6 +244,14 @@ namespace MELVERIX
                 // Rewards are laid out 65 units apart from the first slot's position, e.g. the
                 // third reward sits at x + 130.
                 Vector3 vec = cell.mRewardItems[0].localPosition;
+                while (cell.mRewardItems.Count < itemDtoList.Count)
+                {
+                    Transform extra = (GameObject.Instantiate(cell.mRewardItems[0].gameObject) as GameObject).transform;
+                    extra.parent = cell.mRewardItems[0].parent;
+                    extra.LocalNormalize();
+                    extra.gameObject.SetActive(false);
+                    cell.mRewardItems.Add(extra);
+                }
                 for (int i = 0; i < cell.mRewardItems.Count; i++)
                 {
                     Transform item = cell.mRewardItems[i];
