@@ -61,8 +61,16 @@ namespace MELVERIX
             }
 
             bool isIn = false;
+            bool anyMatch = false;
+            foreach (CfgBase cfg in loadingCfgs)
+            {
+                if (level >= ((LoadingCfg)cfg).LowerLvl && level <= ((LoadingCfg)cfg).UpperLvl)
+                {
+                    anyMatch = true;
+                }
+            }
             // Draws rows at random until one's level range contains the player level; if no row
-            // matches, this loop never ends.
+            // matches, the first draw is kept.
             do
             {
                 index = UnityEngine.Random.Range(0, loadingCfgs.Count);
@@ -74,7 +82,7 @@ namespace MELVERIX
                 {
                     isIn = true;
                 }
-            } while (isIn);
+            } while (isIn && anyMatch);
 
             Transform panelTrans = transform.Find("Root/Panel");
             Transform progressTrans = panelTrans.Find("Anchor_Bottom/Progress");
