@@ -94,7 +94,7 @@ namespace MELVERIX
         private UIScrollView[] m_ScrollView = new UIScrollView[TAB_COUNT];
         /// <summary>
         /// m_ListGroup is only ever created empty in PreInit and is never filled in the shown code.
-        /// UpdateMailList_Handler tests its Count.
+        /// UpdateMailList_Handler tests m_ListGroupCount instead.
         /// </summary>
         private List<Transform>[] m_ListGroup = new List<Transform>[TAB_COUNT];
         private int[] m_ListGroupCount = new int[TAB_COUNT];
@@ -927,7 +927,7 @@ namespace MELVERIX
 
             if (m_SelectListType == LIST_TYPE_UNREAD)
             {
-                if (m_ListGroup[0].Count > 0)
+                if (m_ListGroupCount[0] > 0 && unreadMialGridLoop.GetUsedCell(0) != null)
                 {
                     unreadMialGridLoop.GetUsedCell(0).transCell.gameObject.GetComponent<UIToggle>().value = true;
                     OnClick_BtnSelectMail(unreadMialGridLoop.GetUsedCell(0).transCell.gameObject);
@@ -935,7 +935,7 @@ namespace MELVERIX
             }
             else if (m_SelectListType == LIST_TYPE_ALL)
             {
-                if (m_ListGroup[1].Count > 0)
+                if (m_ListGroupCount[1] > 0 && allMailGridLoop.GetUsedCell(0) != null)
                 {
                     m_TabToggles[1].value = true;
                     m_SelectListType = LIST_TYPE_ALL;
