@@ -3091,9 +3091,14 @@ namespace MELVERIX
 
         void ShowNewRemindOnBtnActivity()
         {
-            // Assumes the activity summary function is unlocked. GetFunctionBtnTrans returns null
-            // otherwise and this line would throw.
-            Transform newActiv = GetFunctionBtnTrans(FunctionId.ACTIVITY_SUMMARY).Find("New");
+            // GetFunctionBtnTrans returns null while the activity summary function is locked, and
+            // there is no badge to update then.
+            Transform activTrans = GetFunctionBtnTrans(FunctionId.ACTIVITY_SUMMARY);
+            if (activTrans == null)
+            {
+                return;
+            }
+            Transform newActiv = activTrans.Find("New");
             newActiv.gameObject.SetActive(QNewEventRemindManager.Instance.HasActivityRef());
         }
 
