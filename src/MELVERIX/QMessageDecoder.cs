@@ -71,6 +71,7 @@ namespace MELVERIX
             if (size != length)
             {
                 QDebug.Log(DEBUG_LEVEL.ERROR, "Receive Message Length ERROR MsgLength: " + length + " Receive Length: " + size, DEBUG_CATEGORY.MESSAGE, true);
+                throw new EndOfStreamException("Receive Message Length ERROR MsgLength: " + length + " Receive Length: " + size);
             }
 
             QProtoMessage msg = QProtoMessage.Create();
