@@ -262,16 +262,24 @@ namespace MELVERIX
             if (!String.IsNullOrEmpty(fullName))
             {
                 // For a name like "Foo (Bar)", indexStart = 4, indexEnd = 8 and length = 5, so
-                // Name gets "(Bar)" and Name1 gets "Foo". The localized name must contain "(",
-                // then a later ")", with one character before "(" that is dropped.
+                // Name gets "(Bar)" and Name1 gets "Foo". A name without "(" after its first
+                // character and a later ")" is shown whole in Name, with Name1 left empty.
                 int indexStart = fullName.IndexOf("(");
                 int indexEnd = fullName.IndexOf(')');
                 int length = indexEnd - indexStart + 1;
 
-                Name.text = fullName.Substring(indexStart, length);
-                // Substring(0, indexStart - 1) assumes exactly one separator character sits right
-                // before "(".
-                Name1.text = fullName.Substring(0, indexStart - 1);
+                if (indexStart > 0 && indexEnd > indexStart)
+                {
+                    Name.text = fullName.Substring(indexStart, length);
+                    // Substring(0, indexStart - 1) assumes exactly one separator character sits right
+                    // before "(".
+                    Name1.text = fullName.Substring(0, indexStart - 1);
+                }
+                else
+                {
+                    Name.text = fullName;
+                    Name1.text = string.Empty;
+                }
             }
 
             LoadGuardian(mapGuardianCfg);
