@@ -126,7 +126,7 @@ namespace MELVERIX
 
                 // Only guides that were out of range at the previous task and are in range now get
                 // added. Guides already active at _checkedTaskID are not added again.
-                if (!IsActived(cfg, _checkedTaskID) && IsActived(cfg, newTaskID))
+                if (!IsActived(cfg, _checkedTaskID) && IsActived(cfg, newTaskID) && !_toBeDone.Exists(g => g.Id == cfg.Id))
                 {
                     AddGuideTask(cfg);
                 }
@@ -344,12 +344,17 @@ namespace MELVERIX
             if (IsGuideRunning())
                 return;
             // Detail rows that are not found are skipped, so _guideSteps can be shorter than
-            // Steps. A guide with no rows at all never counts as running.
+            // Steps. A guide with no rows at all leaves the pending list and does not start.
             for (int i = 0; i < cfg.Steps; i++)
             {
                 var stepCfg = CfgManager.GetConfigById<NewbieGuideDetailCfg>(CalDetailCfgID(cfg.GuideId, i + 1), false);
                 AddGuideDetailTask(stepCfg);
 
+            }
+            if (_guideSteps.Count == 0)
+            {
+                RemoveGuideTask(cfg);
+                return;
             }
             _curGuideCfg = cfg;
             _curStep = -1;
