@@ -465,8 +465,8 @@ namespace MELVERIX
             Vector3 p = new Vector3((bound.xMin + bound.xMax) * 0.5f, (bound.yMin + bound.yMax) * 0.5f, 0);
 
             // Ids 1 to 9 form a 3x3 grid read like a keypad, from top-left (1) to bottom-right
-            // (9), with 5 at the centre. Id 0 uses the given transform's position relative to
-            // root; any other id, guide-point ids included, falls through to the centre.
+            // (9), with 5 at the centre. Id 0 and guide-point ids above 100 use the given
+            // transform's position relative to root; any other id falls through to the centre.
             switch (id)
             {
                 // uitrans
@@ -514,6 +514,13 @@ namespace MELVERIX
                 case 9:
                     p.x += xOffset;
                     p.y -= yOffset;
+                    break;
+
+                default:
+                    if (id > 100 && t && root)
+                    {
+                        p = TranslatePosition(t, root);
+                    }
                     break;
             }
 
@@ -725,6 +732,7 @@ namespace MELVERIX
                 // the guide data's current step.
                 if (savedNewbieGuideDetailCfg != null)
                 {
+                    _lastShownDetailID = -1;
                     _ShowContent(savedNewbieGuideDetailCfg);
                 }
             }
