@@ -185,16 +185,9 @@ namespace MELVERIX
                     tips = tips.Replace("%3", (gemCfg.GemLv + 1).ToString());
                     mMaxOpenTips.text = tips;
 
-                    // The max button divides by this value, not by ComposeNum, so the two can
-                    // disagree; the plus button stops at CanOperateGemCount.
-                    if (gemCfg.GemLv >= 7)
-                    {
-                        RequiredCountForCompose = 2;
-                    }
-                    else
-                    {
-                        RequiredCountForCompose = 3;
-                    }
+                    // The max button divides by the same ComposeNum, so it agrees with the plus
+                    // button, which stops at CanOperateGemCount.
+                    RequiredCountForCompose = gemCfg.ComposeNum;
                 }
                 else if (operateType == OperateType.GemDecompose)
                 {
@@ -391,13 +384,13 @@ namespace MELVERIX
                             //宠物碎片
                             if (mType == QMaterialType.PET_FRAGMENT)
                             {
-                                // Only fragments reapply the 10-item cap; flower, gem and egg
+                                // Fragments and flowers reapply the 10-item cap; gem and egg
                                 // results use the uncapped quotient.
                                 showNum = Mathf.Min(maxNum, mInventoryNum / RequiredCountForCompose);
                             }
                             else
                             {
-                                showNum = mInventoryNum / RequiredCountForCompose;
+                                showNum = mOperateType == OperateType.Normal ? Mathf.Min(maxNum, mInventoryNum / RequiredCountForCompose) : mInventoryNum / RequiredCountForCompose;
                             }
                             mCurrentNum.text = showNum.ToString();
                         }
