@@ -122,10 +122,11 @@ namespace MELVERIX
 
             // A new best is a smaller rank number, or any rank when none is stored yet. For
             // example, best 12 and new rank 8 opens the reward screen and sets the best to 8. The
-            // screen opens only while a map is loaded, but the best rank updates either way.
+            // screen opens only while a map is loaded and a best rank was already stored, but the
+            // best rank updates either way.
             if (BestRank == 0 || rank < BestRank)
             {
-                if (null != QYGlobalData.Instance.CurrentMap)
+                if (BestRank != 0 && null != QYGlobalData.Instance.CurrentMap)
                     QUIManager.Instance.CreateUI("UI_PVPLadderArena_Reward");
                 BestRank = rank;
             }
