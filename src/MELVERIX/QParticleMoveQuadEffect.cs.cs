@@ -86,10 +86,10 @@ namespace MELVERIX
                         // The created effect object itself is used as the last particle and the
                         // rest are clones of it.
                         Transform t = (i < particleCount - 1) ? ((GameObject)GameObject.Instantiate(fxinfo.fxObject)).transform : fxinfo.fxObject.transform;
-                        // Starting offsets are diagonal steps along the rectangle; with width 100
+                        // Starting offsets alternate between the top left and bottom right corners; with width 100
                         // and height 100, particle 1 starts at (100, -100), which is the bottom
                         // right corner.
-                        t.localPosition = new Vector3(moveWidth * i, -moveHeight * i, 0);
+                        t.localPosition = new Vector3(moveWidth * (i % 2), -moveHeight * (i % 2), 0);
                         particleArray[i] = t.gameObject;
                     }
                 }
