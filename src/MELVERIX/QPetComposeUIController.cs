@@ -507,7 +507,10 @@ namespace MELVERIX
             if (data.IsPetLocked(petList[index].protection_status))
             {
                 QCommon.CreateAutoTips(QLanguage.GetLangCustom("Pet_Is_Locked"), 3, 1, 0.0f);
-                UIToggle.current.value = false;
+                if (null != UIToggle.current)
+                {
+                    UIToggle.current.value = false;
+                }
                 return;
             }
 
@@ -764,7 +767,7 @@ namespace MELVERIX
             List<PetDto> petList = QYPetData.Instance.PetComposeList;
             for (int i = 0; i < petList.Count; ++i)
             {
-                if (false == IsPutInStove(i))
+                if (false == IsPutInStove(i) && false == data.IsPetLocked(petList[i].protection_status))
                 {
                     PetDto pet = petList[i];
                     PetCfg petCfg = CfgManager.GetConfigById<PetCfg>(pet.cfg_id);
