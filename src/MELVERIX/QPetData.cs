@@ -883,7 +883,14 @@ namespace MELVERIX
         private void UnequipPetSpiritResponse_Handler(QProtoMessage msg)
         {
             oldEquippedSpiritDto.is_equipped = false;
-            SelectedPet.petDto.pet_spirit = null;
+            if (SelectedPet.petDto.sub_pet_spirit != null && SelectedPet.petDto.sub_pet_spirit.id == oldEquippedSpiritDto.id)
+            {
+                SelectedPet.petDto.sub_pet_spirit = null;
+            }
+            else
+            {
+                SelectedPet.petDto.pet_spirit = null;
+            }
 
             QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UNEQUIP_SPIRIT_SUCCESS);
         }
@@ -2028,7 +2035,7 @@ namespace MELVERIX
 
             SkillBookDto newdto = new SkillBookDto();
             newdto.config_id = dto.config_id;
-            newdto.star = dto.star+1;
+            newdto.star = dto.star;
             while (true)
             {
                 // The loop never goes past MaxLevel, because the star is checked against it before
@@ -3182,7 +3189,7 @@ namespace MELVERIX
             string[] petArr = pCfg.OldFeature.Split(new char[] { ';' });
 
             // 获取需要转译的特性下标
-            int index = 0;
+            int index = -1;
             for (int i = 0; i < petArr.Length; i++)
             {
                 int tmp = int.Parse(petArr[i]);
@@ -3193,7 +3200,7 @@ namespace MELVERIX
                 }
             }
 
-            if (index != 0)
+            if (index != -1)
             {
                 string[] newFeatureId = pCfg.NewFeature.Split(new char[] { ';' });
                 isFindNewFeature = true;
