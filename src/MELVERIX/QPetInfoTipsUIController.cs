@@ -548,7 +548,7 @@ namespace MELVERIX
             IList<CfgBase> pokeTable = CfgManager.GetConfig<PokedexCfg>() as IList<CfgBase>;
 
             PokedexCfg tempCfg = new PokedexCfg();
-            PokedexCfg thePokedex = new PokedexCfg();
+            PokedexCfg thePokedex = null;
 
             for (int i = 0; i < pokeTable.Count; ++i)
             {
