@@ -204,6 +204,7 @@ namespace MELVERIX
 			if (petDtoList != null && petDtoList.Count != 0) {
 				BtnGetPet.gameObject.SetActive (false);
 				NoPetFound.gameObject.SetActive (false);
+				m_GridLoop.gameObject.SetActive (true);
 				// Shows matches over total owned, e.g. 3 matches out of 40 pets displays "3/40".
 				labelCount.text = petDtoList.Count + "/" + petList.Count;
                 // The grid is built once with the template and delegate. Later refreshes only
@@ -221,6 +222,7 @@ namespace MELVERIX
 			} else {
 				BtnGetPet.gameObject.SetActive (true);
 				NoPetFound.gameObject.SetActive (true);
+				m_GridLoop.gameObject.SetActive (false);
 				UILabel NotInBag = NoPetFound.Find ("NotInBag").GetComponent<UILabel> ();
 				string langCustom;
 				// Wording for an entry from the collection screen. The quality shown is fixed at 5
