@@ -715,6 +715,8 @@ namespace MELVERIX
                 // requiredExp and ExpProvide are kept in fields because JundgeSeniorSkillbook runs
                 // again from the popup callbacks after this method has returned.
                 requiredExp = QPetData.Instance.GetSkillBookStarUpRequireExp(SelectedSkillBookDto);
+                tips_add_star_confirm = true;
+                tips_add_star_burst = true;
                 JundgeSeniorSkillbook();
             }
             else
