@@ -226,9 +226,8 @@ namespace MELVERIX
             {
                 Transform tItem = ItemTransformList[i];
                 int id = QCommon.GetIntFromStringEnding(tItem.name);
-                // SelectedPetSpirit is dereferenced without a check, so it must be set whenever
-                // the list is rebuilt.
-                if (id == data.SelectedPetSpirit.id)
+                // SelectedPetSpirit may still be null when nothing has been selected yet.
+                if (data.SelectedPetSpirit != null && id == data.SelectedPetSpirit.id)
                 {
                     OnClick_Item(tItem.gameObject);
                     break;
