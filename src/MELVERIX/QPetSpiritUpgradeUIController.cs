@@ -150,6 +150,7 @@ namespace MELVERIX
             if (param != null)
             {
                 dto = (PetSpiritDto)param;
+                petSpiritDto = dto;
             }
             GetSpiritUpgradePetList();
             UpdateAllInfo(dto);
@@ -279,8 +280,8 @@ namespace MELVERIX
         private void OnClick_BtnEat(GameObject obj)
         {
             m_PetInfoTipsUIController.CloseTipsUi();
-            // The index is read again after confirmation, so the list must not be re-sorted or
-            // refreshed between the click and the level-up request.
+            // The chosen pet is kept in the data layer, so the level-up request uses it even if
+            // the list is re-sorted or refreshed meanwhile.
             eat_index = int.Parse(obj.name);
             data.m_CostPet = spiritUpgradePetList[eat_index];
             if (data.IsPetLocked(data.m_CostPet.protection_status))
@@ -319,7 +320,7 @@ namespace MELVERIX
             // Records which spirit is being upgraded for the data layer before the request is
             // sent.
             data.m_UpgradeSpiritDto = petSpiritDto;
-            PetDto uppetdto = spiritUpgradePetList[eat_index];
+            PetDto uppetdto = data.m_CostPet;
             int pet_id = uppetdto.pet_id;
             data.RequestLevelUpPetSpirit(pet_id, petSpiritDto.id);
         }
