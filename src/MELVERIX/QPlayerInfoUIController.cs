@@ -939,11 +939,11 @@ namespace MELVERIX
         private void ShowProps(CombatPropertiesDto propertiesDto)
         {
             // Attack, defense and HP include the local player's pet-guard bonus and are rounded
-            // up. This bonus comes from the local player's pet data and is also added when showing
-            // another player.
-            this.SetPropValue(this.mainPropsLabel[0], QLanguage.GetPropertyType(1), ((int)Mathf.Ceil(propertiesDto.attack + QYPetData.Instance.PetProtectAddPlayerAtt)).ToString());
-            this.SetPropValue(this.mainPropsLabel[1], QLanguage.GetPropertyType(2), ((int)Mathf.Ceil(propertiesDto.defense + QYPetData.Instance.PetProtectAddPlayerDef)).ToString());
-            this.SetPropValue(this.mainPropsLabel[2], QLanguage.GetPropertyType(3), ((int)Mathf.Ceil(propertiesDto.hp + QYPetData.Instance.PetProtectAddPlayerHp)).ToString());
+            // up. This bonus comes from the local player's pet data and is only added when showing
+            // the local player.
+            this.SetPropValue(this.mainPropsLabel[0], QLanguage.GetPropertyType(1), ((int)Mathf.Ceil(propertiesDto.attack + (this.otherPlayerInfo == null ? QYPetData.Instance.PetProtectAddPlayerAtt : 0))).ToString());
+            this.SetPropValue(this.mainPropsLabel[1], QLanguage.GetPropertyType(2), ((int)Mathf.Ceil(propertiesDto.defense + (this.otherPlayerInfo == null ? QYPetData.Instance.PetProtectAddPlayerDef : 0))).ToString());
+            this.SetPropValue(this.mainPropsLabel[2], QLanguage.GetPropertyType(3), ((int)Mathf.Ceil(propertiesDto.hp + (this.otherPlayerInfo == null ? QYPetData.Instance.PetProtectAddPlayerHp : 0))).ToString());
             this.SetPropValue(this.mainPropsLabel[3], QLanguage.GetPropertyType(4), propertiesDto.speed.ToString());
 
             this.SetCorePropValue(0, QLanguage.GetLangCustom("CoreProp_DamageAdd"), QCommon.ConvertToPercent(propertiesDto.damage_add, true));
