@@ -413,6 +413,13 @@ namespace MELVERIX
         /// </summary>
         private void InitScrollView(int type)
         {
+            // A reply for a tab that is no longer selected only keeps its list; it is shown when
+            // that tab is selected again.
+            if (type >= 0 && type != currentType)
+            {
+                return;
+            }
+
             scrollViewPersionLevel.gameObject.SetActive(false);
             scrollViewFightPoint.gameObject.SetActive(false);
             scrollViewPersionChapterStar.gameObject.SetActive(false);
