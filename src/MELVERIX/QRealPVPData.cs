@@ -191,7 +191,8 @@ namespace MELVERIX
 			else
 			{
 				// Closing the mode while matchmaking forces the client out of match mode.
-				this.IsInMatch = false;
+				if (this.IsInMatch)
+					this.IsInMatch = false;
 			}
 		}
 		
@@ -272,7 +273,8 @@ namespace MELVERIX
 			this.MatchedPlayerCount = push.matched_count;
 			if (push.is_match_success)
 			{			
-				this.IsInMatch = false;
+				this.isInMatch = false;
+				QEventCenter.Instance.SendEvent(QEventType.REAL_PVP_IN_MATCH_CHANGED);
 				QGameModeManager.Instance.ExitCurrentGameMode();
 				QSevenGoalData.Instance.UpdateSevenGoalProgress(QSevenGoalData.SevenGoalType.REAL_PVP, 1);
 			}
