@@ -261,10 +261,13 @@ namespace MELVERIX
                     }
                     else
                     {
-                        // With counts present, every entry is applied to the same cell in turn, so
-                        // the last entry in the list decides what this cell shows.
+                        // With counts present, each cell applies only the entry for its own map.
                         for (int j = 0; j < list.Count; j++)
                         {
+                            if (list[j].cfg_id != id)
+                            {
+                                continue;
+                            }
                             if (QYGlobalData.Instance.IsMapUnlocked((list[j].cfg_id)))
                             {
                                 noOpen.gameObject.SetActive(false);
