@@ -26,6 +26,7 @@ namespace MELVERIX
         private Dictionary<string,int> dicCopying;
         private volatile int numZipDecompressing = 0;
         private volatile int numLeftZipDecompress = 0;
+        private volatile bool zipDecompressFailed = false;
 
         [NonSerialized]
         public long sizeNeedDownload = 0;
@@ -187,6 +188,19 @@ namespace MELVERIX
                 }
                 while(numLeftZipDecompress > 0)
                 {
+                    if (zipDecompressFailed && numZipDecompressing <= 0)
+                    {
+                        this.StopAllCoroutines();
+                        zipDecompressFailed = false;
+                        numCopyingCount = 0;
+                        dicCopying = null;
+                        numZipDecompressing = 0;
+                        numLeftZipDecompress = 0;
+                        ClearLocalFile();
+                        bundle.Dispose();
+                        this.StartCoroutine(CopyToPersistentPath());
+                        yield break;
+                    }
                     yield return new WaitForSeconds(1);
                 }
 
@@ -213,7 +227,7 @@ namespace MELVERIX
         {
             for (int i = 0; i < zipNum; i++)
             {
-                numZipDecompressing++;
+                Interlocked.Increment(ref numZipDecompressing);
                 string zipFileName;
                 if (folderName == "Config" || folderName == "Language" || folderName == "Lua")
                 {
@@ -226,17 +240,13 @@ namespace MELVERIX
                 int ret = DecompressZipFile(zipFileName, QResourceManager.PersistentPath + folderName + "/", folderName == "Lua");
                 if (ret != 1)
                 {
-                    numCopyingCount = 0;
-                    dicCopying = null;
-                    numZipDecompressing = 0;
-                    numLeftZipDecompress = 0;
-                    ClearLocalFile();
-                    this.StartCoroutine(CopyToPersistentPath());
+                    Interlocked.Decrement(ref numZipDecompressing);
+                    zipDecompressFailed = true;
                     return;
                 }
-                numZipDecompressing--;
+                Interlocked.Decrement(ref numZipDecompressing);
             }
-            numLeftZipDecompress -= zipNum;
+            Interlocked.Add(ref numLeftZipDecompress, -zipNum);
         }
 
         private static int DecompressZipFile(string zipFile, string destDir, bool fullpath)
@@ -987,6 +997,7 @@ namespace MELVERIX
             localMd5Path += "md5.txt";
 
             string allContent = string.Empty;
+            if (File.Exists(localMd5Path))
             using (Stream saveStream = File.Open(localMd5Path, FileMode.Open))
             {
                 StreamReader reader = new StreamReader(saveStream);
@@ -994,7 +1005,7 @@ namespace MELVERIX
                 reader.Close();
                 reader.Dispose();
             }
-            int index = allContent.IndexOf(relativeFilePath);
+            int index = ("#" + allContent).IndexOf("#" + relativeFilePath + "@");
             if (index >= 0)
             {
                 int nextIndex = allContent.IndexOf('#', index);
@@ -1013,7 +1024,7 @@ namespace MELVERIX
                     newer = relativeFilePath + "@1@0@0@" + md5Struct.md5;
                 }
 
-                allContent = allContent.Replace(older, newer);
+                allContent = allContent.Substring(0, index) + newer + allContent.Substring(nextIndex);
             }
             else
             {
@@ -1033,6 +1044,7 @@ namespace MELVERIX
 
             {
                 QDebug.Log(DEBUG_LEVEL.INFO, "download file " + filePath + " update md5 " + localMd5Path, DEBUG_CATEGORY.RESOURCE, false);
+                Directory.CreateDirectory(Path.GetDirectoryName(localMd5Path));
                 using (StreamWriter md5StreamWriter = new StreamWriter(localMd5Path))
                 {
                     md5StreamWriter.Write(allContent);
