@@ -926,7 +926,7 @@ namespace MELVERIX
         [ExportToLua]
         public GameObject LoadFxAssetBundle(string resName, int fxType)
         {
-            bool isResource = !DicFxDeps.ContainsKey(resName);
+            bool isResource = DicFxDeps == null || !DicFxDeps.ContainsKey(resName);
             if (isResource)
             {
                 string path = fxType == (int)QFxType.UI ? "Effect/UI_FX/" : (fxType == (int)QFxType.Scene ? "Effect/Scene_FX/" : "Effect/Character_FX/");
