@@ -626,8 +626,11 @@ namespace MELVERIX
 
         private void AddFriend_Handler(object param)
         {
-            Transform btnFriend_Trans = this.m_RelationListTrans[this.AddPlayerId];
-            btnFriend_Trans.Find("BtnFriend").gameObject.SetActive(false);
+            Transform btnFriend_Trans;
+            if (this.m_RelationListTrans.TryGetValue(this.AddPlayerId, out btnFriend_Trans) && null != btnFriend_Trans)
+            {
+                btnFriend_Trans.Find("BtnFriend").gameObject.SetActive(false);
+            }
         }
 
         private void OnClick_BtnGetInfo(GameObject obj)
