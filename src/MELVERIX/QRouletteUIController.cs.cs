@@ -42,16 +42,16 @@ namespace MELVERIX
             tweenRotation.animationCurve = tweenRotationDefault.animationCurve;
             tweenRotation.Play(true);
             
-            // Only the latest tween is tracked, so rapid clicks leave earlier tweens behind and
-            // they are never destroyed.
+            // Only the latest tween is tracked; each tween destroys itself when it finishes.
             curTween = tweenRotation;
         }
 
         private void OnFinish_TweenRotation()
         {
-            if (curTween != null)
+            TweenRotation finished = UITweener.current as TweenRotation;
+            if (finished != null)
             {
-                Destroy(curTween);
+                Destroy(finished);
             }
         }
     }
