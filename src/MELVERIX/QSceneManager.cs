@@ -201,6 +201,10 @@ namespace MELVERIX
                 
                 }
             }
+            else
+            {
+                SetSceneActive(scene, isActive);
+            }
         }
 
         private void DestoryScene(Scene scene)
