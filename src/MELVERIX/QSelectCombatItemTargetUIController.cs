@@ -148,7 +148,8 @@ namespace MELVERIX
 		{
 			for (int i = 0; i < itemList.Count; i++)
 			{
-				UpdateItemState(itemList[i], i);
+				if (i < fightData.fightController.ActorControllerArray.Length)
+					UpdateItemState(itemList[i], i);
 			}
 		}
     }
