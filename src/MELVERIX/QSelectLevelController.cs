@@ -80,7 +80,11 @@ namespace MELVERIX
 
         protected override void  DoDestroy()
         {
+            // Every loaded layer is released here, so the window is moved below layer 0 for this call.
+            int layer = currentLayer;
+            currentLayer = -QSelectLevelData.MAX_LAYER - 3;
             DestoryLevel();
+            currentLayer = layer;
         }
 
         public override void PreDestroy()
