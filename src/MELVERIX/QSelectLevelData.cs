@@ -115,6 +115,8 @@ namespace MELVERIX
 
                 List<LevelDto> easy_levels = chapter_list[ChapterIndex].easy_level;
 
+                LevelIndex = -1;
+
                 // LevelIndex ends on the last easy level before the first one without stars, so -1
                 // means nothing is cleared yet.
                 for (int i = 0; i < easy_levels.Count; i++)
