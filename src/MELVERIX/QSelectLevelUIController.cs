@@ -685,10 +685,10 @@ namespace MELVERIX
             // first level.
             if (level < 0)
             {
-                // _currentLevel is accepted up to levelCount inclusive, which is one past the last
-                // index. The lower bound also excludes level 0, so a selection of 0 gets
+                // _currentLevel is accepted up to levelCount - 1, the last index. The lower bound
+                // also excludes level 0, so a selection of 0 gets
                 // re-chosen.
-                if (_currentLevel > 0 && (_currentLevel <= levelCount))
+                if (_currentLevel > 0 && (_currentLevel < levelCount))
                 {
                     level = _currentLevel;
                 }
