@@ -273,21 +273,21 @@ namespace MELVERIX
                 SevenTargetCfg cfg = CfgManager.GetConfigById<SevenTargetCfg>(taskInfo.id);
                 if (taskInfo.type == _type)
                 {
-                    // This returns rather than skipping, so later tasks of the same type on this
-                    // day are left untouched and TaskUpdate is not sent.
+                    // A completed task is skipped, so later tasks of the same type on this day
+                    // still progress.
                     if (taskInfo.completetCount >= taskInfo.needCount)
                     {
-                        return;
+                        continue;
                     }
                     switch (_type)
                     {
                         case SevenGoalType.GUARDIAN:
                             // For GUARDIAN, _count is matched against TargetPara2 and is not
-                            // added. Each matching call adds exactly 1, and a mismatch returns
-                            // without TaskUpdate.
+                            // added. Each matching call adds exactly 1, and a mismatch skips
+                            // this task.
                             if (cfg.TargetPara2 != _count)
                             {
-                                return;
+                                continue;
                             }
                             taskInfo.completetCount = taskInfo.completetCount + 1;
                             break;
