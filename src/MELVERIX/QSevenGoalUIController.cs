@@ -141,8 +141,10 @@ namespace MELVERIX
 
             MiscCfg blackShopNPCCfg = CfgManager.GetConfigById<MiscCfg>((int)MiscCfgDefine.MiscCfg.SevenGoalSpeConfigId);
             AnimationCfg npcAnimationModel = CfgManager.GetConfigById<AnimationCfg>(int.Parse(blackShopNPCCfg.Para1));
-            // A new actor is made on every call to this method, and only the last one is released
-            // in DoDestroy.
+            // A new actor is made on every call to this method; the previous one is released first,
+            // and the last one is released in DoDestroy.
+            if (actorModel != null)
+                QActorManager.Instance.ReleaseActor(actorModel);
             actorModel = QActorManager.Instance.CreatePet((PetCfg)null, npcAnimationModel);
             Transform anchor = actorModel.Instance.transform;
             anchor.parent = content2.Find("Pos");
@@ -276,9 +278,8 @@ namespace MELVERIX
             content2.gameObject.SetActive(false);
             currentIndex = dayIndex;
             InitButtonState(dayIndex);
-            // The last child is skipped; childCount - 1 assumes one extra child beyond the reused
-            // rows.
-            for (int i = 0; i < grid.transform.childCount - 1; i++)
+            // Every reused row is reset to its free name and hidden.
+            for (int i = 0; i < grid.transform.childCount; i++)
             {
                 Transform child = grid.transform.GetChild(i);
                 child.name = (i * -1).ToString();
