@@ -547,6 +547,9 @@ namespace MELVERIX
         {
             _filterPanel.gameObject.SetActive(false);
             _selectedItem = null;
+            _selectedDto = null;
+            UpdateSelection();
+            ShowItemDesc();
         }
 
         private void OnClickFilterOK(GameObject g)
