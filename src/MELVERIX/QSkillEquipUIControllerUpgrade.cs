@@ -265,6 +265,11 @@ namespace MELVERIX
             {
                 QTaskDataNew.Instance.UpdateCountTaskProgress(TaskType.TASK_OPEN_SKILL_NODE);
                 QSevenGoalData.Instance.UpdateSevenGoalProgress(QSevenGoalData.SevenGoalType.SKILL_NODE, data.SkillInfo.learned_skill_node_id);
+                if (null != m_BtnOpen)
+                {
+                    m_BtnOpen.isEnabled = true;
+                }
+                QUIManager.Instance.RemoveUIByName("UI_SkillUpgrade");
             }
         }
 
