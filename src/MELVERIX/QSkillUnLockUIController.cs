@@ -90,10 +90,6 @@ namespace MELVERIX
                 QCommon.SetBorderSprite(border, goodsIconParam.QualityIcon);
                 itemName.text = string.Empty;
             }
-            // These calls run after both branches, so skill-book fragments also end up with the
-            // common icon and border.
-            QCommon.SetIconSprite(Icon, goodsIconParam.Icon, goodsIconParam.AtlasName);
-            QCommon.SetBorderSprite(border, goodsIconParam.QualityIcon);
             UILabel materialNum = materialTrans.Find("Count").GetComponent<UILabel>();
             int count = QYBagData.Instance.GetGoodsCountInBag(showCfg.RequireItemId);
             materialNum.color = count < cfg.RequireItemNum ? new Color(1.0f, 0.0f, 0.0f) : new Color(1.0f, 0.627451f, 0.43137255f);
