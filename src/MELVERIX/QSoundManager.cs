@@ -463,6 +463,11 @@ namespace MELVERIX
                 }
             }
             
+            else if (index >= 0)
+            {
+                bgm.Index = index;
+            }
+
             // When nothing is playing, the struct is played even if the track matches, so
             // returning to a scene with stopped music starts it again.
             if (isNeedPlay || !IsBGMPlaying())
@@ -573,14 +578,13 @@ namespace MELVERIX
                 if (oldCurrentBgm != null)
                 {
                     float fadeOutTime = oldCurrentBgm.fadeOutTime[oldCurrentBgm.Index];
-                    // The onupdate callback fires on every tween step, so FinishFadeOutBgm, and
-                    // with it the clip load and Play, runs repeatedly during the fade rather than
-                    // once at the end.
+                    // The oncomplete callback fires once at the end of the fade, so
+                    // FinishFadeOutBgm, and with it the clip load and Play, runs a single time.
                     iTween.AudioTo(gameObject, iTween.Hash(
                         "volume", 0f,
                         "time", fadeOutTime,
                         "easetype", iTween.EaseType.easeOutExpo,
-                        "onupdate", (System.Action<object>)((o) => {
+                        "oncomplete", (System.Action<object>)((o) => {
                         FinishFadeOutBgm();
                     })
                     ));
@@ -613,7 +617,7 @@ namespace MELVERIX
                         "volume", volume,
                         "time", fadeInTime,
                         "easetype", iTween.EaseType.easeOutExpo,
-                        "onupdate", (System.Action<object>)((o) => {
+                        "oncomplete", (System.Action<object>)((o) => {
                         FinishFadeInBgm();
                     })
                     ));
@@ -636,9 +640,9 @@ namespace MELVERIX
 
         private void FinishFadeInBgm()
         {
-            if (bgmusic != null)
+            if (bgmusic != null && currentBgm != null)
             {
-                bgmusic.volume = BgmVolumePercent;
+                bgmusic.volume = BgmVolumePercent * currentBgm.soundCfg[currentBgm.Index].Volume;
             }
         }
 
@@ -704,6 +708,7 @@ namespace MELVERIX
                 info.listLifeTime.Clear();
             }
             poolSfx.Clear();
+            _petSoundId = -1;
         }
 
         [ExportToLua]
@@ -760,8 +765,11 @@ namespace MELVERIX
                     // one is noticed as finished in FixedUpdate2.
                     if (id > 0 && _petSoundId < 0)
                     {
-                        _petSoundId = id;
                         PlaySfx(id);
+                        if (IsSfxOn && poolSfx.ContainsKey(id))
+                        {
+                            _petSoundId = id;
+                        }
                     }
                 }
             }
