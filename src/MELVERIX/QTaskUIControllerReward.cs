@@ -207,6 +207,9 @@ namespace MELVERIX
         private void UpdateRewardInfo()
         {
             ClearRewardList();
+            displayIndex = 0;
+            duration = 0f;
+            m_TweenIndex = 0;
 
             SetDropCommonItem();
 
@@ -268,6 +271,7 @@ namespace MELVERIX
         List<QDropParam> m_DropItem = new List<QDropParam>();
         void SetDropCommonItem()
         {   
+            m_DropItem.Clear();
             int gold = 0;
             int dig = 0;
             int exp = 0;
@@ -314,8 +318,7 @@ namespace MELVERIX
                 }
                 else
                 {
-                    // m_DropItem is never cleared, so a repeated reward refresh keeps earlier
-                    // entries.
+                    // m_DropItem is cleared at the start of each reward refresh.
                     m_DropItem.Add(normalDrop[i]);
                 }
 
@@ -337,12 +340,12 @@ namespace MELVERIX
 
             m_Gold.text = gold.ToString();
             // The currency labels are appended after the header entries added in InitUI, so they
-            // are revealed last; calling this again would append them a second time.
-            DisplaySequence.Add(m_Gold.transform);
+            // are revealed last; calling this again does not append them a second time.
+            if (!DisplaySequence.Contains(m_Gold.transform)) DisplaySequence.Add(m_Gold.transform);
             m_Essence.text = dig.ToString();
-            DisplaySequence.Add(m_Essence.transform);
+            if (!DisplaySequence.Contains(m_Essence.transform)) DisplaySequence.Add(m_Essence.transform);
             m_Exp.text = exp.ToString();
-            DisplaySequence.Add(m_Exp.transform);
+            if (!DisplaySequence.Contains(m_Exp.transform)) DisplaySequence.Add(m_Exp.transform);
 
         }
 
@@ -422,7 +425,7 @@ namespace MELVERIX
                         displayIndex++;
                         duration = 0;
                         // Icon tweens start only after the last sequenced entry is shown;
-                        // displayIndex is never reset, so this fires once per controller.
+                        // displayIndex is reset on each reward refresh, so this fires once per refresh.
                         if (displayIndex >= DisplaySequence.Count)
                         {
                             StartTweenScale();
