@@ -1539,7 +1539,7 @@ namespace MELVERIX
 
             public void RequestSwapTeamCell(int from_row, int from_col, int to_row, int to_col)
             {
-                if (from_row == from_col && to_row == to_col)
+                if (from_row == to_row && from_col == to_col)
                 {
                     return;
                 }
