@@ -526,7 +526,8 @@ namespace MELVERIX
 		{
 			// Parses the label, not the input. Both are kept equal so the two stay in step. The
 			// count never goes below 1.
-			var count = int.Parse(Count.text);
+			var count = 0;
+			int.TryParse(Count.text, out count);
 			if (count > 1)
 			{
 				CountInput.value = Count.text = (--count).ToString();
@@ -539,7 +540,8 @@ namespace MELVERIX
 		/// <param name="obj"></param>
 		private void OnClick_BtnRight(GameObject obj)
 		{
-			var count = int.Parse(Count.text);
+			var count = 0;
+			int.TryParse(Count.text, out count);
 			// The count never exceeds maxCount, which is the owned quantity of the item.
 			if (count < maxCount)
 			{
