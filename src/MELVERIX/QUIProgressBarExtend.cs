@@ -16,11 +16,12 @@ namespace MELVERIX
 
 
         /// <summary>
-        /// Every change starts its own 0.1 s delay. After it, the bar drains at 0.4 per second, so
-        /// 0.8 to 0.4 takes 1 s.
+        /// Every change starts its own 0.1 s delay. The drained bar is this same bar, already at the
+        /// new value, so the drain only holds it there; its own steps are not taken as changes.
         /// </summary>
         void OnChange_ProgressBar()
         {
+            if (b_draining) return;
             value_new = UIProgressBar.current.value;
             StartCoroutine(DelayTime());
         }
@@ -30,12 +31,14 @@ namespace MELVERIX
 
             if (b_on_change)
             {
+                b_draining = true;
                 progress_bar_bg_fg.value -= Time.deltaTime * 0.4f;
                 if (progress_bar_bg_fg.value <= value_new)
                 {
                     progress_bar_bg_fg.value = value_new;
                     b_on_change = false;
                 }
+                b_draining = false;
             }
         }
 
@@ -49,6 +52,7 @@ namespace MELVERIX
         private UIProgressBar progress_bar_bg_fg;
 
         private bool b_on_change = false;
+        private bool b_draining = false;
         private float value_new = 0;
 
     }
