@@ -92,9 +92,9 @@ namespace MELVERIX
 
             UpdateUpperInfo();
 
-            m_CurrentVipLevel = QYPlayerInfoData.Instance.VipLevel;
+            m_CurrentVipLevel = QYPlayerInfoData.Instance.VipLevel == 0 ? 1 : QYPlayerInfoData.Instance.VipLevel;
             // A level-0 player is shown level 1, since the browser never goes below 1.
-            UpdateVipInfo(m_CurrentVipLevel == 0 ? 1 : m_CurrentVipLevel);
+            UpdateVipInfo(m_CurrentVipLevel);
         }
 
 
@@ -140,8 +140,8 @@ namespace MELVERIX
             // A VIP info push resets browsing to the player's own level.
             UpdateUpperInfo();
 
-            m_CurrentVipLevel = QYPlayerInfoData.Instance.VipLevel;
-            UpdateVipInfo(m_CurrentVipLevel == 0 ? 1 : m_CurrentVipLevel);
+            m_CurrentVipLevel = QYPlayerInfoData.Instance.VipLevel == 0 ? 1 : QYPlayerInfoData.Instance.VipLevel;
+            UpdateVipInfo(m_CurrentVipLevel);
         }
         //点击到物品
         private void OnclickIcon(GameObject obj)
