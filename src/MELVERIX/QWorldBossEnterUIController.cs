@@ -414,6 +414,7 @@ namespace MELVERIX
         private void OnWorldBossPreStart(System.Object param)
         {
             enterSceneButton.gameObject.SetActive(true);
+            QCommon.SetBtnEnabled(enterSceneButton, !exitButton.gameObject.activeSelf);
             tipsLable.gameObject.SetActive(false);
             countDownNameLabel.text = QLanguage.GetLangCustom("WORLDBOSSSPRETARTNAME");
             countDownController.SetCountDownTimeAux(worldBossData.GetLeftSeconds());
@@ -422,6 +423,7 @@ namespace MELVERIX
         private void OnWorldBossStart(System.Object param)
         {
             enterSceneButton.gameObject.SetActive(true);
+            QCommon.SetBtnEnabled(enterSceneButton, !exitButton.gameObject.activeSelf);
             tipsLable.text = QLanguage.GetLangCustom("WORLDBOSSSTART");
             countDownNameLabel.text = QLanguage.GetLangCustom("Real_CloseCountDowm") + QLanguage.GetLangCustom("Common_Symbol");
             // Once the event has started, the countdown switches to the remaining active time.
