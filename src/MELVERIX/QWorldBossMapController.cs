@@ -18,6 +18,7 @@ namespace MELVERIX
 		/// successful re-enter.
 		/// </summary>
 		private bool hasSendEnterWorldBoss = false;
+		private bool hasShownTeamModeTip = false;
 
 		private const int WorldBossRespawn_Point = 1;
 
@@ -193,14 +194,23 @@ namespace MELVERIX
 				&& player.transform.position.DistanceSq(GetRespawnById(WorldBossRespawn_Point).position) < DISTANCE_FROM_BOSS * DISTANCE_FROM_BOSS)
 			{
 				// Team mode blocks entry with a tip and leaves the flag unset, so the check runs
-				// again each fixed step while the player stays in range.
+				// again each fixed step while the player stays in range; the tip shows once until
+				// the player leaves the range.
 				if (QGameModeManager.Instance.IsInTeamMode)
 				{
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("WORLDBOSSTEAMMODNOTENTER"), 3);
+					if (!hasShownTeamModeTip)
+					{
+						QCommon.CreateAutoTips(QLanguage.GetLangCustom("WORLDBOSSTEAMMODNOTENTER"), 3);
+						hasShownTeamModeTip = true;
+					}
 					return;
 				}
 				hasSendEnterWorldBoss = true;
 				worldBossData.internalData.RequestChallengeMapWorldBoss();
+			}
+			else
+			{
+				hasShownTeamModeTip = false;
 			}
 		}
 
