@@ -65,9 +65,8 @@ namespace MELVERIX
 		private void OnWorldBossInit_Handler(object param)
 		{
 			WorldBossCombatDto bossInfo = _data.internalData.bossInfo;
-			// The raw remaining hp is assigned to the bar; other code here divides by boss_max_hp
-			// first.
-			bossHp.value = bossInfo.boss_left_hp;
+			// The remaining hp is divided by boss_max_hp before it is assigned to the bar.
+			bossHp.value = (float)bossInfo.boss_left_hp / bossInfo.boss_max_hp;
 			countDownTimeController.SetCountDownTimeAux(bossInfo.boss_left_time);
 			List<WorldBossRankDto> list = bossInfo.top_five_rank;
 			for (int i = 0; i < list.Count; i++)
@@ -87,11 +86,12 @@ namespace MELVERIX
 			Transform myselfTrans = transPanel.Find("BottomRight/itemBg6");
 			if (bossInfo.myself_rank == null)
 			{
-				// The player's row is hidden when the message has no self entry; nothing in this
-				// handler shows it again.
+				// The player's row is hidden when the message has no self entry and shown again
+				// when a later message has one.
 				myselfTrans.gameObject.SetActive(false);
 				return;
 			}
+			myselfTrans.gameObject.SetActive(true);
 			WorldBossRankDto self = bossInfo.myself_rank;
 			UILabel lblMyRank = myselfTrans.Find("LabelRank").GetComponent<UILabel>();
 			UILabel lblMyName = myselfTrans.Find("LabelName").GetComponent<UILabel>();
