@@ -75,9 +75,9 @@ namespace MELVERIX
             UILabel title = Ankor_T1.Find("Map_Title/Label").GetComponent<UILabel>();
             title.text = QLanguage.GetLangCustom("World_Map_Text_Title");
 
-            // Overwrites the earlier distance: scroll limits are symmetric, ±(BgLeft.height − half
-            // clip width). BgLeft.height is used here, not its width.
-            distance = BgLeft.height - clipRegion.z / 2.0f;
+            // Overwrites the earlier distance: scroll limits are symmetric, ±(BgLeft.width − half
+            // clip width).
+            distance = BgLeft.width - clipRegion.z / 2.0f;
             mMaxleft = distance;
             mMaxRight = -distance;
 
