@@ -767,8 +767,7 @@ namespace MELVERIX
 					count = GetGemCountInBag(cfg_id);
 					break;
 				case QConfigType.SKILLBOOK:
-					SkillBookDto skillBookDto = GetSkillBookInBag(cfg_id);
-					count = (skillBookDto == null) ? 0 : 1;
+					count = GetSameSkillBookCountInBag(cfg_id);
 					break;
 				case QConfigType.ATTRIBUTE:
 					// These attribute config ids map to player currencies and scores that are kept
@@ -1394,8 +1393,12 @@ namespace MELVERIX
 						case QMaterialType.PLAYER_SKILL_BOOK:
 						case QMaterialType.EGG_ROLL:
 						case QMaterialType.TREASURE_MAP:
+						case QMaterialType.FLOWER:
+						case QMaterialType.RED_PACKET:
+						case QMaterialType.SPARK:
 						case QMaterialType.MARRY_STUFF_USABLE:
 						case QMaterialType.MARRY_STUFF_UNUSABLE:
+						case QMaterialType.TRANSFORMATION:
 							bagType = 0;
 							break;
 						case QMaterialType.PET_SKILL_EXP_BOOK:
