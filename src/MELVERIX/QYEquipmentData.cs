@@ -271,6 +271,7 @@ namespace MELVERIX
 
                 equipment.equipped = true;
                 equippedEquipmentList.Add(equipment);
+                sameTypeEquipmentList = GetSameTypeEquipmentList(equipmentList);
                 
                 QYBagData.Instance.UnsetGoodsState(equipment_id, equipment.config_id);
             }
