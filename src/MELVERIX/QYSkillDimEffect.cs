@@ -106,6 +106,8 @@ namespace MELVERIX
         public void StopEffect()
         {
             ClearAll();
+            _dimStarted = false;
+            _maskMat.SetFloat("_DimFactor", 0);
             enabled = false;
         }
 
