@@ -214,7 +214,7 @@ namespace MELVERIX
             // Login_ServerInfoChanged.
             QLoginData.Instance.SelectedServer.id = int.Parse(dict["serverid"]);
             QLoginData.Instance.SelectedServer.name = dict["servername"];
-            string address = dict["address"];
+            string address = dict.ContainsKey("address") ? dict["address"] : null;
             if (address != null)
             {
                 string[] addresses = address.Split(',');
@@ -418,8 +418,8 @@ namespace MELVERIX
         [ExportToLua]
         public void RechargeMonthCard(int type)
         {
-            // The type is not used. The call passes null, so Recharge sends an empty productId.
-            Recharge(null);
+            // The config for this type is passed on; if none matches, Recharge sends an empty productId.
+            Recharge(GetRechargeMonthCardCfg(type));
         }
 
         /// <summary>
@@ -736,8 +736,8 @@ namespace MELVERIX
         //大区列表刷新后接受返回信息： NGUT_HC#servername#测试服&serverid#2&isnewserver#0&
         public void SelectServerResult(string result)
         {
-            // The message carries serverid and servername. SetServerInfo also reads "address" and
-            // throws if it is missing.
+            // The message carries serverid and servername. SetServerInfo also reads "address" when
+            // it is present.
             Dictionary<string, string> dict = DecodeStringToDict(result);
             SetServerInfo(dict);
         }
@@ -977,15 +977,14 @@ namespace MELVERIX
         public Texture2D GetScreenshot2()
         {
             int w = 0; int h = 0;
-            // Integer division: 1920x1080 gives ratio 1, so w = 1024 and h = 1080. A portrait
-            // screen such as 1080x1920 gives ratio 0, and h would divide by zero if width reached
-            // 1024.
-            int ratio = Screen.width / Screen.height;
+            // Float ratio of width to height, so a scaled-down size keeps the screen aspect for
+            // both landscape and portrait screens.
+            float ratio = (float)Screen.width / Screen.height;
             //宽小于1024时直接取原尺寸  否则高度换算
             if (Screen.width >= 1024)
             {
                 w = 1024;
-                h = Screen.height / ratio;
+                h = (int)(w / ratio);
             }
             else
             {
