@@ -81,8 +81,8 @@ namespace MELVERIX
 
 		void Update()
 		{
-			// mSprite is only fetched in RebuildSpriteList, so nothing animates until namePrefix
-			// has been set.
+			// mSprite is only fetched in RebuildSpriteList, which Play runs when it has not
+			// run yet.
 			if (mSprite != null && mSprite.isVisible && _isPlaying && mSpriteNames.Count > 1 && Application.isPlaying && mFPS > 0f)
 			{
 				// Unscaled time keeps the animation running while Time.timeScale is 0.
@@ -156,7 +156,8 @@ namespace MELVERIX
 			_lifeTime = time;
 			// A time of 0 or less means no time limit.
 			_isTimed = time > 0f;
-			ResetSP();
+			if (mSprite == null) RebuildSpriteList();
+			else ResetSP();
 			enabled = true;
 		}
 
