@@ -42,10 +42,10 @@ namespace MELVERIX
                 {
                     for (int i = 0; i < sp.Length; i++)
                     {
-                        // Each entry is "id,offsetX,time". The Length > 0 check does not ensure
-                        // three fields, so an entry with fewer fields throws IndexOutOfRange.
+                        // Each entry is "id,offsetX,time". Entries with fewer than three fields
+                        // are skipped.
                         string[] sp1 = sp[i].Split(',');
-                        if (sp1 != null && sp1.Length > 0)
+                        if (sp1 != null && sp1.Length >= 3)
                         {
                             int id = int.Parse(sp1[0]);
                             float offsetX = float.Parse(sp1[1]);
