@@ -128,9 +128,17 @@ namespace MELVERIX
                     {
                         // The rest pose is captured after the delay, not when the shake was added.
                         _orgPos = _transform.localPosition;
-                        _targetPos = _orgPos;
-
                         _orgRot = _transform.localRotation;
+                        foreach (QCameraShake c in GetComponents<QCameraShake>())
+                        {
+                            if (c != this && c.enabled && !c.firstUpdate)
+                            {
+                                _orgPos = c._orgPos;
+                                _orgRot = c._orgRot;
+                                break;
+                            }
+                        }
+                        _targetPos = _orgPos;
                         _targetRot = _orgRot;
 
                         firstUpdate = false;
@@ -243,10 +251,12 @@ namespace MELVERIX
                 case ShakeType.Rotation:
                     this.UpdateTweenRotation();
                     break;
-                // Both update methods advance the shared _nextShake, so the rotation step sees a
-                // retarget already done by the position step.
+                // Both update methods advance the shared _nextShake, so it is reset between them
+                // to let the rotation step retarget on the same tick as the position step.
                 case ShakeType.Mix12:
+                    float mixNext = _nextShake;
                     this.UpdateTweenPosition();
+                    _nextShake = mixNext;
                     this.UpdateTweenRotation();
                     break;
             }
