@@ -151,6 +151,34 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AchievementReachedWhileItsScreenIsOpenShowsTheNextTargetAndTheSamePoints()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                var role = play.Server.State.Accounts["alice"].Roles[0];
+                FirstTask(play, role);
+                play.Until(() => role.Collected == 1);
+                const string list = "UI/UI_Achievement/Root/Panel/Content0/List/Grid/";
+                const string point = "UI/UI_Achievement/Root/Panel/Achieved/Point";
+                OpenFromMore(play, 210035);
+                play.WaitFor(list + "3/Name");
+                int before = int.Parse(play.Label(point));
+
+                // The second task handed in with the screen open: the server's push brings the tasks done to
+                // their second star, and the screen shows it at once.
+                play.Do("click " + Cell);
+                ClickAway(play, RewardExit);
+                play.Until(() => role.TaskId == 3);
+                Func<string> tasksDone = () => Enumerable.Range(0, 4).Select(i => list + i + "/")
+                    .First(row => play.Label(row + "Name") == "村中能手") + "ProgressBar/Count";
+                play.Until(() => play.Label(tasksDone()) == "2/3");
+                // Points are counted once per star: the second star adds its own.
+                Assert.Equal(before + 20, int.Parse(play.Label(point)));
+            }
+        }
+
+        [Fact]
         public void SevenDayGoalsClaimTodaysAndKeepTheNextDayShut()
         {
             using (var play = new Play())
