@@ -206,6 +206,49 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ABidOutrunByAnotherIsRaisedFromTheNewTopPrice()
+        {
+            using (var play = new Play())
+            using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
+            using (var carol = new Play.Client(play.Server, "carol", "Hero3"))
+            {
+                play.ToMap();
+                var alice = play.Server.State.Accounts["alice"].Roles[0];
+                // Bob auctions his pet spirit from 100; Alice opens its bid box.
+                var bobRole = play.Server.State.RoleById(bob.RoleId);
+                int spirit = bobRole.Bag.pet_spirit.First(x => x.cfg_id == 51001).id;
+                bob.Send(MsgIdEnum.MSG_SELL_TRADE_ITEM, new SellTradeItemRequest { item_id = spirit, cfg_id = 51001, count = 1, unit_price = 100, time = 12 });
+                bob.Read<SellTradeItemResponse>(MsgIdEnum.MSG_SELL_TRADE_ITEM);
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_BR/Root/Btn_210016");
+                play.WaitFor(Trade + "MainTab0");
+                play.Do("click " + Trade + "MainTab0");
+                string menu = Trade + "Buy/Left/List/Table/Level1MenuItem_1";
+                play.Do("click " + menu);
+                play.Do("click " + menu + "/Tween/Grid/Level2MenuItem_100");
+                string buy = Trade + "Buy/Right/Content/RightContent_0/Grid/Item_0/Btns/BtnBuy_0";
+                play.WaitFor(buy);
+                play.Do("click " + buy);
+                const string Tips = "UI/UI_AuctionTips/Root/Panel/";
+                play.WaitFor(Tips + "Auction");
+
+                // Carol bids 150 meanwhile: Alice's 100 is refused with the listing as it is now, and one step up
+                // goes from Carol's price (180), which the server takes.
+                var auction = play.Server.State.Listings.Single().Item;
+                carol.Send(MsgIdEnum.MSG_AUCTION_TRADE_ITEM, new AuctionTradeItemRequest { trade_id = auction.id, money = 150 });
+                Assert.Equal(0, carol.Read<AuctionTradeItemResponse>(MsgIdEnum.MSG_AUCTION_TRADE_ITEM).result);
+                play.Do("click " + Tips + "Auction");
+                play.Until(() => play.Label(Tips + "Content/Now/Diamond/Num") == "150");
+                Assert.Equal(carol.RoleId, auction.maxPlayerId);
+                play.Do("click " + Tips + "Content/Self/Add");
+                Assert.Equal("180", play.Label(Tips + "Content/Self/Diamond/Num"));
+                play.Do("click " + Tips + "Auction");
+                play.Until(() => !play.Shown("UI/UI_AuctionTips") && auction.maxPlayerId == alice.Id);
+                Assert.Equal(180, auction.maxPrice);
+                Assert.Equal(320, alice.BlueDiamond);
+            }
+        }
+
+        [Fact]
         public void ShopsSellForTheirPriceAndEggsGiveFragments()
         {
             using (var play = new Play())
