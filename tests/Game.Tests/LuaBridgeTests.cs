@@ -166,5 +166,36 @@ namespace Game.Tests
             Assert.True(positions.Min(p => Vector3.Distance(middle, p)) < 2);
             Assert.True(Vector3.Distance(end, positions[positions.Count - 1]) < 0.01f);
         }
+
+        [Fact]
+        public void AChunkThatStopsListeningInItsCallbackLeavesTheNextCallbackHeard()
+        {
+            // Two callbacks of a chunk on the server list's event; the first stops listening when it hears it.
+            Run("local ec = MELVERIX.QEventCenter.Instance\n" +
+                "heard = ''\n" +
+                "function first() heard = heard .. 'a'; ec:UnregisterLuaEvent(" + QEventType.CORE_SERVER_LIST_UPDATE + ", first, nil) end\n" +
+                "function second() heard = heard .. 'b' end\n" +
+                "ec:RegisterLuaEvent(" + QEventType.CORE_SERVER_LIST_UPDATE + ", first, nil)\n" +
+                "ec:RegisterLuaEvent(" + QEventType.CORE_SERVER_LIST_UPDATE + ", second, nil)");
+            QEventCenter.Instance.SendEvent(QEventType.CORE_SERVER_LIST_UPDATE, null);
+            QEventCenter.Instance.SendEvent(QEventType.CORE_SERVER_LIST_UPDATE, null);
+            Assert.Equal("abb", Get<string>("heard"));
+        }
+
+        [Fact]
+        public void ATimerThatATimerOfAChunkSetsFiresOnTheNextUpdate()
+        {
+            // A timer of no delay that sets itself again, three times in all: one firing each update.
+            Run("local ec = MELVERIX.QEventCenter.Instance\n" +
+                "fired = 0\n" +
+                "function again() fired = fired + 1; if fired < 3 then ec:SendTimerHandlerEvent(" + QEventType.CORE_SERVER_LIST_UPDATE + ", again, nil, nil, 0) end end\n" +
+                "ec:SendTimerHandlerEvent(" + QEventType.CORE_SERVER_LIST_UPDATE + ", again, nil, nil, 0)");
+            for (int update = 1; update <= 3; update++)
+            {
+                PlayerLoopStandIn.RunFrame(0.02f);
+                QEventCenter.Instance.Update();
+                Assert.Equal(update, Get<int>("fired"));
+            }
+        }
     }
 }
