@@ -160,6 +160,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheListOpensOnTheLastGuardianWhenEveryOneIsOpen()
+        {
+            using (var play = new Play())
+            {
+                // A role of level 20 has all three guardians open.
+                using (var made = new Play.Client(play.Server, "alice", "Hero1"))
+                {
+                    play.Server.State.RoleById(made.RoleId).Level = 20;
+                }
+                play.StartAgain();
+                play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TL/PlayerInfo/LabelRoleName", 60);
+                play.Command("wait 3.5");
+                OpenList(play);
+                // The list picks one by itself, lit, and shows it on the left.
+                const string Items = List + "Bottom/List/Grid/";
+                play.Until(() => play.Shown(Items + "Item_1/HighLight") || play.Shown(Items + "Item_2/HighLight"));
+                Assert.True(play.Shown(Items + "Item_2/HighLight"));
+                Assert.False(play.Shown(Items + "Item_1/HighLight"));
+                Assert.Equal(("熔岩巨人", "(火山守護)"), (play.Label(List + "Left/Name/Label"), play.Label(List + "Left/Name")));
+            }
+        }
+
+        [Fact]
         public void KeysAreBoughtForRedDiamondsWithinTheDaysLimit()
         {
             using (var play = new Play())
