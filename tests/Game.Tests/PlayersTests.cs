@@ -176,6 +176,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ThePopupOnARoleExploringLabelsTheFriendButtonAndNotTheReportButton()
+        {
+            using (var play = new Play())
+            using (var bob = new Play.Client(play.Server, "bob", "Hero2"))
+            {
+                play.ToMap();
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_TR/Info/BtnWorldmap");
+                play.WaitFor("UI/UI_WorldMap/Root/Panel/BgOne/BgLeft/mapNameNode/1/1");
+                play.Do("click UI/UI_WorldMap/Root/Panel/BgOne/BgLeft/mapNameNode/1/1");
+                play.Until(() => play.Label("UI/UI_Map/Root/Panel/M_Anchor_TR/Info/MapName") == "主城", 40);
+                bob.Send(MsgIdEnum.MSG_ENTER_SCENE, new EnterSceneRequest { scene_id = 1 });
+                play.WaitFor("UI/UI_Map/Root/HeadInfo/Panel3/" + bob.RoleId + "/Basic/Name");
+                bob.Send(MsgIdEnum.MSG_PLAYER_MOVE, new PlayerMoveRequest { position = new PositionDto { x = 0, y = 0, z = 7.78f } });
+
+                // Exploring, he is offered neither watching nor comparing notes: the buttons after the chat move up one.
+                bob.Send(MsgIdEnum.MSG_CHANGE_PLAYER_STATE, new ChangePlayerStateRequest { state = PlayerState.PLAYER_STATE_EXPLORATION });
+                play.Do("wait 3");
+                play.Until(() => { play.Command("touch 640 520"); play.Command("wait 1"); return play.Shown(Popup + "Grid/Icon_5"); });
+                Assert.False(play.Shown(Popup + "Grid/Icon_4"));
+                Assert.False(play.Shown(Popup + "Grid/Icon_11"));
+                Assert.Equal(("加為好友", "舉報"), (play.Label(Popup + "Grid/Icon_5/Label"), play.Label(Popup + "Grid/Icon_6/Label")));
+            }
+        }
+
+        [Fact]
         public void ABroadcastListingReachesTheOtherRolesAndASecondWithinTheCooldownCosts()
         {
             using (var play = new Play())
