@@ -99,6 +99,29 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>A locked pet stays out of the compose's auto fill: the other three of the lowest quality go in.</summary>
+        [Fact]
+        public void AutoFillLeavesALockedPetOutOfTheCompose()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                play.Do("click " + Hud + "Btn_210010");
+                play.WaitFor("UI/UI_PetInfo/Root/Panel/Right/List/Grid/5");
+                int first = Read(play, r => r.Pets[0].pet_id);
+                play.Do("click " + Tips + "Left/Basic/Lock");
+                play.Until(() => Read(play, r => r.Pets[0].protection_status) != PetProtectionStatus.PET_PROTECTION_FREE);
+
+                play.Do("click UI/UI_PetInfo/Root/Panel/Btns/BtnCompose");
+                play.Do("click UI/UI_PetCompose/Root/Panel/Btns/BtnAuto");
+                play.Do("click UI/UI_PetCompose/Root/Panel/Btns/BtnCompose");
+                play.Until(() => play.Label("UI/UI_PetResult/Root/Panel/Main/Name/Label") == "風鷹");
+                Assert.Equal(new[] { 10101, 10201, 10201, 10501 }, Read(play, r => r.Pets.Select(p => p.cfg_id).OrderBy(c => c).ToArray()));
+                Assert.Contains(Read(play, r => r.Pets), p => p.pet_id == first);
+                Assert.DoesNotContain("Exception", play.Log());
+            }
+        }
+
         [Fact]
         public void BeastsAreUnlockedRaisedByTonglingPleasedAndSentToTheFront()
         {
