@@ -211,5 +211,36 @@ namespace Game.Tests
                 Assert.Null(role.Fight);
             }
         }
+
+        [Fact]
+        public void AfterTheBossHasGoneTheEnterButtonTakesTheRoleToTheNextOne()
+        {
+            using (var play = new Play())
+            {
+                play.Server.State.Shift = DateTime.Today.AddHours(12) - DateTime.Now;
+                play.ToMap();
+                var state = play.Server.State;
+                const string Enter = "UI/UI_WorldBossEnter/Root/Panel_Top/";
+                const string Tips = "UI/UI_Map/Root/WorldBoss/UI_WorldBossTips/";
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_TR/Normal/Btns/Btn_210033");
+                play.WaitFor(Enter + "Button_Enter");
+                play.Do("click " + Enter + "Button_Enter");
+                play.WaitFor(Tips + "Bottom/BtnGo");
+                // Another role's last strike leaves the boss no HP: the role's next look at it says it has gone.
+                lock (state) state.BossHp = 0;
+                play.Do("wait 11");
+                // Out of the boss's map, a new boss is out: the screen, opened on the boss gone (its button off), asks
+                // again and shows the new one, and its button takes the role in.
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_TR/Info/BtnExitScience");
+                play.WaitFor("UI/UI_Map/Root/Panel/M_Anchor_TR/Normal/Btns/Btn_210033", 40);
+                lock (state) state.BossHp = StandInServer.State.Monsters[StandInServer.State.BossMonster][0];
+                play.Do("click UI/UI_Map/Root/Panel/M_Anchor_TR/Normal/Btns/Btn_210033");
+                play.WaitFor(Enter + "Button_Enter");
+                play.Until(() => play.Label(Enter + "TipsPanel/tipsLabel") == "首領已出現");
+                play.Do("click " + Enter + "Button_Enter");
+                play.WaitFor(Tips + "Bottom/BtnGo", 40);
+                Assert.False(play.Shown(Enter + "Button_Enter"));
+            }
+        }
     }
 }
