@@ -38,5 +38,32 @@ namespace Game.Tests
             QUIManager.Destroy();
             PlayerLoopStandIn.Reset();
         }
+
+        [Fact]
+        public void ASecondSpinStartedDuringTheFirstTurnsOnToItsOwnSegment()
+        {
+            GameObject ui = Open("UI_Roulette");
+            Transform point = ui.transform.Find("Root/Panel/Left/Top/Point");
+            GameObject button = ui.transform.Find("Root/Panel/Right/Top/BtnRecharge").gameObject;
+
+            Assert.True(UICamera.Click(button));
+            PlayerLoopStandIn.Run(1f, 0.05f);
+            Assert.True(UICamera.Click(button));
+            TweenRotation[] tweens = point.GetComponents<TweenRotation>();
+            Assert.Equal(3, tweens.Length);
+            TweenRotation second = tweens[2];
+            float target = second.to.z;
+
+            // The first spin ends at 3 s; the second, started at 1 s, still turns after it.
+            PlayerLoopStandIn.Run(2.2f, 0.05f);
+            Assert.Contains(second, point.GetComponents<TweenRotation>());
+            // At 4 s the second ends on its own segment, and both added tweens are gone.
+            PlayerLoopStandIn.Run(1.2f, 0.05f);
+            Assert.Single(point.GetComponents<TweenRotation>());
+            double off = ((point.localEulerAngles.z - target) % 360 + 360) % 360;
+            Assert.True(off < 0.01 || off > 359.99, "angle " + point.localEulerAngles.z + ", target " + target);
+            QUIManager.Destroy();
+            PlayerLoopStandIn.Reset();
+        }
     }
 }
