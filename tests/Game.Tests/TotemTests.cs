@@ -128,6 +128,31 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>Closing the signet filter without applying it: an Equip pressed right after must not leave the
+        /// screen locked, so the signet chosen again is worn.</summary>
+        [Fact]
+        public void AfterTheSignetFilterIsClosedASignetIsStillWorn()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                play.WaitFor(Hud + "Btn_211001");
+                play.Do("click " + Hud + "Btn_211001");
+                play.Do("click " + Info + "Left/BtnSignet");
+                play.WaitFor(Signet + "RightBottom/List/Grid/UItem_3");
+                play.Do("click " + Signet + "RightBottom/List/Grid/UItem_3");
+                play.Do("click " + Signet + "Button_Filter");
+                play.Do("click " + Signet + "OptionPanel/Button_Close");
+                // Equip may be gone with the selection; pressed while still shown it must not lock the screen.
+                play.Command("click " + Signet + "LeftBottom/BaseInfo/Button_Equip");
+                play.Do("wait 1");
+                play.Do("click " + Signet + "RightBottom/List/Grid/UItem_3");
+                play.Do("click " + Signet + "LeftBottom/BaseInfo/Button_Equip");
+                play.Until(() => play.Label(Signet + "LeftTop/Label_Weight") == "負重：2/4");
+                Assert.Equal(1, Read(play, r => r.Bag.signet.Count(x => x.equiped)));
+            }
+        }
+
         [Fact]
         public void TheProfileShowsTheRolesNumbersAndPhysicalPowerIsBoughtBelowItsLimit()
         {
