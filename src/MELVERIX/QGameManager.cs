@@ -60,6 +60,11 @@ namespace MELVERIX
 
         protected override void PreInit()
         {
+            // Config and scene text writes numbers with a dot: parse them the same way whatever the
+            // device's locale, on this thread and on the loader's worker threads.
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+
             QGfxManager gfx_manager = QGfxManager.Instance;
 
             // Instance is set before the other managers are created, so any of them can reach it
