@@ -258,7 +258,7 @@ namespace MELVERIX
 
 			// The handler is registered before any thread starts, so a finish event from a fast
 			// thread cannot arrive unhandled.
-			QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_CONFIG_THREAD_DONE, ConfigFile_InitDone_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.CORE_CONFIG_THREAD_DONE, ConfigFile_InitDone_Handler);
 			for(var i = 0; i < contentDictList.Length; ++i)
 			{
 				ParameterizedThreadStart pts = new ParameterizedThreadStart(InitConfigSync);
@@ -354,7 +354,7 @@ namespace MELVERIX
 			QDebug.Log(DEBUG_LEVEL.INFO, "Finish Config Init  " + index, DEBUG_CATEGORY.CONFIG, true);
 			// The finish is reported through the event center with the thread index as its
 			// payload, rather than by calling ConfigFile_InitDone_Handler from this worker.
-			QEventCenter.Instance.SendTimerEvent((int)QEventType.CORE_CONFIG_THREAD_DONE, index, 0.01f, true, 1);
+			QEventCenter.Instance.SendTimerEvent(QEventType.CORE_CONFIG_THREAD_DONE, index, 0.01f, true, 1);
 		}
 
 		/// <summary>
@@ -378,7 +378,7 @@ namespace MELVERIX
 					contentDictList[i] = null;
 				}
 				contentDictList = null;
-				QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_CONFIG_THREAD_DONE, ConfigFile_InitDone_Handler);
+				QEventCenter.Instance.UnregisterEvent(QEventType.CORE_CONFIG_THREAD_DONE, ConfigFile_InitDone_Handler);
 				// The per-file texts, which can be large, have just been released, so a collection
 				// is forced here while loading is still the current activity.
 				System.GC.Collect();
@@ -386,7 +386,7 @@ namespace MELVERIX
                 // staging data gone.
                 allConfigDone = true;
 				// InitDoneEvent is sent once both threads are done, whichever ends first.
-				QEventCenter.Instance.SendEvent((int)QEventType.CORE_GAME_INIT_DONE, 1);
+				QEventCenter.Instance.SendEvent(QEventType.CORE_GAME_INIT_DONE, 1);
             }
 		}
 #endregion

@@ -75,8 +75,8 @@ namespace MELVERIX
                 preUsedCamera = Camera.main;
             }
             QUIManager.Instance.CreateUI(UI_NAME);
-            QEventCenter.Instance.SendEvent((int)QEventType.ON_ENTER_CUTSCENE_MODE, timeLine);
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_LOGIC_ENTER_CUTSCENE, timeLine);
+            QEventCenter.Instance.SendEvent(QEventType.ON_ENTER_CUTSCENE_MODE, timeLine);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_ENTER_CUTSCENE, timeLine);
         }
 
         public void OnStopCutscene(CutsceneTimeLine timeLine)
@@ -91,8 +91,8 @@ namespace MELVERIX
             {
                 SetShowOtherCharacter(true);
             }
-            QEventCenter.Instance.SendEvent((int)QEventType.ON_EXIT_CUTSCENE_MODE, timeLine);
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_LOGIC_EXIT_CUTSCENE, timeLine);
+            QEventCenter.Instance.SendEvent(QEventType.ON_EXIT_CUTSCENE_MODE, timeLine);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_EXIT_CUTSCENE, timeLine);
         }
 
         public void SkipCurrentCutScene()
@@ -109,7 +109,7 @@ namespace MELVERIX
         public void SetShowOtherCharacter(bool show)
         {
             otherCharacterHidden = !show;
-            QEventCenter.Instance.SendEvent((int)QEventType.SET_HIDE_PLAYER_LIST, show);
+            QEventCenter.Instance.SendEvent(QEventType.SET_HIDE_PLAYER_LIST, show);
         }
 
         public void ShowSubtitle(string txt, float time)

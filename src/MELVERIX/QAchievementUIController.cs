@@ -67,8 +67,8 @@ public class QAchievementUIController : QBaseController
 	/// </summary>
 	protected override void RegisterEvent()
 	{
-		QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_ACHIEVEMENT_UPDATE_LIST,new QEventCenter.Event_Handler(UpdateAchievementList_Handler));
-		QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_ACHIEVEMENT_CLAIM_REWARD,new QEventCenter.Event_Handler(ClaimReward_Handler));
+		QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_ACHIEVEMENT_UPDATE_LIST,new QEventCenter.Event_Handler(UpdateAchievementList_Handler));
+		QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_ACHIEVEMENT_CLAIM_REWARD,new QEventCenter.Event_Handler(ClaimReward_Handler));
 	}
 
 	/// <summary>
@@ -76,8 +76,8 @@ public class QAchievementUIController : QBaseController
 	/// </summary>
 	protected override void UnregisterEvent()
 	{
-		QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_ACHIEVEMENT_UPDATE_LIST,new QEventCenter.Event_Handler(UpdateAchievementList_Handler));
-		QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_ACHIEVEMENT_CLAIM_REWARD,new QEventCenter.Event_Handler(ClaimReward_Handler));
+		QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_ACHIEVEMENT_UPDATE_LIST,new QEventCenter.Event_Handler(UpdateAchievementList_Handler));
+		QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_ACHIEVEMENT_CLAIM_REWARD,new QEventCenter.Event_Handler(ClaimReward_Handler));
 	}
 	
 	private void InitUI()

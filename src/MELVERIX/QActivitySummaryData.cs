@@ -97,8 +97,8 @@ namespace MELVERIX
 
             QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_GM_OPEN_ACTIVITY_INFO, PushOpenAcyivityInfo_Handler);
             QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_PURCHARSE_PROCESS, PushPurchaseProcess_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_PURCHASE_GIFT_BAG_UNLOCK, PurchaseGiftBagUnlock_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.ANSWER_QUESTION_UPDATE, PlayerLevelUp_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PURCHASE_GIFT_BAG_UNLOCK, PurchaseGiftBagUnlock_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.ANSWER_QUESTION_UPDATE, PlayerLevelUp_Handler);
         }
 
         protected override void UnregisterMsgHandler()
@@ -115,8 +115,8 @@ namespace MELVERIX
 
             QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_GM_OPEN_ACTIVITY_INFO, PushOpenAcyivityInfo_Handler);
             QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_PURCHARSE_PROCESS, PushPurchaseProcess_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_PURCHASE_GIFT_BAG_UNLOCK, PurchaseGiftBagUnlock_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.ANSWER_QUESTION_UPDATE, PlayerLevelUp_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PURCHASE_GIFT_BAG_UNLOCK, PurchaseGiftBagUnlock_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.ANSWER_QUESTION_UPDATE, PlayerLevelUp_Handler);
         }
 
         /// <summary>
@@ -157,7 +157,7 @@ namespace MELVERIX
                 // Any count above 0 raises the remind. A value of 0 or -1 clears it.
                 remind_param.hasNew = mAnswerQuestionNum > 0;
                 QNewEventRemindManager.Instance.UpdateRemind(remind_param);
-                QEventCenter.Instance.SendEvent((int)QEventType.ACTIVITYSUMMARY_EXP_UPDATE);
+                QEventCenter.Instance.SendEvent(QEventType.ACTIVITYSUMMARY_EXP_UPDATE);
             }
         }
 
@@ -534,14 +534,14 @@ namespace MELVERIX
         private void GetTimeOpenActivityStateResponse_Handler(QProtoMessage msg)
         {
             GetTimeOpenActivityStateResponse response = (GetTimeOpenActivityStateResponse)msg.Msg;
-            QEventCenter.Instance.SendEvent((int)QEventType.ACTIVITY2_EVENTLIST_RESPONE, response);
+            QEventCenter.Instance.SendEvent(QEventType.ACTIVITY2_EVENTLIST_RESPONE, response);
             InitActivity2InOpen(response);
         }
 
         private void GetTimeOpenActivityStatePush_Handler(QProtoMessage msg)
         {
             TimeOpenActivityStatePush response = (TimeOpenActivityStatePush)msg.Msg;
-            QEventCenter.Instance.SendEvent((int)QEventType.ACTIVITY2_EVENTLIST_PUSH, response);
+            QEventCenter.Instance.SendEvent(QEventType.ACTIVITY2_EVENTLIST_PUSH, response);
             UpdateAcitvity2InOpen(response);
         }
 
@@ -1017,7 +1017,7 @@ namespace MELVERIX
                         break;
                 }
             }
-            QEventCenter.Instance.SendEvent((int)QEventType.UPDATE_LIMITEDTIME_ACTIVITY_LIST);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_LIMITEDTIME_ACTIVITY_LIST);
             UpdateActivityState2();
         }
 
@@ -1033,7 +1033,7 @@ namespace MELVERIX
             {
                 Activity2InOpen[(int)FunctionId.DANCING_FEVER] = response.is_opened;
             }
-            QEventCenter.Instance.SendEvent((int)QEventType.UPDATE_LIMITEDTIME_ACTIVITY_LIST);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_LIMITEDTIME_ACTIVITY_LIST);
         }
 
         #endregion
@@ -1139,14 +1139,14 @@ namespace MELVERIX
                 {
                     // The existing timer is removed first, so repeated calls leave only one exp
                     // request timer running.
-                    QEventCenter.Instance.RemoveTimerEvent((int)QEventType.EVENT_FALLENWELFARE_GET_EXP);
-                    QEventCenter.Instance.SendTimerActionEvent((int)QEventType.EVENT_FALLENWELFARE_GET_EXP, delegate(object newValue)
+                    QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_FALLENWELFARE_GET_EXP);
+                    QEventCenter.Instance.SendTimerActionEvent(QEventType.EVENT_FALLENWELFARE_GET_EXP, delegate(object newValue)
                     {
                         QFallenWelfareData.Instance.RequestGetFallenWelfareExp();
                     }, null, autoGainExpCfg.Frequency, false);
 
                     Dictionary<string, object> param = new Dictionary<string, object> { { "is_show", autoGainExpCfg.ShowType == 1 }, { "duration", autoGainExpCfg.Frequency } };
-                    QEventCenter.Instance.SendEvent((int)QEventType.FALLEN_WELFARE_DROP_INFO, param);
+                    QEventCenter.Instance.SendEvent(QEventType.FALLEN_WELFARE_DROP_INFO, param);
                     break;
                 }
             }
@@ -1180,7 +1180,7 @@ namespace MELVERIX
             {
                 RequestOpenPurchasePanel();
             }
-            QEventCenter.Instance.SendEvent((int)QEventType.UPDATE_LIMITEDTIME_ACTIVITY_LIST);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_LIMITEDTIME_ACTIVITY_LIST);
         }
 
         [ExportToLua]
@@ -1262,7 +1262,7 @@ namespace MELVERIX
                     int haiyaoTime = QRefreshMonsterData.Instance.GetHaiYaoRecentlyOpenTime();
                     if (haiyaoTime > 0 && haiyaoTime <= 10f)
                     {
-                        QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.PLAY_NOTICE, PlayActivityOpenNotice, (int)FunctionId.HAI_YAO_XI_LA, haiyaoTime, 1);
+                        QEventCenter.Instance.SendTimerHandlerEvent(QEventType.PLAY_NOTICE, PlayActivityOpenNotice, (int)FunctionId.HAI_YAO_XI_LA, haiyaoTime, 1);
                     }
                     break;
                 case (int)FunctionId.SKY_TREASURE:
@@ -1316,7 +1316,7 @@ namespace MELVERIX
             {
                 case (int)FunctionId.HAI_YAO_XI_LA:
                     msg = QLanguage.GetLangCustom("Mecha_intrusion");
-                    QEventCenter.Instance.SendEvent((int)QEventType.BROADCAST_UI_NEW_MSG, msg);
+                    QEventCenter.Instance.SendEvent(QEventType.BROADCAST_UI_NEW_MSG, msg);
                     break;
                 default:
                     break;
@@ -1371,8 +1371,8 @@ namespace MELVERIX
                 PurcharseData = new PurcharseGiftData();
             }
             PurcharseData.SetInfo(response.current_process, response.activity_id, response.finish);
-            QEventCenter.Instance.SendEvent((int)QEventType.PURCHASEWINDOWSUPDATA);
-            QEventCenter.Instance.SendEvent((int)QEventType.GMACTIONDATAUPDATA, (int)FunctionId.LIMIT_PURCHASEGIFTBAG);
+            QEventCenter.Instance.SendEvent(QEventType.PURCHASEWINDOWSUPDATA);
+            QEventCenter.Instance.SendEvent(QEventType.GMACTIONDATAUPDATA, (int)FunctionId.LIMIT_PURCHASEGIFTBAG);
         }
 
         /// <summary>
@@ -1406,11 +1406,11 @@ namespace MELVERIX
             {
                 QUIManager.Instance.RemoveUIByName("UI_PurchaseGiftBag");
                 this.PurcharseData.IsBuyFinish = true;
-                QEventCenter.Instance.SendEvent((int)QEventType.UPDATE_LIMITEDTIME_ACTIVITY_LIST);
+                QEventCenter.Instance.SendEvent(QEventType.UPDATE_LIMITEDTIME_ACTIVITY_LIST);
             }
             // Removing the pending unlock timer and re-enabling purchase here means a completed
             // purchase ends the click lock at once.
-            QEventCenter.Instance.RemoveTimerEvent((int)QEventType.EVENT_PURCHASE_GIFT_BAG_UNLOCK);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_PURCHASE_GIFT_BAG_UNLOCK);
             IsAllowBuyPurchaseGiftBag = true;
             // The reward popup is only built when it is not already showing, so a second push in
             // quick succession shows no second popup.
@@ -1430,10 +1430,10 @@ namespace MELVERIX
                     if (i + 1 < response.items.Count) { strBuilder.Append(";"); }
                 }
                 QCommonAddItemData.Instance.SetAddItem(ItemList);
-                QEventCenter.Instance.SendEvent((int)QEventType.PURCHASE_GIFT_BAG_MONEY_UPDATE, strBuilder.ToString());
+                QEventCenter.Instance.SendEvent(QEventType.PURCHASE_GIFT_BAG_MONEY_UPDATE, strBuilder.ToString());
             }
-            QEventCenter.Instance.SendEvent((int)QEventType.PURCHASEWINDOWSUPDATA);
-            QEventCenter.Instance.SendEvent((int)QEventType.GMACTIONDATAUPDATA, (int)FunctionId.LIMIT_PURCHASEGIFTBAG);
+            QEventCenter.Instance.SendEvent(QEventType.PURCHASEWINDOWSUPDATA);
+            QEventCenter.Instance.SendEvent(QEventType.GMACTIONDATAUPDATA, (int)FunctionId.LIMIT_PURCHASEGIFTBAG);
         }
         #endregion
     }

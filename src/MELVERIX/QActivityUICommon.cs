@@ -61,18 +61,18 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent((int)QEventType.TEAM_INFO_RECEIVED, UpdateTeamInfo_Handler);
-			QEventCenter.Instance.RegisterEvent((int)QEventType.TEAM_INVITE_ACTIVITY, UpdateInviteTeam_Handler);
-			QEventCenter.Instance.RegisterEvent((int)QEventType.TEAM_INVITE_CANCEL, CancelInviteTeam_Handler);
-			QEventCenter.Instance.RegisterEvent((int)QEventType.TEAM_INVITE_REPLY, InviteTeamReply_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.TEAM_INFO_RECEIVED, UpdateTeamInfo_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.TEAM_INVITE_ACTIVITY, UpdateInviteTeam_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.TEAM_INVITE_CANCEL, CancelInviteTeam_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.TEAM_INVITE_REPLY, InviteTeamReply_Handler);
 		}
 
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.TEAM_INFO_RECEIVED, UpdateTeamInfo_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.TEAM_INVITE_ACTIVITY, UpdateInviteTeam_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.TEAM_INVITE_CANCEL, CancelInviteTeam_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.TEAM_INVITE_REPLY, InviteTeamReply_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.TEAM_INFO_RECEIVED, UpdateTeamInfo_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.TEAM_INVITE_ACTIVITY, UpdateInviteTeam_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.TEAM_INVITE_CANCEL, CancelInviteTeam_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.TEAM_INVITE_REPLY, InviteTeamReply_Handler);
 
 		}
 

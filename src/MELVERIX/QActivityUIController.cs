@@ -67,16 +67,16 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent((int)QEventType.QACTIVITY_CONTENT_UPDATE, UpdateContent_Handler);
-			QEventCenter.Instance.RegisterEvent((int)QEventType.TEAM_INVITE_ACTIVITY, InviteTeam_Handler);
-			QEventCenter.Instance.RegisterEvent((int)QEventType.TEAM_INVITE_CANCEL, CancelInviteTeam_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.QACTIVITY_CONTENT_UPDATE, UpdateContent_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.TEAM_INVITE_ACTIVITY, InviteTeam_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.TEAM_INVITE_CANCEL, CancelInviteTeam_Handler);
 		}
 
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.QACTIVITY_CONTENT_UPDATE, UpdateContent_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.TEAM_INVITE_ACTIVITY, InviteTeam_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.TEAM_INVITE_CANCEL, CancelInviteTeam_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.QACTIVITY_CONTENT_UPDATE, UpdateContent_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.TEAM_INVITE_ACTIVITY, InviteTeam_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.TEAM_INVITE_CANCEL, CancelInviteTeam_Handler);
 		}
 
 		public void SetParam(int function_id)

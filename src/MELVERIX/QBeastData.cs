@@ -64,7 +64,7 @@ namespace MELVERIX
             set
             {
                 beastInfo = value;
-                QEventCenter.Instance.SendEvent((int)QEventType.BEAST_DATA_UPDATE);
+                QEventCenter.Instance.SendEvent(QEventType.BEAST_DATA_UPDATE);
                 CheckNewBeastCanBeUnlocked();
             }
         }
@@ -94,11 +94,11 @@ namespace MELVERIX
             beastInfo.soul_level = res.new_soul_level;
             Refresh();
 
-            QEventCenter.Instance.SendEvent((int)QEventType.BEAST_SOUL_UPDATE);
+            QEventCenter.Instance.SendEvent(QEventType.BEAST_SOUL_UPDATE);
             if (levelUp)
             {
                 QSoundManager.Instance.PlaySfx(12007);
-                QEventCenter.Instance.SendEvent((int)QEventType.UI_BEAST_TONGLING_UPDATE_LEVEL);
+                QEventCenter.Instance.SendEvent(QEventType.UI_BEAST_TONGLING_UPDATE_LEVEL);
                 CheckNewBeastCanBeUnlocked();
                 QYGlobalData.Instance.UpdateTotalCombatEffect(true);
             }
@@ -127,7 +127,7 @@ namespace MELVERIX
             if (levelUp)
             {
                 QSoundManager.Instance.PlaySfx(12009);
-                QEventCenter.Instance.SendEvent((int)QEventType.BEAST_HARDNESS_LEVELUP);
+                QEventCenter.Instance.SendEvent(QEventType.BEAST_HARDNESS_LEVELUP);
             }
         }
         public void RequestUnlockBeast(int beast_cfg_id)
@@ -147,7 +147,7 @@ namespace MELVERIX
             // Unlocking a beast also makes it the front beast.
             beastInfo.front_beast_id = res.unlocked_beast_cfg_id;
             Refresh();
-            QEventCenter.Instance.SendEvent((int)QEventType.BEAST_UNLOCK);
+            QEventCenter.Instance.SendEvent(QEventType.BEAST_UNLOCK);
         }
 
         public void RequestBeastGoFront(int beast_cfg_id)
@@ -165,7 +165,7 @@ namespace MELVERIX
             // call, so if two requests overlap, both replies apply the most recent id.
             beastInfo.front_beast_id = goFrontBeastId;
             Refresh();
-            QEventCenter.Instance.SendEvent((int)QEventType.BEAST_CHANGE_FRONT);
+            QEventCenter.Instance.SendEvent(QEventType.BEAST_CHANGE_FRONT);
         }
 
         #endregion

@@ -69,14 +69,14 @@ namespace MELVERIX
 
         override protected void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EEvent_BuyFashion, Handler_BuyFashion);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EEvent_BlueDiamond_Update, RefreshDiamondShow_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EEvent_BuyFashion, Handler_BuyFashion);
+            QEventCenter.Instance.RegisterEvent(QEventType.EEvent_BlueDiamond_Update, RefreshDiamondShow_Handler);
         }
 
         override protected void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EEvent_BuyFashion, Handler_BuyFashion);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EEvent_BlueDiamond_Update, RefreshDiamondShow_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EEvent_BuyFashion, Handler_BuyFashion);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EEvent_BlueDiamond_Update, RefreshDiamondShow_Handler);
         }
 
         private void RefreshDiamondShow_Handler(object param)

@@ -847,7 +847,7 @@ namespace MELVERIX
 		/// </summary>
 		public void AfterVoiceRecStarted()
 		{
-			QEventCenter.Instance.RemoveTimerEvent((int)QEventType.ID_Voice_Action_Timeout);
+			QEventCenter.Instance.RemoveTimerEvent(QEventType.ID_Voice_Action_Timeout);
 			QSoundManager.Instance.SetMute(true);
 			if (IsAutoPlayVoiceEnabled)
 			{
@@ -913,12 +913,12 @@ namespace MELVERIX
 		{
 			// Removing the pending timeout first keeps only one timer active, so a new clip is not
 			// unmuted early by the previous clip's timer.
-			QEventCenter.Instance.RemoveTimerEvent((int)QEventType.ID_Voice_Action_Timeout);
+			QEventCenter.Instance.RemoveTimerEvent(QEventType.ID_Voice_Action_Timeout);
 			chatService.voiceController.PlayVoice(snd);
 			QSoundManager.Instance.SetMute(true);
 			// The timeout fires 0.5 s after the clip's length. A 3 s clip unmutes sound and
 			// releases auto-play at 3.5 s.
-			QEventCenter.Instance.SendTimerActionEvent((int)QEventType.ID_Voice_Action_Timeout, Handler_OnPlayVoiceOver, null, lengthOfTime + 0.5f, false, 1);
+			QEventCenter.Instance.SendTimerActionEvent(QEventType.ID_Voice_Action_Timeout, Handler_OnPlayVoiceOver, null, lengthOfTime + 0.5f, false, 1);
 		}
 
 		/* 停止声音播放 */
@@ -967,7 +967,7 @@ namespace MELVERIX
 
 		private void ClearVoiceCache()
 		{
-			QEventCenter.Instance.RemoveTimerEvent((int)QEventType.ID_Voice_Action_Timeout);
+			QEventCenter.Instance.RemoveTimerEvent(QEventType.ID_Voice_Action_Timeout);
 			QSoundManager.Instance.SetMute(false);
 			_cachedVoices.Clear();
 			_cachedOtherVoices.Clear();

@@ -214,19 +214,19 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent((int)QEventType.EGE_FAMILY_HAVE_JOINED_GUILD, Handler_GuildChanged);
-			QEventCenter.Instance.RegisterEvent((int)QEventType.EGE_CHAT_VOICE_VOLUME_CHANGED, Handler_OnVoiceVolumeChanged);
-			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIC_CHAT_GET_HYPER_LINK_INFO, Handler_GetHyperLinkInfo);
+			QEventCenter.Instance.RegisterEvent(QEventType.EGE_FAMILY_HAVE_JOINED_GUILD, Handler_GuildChanged);
+			QEventCenter.Instance.RegisterEvent(QEventType.EGE_CHAT_VOICE_VOLUME_CHANGED, Handler_OnVoiceVolumeChanged);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_CHAT_GET_HYPER_LINK_INFO, Handler_GetHyperLinkInfo);
 
-			QEventCenter.Instance.RegisterEvent((int)QEventType.EGE_GOT_PLAYER_BASIC_INFO, Handler_GetOtherPlayerInfo);
+			QEventCenter.Instance.RegisterEvent(QEventType.EGE_GOT_PLAYER_BASIC_INFO, Handler_GetOtherPlayerInfo);
 
 		}
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.EGE_FAMILY_HAVE_JOINED_GUILD, Handler_GuildChanged);
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.EGE_CHAT_VOICE_VOLUME_CHANGED, Handler_OnVoiceVolumeChanged);
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIC_CHAT_GET_HYPER_LINK_INFO, Handler_GetHyperLinkInfo);
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.EGE_GOT_PLAYER_BASIC_INFO, Handler_GetOtherPlayerInfo);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EGE_FAMILY_HAVE_JOINED_GUILD, Handler_GuildChanged);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EGE_CHAT_VOICE_VOLUME_CHANGED, Handler_OnVoiceVolumeChanged);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_CHAT_GET_HYPER_LINK_INFO, Handler_GetHyperLinkInfo);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EGE_GOT_PLAYER_BASIC_INFO, Handler_GetOtherPlayerInfo);
 		}
 
 		protected override void DoEnable()

@@ -52,19 +52,19 @@ namespace MELVERIX
 
 		protected override void RegisterMsgHandler()
 		{
-			QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_OnGetServerOpenActivity,new QEventCenter.Event_Handler(GetTimeOpenActivityState_Handler));
-			QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_OnPushServerOpenActivityOpen,new QEventCenter.Event_Handler(PushTimeOpenActivityState_Handler));
-			QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_OnTimeChaneNpc,new QEventCenter.Event_Handler(UpgradeChristNpc_Handler));
-			QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_LoginLevelUp,new QEventCenter.Event_Handler(LoginPlayerLevelUp_Handler));
+			QEventCenter.Instance.RegisterEvent(QEventType.eEvent_OnGetServerOpenActivity,new QEventCenter.Event_Handler(GetTimeOpenActivityState_Handler));
+			QEventCenter.Instance.RegisterEvent(QEventType.eEvent_OnPushServerOpenActivityOpen,new QEventCenter.Event_Handler(PushTimeOpenActivityState_Handler));
+			QEventCenter.Instance.RegisterEvent(QEventType.eEvent_OnTimeChaneNpc,new QEventCenter.Event_Handler(UpgradeChristNpc_Handler));
+			QEventCenter.Instance.RegisterEvent(QEventType.eEvent_LoginLevelUp,new QEventCenter.Event_Handler(LoginPlayerLevelUp_Handler));
 			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_SNOW,GetSnowResponse_Handler);
 		}
 
 		protected override void UnregisterMsgHandler()
 		{
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_OnGetServerOpenActivity,new QEventCenter.Event_Handler(GetTimeOpenActivityState_Handler));
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_OnPushServerOpenActivityOpen,new QEventCenter.Event_Handler(PushTimeOpenActivityState_Handler));
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_OnTimeChaneNpc,new QEventCenter.Event_Handler(UpgradeChristNpc_Handler));
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_LoginLevelUp,new QEventCenter.Event_Handler(LoginPlayerLevelUp_Handler));
+			QEventCenter.Instance.UnregisterEvent(QEventType.eEvent_OnGetServerOpenActivity,new QEventCenter.Event_Handler(GetTimeOpenActivityState_Handler));
+			QEventCenter.Instance.UnregisterEvent(QEventType.eEvent_OnPushServerOpenActivityOpen,new QEventCenter.Event_Handler(PushTimeOpenActivityState_Handler));
+			QEventCenter.Instance.UnregisterEvent(QEventType.eEvent_OnTimeChaneNpc,new QEventCenter.Event_Handler(UpgradeChristNpc_Handler));
+			QEventCenter.Instance.UnregisterEvent(QEventType.eEvent_LoginLevelUp,new QEventCenter.Event_Handler(LoginPlayerLevelUp_Handler));
 			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_SNOW,GetSnowResponse_Handler);
 		}
 
@@ -115,7 +115,7 @@ namespace MELVERIX
 		{
 			isUnlock = QActivitySummaryData.Instance.IsActivity2Unlock (210064);
 			if (isUnlock && isOpen) {
-				QEventCenter.Instance.SendEvent((int)QEventType.eEvent_CheckChristActivityIconActive);
+				QEventCenter.Instance.SendEvent(QEventType.eEvent_CheckChristActivityIconActive);
 				InitChristNpc();
 
 			}

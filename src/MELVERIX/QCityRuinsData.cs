@@ -139,7 +139,7 @@ namespace MELVERIX
             // already see the new state.
             IsOpen = state.is_open;
             QCityRuinsStateParam param = new QCityRuinsStateParam() { IsOpen = state.is_open, BoxRefreshTime = state.box_refresh, MonsterRefreshTime = state.monster_refresh };
-            QEventCenter.Instance.SendEvent((int) QEventType.EVENT_CITY_RUINS_UPDATE_STATE, param);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_CITY_RUINS_UPDATE_STATE, param);
             
         }
 
@@ -165,7 +165,7 @@ namespace MELVERIX
             {
                 // This event is sent with a null parameter, unlike the response handler's event,
                 // so listeners must accept null. A close push sends no event.
-                QEventCenter.Instance.SendEvent((int) QEventType.EVENT_CITY_RUINS_UPDATE_STATE, null); // 通知刷新扫荡按钮
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_CITY_RUINS_UPDATE_STATE, null); // 通知刷新扫荡按钮
             }
         }
         /// <summary>
@@ -182,7 +182,7 @@ namespace MELVERIX
                 RecordList.RemoveAt(RecordList.Count - 1);
             }
             RecordList.Insert(0,content);
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_CITY_RUINS_UPDATE_RECORD); // 通知刷新遗迹记录面板
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_CITY_RUINS_UPDATE_RECORD); // 通知刷新遗迹记录面板
         }
         #endregion
 

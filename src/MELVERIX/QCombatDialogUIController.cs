@@ -269,7 +269,7 @@ namespace MELVERIX{
 				// The timer carries the index of the line it was started for. A click can advance
 				// the dialog before the timer fires, so the callback only advances when that index
 				// still matches. This stops a stale timer from skipping a line.
-				QEventCenter.Instance.SendTimerActionEvent((int)QEventType.Param_CombatDialog,
+				QEventCenter.Instance.SendTimerActionEvent(QEventType.Param_CombatDialog,
 				                                            (newValue) =>
 				                                            {
 					int dialogIndexValue = (int)newValue;
@@ -316,7 +316,7 @@ namespace MELVERIX{
 			QUIManager.Instance.RemoveUIByName("UI_CombatDialog");
 			// The finish event echoes the insert type and the caller's param, so the starter can
 			// match this overlay's completion to its request.
-			QEventCenter.Instance.SendEvent((int)QEventType.EVENT_COMBAT_DIALOG_FINISH, new Dictionary<string, object>(){{"insert_type", _insertType}, {"param", _callbackParam}});
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_COMBAT_DIALOG_FINISH, new Dictionary<string, object>(){{"insert_type", _insertType}, {"param", _callbackParam}});
 		}
 
 		ActorBase CreateActor(int type, int cfgId)

@@ -52,12 +52,12 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.OnMsgPlayerChangePush, PlayerDataChange_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.OnMsgPlayerChangePush, PlayerDataChange_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.OnMsgPlayerChangePush, PlayerDataChange_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.OnMsgPlayerChangePush, PlayerDataChange_Handler);
         }
 
         public bool IsNeedShowIcon(int CfgId)
@@ -238,7 +238,7 @@ namespace MELVERIX
             }
             Reward_SendSelfMessage(mAddItem);
             // Resolves to the GetAddItem(object) overload, since that matches the timer handler.
-            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.GET_ADDITEMTIPS_EVENT, GetAddItem, null, 0.3f, mAddItem.Count);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.GET_ADDITEMTIPS_EVENT, GetAddItem, null, 0.3f, mAddItem.Count);
         }
 
         private void GetAddItem(object param)
@@ -251,14 +251,14 @@ namespace MELVERIX
             }
             else
             {
-                QEventCenter.Instance.RemoveTimerEvent((int)QEventType.GET_ADDITEMTIPS_EVENT);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.GET_ADDITEMTIPS_EVENT);
             }
         }
 
         public void ClearAddItemInfo()
         {
             // The timer is removed first, so no tick can fire on the cleared list.
-            QEventCenter.Instance.RemoveTimerEvent((int)QEventType.GET_ADDITEMTIPS_EVENT);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.GET_ADDITEMTIPS_EVENT);
             mAddItem.Clear();
             mDelayShowAddItem.Clear();
         }

@@ -158,7 +158,7 @@ namespace MELVERIX
             SyncCompareNotesResultPush push = (SyncCompareNotesResultPush)msg.Msg;
             // Kept until the map shows it, as the map may still be loading.
             QYGlobalData.Instance.CachedCompareNotesResult = push;
-            QEventCenter.Instance.SendEvent((int)QEventType.RefreshHeadUIControler, push);
+            QEventCenter.Instance.SendEvent(QEventType.RefreshHeadUIControler, push);
         }
 
         /// <summary>

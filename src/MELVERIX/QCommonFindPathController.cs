@@ -40,8 +40,8 @@ namespace MELVERIX
 
         private QCommonFindPathController()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_MOVE_END, PlayerMoveEnd_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.MAP_SCENE_ENTER_FOVDONE, MapSceneEnterFovDone_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_MOVE_END, PlayerMoveEnd_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.MAP_SCENE_ENTER_FOVDONE, MapSceneEnterFovDone_Handler);
         }
 
         public void StartMove(int mapId, int pointId, AutoFindPathType type)
@@ -126,7 +126,7 @@ namespace MELVERIX
         {
             AutoFindPathType type = pathType;
             pathType = AutoFindPathType.NullType;
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, (int)type);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, (int)type);
         }
     }
 }

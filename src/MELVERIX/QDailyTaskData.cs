@@ -220,7 +220,7 @@ namespace MELVERIX
             IsNeedShowTaskIcon();
             NewRemindState();
 
-            QEventCenter.Instance.SendEvent((int) QEventType.RefreshDailyTask);
+            QEventCenter.Instance.SendEvent(QEventType.RefreshDailyTask);
         }
 
         /// <summary>
@@ -344,7 +344,7 @@ namespace MELVERIX
             mIsShowBtn = show;
 
             // Sent on every recompute so the activity icon can re-check mIsShowBtn.
-            QEventCenter.Instance.SendEvent((int) QEventType.eEvent_CheckChristActivityIconActive);
+            QEventCenter.Instance.SendEvent(QEventType.eEvent_CheckChristActivityIconActive);
         }
 
         /// <summary>
@@ -406,7 +406,7 @@ namespace MELVERIX
                     QYGlobalData.Instance.SetBackUserRemindEffectState();
                 }
 
-                QEventCenter.Instance.SendEvent((int) QEventType.GetDailyTaskPrize, rsp.cfg_id);
+                QEventCenter.Instance.SendEvent(QEventType.GetDailyTaskPrize, rsp.cfg_id);
             }
         }
     }

@@ -57,7 +57,7 @@ namespace MELVERIX
 		override protected void RegisterEvent()
 		{
 
-			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_CUILIAN_RESULT, ShowCuiLianResult_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_EQUIPMENT_CUILIAN_RESULT, ShowCuiLianResult_Handler);
 		}
 		
 		/// <summary>
@@ -66,7 +66,7 @@ namespace MELVERIX
 		override protected void UnregisterEvent()
 		{
 
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_CUILIAN_RESULT, ShowCuiLianResult_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_EQUIPMENT_CUILIAN_RESULT, ShowCuiLianResult_Handler);
 		}
 		
 
@@ -127,7 +127,7 @@ namespace MELVERIX
 		{
 			// Announce the close before removing the screen so listeners react while it still
 			// exists.
-			QEventCenter.Instance.SendEvent((int)QEventType.EEvent_CuiLianResultClose);
+			QEventCenter.Instance.SendEvent(QEventType.EEvent_CuiLianResultClose);
 			QUIManager.Instance.RemoveUIByName("UI_EquipmentCuiLianResult");
 		}
 		

@@ -124,21 +124,21 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_ENHANCE_SUCCESS, EnhanceSuccess_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_ENHANCE_LEVEL_UP, EnhanceLevelUp_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_ENHANCE_FINISH, EnhanceFinish_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_STOP_AUTOENHANCE, StopAutoEnhance_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_EQUIPMENT_ENHANCE_SUCCESS, EnhanceSuccess_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_EQUIPMENT_ENHANCE_LEVEL_UP, EnhanceLevelUp_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_EQUIPMENT_ENHANCE_FINISH, EnhanceFinish_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_EQUIPMENT_STOP_AUTOENHANCE, StopAutoEnhance_Handler);
         }
 
         protected override void UnregisterEvent()
         {
             // The pending crit-display timer event is dropped before the handlers are removed.
-            QEventCenter.Instance.RemoveTimerEvent((int)QEventType.ON_WAIT_CRIT_DISPLAY_FINISH);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.ON_WAIT_CRIT_DISPLAY_FINISH);
 
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_ENHANCE_SUCCESS, EnhanceSuccess_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_ENHANCE_LEVEL_UP, EnhanceLevelUp_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_ENHANCE_FINISH, EnhanceFinish_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_EQUIPMENT_STOP_AUTOENHANCE, StopAutoEnhance_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_EQUIPMENT_ENHANCE_SUCCESS, EnhanceSuccess_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_EQUIPMENT_ENHANCE_LEVEL_UP, EnhanceLevelUp_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_EQUIPMENT_ENHANCE_FINISH, EnhanceFinish_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_EQUIPMENT_STOP_AUTOENHANCE, StopAutoEnhance_Handler);
         }
 
         #endregion

@@ -204,7 +204,7 @@ namespace MELVERIX
             SetSystemInfo();
             // Refreshes the clock every 60 seconds; the repeat count of -1 is used to keep it
             // going until DoDestroy removes it.
-            QEventCenter.Instance.SendTimerEvent((int)QEventType.UI_UPDATE_SYSTEM_TIME, null, 60f, false, -1);
+            QEventCenter.Instance.SendTimerEvent(QEventType.UI_UPDATE_SYSTEM_TIME, null, 60f, false, -1);
         }
 
         void SetSystemInfo()
@@ -305,8 +305,8 @@ namespace MELVERIX
                 _bigExpressionMgr.CleanUp();
             }
             // Timers registered by this screen are removed so they do not fire after destruction.
-            QEventCenter.Instance.RemoveTimerEvent((int)QEventType.UI_UPDATE_SYSTEM_TIME);
-            QEventCenter.Instance.RemoveTimerEvent((int)QEventType.UI_HIDE_SPECIAL_PROLOGUE);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.UI_UPDATE_SYSTEM_TIME);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.UI_HIDE_SPECIAL_PROLOGUE);
         }
 
         protected override void DoSleepUI()
@@ -331,73 +331,73 @@ namespace MELVERIX
         protected override void RegisterEvent()
         {
             QEventCenter e = QEventCenter.Instance;
-            e.RegisterEvent((int)QEventType.FIGHT_EVENT_READY_TO_FIGHT, PlayStartAnimation_Handler);						// 表现初始化完毕的回调
-            e.RegisterEvent((int)QEventType.FIGHT_ACTOR_INIT, InitFightActorController_Handler);						    // 可以操作角色的回调
-            e.RegisterEvent((int)QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_STATE, UpdateActorState_Handler);
-            e.RegisterEvent((int)QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_EP, UpdateActorEp_Handler);	                                // 更新能量
-            e.RegisterEvent((int)QEventType.EVENT_SHOW_SKILL_NAME, UpdateActorSkillName_Handler);	                        // 技能
-            e.RegisterEvent((int)QEventType.EventID_FightRoundScript_StartSelectSkill, StartSelectSkill_Handler);
-            e.RegisterEvent((int)QEventType.SKILL_CLEAR_CD, ClearSkillCD_Handler);						        // 清除技能CD
-            e.RegisterEvent((int)QEventType.FIGHT_EVENT_EMIT_SKILL, StartEmitSkill_Handler);							        // 释放技能
-            e.RegisterEvent((int)QEventType.EVENT_UI_FIGHT_LIMIT_SKILL, LimitSkill_Handler);
-            e.RegisterEvent((int)QEventType.EVENT_UI_FIGHT_DISPLAY_BOSS_HP, DisplayBossHp_Handler);						    // 是否是boss
-            e.RegisterEvent((int)QEventType.EVENT_UI_FIGHT_UPDATE_BOSS_HP, UpdateBossHp_Handler);						        // boss血量
-            e.RegisterEvent((int)QEventType.EVENT_UI_FIGHT_UPDATE_BOSS_HP_STAGE, UpdateBossHpStage_Handler);
-            e.RegisterEvent((int)QEventType.FIGHT_ACTOR_ANGER_UPDATE, UpdateAnger_Handler);							                    // 更新怒气
-            e.RegisterEvent((int)QEventType.FIGHT_EVENT_BUFF_STATE_UPDATE, UpdateBuffState_Handler);
-            e.RegisterEvent((int)QEventType.EVENT_UI_FIGHT_UPDATE_BEAST_ICON, UpdateBeastIcon_Handler);
-            e.RegisterEvent((int)QEventType.FIGHT_EVENT_BEAST, BeastAction_Handler);                                        // 怪兽表现
-            e.RegisterEvent((int)QEventType.CS_PUSH_SKILL, OnReceivePushSkill_Handler);                           // 回撤技能
-            e.RegisterEvent((int)QEventType.FIGHT_EVENT_BATTLEOVER, OnBattleOver_Handler);                                    // 战斗结束
-            e.RegisterEvent((int)QEventType.EventID_Text_Color, UpdateWaveIndex_Handler);                                         // 刷新第几波    
+            e.RegisterEvent(QEventType.FIGHT_EVENT_READY_TO_FIGHT, PlayStartAnimation_Handler);						// 表现初始化完毕的回调
+            e.RegisterEvent(QEventType.FIGHT_ACTOR_INIT, InitFightActorController_Handler);						    // 可以操作角色的回调
+            e.RegisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_STATE, UpdateActorState_Handler);
+            e.RegisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_EP, UpdateActorEp_Handler);	                                // 更新能量
+            e.RegisterEvent(QEventType.EVENT_SHOW_SKILL_NAME, UpdateActorSkillName_Handler);	                        // 技能
+            e.RegisterEvent(QEventType.EventID_FightRoundScript_StartSelectSkill, StartSelectSkill_Handler);
+            e.RegisterEvent(QEventType.SKILL_CLEAR_CD, ClearSkillCD_Handler);						        // 清除技能CD
+            e.RegisterEvent(QEventType.FIGHT_EVENT_EMIT_SKILL, StartEmitSkill_Handler);							        // 释放技能
+            e.RegisterEvent(QEventType.EVENT_UI_FIGHT_LIMIT_SKILL, LimitSkill_Handler);
+            e.RegisterEvent(QEventType.EVENT_UI_FIGHT_DISPLAY_BOSS_HP, DisplayBossHp_Handler);						    // 是否是boss
+            e.RegisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_BOSS_HP, UpdateBossHp_Handler);						        // boss血量
+            e.RegisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_BOSS_HP_STAGE, UpdateBossHpStage_Handler);
+            e.RegisterEvent(QEventType.FIGHT_ACTOR_ANGER_UPDATE, UpdateAnger_Handler);							                    // 更新怒气
+            e.RegisterEvent(QEventType.FIGHT_EVENT_BUFF_STATE_UPDATE, UpdateBuffState_Handler);
+            e.RegisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_BEAST_ICON, UpdateBeastIcon_Handler);
+            e.RegisterEvent(QEventType.FIGHT_EVENT_BEAST, BeastAction_Handler);                                        // 怪兽表现
+            e.RegisterEvent(QEventType.CS_PUSH_SKILL, OnReceivePushSkill_Handler);                           // 回撤技能
+            e.RegisterEvent(QEventType.FIGHT_EVENT_BATTLEOVER, OnBattleOver_Handler);                                    // 战斗结束
+            e.RegisterEvent(QEventType.EventID_Text_Color, UpdateWaveIndex_Handler);                                         // 刷新第几波    
 
-            e.RegisterEvent((int)QEventType.EVENT_UI_FIGHT_SHOW_WARNING, ShowWarning_Handler);                                     // 显示警告  
-            e.RegisterEvent((int)QEventType.EVENT_UI_FIGHT_SHOW_SPECIAL_PROLOGUE, ShowSpecialPrologue_Handler);                                     // 显示特殊副本白屏提示  
-            e.RegisterEvent((int)QEventType.EVENT_UI_FIGHT_SHOW_GUIDE, ShowGuide_Handler);					        // 战斗引导
-            e.RegisterEvent((int)QEventType.FIGHT_EVENT_HIDE_CONTROLLER_GUIDE, HideGuide_Handler);
-            e.RegisterEvent((int)QEventType.EVENT_UI_FIGHT_KILL_TARGET_ADD_ENERGY, KillTargetAddEnergy_Handler);		        // 击杀回复
-            e.RegisterEvent((int)QEventType.FIGHT_EVENT_INIT_SKILL_STATE, InitSkillState_Handler);
+            e.RegisterEvent(QEventType.EVENT_UI_FIGHT_SHOW_WARNING, ShowWarning_Handler);                                     // 显示警告  
+            e.RegisterEvent(QEventType.EVENT_UI_FIGHT_SHOW_SPECIAL_PROLOGUE, ShowSpecialPrologue_Handler);                                     // 显示特殊副本白屏提示  
+            e.RegisterEvent(QEventType.EVENT_UI_FIGHT_SHOW_GUIDE, ShowGuide_Handler);					        // 战斗引导
+            e.RegisterEvent(QEventType.FIGHT_EVENT_HIDE_CONTROLLER_GUIDE, HideGuide_Handler);
+            e.RegisterEvent(QEventType.EVENT_UI_FIGHT_KILL_TARGET_ADD_ENERGY, KillTargetAddEnergy_Handler);		        // 击杀回复
+            e.RegisterEvent(QEventType.FIGHT_EVENT_INIT_SKILL_STATE, InitSkillState_Handler);
 
-            e.RegisterEvent((int)QEventType.UI_UPDATE_SYSTEMINFO, UpdateSystemInfo_Handler);
-            e.RegisterEvent((int)QEventType.UI_UPDATE_SYSTEM_TIME, UpdateSystemTime_Handler);
-            e.RegisterEvent((int)QEventType.SHOW_READY_COUNTDOWN, PlayReadyCountdown_Handler);
-            e.RegisterEvent((int)QEventType.NOTICE_CHAT_PRIVATE_ALL_REFRESH, RefreshPrivateChatCount_Handler);
+            e.RegisterEvent(QEventType.UI_UPDATE_SYSTEMINFO, UpdateSystemInfo_Handler);
+            e.RegisterEvent(QEventType.UI_UPDATE_SYSTEM_TIME, UpdateSystemTime_Handler);
+            e.RegisterEvent(QEventType.SHOW_READY_COUNTDOWN, PlayReadyCountdown_Handler);
+            e.RegisterEvent(QEventType.NOTICE_CHAT_PRIVATE_ALL_REFRESH, RefreshPrivateChatCount_Handler);
         }
 
         protected override void UnregisterEvent()
         {
             QEventCenter e = QEventCenter.Instance;
-            e.UnregisterEvent((int)QEventType.FIGHT_EVENT_READY_TO_FIGHT, PlayStartAnimation_Handler);
-            e.UnregisterEvent((int)QEventType.FIGHT_ACTOR_INIT, InitFightActorController_Handler);
-            e.UnregisterEvent((int)QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_STATE, UpdateActorState_Handler);
-            e.UnregisterEvent((int)QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_EP, UpdateActorEp_Handler);	                                // 更新能量
-            e.UnregisterEvent((int)QEventType.EVENT_SHOW_SKILL_NAME, UpdateActorSkillName_Handler);	                        // 技能
-            e.UnregisterEvent((int)QEventType.EventID_FightRoundScript_StartSelectSkill, StartSelectSkill_Handler);
-            e.UnregisterEvent((int)QEventType.SKILL_CLEAR_CD, ClearSkillCD_Handler);						        // 清除技能CD
-            e.UnregisterEvent((int)QEventType.FIGHT_EVENT_EMIT_SKILL, StartEmitSkill_Handler);							        // 释放技能
-            e.UnregisterEvent((int)QEventType.EVENT_UI_FIGHT_LIMIT_SKILL, LimitSkill_Handler);
-            e.UnregisterEvent((int)QEventType.EVENT_UI_FIGHT_DISPLAY_BOSS_HP, DisplayBossHp_Handler);						    // 是否是boss
-            e.UnregisterEvent((int)QEventType.EVENT_UI_FIGHT_UPDATE_BOSS_HP, UpdateBossHp_Handler);						        // boss血量
-            e.UnregisterEvent((int)QEventType.EVENT_UI_FIGHT_UPDATE_BOSS_HP_STAGE, UpdateBossHpStage_Handler);
-            e.UnregisterEvent((int)QEventType.FIGHT_ACTOR_ANGER_UPDATE, UpdateAnger_Handler);							                    // 更新怒气
-            e.UnregisterEvent((int)QEventType.FIGHT_EVENT_BUFF_STATE_UPDATE, UpdateBuffState_Handler);
-            e.UnregisterEvent((int)QEventType.EVENT_UI_FIGHT_UPDATE_BEAST_ICON, UpdateBeastIcon_Handler);
-            e.UnregisterEvent((int)QEventType.FIGHT_EVENT_BEAST, BeastAction_Handler);                                        // 怪兽表现
-            e.UnregisterEvent((int)QEventType.CS_PUSH_SKILL, OnReceivePushSkill_Handler);                           // 回撤技能
-            e.UnregisterEvent((int)QEventType.FIGHT_EVENT_BATTLEOVER, OnBattleOver_Handler);                                    // 战斗结束
-            e.UnregisterEvent((int)QEventType.EventID_Text_Color, UpdateWaveIndex_Handler);                                         // 刷新第几波    
+            e.UnregisterEvent(QEventType.FIGHT_EVENT_READY_TO_FIGHT, PlayStartAnimation_Handler);
+            e.UnregisterEvent(QEventType.FIGHT_ACTOR_INIT, InitFightActorController_Handler);
+            e.UnregisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_STATE, UpdateActorState_Handler);
+            e.UnregisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_EP, UpdateActorEp_Handler);	                                // 更新能量
+            e.UnregisterEvent(QEventType.EVENT_SHOW_SKILL_NAME, UpdateActorSkillName_Handler);	                        // 技能
+            e.UnregisterEvent(QEventType.EventID_FightRoundScript_StartSelectSkill, StartSelectSkill_Handler);
+            e.UnregisterEvent(QEventType.SKILL_CLEAR_CD, ClearSkillCD_Handler);						        // 清除技能CD
+            e.UnregisterEvent(QEventType.FIGHT_EVENT_EMIT_SKILL, StartEmitSkill_Handler);							        // 释放技能
+            e.UnregisterEvent(QEventType.EVENT_UI_FIGHT_LIMIT_SKILL, LimitSkill_Handler);
+            e.UnregisterEvent(QEventType.EVENT_UI_FIGHT_DISPLAY_BOSS_HP, DisplayBossHp_Handler);						    // 是否是boss
+            e.UnregisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_BOSS_HP, UpdateBossHp_Handler);						        // boss血量
+            e.UnregisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_BOSS_HP_STAGE, UpdateBossHpStage_Handler);
+            e.UnregisterEvent(QEventType.FIGHT_ACTOR_ANGER_UPDATE, UpdateAnger_Handler);							                    // 更新怒气
+            e.UnregisterEvent(QEventType.FIGHT_EVENT_BUFF_STATE_UPDATE, UpdateBuffState_Handler);
+            e.UnregisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_BEAST_ICON, UpdateBeastIcon_Handler);
+            e.UnregisterEvent(QEventType.FIGHT_EVENT_BEAST, BeastAction_Handler);                                        // 怪兽表现
+            e.UnregisterEvent(QEventType.CS_PUSH_SKILL, OnReceivePushSkill_Handler);                           // 回撤技能
+            e.UnregisterEvent(QEventType.FIGHT_EVENT_BATTLEOVER, OnBattleOver_Handler);                                    // 战斗结束
+            e.UnregisterEvent(QEventType.EventID_Text_Color, UpdateWaveIndex_Handler);                                         // 刷新第几波    
 
-            e.UnregisterEvent((int)QEventType.EVENT_UI_FIGHT_SHOW_WARNING, ShowWarning_Handler);                                     // 显示警告     
-            e.UnregisterEvent((int)QEventType.EVENT_UI_FIGHT_SHOW_SPECIAL_PROLOGUE, ShowSpecialPrologue_Handler);      // 显示特殊副本白屏提示                        
-            e.UnregisterEvent((int)QEventType.EVENT_UI_FIGHT_SHOW_GUIDE, ShowGuide_Handler);					        // 战斗引导
-            e.UnregisterEvent((int)QEventType.FIGHT_EVENT_HIDE_CONTROLLER_GUIDE, HideGuide_Handler);
-            e.UnregisterEvent((int)QEventType.EVENT_UI_FIGHT_KILL_TARGET_ADD_ENERGY, KillTargetAddEnergy_Handler);		        // 击杀回复
-            e.UnregisterEvent((int)QEventType.FIGHT_EVENT_INIT_SKILL_STATE, InitSkillState_Handler);
+            e.UnregisterEvent(QEventType.EVENT_UI_FIGHT_SHOW_WARNING, ShowWarning_Handler);                                     // 显示警告     
+            e.UnregisterEvent(QEventType.EVENT_UI_FIGHT_SHOW_SPECIAL_PROLOGUE, ShowSpecialPrologue_Handler);      // 显示特殊副本白屏提示                        
+            e.UnregisterEvent(QEventType.EVENT_UI_FIGHT_SHOW_GUIDE, ShowGuide_Handler);					        // 战斗引导
+            e.UnregisterEvent(QEventType.FIGHT_EVENT_HIDE_CONTROLLER_GUIDE, HideGuide_Handler);
+            e.UnregisterEvent(QEventType.EVENT_UI_FIGHT_KILL_TARGET_ADD_ENERGY, KillTargetAddEnergy_Handler);		        // 击杀回复
+            e.UnregisterEvent(QEventType.FIGHT_EVENT_INIT_SKILL_STATE, InitSkillState_Handler);
 
-            e.UnregisterEvent((int)QEventType.UI_UPDATE_SYSTEMINFO, UpdateSystemInfo_Handler);
-            e.UnregisterEvent((int)QEventType.UI_UPDATE_SYSTEM_TIME, UpdateSystemTime_Handler);
-            e.UnregisterEvent((int)QEventType.SHOW_READY_COUNTDOWN, PlayReadyCountdown_Handler);
-            e.UnregisterEvent((int)QEventType.NOTICE_CHAT_PRIVATE_ALL_REFRESH, RefreshPrivateChatCount_Handler);
+            e.UnregisterEvent(QEventType.UI_UPDATE_SYSTEMINFO, UpdateSystemInfo_Handler);
+            e.UnregisterEvent(QEventType.UI_UPDATE_SYSTEM_TIME, UpdateSystemTime_Handler);
+            e.UnregisterEvent(QEventType.SHOW_READY_COUNTDOWN, PlayReadyCountdown_Handler);
+            e.UnregisterEvent(QEventType.NOTICE_CHAT_PRIVATE_ALL_REFRESH, RefreshPrivateChatCount_Handler);
         }
 
         private void UpdateSystemTime_Handler(object param)
@@ -898,7 +898,7 @@ namespace MELVERIX
             }
 
             // Any click on speed-up dismisses its guide, whether or not the speed changed.
-            QEventCenter.Instance.SendEvent((int)QEventType.FIGHT_EVENT_HIDE_CONTROLLER_GUIDE, QFightGuideType.SPEED_UP);
+            QEventCenter.Instance.SendEvent(QEventType.FIGHT_EVENT_HIDE_CONTROLLER_GUIDE, QFightGuideType.SPEED_UP);
         }
 
         /// <summary>
@@ -1101,7 +1101,7 @@ namespace MELVERIX
                 float fx_time = PlayStartFx("8_zhunbei_02");
                 // The second preparation effect is chained to start when the first ends. The first
                 // effect's particle duration is the delay, and it is 0 if no effect was made.
-                QEventCenter.Instance.SendTimerActionEvent((int)QEventType.UI_DESTROY_GAMEOBJECT, delegate (object newValue) {
+                QEventCenter.Instance.SendTimerActionEvent(QEventType.UI_DESTROY_GAMEOBJECT, delegate (object newValue) {
                     PlayStartFx("8_zhunbei_03", 10f);
                 }, null, fx_time, false, 1);
             }
@@ -1228,7 +1228,7 @@ namespace MELVERIX
 
             // The prologue panel is passed as the timer argument and hidden once show_time has
             // passed.
-            QEventCenter.Instance.SendTimerActionEvent((int)QEventType.UI_HIDE_SPECIAL_PROLOGUE, delegate (object o1) {
+            QEventCenter.Instance.SendTimerActionEvent(QEventType.UI_HIDE_SPECIAL_PROLOGUE, delegate (object o1) {
                 Transform trans = (Transform)o1;
                 trans.gameObject.SetActive(false);
             }, SpecialPrologue, show_time, false, 1);
@@ -1329,7 +1329,7 @@ namespace MELVERIX
         {
             // Closing the beast guide also asks for the beast description.
             HideGuide_Handler(QFightGuideType.BEAST);
-            QEventCenter.Instance.SendEvent((int)QEventType.FIGHT_EVENT_NOTIFY_BEAST_DESC, null);
+            QEventCenter.Instance.SendEvent(QEventType.FIGHT_EVENT_NOTIFY_BEAST_DESC, null);
         }
 
         /// <summary>
@@ -1680,14 +1680,14 @@ namespace MELVERIX
 
             // 1.1 s equals the tween's 0.1 s delay plus its 1 s duration, so the arrival effect
             // starts as the flying effect lands.
-            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.UI_DESTROY_GAMEOBJECT, OnFlyEnergy_Finished, null, 1.1f, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.UI_DESTROY_GAMEOBJECT, OnFlyEnergy_Finished, null, 1.1f, 1);
         }
 
         private void OnFlyEnergy_Finished(object param)
         {
             // The energy gain itself is sent 0.2 s after arrival, using the amount read from
             // config in PreInit.
-            QEventCenter.Instance.SendTimerEvent((int)QEventType.FIGHT_EVENT_DO_ENERGY, KillRecoveryEnergy, 0.2f, false, 1);
+            QEventCenter.Instance.SendTimerEvent(QEventType.FIGHT_EVENT_DO_ENERGY, KillRecoveryEnergy, 0.2f, false, 1);
             QFxManager.FxInfo fx_info = QFxManager.Instance.CreateFx("8_xinqingdian_04", QFxType.UI, true);
             ResetEnergyProgressPos();
             fx_info.fxObject.transform.position = this.EnergyPos.position;
@@ -1925,7 +1925,7 @@ namespace MELVERIX
                 trans.gameObject.SetActive(true);
                 QFxManager.ScaleParticle(trans, 0.5f);
                 // The beast effect object is destroyed after 1 s.
-                QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.UI_DESTROY_GAMEOBJECT, DestroyGameObject, fx_info.fxObject, 1.0f, 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.UI_DESTROY_GAMEOBJECT, DestroyGameObject, fx_info.fxObject, 1.0f, 1);
             }
         }
 
@@ -2006,7 +2006,7 @@ namespace MELVERIX
 
             // Fires once the slide-in (0.15 s) and the hold have both finished, then starts the
             // collapse.
-            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.UI_DESTROY_GAMEOBJECT, TweenBegin, skill_name_transform, 0.15f + wait_time, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.UI_DESTROY_GAMEOBJECT, TweenBegin, skill_name_transform, 0.15f + wait_time, 1);
         }
 
         private void TweenBegin(object param)
@@ -2024,7 +2024,7 @@ namespace MELVERIX
             tween.duration = 0.15f;
             tween.PlayForward();
 
-            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.UI_DESTROY_GAMEOBJECT, TweenEnd, null, 0.15f, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.UI_DESTROY_GAMEOBJECT, TweenEnd, null, 0.15f, 1);
         }
 
         private void TweenEnd(object param)
@@ -2155,12 +2155,12 @@ namespace MELVERIX
                     // A fly-in barrage runs in three legs: 1.5 s in, 5 s in the middle band, then
                     // 2 s out. Each leg schedules the next when it finishes.
                     PlayBarrageMove(barrage_obj.trans, from, to, 1.5f);
-                    QEventCenter.Instance.SendTimerActionEvent((int)QEventType.UI_DESTROY_GAMEOBJECT, DoBarrageMoveIn, barrage_obj, 1.5f, false, 1);
+                    QEventCenter.Instance.SendTimerActionEvent(QEventType.UI_DESTROY_GAMEOBJECT, DoBarrageMoveIn, barrage_obj, 1.5f, false, 1);
                     break;
                 case QFightConfig.BarrageFlyType.FLY_UNIFORM:
                     PlayBarrageMove(barrage_obj.trans, from, new Vector3(-1400, posY, 0), 10f);
                     // A uniform barrage crosses in one 10-second leg and then frees its row.
-                    QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.UI_DESTROY_GAMEOBJECT, RemoveBarrage, barrage_obj, 10f, 1);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.UI_DESTROY_GAMEOBJECT, RemoveBarrage, barrage_obj, 10f, 1);
                     break;
             }
         }
@@ -2212,7 +2212,7 @@ namespace MELVERIX
             float posY = 70f * barrage_obj.line;
             Vector3 to = new Vector3(x, posY, 0);
             PlayBarrageMove(barrage_obj.trans, barrage_obj.trans.localPosition, to, 5f);
-            QEventCenter.Instance.SendTimerActionEvent((int)QEventType.UI_DESTROY_GAMEOBJECT, DoBarrageMoveOut, barrage_obj, 5f, false, 1);
+            QEventCenter.Instance.SendTimerActionEvent(QEventType.UI_DESTROY_GAMEOBJECT, DoBarrageMoveOut, barrage_obj, 5f, false, 1);
         }
 
         private void DoBarrageMoveOut(object param)
@@ -2222,7 +2222,7 @@ namespace MELVERIX
 
             float posY = 70f * barrage_obj.line;
             PlayBarrageMove(barrage_obj.trans, barrage_obj.trans.localPosition, new Vector3(-1400, posY, 0), 2f);
-            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.UI_DESTROY_GAMEOBJECT, RemoveBarrage, barrage_obj, 2f, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.UI_DESTROY_GAMEOBJECT, RemoveBarrage, barrage_obj, 2f, 1);
         }
 
         private void RemoveBarrage(object param)

@@ -136,22 +136,22 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_FORMATION_UPDATE, OnUpdataFormationInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_FORMATION_UPDATE, OnUpdataFormationInfo_Handler);
 
             //pet icon drag,  selecting pet in pet list
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_FORMATION_DRAG_PET, OnMovePetIcon_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_FORMATION_DRAG_PET, OnMovePetIcon_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_FORMATION_SELECT_PET, OnSelectpet_Hanler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_FORMATION_SELECT_PET, OnSelectpet_Hanler);
 
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_FORMATION_UPDATE, OnUpdataFormationInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_FORMATION_UPDATE, OnUpdataFormationInfo_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_FORMATION_DRAG_PET, OnMovePetIcon_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_FORMATION_DRAG_PET, OnMovePetIcon_Handler);
 
-              QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_FORMATION_SELECT_PET, OnSelectpet_Hanler);
+              QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_FORMATION_SELECT_PET, OnSelectpet_Hanler);
 
         }
 
@@ -562,7 +562,7 @@ namespace MELVERIX
                                 {
                                     ReplaceHold(target, selectTarget);
                                     PlayDownEffect(target);
-                                    QEventCenter.Instance.SendEvent((int)QEventType.FORMATION_PETINFORM);
+                                    QEventCenter.Instance.SendEvent(QEventType.FORMATION_PETINFORM);
                                 }
                             }
 
@@ -590,7 +590,7 @@ namespace MELVERIX
                             // formation. Moves between slots do not change the roster.
                             if (originSlot < 0)
                             {
-                                QEventCenter.Instance.SendEvent((int)QEventType.FORMATION_PETINFORM);
+                                QEventCenter.Instance.SendEvent(QEventType.FORMATION_PETINFORM);
                             }
                         }
 
@@ -634,7 +634,7 @@ namespace MELVERIX
                 else
                 {
                     ReturnToCandidate(target);
-                    QEventCenter.Instance.SendEvent((int)QEventType.FORMATION_PETINFORM);
+                    QEventCenter.Instance.SendEvent(QEventType.FORMATION_PETINFORM);
                 }
 
             }
@@ -642,7 +642,7 @@ namespace MELVERIX
             // Every release clears the selection and sends the release event, whatever the
             // outcome.
             currentSelect = null;
-            QEventCenter.Instance.SendEvent((int)QEventType.FORMATION_RELEASE);
+            QEventCenter.Instance.SendEvent(QEventType.FORMATION_RELEASE);
 
 
         }

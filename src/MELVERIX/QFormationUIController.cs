@@ -77,14 +77,14 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EGameEvent_RefreshFormationInfo, OnUpdataFormationInfo);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EGameEvent_PetReleaseDone, OnPetReleaseDone_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EGameEvent_RefreshFormationInfo, OnUpdataFormationInfo);
+            QEventCenter.Instance.RegisterEvent(QEventType.EGameEvent_PetReleaseDone, OnPetReleaseDone_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EGameEvent_RefreshFormationInfo, OnUpdataFormationInfo);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EGameEvent_PetReleaseDone, OnPetReleaseDone_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EGameEvent_RefreshFormationInfo, OnUpdataFormationInfo);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EGameEvent_PetReleaseDone, OnPetReleaseDone_Handler);
         }
 
         private void InitUI()
@@ -283,7 +283,7 @@ namespace MELVERIX
                 // line-up cannot be dragged in twice.
                 if(curPetDto.formation_slot < 0)
                 {
-                    QEventCenter.Instance.SendEvent((int)QEventType.EGameEvent_PetDrag, curPetDto);
+                    QEventCenter.Instance.SendEvent(QEventType.EGameEvent_PetDrag, curPetDto);
                     var widget = obj.transform.parent.GetComponent<UIWidget>();
                     // The cell is dimmed to half alpha while its pet is being dragged;
                     // OnPetReleaseDone_Handler restores it.
@@ -301,7 +301,7 @@ namespace MELVERIX
             {
                 var petInfoList = qyData.ExceptSlimeAPetList;
                 var curPetDto = petInfoList[selectIndex];
-                QEventCenter.Instance.SendEvent((int)QEventType.EGameEvent_OnSelectFormation, curPetDto);
+                QEventCenter.Instance.SendEvent(QEventType.EGameEvent_OnSelectFormation, curPetDto);
             }
         }
 

@@ -44,7 +44,7 @@ namespace MELVERIX
                 QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_SEND_PRIVATE_CHAT, SendPrivateChatResponse_Handler);
                 QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_FIND_FRIEND, SearchFriendResponse_Handler);
 
-                QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIC_CHAT_VOICE_ONTRANS_RESULT, VoiceTransResult_Handler);
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_CHAT_VOICE_ONTRANS_RESULT, VoiceTransResult_Handler);
             }
 
             private void UnregisterMsgHandler()
@@ -56,7 +56,7 @@ namespace MELVERIX
                 QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_SEND_PRIVATE_CHAT, SendPrivateChatResponse_Handler);
                 QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_FIND_FRIEND, SearchFriendResponse_Handler);
 
-                QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIC_CHAT_VOICE_ONTRANS_RESULT, VoiceTransResult_Handler);
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_CHAT_VOICE_ONTRANS_RESULT, VoiceTransResult_Handler);
             }
 
             public void Destroy()
@@ -802,7 +802,7 @@ namespace MELVERIX
             QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_REMOVE_BLACKLIST, RemoveBlacklistResponse_Handler);
             QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_RENAME, PushRename_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)QEventType.FriendRelationModified, UpdateFriendRelation_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.FriendRelationModified, UpdateFriendRelation_Handler);
         }
 
         protected override void UnregisterMsgHandler()
@@ -819,7 +819,7 @@ namespace MELVERIX
             QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_REMOVE_BLACKLIST, RemoveBlacklistResponse_Handler);
             QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_RENAME, PushRename_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.FriendRelationModified, UpdateFriendRelation_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.FriendRelationModified, UpdateFriendRelation_Handler);
         }
 
         public Contract GetContractById(int playerId)

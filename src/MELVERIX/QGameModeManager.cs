@@ -212,7 +212,7 @@ public class QGameModeManager
             // Sent after gameMode and the head state are updated but before the switch fills the
             // flags and forbidden list, so a listener that reads CanX or calls IsForbidden during
             // this event sees the freshly reset defaults, not the new mode's restrictions.
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_GAME_MODE_CHANGE, newMode);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_GAME_MODE_CHANGE, newMode);
         }
 
 

@@ -68,11 +68,11 @@ namespace MELVERIX
             // Each registration here has a matching unregister in UnregisterEvent with the same
             // handler; both lists must change together.
             QEventCenter.  Instance
-.RegisterEvent((int)QEventType.EVENT_GUARDIAN_UPDATE_DAILY_REWARD, UpdateDailyRewardInfo_Handler);
+.RegisterEvent(QEventType.EVENT_GUARDIAN_UPDATE_DAILY_REWARD, UpdateDailyRewardInfo_Handler);
             QEventCenter.  Instance
-.RegisterEvent((int)QEventType.EEvent_UIGuardian_UpdateGuardianKeyData, UpdateGuardianKeyData_Handler);
+.RegisterEvent(QEventType.EEvent_UIGuardian_UpdateGuardianKeyData, UpdateGuardianKeyData_Handler);
             QEventCenter.  Instance
-.RegisterEvent((int)QEventType.EVENT_GUARDIAN_UPDATE_ASSIST_COUNT, UpdateAssistCount_Handler);
+.RegisterEvent(QEventType.EVENT_GUARDIAN_UPDATE_ASSIST_COUNT, UpdateAssistCount_Handler);
         }
 
         private void UpdateGuardianKeyData_Handler(object param)
@@ -83,11 +83,11 @@ namespace MELVERIX
         protected override void UnregisterEvent()
         {
             QEventCenter.  Instance
-.UnregisterEvent((int)QEventType.EVENT_GUARDIAN_UPDATE_DAILY_REWARD, UpdateDailyRewardInfo_Handler);
+.UnregisterEvent(QEventType.EVENT_GUARDIAN_UPDATE_DAILY_REWARD, UpdateDailyRewardInfo_Handler);
             QEventCenter.  Instance
-.UnregisterEvent((int)QEventType.EEvent_UIGuardian_UpdateGuardianKeyData, UpdateGuardianKeyData_Handler);
+.UnregisterEvent(QEventType.EEvent_UIGuardian_UpdateGuardianKeyData, UpdateGuardianKeyData_Handler);
             QEventCenter.  Instance
-.UnregisterEvent((int)QEventType.EVENT_GUARDIAN_UPDATE_ASSIST_COUNT, UpdateAssistCount_Handler);
+.UnregisterEvent(QEventType.EVENT_GUARDIAN_UPDATE_ASSIST_COUNT, UpdateAssistCount_Handler);
         }
 
         private void InitUI()

@@ -49,8 +49,8 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_HUNT_UPDATE_INFO, (QEventCenter.Event_Handler)UpdateHuntInfo_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_HUNT_SHOW_START, (QEventCenter.Event_Handler)ShowHuntStartUi_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_HUNT_UPDATE_INFO, (QEventCenter.Event_Handler)UpdateHuntInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_HUNT_SHOW_START, (QEventCenter.Event_Handler)ShowHuntStartUi_Handler);
             // A member going offline closes the panel; this needs the matching unregister in
             // UnregisterEvent.
             QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_MEMBER_OFFLINE, (QMessageService.Message_Handler)MemberOffLinePush_Handler);
@@ -58,8 +58,8 @@ namespace MELVERIX
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_HUNT_UPDATE_INFO, (QEventCenter.Event_Handler)UpdateHuntInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_HUNT_SHOW_START, (QEventCenter.Event_Handler)ShowHuntStartUi_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_HUNT_UPDATE_INFO, (QEventCenter.Event_Handler)UpdateHuntInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_HUNT_SHOW_START, (QEventCenter.Event_Handler)ShowHuntStartUi_Handler);
             QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_MEMBER_OFFLINE, (QMessageService.Message_Handler)MemberOffLinePush_Handler);
         }
 
@@ -157,11 +157,11 @@ namespace MELVERIX
             // Set before sending the hunt request so the request handling sees the player as
             // talking to an NPC.
             QYGlobalData.Instance.IsTalkingToNpc = true;
-            QEventCenter.Instance.SendEvent((int)QEventType.SendHundReq);
+            QEventCenter.Instance.SendEvent(QEventType.SendHundReq);
             // Closes this panel before clearing normal data, so the cleared data is not shown in
             // it.
             QUIManager.Instance.RemoveUIByName("UI_HuntInfo");
-            QEventCenter.Instance.SendEvent((int)QEventType.ClearNomalData);
+            QEventCenter.Instance.SendEvent(QEventType.ClearNomalData);
         }
 
         void OnClick_BtnExit(GameObject obj)
@@ -179,7 +179,7 @@ namespace MELVERIX
             m_Panel.gameObject.SetActive(false);
             m_PanelStart.gameObject.SetActive(true);
             // Closes the panel 2 seconds after the start view appears, firing once.
-            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.HUNT_UI_TIME, (QEventCenter.Event_Handler)CloseCurrentUi, (object)null, 2.0f, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.HUNT_UI_TIME, (QEventCenter.Event_Handler)CloseCurrentUi, (object)null, 2.0f, 1);
         }
 
         void CloseCurrentUi(object param)

@@ -138,36 +138,36 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_RESOURCE_DECOMPRESS_START, ResourceDecompressStart_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_RESOURCE_DECOMPRESS_ZIP, ResourceDecompressZip_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_RESOURCE_DECOMPRESS_DONE, ResourceDecompressDone_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_RESOURCE_DOWNLOAD_START, ResourceStartDownLoad_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_RESOURCE_DOWNLOAD_FILE, ResourceDownLoadFile_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_RESOURCE_DOWNLOAD_DONE, ResourceDownloadDone_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_RESOURCE_INIT_DONE, ResourceInitDone_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_RESOURCE_DECOMPRESS_START, ResourceDecompressStart_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_RESOURCE_DECOMPRESS_ZIP, ResourceDecompressZip_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_RESOURCE_DECOMPRESS_DONE, ResourceDecompressDone_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_RESOURCE_DOWNLOAD_START, ResourceStartDownLoad_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_RESOURCE_DOWNLOAD_FILE, ResourceDownLoadFile_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_RESOURCE_DOWNLOAD_DONE, ResourceDownloadDone_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_RESOURCE_INIT_DONE, ResourceInitDone_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_GAME_INIT_DONE, GameInitDone_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_GAME_VERSION_NOT_SAME, GameVersionNotSame_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_GAME_INIT_DONE, GameInitDone_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_GAME_VERSION_NOT_SAME, GameVersionNotSame_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_RESOURCE_NOT_REACH, ResourceNotReach_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_SPACE_NOT_ENOUGH, SpaceNotEnough_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_RESOURCE_NOT_REACH, ResourceNotReach_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_SPACE_NOT_ENOUGH, SpaceNotEnough_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_RESOURCE_DECOMPRESS_START, ResourceDecompressStart_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_RESOURCE_DECOMPRESS_ZIP, ResourceDecompressZip_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_RESOURCE_DECOMPRESS_DONE, ResourceDecompressDone_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_RESOURCE_DOWNLOAD_START, ResourceStartDownLoad_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_RESOURCE_DOWNLOAD_FILE, ResourceDownLoadFile_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_RESOURCE_DOWNLOAD_DONE, ResourceDownloadDone_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_RESOURCE_INIT_DONE, ResourceInitDone_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_RESOURCE_DECOMPRESS_START, ResourceDecompressStart_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_RESOURCE_DECOMPRESS_ZIP, ResourceDecompressZip_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_RESOURCE_DECOMPRESS_DONE, ResourceDecompressDone_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_RESOURCE_DOWNLOAD_START, ResourceStartDownLoad_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_RESOURCE_DOWNLOAD_FILE, ResourceDownLoadFile_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_RESOURCE_DOWNLOAD_DONE, ResourceDownloadDone_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_RESOURCE_INIT_DONE, ResourceInitDone_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_GAME_INIT_DONE, GameInitDone_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_GAME_VERSION_NOT_SAME, GameVersionNotSame_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_GAME_INIT_DONE, GameInitDone_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_GAME_VERSION_NOT_SAME, GameVersionNotSame_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_RESOURCE_NOT_REACH, ResourceNotReach_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_SPACE_NOT_ENOUGH, SpaceNotEnough_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_RESOURCE_NOT_REACH, ResourceNotReach_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_SPACE_NOT_ENOUGH, SpaceNotEnough_Handler);
         }
 
         /// <summary>

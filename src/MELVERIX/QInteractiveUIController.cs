@@ -581,7 +581,7 @@ namespace MELVERIX
                     // The report screen receives "name;id;blacklisted", for example
                     // "Ann;1234;False" through bool.ToString.
                     sb.Append(playerInfo.name).Append(";").Append(playerInfo.id).Append(";").Append(m_IsInBlackList.ToString());
-                    QEventCenter.Instance.SendEvent((int) QEventType.eGameEvent_ShowReportUI, sb.ToString());
+                    QEventCenter.Instance.SendEvent(QEventType.eGameEvent_ShowReportUI, sb.ToString());
                     CloseUI();
                     break;
 

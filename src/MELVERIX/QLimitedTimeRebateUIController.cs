@@ -77,18 +77,18 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.RechargeActivityClaimReward, new QEventCenter.Event_Handler(RechargeClaimReward_Handler));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_GET_RECHARGE_ACTIVITY_INFO, new QEventCenter.Event_Handler(GetRechargeActivity_Handler));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.ActivityVerified, this.Handler_ActivityVerified);
+            QEventCenter.Instance.RegisterEvent(QEventType.RechargeActivityClaimReward, new QEventCenter.Event_Handler(RechargeClaimReward_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_GET_RECHARGE_ACTIVITY_INFO, new QEventCenter.Event_Handler(GetRechargeActivity_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.ActivityVerified, this.Handler_ActivityVerified);
         }
 
         protected override void UnregisterEvent()
         {
             // Each handler is wrapped in a new delegate instance. Removal relies on delegate
             // equality, which matches on the same target and method.
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.RechargeActivityClaimReward, new QEventCenter.Event_Handler(RechargeClaimReward_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_GET_RECHARGE_ACTIVITY_INFO, new QEventCenter.Event_Handler(GetRechargeActivity_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.ActivityVerified, this.Handler_ActivityVerified);
+            QEventCenter.Instance.UnregisterEvent(QEventType.RechargeActivityClaimReward, new QEventCenter.Event_Handler(RechargeClaimReward_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_GET_RECHARGE_ACTIVITY_INFO, new QEventCenter.Event_Handler(GetRechargeActivity_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.ActivityVerified, this.Handler_ActivityVerified);
         }
 
         /// <summary>

@@ -27,12 +27,12 @@ namespace MELVERIX
 
 		protected override void PostInit()
 		{
-			QEventCenter.Instance.RegisterEvent((int)QEventType.Login_ShowWaiting, ShowWaiting_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.Login_ShowWaiting, ShowWaiting_Handler);
 		}
 
 		protected override void DoDestroy()
 		{
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.Login_ShowWaiting, ShowWaiting_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.Login_ShowWaiting, ShowWaiting_Handler);
 		}
 
 		private void InitUI()

@@ -35,12 +35,12 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent((int)QEventType.World_PlayMovie, PlayMovie_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.World_PlayMovie, PlayMovie_Handler);
 		}
 
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.World_PlayMovie, PlayMovie_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.World_PlayMovie, PlayMovie_Handler);
 		}
 
 		private void PlayMovie_Handler(object param)

@@ -75,30 +75,30 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIN_UPDATE_USER_NAME, UpdateUserName_Handler);
-			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIN_UPDATE_SELECTED, UpdateServer_Handler); 
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_UPDATE_USER_NAME, UpdateUserName_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_UPDATE_SELECTED, UpdateServer_Handler); 
 
-			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIN_FAILED, LoginFailed_Handler);
-			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIN_UPDATE_USERID, OnUserIdGet_Handler);
-			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIN_GET_ROLE_LIST, GetRoleList_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_FAILED, LoginFailed_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_UPDATE_USERID, OnUserIdGet_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_GET_ROLE_LIST, GetRoleList_Handler);
 			// SceneChanged_Complete reuses the server handler, so that event's parameter is
 			// treated as a server id.
-			QEventCenter.Instance.RegisterEvent((int)QEventType.SceneChanged_Complete, UpdateServer_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.SceneChanged_Complete, UpdateServer_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_LOGIN_SDK_RESULT, LoginSdkResult_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_LOGIN_SDK_RESULT, LoginSdkResult_Handler);
 		}
 
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIN_UPDATE_USER_NAME, UpdateUserName_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIN_UPDATE_SELECTED, UpdateServer_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_UPDATE_USER_NAME, UpdateUserName_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_UPDATE_SELECTED, UpdateServer_Handler);
 
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIN_FAILED, LoginFailed_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIN_UPDATE_USERID, OnUserIdGet_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIN_GET_ROLE_LIST, GetRoleList_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.SceneChanged_Complete, UpdateServer_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_FAILED, LoginFailed_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_UPDATE_USERID, OnUserIdGet_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_GET_ROLE_LIST, GetRoleList_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.SceneChanged_Complete, UpdateServer_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_LOGIN_SDK_RESULT, LoginSdkResult_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_LOGIN_SDK_RESULT, LoginSdkResult_Handler);
 		}
 
 		private void InitUI()
@@ -351,7 +351,7 @@ namespace MELVERIX
 					// No roles: false is sent to World_PlayMovie. QLoginScene then skips the movie
 					// and goes straight to DoPlayOver.
 					bool flag = false;
-					QEventCenter.Instance.SendEvent((int)QEventType.World_PlayMovie, flag);
+					QEventCenter.Instance.SendEvent(QEventType.World_PlayMovie, flag);
 				}
 			}
 		}
@@ -420,7 +420,7 @@ namespace MELVERIX
 
 			//timer替代Update
 			waitForStartGame = true;
-			QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.Timer_OneTimesOneMs , ResetFlag, null , 3.0f);
+			QEventCenter.Instance.SendTimerHandlerEvent(QEventType.Timer_OneTimesOneMs , ResetFlag, null , 3.0f);
 		}
 
 		private void CloseUI()

@@ -127,7 +127,7 @@ namespace MELVERIX
             data.CreateInternalData();
             // Registered here instead of in RegisterEvent, but removed in UnregisterEvent along
             // with the others.
-            QEventCenter.Instance.RegisterEvent((int)QEventType.MailLoad_OK, LateInitUI_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.MailLoad_OK, LateInitUI_Handler);
             data.internalData.GetMailListData();  // 获取玩家邮件数据
         }
 
@@ -148,21 +148,21 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_MAIL_MARK_MAILS_READ, MarkMailsRead_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_MAIL_OPEN_ATTACHMENT, OpenAttachment_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.On_MailDataUpdated_ReadMailList, UpdateMailList_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.On_MailDataUpdated_UnreadMailInfo, UpdateUnreadMailState_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.On_MailDataUpdated_MailList, SetMailListUI);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_MAIL_MARK_MAILS_READ, MarkMailsRead_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_MAIL_OPEN_ATTACHMENT, OpenAttachment_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.On_MailDataUpdated_ReadMailList, UpdateMailList_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.On_MailDataUpdated_UnreadMailInfo, UpdateUnreadMailState_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.On_MailDataUpdated_MailList, SetMailListUI);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_MAIL_MARK_MAILS_READ, MarkMailsRead_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_MAIL_OPEN_ATTACHMENT, OpenAttachment_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.On_MailDataUpdated_ReadMailList, UpdateMailList_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.On_MailDataUpdated_UnreadMailInfo, UpdateUnreadMailState_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.On_MailDataUpdated_MailList, SetMailListUI);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.MailLoad_OK, LateInitUI_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_MAIL_MARK_MAILS_READ, MarkMailsRead_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_MAIL_OPEN_ATTACHMENT, OpenAttachment_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.On_MailDataUpdated_ReadMailList, UpdateMailList_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.On_MailDataUpdated_UnreadMailInfo, UpdateUnreadMailState_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.On_MailDataUpdated_MailList, SetMailListUI);
+            QEventCenter.Instance.UnregisterEvent(QEventType.MailLoad_OK, LateInitUI_Handler);
         }
 
         /// <summary>

@@ -236,7 +236,7 @@ namespace MELVERIX
                     {
                         int time = globalData.IsInCityRuinsScene ? 10 : 3;
                         globalData.ChangePlayerHeadState((int)QActorHeadInfo.ActorState.CityRuins_failure);
-                        QEventCenter.Instance.SendTimerActionEvent((int)QEventType.CityRuin_Head_State, delegate(object o) {
+                        QEventCenter.Instance.SendTimerActionEvent(QEventType.CityRuin_Head_State, delegate(object o) {
 
                             globalData.ChangePlayerHeadState((int)QActorHeadInfo.ActorState.None);
                         }, 
@@ -247,7 +247,7 @@ namespace MELVERIX
 
             if (globalData.CurrentMapId == GameConfig.GuildMapId)
             {
-                QEventCenter.Instance.SendEvent((int)QEventType.ON_ENTER_GUILD_SCENE);
+                QEventCenter.Instance.SendEvent(QEventType.ON_ENTER_GUILD_SCENE);
             }
 
             QCachedEventManager.Instance.AddCheckType(QCachedEventType.REACH_ACHIEVEMENT);
@@ -272,7 +272,7 @@ namespace MELVERIX
             // Touches are blocked for a quality-dependent delay after entering, and re-enabled by
             // a timer.
             canTouchScene = false;
-            QEventCenter.Instance.SendTimerActionEvent((int)QEventType.Default, delegate(object o)
+            QEventCenter.Instance.SendTimerActionEvent(QEventType.Default, delegate(object o)
             {
                 canTouchScene = true;
             }, null, delay);
@@ -281,7 +281,7 @@ namespace MELVERIX
             InitCamera();
 
 
-            QEventCenter.Instance.SendEvent((int)QEventType.MAP_SCENE_ENTER_FOVDONE);
+            QEventCenter.Instance.SendEvent(QEventType.MAP_SCENE_ENTER_FOVDONE);
 
             QActivitySummaryData.Instance.GetDropExp();
 
@@ -289,7 +289,7 @@ namespace MELVERIX
             QFallenWelfareData.Instance.GetFallenWelfareBox();
 
             //planeboss进入消息
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_MAP_SCENE_ENTER_DONE);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_MAP_SCENE_ENTER_DONE);
 
             QAdTipsAutoData.Instance.ChangScenePlayNotice();
             // force makes every actor's visibility match its distance once, even if the player has
@@ -342,7 +342,7 @@ namespace MELVERIX
                 QSoundManager.Instance.MoveListenerTo(player.transform.parent);
             }
 
-            QEventCenter.Instance.SendEvent((int)QEventType.ENABLE_MOUNT_INDICATOR, true);
+            QEventCenter.Instance.SendEvent(QEventType.ENABLE_MOUNT_INDICATOR, true);
 
             //允许点击
             EnableTouch_Handler(true);
@@ -418,60 +418,60 @@ namespace MELVERIX
                 recognizer.OnGesture += sceneCamera.OnPinch;
             }
 
-            QEventCenter.Instance.SendEvent((int)QEventType.MAP_LOADING_FINISH);
+            QEventCenter.Instance.SendEvent(QEventType.MAP_LOADING_FINISH);
 
-            QEventCenter.Instance.SendEvent((int)QEventType.ON_ENTER_SCENE_FINISHED);
+            QEventCenter.Instance.SendEvent(QEventType.ON_ENTER_SCENE_FINISHED);
         }
         private float lastUpdateTime = 0;
 
         protected override void RegisterEvent()
         {
             QEventCenter eventCenter = QEventCenter.Instance;
-            eventCenter.RegisterEvent((int)QEventType.ENABLE_TOUCH_IN_MAP_SCENE, EnableTouch_Handler);
-            eventCenter.RegisterEvent((int)QEventType.ENTER_SCENE_RESPONSED, EnterScene_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_OTHER_PLAYER_MOVE, OtherPlayerMove_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_MOVE_END, PlayerMoveEnd_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_OTHER_PLAYER_ENTER_SCENE, OtherPlayerEnter_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_OTHER_PLAYER_EXIT_SCENE, OtherPlayerExit_Handler);
-            eventCenter.RegisterEvent((int)QEventType.TEAM_UPDATEINFO, UpdateTeamInfo_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_OTHER_TEAM_MEMBER_JOINED, OtherTeamMemberJoined_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_OTHER_TEAM_MEMBER_LEAVE, OtherTeamMemberLeave_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_OTHER_TEAM_LEADER_CHANGED, OtherTeamLeaderChanged_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_COLLECTION_NPC_REFRESH, CollectionNpcRefreshNpc_Handler);
-            eventCenter.RegisterEvent((int)QEventType.CHANGED_STATE_FORM_SERVER, ChangePlayerState_Handler);
-            eventCenter.RegisterEvent((int)QEventType.RefreshHeadUIControler, ShowHeadCompareNotesResult_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_CHANGE_LIGHT_MONSTER_STATE, ChangeLightMonsterState_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_CHANGE_WEAPON, PlayerChangeWeapon_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_CHANGE_CLOTHES, PlayerChangeClothes_Handler);
-            eventCenter.RegisterEvent((int)QEventType.REFRESH_PLAYER_HEADINFO_POSITION, ChangePlayerHeadInfoPosition_Handler);
-            eventCenter.RegisterEvent((int)QEventType.ON_ENTER_CUTSCENE_MODE, OnEnterCutscene_Handler);
-            eventCenter.RegisterEvent((int)QEventType.ON_EXIT_CUTSCENE_MODE, OnExitCutscene_Handler);
-            eventCenter.RegisterEvent((int)QEventType.SET_HIDE_PLAYER_LIST, SetShowOtherCharacter_Handler);
-            eventCenter.RegisterEvent((int)QEventType.CORE_CHANGE_QUALITY, ChangeQuality_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIN_REENTER_GAME_SUCCESS, ReEnterGameSuccess_Handler);
+            eventCenter.RegisterEvent(QEventType.ENABLE_TOUCH_IN_MAP_SCENE, EnableTouch_Handler);
+            eventCenter.RegisterEvent(QEventType.ENTER_SCENE_RESPONSED, EnterScene_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_OTHER_PLAYER_MOVE, OtherPlayerMove_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_MOVE_END, PlayerMoveEnd_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_OTHER_PLAYER_ENTER_SCENE, OtherPlayerEnter_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_OTHER_PLAYER_EXIT_SCENE, OtherPlayerExit_Handler);
+            eventCenter.RegisterEvent(QEventType.TEAM_UPDATEINFO, UpdateTeamInfo_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_OTHER_TEAM_MEMBER_JOINED, OtherTeamMemberJoined_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_OTHER_TEAM_MEMBER_LEAVE, OtherTeamMemberLeave_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_OTHER_TEAM_LEADER_CHANGED, OtherTeamLeaderChanged_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_COLLECTION_NPC_REFRESH, CollectionNpcRefreshNpc_Handler);
+            eventCenter.RegisterEvent(QEventType.CHANGED_STATE_FORM_SERVER, ChangePlayerState_Handler);
+            eventCenter.RegisterEvent(QEventType.RefreshHeadUIControler, ShowHeadCompareNotesResult_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_CHANGE_LIGHT_MONSTER_STATE, ChangeLightMonsterState_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_WEAPON, PlayerChangeWeapon_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_CLOTHES, PlayerChangeClothes_Handler);
+            eventCenter.RegisterEvent(QEventType.REFRESH_PLAYER_HEADINFO_POSITION, ChangePlayerHeadInfoPosition_Handler);
+            eventCenter.RegisterEvent(QEventType.ON_ENTER_CUTSCENE_MODE, OnEnterCutscene_Handler);
+            eventCenter.RegisterEvent(QEventType.ON_EXIT_CUTSCENE_MODE, OnExitCutscene_Handler);
+            eventCenter.RegisterEvent(QEventType.SET_HIDE_PLAYER_LIST, SetShowOtherCharacter_Handler);
+            eventCenter.RegisterEvent(QEventType.CORE_CHANGE_QUALITY, ChangeQuality_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIN_REENTER_GAME_SUCCESS, ReEnterGameSuccess_Handler);
 
-            eventCenter.RegisterEvent((int)QEventType.NPCPK_MONSTER_APPEAR, NewCreateRareMonsterState_Handler);
-            eventCenter.RegisterEvent((int)QEventType.NPCPK_MONSTER_DISAPPEAR, DeleteRareMonsterState_Handler);
-            eventCenter.RegisterEvent((int)QEventType.NPCPK_MONSTER_STATE_CHANGE, UpdateRareMonsterState_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_CHANGE_AUXILIARY_PET, PlayerChangeAuxPet_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_CHANGE_WING, PlayerChangeWing_Handler);
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_CHANGE_MOUNT, PlayerChangeMount_Handler);
-            eventCenter.RegisterEvent((int)QEventType.PLAYER_GET_EXP_CREATE_FX, PlayerGetExpCreateFX_Handler);
-            eventCenter.RegisterEvent((int)QEventType.ON_CREATE_FALLEN_ICEBOX, CreateFallenWareBox_Handler);
-            eventCenter.RegisterEvent((int)QEventType.ON_REMOVE_FALLEN_ICEBOX, RemoveFallenWareBox_Handler);
-            eventCenter.RegisterEvent((int)QEventType.ON_REMOVE_ALL_FALLEN_ICEBOX, RemoveAllFallenWareBox_Handler);
-            eventCenter.RegisterEvent((int)QEventType.ON_ENTER_SCENE_FINISHED, MapSceneEnterFovDone_Handler);
-            eventCenter.RegisterEvent((int)QEventType.ON_RENAME_SUCCESS, ChangePlayerHeadInfoName_Handler);
-            eventCenter.RegisterEvent((int)QEventType.GUILD_RENAME_UPDATE, RenameGuild_Handler);
+            eventCenter.RegisterEvent(QEventType.NPCPK_MONSTER_APPEAR, NewCreateRareMonsterState_Handler);
+            eventCenter.RegisterEvent(QEventType.NPCPK_MONSTER_DISAPPEAR, DeleteRareMonsterState_Handler);
+            eventCenter.RegisterEvent(QEventType.NPCPK_MONSTER_STATE_CHANGE, UpdateRareMonsterState_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_AUXILIARY_PET, PlayerChangeAuxPet_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_WING, PlayerChangeWing_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_MOUNT, PlayerChangeMount_Handler);
+            eventCenter.RegisterEvent(QEventType.PLAYER_GET_EXP_CREATE_FX, PlayerGetExpCreateFX_Handler);
+            eventCenter.RegisterEvent(QEventType.ON_CREATE_FALLEN_ICEBOX, CreateFallenWareBox_Handler);
+            eventCenter.RegisterEvent(QEventType.ON_REMOVE_FALLEN_ICEBOX, RemoveFallenWareBox_Handler);
+            eventCenter.RegisterEvent(QEventType.ON_REMOVE_ALL_FALLEN_ICEBOX, RemoveAllFallenWareBox_Handler);
+            eventCenter.RegisterEvent(QEventType.ON_ENTER_SCENE_FINISHED, MapSceneEnterFovDone_Handler);
+            eventCenter.RegisterEvent(QEventType.ON_RENAME_SUCCESS, ChangePlayerHeadInfoName_Handler);
+            eventCenter.RegisterEvent(QEventType.GUILD_RENAME_UPDATE, RenameGuild_Handler);
 
-            eventCenter.RegisterEvent((int)QEventType.REFRESH_MARRY_GUEST_HEADINFO, UpdateMarryGuestHeadInfo_Handler);
+            eventCenter.RegisterEvent(QEventType.REFRESH_MARRY_GUEST_HEADINFO, UpdateMarryGuestHeadInfo_Handler);
 
-            eventCenter.RegisterEvent((int)QEventType.SendBigExpression, ShowBigExpression_Handler);
+            eventCenter.RegisterEvent(QEventType.SendBigExpression, ShowBigExpression_Handler);
             
-            eventCenter.RegisterEvent((int)QEventType.EVENT_LOGIC_MOUNT_OPERATION, MountOperation_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_MOUNT_OPERATION, MountOperation_Handler);
 
-            eventCenter.RegisterEvent((int)QEventType.PLAYERDATA_TRANSFORMATION, TransformationPush_Handler);
+            eventCenter.RegisterEvent(QEventType.PLAYERDATA_TRANSFORMATION, TransformationPush_Handler);
 
             QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_RIDE_MOUNT, RideMountPush_Handler);
         }
@@ -479,51 +479,51 @@ namespace MELVERIX
         protected override void UnregisterEvent()
         {
             QEventCenter eventCenter = QEventCenter.Instance;
-            eventCenter.UnregisterEvent((int)QEventType.ENABLE_TOUCH_IN_MAP_SCENE, EnableTouch_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.ENTER_SCENE_RESPONSED, EnterScene_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_OTHER_PLAYER_MOVE, OtherPlayerMove_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_MOVE_END, PlayerMoveEnd_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_OTHER_PLAYER_ENTER_SCENE, OtherPlayerEnter_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_OTHER_PLAYER_EXIT_SCENE, OtherPlayerExit_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.TEAM_UPDATEINFO, UpdateTeamInfo_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_OTHER_TEAM_MEMBER_JOINED, OtherTeamMemberJoined_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_OTHER_TEAM_MEMBER_LEAVE, OtherTeamMemberLeave_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_OTHER_TEAM_LEADER_CHANGED, OtherTeamLeaderChanged_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_COLLECTION_NPC_REFRESH, CollectionNpcRefreshNpc_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.CHANGED_STATE_FORM_SERVER, ChangePlayerState_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.RefreshHeadUIControler, ShowHeadCompareNotesResult_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_CHANGE_LIGHT_MONSTER_STATE, ChangeLightMonsterState_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_CHANGE_WEAPON, PlayerChangeWeapon_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_CHANGE_CLOTHES, PlayerChangeClothes_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.REFRESH_PLAYER_HEADINFO_POSITION, ChangePlayerHeadInfoPosition_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.ON_ENTER_CUTSCENE_MODE, OnEnterCutscene_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.ON_EXIT_CUTSCENE_MODE, OnExitCutscene_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.SET_HIDE_PLAYER_LIST, SetShowOtherCharacter_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.CORE_CHANGE_QUALITY, ChangeQuality_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIN_REENTER_GAME_SUCCESS, ReEnterGameSuccess_Handler);
+            eventCenter.UnregisterEvent(QEventType.ENABLE_TOUCH_IN_MAP_SCENE, EnableTouch_Handler);
+            eventCenter.UnregisterEvent(QEventType.ENTER_SCENE_RESPONSED, EnterScene_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_OTHER_PLAYER_MOVE, OtherPlayerMove_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_MOVE_END, PlayerMoveEnd_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_OTHER_PLAYER_ENTER_SCENE, OtherPlayerEnter_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_OTHER_PLAYER_EXIT_SCENE, OtherPlayerExit_Handler);
+            eventCenter.UnregisterEvent(QEventType.TEAM_UPDATEINFO, UpdateTeamInfo_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_OTHER_TEAM_MEMBER_JOINED, OtherTeamMemberJoined_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_OTHER_TEAM_MEMBER_LEAVE, OtherTeamMemberLeave_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_OTHER_TEAM_LEADER_CHANGED, OtherTeamLeaderChanged_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_COLLECTION_NPC_REFRESH, CollectionNpcRefreshNpc_Handler);
+            eventCenter.UnregisterEvent(QEventType.CHANGED_STATE_FORM_SERVER, ChangePlayerState_Handler);
+            eventCenter.UnregisterEvent(QEventType.RefreshHeadUIControler, ShowHeadCompareNotesResult_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_CHANGE_LIGHT_MONSTER_STATE, ChangeLightMonsterState_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_WEAPON, PlayerChangeWeapon_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_CLOTHES, PlayerChangeClothes_Handler);
+            eventCenter.UnregisterEvent(QEventType.REFRESH_PLAYER_HEADINFO_POSITION, ChangePlayerHeadInfoPosition_Handler);
+            eventCenter.UnregisterEvent(QEventType.ON_ENTER_CUTSCENE_MODE, OnEnterCutscene_Handler);
+            eventCenter.UnregisterEvent(QEventType.ON_EXIT_CUTSCENE_MODE, OnExitCutscene_Handler);
+            eventCenter.UnregisterEvent(QEventType.SET_HIDE_PLAYER_LIST, SetShowOtherCharacter_Handler);
+            eventCenter.UnregisterEvent(QEventType.CORE_CHANGE_QUALITY, ChangeQuality_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIN_REENTER_GAME_SUCCESS, ReEnterGameSuccess_Handler);
 
-            eventCenter.UnregisterEvent((int)QEventType.NPCPK_MONSTER_APPEAR, NewCreateRareMonsterState_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.NPCPK_MONSTER_DISAPPEAR, DeleteRareMonsterState_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.NPCPK_MONSTER_STATE_CHANGE, UpdateRareMonsterState_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_CHANGE_AUXILIARY_PET, PlayerChangeAuxPet_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_CHANGE_WING, PlayerChangeWing_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_CHANGE_MOUNT, PlayerChangeMount_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.PLAYER_GET_EXP_CREATE_FX, PlayerGetExpCreateFX_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.ON_CREATE_FALLEN_ICEBOX, CreateFallenWareBox_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.ON_REMOVE_FALLEN_ICEBOX, RemoveFallenWareBox_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.ON_ENTER_SCENE_FINISHED, MapSceneEnterFovDone_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.ON_REMOVE_ALL_FALLEN_ICEBOX, RemoveAllFallenWareBox_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.ON_RENAME_SUCCESS, ChangePlayerHeadInfoName_Handler);
-            eventCenter.UnregisterEvent((int)QEventType.GUILD_RENAME_UPDATE, RenameGuild_Handler);
+            eventCenter.UnregisterEvent(QEventType.NPCPK_MONSTER_APPEAR, NewCreateRareMonsterState_Handler);
+            eventCenter.UnregisterEvent(QEventType.NPCPK_MONSTER_DISAPPEAR, DeleteRareMonsterState_Handler);
+            eventCenter.UnregisterEvent(QEventType.NPCPK_MONSTER_STATE_CHANGE, UpdateRareMonsterState_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_AUXILIARY_PET, PlayerChangeAuxPet_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_WING, PlayerChangeWing_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_MOUNT, PlayerChangeMount_Handler);
+            eventCenter.UnregisterEvent(QEventType.PLAYER_GET_EXP_CREATE_FX, PlayerGetExpCreateFX_Handler);
+            eventCenter.UnregisterEvent(QEventType.ON_CREATE_FALLEN_ICEBOX, CreateFallenWareBox_Handler);
+            eventCenter.UnregisterEvent(QEventType.ON_REMOVE_FALLEN_ICEBOX, RemoveFallenWareBox_Handler);
+            eventCenter.UnregisterEvent(QEventType.ON_ENTER_SCENE_FINISHED, MapSceneEnterFovDone_Handler);
+            eventCenter.UnregisterEvent(QEventType.ON_REMOVE_ALL_FALLEN_ICEBOX, RemoveAllFallenWareBox_Handler);
+            eventCenter.UnregisterEvent(QEventType.ON_RENAME_SUCCESS, ChangePlayerHeadInfoName_Handler);
+            eventCenter.UnregisterEvent(QEventType.GUILD_RENAME_UPDATE, RenameGuild_Handler);
 
-            eventCenter.UnregisterEvent((int)QEventType.REFRESH_MARRY_GUEST_HEADINFO, UpdateMarryGuestHeadInfo_Handler);
+            eventCenter.UnregisterEvent(QEventType.REFRESH_MARRY_GUEST_HEADINFO, UpdateMarryGuestHeadInfo_Handler);
 
-            eventCenter.UnregisterEvent((int)QEventType.SendBigExpression, ShowBigExpression_Handler);
+            eventCenter.UnregisterEvent(QEventType.SendBigExpression, ShowBigExpression_Handler);
 
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_LOGIC_MOUNT_OPERATION, MountOperation_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_MOUNT_OPERATION, MountOperation_Handler);
 
-            eventCenter.UnregisterEvent((int)QEventType.PLAYERDATA_TRANSFORMATION, TransformationPush_Handler);
+            eventCenter.UnregisterEvent(QEventType.PLAYERDATA_TRANSFORMATION, TransformationPush_Handler);
 
             QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_RIDE_MOUNT, RideMountPush_Handler);
         }
@@ -647,7 +647,7 @@ namespace MELVERIX
             QActorHeadInfo.ActorState state = QActorHeadInfo.GetNpcState(pos, npcCfg);
             actor.InitActor(transHeadInfoRoot, transComponent, state, true);
 
-            QEventCenter.Instance.SendEvent((int)QEventType.ON_CREATE_NPC, actor);
+            QEventCenter.Instance.SendEvent(QEventType.ON_CREATE_NPC, actor);
         }
         private bool IsNpcExist(int pointId, int npcId)
         {
@@ -860,7 +860,7 @@ namespace MELVERIX
                         {
                             QFxManager.Instance.CreateFxWithPool(cfg.OpenFx, 1, actor.transform, Vector3.zero, Quaternion.identity, false, 0);
                         }
-                        QEventCenter.Instance.SendTimerActionEvent((int)QEventType.Default, delegate(object newValue)
+                        QEventCenter.Instance.SendTimerActionEvent(QEventType.Default, delegate(object newValue)
                         {
                             QActorController nowActor = (QActorController)newValue;
                             Destroy(nowActor.gameObject);
@@ -881,11 +881,11 @@ namespace MELVERIX
             // the welfare data handles it.
             if (globalData.IsInGuildFightScene)
             {
-                QEventCenter.Instance.SendEvent((int)QEventType.GUILD_FIGHT_OPEN_FALLEN_ICEBOX, boxDto);
+                QEventCenter.Instance.SendEvent(QEventType.GUILD_FIGHT_OPEN_FALLEN_ICEBOX, boxDto);
             }
             else if (globalData.IsInWeddingScene)
             {
-                QEventCenter.Instance.SendEvent((int)QEventType.WEDDING_OPEN_FALLEN_ICEBOX, boxDto);
+                QEventCenter.Instance.SendEvent(QEventType.WEDDING_OPEN_FALLEN_ICEBOX, boxDto);
             }
             else
             {
@@ -935,7 +935,7 @@ namespace MELVERIX
             // After the one-shot clip ends, the spark returns to a looping idle. The clip length
             // returned by PlayAnimation is the timer delay.
             float clipLen = QCommon.PlayAnimation(actor.actorBase, anim, false);
-            QEventCenter.Instance.SendTimerActionEvent((int)QEventType.Default, delegate(object newValue)
+            QEventCenter.Instance.SendTimerActionEvent(QEventType.Default, delegate(object newValue)
             {
                 QCommon.PlayAnimation(((QActorController)newValue).actorBase, "idle", true);
             }, actor, clipLen);
@@ -1415,7 +1415,7 @@ namespace MELVERIX
                 {
                     controller.HeadInfo.ChangeState(QActorHeadInfo.ActorState.WIN);
                     // Winners show WIN for 10 seconds. Losers get no head state.
-                    QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.Default,
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.Default,
                         ShowPlayerCompareNotesResult_Finished, controller, 10f);
                 }
             }
@@ -1637,7 +1637,7 @@ namespace MELVERIX
             }
             else if (collectionNpcData.nextAvailable != -1)
             {
-                QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.Default, CreateNpc, collectionNpcData, collectionNpcData.nextAvailable);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.Default, CreateNpc, collectionNpcData, collectionNpcData.nextAvailable);
             }
         }
 
@@ -1700,7 +1700,7 @@ namespace MELVERIX
 
             if (globalData.CachedCompareNotesResult != null)
             {
-                QEventCenter.Instance.SendEvent((int)QEventType.RefreshHeadUIControler, globalData.CachedCompareNotesResult);
+                QEventCenter.Instance.SendEvent(QEventType.RefreshHeadUIControler, globalData.CachedCompareNotesResult);
             }
 
             //for Camp Fire
@@ -1716,7 +1716,7 @@ namespace MELVERIX
                 else
                 {
                     // outside guild 
-                    QEventCenter.Instance.SendEvent((int)QEventType.SHOW_CAMPFIRE_END_REMAND, QGuildData.CampFireRemind.OUTSIDE_GUILD_END);
+                    QEventCenter.Instance.SendEvent(QEventType.SHOW_CAMPFIRE_END_REMAND, QGuildData.CampFireRemind.OUTSIDE_GUILD_END);
                 }
             }
         }
@@ -2168,7 +2168,7 @@ namespace MELVERIX
         {
             // Touch is blocked through the same event the touch handler listens to, and the player
             // dismounts for the cutscene.
-            QEventCenter.Instance.SendEvent((int)QEventType.ENABLE_TOUCH_IN_MAP_SCENE, false);
+            QEventCenter.Instance.SendEvent(QEventType.ENABLE_TOUCH_IN_MAP_SCENE, false);
             if (player != null)
             {
                 player.GetDownMount();
@@ -2176,7 +2176,7 @@ namespace MELVERIX
         }
         private void OnExitCutscene_Handler(object param)
         {
-            QEventCenter.Instance.SendEvent((int)QEventType.ENABLE_TOUCH_IN_MAP_SCENE, true);
+            QEventCenter.Instance.SendEvent(QEventType.ENABLE_TOUCH_IN_MAP_SCENE, true);
             if (player != null)
             {
                 QSoundManager.Instance.MoveListenerTo(player.transform);
@@ -2207,7 +2207,7 @@ namespace MELVERIX
 
         private void OnLeaveBattle()
         {
-            QEventCenter.Instance.SendEvent((int)QEventType.ON_COMBAT_LEAVED, globalData.CombatInfo.combatType);
+            QEventCenter.Instance.SendEvent(QEventType.ON_COMBAT_LEAVED, globalData.CombatInfo.combatType);
             bool force = true;
 
             switch (globalData.CombatInfo.combatType)
@@ -2245,12 +2245,12 @@ namespace MELVERIX
                 if (QResultData.Instance.IsWin)
                 {
                     //战斗赢了，开始寻路
-                    QEventCenter.Instance.SendEvent((int)QEventType.AUTO_FIND_PATH_COMBAT_WIN);
+                    QEventCenter.Instance.SendEvent(QEventType.AUTO_FIND_PATH_COMBAT_WIN);
                 }
                 else
                 {
                     QGameModeManager.Instance.ChangeGameMode(QGameMode.FREE_MODE);
-                    QEventCenter.Instance.SendEvent((int)QEventType.AUTO_FIND_PATH_DISABLED);
+                    QEventCenter.Instance.SendEvent(QEventType.AUTO_FIND_PATH_DISABLED);
                     string content = QLanguage.GetLangCustom("AutoTreasueMap_CombatFail_Tips");
 
                     List<string> buttons = new List<string> { QLanguage.GetLangCustom("Common_OK") };
@@ -2271,7 +2271,7 @@ namespace MELVERIX
                 if (QCommon.IsTouchBegin())
                 {
                     OnTouchBegin();
-                    QEventCenter.Instance.SendEvent((int)QEventType.REMOVE_LONGPRESS_EVENT);
+                    QEventCenter.Instance.SendEvent(QEventType.REMOVE_LONGPRESS_EVENT);
                 }
                 if (QCommon.IsTouchEnd())
                 {
@@ -2966,7 +2966,7 @@ namespace MELVERIX
             if (IsJumpingToMap) return;
             IsJumpingToMap = true;
 
-            QEventCenter.Instance.SendEvent((int)QEventType.ENABLE_TOUCH_IN_MAP_SCENE, false);
+            QEventCenter.Instance.SendEvent(QEventType.ENABLE_TOUCH_IN_MAP_SCENE, false);
             player.StopMove();
 
             QFxManager.FxInfo fxInfo = QFxManager.Instance.CreateFx("2_ChuanSongJueSe_01_fx", 2, false, 0f);
@@ -2978,7 +2978,7 @@ namespace MELVERIX
 
             // The scene changes 2 seconds later, which lets the teleport effect and the fade-out
             // play.
-            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.JumpToMap, ChangeScene, mapID, 2f);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.JumpToMap, ChangeScene, mapID, 2f);
             globalData.IsInLoading = true;
             QUIManager.Instance.FadeScreen(QUIManager.FadeType.FadeOut, 0.5f, 1f);
         }

@@ -170,7 +170,7 @@ namespace MELVERIX
 					{
 						lastRevHeartBeatTime = -1f;
 						DisconnectServer(GAME);
-						QEventCenter.Instance.SendEvent((int)QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.GAME_SERVER_DISCONNECTED);
+						QEventCenter.Instance.SendEvent(QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.GAME_SERVER_DISCONNECTED);
 					}
 				}
 			}
@@ -228,34 +228,34 @@ namespace MELVERIX
                 IAsyncResult result = _tcpClient[type].BeginConnect(host, port, ConnectServer_Handler, type);
 
                 // 连接超时处理
-                QEventCenter.Instance.RemoveTimerEvent((int)QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT);
                 // There is only one connect timeout timer id, so starting any connect cancels the
                 // pending timeout of any other server. CHAT gets no timeout. A LOGIN timeout after
                 // 3 s reports maintenance, and a GAME timeout after 3 s schedules a reconnect 1 s
                 // later.
                 if (type == LOGIN)
                 {
-                    QEventCenter.Instance.SendTimerActionEvent((int)QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT, (state) =>
+                    QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT, (state) =>
                     {
                         IAsyncResult rs = state as IAsyncResult;
                         rs.AsyncWaitHandle.Close();
-                        QEventCenter.Instance.SendEvent((int)QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.SERVER_MAINTENANCE);
+                        QEventCenter.Instance.SendEvent(QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.SERVER_MAINTENANCE);
                     }, result, 3f);
                 }
                 else if (type == GAME)
                 {
-                    QEventCenter.Instance.SendTimerActionEvent((int)QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT, (state) =>
+                    QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT, (state) =>
                     {
                         IAsyncResult rs = state as IAsyncResult;
                         rs.AsyncWaitHandle.Close();
-                        QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.CORE_CONNECTION_RETRY, new QEventCenter.Event_Handler(ReconnectServer), type, 1f);
+                        QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_CONNECTION_RETRY, new QEventCenter.Event_Handler(ReconnectServer), type, 1f);
                     }, result, 3f);
                 }
                 // A connect that has already finished may have run its handler before the timeout
                 // above was armed; it needs no timeout.
                 if (result.IsCompleted)
                 {
-                    QEventCenter.Instance.RemoveTimerEvent((int)QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT);
+                    QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT);
                 }
 			}
 			catch(Exception e)
@@ -273,7 +273,7 @@ namespace MELVERIX
 		{
 		    try
 		    {
-		        QEventCenter.Instance.RemoveTimerEvent((int) QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT);
+		        QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_TCP_CLIENT_CONNECT_TIMEOUT);
                 int type = (int)asyncresult.AsyncState;
                 if (_tcpClient[type].Client != null && _tcpClient[type].Connected)
                 {
@@ -320,13 +320,13 @@ namespace MELVERIX
                         _threadSend[type].Start();
                         connectState = QNetworkConnectState.CHAT_SERVER_CONNECTED;
                     }
-                    QEventCenter.Instance.SendTimerEvent((int)QEventType.CORE_CONNECTION_STATUS, connectState, 0.01f);
+                    QEventCenter.Instance.SendTimerEvent(QEventType.CORE_CONNECTION_STATUS, connectState, 0.01f);
                 }
                 else
                 {
                     if (type == LOGIN)
                     {
-                        QEventCenter.Instance.SendTimerEvent((int)QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.SERVER_MAINTENANCE, 0.01f, false);
+                        QEventCenter.Instance.SendTimerEvent(QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.SERVER_MAINTENANCE, 0.01f, false);
                     }
                     else if (type == GAME || type == CHAT)
                     {
@@ -334,7 +334,7 @@ namespace MELVERIX
                         // Outside the game it just stops.
                         if (QGameManager.Instance.GameState == QGameState.IN_GAME)
                         {
-                            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.CORE_CONNECTION_RETRY, new QEventCenter.Event_Handler(ReconnectServer), type, 1f);
+                            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_CONNECTION_RETRY, new QEventCenter.Event_Handler(ReconnectServer), type, 1f);
                         }
                     }
                 }
@@ -658,7 +658,7 @@ namespace MELVERIX
                     {
                         // An Id 0 entry is the marker queued by a failed send or receive thread.
                         DisconnectServer(GAME);
-                        QEventCenter.Instance.SendEvent((int)QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.GAME_SERVER_DISCONNECTED);
+                        QEventCenter.Instance.SendEvent(QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.GAME_SERVER_DISCONNECTED);
                     }
 		        }
 		    }
@@ -678,7 +678,7 @@ namespace MELVERIX
                     else if(QProtoMessage.Id == 0)//断线触发
                     {
                         DisconnectServer(CHAT);
-                        QEventCenter.Instance.SendEvent((int)QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.CHAT_SERVER_DISCONNECTED);
+                        QEventCenter.Instance.SendEvent(QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.CHAT_SERVER_DISCONNECTED);
                     }
 		        }
 		    }
@@ -698,7 +698,7 @@ namespace MELVERIX
                     else if(QProtoMessage.Id == 0)//断线触发
                     {
                         DisconnectServer(LOGIN);
-                        QEventCenter.Instance.SendEvent((int)QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.LOGIN_SERVER_DISCONNECTED);
+                        QEventCenter.Instance.SendEvent(QEventType.CORE_CONNECTION_STATUS, QNetworkConnectState.LOGIN_SERVER_DISCONNECTED);
                     }
 			    }
 			}
@@ -1176,7 +1176,7 @@ namespace MELVERIX
 
 			// 更新最近一次心跳响应时间
             lastRevHeartBeatTime = Time.unscaledTime;
-			QEventCenter.Instance.SendEvent((int)QEventType.ECM_HeartBeat);
+			QEventCenter.Instance.SendEvent(QEventType.ECM_HeartBeat);
 		}
         #endregion
 
@@ -1249,7 +1249,7 @@ namespace MELVERIX
                     case 3055: //QJADE_BUY_BUFF
                     case 3059: //QJADE_BUY_RANK
                     case 3063: //QJADE_REFRESH_OPPONENT
-                        QEventCenter.Instance.SendEvent((int)QEventType.ECM_JadeResult, true);
+                        QEventCenter.Instance.SendEvent(QEventType.ECM_JadeResult, true);
                         break;
                 }
             }

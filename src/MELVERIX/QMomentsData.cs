@@ -45,15 +45,15 @@ namespace MELVERIX
                 QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_SOUND_RECORD_CONTENT, new QMessageService.Message_Handler(GetSoundRecordContentResponse_Handler));
                 QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_UPLOAD_SOUND_RECORD, new QMessageService.Message_Handler(UploadSoundRecordResponse_Handler));
 
-                QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_MOMENTS_TRY_GET_VOICE, new QEventCenter.Event_Handler(TryGetDownloadVoice_Handler));
-                QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_MOMENTS_STARTRECORDVOICE, new QEventCenter.Event_Handler(StartRecordVoice_Handler));
-                QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_MOMENTS_STOPRECORDVOICE, new QEventCenter.Event_Handler(StopRecordVoice_Handler));
-                QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_MOMENTS_TRANSLATERECORDVOICE, new QEventCenter.Event_Handler(TranslateRecordVoice_Handler));
-                QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_MOMENTS_PLAYVOICE, new QEventCenter.Event_Handler(PlayVoice_Handler));
-                QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_MOMENTS_DELETEVOICE, new QEventCenter.Event_Handler(DeleteVoice_Handler));
-                QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_MOMENTS_NOTUPLOADVOICE, new QEventCenter.Event_Handler(NotUploadVoice_Handler));
-                QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_MOMENTS_UPLOADVOICE, new QEventCenter.Event_Handler(UploadVoice_Handler));
-                QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_MOMENTS_PLAYOTHERVOICE, new QEventCenter.Event_Handler(PlayOtherVoice_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_MOMENTS_TRY_GET_VOICE, new QEventCenter.Event_Handler(TryGetDownloadVoice_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_MOMENTS_STARTRECORDVOICE, new QEventCenter.Event_Handler(StartRecordVoice_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_MOMENTS_STOPRECORDVOICE, new QEventCenter.Event_Handler(StopRecordVoice_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_MOMENTS_TRANSLATERECORDVOICE, new QEventCenter.Event_Handler(TranslateRecordVoice_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_MOMENTS_PLAYVOICE, new QEventCenter.Event_Handler(PlayVoice_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_MOMENTS_DELETEVOICE, new QEventCenter.Event_Handler(DeleteVoice_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_MOMENTS_NOTUPLOADVOICE, new QEventCenter.Event_Handler(NotUploadVoice_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_MOMENTS_UPLOADVOICE, new QEventCenter.Event_Handler(UploadVoice_Handler));
+                QEventCenter.Instance.RegisterEvent(QEventType.EVENT_MOMENTS_PLAYOTHERVOICE, new QEventCenter.Event_Handler(PlayOtherVoice_Handler));
             }
 
             void UnregisterMsgHandler()
@@ -61,15 +61,15 @@ namespace MELVERIX
                 QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_SOUND_RECORD_CONTENT, new QMessageService.Message_Handler(GetSoundRecordContentResponse_Handler));
                 QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_UPLOAD_SOUND_RECORD, new QMessageService.Message_Handler(UploadSoundRecordResponse_Handler));
 
-                QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_MOMENTS_TRY_GET_VOICE, new QEventCenter.Event_Handler(TryGetDownloadVoice_Handler));
-                QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_MOMENTS_STARTRECORDVOICE, new QEventCenter.Event_Handler(StartRecordVoice_Handler));
-                QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_MOMENTS_STOPRECORDVOICE, new QEventCenter.Event_Handler(StopRecordVoice_Handler));
-                QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_MOMENTS_TRANSLATERECORDVOICE, new QEventCenter.Event_Handler(TranslateRecordVoice_Handler));
-                QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_MOMENTS_PLAYVOICE, new QEventCenter.Event_Handler(PlayVoice_Handler));
-                QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_MOMENTS_DELETEVOICE, new QEventCenter.Event_Handler(DeleteVoice_Handler));
-                QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_MOMENTS_NOTUPLOADVOICE, new QEventCenter.Event_Handler(NotUploadVoice_Handler));
-                QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_MOMENTS_UPLOADVOICE, new QEventCenter.Event_Handler(UploadVoice_Handler));
-                QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_MOMENTS_PLAYOTHERVOICE, new QEventCenter.Event_Handler(PlayOtherVoice_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_MOMENTS_TRY_GET_VOICE, new QEventCenter.Event_Handler(TryGetDownloadVoice_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_MOMENTS_STARTRECORDVOICE, new QEventCenter.Event_Handler(StartRecordVoice_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_MOMENTS_STOPRECORDVOICE, new QEventCenter.Event_Handler(StopRecordVoice_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_MOMENTS_TRANSLATERECORDVOICE, new QEventCenter.Event_Handler(TranslateRecordVoice_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_MOMENTS_PLAYVOICE, new QEventCenter.Event_Handler(PlayVoice_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_MOMENTS_DELETEVOICE, new QEventCenter.Event_Handler(DeleteVoice_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_MOMENTS_NOTUPLOADVOICE, new QEventCenter.Event_Handler(NotUploadVoice_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_MOMENTS_UPLOADVOICE, new QEventCenter.Event_Handler(UploadVoice_Handler));
+                QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_MOMENTS_PLAYOTHERVOICE, new QEventCenter.Event_Handler(PlayOtherVoice_Handler));
             }
 
             public void Destroy()
@@ -114,7 +114,7 @@ namespace MELVERIX
                         if (curtTime > 0.5f)
                         {
                             uploadVoice = audioBytes;
-                            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_MOMENTS_UPDATEVOICESTATE, 1);
+                            QEventCenter.Instance.SendEvent(QEventType.EVENT_MOMENTS_UPDATEVOICESTATE, 1);
                         }
                     }
                 }
@@ -130,7 +130,7 @@ namespace MELVERIX
             {
                 downloadVoice = bytes;
                 bool ok = CheckIsDownloadVoiceOk();
-                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_MOMENTS_UPDATEVOICESTATE, ok ? 1 : 2);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_MOMENTS_UPDATEVOICESTATE, ok ? 1 : 2);
             }
 
             void PlayVoice_Handler(object param)
@@ -162,7 +162,7 @@ namespace MELVERIX
 
                 // 1 means a playable clip is still held, 2 means none, matching the values sent
                 // after a download.
-                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_MOMENTS_UPDATEVOICESTATE, CheckIsUploadVoiceOk() || CheckIsDownloadVoiceOk() ? 1 : 2);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_MOMENTS_UPDATEVOICESTATE, CheckIsUploadVoiceOk() || CheckIsDownloadVoiceOk() ? 1 : 2);
             }
 
             void NotUploadVoice_Handler(object param)
@@ -340,7 +340,7 @@ namespace MELVERIX
             {
                 // A pending delayed destroy from DestroyInternalData is cancelled here, so
                 // reopening within the delay keeps the existing clips and registrations.
-                QEventCenter.Instance.RemoveTimerEvent((int)QEventType.EVENT_MOMENTS_INTERNAL_DATA);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_MOMENTS_INTERNAL_DATA);
             }
             // Each CreateInternalData call must be paired with one DestroyInternalData; the data
             // is only scheduled for teardown once the count drops to zero or below.
@@ -357,7 +357,7 @@ namespace MELVERIX
                 {
                     // The 8f delay keeps the data alive briefly after the last user leaves, so a
                     // quick reopen reuses it instead of rebuilding the controller and handlers.
-                    QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.EVENT_MOMENTS_INTERNAL_DATA, (o) => {
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_MOMENTS_INTERNAL_DATA, (o) => {
                         internalData.Destroy();
                         internalData = null;
                     }, null, 8f, 1);

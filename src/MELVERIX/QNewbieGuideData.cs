@@ -71,22 +71,22 @@ namespace MELVERIX
         {
             QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_NEWBIE_GUIDE_INFO, new QMessageService.Message_Handler(Handler_GetNewGuides));
             QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_COMPLETE_TASK, new QMessageService.Message_Handler(Handler_CompleteTaskResponse));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_GUIDE_SCENE_ENTER, new QEventCenter.Event_Handler(Handler_EnterSceneDone));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.UiOpenFinish, new QEventCenter.Event_Handler(Handler_UIOpenedEvents));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_GUIDE_UI_AWAKE, new QEventCenter.Event_Handler(Handler_UIAwakeEvents));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_GUIDE_UI_CLOSE, new QEventCenter.Event_Handler(Handler_UICloseEvents));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_NEWBIE_GUIDE_INFORM, new QEventCenter.Event_Handler(Handler_InformEvents));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_GUIDE_SCENE_ENTER, new QEventCenter.Event_Handler(Handler_EnterSceneDone));
+            QEventCenter.Instance.RegisterEvent(QEventType.UiOpenFinish, new QEventCenter.Event_Handler(Handler_UIOpenedEvents));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_GUIDE_UI_AWAKE, new QEventCenter.Event_Handler(Handler_UIAwakeEvents));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_GUIDE_UI_CLOSE, new QEventCenter.Event_Handler(Handler_UICloseEvents));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_NEWBIE_GUIDE_INFORM, new QEventCenter.Event_Handler(Handler_InformEvents));
 
         }
         protected override void UnregisterMsgHandler()
         {
             QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_NEWBIE_GUIDE_INFO, new QMessageService.Message_Handler(Handler_GetNewGuides), null);
             QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_COMPLETE_TASK, new QMessageService.Message_Handler(Handler_CompleteTaskResponse), null);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_GUIDE_SCENE_ENTER, new QEventCenter.Event_Handler(Handler_EnterSceneDone));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.UiOpenFinish, new QEventCenter.Event_Handler(Handler_UIOpenedEvents));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_GUIDE_UI_AWAKE, new QEventCenter.Event_Handler(Handler_UIAwakeEvents));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_GUIDE_UI_CLOSE, new QEventCenter.Event_Handler(Handler_UICloseEvents));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_NEWBIE_GUIDE_INFORM, new QEventCenter.Event_Handler(Handler_InformEvents));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_GUIDE_SCENE_ENTER, new QEventCenter.Event_Handler(Handler_EnterSceneDone));
+            QEventCenter.Instance.UnregisterEvent(QEventType.UiOpenFinish, new QEventCenter.Event_Handler(Handler_UIOpenedEvents));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_GUIDE_UI_AWAKE, new QEventCenter.Event_Handler(Handler_UIAwakeEvents));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_GUIDE_UI_CLOSE, new QEventCenter.Event_Handler(Handler_UICloseEvents));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_NEWBIE_GUIDE_INFORM, new QEventCenter.Event_Handler(Handler_InformEvents));
 
         }
         /// <summary>
@@ -627,7 +627,7 @@ namespace MELVERIX
             // guide.
             if (IsGuideRunning())
             {
-                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_UI_NEWBIE_GUIDE_INFORM, eventName);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_NEWBIE_GUIDE_INFORM, eventName);
             }
         }
     }

@@ -78,7 +78,7 @@ namespace MELVERIX
             QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_LADDER_RIVAL_LIST, HandleGetLadderRivalListResponse);
             QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_PK_LADDER_RIVAL, HandlePkLadderRivalResponse);
             QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_PK_LOG_LIST, HandleGetPkLogListResponse);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.REFRESH_PLAYER_INFO, PlayerDataChange_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.REFRESH_PLAYER_INFO, PlayerDataChange_Handler);
         }
 
         protected override void UnregisterMsgHandler()
@@ -86,7 +86,7 @@ namespace MELVERIX
             QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_LADDER_RIVAL_LIST, HandleGetLadderRivalListResponse);
             QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_PK_LADDER_RIVAL, HandlePkLadderRivalResponse);
             QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_PK_LOG_LIST, HandleGetPkLogListResponse);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.REFRESH_PLAYER_INFO, PlayerDataChange_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.REFRESH_PLAYER_INFO, PlayerDataChange_Handler);
         }
         #endregion
 
@@ -118,7 +118,7 @@ namespace MELVERIX
             rank = res.my_rank;
             QYPlayerInfoData.Instance.Stamina = res.my_stamina;
 
-            QEventCenter.Instance.SendEvent((int)QEventType.UI_GetLadderRivalListResponse, res);
+            QEventCenter.Instance.SendEvent(QEventType.UI_GetLadderRivalListResponse, res);
 
             // A new best is a smaller rank number, or any rank when none is stored yet. For
             // example, best 12 and new rank 8 opens the reward screen and sets the best to 8. The
@@ -149,7 +149,7 @@ namespace MELVERIX
         {
             ProtoBuf.PkLadderRivalResponse res = (ProtoBuf.PkLadderRivalResponse)msg.Msg;
             // The event is raised for every response; combat starts only when ok is set.
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_UI_PVP_LADDER_PK_RESPONSE, res);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_PVP_LADDER_PK_RESPONSE, res);
 
             if (res.ok)
             {
@@ -168,7 +168,7 @@ namespace MELVERIX
         {
             ProtoBuf.GetPkLogListResponse res = (ProtoBuf.GetPkLogListResponse)msg.Msg;
 
-            QEventCenter.Instance.SendEvent((int)QEventType.UI_Get_Ladder_Log, res);
+            QEventCenter.Instance.SendEvent(QEventType.UI_Get_Ladder_Log, res);
         }
         #endregion
 

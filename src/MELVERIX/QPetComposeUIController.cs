@@ -88,17 +88,17 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.PET_COMPOSELIST, UpdatePetComposeList_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.COMPOSE_PET_SUCCESS, ComposePetResult_Handler);
-			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_PET_CLOSE_PET_INFO_TIPS, ClosePetInfoTips_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.PET_COMPOSELIST, UpdatePetComposeList_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.COMPOSE_PET_SUCCESS, ComposePetResult_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_CLOSE_PET_INFO_TIPS, ClosePetInfoTips_Handler);
         }
 
         protected override void UnregisterEvent() 
         {
             EventDelegate.Remove(UnuseHighQualification.onChange, OnChange_UnuseHighQualification);	
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.PET_COMPOSELIST, UpdatePetComposeList_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.COMPOSE_PET_SUCCESS, ComposePetResult_Handler);
-			QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_PET_CLOSE_PET_INFO_TIPS, ClosePetInfoTips_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.PET_COMPOSELIST, UpdatePetComposeList_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.COMPOSE_PET_SUCCESS, ComposePetResult_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_CLOSE_PET_INFO_TIPS, ClosePetInfoTips_Handler);
         }
 
         /// <summary>
@@ -1052,7 +1052,7 @@ namespace MELVERIX
             MainPetIco.spriteName = "icon" + petcfg.Icon;
 
             // The result window opens 0.5 s later, once the effect has had time to show.
-            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.EVENT_PET_COMPOSE_RESULT, OpenComposeResultUI, null, 0.5f, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_PET_COMPOSE_RESULT, OpenComposeResultUI, null, 0.5f, 1);
         }
 
         /// <summary>
@@ -1086,7 +1086,7 @@ namespace MELVERIX
             // as for the toggle.
             int objIndex = QCommon.GetIntFromStringEnding(obj.transform.parent.name);
 
-            QEventCenter.Instance.SendEvent((int)QEventType.OPEN_PET_COMPOSE_INFO_TIPS,QYPetData.Instance.PetComposeList[objIndex]);
+            QEventCenter.Instance.SendEvent(QEventType.OPEN_PET_COMPOSE_INFO_TIPS,QYPetData.Instance.PetComposeList[objIndex]);
 		}
 
 		private void ClosePetInfoTips_Handler(object param)

@@ -113,18 +113,18 @@ namespace MELVERIX
         {
             // The promotion-info event and the bag event share one handler; each must be
             // unregistered with the same pairing below.
-            QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_Pet_Update_PromotionInfo, new QEventCenter.Event_Handler(UpdateBagData_Handler));           //强化宠物后更新界面
-            QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_Pet_Select_Cost_Pet, new QEventCenter.Event_Handler(SelectedCostPet_Handler));     //选择消耗的宠物
-            QEventCenter.Instance.RegisterEvent((int)QEventType.LEVELUP_QUALIFICATION_SUCCESS, new QEventCenter.Event_Handler(PromotionSuccess_Handler));    //宠物升级资质成功          
-            QEventCenter.Instance.RegisterEvent((int)QEventType.eEvent_BagItemData_Update, new QEventCenter.Event_Handler(UpdateBagData_Handler));         //背包更新
+            QEventCenter.Instance.RegisterEvent(QEventType.eEvent_Pet_Update_PromotionInfo, new QEventCenter.Event_Handler(UpdateBagData_Handler));           //强化宠物后更新界面
+            QEventCenter.Instance.RegisterEvent(QEventType.eEvent_Pet_Select_Cost_Pet, new QEventCenter.Event_Handler(SelectedCostPet_Handler));     //选择消耗的宠物
+            QEventCenter.Instance.RegisterEvent(QEventType.LEVELUP_QUALIFICATION_SUCCESS, new QEventCenter.Event_Handler(PromotionSuccess_Handler));    //宠物升级资质成功          
+            QEventCenter.Instance.RegisterEvent(QEventType.eEvent_BagItemData_Update, new QEventCenter.Event_Handler(UpdateBagData_Handler));         //背包更新
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_Pet_Update_PromotionInfo, new QEventCenter.Event_Handler(UpdateBagData_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_Pet_Select_Cost_Pet, new QEventCenter.Event_Handler(SelectedCostPet_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.LEVELUP_QUALIFICATION_SUCCESS, new QEventCenter.Event_Handler(PromotionSuccess_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.eEvent_BagItemData_Update, new QEventCenter.Event_Handler(UpdateBagData_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.eEvent_Pet_Update_PromotionInfo, new QEventCenter.Event_Handler(UpdateBagData_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.eEvent_Pet_Select_Cost_Pet, new QEventCenter.Event_Handler(SelectedCostPet_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.LEVELUP_QUALIFICATION_SUCCESS, new QEventCenter.Event_Handler(PromotionSuccess_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.eEvent_BagItemData_Update, new QEventCenter.Event_Handler(UpdateBagData_Handler));
         }
         #endregion
 
@@ -380,7 +380,7 @@ namespace MELVERIX
                 var dur = QFxManager.GetParticleDuration(transFx) + 0.2f;
                 // Finishing is deferred through a timer for the particle length plus 0.2 s;
                 // effect1 is passed along so the handler can release it.
-                QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.eEvent_Pet_PromotionSuccess_Effect, PlayEffectFinish, effect1, dur);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.eEvent_Pet_PromotionSuccess_Effect, PlayEffectFinish, effect1, dur);
             }
             yield return null;
         }

@@ -97,7 +97,7 @@ namespace MELVERIX
             if (QYPetData.Instance.PetList.Count > 0 && data.SelectedPet != null)
             {
                 //打开面板后默认选择宠物
-                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_PET_UPDATE_INFO, QYPetData.Instance.PetList[data.SelectedPet.index]);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UPDATE_INFO, QYPetData.Instance.PetList[data.SelectedPet.index]);
             }
         }
 
@@ -110,29 +110,29 @@ namespace MELVERIX
         {
             QEventCenter eventCenter = QEventCenter.Instance;
             //装备宠物与卸载宠物
-            eventCenter.RegisterEvent((int)QEventType.OnPetFrontOpen, UpdatePetList_Handler);
+            eventCenter.RegisterEvent(QEventType.OnPetFrontOpen, UpdatePetList_Handler);
 
-            eventCenter.RegisterEvent((int)QEventType.UPDATE_COMBAT_EFFECT, UpdatePetList_Handler);
+            eventCenter.RegisterEvent(QEventType.UPDATE_COMBAT_EFFECT, UpdatePetList_Handler);
 
             //更新宠物名字
-            eventCenter.RegisterEvent((int)QEventType.EVENT_PET_CHANGE_NAME, UpdatePetName_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_PET_CHANGE_NAME, UpdatePetName_Handler);
 
             //宠物锁定
-            eventCenter.RegisterEvent((int)QEventType.SET_PET_PROTECT_LOCK, UpdatePetLock_Handler);
+            eventCenter.RegisterEvent(QEventType.SET_PET_PROTECT_LOCK, UpdatePetLock_Handler);
         }
 
         protected override void UnregisterEvent()
         {
             QEventCenter eventCenter = QEventCenter.Instance;
             //装备宠物与卸载宠物
-            eventCenter.UnregisterEvent((int)QEventType.OnPetFrontOpen, UpdatePetList_Handler);
+            eventCenter.UnregisterEvent(QEventType.OnPetFrontOpen, UpdatePetList_Handler);
 
-            eventCenter.UnregisterEvent((int)QEventType.UPDATE_COMBAT_EFFECT, UpdatePetList_Handler);
+            eventCenter.UnregisterEvent(QEventType.UPDATE_COMBAT_EFFECT, UpdatePetList_Handler);
 
             //更新宠物名字
-            eventCenter.UnregisterEvent((int)QEventType.EVENT_PET_CHANGE_NAME, UpdatePetName_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_PET_CHANGE_NAME, UpdatePetName_Handler);
 
-            eventCenter.UnregisterEvent((int)QEventType.SET_PET_PROTECT_LOCK, UpdatePetLock_Handler);
+            eventCenter.UnregisterEvent(QEventType.SET_PET_PROTECT_LOCK, UpdatePetLock_Handler);
         }
 
         //激活的时候
@@ -141,7 +141,7 @@ namespace MELVERIX
             if (QYPetData.Instance.PetList.Count > 0 && data.SelectedPet != null)
             {
                 //打开面板后默认选择宠物
-                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_PET_UPDATE_INFO, QYPetData.Instance.PetList[data.SelectedPet.index]);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UPDATE_INFO, QYPetData.Instance.PetList[data.SelectedPet.index]);
             }
         }
 
@@ -399,7 +399,7 @@ namespace MELVERIX
                 // within petList.
                 if (exist)
                 {
-                    QEventCenter.Instance.SendEvent((int)QEventType.EVENT_PET_UPDATE_INFO, petList[data.SelectedPet.index]);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UPDATE_INFO, petList[data.SelectedPet.index]);
 
                     SetSelectedItemLight();
                 }
@@ -566,7 +566,7 @@ namespace MELVERIX
             SetSelectedItemLight(SelectedItem);
 
 
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_PET_UPDATE_INFO, petList[index]);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UPDATE_INFO, petList[index]);
 
             PetCfg petCfg = CfgManager.GetConfigById<PetCfg>(data.SelectedPet.petDto.cfg_id, false);
             if (petCfg != null)
@@ -674,7 +674,7 @@ namespace MELVERIX
                 page = InPokedex(data.SelectedPet.petDto.cfg_id);
             }
 
-            QEventCenter.Instance.SendEvent((int)QEventType.Pokedex_OpenById, page);
+            QEventCenter.Instance.SendEvent(QEventType.Pokedex_OpenById, page);
         }
 
         /// <summary>

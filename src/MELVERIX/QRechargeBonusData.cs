@@ -64,7 +64,7 @@ namespace MELVERIX
                 // An existing instance may have a destroy timer pending from a count that dropped
                 // to zero. Removing the timer here lets the instance be reused, and the increment
                 // below makes it live again.
-                QEventCenter.Instance.RemoveTimerEvent((int)QEventType.CORE_RECHARGE_BONUS_INTERNAL);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_RECHARGE_BONUS_INTERNAL);
             }
             internalData.ReferenceCount++;
         }
@@ -81,7 +81,7 @@ namespace MELVERIX
                     // reads the field when the timer fires, not when it is scheduled. A
                     // CreateInternalData call before then cancels this timer and keeps the same
                     // instance alive.
-                    QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.CORE_RECHARGE_BONUS_INTERNAL, o =>
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_RECHARGE_BONUS_INTERNAL, o =>
                     {
                         internalData.Destroy();
                         internalData = null;
@@ -97,7 +97,7 @@ namespace MELVERIX
 
         public override void Cleanup()
         {
-            QEventCenter.Instance.RemoveTimerEvent((int)QEventType.CORE_RECHARGE_ACTIVITY_CUTDOWN);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_RECHARGE_ACTIVITY_CUTDOWN);
 
             mRechargeActivityRewardStatusDto.Clear();
             mRefreshTime = -1;
@@ -394,7 +394,7 @@ namespace MELVERIX
             GetRefreshTime();
             // Nothing is scheduled when no boundary has been found.
             if (mRefreshTime != -1)
-                QEventCenter.Instance.SendTimerEvent((int)QEventType.CORE_RECHARGE_ACTIVITY_CUTDOWN, null, mRefreshTime);
+                QEventCenter.Instance.SendTimerEvent(QEventType.CORE_RECHARGE_ACTIVITY_CUTDOWN, null, mRefreshTime);
         }
 
         [System.Obsolete("Still need it?")]
@@ -402,8 +402,8 @@ namespace MELVERIX
         {
             GetRefreshTime();
             if (mRefreshTime < 0)
-                QEventCenter.Instance.RemoveTimerEvent((int)QEventType.CORE_RECHARGE_ACTIVITY_CUTDOWN);
-            QEventCenter.Instance.SendTimerEvent((int)QEventType.CORE_RECHARGE_ACTIVITY_CUTDOWN, null, mRefreshTime);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_RECHARGE_ACTIVITY_CUTDOWN);
+            QEventCenter.Instance.SendTimerEvent(QEventType.CORE_RECHARGE_ACTIVITY_CUTDOWN, null, mRefreshTime);
 
             NewRemindState();
             QEventCenter.Instance.SendEvent(QEventType.EventID_ViewRedPointUpdate);

@@ -238,13 +238,13 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.UPDATE_VIP_LEVEL, UpdateVIPInfo_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_RECHARGE_SUCCESS_TIPS, UpfateRechargeSuccessTip_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_VIP_LEVEL, UpdateVIPInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_RECHARGE_SUCCESS_TIPS, UpfateRechargeSuccessTip_Handler);
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.UPDATE_VIP_LEVEL, UpdateVIPInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_RECHARGE_SUCCESS_TIPS, UpfateRechargeSuccessTip_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_VIP_LEVEL, UpdateVIPInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_RECHARGE_SUCCESS_TIPS, UpfateRechargeSuccessTip_Handler);
         }
 
         private void UpfateRechargeSuccessTip_Handler(object param)

@@ -138,7 +138,7 @@ namespace MELVERIX
                 // so another screen can show it.
                 QUIManager.Instance.RemoveUIByName("UI_RedPacket");
 
-                QEventCenter.Instance.SendEvent((int)QEventType.UPDATE_RAB_PACKET_LIST, str);
+                QEventCenter.Instance.SendEvent(QEventType.UPDATE_RAB_PACKET_LIST, str);
             }           
         }
         /// <summary>
@@ -154,7 +154,7 @@ namespace MELVERIX
             //接受领取红包信息
             QMessageService.Instance.RegisterMsg(4921, GetRedPacketRespone_Handler);
             //监听退出军团成功（处理军团红包）
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_GUILD_QUIT_SUCCESS, QuitGuildSuccess_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_GUILD_QUIT_SUCCESS, QuitGuildSuccess_Handler);
         }
 
         protected override void UnregisterEvent()
@@ -162,7 +162,7 @@ namespace MELVERIX
             //接受领取红包信息
             QMessageService.Instance.UnregisterMsg(4921, GetRedPacketRespone_Handler);
             //监听退出军团成功（处理军团红包）
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_GUILD_QUIT_SUCCESS, QuitGuildSuccess_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_GUILD_QUIT_SUCCESS, QuitGuildSuccess_Handler);
         }
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace MELVERIX
                 if (mSurvive <= 0)
                 {
                     QUIManager.Instance.RemoveUIByName("UI_RedPacket");
-                    QEventCenter.Instance.SendEvent((int)QEventType.UPDATE_RAB_PACKET_LIST);
+                    QEventCenter.Instance.SendEvent(QEventType.UPDATE_RAB_PACKET_LIST);
                     return;
                 }
             }

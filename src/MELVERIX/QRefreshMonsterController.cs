@@ -320,12 +320,12 @@ namespace MELVERIX
         }
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.UPDATEUISTATE, UpdateUIstate_handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UPDATEUISTATE, UpdateUIstate_handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.UPDATEUISTATE, UpdateUIstate_handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATEUISTATE, UpdateUIstate_handler);
         }
 
         private void OnclickClose(GameObject obj)

@@ -42,7 +42,7 @@ namespace MELVERIX
         public override void Cleanup()
         {
             QEventCenter eventCenter = QEventCenter.Instance;
-            eventCenter.RemoveTimerEvent((int)QEventType.QEvent_Timer_Second);
+            eventCenter.RemoveTimerEvent(QEventType.QEvent_Timer_Second);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace MELVERIX
             msgservice.RegisterMsg((int)MsgIdEnum.PUSH_HAS_RARE_MONSTER_MAP, MapIsHaveMonster_Handler);
 
             QEventCenter eventCenter = QEventCenter.Instance;
-            eventCenter.RegisterEvent((int)QEventType.QEvent_Timer_Second, TickCountDown_Handler);
+            eventCenter.RegisterEvent(QEventType.QEvent_Timer_Second, TickCountDown_Handler);
         }
 
         protected override void UnregisterMsgHandler()
@@ -76,7 +76,7 @@ namespace MELVERIX
             msgservice.UnregisterMsg((int)MsgIdEnum.PUSH_HAS_RARE_MONSTER_MAP, MapIsHaveMonster_Handler);
 
             QEventCenter eventCenter = QEventCenter.Instance;
-            eventCenter.UnregisterEvent((int)QEventType.QEvent_Timer_Second, TickCountDown_Handler);
+            eventCenter.UnregisterEvent(QEventType.QEvent_Timer_Second, TickCountDown_Handler);
         }
 
         /// <summary>
@@ -203,7 +203,7 @@ namespace MELVERIX
 
             LastTime = ConversionSeconds();
             // Starts the one-second timer that drives TickCountDown_Handler. Cleanup removes it.
-            QEventCenter.Instance.SendTimerEvent((int)QEventType.QEvent_Timer_Second, null, 1f, false, -1);
+            QEventCenter.Instance.SendTimerEvent(QEventType.QEvent_Timer_Second, null, 1f, false, -1);
         }
 
         /// <summary>

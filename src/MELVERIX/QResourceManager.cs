@@ -112,7 +112,7 @@ namespace MELVERIX
         /// </summary>
         public void Init()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.CORE_RESOURCE_DOWNLOAD_DONE, ResourceDownLoadDone_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_RESOURCE_DOWNLOAD_DONE, ResourceDownLoadDone_Handler);
 
             StreamAssetsPath = GetStreamAssetsPath();
             PersistentPath = GetPersistentPath();
@@ -142,7 +142,7 @@ namespace MELVERIX
             QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_UPLOAD_HEAD_IMAGE, UploadHeadImageResponse_Handler);
             QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.MSG_GET_HEAD_IMAGES, DownloadHeadImagesResponse_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIN_CHAT_SERVER_SUCCESS, LoginChatServerSuccess_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_CHAT_SERVER_SUCCESS, LoginChatServerSuccess_Handler);
         }
 
         protected override void UnregisterEvent()
@@ -150,7 +150,7 @@ namespace MELVERIX
             QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_UPLOAD_HEAD_IMAGE, UploadHeadImageResponse_Handler);
             QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.MSG_GET_HEAD_IMAGES, DownloadHeadImagesResponse_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIN_CHAT_SERVER_SUCCESS, LoginChatServerSuccess_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_CHAT_SERVER_SUCCESS, LoginChatServerSuccess_Handler);
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace MELVERIX
                 if (times <= 0)
                 {
                     times = 4;
-                    QEventCenter.Instance.SendEvent((int)QEventType.CORE_RESOURCE_NOT_REACH, "version");
+                    QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_NOT_REACH, "version");
                     QDebug.Log(DEBUG_LEVEL.DEBUG, "CheckVersion ERROR " + bundle.error, DEBUG_CATEGORY.UPDATE);
                 }
                 yield return new WaitForSeconds(2.0f);
@@ -265,7 +265,7 @@ namespace MELVERIX
                 if (newVersion.appVersion > GameConfig.Version)
                 {
                     QResourceLoader.ClearLocalFile();
-                    QEventCenter.Instance.SendEvent((int)QEventType.CORE_GAME_VERSION_NOT_SAME, newVersion);
+                    QEventCenter.Instance.SendEvent(QEventType.CORE_GAME_VERSION_NOT_SAME, newVersion);
                 }
                 else
                 {
@@ -313,7 +313,7 @@ namespace MELVERIX
             DestroyResourceLoader();
 
             //destroy listen Event
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.CORE_RESOURCE_DOWNLOAD_DONE, ResourceDownLoadDone_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_RESOURCE_DOWNLOAD_DONE, ResourceDownLoadDone_Handler);
         }
         #endregion
 
@@ -391,7 +391,7 @@ namespace MELVERIX
                 if (times <= 0)
                 {
                     times = 4;
-                    QEventCenter.Instance.SendEvent((int)QEventType.CORE_RESOURCE_NOT_REACH, "server");
+                    QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_NOT_REACH, "server");
                     QDebug.Log(DEBUG_LEVEL.DEBUG, "UpdateServerlist ERROR " + bundle.error, DEBUG_CATEGORY.UPDATE);
                 }
                 yield return new WaitForSeconds(2.0f);
@@ -407,7 +407,7 @@ namespace MELVERIX
                     currentVersion.serverListVersion = newServerlistVersion;
                     QResourceLoader.SaveVersionFile(currentVersion);
                 }
-                QEventCenter.Instance.SendEvent((int)QEventType.CORE_SERVER_LIST_UPDATE, null);
+                QEventCenter.Instance.SendEvent(QEventType.CORE_SERVER_LIST_UPDATE, null);
             }
 
             bundle.Dispose();
@@ -454,7 +454,7 @@ namespace MELVERIX
                     return;
             }
 
-            QEventCenter.Instance.SendEvent((int)QEventType.CORE_RESOURCE_INIT_DONE, null);
+            QEventCenter.Instance.SendEvent(QEventType.CORE_RESOURCE_INIT_DONE, null);
         }
 
         /// <summary>
@@ -782,7 +782,7 @@ namespace MELVERIX
                     QYPlayerInfoData.Instance.texHeadImage = GetHeadImageFromCache(tempHeadImageDto.player_id, (int)HeadImageType.SMALL);
                 }
 
-                QEventCenter.Instance.SendEvent((int)QEventType.UpdateIconData, null);
+                QEventCenter.Instance.SendEvent(QEventType.UpdateIconData, null);
 
                 tempHeadImageDto = null;
             }
@@ -873,7 +873,7 @@ namespace MELVERIX
                 }
             }
 
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_CHANGE_HEAD_IMAGE_SUCCESS, response.head_image);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_CHANGE_HEAD_IMAGE_SUCCESS, response.head_image);
         }
         #endregion
 

@@ -67,16 +67,16 @@ namespace MELVERIX
         {
             QMessageService msgservice = QMessageService.Instance;
             msgservice.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_COMBAT_RESULT, GetCombatResultResponse_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_PLAYER_DATA_CHANGE, PlayerDataChange_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.QEvent_EternalTowerInfoChange, EternalTowerInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, PlayerDataChange_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.QEvent_EternalTowerInfoChange, EternalTowerInfo_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
             QMessageService msgservice = QMessageService.Instance;
             msgservice.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_COMBAT_RESULT, GetCombatResultResponse_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_PLAYER_DATA_CHANGE, PlayerDataChange_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.QEvent_EternalTowerInfoChange, EternalTowerInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, PlayerDataChange_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.QEvent_EternalTowerInfoChange, EternalTowerInfo_Handler);
         }
 
         /// <summary>

@@ -34,7 +34,7 @@ namespace MELVERIX
 
         protected override void PreInit()
         {
-            QEventCenter.Instance.SendEvent((int)QEventType.EGE_TIPS_REMIND, FunctionId.SEVEN_DAYS);
+            QEventCenter.Instance.SendEvent(QEventType.EGE_TIPS_REMIND, FunctionId.SEVEN_DAYS);
             btnArray = new Transform[MAX_DAY];
 
             data = QSevenGoalData.Instance;
@@ -105,17 +105,17 @@ namespace MELVERIX
         }
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EGE_REWARD_CLAIMED, OnReward_ClaimSuccess);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EGT_SEVENGOALINFOGET, OnSevenGoalInfoGet_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EGT_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EGE_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EGE_REWARD_CLAIMED, OnReward_ClaimSuccess);
+            QEventCenter.Instance.RegisterEvent(QEventType.EGT_SEVENGOALINFOGET, OnSevenGoalInfoGet_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EGT_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EGE_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EGE_REWARD_CLAIMED, OnReward_ClaimSuccess);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EGT_SEVENGOALINFOGET, OnSevenGoalInfoGet_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EGT_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EGE_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EGE_REWARD_CLAIMED, OnReward_ClaimSuccess);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EGT_SEVENGOALINFOGET, OnSevenGoalInfoGet_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EGT_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EGE_SEVENGOAL_COMMIT, OnTaskCommit_Handler);
         }
 
         private void InitUIValue()

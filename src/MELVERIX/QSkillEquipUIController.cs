@@ -157,22 +157,22 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.SKILL_CHANGE, ChangeTalentType_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.SKILL_LEVELUP, UpdataSkillInfo_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.SKILL_ACTIVE, ActiveSkillInfo_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.SKILL_UPGRADE_COUNT, UpdataSkillNodeInfo_Handeler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.SKILL_BAG_DATA_UPDATE, OnBagDataChangeHandler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_UI_SKILL_REMIND, OnSkillRemind_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_CHANGE, ChangeTalentType_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_LEVELUP, UpdataSkillInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_ACTIVE, ActiveSkillInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_UPGRADE_COUNT, UpdataSkillNodeInfo_Handeler);
+            QEventCenter.Instance.RegisterEvent(QEventType.SKILL_BAG_DATA_UPDATE, OnBagDataChangeHandler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_SKILL_REMIND, OnSkillRemind_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.SKILL_CHANGE, ChangeTalentType_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.SKILL_LEVELUP, UpdataSkillInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.SKILL_ACTIVE, ActiveSkillInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.SKILL_UPGRADE_COUNT, UpdataSkillNodeInfo_Handeler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.SKILL_BAG_DATA_UPDATE, OnBagDataChangeHandler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_UI_SKILL_REMIND, OnSkillRemind_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_CHANGE, ChangeTalentType_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_LEVELUP, UpdataSkillInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_ACTIVE, ActiveSkillInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_UPGRADE_COUNT, UpdataSkillNodeInfo_Handeler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.SKILL_BAG_DATA_UPDATE, OnBagDataChangeHandler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_SKILL_REMIND, OnSkillRemind_Handler);
         }
 
         protected override void DoAwakeUI()

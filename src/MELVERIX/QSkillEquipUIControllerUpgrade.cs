@@ -115,12 +115,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.UPDATE_OPEN_SKILL_NODE, UpdateOpenSkillNode_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.UPDATE_OPEN_SKILL_NODE, UpdateOpenSkillNode_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.UPDATE_OPEN_SKILL_NODE, UpdateOpenSkillNode_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.UPDATE_OPEN_SKILL_NODE, UpdateOpenSkillNode_Handler);
         }
 
         // 清理材料列表
@@ -285,7 +285,7 @@ namespace MELVERIX
 
                 // Only when the effect is created does the 1.2 s timer run, so the button is
                 // re-enabled and progress recorded only in that case.
-                QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.Common_Timer,
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.Common_Timer,
                     PlayEffect_Finish, null, 1.2f, 1);
             }
         }

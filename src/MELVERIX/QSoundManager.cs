@@ -528,7 +528,7 @@ namespace MELVERIX
             string sceneName = (string)param;
             // Removing the pending timer first stops a scheduled return from firing again after a
             // manual call.
-            QEventCenter.Instance.RemoveTimerEvent((int)QEventType.PlaySceneEndBGM);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.PlaySceneEndBGM);
 
             // If the previous entry is the same sound as the current one, there is nothing to
             // return to, so it is dropped.
@@ -628,7 +628,7 @@ namespace MELVERIX
                     if (!bgmusic.loop)
                     {
                         QEventCenter.Instance.SendTimerHandlerEvent(
-                            (int)QEventType.PlaySceneEndBGM,
+                            QEventType.PlaySceneEndBGM,
                             ResumePrevBgm,
                             string.Empty,
                             clip.length - currentBgm.fadeOutTime[currentBgm.Index],

@@ -264,7 +264,7 @@ namespace MELVERIX
                 return;
             }
             Progress++;
-            QEventCenter.Instance.SendEvent((int)QEventType.TASK_COUNT_UI_G, null);
+            QEventCenter.Instance.SendEvent(QEventType.TASK_COUNT_UI_G, null);
         }
 
         /// <summary>
@@ -365,12 +365,12 @@ namespace MELVERIX
                 if (!manager.FirstEnterGame)
                 {
                     manager.ShowTaskNpcState();
-                    QEventCenter.Instance.SendEvent((int)QEventType.TASK_DIRECT_CONTINUE_G, null);
+                    QEventCenter.Instance.SendEvent(QEventType.TASK_DIRECT_CONTINUE_G, null);
                 }
             }
             else if (IsCountTask && Progress != oldProgress)
             {
-                QEventCenter.Instance.SendEvent((int)QEventType.TASK_COUNT_UI_G, null);
+                QEventCenter.Instance.SendEvent(QEventType.TASK_COUNT_UI_G, null);
             }
         }
 
@@ -387,7 +387,7 @@ namespace MELVERIX
             }
             QTaskManager.Instance.InitCurrentTaskStatus();
             QTaskManager.Instance.ShowTaskNpcState();
-            QEventCenter.Instance.SendEvent((int)QEventType.TASK_DIRECT_CONTINUE_G, null);
+            QEventCenter.Instance.SendEvent(QEventType.TASK_DIRECT_CONTINUE_G, null);
         }
 
         /// <summary>
@@ -412,7 +412,7 @@ namespace MELVERIX
                 QTaskFunctionData.Instance.GetUnlockFunctionInfo(m_bAllTaskComplete ? int.MaxValue : TaskId);
                 QEventCenter.Instance.SendEvent(1406, TaskId);
             }
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_TASK_UPDATE_INFO, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_TASK_UPDATE_INFO, null);
             return isNewTask;
         }
 
@@ -530,7 +530,7 @@ namespace MELVERIX
             curSealStep = HaveBeastSealStone;
             HaveBeastSealStone = 0;
             sealStepNew = true;
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_TASK_UPDATE_INFO, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_TASK_UPDATE_INFO, null);
         }
 
         /// <summary>

@@ -90,44 +90,44 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_TASK_DIALOG_FINISH, TaskDialogFinish_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.OPTION_DIALOG_FINISH_G, OptionDialogFinish_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TASK_DIALOG_FINISH, TaskDialogFinish_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.OPTION_DIALOG_FINISH_G, OptionDialogFinish_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)QEventType.TASK_DIRECT_CONTINUE_G, TaskContinue_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_TASK_CONTINUE_NEXT_STEP, TaskContinueNextStep_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.TASK_DIRECT_CONTINUE_G, TaskContinue_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TASK_CONTINUE_NEXT_STEP, TaskContinueNextStep_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)QEventType.TASK_COUNT_UI_G, UpdateCountTaskProgress_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.TASK_COUNT_PROGRESS_UPDATE_PUSH_DATA_G, UpdateCountTaskProgressItem_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.TASK_COUNT_UI_G, UpdateCountTaskProgress_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.TASK_COUNT_PROGRESS_UPDATE_PUSH_DATA_G, UpdateCountTaskProgressItem_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_TASK_NAVIGATE, TaskNavigate_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIC_ENTER_SCENE, EnterScene_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TASK_NAVIGATE, TaskNavigate_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_ENTER_SCENE, EnterScene_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)QEventType.MAP_SCENE_ENTER_FOVDONE, MapSceneEnterFovDone_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.MAP_SCENE_ENTER_FOVDONE, MapSceneEnterFovDone_Handler);
 
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIC_ENTER_CUTSCENE, OnEnterCutscene);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIC_EXIT_CUTSCENE, OnExitCutscene);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_ENTER_CUTSCENE, OnEnterCutscene);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_EXIT_CUTSCENE, OnExitCutscene);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_TASK_DIALOG_FINISH, TaskDialogFinish_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.OPTION_DIALOG_FINISH_G, OptionDialogFinish_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TASK_DIALOG_FINISH, TaskDialogFinish_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.OPTION_DIALOG_FINISH_G, OptionDialogFinish_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.TASK_DIRECT_CONTINUE_G, TaskContinue_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_TASK_CONTINUE_NEXT_STEP, TaskContinueNextStep_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.TASK_DIRECT_CONTINUE_G, TaskContinue_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TASK_CONTINUE_NEXT_STEP, TaskContinueNextStep_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.TASK_COUNT_UI_G, UpdateCountTaskProgress_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.TASK_COUNT_PROGRESS_UPDATE_PUSH_DATA_G, UpdateCountTaskProgressItem_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.TASK_COUNT_UI_G, UpdateCountTaskProgress_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.TASK_COUNT_PROGRESS_UPDATE_PUSH_DATA_G, UpdateCountTaskProgressItem_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_TASK_NAVIGATE, TaskNavigate_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIC_ENTER_SCENE, EnterScene_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TASK_NAVIGATE, TaskNavigate_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END_DEST, PlayerAutoMoveEnd_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_ENTER_SCENE, EnterScene_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.MAP_SCENE_ENTER_FOVDONE, MapSceneEnterFovDone_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.MAP_SCENE_ENTER_FOVDONE, MapSceneEnterFovDone_Handler);
 
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIC_ENTER_CUTSCENE, OnEnterCutscene);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIC_EXIT_CUTSCENE, OnExitCutscene);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_ENTER_CUTSCENE, OnEnterCutscene);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_EXIT_CUTSCENE, OnExitCutscene);
         }
 
         public bool DoTaskBeforeFov
@@ -268,11 +268,11 @@ namespace MELVERIX
             {
                 if (data.m_TaskType == TaskType.TASK_ENHANCE_EQUIPMENT)
                 {
-                    QEventCenter.Instance.SendEvent((int)QEventType.QUENCH_SOUND_G, null);
+                    QEventCenter.Instance.SendEvent(QEventType.QUENCH_SOUND_G, null);
                 }
                 AutoContinueCurrentTask();
             }
-            QEventCenter.Instance.SendEvent((int)QEventType.UPDATE_PROGRESS_COUNT_TASK_G, null);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_PROGRESS_COUNT_TASK_G, null);
         }
 
         void UpdateCountTaskProgressItem_Handler(object obj)
@@ -590,7 +590,7 @@ namespace MELVERIX
         {
             data.GetTaskReward();
             QUIManager.Instance.CreateUI("UI_TaskReward");
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_TASK_REWARD, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_TASK_REWARD, null);
         }
 
         void CompleteProcessUnlockNewFunction()
@@ -604,11 +604,11 @@ namespace MELVERIX
                 // DoComplete would route back here and loop.
                 data.HaveNewFunctionUnlock = false;
                 DoCurrentTask();
-                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_UI_NEW_FUNCTION_UNLOCK_UPDATE, taskFuncData.m_NewUnlockFunctionData);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_NEW_FUNCTION_UNLOCK_UPDATE, taskFuncData.m_NewUnlockFunctionData);
             }
             else {
                 QUIManager.Instance.CreateUI("UI_NewFunctionUnlock");
-                QEventCenter.Instance.SendEvent((int)QEventType.FUNCTION_UNLOCK_G, null);
+                QEventCenter.Instance.SendEvent(QEventType.FUNCTION_UNLOCK_G, null);
             }
         }
 
@@ -807,7 +807,7 @@ namespace MELVERIX
                 }
                 return;
             }
-            QEventCenter.Instance.SendEvent((int)QEventType.HUNTING_ASSIST_G, null);
+            QEventCenter.Instance.SendEvent(QEventType.HUNTING_ASSIST_G, null);
         }
 
         public void DoGuildTask()

@@ -79,13 +79,13 @@ namespace MELVERIX
 				
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_TASK_UPDATE_INFO, new QEventCenter.Event_Handler(UpdateTaskInfo_Handler));
-			QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_TASK_TIPS_UPDATE_INFO, new QEventCenter.Event_Handler(UpdateTaskTipsInfo_Handler));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_MAP_UPDATE_HUNT_STATUS, new QEventCenter.Event_Handler(UpdateHuntStatus_Handler));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.UI_EVENT_UPDATE_GUILDINFO, new QEventCenter.Event_Handler(InitGuildTaskInfo));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.UI_UPDATE_GUILD_TASK, new QEventCenter.Event_Handler(InitGuildTaskInfo));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.UI_EVENT_UPDATE_GUILDINFO, new QEventCenter.Event_Handler(OnGuildStatusChange_Handler));
-            QEventCenter.Instance.RegisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_LEVEL_UP, new QEventCenter.Event_Handler(UpdateLevelupRefresh_Handler));
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TASK_UPDATE_INFO, new QEventCenter.Event_Handler(UpdateTaskInfo_Handler));
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TASK_TIPS_UPDATE_INFO, new QEventCenter.Event_Handler(UpdateTaskTipsInfo_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_MAP_UPDATE_HUNT_STATUS, new QEventCenter.Event_Handler(UpdateHuntStatus_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.UI_EVENT_UPDATE_GUILDINFO, new QEventCenter.Event_Handler(InitGuildTaskInfo));
+            QEventCenter.Instance.RegisterEvent(QEventType.UI_UPDATE_GUILD_TASK, new QEventCenter.Event_Handler(InitGuildTaskInfo));
+            QEventCenter.Instance.RegisterEvent(QEventType.UI_EVENT_UPDATE_GUILDINFO, new QEventCenter.Event_Handler(OnGuildStatusChange_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_LEVEL_UP, new QEventCenter.Event_Handler(UpdateLevelupRefresh_Handler));
         }
 
         /// <summary>
@@ -94,13 +94,13 @@ namespace MELVERIX
         /// </summary>
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_TASK_UPDATE_INFO, new QEventCenter.Event_Handler(UpdateTaskInfo_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_TASK_TIPS_UPDATE_INFO, new QEventCenter.Event_Handler(UpdateTaskTipsInfo_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_MAP_UPDATE_HUNT_STATUS, new QEventCenter.Event_Handler(UpdateHuntStatus_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.UI_EVENT_UPDATE_GUILDINFO, new QEventCenter.Event_Handler(InitGuildTaskInfo));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.UI_UPDATE_GUILD_TASK, new QEventCenter.Event_Handler(InitGuildTaskInfo));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.UI_EVENT_UPDATE_GUILDINFO, new QEventCenter.Event_Handler(OnGuildStatusChange_Handler));
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.EVENT_LOGIC_PLAYER_LEVEL_UP, new QEventCenter.Event_Handler(UpdateLevelupRefresh_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TASK_UPDATE_INFO, new QEventCenter.Event_Handler(UpdateTaskInfo_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TASK_TIPS_UPDATE_INFO, new QEventCenter.Event_Handler(UpdateTaskTipsInfo_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_MAP_UPDATE_HUNT_STATUS, new QEventCenter.Event_Handler(UpdateHuntStatus_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.UI_EVENT_UPDATE_GUILDINFO, new QEventCenter.Event_Handler(InitGuildTaskInfo));
+            QEventCenter.Instance.UnregisterEvent(QEventType.UI_UPDATE_GUILD_TASK, new QEventCenter.Event_Handler(InitGuildTaskInfo));
+            QEventCenter.Instance.UnregisterEvent(QEventType.UI_EVENT_UPDATE_GUILDINFO, new QEventCenter.Event_Handler(OnGuildStatusChange_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_LEVEL_UP, new QEventCenter.Event_Handler(UpdateLevelupRefresh_Handler));
         }
 
 		void InitUI()
@@ -328,7 +328,7 @@ namespace MELVERIX
 			}
 			else if(QGameModeManager.Instance.CanTouchNavigationBar)
 			{
-				QEventCenter.Instance.SendEvent((int)QEventType.ClientEvent_InfoUINavigateTask);
+				QEventCenter.Instance.SendEvent(QEventType.ClientEvent_InfoUINavigateTask);
 			}
 		}
 

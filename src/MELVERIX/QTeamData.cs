@@ -38,7 +38,7 @@ namespace MELVERIX
             isNewRequest = false;
             MiscCfg cfg = CfgManager.GetConfigById<MiscCfg>(220015, false);
             maxAliveTime = int.Parse(cfg.Para1);
-            QEventCenter.Instance.SendTimerEvent((int)QEventType.TimerEvent_CacheTeamRequest, null, 1, false, -1);
+            QEventCenter.Instance.SendTimerEvent(QEventType.TimerEvent_CacheTeamRequest, null, 1, false, -1);
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace MELVERIX
             QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_TEAM_MATCH_RESULT, TeamMatchResultPush_Handler);
             QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_SUMMON_TEAMMATE, OnSummonTeamPush_Handler);
             QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_RENAME, PushRename_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.TimerEvent_CacheTeamRequest, TickTime_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.TimerEvent_CacheTeamRequest, TickTime_Handler);
         }
 
         protected override void UnregisterMsgHandler()
@@ -127,7 +127,7 @@ namespace MELVERIX
             QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_TEAM_MATCH_RESULT, TeamMatchResultPush_Handler);
             QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_SUMMON_TEAMMATE, OnSummonTeamPush_Handler);
             QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_RENAME, PushRename_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.TimerEvent_CacheTeamRequest, TickTime_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.TimerEvent_CacheTeamRequest, TickTime_Handler);
         }
 
         #region strcut member data
@@ -184,7 +184,7 @@ namespace MELVERIX
                 {
                     return dto2.level - dto1.level;
                 });
-                QEventCenter.Instance.SendEvent((int)QEventType.GET_QUICK_TEAM_INTITATION_LIST);
+                QEventCenter.Instance.SendEvent(QEventType.GET_QUICK_TEAM_INTITATION_LIST);
             }
         }
 
@@ -199,7 +199,7 @@ namespace MELVERIX
             set
             {
                 applicationTeamList = value;
-                QEventCenter.Instance.SendEvent((int)QEventType.GET_QUICK_TEAM_APPLICATION_LIST);
+                QEventCenter.Instance.SendEvent(QEventType.GET_QUICK_TEAM_APPLICATION_LIST);
             }
         }
 
@@ -228,12 +228,12 @@ namespace MELVERIX
                 if (isInQuickMatchTeam)
                 {
                     QGameModeManager.Instance.ChangeGameMode(QGameMode.QUICK_MATCH_TEAM_MODE, false);
-                    QEventCenter.Instance.SendEvent((int)QEventType.UI_EVENT_QUITCK_MATCH_TEAM);
+                    QEventCenter.Instance.SendEvent(QEventType.UI_EVENT_QUITCK_MATCH_TEAM);
                 }
                 else
                 {
 
-                    QEventCenter.Instance.SendEvent((int)QEventType.UI_EVENT_QUITCK_MATCH_TEAM_SUCCESS);
+                    QEventCenter.Instance.SendEvent(QEventType.UI_EVENT_QUITCK_MATCH_TEAM_SUCCESS);
                     QGameModeManager.Instance.ExitCurrentGameMode();
                 }
             }
@@ -257,7 +257,7 @@ namespace MELVERIX
                 // A destruction may still be pending from an earlier release. Cancelling it here
                 // lets the existing helper and its registered handlers be reused instead of being
                 // torn down while in use.
-                QEventCenter.Instance.RemoveTimerEvent((int)QEventType.CORE_TEAM_INTERNAL);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_TEAM_INTERNAL);
             }
 
             internalData.ReferenceCount++;
@@ -273,7 +273,7 @@ namespace MELVERIX
                 internalData.ReferenceCount--;
                 if (internalData.ReferenceCount <= 0)
                 {
-                    QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.CORE_TEAM_INTERNAL, (object param) =>
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_TEAM_INTERNAL, (object param) =>
                     {
                         // The callback reads the field, not a captured instance, so it destroys
                         // whatever helper is stored at the moment the timer fires.
@@ -485,7 +485,7 @@ namespace MELVERIX
         /// <param name="member_in_same_map_list"></param>
         private void TeamMemberHandler(List<OtherPlayerDto> member_in_same_map_list)
         {
-            QEventCenter.Instance.SendEvent((int)QEventType.JOIN_TEAM, member_in_same_map_list);
+            QEventCenter.Instance.SendEvent(QEventType.JOIN_TEAM, member_in_same_map_list);
         }
 
         public void RequestGetMyTeam()
@@ -656,8 +656,8 @@ namespace MELVERIX
             if (isAgree)
             {
                 RefreshMyTeam(true, true);
-                QEventCenter.Instance.SendEvent((int)QEventType.TEAM_JOINED, push.player.id);
-                QEventCenter.Instance.SendEvent((int)QEventType.TEAMING_GUARDIAN, TeamGuardianOperationType.OPEN);
+                QEventCenter.Instance.SendEvent(QEventType.TEAM_JOINED, push.player.id);
+                QEventCenter.Instance.SendEvent(QEventType.TEAMING_GUARDIAN, TeamGuardianOperationType.OPEN);
             }
         }
 
@@ -948,7 +948,7 @@ namespace MELVERIX
         private void OtherTeamMemberLeavePush_Handler(QProtoMessage msg)
         {
             OtherTeamMemberLeavePush push = (OtherTeamMemberLeavePush)msg.Msg;
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_LOGIC_OTHER_TEAM_MEMBER_LEAVE, push.player_id);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_OTHER_TEAM_MEMBER_LEAVE, push.player_id);
         }
 
         private void OtherTeamMemberJoinPush_Handler(QProtoMessage msg)
@@ -959,7 +959,7 @@ namespace MELVERIX
                 { "leader_id", push.leader_id },
                 { "member_id", push.player_id }
             };
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_LOGIC_OTHER_TEAM_MEMBER_JOINED, values);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_OTHER_TEAM_MEMBER_JOINED, values);
         }
 
         private void OtherTeamLeaderChangedPush_Handler(QProtoMessage msg)
@@ -970,7 +970,7 @@ namespace MELVERIX
                 { "new_leader_id", push.new_leader_id },
                 { "members_id", push.member_id }
             };
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_LOGIC_OTHER_TEAM_LEADER_CHANGED, values);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_OTHER_TEAM_LEADER_CHANGED, values);
         }
 
         /// <summary>
@@ -1292,11 +1292,11 @@ namespace MELVERIX
             // skipped.
             if (QHuntData.Instance.NeedUpdateHuntStatus)
             {
-                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_MAP_UPDATE_HUNT_STATUS);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_MAP_UPDATE_HUNT_STATUS);
             }
             QHuntData.Instance.NeedUpdateHuntStatus = true;
 
-            QEventCenter.Instance.SendEvent((int)QEventType.UpdateTeamInfo);
+            QEventCenter.Instance.SendEvent(QEventType.UpdateTeamInfo);
         }
 
         #endregion
@@ -1385,8 +1385,8 @@ namespace MELVERIX
                 // entries that are also at 0 is not fixed.
                 CachedTeamRequestList.Sort(CompareFunc);
                 isNewRequest = true;
-                QEventCenter.Instance.SendEvent((int)QEventType.TEAM_CACHED_REQUEST_UPDATE);
-                QEventCenter.Instance.SendEvent((int)QEventType.TEAM_CACHED_REQUEST_UPDATE_TIP);
+                QEventCenter.Instance.SendEvent(QEventType.TEAM_CACHED_REQUEST_UPDATE);
+                QEventCenter.Instance.SendEvent(QEventType.TEAM_CACHED_REQUEST_UPDATE_TIP);
                 // A reminder UI is shown only when the map UI is hidden. Otherwise the update
                 // events are the only signal.
                 if (!QCommon.GetUIVisible("UI_Map"))
@@ -1444,7 +1444,7 @@ namespace MELVERIX
                     i--;
                     // One update event is sent per expired entry, so several entries expiring on
                     // the same tick raise several events.
-                    QEventCenter.Instance.SendEvent((int)QEventType.TEAM_CACHED_REQUEST_UPDATE);
+                    QEventCenter.Instance.SendEvent(QEventType.TEAM_CACHED_REQUEST_UPDATE);
                 }
             }
         }
@@ -1620,7 +1620,7 @@ namespace MELVERIX
             {
                 // The cached-request list is notified for both accept and refuse. Only accepted
                 // replies go on to read the result.
-                QEventCenter.Instance.SendEvent((int)QEventType.TEAM_CACHED_REQUEST_UPDATE);
+                QEventCenter.Instance.SendEvent(QEventType.TEAM_CACHED_REQUEST_UPDATE);
                 if (!agreeTeamInvitation)
                 {
                     return;
@@ -1669,7 +1669,7 @@ namespace MELVERIX
 
             private void ReplyToTeamApplicationResponse_Handler(QProtoMessage msg)
             {
-                QEventCenter.Instance.SendEvent((int)QEventType.TEAM_CACHED_REQUEST_UPDATE);
+                QEventCenter.Instance.SendEvent(QEventType.TEAM_CACHED_REQUEST_UPDATE);
                 if (!agreedTeamApplication)
                 {
                     return;
@@ -1755,7 +1755,7 @@ namespace MELVERIX
             private void ChangeTeamTagResponse_Handler(QProtoMessage msg)
             {
                 QYPlayerInfoData.Instance.TeamTag = newTag;
-                QEventCenter.Instance.SendEvent((int)QEventType.OWN_TEAMTAG_CHANGED, newTag);
+                QEventCenter.Instance.SendEvent(QEventType.OWN_TEAMTAG_CHANGED, newTag);
             }
         }
 

@@ -58,12 +58,12 @@ namespace MELVERIX
 
 		protected override void RegisterEvent ()
 		{
-			QEventCenter.Instance.RegisterEvent ((int)QEventType.EVENT_UI_TRADE_UPDATE_MARKET_LIST, UpdateTradeMarketList_Handler);
+			QEventCenter.Instance.RegisterEvent (QEventType.EVENT_UI_TRADE_UPDATE_MARKET_LIST, UpdateTradeMarketList_Handler);
 		}
 
 		protected override void UnregisterEvent ()
 		{
-			QEventCenter.Instance.UnregisterEvent ((int)QEventType.EVENT_UI_TRADE_UPDATE_MARKET_LIST, UpdateTradeMarketList_Handler);
+			QEventCenter.Instance.UnregisterEvent (QEventType.EVENT_UI_TRADE_UPDATE_MARKET_LIST, UpdateTradeMarketList_Handler);
 		}
 
 		private void InitLang ()

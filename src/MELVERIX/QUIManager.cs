@@ -164,7 +164,7 @@ namespace MELVERIX
             uiStack.Add(ui);
             go.SetActive(true);
 
-            QEventCenter.Instance.SendEvent((int)QEventType.UiOpenFinish, uiName);
+            QEventCenter.Instance.SendEvent(QEventType.UiOpenFinish, uiName);
             return ui;
         }
 
@@ -272,7 +272,7 @@ namespace MELVERIX
             bool wasTop = GetTopUI() == ui;
             uiStack.Remove(ui);
             DestroyUI(ui);
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_GUIDE_UI_CLOSE, uiName);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_GUIDE_UI_CLOSE, uiName);
             if (wasTop)
             {
                 WakeUI(GetTopUI());
@@ -301,7 +301,7 @@ namespace MELVERIX
                 }
                 uiStack.Remove(ui);
                 DestroyUI(ui);
-                QEventCenter.Instance.SendEvent((int)QEventType.EVENT_GUIDE_UI_CLOSE, ui.uiName);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_GUIDE_UI_CLOSE, ui.uiName);
             }
             UI_Instance top = GetTopUI();
             if (top != null && top != oldTop)
@@ -357,7 +357,7 @@ namespace MELVERIX
             {
                 controller.AwakeUI();
             }
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_GUIDE_UI_AWAKE, ui.uiName);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_GUIDE_UI_AWAKE, ui.uiName);
         }
         #endregion
 

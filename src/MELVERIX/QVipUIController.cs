@@ -118,14 +118,14 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.VIP_INFO_RESP, UpdateVIPInfo_Handler);
-            QEventCenter.Instance.RegisterEvent((int)QEventType.VIP_CLAIM_RESPONSE, UpdataUIRewardResponse_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.VIP_INFO_RESP, UpdateVIPInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.VIP_CLAIM_RESPONSE, UpdataUIRewardResponse_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.VIP_INFO_RESP, UpdateVIPInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.VIP_CLAIM_RESPONSE, UpdataUIRewardResponse_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.VIP_INFO_RESP, UpdateVIPInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.VIP_CLAIM_RESPONSE, UpdataUIRewardResponse_Handler);
         }
 
         private void UpdataUIRewardResponse_Handler(object param)

@@ -19,11 +19,11 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((int)QEventType.Recharge_EnterWearweapon, new QEventCenter.Event_Handler(WeaponPreview_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.Recharge_EnterWearweapon, new QEventCenter.Event_Handler(WeaponPreview_Handler));
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((int)QEventType.Recharge_EnterWearweapon, new QEventCenter.Event_Handler(WeaponPreview_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.Recharge_EnterWearweapon, new QEventCenter.Event_Handler(WeaponPreview_Handler));
         }
 
         void InitUI()

@@ -98,7 +98,7 @@ namespace MELVERIX
             // The event goes out before UpdateData applies the change. GetDropList and
             // GetAllDropList measure gains against the stored values, so they only report the gain
             // while those values are still the old ones.
-            QEventCenter.Instance.SendEvent((int)QEventType.OnMsgPlayerChangePush, msg_data);
+            QEventCenter.Instance.SendEvent(QEventType.OnMsgPlayerChangePush, msg_data);
             bool needCalCombatEffect = UpdateData(msg_data.change);
 
             // 狩猎场有特殊算法上传

@@ -108,7 +108,7 @@ namespace MELVERIX
         protected override void UnregisterMsgHandler()
         {
             // Also stops the physical power countdown started in GetPlayerInfoResponse_Handler.
-            QEventCenter.Instance.RemoveTimerEvent((int)QEventType.PHYSICAL_POWER);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.PHYSICAL_POWER);
             QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_PLAYER_INFO, GetPlayerInfoResponse_Handler);
             QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CHANGE_TALENT_TYPE, ChangeTalentTypeResponse_Handler);
             QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_COMBAT_PROPERTIES, GetCombatPropertiesResponse_Handler);
@@ -867,7 +867,7 @@ namespace MELVERIX
             }
 
             // Starts the power countdown. It is removed again in UnregisterMsgHandler.
-            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.PHYSICAL_POWER, TickPhysicalPower, null, 1, -1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.PHYSICAL_POWER, TickPhysicalPower, null, 1, -1);
 
             // Runs only while the mount state is still 0, so later player info replies keep
             // whatever state has been set since.
@@ -1550,7 +1550,7 @@ namespace MELVERIX
         void NoticeShareSucess_Handler(QProtoMessage msg)
         {
             // Stops the pending share tip once the server confirms the share.
-            QEventCenter.Instance.RemoveTimerEvent((int)QEventType.SHARE_SUCCESS_TIP);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.SHARE_SUCCESS_TIP);
             PlayerInfo.share_state_type = 1;
             QEventCenter.Instance.SendEvent(QEventType.RefreshShareBtn);
             CheckRemindShare();
@@ -1875,7 +1875,7 @@ namespace MELVERIX
 
             // Schedules a total combat refresh with a delay argument of 4f, after the new title's
             // effects have arrived.
-            QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.TITLE_COMBAT_UPDATE, ShowCombatEffect_Handler, null, 4f);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.TITLE_COMBAT_UPDATE, ShowCombatEffect_Handler, null, 4f);
 
             var cachedParams = new Dictionary<string, object>()
             {
@@ -1904,7 +1904,7 @@ namespace MELVERIX
 
                     //动画
                     int titleId = get.title_id;
-                    QEventCenter.Instance.SendTimerEvent((int)QEventType.SHOW_GET_NEW_TITLE, titleId, 0.5f, false);
+                    QEventCenter.Instance.SendTimerEvent(QEventType.SHOW_GET_NEW_TITLE, titleId, 0.5f, false);
                 }
                 else
                 {

@@ -192,7 +192,7 @@ namespace MELVERIX
                 QLoginData.Instance.CachedUserName = string.Empty;
                 QLoginData.Instance.CacheUserId = string.Empty;
             }
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_UI_LOGIN_SDK_RESULT, loginSDKSuccess);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_LOGIN_SDK_RESULT, loginSDKSuccess);
         }
         #region 角色登录登录国服Service方法
         /// <summary>
@@ -245,7 +245,7 @@ namespace MELVERIX
                     }
                 }
             }
-            QEventCenter.Instance.SendEvent((int)QEventType.EVENT_LOGIN_UPDATE_SELECTED);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_UPDATE_SELECTED);
         }
         #endregion        
         //打开登录页面
@@ -592,7 +592,7 @@ namespace MELVERIX
             // Expects a decimal string; int.Parse throws on anything else, and then no event is
             // sent. The value starts at 100 until the first message arrives.
             batteryState = int.Parse(SValue);
-            QEventCenter.Instance.SendEvent((int)QEventType.Battery_Refresh);
+            QEventCenter.Instance.SendEvent(QEventType.Battery_Refresh);
         }
         public static int networkState = 1;
         //接受通知网络连接情况
@@ -601,7 +601,7 @@ namespace MELVERIX
             networkState = int.Parse(SValue);
             // Network changes raise the same Battery_Refresh event as battery changes, so
             // listeners should read both batteryState and networkState.
-            QEventCenter.Instance.SendEvent((int)QEventType.Battery_Refresh);            
+            QEventCenter.Instance.SendEvent(QEventType.Battery_Refresh);            
         }
 
         //游戏调用退出
@@ -791,7 +791,7 @@ namespace MELVERIX
             // The SDK string is stored as-is; it is the same field LoginResult fills from
             // "tourist".
             QLoginData.Instance.IsTourist = result;
-            QEventCenter.Instance.SendEvent((int)QEventType.TouristChange);
+            QEventCenter.Instance.SendEvent(QEventType.TouristChange);
         }
 
         //初始化充值表情
@@ -835,7 +835,7 @@ namespace MELVERIX
                     {
                         // Cancelling the pending success timer stops a cancelled or failed order
                         // from being reported as a success later.
-                        QEventCenter.Instance.RemoveTimerEvent((int)QEventType.PurchaseGiftBag_Success);
+                        QEventCenter.Instance.RemoveTimerEvent(QEventType.PurchaseGiftBag_Success);
                         QActivitySummaryData.Instance.IsAllowBuyPurchaseGiftBag = true;
                     }
                     break;
@@ -849,8 +849,8 @@ namespace MELVERIX
                         // The old timer is removed before a new one is scheduled, so repeated
                         // "paying" codes leave only one PurchaseGiftBag_Success pending, firing
                         // buyTime seconds after the latest one.
-                        QEventCenter.Instance.RemoveTimerEvent((int)QEventType.PurchaseGiftBag_Success);
-                        QEventCenter.Instance.SendTimerEvent((int)QEventType.PurchaseGiftBag_Success, null,buyTime,false,1);
+                        QEventCenter.Instance.RemoveTimerEvent(QEventType.PurchaseGiftBag_Success);
+                        QEventCenter.Instance.SendTimerEvent(QEventType.PurchaseGiftBag_Success, null,buyTime,false,1);
                     }
                     break;
                 default:
@@ -903,7 +903,7 @@ namespace MELVERIX
             // upload method is called.
             isBackFromPhotoOrCapture = true;
             // Upload waits 0.2 s, giving the app time to resume from the photo or camera activity.
-            QEventCenter.Instance.SendTimerActionEvent((int)QEventType.Main_Frame, (p) =>
+            QEventCenter.Instance.SendTimerActionEvent(QEventType.Main_Frame, (p) =>
             {
                 UploadHeadImageFromPhotoOrCapture();
             }, null, 0.2f);
@@ -943,8 +943,8 @@ namespace MELVERIX
             {
                 QUIManager.Instance.CreateUI("UI_ShareLogo");
                 QUIManager.Instance.RemoveUIByName("UI_Share");
-                QEventCenter.Instance.SendEvent((int)QEventType.BattleWindow_Btn, true);
-                QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.EVENT_LOGIC_SHARE_UI_WAIT, ShareUIWait_Handler, null, 1.2f, 1);
+                QEventCenter.Instance.SendEvent(QEventType.BattleWindow_Btn, true);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_LOGIC_SHARE_UI_WAIT, ShareUIWait_Handler, null, 1.2f, 1);
             }
 
         }
@@ -961,7 +961,7 @@ namespace MELVERIX
             SaveImageToPhoto();
             QUIManager.Instance.RemoveUIByName("UI_ShareLogo");
             QUIManager.Instance.CreateUI("UI_ConfirmShare");
-            QEventCenter.Instance.SendEvent((int)QEventType.Share_ShowLogo, true);
+            QEventCenter.Instance.SendEvent(QEventType.Share_ShowLogo, true);
         }
 
         //调用系统接口保存截图
@@ -1046,7 +1046,7 @@ namespace MELVERIX
                 // The reward request is scheduled only when share_state_type is 0.
                 if (QYPlayerInfoData.Instance.PlayerInfo.share_state_type == 0)
                 {
-                    QEventCenter.Instance.SendTimerHandlerEvent((int)QEventType.NoticeServerShareSucess, NoticeServerShareSucess, null,0.5f,1000);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.NoticeServerShareSucess, NoticeServerShareSucess, null,0.5f,1000);
                 }
             }
             else
