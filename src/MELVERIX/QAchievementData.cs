@@ -105,7 +105,7 @@ namespace MELVERIX {
             var response = (ProtoBuf.GetAchievementInfoResponse)msg.Msg;
             UpdateAchievementList(response.achievement);
             CheckHaveUnclaimReward();
-            QEventCenter.Instance.SendEvent(2381, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_ACHIEVEMENT_UPDATE_LIST, null);
         }
 
         private void UpdateAchievementList(List<ProtoBuf.AchievementDto> list) {
@@ -212,7 +212,7 @@ namespace MELVERIX {
                 {"star", response.star},
                 {"progress", response.progress}
             };
-            QEventCenter.Instance.SendEvent(3001, new QCachedEventParam() {
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PUSH_ADD_EVENT, new QCachedEventParam() {
                 type = QCachedEventType.REACH_ACHIEVEMENT,
                 data = param
             });
@@ -221,7 +221,7 @@ namespace MELVERIX {
 
         private void ExecutePush(ProtoBuf.ReachAchievementPush response) {
             UpdateListUnit(response);
-            QEventCenter.Instance.SendEvent(2381, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_ACHIEVEMENT_UPDATE_LIST, null);
         }
 
         private void UpdateListUnit(ProtoBuf.ReachAchievementPush push) {
@@ -376,7 +376,7 @@ namespace MELVERIX {
                 SortAchievemenList();
             }      
 
-            QEventCenter.Instance.SendEvent(2382, unit);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_ACHIEVEMENT_CLAIM_REWARD, unit);
             CheckHaveUnclaimReward();
         }
         #endregion

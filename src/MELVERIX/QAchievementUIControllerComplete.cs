@@ -26,12 +26,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(3003, PushAchievementComplete_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PUSH_EVENT_HANDLE, PushAchievementComplete_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(3003, PushAchievementComplete_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PUSH_EVENT_HANDLE, PushAchievementComplete_Handler);
         }
 
         private void InitUI()
@@ -84,7 +84,7 @@ namespace MELVERIX
             QUIManager.Instance.RemoveUIByName("UI_AchievementComplete");
             // Event 3004 tells listeners the pop-up has closed, whether by timeout or for lack of
             // stars.
-            QEventCenter.Instance.SendEvent(3004, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PUSH_EVENT_HANDLE_FINISH, null);
         }
 
 

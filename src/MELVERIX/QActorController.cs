@@ -302,7 +302,7 @@ namespace MELVERIX
                         GetIdleChangTime();
                         if (time > 0.0f)
                         {
-                            QEventCenter.Instance.SendTimerHandlerEvent(1063, new QEventCenter.Event_Handler(PlayActorOrNpcIdleComplete), ID, time);
+                            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_ACTORE_IDLE_ACTION, new QEventCenter.Event_Handler(PlayActorOrNpcIdleComplete), ID, time);
                         }
                     }
                 }
@@ -364,7 +364,7 @@ namespace MELVERIX
                         float time2 = QCommon.PlayAnimation(actorBase, mountCfg.ActAnimDic[pos][mountActIndex].animationList[0].roleAnimName, false);
                         if (time1 > 0.0f)
                         {
-                            QEventCenter.Instance.SendTimerHandlerEvent(1063, new QEventCenter.Event_Handler(PlayActorOrNpcIdleComplete), ID, time1);
+                            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_ACTORE_IDLE_ACTION, new QEventCenter.Event_Handler(PlayActorOrNpcIdleComplete), ID, time1);
                         }
                     }
                     GetIdleChangTime();
@@ -883,7 +883,7 @@ namespace MELVERIX
                                 }
                                 break;
                             case FSMState.Run:
-                                QEventCenter.Instance.RemoveTimerEvent(1334);
+                                QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_PLAY_MOUNT_RELAX);
                                 if (mountBase != null)
                                 {
                                     MountCfg mountCfg = (MountCfg)mountBase.Config;
@@ -1062,11 +1062,11 @@ namespace MELVERIX
             }
 
             if (findPath != null) findPath.StopMove();
-            QEventCenter.Instance.SendEvent(1308, this.ID);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_PLAYER_MOVE_END, this.ID);
             if (this.findPath != null && findPath.IsAutoMove)
             {
                 findPath.IsAutoMove = false;
-                QEventCenter.Instance.SendEvent(1312, this.ID);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_PLAYER_AUTO_MOVE_END, this.ID);
             }
         }
 
@@ -1240,7 +1240,7 @@ namespace MELVERIX
 
         void OnTriggerEnter(Collider c)
         {
-            QEventCenter.Instance.SendEvent(1060, c);
+            QEventCenter.Instance.SendEvent(QEventType.CORE_COLLIDER_ENTER, c);
         }
 
         public List<QFxManager.FxInfo> MountFxList = new List<QFxManager.FxInfo>();

@@ -141,12 +141,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(3613, UpdateAdvanceRankInfo_handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_ADVANCED_RANK_INFO, UpdateAdvanceRankInfo_handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(3613, UpdateAdvanceRankInfo_handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_ADVANCED_RANK_INFO, UpdateAdvanceRankInfo_handler);
         }
 
         private void OnClick2v2Btn(GameObject obj)

@@ -59,7 +59,7 @@ namespace MELVERIX
             {
                 QAdvancedPVPData.Instance.OpenUI();
             }
-            QEventCenter.Instance.SendEvent(3624, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_ADVANCED_REFRESH_SELECTE_MODE, null);
             QUIManager.Instance.RemoveUIByName("UI_AdvancedPVPSelectMode");
         }
 
@@ -70,7 +70,7 @@ namespace MELVERIX
             {
                 QAdvancedPVPData.Instance.OpenUI();
             }
-            QEventCenter.Instance.SendEvent(3624, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_ADVANCED_REFRESH_SELECTE_MODE, null);
             QUIManager.Instance.RemoveUIByName("UI_AdvancedPVPSelectMode");
         }
 
@@ -81,7 +81,7 @@ namespace MELVERIX
             {
                 QAdvancedPVPData.Instance.OpenUI();
             }
-            QEventCenter.Instance.SendEvent(3624, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_ADVANCED_REFRESH_SELECTE_MODE, null);
             QUIManager.Instance.RemoveUIByName("UI_AdvancedPVPSelectMode");
         }
 

@@ -202,11 +202,11 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(3614, UpDateTotalScore_handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_BUY_CREDIT_ITEM, UpDateTotalScore_handler);
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(3614, UpDateTotalScore_handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_BUY_CREDIT_ITEM, UpDateTotalScore_handler);
         }
         //积分改变
         private void UpDateTotalScore_handler(System.Object param)

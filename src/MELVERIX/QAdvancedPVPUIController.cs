@@ -689,7 +689,7 @@ namespace MELVERIX
                 mPlayEffectBg.gameObject.SetActive(true);
                 // Timer id 3622 is the one cleared on close and in DoDestroy, so a pending cleanup
                 // cannot fire after the screen is gone.
-                QEventCenter.Instance.SendTimerHandlerEvent(3622, DestroyShowPromotionEffect, tUIFxInfo.fxObject, 4f, 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.ADVANCED_PLAY_EFFECT_CUT_DOWN, DestroyShowPromotionEffect, tUIFxInfo.fxObject, 4f, 1);
             }
 
         }
@@ -813,7 +813,7 @@ namespace MELVERIX
                 GameObject tEffectObject = tUIFxInfo.fxObject;
                 tUIFxInfo.fxObject.transform.localPosition = new Vector3(0, 30.0f, 0);
                 // This cleanup uses timer id 1001, which is not among the ids cleared on close.
-                QEventCenter.Instance.SendTimerHandlerEvent(1001, DestroyGameObject, tEffectObject, 2f, 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, DestroyGameObject, tEffectObject, 2f, 1);
             }
             if (mNewRole != null)
             {
@@ -1256,7 +1256,7 @@ namespace MELVERIX
                         {
                             if (mdata.mCombat_1 && !mdata.mCombat_end_1)
                             {
-                                QEventCenter.Instance.SendTimerHandlerEvent(1001, DelayTimeShowWatchBtn, 3, 4f, 1);
+                                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, DelayTimeShowWatchBtn, 3, 4f, 1);
                                 mTimeDescribe[2].gameObject.SetActive(false);
                             }
                             else if (IsShowWatchBtn(3))
@@ -1400,7 +1400,7 @@ namespace MELVERIX
                     // Watch buttons appear four seconds later through a one-shot timer. The
                     // callback checks the bout flags again, so a bout that ends meanwhile gets no
                     // button.
-                    QEventCenter.Instance.SendTimerHandlerEvent(1001, DelayTimeShowWatchBtn, 1, 4f, 1);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, DelayTimeShowWatchBtn, 1, 4f, 1);
                     mTimeDescribe[0].gameObject.SetActive(false);
                 }
                 else if (IsShowWatchBtn(1))
@@ -1418,7 +1418,7 @@ namespace MELVERIX
 
                 if (mdata.mCombat_2 && !mdata.mCombat_end_2)
                 {
-                    QEventCenter.Instance.SendTimerHandlerEvent(1001, DelayTimeShowWatchBtn, 2, 4f, 1);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, DelayTimeShowWatchBtn, 2, 4f, 1);
                     mTimeDescribe[1].gameObject.SetActive(false);
                 }
                 else if (IsShowWatchBtn(2))
@@ -1440,7 +1440,7 @@ namespace MELVERIX
             {
                 if (mdata.mCombat_2 && !mdata.mCombat_end_2)
                 {
-                    QEventCenter.Instance.SendTimerHandlerEvent(1001, DelayTimeShowWatchBtn, 2, 4f, 1);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, DelayTimeShowWatchBtn, 2, 4f, 1);
                     mTimeDescribe[1].gameObject.SetActive(false);
                 }
                 else if (IsShowWatchBtn(2))
@@ -1486,7 +1486,7 @@ namespace MELVERIX
             {
                 if (mdata.mCombat_1 && !mdata.mCombat_end_1)
                 {
-                    QEventCenter.Instance.SendTimerHandlerEvent(1001, DelayTimeShowWatchBtn, 1, 4f, 1);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, DelayTimeShowWatchBtn, 1, 4f, 1);
                     mTimeDescribe[0].gameObject.SetActive(false);
                 }
                 else if (IsShowWatchBtn(1))
@@ -1850,7 +1850,7 @@ namespace MELVERIX
                 // One tick per newly completed task plays its effect. The final extra tick finds
                 // the queue empty, redraws all task text as complete and destroys the effects that
                 // were played.
-                QEventCenter.Instance.SendTimerHandlerEvent(3622, playEffect, null, 1.5f, mAchieveCompleteTask.Count + 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.ADVANCED_PLAY_EFFECT_CUT_DOWN, playEffect, null, 1.5f, mAchieveCompleteTask.Count + 1);
             }
             else if (mAchieveCompleteTask == null || (mAchieveCompleteTask != null && mAchieveCompleteTask.Count == 0))
             {
@@ -1889,7 +1889,7 @@ namespace MELVERIX
                     QSoundManager.Instance.PlaySfx((int)SoundID.SOUND_ID_ADVANCEDPVP_TASK);
                     // A second, one-shot timer lands one second after each effect starts and then
                     // sets the completed text and the check mark for that task.
-                    QEventCenter.Instance.SendTimerHandlerEvent(3622, playEffectComplete, tCfg, 1f, 1);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.ADVANCED_PLAY_EFFECT_CUT_DOWN, playEffectComplete, tCfg, 1f, 1);
                 }
                 mAchieveCompleteTask.Remove(mAchieveCompleteTask[0]);
             }
@@ -2195,7 +2195,7 @@ namespace MELVERIX
         /// </summary>
         private void OnclickCloseBtn(GameObject obj)
         {
-            QEventCenter.Instance.RemoveTimerEvent(3622);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.ADVANCED_PLAY_EFFECT_CUT_DOWN);
             mdata.mSelectType = AdvancedPvpType.ADVANCED_PVP_NO;
             QUIManager.Instance.RemoveUIByName(EUIID.UI_AdvancedPVP.ToString());
             QSceneManager.Instance.ChangeScene(2048, 16, -1);
@@ -2206,7 +2206,7 @@ namespace MELVERIX
         /// </summary>
         protected override void DoDestroy()
         {
-            QEventCenter.Instance.RemoveTimerEvent(3622);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.ADVANCED_PLAY_EFFECT_CUT_DOWN);
         }
 
         int InterValTime = 10;

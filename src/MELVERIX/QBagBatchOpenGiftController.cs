@@ -207,12 +207,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(2211, updateBatchOpenGiftList_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_BAG_UPDATE_OPEN_GIFT_LIST, updateBatchOpenGiftList_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(2211, updateBatchOpenGiftList_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_BAG_UPDATE_OPEN_GIFT_LIST, updateBatchOpenGiftList_Handler);
         }
 
         private void updateBatchOpenGiftList_Handler(object param)
@@ -257,7 +257,7 @@ namespace MELVERIX
             BoxObj.SetActive(true);
             // The next step is timed to the drop clip's length from PlayAnim, started 0.05s early
             // so the open effect starts before the drop visibly ends.
-            QEventCenter.Instance.SendTimerHandlerEvent(1001, new QEventCenter.Event_Handler(OpenBox), null, boxAnimation.PlayAnim("drop", 0.8f) - 0.05f);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, new QEventCenter.Event_Handler(OpenBox), null, boxAnimation.PlayAnim("drop", 0.8f) - 0.05f);
         }
 
         void PlayEffect()
@@ -302,7 +302,7 @@ namespace MELVERIX
             {
                 // The same early start is used here, so the hide step follows the open clip
                 // without a visible gap.
-                QEventCenter.Instance.SendTimerHandlerEvent(1001, new QEventCenter.Event_Handler(OpenBoxFinished), null, boxAnimation.PlayAnim("open", 0.8f) - 0.05f);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, new QEventCenter.Event_Handler(OpenBoxFinished), null, boxAnimation.PlayAnim("open", 0.8f) - 0.05f);
                 QFxManager.Instance.CreateFxWithPool("8_baoxiang", 3, boxAnimation.transform, Vector3.zero, Quaternion.identity, true, 5);
             }
         }
@@ -314,7 +314,7 @@ namespace MELVERIX
                 boxAnimation.Stop();
             }
             // A 0.3s pause after the open clip before the box is hidden and the result is shown.
-            QEventCenter.Instance.SendTimerHandlerEvent(1001, new QEventCenter.Event_Handler(HiddenBox), null, 0.3f);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, new QEventCenter.Event_Handler(HiddenBox), null, 0.3f);
         }
 
         void HiddenBox(object param)

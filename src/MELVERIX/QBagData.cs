@@ -52,8 +52,8 @@ namespace MELVERIX
 			QMessageService.Instance.RegisterMsg(6104, new QMessageService.Message_Handler(this.UseTreasureMapResponse_Handler));
 			QMessageService.Instance.RegisterMsg(6105, new QMessageService.Message_Handler(this.TriggerTreasureMapResponse_Handler));
 			QMessageService.Instance.RegisterMsg(5948, new QMessageService.Message_Handler(this.ChangeCombatItemStateResponse_Handler));
-			QEventCenter.Instance.RegisterEvent(3110, new QEventCenter.Event_Handler(this.PlayerDataChange_Handler));
-			QEventCenter.Instance.RegisterEvent(2214, new QEventCenter.Event_Handler(this.UseAnotherTreasureMap_Handler));
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, new QEventCenter.Event_Handler(this.PlayerDataChange_Handler));
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_BAG_USE_ANOTHER_TREASURE_MAP, new QEventCenter.Event_Handler(this.UseAnotherTreasureMap_Handler));
 		}
 
 		protected override void UnregisterMsgHandler()
@@ -66,8 +66,8 @@ namespace MELVERIX
 			QMessageService.Instance.UnregisterMsg(6104, new QMessageService.Message_Handler(this.UseTreasureMapResponse_Handler), null);
 			QMessageService.Instance.UnregisterMsg(6105, new QMessageService.Message_Handler(this.TriggerTreasureMapResponse_Handler), null);
 			QMessageService.Instance.UnregisterMsg(5948, new QMessageService.Message_Handler(this.ChangeCombatItemStateResponse_Handler), null);
-			QEventCenter.Instance.UnregisterEvent(3110, new QEventCenter.Event_Handler(this.PlayerDataChange_Handler));
-			QEventCenter.Instance.UnregisterEvent(2214, new QEventCenter.Event_Handler(this.UseAnotherTreasureMap_Handler));
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, new QEventCenter.Event_Handler(this.PlayerDataChange_Handler));
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_BAG_USE_ANOTHER_TREASURE_MAP, new QEventCenter.Event_Handler(this.UseAnotherTreasureMap_Handler));
 		}
 
 		[ExportToLua]
@@ -230,7 +230,7 @@ namespace MELVERIX
 				pos = this.cachedTreasureMapData[(int)materialCfg.Quality][1];
 			}
 			QGameModeManager.Instance.ChangeGameMode(QGameMode.AUTO_TREASURE_MAP_MODE, false);
-			QEventCenter.Instance.SendEvent(1616, null);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_MAP_AUTO_TREASURE_MAP_START, null);
 			QCommonFindPathController.Instance.StartMove(mapId, pos, QCommonFindPathController.AutoFindPathType.TreasureMap);
 		}
 
@@ -269,13 +269,13 @@ namespace MELVERIX
 			// UseAnotherTreasureMap_Handler.
 			if (response.type == 1)
 			{
-				QEventCenter.Instance.SendTimerActionEvent(1001, delegate(object o)
+				QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, delegate(object o)
 				{
-					QEventCenter.Instance.SendEvent(2214, null);
+					QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_BAG_USE_ANOTHER_TREASURE_MAP, null);
 				}, null, 0.5f, false, 1);
 			}
 			QYGlobalData.Instance.TreasureMapAutoUsedCount++;
-			QEventCenter.Instance.SendEvent(1618, null);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_MAP_AUTO_TREASURE_MAP_UPDATE_INFO, null);
 			// Clearing the cached location lets the next map of this quality roll a new map and
 			// position.
 			if (this.cachedTreasureMapData.ContainsKey((int)materialCfg.Quality))
@@ -408,7 +408,7 @@ namespace MELVERIX
 					openGiftList
 				}
 			};
-			QEventCenter.Instance.SendEvent(2211, param);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_BAG_UPDATE_OPEN_GIFT_LIST, param);
 		}
 
 		/// <summary>
@@ -452,7 +452,7 @@ namespace MELVERIX
 					if (bCanUseMap)
 					{
 						this.cacheUsedTreasureMapCfgId = materialCfg.Id;
-						QEventCenter.Instance.SendTimerActionEvent(1001, delegate(object o)
+						QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, delegate(object o)
 						{
 							this.UseAnotherTreasureMap();
 						}, null, 1f, false, 1);
@@ -460,7 +460,7 @@ namespace MELVERIX
 					else
 					{
 						QGameModeManager.Instance.ChangeGameMode(QGameMode.FREE_MODE, false);
-						QEventCenter.Instance.SendEvent(1617, null);
+						QEventCenter.Instance.SendEvent(QEventType.EVENT_MAP_AUTO_TREASURE_MAP_END, null);
 						string title1 = QLanguage.GetLangCustom("AutoTreasueMap_End");
 						List<string> leftChoiceText = new List<string>
 						{

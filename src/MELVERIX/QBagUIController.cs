@@ -152,11 +152,11 @@ namespace MELVERIX
         /// </summary>
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(3112, new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
-            QEventCenter.Instance.RegisterEvent(3113, new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
-            QEventCenter.Instance.RegisterEvent(2213, new QEventCenter.Event_Handler(this.UpdateSellPrice_Handler));
-            QEventCenter.Instance.RegisterEvent(2215, new QEventCenter.Event_Handler(this.UpdateBagFullState_Handler));
-            QEventCenter.Instance.RegisterEvent(2125, new QEventCenter.Event_Handler(this.LevelUpPetSpirit_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_BAG_DATA, new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_GEM_DATA, new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_BAG_UPDATE_SELL_PRICE, new QEventCenter.Event_Handler(this.UpdateSellPrice_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_BAG_UPDATE_FULL_STATE, new QEventCenter.Event_Handler(this.UpdateBagFullState_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_LEVELUP_SPIRIT, new QEventCenter.Event_Handler(this.LevelUpPetSpirit_Handler));
         }
 
         /// <summary>
@@ -165,11 +165,11 @@ namespace MELVERIX
         /// </summary>
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(3112, new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
-            QEventCenter.Instance.UnregisterEvent(3113, new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
-            QEventCenter.Instance.UnregisterEvent(2213, new QEventCenter.Event_Handler(this.UpdateSellPrice_Handler));
-            QEventCenter.Instance.UnregisterEvent(2215, new QEventCenter.Event_Handler(this.UpdateBagFullState_Handler));
-            QEventCenter.Instance.UnregisterEvent(2125, new QEventCenter.Event_Handler(this.LevelUpPetSpirit_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_BAG_DATA, new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_GEM_DATA, new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_BAG_UPDATE_SELL_PRICE, new QEventCenter.Event_Handler(this.UpdateSellPrice_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_BAG_UPDATE_FULL_STATE, new QEventCenter.Event_Handler(this.UpdateBagFullState_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_LEVELUP_SPIRIT, new QEventCenter.Event_Handler(this.LevelUpPetSpirit_Handler));
         }
 
         /// <summary>
@@ -1244,7 +1244,7 @@ namespace MELVERIX
                     else
                     {
                         QUIManager.Instance.CreateUI("UI_MarryMain");
-                        QEventCenter.Instance.SendEvent(5405, cfg.Id);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_MARRY_OPEN_RELATIVE_UI, cfg.Id);
                     }
 
                     break;
@@ -1394,7 +1394,7 @@ namespace MELVERIX
         {
             QPetData.Instance.SelectedPetSpirit = this.selectPetSpiritDto;
             QUIManager.Instance.CreateUI("UI_PetSpiritDecompose");
-            QEventCenter.Instance.SendEvent(2126, QPetData.Instance.SelectedPetSpirit);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_SPIRIT_DECOMPOSE, QPetData.Instance.SelectedPetSpirit);
         }
 
         /// <summary>

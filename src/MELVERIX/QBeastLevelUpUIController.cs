@@ -88,7 +88,7 @@ namespace MELVERIX
             {
                 // Schedules each part i at i * 0.2 s, e.g. the fifth (confirm) at 0.8 s. The null
                 // check skips objects destroyed if the popup closes before the timer fires.
-                QEventCenter.Instance.SendTimerActionEvent(1001, (o) =>
+                QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (o) =>
                 {
                     GameObject go = (GameObject)o;
                 if (go != null)

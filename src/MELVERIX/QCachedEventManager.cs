@@ -31,16 +31,16 @@ namespace MELVERIX
 
         public void Init()
         {
-            QEventCenter.Instance.RegisterEvent(3001, AddPushEvent_Handler);
-            QEventCenter.Instance.RegisterEvent(3002, ClearPushEvent_Handler);
-            QEventCenter.Instance.RegisterEvent(3004, PushEventHandleFinish_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PUSH_ADD_EVENT, AddPushEvent_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PUSH_CLEAR_EVENT, ClearPushEvent_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PUSH_EVENT_HANDLE_FINISH, PushEventHandleFinish_Handler);
         }
 
         private void UnregisterMsgHandler()
         {
-            QEventCenter.Instance.UnregisterEvent(3001, AddPushEvent_Handler);
-            QEventCenter.Instance.UnregisterEvent(3002, ClearPushEvent_Handler);
-            QEventCenter.Instance.UnregisterEvent(3004, PushEventHandleFinish_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PUSH_ADD_EVENT, AddPushEvent_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PUSH_CLEAR_EVENT, ClearPushEvent_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PUSH_EVENT_HANDLE_FINISH, PushEventHandleFinish_Handler);
         }
 
         public void Cleanup()
@@ -116,7 +116,7 @@ namespace MELVERIX
                     {
                         case QCachedEventType.REACH_ACHIEVEMENT:
                             QUIManager.Instance.CreateUI("UI_AchievementComplete");
-                            QEventCenter.Instance.SendEvent(3003, eventParam);
+                            QEventCenter.Instance.SendEvent(QEventType.EVENT_PUSH_EVENT_HANDLE, eventParam);
                             break;
                         case QCachedEventType.REACH_TITLE:
                             int titleId = (int)eventParam.data["id"];
@@ -124,7 +124,7 @@ namespace MELVERIX
                             {
                                 QUIManager.Instance.CreateUI("UI_GetTitle");
                             }
-                            QEventCenter.Instance.SendEvent(3003, eventParam);
+                            QEventCenter.Instance.SendEvent(QEventType.EVENT_PUSH_EVENT_HANDLE, eventParam);
                             break;
                     }
                     // The oldest entry goes first, and the break below limits each call to one

@@ -300,7 +300,7 @@ namespace MELVERIX
                 tips = roleTr.Find("TransSexTips");
                 tips.gameObject.SetActive(true);
                 QGameManager.Instance.isShowChangeSexTips = false;
-                QEventCenter.Instance.SendTimerHandlerEvent(5051, SexChangeTipsHandler, null, 6f, 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_CHANGE_SEX_TIPS, SexChangeTipsHandler, null, 6f, 1);
             }
 
             m_ImgPleaseWait = widgetRoot.Find("WaitingMask");
@@ -421,7 +421,7 @@ namespace MELVERIX
 
             // The back button and its label are turned on one second after setup, so an early tap
             // cannot leave the screen during the opening transition.
-            QEventCenter.Instance.SendTimerActionEvent(1001, (o) => 
+            QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (o) => 
             {
                 GameObject e = (GameObject)o;
                 if (e != null)
@@ -639,7 +639,7 @@ namespace MELVERIX
 
             _logic.selectedProfessionType = (int)gv.value;
 
-            QEventCenter.Instance.SendEvent(1212,_logic.GetSelectedProfessionID());
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_CHANGEPRO,_logic.GetSelectedProfessionID());
             return true;
         }
 
@@ -653,7 +653,7 @@ namespace MELVERIX
 
             _logic.selectedSexType = (int)gv.value;
 
-            QEventCenter.Instance.SendEvent(1212, _logic.GetSelectedProfessionID());
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_CHANGEPRO, _logic.GetSelectedProfessionID());
             
             return true;
         }
@@ -682,7 +682,7 @@ namespace MELVERIX
             // Button values are list indexes, as assigned in ShowPlayerRoleList.
             _logic.selectedRoleIndex = (int)gv.value;
 
-            QEventCenter.Instance.SendEvent(1215, (int)gv.value);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_CHANGEROLE, (int)gv.value);
             return true;
         }
 
@@ -805,7 +805,7 @@ namespace MELVERIX
         {
             if (_logic.isUIReady)
             {
-                QEventCenter.Instance.SendEvent(1216,1);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_PLAYACTION,1);
             }
         }
 
@@ -813,7 +813,7 @@ namespace MELVERIX
         {
             if (_logic.isUIReady)
             {
-                QEventCenter.Instance.SendEvent(1216, 2);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_PLAYACTION, 2);
             }
         }
 
@@ -821,7 +821,7 @@ namespace MELVERIX
         {
             if (_logic.isUIReady)
             {
-                QEventCenter.Instance.SendEvent(1216, 3);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_PLAYACTION, 3);
             }
         }
 
@@ -833,11 +833,11 @@ namespace MELVERIX
                 {
                     // Holding the button sends a signed turn speed, and releasing it sends 0 to
                     // stop the rotation.
-                    QEventCenter.Instance.SendEvent(1219, -RotateButtonSpeed);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_PLAYERROT, -RotateButtonSpeed);
                 }
                 else
                 {
-                    QEventCenter.Instance.SendEvent(1219, 0f);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_PLAYERROT, 0f);
                 }
             }
         }
@@ -846,7 +846,7 @@ namespace MELVERIX
         {
             if (_logic.isUIReady)
             {
-                QEventCenter.Instance.SendEvent(1219, pressed ? RotateButtonSpeed : 0f);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_PLAYERROT, pressed ? RotateButtonSpeed : 0f);
             }
         }
 
@@ -877,7 +877,7 @@ namespace MELVERIX
         protected override void PostInit()
         {
             // The first role list pass runs shortly after setup rather than during it.
-            QEventCenter.Instance.SendTimerHandlerEvent(1001, UpdateRoleList_Handler, null, 0.2f);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, UpdateRoleList_Handler, null, 0.2f);
         }
 
         protected override void RegisterEvent()
@@ -898,26 +898,26 @@ namespace MELVERIX
             m_groupSex.validate = OnRoleSexGroupClicked;
             m_groupSex.comparison = CompareGVValue;
 
-            QEventCenter.Instance.RegisterEvent(1201, CreateRoleSuccess_Handler);
-            QEventCenter.Instance.RegisterEvent(1213, SceneCameraMoveFinished_Handler);
-            QEventCenter.Instance.RegisterEvent(1205,UpdateRoleList_Handler);
-            QEventCenter.Instance.RegisterEvent(1206, UpdateRandName_Handler);
-            QEventCenter.Instance.RegisterEvent(1209, CreateRoleFailed_Handler);
-            QEventCenter.Instance.RegisterEvent(1210, DeleteRole_Handler);
-            QEventCenter.Instance.RegisterEvent(1211, CancelDeleteRole_Handler);
-            QEventCenter.Instance.RegisterEvent(1229, EnterGameFailed_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_CREATE_ROLE_SUCCESS, CreateRoleSuccess_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_SCENE_MOVECAMERA_FINISHED, SceneCameraMoveFinished_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_GET_ROLE_LIST,UpdateRoleList_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_GET_RAND_NAME, UpdateRandName_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_CREATE_ROLE_FAILED, CreateRoleFailed_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_DELETE_ROLE, DeleteRole_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_CANCEL_DELETE_ROLE, CancelDeleteRole_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIN_ENTER_GAME_FAILED, EnterGameFailed_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(1201, CreateRoleSuccess_Handler);
-            QEventCenter.Instance.UnregisterEvent(1213, SceneCameraMoveFinished_Handler);
-            QEventCenter.Instance.UnregisterEvent(1205, UpdateRoleList_Handler);
-            QEventCenter.Instance.UnregisterEvent(1206, UpdateRandName_Handler);
-            QEventCenter.Instance.UnregisterEvent(1209, CreateRoleFailed_Handler);
-            QEventCenter.Instance.UnregisterEvent(1210, DeleteRole_Handler);
-            QEventCenter.Instance.UnregisterEvent(1211, CancelDeleteRole_Handler);
-            QEventCenter.Instance.UnregisterEvent(1229, EnterGameFailed_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_CREATE_ROLE_SUCCESS, CreateRoleSuccess_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_SCENE_MOVECAMERA_FINISHED, SceneCameraMoveFinished_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_GET_ROLE_LIST, UpdateRoleList_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_GET_RAND_NAME, UpdateRandName_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_CREATE_ROLE_FAILED, CreateRoleFailed_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_DELETE_ROLE, DeleteRole_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_CANCEL_DELETE_ROLE, CancelDeleteRole_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIN_ENTER_GAME_FAILED, EnterGameFailed_Handler);
         }
 
         /// <summary>
@@ -1100,7 +1100,7 @@ namespace MELVERIX
         {
             _logic.controlStep = QChangeProfileLogic.ControlStep.Create;
             UpdateUIContents(false);
-            QEventCenter.Instance.SendEvent(1212, _logic.GetSelectedProfessionID());
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_CHANGEPRO, _logic.GetSelectedProfessionID());
         }
 
         /// <summary>
@@ -1113,7 +1113,7 @@ namespace MELVERIX
                 return;
 
             var ss = _logic.GetSelectedRole();
-            QEventCenter.Instance.SendEvent(1215, ss);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_CHANGEROLE, ss);
             if (_logic.controlStep == QChangeProfileLogic.ControlStep.CreateDetail)
             {
                 MoveSceneCamera(QChangeProfileLogic.ControlStep.CreateDetailToSelect);
@@ -1127,7 +1127,7 @@ namespace MELVERIX
 
         void MoveSceneCamera(QChangeProfileLogic.ControlStep step)
         {
-            QEventCenter.Instance.SendEvent(1214, step);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_SCENE_MOVECAMERA, step);
         }
 
         /// <summary>
@@ -1218,7 +1218,7 @@ namespace MELVERIX
             {
                 _data.RequestCreateRole(name, _logic.GetSelectedProfessionID());
                 //------ server hand check, no response when message failed
-                QEventCenter.Instance.SendTimerHandlerEvent(1001, ResetFlag, null, 10f);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, ResetFlag, null, 10f);
             }
             else
             {
@@ -1430,7 +1430,7 @@ namespace MELVERIX
             {
                 return;
             }
-            QEventCenter.Instance.SendEvent(1202, profesiionId + "_" + goId);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_CREATE_UI_ONCLICK_SKILL, profesiionId + "_" + goId);
         }
         int SkillID;
         void OnPressSkill(GameObject go, bool state)

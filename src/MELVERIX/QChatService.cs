@@ -278,11 +278,11 @@ namespace MELVERIX
 			QMessageService.Instance.RegisterMsg(1234, Handler_ChatPushResponse);
             QMessageService.Instance.RegisterMsg(1244, Handler_RequestChatVoice);
         	QMessageService.Instance.RegisterMsg(1248, Handler_GetChatHyperLinkInfo);
-			QEventCenter.Instance.RegisterEvent(1232, Handler_ChatOnLine);
-            QEventCenter.Instance.RegisterEvent(1233, Handler_ChatOffLine);
-        	QEventCenter.Instance.RegisterEvent(3125, Handler_VoiceOverTime);
-			QEventCenter.Instance.RegisterEvent(3126, Handler_VoiceTransResult);
-            QEventCenter.Instance.RegisterEvent(3127, Handler_VoiceException);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_ONLINE_IN_CHAT, Handler_ChatOnLine);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_OFFLINE_IN_CHAT, Handler_ChatOffLine);
+        	QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_CHAT_VOICE_OVERTIME, Handler_VoiceOverTime);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_CHAT_VOICE_ONTRANS_RESULT, Handler_VoiceTransResult);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_CHAT_VOICE_ONERROR, Handler_VoiceException);
         }
 
         private void UnregisterMsgHandler()
@@ -292,11 +292,11 @@ namespace MELVERIX
             QMessageService.Instance.UnregisterMsg(1244, Handler_RequestChatVoice);
             QMessageService.Instance.UnregisterMsg(1248, Handler_GetChatHyperLinkInfo);
 
-            QEventCenter.Instance.UnregisterEvent(1232, Handler_ChatOnLine);
-            QEventCenter.Instance.UnregisterEvent(1233, Handler_ChatOffLine);
-            QEventCenter.Instance.UnregisterEvent(3125, Handler_VoiceOverTime);
-            QEventCenter.Instance.UnregisterEvent(3126, Handler_VoiceTransResult);
-            QEventCenter.Instance.UnregisterEvent(3127, Handler_VoiceException);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_ONLINE_IN_CHAT, Handler_ChatOnLine);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_OFFLINE_IN_CHAT, Handler_ChatOffLine);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_CHAT_VOICE_OVERTIME, Handler_VoiceOverTime);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_CHAT_VOICE_ONTRANS_RESULT, Handler_VoiceTransResult);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_CHAT_VOICE_ONERROR, Handler_VoiceException);
         }
 
         #region Login
@@ -324,7 +324,7 @@ namespace MELVERIX
             // Timer 1226 fires the retry handler after CHAT_LOGIN_RETRY_INV. A successful response
             // removes it, and a failed response only logs, so the timer is what drives the next
             // attempt.
-            QEventCenter.Instance.SendTimerHandlerEvent(1226, Handler_ReTryLoginChatServer, null, CHAT_LOGIN_RETRY_INV); 
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_RETRY_LOGIN_CHAT_SERVER, Handler_ReTryLoginChatServer, null, CHAT_LOGIN_RETRY_INV); 
         }
 
         private void Handler_ReTryLoginChatServer(object param) 
@@ -351,8 +351,8 @@ namespace MELVERIX
                 _isChatServerLogin = true;
                 // Removing the timer here stops the retry chain; 1235 tells listeners the chat
                 // login is done.
-                QEventCenter.Instance.RemoveTimerEvent(1226);
-                QEventCenter.Instance.SendEvent(1235, null);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_RETRY_LOGIN_CHAT_SERVER);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIN_CHAT_SERVER_SUCCESS, null);
             }
             else
             {
@@ -458,7 +458,7 @@ namespace MELVERIX
         private void Handler_GetChatHyperLinkInfo(QProtoMessage msg)
         {
             GetChatHyperLinkInfoResponse res = (GetChatHyperLinkInfoResponse)msg.Msg;
-            QEventCenter.Instance.SendEvent(3129, res);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_CHAT_GET_HYPER_LINK_INFO, res);
         }
 
         #endregion

@@ -268,7 +268,7 @@ namespace MELVERIX
 			QFallenWelfareData.Instance.CanGetExpInSomeUI = false;
 			
 			base.DoDestroy();
-			QEventCenter.Instance.RemoveTimerEvent(3124);
+			QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_LOGIC_CHAT_GET_MY_VOICE);
 			this.chatLogic.inputControl.Clear();
 			QUIManager.isChatWindowOpen = false;
 		}

@@ -220,7 +220,7 @@ namespace MELVERIX
 	            // The box shows "open", then one second after that clip ends it switches to
 	            // "static_open", then one second later it is destroyed. For example, a 1.5 s clip
 	            // gives the static pose at 2.5 s and removal at 3.5 s.
-	            QEventCenter.Instance.SendTimerHandlerEvent(1001, PlayerBoxOpenFinishAnimation, actor,animationLength + 1.0f, 1);
+	            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, PlayerBoxOpenFinishAnimation, actor,animationLength + 1.0f, 1);
 	        }
 	    }
 
@@ -231,7 +231,7 @@ namespace MELVERIX
 	        {
                 QCommon.PlayAnimation(actor.actorBase, QCityRuinsController.StaticOpenBoxAnimationName);
 	            float animationLength = 1.0f;
-                QEventCenter.Instance.SendTimerHandlerEvent(1001, RemoveBoxActor, actor, animationLength, 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, RemoveBoxActor, actor, animationLength, 1);
 	        }
 	    }
 
@@ -621,7 +621,7 @@ namespace MELVERIX
 				if(QCommon.IsTouchBegin() && this.data.isInExiting)
 				{
 					this.data.isInExiting = false;
-					QEventCenter.Instance.SendEvent(4102, null);
+					QEventCenter.Instance.SendEvent(QEventType.EVENT_CITY_RUINS_CANCEL_EXIT, null);
 				}
 			}
 

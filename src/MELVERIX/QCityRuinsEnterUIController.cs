@@ -28,12 +28,12 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent(4101, new QEventCenter.Event_Handler(this.UpdateCityRuinsState_Handler));
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_CITY_RUINS_UPDATE_STATE, new QEventCenter.Event_Handler(this.UpdateCityRuinsState_Handler));
 		}
 
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent(4101, new QEventCenter.Event_Handler(this.UpdateCityRuinsState_Handler));
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_CITY_RUINS_UPDATE_STATE, new QEventCenter.Event_Handler(this.UpdateCityRuinsState_Handler));
 		}
 
 		private void InitUI()

@@ -121,11 +121,11 @@ namespace MELVERIX
 				UIEventListener.Get(this.BtnCityRuinsHelp.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_BtnCityRuinsHelp);
 				UIEventListener.Get(this.BtnCityRuinsUpLayer.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_BtnCityRuinsUpLayer);
 				UIEventListener.Get(this.BtnCityRuinsDownLayer.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_BtnCityRuinsDownLayer);
-				QEventCenter.Instance.RegisterEvent(4101, new QEventCenter.Event_Handler(this.UpdateCityRuinsState_Handler));
-				QEventCenter.Instance.RegisterEvent(4103, new QEventCenter.Event_Handler(this.UpdateCityRuinsRefreshState_Handler));
-				QEventCenter.Instance.RegisterEvent(4102, new QEventCenter.Event_Handler(this.CancelExit_Handler));
-				QEventCenter.Instance.RegisterEvent(4104, new QEventCenter.Event_Handler(this.UpdateRecordList_Handler));
-				QEventCenter.Instance.RegisterEvent(3112, new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
+				QEventCenter.Instance.RegisterEvent(QEventType.EVENT_CITY_RUINS_UPDATE_STATE, new QEventCenter.Event_Handler(this.UpdateCityRuinsState_Handler));
+				QEventCenter.Instance.RegisterEvent(QEventType.EVENT_CITY_RUINS_UPDATE_REFRESH, new QEventCenter.Event_Handler(this.UpdateCityRuinsRefreshState_Handler));
+				QEventCenter.Instance.RegisterEvent(QEventType.EVENT_CITY_RUINS_CANCEL_EXIT, new QEventCenter.Event_Handler(this.CancelExit_Handler));
+				QEventCenter.Instance.RegisterEvent(QEventType.EVENT_CITY_RUINS_UPDATE_RECORD, new QEventCenter.Event_Handler(this.UpdateRecordList_Handler));
+				QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_BAG_DATA, new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
 			}
 		}
 
@@ -134,11 +134,11 @@ namespace MELVERIX
 			base.UnregisterEvent();
 			if (!this.IsUsingLua)
 			{
-				QEventCenter.Instance.UnregisterEvent(4101, new QEventCenter.Event_Handler(this.UpdateCityRuinsState_Handler));
-				QEventCenter.Instance.UnregisterEvent(4103, new QEventCenter.Event_Handler(this.UpdateCityRuinsRefreshState_Handler));
-				QEventCenter.Instance.UnregisterEvent(4102, new QEventCenter.Event_Handler(this.CancelExit_Handler));
-				QEventCenter.Instance.UnregisterEvent(4104, new QEventCenter.Event_Handler(this.UpdateRecordList_Handler));
-				QEventCenter.Instance.UnregisterEvent(3112, new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
+				QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_CITY_RUINS_UPDATE_STATE, new QEventCenter.Event_Handler(this.UpdateCityRuinsState_Handler));
+				QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_CITY_RUINS_UPDATE_REFRESH, new QEventCenter.Event_Handler(this.UpdateCityRuinsRefreshState_Handler));
+				QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_CITY_RUINS_CANCEL_EXIT, new QEventCenter.Event_Handler(this.CancelExit_Handler));
+				QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_CITY_RUINS_UPDATE_RECORD, new QEventCenter.Event_Handler(this.UpdateRecordList_Handler));
+				QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_BAG_DATA, new QEventCenter.Event_Handler(this.UpdateBagData_Handler));
 			}
 		}
 
@@ -215,7 +215,7 @@ namespace MELVERIX
 				this.exiting_countdown = 0f;
 				this.ExitCountdown.gameObject.SetActive(true);
 				this.data.isInExiting = true;
-				QEventCenter.Instance.SendEvent(4105, null);
+				QEventCenter.Instance.SendEvent(QEventType.EVENT_CITY_RUINS_EXITING, null);
 			}
 		}
 

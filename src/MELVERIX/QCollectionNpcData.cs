@@ -72,10 +72,10 @@ namespace MELVERIX
             QMessageService.Instance.RegisterMsg(5213, ResponseCollectNpc_Handler);                 // 收到采集NPC点之后
             QMessageService.Instance.RegisterMsg(5214, PushNpcCollected_Handler);                   // 收到npc点的刷新
 
-            QEventCenter.Instance.RegisterEvent(1621, LoadNpcFinish_Handler);          // 在加载npc模型结束以后
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_COLLECTION_NPC_LOAD_FINISH, LoadNpcFinish_Handler);          // 在加载npc模型结束以后
             // Event 3110 carries pushes for many messages. PlayerDataChange_Handler only acts on
             // those whose msg_id is 5213.
-            QEventCenter.Instance.RegisterEvent(3110, PlayerDataChange_Handler);       // 收到玩家数据变化通知,目前没有不只是采集NPC返回，类似聊天内容屏蔽返回也在此，需要确认
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, PlayerDataChange_Handler);       // 收到玩家数据变化通知,目前没有不只是采集NPC返回，类似聊天内容屏蔽返回也在此，需要确认
         }
 
         protected override void UnregisterMsgHandler()
@@ -84,8 +84,8 @@ namespace MELVERIX
             QMessageService.Instance.UnregisterMsg(5213, ResponseCollectNpc_Handler);
             QMessageService.Instance.UnregisterMsg(5214, PushNpcCollected_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(1621, LoadNpcFinish_Handler);
-            QEventCenter.Instance.UnregisterEvent(3110, PlayerDataChange_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_COLLECTION_NPC_LOAD_FINISH, LoadNpcFinish_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, PlayerDataChange_Handler);
         }
         #endregion
 
@@ -356,7 +356,7 @@ namespace MELVERIX
             CollectNpcData data = GetCollectData(npcDto);
             // data is null when the config id is not in the list or belongs to another map.
             // Listeners of 1620 must accept null.
-            QEventCenter.Instance.SendEvent(1620, data);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_COLLECTION_NPC_REFRESH, data);
         }
 
         /// <summary>

@@ -3169,7 +3169,7 @@ namespace MELVERIX
             }
             else
             {
-                QEventCenter.Instance.SendEvent(2911, null);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_CLOSE_RESIDENT_TIPS, null);
             }
         }
 

@@ -19,12 +19,12 @@ namespace MELVERIX
 		/// </summary>
 		protected override void RegisterEvent ()
 		{
-			QEventCenter.Instance.RegisterEvent(2911, CloseResidentTips_handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_CLOSE_RESIDENT_TIPS, CloseResidentTips_handler);
 		}
 
 		protected override void UnregisterEvent ()
 		{
-			QEventCenter.Instance.UnregisterEvent(2911, CloseResidentTips_handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_CLOSE_RESIDENT_TIPS, CloseResidentTips_handler);
 		}
 
 		void CloseResidentTips_handler(object param)

@@ -80,7 +80,7 @@ namespace MELVERIX
             }
             else
             {
-                QEventCenter.Instance.RemoveTimerEvent(1052);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_DAILY_TASK_INTERNAL);
             }
             internalData.ReferenceCount++;
         }
@@ -96,7 +96,7 @@ namespace MELVERIX
                 if (internalData.ReferenceCount <= 0)
                 {
                     // 启动定时器
-                    QEventCenter.Instance.SendTimerHandlerEvent(1052,
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DAILY_TASK_INTERNAL,
                         (o) =>
                         {
                             internalData.Destroy();

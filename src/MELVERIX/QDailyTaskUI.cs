@@ -236,18 +236,18 @@ namespace MELVERIX
         protected override void DoDestroy()
         {
             // Cancels a pending effect timer so DestroyEffect cannot run on this destroyed screen.
-            QEventCenter.Instance.RemoveTimerEvent(1043);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_DAILY_TASK_EFFECT_CUT_DOWN);
             mData.DestroyInternalData();
         }
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(3119, UpdateDailyTaskItem_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_DAILY_TASK_ITEM, UpdateDailyTaskItem_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(3119, UpdateDailyTaskItem_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_DAILY_TASK_ITEM, UpdateDailyTaskItem_Handler);
         }
 
         // 任务进度更新
@@ -336,7 +336,7 @@ namespace MELVERIX
                             QCommon.ChangeParticleRenderQueue(fxInfo.fxObject.transform, 3045);
                             // After 1.5 seconds DestroyEffect removes the row. Timer id 1043 is
                             // the one cancelled on close and destroy.
-                            QEventCenter.Instance.SendTimerHandlerEvent(1043, DestroyEffect, parTem.gameObject, 1.5f);
+                            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DAILY_TASK_EFFECT_CUT_DOWN, DestroyEffect, parTem.gameObject, 1.5f);
                         }
                     }
                     break;
@@ -364,7 +364,7 @@ namespace MELVERIX
         {
             // The timer is cancelled before the screen is removed, so DestroyEffect does not
             // rebuild a closed screen.
-            QEventCenter.Instance.RemoveTimerEvent(1043);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_DAILY_TASK_EFFECT_CUT_DOWN);
             QDailyTaskData.Instance.NewRemindState();
             QUIManager.Instance.RemoveUIByName("UI_DailyTask");
         }

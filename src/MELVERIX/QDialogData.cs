@@ -60,14 +60,14 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QEventCenter.Instance.RegisterEvent(1308, PlayerMoveEnd_Handler);
-            QEventCenter.Instance.RegisterEvent(1405, TaskContinueAfterActiveUimap_Handler);      // 当任务条件达成后之后，开始与NPC的会话
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_MOVE_END, PlayerMoveEnd_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TASK_CONTINUE_AFTER_ACTIVE_UIMAP, TaskContinueAfterActiveUimap_Handler);      // 当任务条件达成后之后，开始与NPC的会话
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QEventCenter.Instance.UnregisterEvent(1308, PlayerMoveEnd_Handler);
-            QEventCenter.Instance.UnregisterEvent(1405, TaskContinueAfterActiveUimap_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_MOVE_END, PlayerMoveEnd_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TASK_CONTINUE_AFTER_ACTIVE_UIMAP, TaskContinueAfterActiveUimap_Handler);
         }
         #endregion
 
@@ -128,7 +128,7 @@ namespace MELVERIX
                         // The clicked actor is used as the controller. flag
                         // stays true, so dispatch on the target continues afterwards.
                         m_PatrolNpcCtrler = actor;
-                        QEventCenter.Instance.SendEvent(1601, m_PatrolNpcCtrler.ID);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_MAP_PATROLNPC_STOP_TALK, m_PatrolNpcCtrler.ID);
                     }
                     else
                     {
@@ -138,7 +138,7 @@ namespace MELVERIX
                 else if (actor.IsRareMonster) //点击稀有怪
                 {
                     QUIManager.Instance.CreateUI("UI_Dialog");
-                    QEventCenter.Instance.SendEvent(1315, actor.ID);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_RARE_MONSTER_DIALOG, actor.ID);
                     RareMonsterCfg rareMonsterCfg = CfgManager.GetConfigById<RareMonsterCfg>(actor.ID);
                     if (rareMonsterCfg == null)
                     {
@@ -184,18 +184,18 @@ namespace MELVERIX
                 // 玩家点击头顶的任务状态标记
                 if (taskDataNew.IsTaskDialog(TargetNpcInfo.RespawnId, TargetNpcInfo.NpcId))
                 {
-                    QEventCenter.Instance.SendEvent(1402, null);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_TASK_CONTINUE_NEXT_STEP, null);
                 }
                 else if (TargetNpcInfo.NpcId == QHuntData.Instance.m_stHuntVar.NpcId && QHuntData.Instance.HasTask())
                 {
                     if (QHuntData.Instance.IsAutoHunting())
                     {
-                        QEventCenter.Instance.SendEvent(2345, 0);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_HUNT_SELECT_RESULT, 0);
                     }
                     else
                     {
                         QUIManager.Instance.CreateUI("UI_DialogSelection");
-                        QEventCenter.Instance.SendEvent(2344, 1004);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_HUNT_DIALOG_SELECTION, 1004);
                     }
                 }
                 else if (QHuntData.Instance.IsAutoHunting())

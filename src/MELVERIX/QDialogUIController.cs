@@ -139,14 +139,14 @@ namespace MELVERIX
         {
             // 1415 refreshes the dialog; 1315 carries the rare monster config id and swaps the
             // function button for the challenge button.
-            QEventCenter.Instance.RegisterEvent(1415, UpdateDialogInfo_Handler);
-            QEventCenter.Instance.RegisterEvent(1315, RareMonsterDialog_handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TASK_DIALOG_UPDATE, UpdateDialogInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_RARE_MONSTER_DIALOG, RareMonsterDialog_handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(1415, UpdateDialogInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent(1315, RareMonsterDialog_handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TASK_DIALOG_UPDATE, UpdateDialogInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_RARE_MONSTER_DIALOG, RareMonsterDialog_handler);
         }
         private void OnClick_ChallengeRareMonster(GameObject obj)
         {
@@ -782,7 +782,7 @@ namespace MELVERIX
             // sent only once.
             if (null != data.m_PatrolNpcCtrler && data.m_PatrolNpcCtrler.IsPatrolNpc)
             {
-                QEventCenter.Instance.SendEvent(1602, 
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_MAP_PATROLNPC_CONTINUE_RUN, 
                     data.m_PatrolNpcCtrler.ID);
                 data.m_PatrolNpcCtrler = null;
             }
@@ -792,7 +792,7 @@ namespace MELVERIX
             {
                 // The serial (reset to 0 before a finish) goes to the task system; an option
                 // dialog's selection reads its two answers from that line and the next.
-                QEventCenter.Instance.SendEvent(1403, m_DialogSerial);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_TASK_DIALOG_FINISH, m_DialogSerial);
                 return;
             }
             if (data.m_GuildDialog)

@@ -67,17 +67,17 @@ namespace MELVERIX
         {
             // Cancels any pending step of the success effect chain so no timer calls back into
             // this destroyed controller.
-            QEventCenter.Instance.RemoveTimerEvent(1033);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_EFFECT_UI);
         }
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(2266, CuiLianSuccess_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_EQUIPMENT_CUILIAN_SUCCESS, CuiLianSuccess_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(2266, CuiLianSuccess_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_EQUIPMENT_CUILIAN_SUCCESS, CuiLianSuccess_Handler);
         }
 
         #endregion
@@ -299,7 +299,7 @@ namespace MELVERIX
 
             // The three effects are chained by one-shot timers that share id 1033. This lets
             // DoDestroy cancel whichever step is still pending when the screen closes.
-            QEventCenter.Instance.SendTimerHandlerEvent(1033, PlayEffect_2, null, 1, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_EFFECT_UI, PlayEffect_2, null, 1, 1);
         }
 
         private void PlayEffect_2(object param)
@@ -312,7 +312,7 @@ namespace MELVERIX
                 QCommon.ChangeParticleRenderQueue(targetFxCanvas);
             }
 
-            QEventCenter.Instance.SendTimerHandlerEvent(1033, PlayEffect_3, null, 1, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_EFFECT_UI, PlayEffect_3, null, 1, 1);
         }
 
         private void PlayEffect_3(object param)
@@ -326,7 +326,7 @@ namespace MELVERIX
 
                 // The result view waits for the last particle to finish, plus 0.2 s of margin.
                 float durationTime = QFxManager.GetParticleDuration(targetFxCanvas) + 0.2f;
-                QEventCenter.Instance.SendTimerHandlerEvent(1033, PlayEffectFinished, null, durationTime, 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_EFFECT_UI, PlayEffectFinished, null, durationTime, 1);
             }
             else
             {
@@ -342,7 +342,7 @@ namespace MELVERIX
             // equipment task count is updated.
             QUIManager.Instance.CreateUI("UI_EquipmentCuiLianResult");
 
-            QEventCenter.Instance.SendEvent(2267, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_EQUIPMENT_CUILIAN_RESULT, null);
 
             QTaskDataNew.Instance.UpdateCountTaskProgress(TaskType.TASK_EQUIP_EQUIPMENT);
         }

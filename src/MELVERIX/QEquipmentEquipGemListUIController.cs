@@ -112,12 +112,12 @@ namespace MELVERIX
         #region Register Event
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(3113, UpdateBagData_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_GEM_DATA, UpdateBagData_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(3113, UpdateBagData_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_GEM_DATA, UpdateBagData_Handler);
         }
         #endregion
 

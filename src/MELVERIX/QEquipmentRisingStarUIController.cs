@@ -62,12 +62,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(2273, RisingStarSuccess_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_EQUIPMENT_RISING_STAR_SUCCESS, RisingStarSuccess_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(2273, RisingStarSuccess_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_EQUIPMENT_RISING_STAR_SUCCESS, RisingStarSuccess_Handler);
         }
 
         private void InitUI()

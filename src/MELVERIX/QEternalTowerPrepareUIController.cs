@@ -39,13 +39,13 @@ namespace MELVERIX
         protected override void RegisterEvent()
         {
             QMessageService.Instance.RegisterMsg(5922, ChallengeCombatResponse_Handler);
-            QEventCenter.Instance.RegisterEvent(5201, ChangeFormation_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_ETERNAL_TOWER_CHANGE_PET, ChangeFormation_Handler);
         }
 
         protected override void UnregisterEvent()
         {
             QMessageService.Instance.UnregisterMsg(5922, ChallengeCombatResponse_Handler, null);
-            QEventCenter.Instance.UnregisterEvent(5201, ChangeFormation_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_ETERNAL_TOWER_CHANGE_PET, ChangeFormation_Handler);
         }
 
         /// <summary>
@@ -75,7 +75,7 @@ namespace MELVERIX
             controller.petListUseType = QPetListUIController.PetListUseType.EternalTower;
 
             //显示被选宠物信息
-            QEventCenter.Instance.SendEvent(2140, SelectedPetId);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_SET_PET_LIST_PARAM, SelectedPetId);
 
             //过滤不符合条件的宠物
             controller.filterFunc = OnFifterPetist;

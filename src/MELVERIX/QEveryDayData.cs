@@ -50,7 +50,7 @@ namespace MELVERIX
             QMessageService.Instance.RegisterMsg(5844, GetSiginInfoResponse_handler);//获取签到信息回包
             QMessageService.Instance.RegisterMsg(5843, GetClaimSignInRewardResponse_handler);//领取VIP签到奖励回包
             QMessageService.Instance.RegisterMsg(5841, GetSiginInResponse_handler);//签到回包
-            QEventCenter.Instance.RegisterEvent(3501, UpdateSiginNew_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_PLAYER_CHONG_ZHI, UpdateSiginNew_Handler);
         }
 
         protected override void UnregisterMsgHandler()
@@ -58,7 +58,7 @@ namespace MELVERIX
             QMessageService.Instance.UnregisterMsg(5844, GetSiginInfoResponse_handler, null);//获取签到信息回包
             QMessageService.Instance.UnregisterMsg(5843, GetClaimSignInRewardResponse_handler, null);//领取VIP签到奖励回包
             QMessageService.Instance.UnregisterMsg(5841, GetSiginInResponse_handler, null);//签到回包
-            QEventCenter.Instance.UnregisterEvent(3501, UpdateSiginNew_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_PLAYER_CHONG_ZHI, UpdateSiginNew_Handler);
         }
 
         public int Activity_day
@@ -117,7 +117,7 @@ namespace MELVERIX
                 QYGameDataManager.Instance.ResetDailyData = false;
             }
             NewRemind();
-            QEventCenter.Instance.SendEvent(3511, (int)response.status);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_UPDATE_SIGININ, (int)response.status);
         }
 
         void ClearSignInDto()

@@ -61,7 +61,7 @@ namespace MELVERIX
             {
                 // Reopening while a destroy is pending cancels timer 1053, so the existing box
                 // handlers are kept rather than rebuilt.
-                QEventCenter.Instance.RemoveTimerEvent(1053);
+                QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_FALLENWELFARE_INTERNAL);
             }
         }
 
@@ -72,7 +72,7 @@ namespace MELVERIX
                 // Destruction is deferred 8 seconds on timer 1053. The closure keeps this object,
                 // so box handlers stay registered for that time even after the static Destroy
                 // clears the singleton.
-                QEventCenter.Instance.SendTimerHandlerEvent(1053, new QEventCenter.Event_Handler(o => {
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_FALLENWELFARE_INTERNAL, new QEventCenter.Event_Handler(o => {
                     this.internalData.Destroy();
                     this.internalData = null;
                 }), null, 8f, 1);
@@ -114,7 +114,7 @@ namespace MELVERIX
             if (hasDrop)
             {
                 QCommonAddItemData.Instance.SetAddItem(items);
-                QEventCenter.Instance.SendEvent(4202, null);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_FALLENWELFARE_GET_EXP_RECORD, null);
                 if (nAddItemNum > 0)
                 {
                     this.ShowAutoGainExp(true, nAddItemNum);
@@ -197,7 +197,7 @@ namespace MELVERIX
                     exp
                 }
             };
-            QEventCenter.Instance.SendEvent(4205, param);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_SHOW_AUTO_GAIN_EXP_ICON, param);
         }
 
         protected override void UnregisterMsgHandler()
@@ -229,7 +229,7 @@ namespace MELVERIX
                 }
                 else
                 {
-                    QEventCenter.Instance.SendEvent(4208, null);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_FALLENWELFARE_REMOVE_ALL_BOX, null);
                     this.DestroyInternalData();
                 }
             }
@@ -269,7 +269,7 @@ namespace MELVERIX
                         removeAll
                     }
                 };
-                QEventCenter.Instance.SendEvent(4203, param);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_FALLENWELFARE_CREATE_BOX, param);
             }
 
             private void GetFallenWelfareBoxResponse_Handler(QProtoMessage msg)
@@ -341,7 +341,7 @@ namespace MELVERIX
                             playAnim
                         }
                     };
-                    QEventCenter.Instance.SendEvent(4204, param);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_FALLENWELFARE_REMOVE_BOX, param);
                 }
             }
 
@@ -357,7 +357,7 @@ namespace MELVERIX
                         playAnim
                     }
                 };
-                QEventCenter.Instance.SendEvent(4204, param);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_FALLENWELFARE_REMOVE_BOX, param);
             }
 
             public void RequestGetFallenWelfareBox()

@@ -73,7 +73,7 @@ namespace MELVERIX
                     float time = QCommon.PlayAnimation(actorBase, "sit_idle_" + index, false);
                     if (time > 0f)
                     {
-                        QEventCenter.Instance.SendTimerActionEvent(1001, (args) => {
+                        QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (args) => {
                             QCommon.PlayAnimation(actorBase, "sit_idle", true);
                         }, null, time, false, 1);
                     }
@@ -922,7 +922,7 @@ namespace MELVERIX
                 }
                 else
                 {
-                    QEventCenter.Instance.SendTimerHandlerEvent(1001, AllActorLoaded, null, Battle_Start_Camera_Time_Saved);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, AllActorLoaded, null, Battle_Start_Camera_Time_Saved);
                     // 播放刷新怪物动画
                     for (int i = MAX_HARF_ACTOR; i < MAX_ACTOR; i++)
                     {
@@ -940,7 +940,7 @@ namespace MELVERIX
                             if (fxInfo != null && fxInfo.fxObject != null)
                             {
                                 fxInfo.fxObject.transform.position = this.transRespawnArray[i].position;
-                                QEventCenter.Instance.SendTimerHandlerEvent(1001, DestroyGameObject, fxInfo.fxObject, 2f);
+                                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, DestroyGameObject, fxInfo.fxObject, 2f);
                             }
                         }
                     }
@@ -967,7 +967,7 @@ namespace MELVERIX
             Dictionary<String, object> data1 = new Dictionary<string, object> { { "is_boss", false } };
             // Event 1569 with is_boss false clears the boss display before the new guests are
             // created. CreateActor sends it again for any new boss.
-            QEventCenter.Instance.SendEvent(1569, data1);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_DISPLAY_BOSS_HP, data1);
 
             // 卡莉
             CreateSpecialGuardian10();
@@ -1004,11 +1004,11 @@ namespace MELVERIX
             {
                 // Every step is scheduled on a timer by its configured delay, so the order on
                 // screen follows the delays and not the order in this code.
-                QEventCenter.Instance.SendTimerHandlerEvent(1001, ChangeSkybox, battleEffectCfg.Skybox, battleEffectCfg.SkyboxDelay);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, ChangeSkybox, battleEffectCfg.Skybox, battleEffectCfg.SkyboxDelay);
             }
             if (battleEffectCfg.SceneHiddenTime > 0.01f)
             {
-                QEventCenter.Instance.SendTimerHandlerEvent(1001, DestroyScene, null, battleEffectCfg.SceneHiddenTime);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, DestroyScene, null, battleEffectCfg.SceneHiddenTime);
             }
 
             // 2. fx
@@ -1017,7 +1017,7 @@ namespace MELVERIX
                 for (int i = 0; i < battleEffectCfg.listSceneEffect.Length; i++)
                 {
                     EffectStruct es = battleEffectCfg.listSceneEffect[i];
-                    QEventCenter.Instance.SendTimerHandlerEvent(1001, ShowFx, es, es.delay);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, ShowFx, es, es.delay);
                 }
             }
             if (battleEffectCfg.listActorEffect != null)
@@ -1025,7 +1025,7 @@ namespace MELVERIX
                 for (int i = 0; i < battleEffectCfg.listActorEffect.Length; i++)
                 {
                     EffectStruct es = battleEffectCfg.listActorEffect[i];
-                    QEventCenter.Instance.SendTimerHandlerEvent(1001, ShowActorFx, es, es.delay);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, ShowActorFx, es, es.delay);
                 }
             }
 
@@ -1042,7 +1042,7 @@ namespace MELVERIX
                         // them again at the configured delay.
                         actor.gameObject.SetActive(false);
                     }
-                    QEventCenter.Instance.SendTimerHandlerEvent(1001, PlayActorAction, act, act.delay);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, PlayActorAction, act, act.delay);
                 }
             }
 
@@ -1084,11 +1084,11 @@ namespace MELVERIX
                 for (int i = 0; i < battleEffectCfg.listCameraPath.Length; i++)
                 {
                     CameraPathStruct cameraPathStruct = battleEffectCfg.listCameraPath[i];
-                    QEventCenter.Instance.SendTimerHandlerEvent(1001, PlayPathAnimator, cameraPathStruct, cameraPathStruct.delay);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, PlayPathAnimator, cameraPathStruct, cameraPathStruct.delay);
                 }
                 if (battleEffectCfg.CameraRestoreDelay > 0f)
                 {
-                    QEventCenter.Instance.SendTimerHandlerEvent(1001, CameraRestore, rawData, battleEffectCfg.CameraRestoreDelay);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, CameraRestore, rawData, battleEffectCfg.CameraRestoreDelay);
                 }
 
                 // UI 显示
@@ -1197,7 +1197,7 @@ namespace MELVERIX
             {
                 actor.gameObject.SetActive(true);
                 float interval = actor.PlayAction(act.actionName, false);
-                QEventCenter.Instance.SendTimerActionEvent(1001, (System.Object obj1) => 
+                QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (System.Object obj1) => 
                 {
                     QActorController actCtrl = (QActorController)obj1;
                     if (actCtrl != null)
@@ -1365,7 +1365,7 @@ namespace MELVERIX
                         {"boss_name", name},
                         { "is_multi_stage", fa.MultiStageHp.Count > 0}
                     };
-                    QEventCenter.Instance.SendEvent(1569, data2);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_DISPLAY_BOSS_HP, data2);
                 }
 
                 // Both the shown and the real progress start from the server's initial value, so
@@ -1393,7 +1393,7 @@ namespace MELVERIX
                         actCtrl.UpdateActorHp();
                     }
 
-                    QEventCenter.Instance.SendTimerActionEvent(1001, (System.Object obj) =>
+                    QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (System.Object obj) =>
                     {
                         QFightActorController actController = (QFightActorController)obj;
                         if (actController != null)
@@ -1611,7 +1611,7 @@ namespace MELVERIX
                                 };
 
                                 // 初次必然播一次
-                                QEventCenter.Instance.SendTimerActionEvent(1059, (System.Object obj) => 
+                                QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_COMBAT_PROLOGUE, (System.Object obj) => 
                                 {
                                     Dictionary<String, object> parm1 = (Dictionary<String, object>)obj;
                                     float interval1 = (float)parm1["interval"];
@@ -1619,7 +1619,7 @@ namespace MELVERIX
                                     if (type1 == 1)
                                     {
 
-                                        QEventCenter.Instance.SendTimerActionEvent(1059, (System.Object obj1) =>
+                                        QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_COMBAT_PROLOGUE, (System.Object obj1) =>
                                         {
                                             Dictionary<String, object> parm2 = (Dictionary<String, object>)obj1;
                                             QFightActorController actor = (QFightActorController)parm2["actor"];
@@ -1631,7 +1631,7 @@ namespace MELVERIX
                                     }
                                     else if (type1 == 2)
                                     {
-                                        QEventCenter.Instance.SendEvent(1592, parm1);
+                                        QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_SHOW_SPECIAL_PROLOGUE, parm1);
                                     }
                                 }, parm, delayTime, false, 1);
                             }
@@ -1708,7 +1708,7 @@ namespace MELVERIX
                         QFirstCombat.CombatInstance.SetFightController(this);
                         if (fightData.WaveIndex == 1 && !fightData.InsertCombatDialog((int)CombatDialogTime.ROUND_BEGIN, fightData.WaveIndex, null))
                         {
-                            QEventCenter.Instance.SendEvent(2701, null);
+                            QEventCenter.Instance.SendEvent(QEventType.EVENT_FIRST_COMBAT_START, null);
                         }
                     }							
                     break;

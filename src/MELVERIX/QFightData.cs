@@ -388,7 +388,7 @@ namespace MELVERIX
 					waveType
 				}
 			};
-			QEventCenter.Instance.SendTimerActionEvent(1001, delegate(object o)
+			QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, delegate(object o)
 			{
 				Dictionary<string, object> dictionary = (Dictionary<string, object>) o;
 				int num2 = (int)dictionary["monsterId"];
@@ -416,7 +416,7 @@ namespace MELVERIX
 						qCombatMonsterNpcParam.headInfo.gameObject.SetActive(false);
 						break;
 					}
-					QEventCenter.Instance.SendTimerActionEvent(1001, delegate(object o1)
+					QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, delegate(object o1)
 					{
 						if (!InsertCombatDialog(4, WaveIndex, o1))
 						{
@@ -435,7 +435,7 @@ namespace MELVERIX
 		{
 			// Undoes the forced scale of 1 set in InsertCombatDialog.
 			Time.timeScale = cachedTimeScale;
-			QEventCenter.Instance.SendTimerActionEvent(1001, delegate(object o)
+			QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, delegate(object o)
 			{
 				Dictionary<string, object> dictionary = (Dictionary<string, object>)o;
 				switch ((int)dictionary["insert_type"])

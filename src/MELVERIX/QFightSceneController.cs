@@ -49,7 +49,7 @@ namespace MELVERIX
                 QUIManager.Instance.CreateUI("UI_CommonMask");
                 // The mask covers the view for the 0.2 second delay before the camera and fight
                 // controller come back; the callback removes it, so the two must stay paired.
-                QEventCenter.Instance.SendTimerActionEvent(1001, (o) =>
+                QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (o) =>
                 {
                     QUIManager.Instance.RemoveUIByName("UI_CommonMask");
                     Transform mainCam = cachedTrans.Find("Root/Main Camera");

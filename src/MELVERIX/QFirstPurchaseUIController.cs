@@ -52,7 +52,7 @@ namespace MELVERIX
         {
             // Stops the random-idle timer started in ShowModel so that it does not fire after the
             // actor is released.
-            QEventCenter.Instance.RemoveTimerEvent(1002);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_DEFAULT_NEED_CANCLE);
             DestroyModelObj();
         }
 
@@ -104,12 +104,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(3505, UpdateBtnStatus_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_FIRST_PURCHASE_REWARD_RESPONSE, UpdateBtnStatus_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(3505, UpdateBtnStatus_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_FIRST_PURCHASE_REWARD_RESPONSE, UpdateBtnStatus_Handler);
         }
 
         private void UpdateBtnStatus()
@@ -212,7 +212,7 @@ namespace MELVERIX
                     QCommon.PlayAnimation(actorBase, "idle");
                     modelTrans.ChangeLayerRecursively(GameConfig.LAYER_Actor);
                     // Every 5 seconds, with -1 repeats, one of two idle variants is played.
-                    QEventCenter.Instance.SendTimerHandlerEvent(1002, PlayRandomAnimation, null, 5f, -1);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT_NEED_CANCLE, PlayRandomAnimation, null, 5f, -1);
                 }
             }
         }
@@ -243,7 +243,7 @@ namespace MELVERIX
             float totalTime = QCommon.PlayAnimation(actorBase, action);
             // After the variant finishes, after its returned duration, the model goes back to the
             // base idle loop once.
-            QEventCenter.Instance.SendTimerActionEvent(1002, (o) => {
+            QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT_NEED_CANCLE, (o) => {
                 ActorBase actor = (ActorBase)o;
                 if(actor != null)
                 {

@@ -62,20 +62,20 @@ namespace MELVERIX
 		{
 			QMessageService.Instance.RegisterMsg(1934, GetFormationListResponse_Handler);
 			QMessageService.Instance.RegisterMsg(1936, ChangeFormationListResponse_Handler);
-			QEventCenter.Instance.RegisterEvent(1408, UpdateTaskInfo_Handler);
-			QEventCenter.Instance.RegisterEvent(3110, OnNewPetGet_Handler);
-			QEventCenter.Instance.RegisterEvent(1406, OnTaskUnlockPosition_Handler);
-			QEventCenter.Instance.RegisterEvent(1417, OnTaskInfoUpdate_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TASK_UPDATE_INFO, UpdateTaskInfo_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, OnNewPetGet_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TASK_UNLOCK_FORMATION_POSITION, OnTaskUnlockPosition_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TASK_LOGIC_FINISH, OnTaskInfoUpdate_Handler);
 		}
 
 		protected override void UnregisterMsgHandler()
 		{
 			QMessageService.Instance.UnregisterMsg(1934, GetFormationListResponse_Handler);
 			QMessageService.Instance.UnregisterMsg(1936, ChangeFormationListResponse_Handler);
-			QEventCenter.Instance.UnregisterEvent(1408, UpdateTaskInfo_Handler);
-			QEventCenter.Instance.UnregisterEvent(3110, OnNewPetGet_Handler);
-			QEventCenter.Instance.UnregisterEvent(1406, OnTaskUnlockPosition_Handler);
-			QEventCenter.Instance.UnregisterEvent(1417, OnTaskInfoUpdate_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TASK_UPDATE_INFO, UpdateTaskInfo_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, OnNewPetGet_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TASK_UNLOCK_FORMATION_POSITION, OnTaskUnlockPosition_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TASK_LOGIC_FINISH, OnTaskInfoUpdate_Handler);
 		}
 
 		public void RequestGetFormationList()
@@ -91,7 +91,7 @@ namespace MELVERIX
 			// The response carries only the player's slot. Pet placement is rebuilt from the pet
 			// data.
 			formationPetInfo = QPetData.Instance.GetFormationInfo(posPetArray);
-			QEventCenter.Instance.SendEvent(2231);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FORMATION_UPDATE);
 		}
 
 		public void ChangeFormationListRequest(MoveType type, int slot1, int slot2, int petId)
@@ -264,7 +264,7 @@ namespace MELVERIX
 		public void SetFormationInfoDirty()
 		{
 			formationPetInfo = QPetData.Instance.GetFormationInfo(posPetArray);
-			QEventCenter.Instance.SendEvent(2231);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FORMATION_UPDATE);
 		}
 	}
 }

@@ -36,19 +36,19 @@ namespace MELVERIX
         {
             // Handlers are registered by event id; UnregisterEvent must pass the same ids and
             // methods or the handlers stay attached after the panel closes.
-            QEventCenter.Instance.RegisterEvent(1325, new QEventCenter.Event_Handler(UpdateOtherPlayerInfo_Handler));
-            QEventCenter.Instance.RegisterEvent(2356, new QEventCenter.Event_Handler(AddFriendResponse_Handler));
-            QEventCenter.Instance.RegisterEvent(2358, new QEventCenter.Event_Handler(AddBlackResponse_Handler));
-            QEventCenter.Instance.RegisterEvent(2357, new QEventCenter.Event_Handler(RemoveFriendResponse_Handler));
-            QEventCenter.Instance.RegisterEvent(2359, new QEventCenter.Event_Handler(RemoveBlackResponse_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_OTHER_PLAYER_INFO, new QEventCenter.Event_Handler(UpdateOtherPlayerInfo_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FRIEND_ADD_FRIEND, new QEventCenter.Event_Handler(AddFriendResponse_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FRIEND_ADD_BLACK, new QEventCenter.Event_Handler(AddBlackResponse_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FRIEND_REMOVE_FRIEND, new QEventCenter.Event_Handler(RemoveFriendResponse_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FRIEND_REMOVE_BLACK, new QEventCenter.Event_Handler(RemoveBlackResponse_Handler));
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(1325, new QEventCenter.Event_Handler(UpdateOtherPlayerInfo_Handler));
-            QEventCenter.Instance.UnregisterEvent(2356, new QEventCenter.Event_Handler(AddFriendResponse_Handler));
-            QEventCenter.Instance.UnregisterEvent(2358, new QEventCenter.Event_Handler(AddBlackResponse_Handler));
-            QEventCenter.Instance.UnregisterEvent(2357, new QEventCenter.Event_Handler(RemoveFriendResponse_Handler));
-            QEventCenter.Instance.UnregisterEvent(2359, new QEventCenter.Event_Handler(RemoveBlackResponse_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_OTHER_PLAYER_INFO, new QEventCenter.Event_Handler(UpdateOtherPlayerInfo_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FRIEND_ADD_FRIEND, new QEventCenter.Event_Handler(AddFriendResponse_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FRIEND_ADD_BLACK, new QEventCenter.Event_Handler(AddBlackResponse_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FRIEND_REMOVE_FRIEND, new QEventCenter.Event_Handler(RemoveFriendResponse_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FRIEND_REMOVE_BLACK, new QEventCenter.Event_Handler(RemoveBlackResponse_Handler));
         }
         protected override void DoDestroy()
         {

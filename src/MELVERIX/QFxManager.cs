@@ -220,7 +220,7 @@ namespace MELVERIX
 
                 // The timer destroys the object and returns the FxInfo to ObjectPool, so the
                 // caller must not touch it after durationTime.
-                QEventCenter.Instance.SendTimerActionEvent(1001, (o) =>
+                QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (o) =>
                 {
 
                     var fx = o as FxInfo;
@@ -280,7 +280,7 @@ namespace MELVERIX
                     durationTime = GetParticleDuration(go.fxObject.transform) + 0.5f;
                 }
 
-                QEventCenter.Instance.SendTimerActionEvent(1001, (o) =>
+                QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (o) =>
                 {
 
                     var fx = o as FxInfo;

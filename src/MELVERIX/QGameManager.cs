@@ -223,7 +223,7 @@ namespace MELVERIX
             {
                 QDebug.ResetLog();
                 //开启定时器写logdebug
-                QEventCenter.Instance.SendTimerActionEvent(1025, (obj) =>
+                QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEBUG_WRITEFILE, (obj) =>
                 {
                     QDebug.FlushLog();
                 }, null, 1f, false, -1);
@@ -253,28 +253,28 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(1006, GameInitDone_Handler);
-            QEventCenter.Instance.RegisterEvent(1009, ResourceInitDone_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_GAME_INIT_DONE, GameInitDone_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_RESOURCE_INIT_DONE, ResourceInitDone_Handler);
 
             //接收网络数据节点
-            QEventCenter.Instance.RegisterEvent(1004, ConnectStatus_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_CONNECTION_STATUS, ConnectStatus_Handler);
 
-            QEventCenter.Instance.RegisterEvent(1008, ResourceRefresh_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_RESOURCE_REFERSH, ResourceRefresh_Handler);
 
-            QEventCenter.Instance.RegisterEvent(5050, ChangeSex_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_CHANGE_SEX, ChangeSex_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(1006, GameInitDone_Handler);
-            QEventCenter.Instance.UnregisterEvent(1009, ResourceInitDone_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_GAME_INIT_DONE, GameInitDone_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_RESOURCE_INIT_DONE, ResourceInitDone_Handler);
 
             //接收网络数据节点
-            QEventCenter.Instance.UnregisterEvent(1004, ConnectStatus_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_CONNECTION_STATUS, ConnectStatus_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(1008, ResourceRefresh_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_RESOURCE_REFERSH, ResourceRefresh_Handler);
 
-            QEventCenter.Instance.UnregisterEvent(5050, ChangeSex_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_CHANGE_SEX, ChangeSex_Handler);
         }
 
         public void Update()
@@ -519,7 +519,7 @@ namespace MELVERIX
             {
                 // Dropping the handler first means an event that arrives late cannot rebuild every
                 // service. ResourceRefresh_Handler registers it again through RegisterEvent.
-                QEventCenter.Instance.UnregisterEvent(1006, GameInitDone_Handler);
+                QEventCenter.Instance.UnregisterEvent(QEventType.CORE_GAME_INIT_DONE, GameInitDone_Handler);
 
                 actorManager = QActorManager.Instance;
                 actorManager.Init();
@@ -601,7 +601,7 @@ namespace MELVERIX
         {
             // Resources initialize once for each registration. A refresh registers this handler
             // again through RegisterEvent.
-            QEventCenter.Instance.UnregisterEvent(1009, ResourceInitDone_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_RESOURCE_INIT_DONE, ResourceInitDone_Handler);
 
             QDebug.Log(DEBUG_LEVEL.INFO, "ResourceInitDone_Handler", DEBUG_CATEGORY.CONFIG);
 
@@ -650,7 +650,7 @@ namespace MELVERIX
                         // session.
                         QTeamData.Instance.IsInQuickMatchTeam = false;
                         QRealPVPData.Instance.IsInMatch = false;
-                        QEventCenter.Instance.SendEvent(1230, null);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_OFFLINE_IN_GAME, null);
 
                         QUIManager.Instance.CreateWaitingUI(true);
 
@@ -673,13 +673,13 @@ namespace MELVERIX
                     // with no game server is left for the game server path to handle.
                     if (QMessageService.Instance.IsConnected((int)NetworkServerIndex.NSI_GAME_SERVER))
                     {
-                        QEventCenter.Instance.SendEvent(1232, null);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_ONLINE_IN_CHAT, null);
                     }
                     break;
                 case QNetworkConnectState.CHAT_SERVER_DISCONNECTED:
                     if(QMessageService.Instance.IsConnected((int)NetworkServerIndex.NSI_GAME_SERVER))
                     {
-                        QEventCenter.Instance.SendEvent(1233, null);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_OFFLINE_IN_CHAT, null);
                         QMessageService.Instance.ReconnectServer((int)NetworkServerIndex.NSI_CHAT_SERVER);
                     }
                     break;

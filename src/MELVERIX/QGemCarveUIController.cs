@@ -83,21 +83,21 @@ namespace MELVERIX
             // 6501 is the refine request and response message; the handler is unregistered under
             // the same id so a closed screen stops receiving replies.
             QMessageService.Instance.RegisterMsg(6501, CarveGemResponse_Handler);
-            QEventCenter.Instance.RegisterEvent(3110, UpdatePlayerInfoData_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, UpdatePlayerInfoData_Handler);
         }
 
 
         protected override void UnregisterEvent()
         {
             QMessageService.Instance.UnregisterMsg(6501, CarveGemResponse_Handler, null);
-            QEventCenter.Instance.UnregisterEvent(3110, UpdatePlayerInfoData_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, UpdatePlayerInfoData_Handler);
         }
 
         void UpdatePlayerInfoData_Handler(object param)
         {
             // Refreshes are routed through a timer under id 9011 with a one second delay instead
             // of redrawing on every player data event.
-            QEventCenter.Instance.SendTimerHandlerEvent(9011, UpdatePlayerInfoData, null, 1, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_UI_UPDATE_PLAYER_INFO_DELAY, UpdatePlayerInfoData, null, 1, 1);
         }
 
         void UpdatePlayerInfoData(object param)
@@ -218,7 +218,7 @@ namespace MELVERIX
 
             // Closing waits 1.2 seconds on timer id 9010 so the effect and sound can play before
             // the screen is removed.
-            QEventCenter.Instance.SendTimerHandlerEvent(9010, closeUI, null, 1.2f, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EVENT_UI_UPDATE_DELAY, closeUI, null, 1.2f, 1);
         }
 
         void closeUI(object param)

@@ -39,12 +39,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(3003, PushGetTitle_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PUSH_EVENT_HANDLE, PushGetTitle_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(3003, PushGetTitle_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PUSH_EVENT_HANDLE, PushGetTitle_Handler);
         }
 
 
@@ -110,7 +110,7 @@ namespace MELVERIX
             QUIManager.Instance.RemoveUIByName("UI_GetTitle");
             // Event 3004 is sent only after this popup is removed, which lets the next title be
             // shown.
-            QEventCenter.Instance.SendEvent(3004, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PUSH_EVENT_HANDLE_FINISH, null);
         }
         #endregion
 

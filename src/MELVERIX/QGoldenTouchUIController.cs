@@ -280,7 +280,7 @@ namespace MELVERIX
             InitUIValue();
             // Timer 3401 fires every 10 seconds, driving the feed refresh in
             // TickCountDown_Handler; DoDestroy removes it.
-            QEventCenter.Instance.SendTimerEvent(3401, null, 10f, false, -1);
+            QEventCenter.Instance.SendTimerEvent(QEventType.EVENT_GOLDEN_TOUCH_TIME, null, 10f, false, -1);
             int index = QRechargeBonusData.Instance.IsOpenActivity(GMActivityType.GOLD_TOUCH_DOUBLE);
             Discount.gameObject.SetActive(!(index == -1));
         }
@@ -294,24 +294,24 @@ namespace MELVERIX
         // 由UIManager调用
         protected override void DoDestroy()
         {
-            QEventCenter.Instance.RemoveTimerEvent(3401);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_GOLDEN_TOUCH_TIME);
         }
 
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(3401, TickCountDown_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_GOLDEN_TOUCH_TIME, TickCountDown_Handler);
             // Event 3504 and the direct calls in this file lead to the one-time refresh, which
             // initFlag guards.
-            QEventCenter.Instance.RegisterEvent(3504, OnGoldMsgGet_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_VIP_LEVEL_CHANG, OnGoldMsgGet_Handler);
             QMessageService.Instance.RegisterMsg(5984, OnMySelf_GoldenMsgGet_Handler);
             QMessageService.Instance.RegisterMsg(5982, OnGoldenMsgGet_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(3401, TickCountDown_Handler);
-            QEventCenter.Instance.UnregisterEvent(3504, OnGoldMsgGet_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_GOLDEN_TOUCH_TIME, TickCountDown_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_VIP_LEVEL_CHANG, OnGoldMsgGet_Handler);
 
             QMessageService.Instance.UnregisterMsg(5984, OnMySelf_GoldenMsgGet_Handler, null);
             QMessageService.Instance.UnregisterMsg(5982, OnGoldenMsgGet_Handler, null);
@@ -553,7 +553,7 @@ namespace MELVERIX
                 fxResult.transform.LocalNormalize();
 
                 // The effect object is destroyed after 5 seconds through the timer.
-                QEventCenter.Instance.SendTimerHandlerEvent(1001, DestroyGameObject, fxResult, 5f, 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, DestroyGameObject, fxResult, 5f, 1);
                    
             }
             else
@@ -581,7 +581,7 @@ namespace MELVERIX
                 fxResult.transform.parent = fxResultPos;
                 fxResult.transform.LocalNormalize();
   
-                QEventCenter.Instance.SendTimerHandlerEvent(1001, DestroyGameObject, fxResult, 5f, 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, DestroyGameObject, fxResult, 5f, 1);
 
             }
 

@@ -50,12 +50,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(1701, UpdategGuardianList_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_GUARDIAN_UPDATE_LIST, UpdategGuardianList_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(1701, UpdategGuardianList_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_GUARDIAN_UPDATE_LIST, UpdategGuardianList_Handler);
         }
 
         /// <summary>

@@ -19,12 +19,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(1707, SelectedCurrentGuardian_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_GUARDIAN_SELECTED_CURRENT_GUARDIAN, SelectedCurrentGuardian_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(1707, SelectedCurrentGuardian_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_GUARDIAN_SELECTED_CURRENT_GUARDIAN, SelectedCurrentGuardian_Handler);
         }
 
         void SelectedCurrentGuardian_Handler(object param)

@@ -158,7 +158,7 @@ namespace MELVERIX
 
             QMessageService.Instance.RegisterMsg(6138, new QMessageService.Message_Handler(GetPlayerDataFinished_Handler));
 
-            QEventCenter.Instance.RegisterEvent(3363, new QEventCenter.Event_Handler(VirtualBattleOpenUI_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_VIRTUAL_BATTLE_OPEN_UI, new QEventCenter.Event_Handler(VirtualBattleOpenUI_Handler));
         }
 
         protected override void UnregisterMsgHandler()
@@ -176,7 +176,7 @@ namespace MELVERIX
 
             QMessageService.Instance.UnregisterMsg(6138, new QMessageService.Message_Handler(GetPlayerDataFinished_Handler));
 
-            QEventCenter.Instance.UnregisterEvent(3363, new QEventCenter.Event_Handler(VirtualBattleOpenUI_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_VIRTUAL_BATTLE_OPEN_UI, new QEventCenter.Event_Handler(VirtualBattleOpenUI_Handler));
         }
 
 		public string CachedUserName

@@ -407,7 +407,7 @@ namespace MELVERIX
             if (!HasPreDestroyed)
                 PreDestroy();
 
-            QEventCenter.Instance.RemoveTimerEvent(4201);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_FALLENWELFARE_GET_EXP);
             globalData.CurrentMap = null;
         }
         private void InitCamera()

@@ -307,7 +307,7 @@ namespace MELVERIX
 
             // Repeating timer 4654 refreshes the clock every 60 seconds through
             // UpdateSystemTime_Handler. DoDestroy removes it.
-            QEventCenter.Instance.SendTimerEvent(4654, null, 60f, false);
+            QEventCenter.Instance.SendTimerEvent(QEventType.EVENT_UI_SYSTEM_TIME, null, 60f, false);
             SetSystemInfo();
             ResetCachedActivity(true);
 
@@ -318,7 +318,7 @@ namespace MELVERIX
             {
                 if (QGuildData.Instance.isOpenCampFire)
                 {
-                    QEventCenter.Instance.SendEvent(5031, QGuildData.CampFireRemind.OUTSIDE_GUILD_OPEN);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_GUILD_CAMP_OPEN_REMIND, QGuildData.CampFireRemind.OUTSIDE_GUILD_OPEN);
                 }
             }
 
@@ -484,9 +484,9 @@ namespace MELVERIX
         {
             QMapData.Instance.IsMapUIAwake = true;
 
-            QEventCenter.Instance.SendEvent(1413);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_TASK_TIPS_UPDATE_INFO);
             HeadInfo.gameObject.SetActive(true);
-            QEventCenter.Instance.SendEvent(1032, true);
+            QEventCenter.Instance.SendEvent(QEventType.CORE_MAP_ENABLE_TOUCH, true);
 
             UpdateAllNewRemind();
 
@@ -513,7 +513,7 @@ namespace MELVERIX
                 HeadInfo = rootTrans.Find("HeadInfo");
             }
             HeadInfo.gameObject.SetActive(false);
-            QEventCenter.Instance.SendEvent(1032, false);
+            QEventCenter.Instance.SendEvent(QEventType.CORE_MAP_ENABLE_TOUCH, false);
 
             if (_chatflex != null)
             {
@@ -523,7 +523,7 @@ namespace MELVERIX
 
         protected override void DoEnable()
         {
-            QEventCenter.Instance.SendEvent(1032, true);
+            QEventCenter.Instance.SendEvent(QEventType.CORE_MAP_ENABLE_TOUCH, true);
 
             QMapData.Instance.IsMapUIAwake = true;
             UpdatePlayerInfo_Handler(null);
@@ -553,7 +553,7 @@ namespace MELVERIX
             }
 
             ResetCachedActivity(false);
-            QEventCenter.Instance.RemoveTimerEvent(4654);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_UI_SYSTEM_TIME);
         }
 
         private void Update()
@@ -584,131 +584,131 @@ namespace MELVERIX
         protected override void RegisterEvent()
         {
             QEventCenter eventCenter = QEventCenter.Instance;
-            eventCenter.RegisterEvent(3115, OnUpdatePhysicalPower_handler);
-            eventCenter.RegisterEvent(3111, UpdatePlayerInfo_Handler);
-            eventCenter.RegisterEvent(1801, UpdateTeamInfo_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_UPDATE_PHYSICALPOWER, OnUpdatePhysicalPower_handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_UPDATE_PLAYER_INFO_DATA, UpdatePlayerInfo_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_TEAM_UPDATE_MY_TEAM, UpdateTeamInfo_Handler);
 
-            eventCenter.RegisterEvent(2392, NewFunctionUnlockEffect_Handler);
-            eventCenter.RegisterEvent(2393, UpdateFunctionBtn_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_NEW_FUNCTION_UNLOCK_EFFECT, NewFunctionUnlockEffect_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_UPDATE_FUNCTION_BTN, UpdateFunctionBtn_Handler);
 
-            eventCenter.RegisterEvent(1019, MapSceneEnterFovDone_Handler);
-            eventCenter.RegisterEvent(1606, UpdateHeadInfo_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_MAP_SCENE_ENTER_DONE, MapSceneEnterFovDone_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_MAP_UI_UPDATE_HEAD_INFO, UpdateHeadInfo_Handler);
 
-            eventCenter.RegisterEvent(3005, NewEventRemind_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_PUSH_NEW_EVENT_REMIND, NewEventRemind_Handler);
 
-            eventCenter.RegisterEvent(1615, MapExplorationEnd_Handler);
-            eventCenter.RegisterEvent(1613, MapExplorationEnd_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_MAP_EXPLORATION_START, MapExplorationEnd_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_MAP_EXPLORATION_END, MapExplorationEnd_Handler);
 
-            eventCenter.RegisterEvent(1616, AutoTreasueMap_Handler);
-            eventCenter.RegisterEvent(1617, AutoTreasueMap_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_MAP_AUTO_TREASURE_MAP_START, AutoTreasueMap_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_MAP_AUTO_TREASURE_MAP_END, AutoTreasueMap_Handler);
 
-            eventCenter.RegisterEvent(2528, OnGuildStatusChange);
-            eventCenter.RegisterEvent(1610, MapUnlock_Handler);
-            eventCenter.RegisterEvent(2902, UpdateRefreshMapUICombatValue_Handler);
-            eventCenter.RegisterEvent(2311, UpdateRealPvpMatchedPlayerCount_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_GUILD_STATUS_UPDATE, OnGuildStatusChange);
+            eventCenter.RegisterEvent(QEventType.EVENT_MAP_UNLOCK, MapUnlock_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_REFRESH_COMBAT_EFFECTIVENESS, UpdateRefreshMapUICombatValue_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_REAL_PVP_UPDATE_MATCHED_PLAYER_COUNT, UpdateRealPvpMatchedPlayerCount_Handler);
 
-            eventCenter.RegisterEvent(1622, ShowMatchState_Handler);
-            eventCenter.RegisterEvent(1623, HideMatchState_Handler);
-            eventCenter.RegisterEvent(1335, UpdateRefreshBtns_Handler);
-            eventCenter.RegisterEvent(3204, OnSevenGoalInfoGet_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_MAP_SHOW_MATCH_STATE, ShowMatchState_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_MAP_HIDE_MATCH_STATE, HideMatchState_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UPDATE_REFRESH_BTN, UpdateRefreshBtns_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_SEVENGOAL_INIT_SUCCESS, OnSevenGoalInfoGet_Handler);
 
-            eventCenter.RegisterEvent(3501, UpdateChongzhiInfo_Handler);
-            eventCenter.RegisterEvent(3361, UpdateVirtualBattleResetState_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_PLAYER_CHONG_ZHI, UpdateChongzhiInfo_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_VIRTUAL_BATTLE_RESET_STATE, UpdateVirtualBattleResetState_Handler);
 
-            eventCenter.RegisterEvent(4205, ShowAutoGainExpIcon_Handler);
-            eventCenter.RegisterEvent(4206, HideAutoGainExpDesc_Handler);
-            eventCenter.RegisterEvent(4207, SetAutoGainExpParam_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_SHOW_AUTO_GAIN_EXP_ICON, ShowAutoGainExpIcon_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_HIDE_AUTO_GAIN_EXP_DESC, HideAutoGainExpDesc_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_SET_AUTO_GAIN_EXP_PARAM, SetAutoGainExpParam_Handler);
 
-            eventCenter.RegisterEvent(2215, UpdateBagFullState_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_BAG_UPDATE_FULL_STATE, UpdateBagFullState_Handler);
 
-            eventCenter.RegisterEvent(4653, UpdateSystemInfo_Handler);
-            eventCenter.RegisterEvent(4654, UpdateSystemTime_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_SYSTEM_INFO, UpdateSystemInfo_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_SYSTEM_TIME, UpdateSystemTime_Handler);
 
-            eventCenter.RegisterEvent(4801, PushRename_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_NAME, PushRename_Handler);
 
-            eventCenter.RegisterEvent(5031, GuildCampRemind_Handler);
-            eventCenter.RegisterEvent(5254,ShowPetImproveRemind_Handler);
-            eventCenter.RegisterEvent(1048, HeartBeatCheckActivityIsOpen_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_GUILD_CAMP_OPEN_REMIND, GuildCampRemind_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_PET_TARGET_SHOW_REMIND,ShowPetImproveRemind_Handler);
+            eventCenter.RegisterEvent(QEventType.CORE_RESET_SERVER_TIME, HeartBeatCheckActivityIsOpen_Handler);
 
-            eventCenter.RegisterEvent(5350, RefreshDiamondShow_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_REFRESH_DIAMOND_SHOW, RefreshDiamondShow_Handler);
           
-            eventCenter.RegisterEvent(1340, PlayerChangeMount_Handler);
-            eventCenter.RegisterEvent(5517, RefreshMapFunctionIcon_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_MOUNT, PlayerChangeMount_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_REFRESH_MAP_FUNCTION_ICON, RefreshMapFunctionIcon_Handler);
 
-            eventCenter.RegisterEvent(5520, UpdateTransformrtionRefreshMount_Handler);
-            eventCenter.RegisterEvent(3637, UpdateShareHiddenMapChat_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UPDATE_TRANSFORMARIONG, UpdateTransformrtionRefreshMount_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_SHARE_HIDDEN_MAP_CHAT, UpdateShareHiddenMapChat_Handler);
 
-            eventCenter.RegisterEvent(1408, UpdateNewFunctionRemind_Handler);
-            eventCenter.RegisterEvent(2360, RefreshPrivateChatCount_Handler);
-            eventCenter.RegisterEvent(2377, RefreshMailCount_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_TASK_UPDATE_INFO, UpdateNewFunctionRemind_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_COUNT, RefreshPrivateChatCount_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_MAIL_UPDATE_COUNT, RefreshMailCount_Handler);
 
-            eventCenter.RegisterEvent(9251, ChangeHeadImage_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_CHANGE_HEAD_IMAGE_SUCCESS, ChangeHeadImage_Handler);
         }
 
         protected override void UnregisterEvent()
         {
             QEventCenter eventCenter = QEventCenter.Instance;
-            eventCenter.UnregisterEvent(3115, OnUpdatePhysicalPower_handler);
-            eventCenter.UnregisterEvent(3111, UpdatePlayerInfo_Handler);
-            eventCenter.UnregisterEvent(1801, UpdateTeamInfo_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_UPDATE_PHYSICALPOWER, OnUpdatePhysicalPower_handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_UPDATE_PLAYER_INFO_DATA, UpdatePlayerInfo_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_TEAM_UPDATE_MY_TEAM, UpdateTeamInfo_Handler);
 
-            eventCenter.UnregisterEvent(2392, NewFunctionUnlockEffect_Handler);
-            eventCenter.UnregisterEvent(2393, UpdateFunctionBtn_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_NEW_FUNCTION_UNLOCK_EFFECT, NewFunctionUnlockEffect_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_UPDATE_FUNCTION_BTN, UpdateFunctionBtn_Handler);
 
-            eventCenter.UnregisterEvent(1019, MapSceneEnterFovDone_Handler);
-            eventCenter.UnregisterEvent(1606, UpdateHeadInfo_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_MAP_SCENE_ENTER_DONE, MapSceneEnterFovDone_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_MAP_UI_UPDATE_HEAD_INFO, UpdateHeadInfo_Handler);
 
-            eventCenter.UnregisterEvent(3005, NewEventRemind_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_PUSH_NEW_EVENT_REMIND, NewEventRemind_Handler);
 
-            eventCenter.UnregisterEvent(1615, MapExplorationEnd_Handler);
-            eventCenter.UnregisterEvent(1613, MapExplorationEnd_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_MAP_EXPLORATION_START, MapExplorationEnd_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_MAP_EXPLORATION_END, MapExplorationEnd_Handler);
 
-            eventCenter.UnregisterEvent(1616, AutoTreasueMap_Handler);
-            eventCenter.UnregisterEvent(1617, AutoTreasueMap_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_MAP_AUTO_TREASURE_MAP_START, AutoTreasueMap_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_MAP_AUTO_TREASURE_MAP_END, AutoTreasueMap_Handler);
 
-            eventCenter.UnregisterEvent(2528, OnGuildStatusChange);
-            eventCenter.UnregisterEvent(1610, MapUnlock_Handler);
-            eventCenter.UnregisterEvent(2902, UpdateRefreshMapUICombatValue_Handler);
-            eventCenter.UnregisterEvent(2311, UpdateRealPvpMatchedPlayerCount_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_GUILD_STATUS_UPDATE, OnGuildStatusChange);
+            eventCenter.UnregisterEvent(QEventType.EVENT_MAP_UNLOCK, MapUnlock_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_REFRESH_COMBAT_EFFECTIVENESS, UpdateRefreshMapUICombatValue_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_REAL_PVP_UPDATE_MATCHED_PLAYER_COUNT, UpdateRealPvpMatchedPlayerCount_Handler);
 
-            eventCenter.UnregisterEvent(1622, ShowMatchState_Handler);
-            eventCenter.UnregisterEvent(1623, HideMatchState_Handler);
-            eventCenter.UnregisterEvent(1335, UpdateRefreshBtns_Handler);
-            eventCenter.UnregisterEvent(3204, OnSevenGoalInfoGet_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_MAP_SHOW_MATCH_STATE, ShowMatchState_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_MAP_HIDE_MATCH_STATE, HideMatchState_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UPDATE_REFRESH_BTN, UpdateRefreshBtns_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_SEVENGOAL_INIT_SUCCESS, OnSevenGoalInfoGet_Handler);
 
-            eventCenter.UnregisterEvent(3501, UpdateChongzhiInfo_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_PLAYER_CHONG_ZHI, UpdateChongzhiInfo_Handler);
 
-            eventCenter.UnregisterEvent(3361, UpdateVirtualBattleResetState_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_VIRTUAL_BATTLE_RESET_STATE, UpdateVirtualBattleResetState_Handler);
 
-            eventCenter.UnregisterEvent(4205, ShowAutoGainExpIcon_Handler);
-            eventCenter.UnregisterEvent(4206, HideAutoGainExpDesc_Handler);
-            eventCenter.UnregisterEvent(4207, SetAutoGainExpParam_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_SHOW_AUTO_GAIN_EXP_ICON, ShowAutoGainExpIcon_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_HIDE_AUTO_GAIN_EXP_DESC, HideAutoGainExpDesc_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_SET_AUTO_GAIN_EXP_PARAM, SetAutoGainExpParam_Handler);
 
-            eventCenter.UnregisterEvent(2215, UpdateBagFullState_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_BAG_UPDATE_FULL_STATE, UpdateBagFullState_Handler);
 
-            eventCenter.UnregisterEvent(4653, UpdateSystemInfo_Handler);
-            eventCenter.UnregisterEvent(4654, UpdateSystemTime_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_SYSTEM_INFO, UpdateSystemInfo_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_SYSTEM_TIME, UpdateSystemTime_Handler);
 
-            eventCenter.UnregisterEvent(4801, PushRename_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_NAME, PushRename_Handler);
 
-            eventCenter.UnregisterEvent(5031, GuildCampRemind_Handler);
-            eventCenter.UnregisterEvent(5254, ShowPetImproveRemind_Handler);
-            eventCenter.UnregisterEvent(1048, HeartBeatCheckActivityIsOpen_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_GUILD_CAMP_OPEN_REMIND, GuildCampRemind_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_PET_TARGET_SHOW_REMIND, ShowPetImproveRemind_Handler);
+            eventCenter.UnregisterEvent(QEventType.CORE_RESET_SERVER_TIME, HeartBeatCheckActivityIsOpen_Handler);
 
-            eventCenter.UnregisterEvent(5350, RefreshDiamondShow_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_REFRESH_DIAMOND_SHOW, RefreshDiamondShow_Handler);
 
-            eventCenter.UnregisterEvent(1340, PlayerChangeMount_Handler);
-            eventCenter.UnregisterEvent(5517, RefreshMapFunctionIcon_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_LOGIC_PLAYER_CHANGE_MOUNT, PlayerChangeMount_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_REFRESH_MAP_FUNCTION_ICON, RefreshMapFunctionIcon_Handler);
 
-            eventCenter.UnregisterEvent(5520, UpdateTransformrtionRefreshMount_Handler);
-            eventCenter.UnregisterEvent(3637, UpdateShareHiddenMapChat_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UPDATE_TRANSFORMARIONG, UpdateTransformrtionRefreshMount_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_SHARE_HIDDEN_MAP_CHAT, UpdateShareHiddenMapChat_Handler);
 
 
-            eventCenter.UnregisterEvent(1408, UpdateNewFunctionRemind_Handler);
-            eventCenter.UnregisterEvent(2360, RefreshPrivateChatCount_Handler);
-            eventCenter.UnregisterEvent(2377, RefreshMailCount_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_TASK_UPDATE_INFO, UpdateNewFunctionRemind_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_COUNT, RefreshPrivateChatCount_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_MAIL_UPDATE_COUNT, RefreshMailCount_Handler);
 
-            eventCenter.UnregisterEvent(9251, ChangeHeadImage_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_CHANGE_HEAD_IMAGE_SUCCESS, ChangeHeadImage_Handler);
 
         }
 
@@ -2071,7 +2071,7 @@ namespace MELVERIX
                 QCommon.ChangeParticleRenderQueue(fxTrans, 3005);
                 float duration = QFxManager.GetParticleDuration(fxTrans) + 0.2f;
 
-                QEventCenter.Instance.SendTimerHandlerEvent(1001, new QEventCenter.Event_Handler(AfterUnlockNewFunctionEffect), fxInfo, duration, 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, new QEventCenter.Event_Handler(AfterUnlockNewFunctionEffect), fxInfo, duration, 1);
             }
         }
 
@@ -2113,7 +2113,7 @@ namespace MELVERIX
             // Clearing this flag after the remind check ensures UpdateFunctionBtn's daily task
             // refresh runs only once per unlock.
             taskData.HaveNewFunctionUnlock = false;
-            QEventCenter.Instance.SendEvent(1401);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_TASK_CONTINUE_CURRENT_STEP);
 
         }
 
@@ -2409,7 +2409,7 @@ namespace MELVERIX
 
             if(m_bStart == false)
             {
-                QEventCenter.Instance.SendEvent(1408);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_TASK_UPDATE_INFO);
                 m_bStart = false;
             }
         }
@@ -3329,7 +3329,7 @@ namespace MELVERIX
         {
             m_UICamera.enabled = enable;
             //UI激活事件(点击问题)
-            QEventCenter.Instance.SendEvent(1032, enable);
+            QEventCenter.Instance.SendEvent(QEventType.CORE_MAP_ENABLE_TOUCH, enable);
         }
 
         void OnSevenGoalInfoGet_Handler(object obj)
@@ -3646,7 +3646,7 @@ namespace MELVERIX
                     }
                 }
             }
-            QEventCenter.Instance.SendTimerEvent(5254, !show, QPetData.REMIND_PET_TARGET_DURATION, false, 1);
+            QEventCenter.Instance.SendTimerEvent(QEventType.EVENT_PET_TARGET_SHOW_REMIND, !show, QPetData.REMIND_PET_TARGET_DURATION, false, 1);
         }
 
         void ShowPetImproveRemind_Handler(object param)
@@ -3689,13 +3689,13 @@ namespace MELVERIX
             {
                 globalData.SetMountState(8);
                 SetBtnMountLabel();
-                QEventCenter.Instance.SendEvent(1333);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_MOUNT_OPERATION);
             }
             else if(globalData.ContainsMountState(8))          //下
             {
                 globalData.SetMountState(4);
                 SetBtnMountLabel();
-                QEventCenter.Instance.SendEvent(1333);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_LOGIC_MOUNT_OPERATION);
             }
         }
 

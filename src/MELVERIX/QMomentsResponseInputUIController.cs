@@ -112,12 +112,12 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
         {
-			QEventCenter.Instance.RegisterEvent( 9031, this.UpdateResponseMoments_Handler);
+			QEventCenter.Instance.RegisterEvent( QEventType.EVENT_MOMENTS_UPDATE_RESPONSE_MOMENTS, this.UpdateResponseMoments_Handler);
 		}
 
 		protected override void UnregisterEvent()
         {
-			QEventCenter.Instance.UnregisterEvent( 9031, this.UpdateResponseMoments_Handler );
+			QEventCenter.Instance.UnregisterEvent( QEventType.EVENT_MOMENTS_UPDATE_RESPONSE_MOMENTS, this.UpdateResponseMoments_Handler );
         }
 
 
@@ -222,15 +222,15 @@ namespace MELVERIX
 			// nothing.
 			if( personalZoneType == 1 || personalZoneType == 3 )
 			{
-				QEventCenter.Instance.SendEvent( 9032, str );
+				QEventCenter.Instance.SendEvent( QEventType.EVENT_MOMENTS_SUBMIT_RESPONSE_MOOD, str );
 			}
 			else if( personalZoneType == 2 || personalZoneType == 4 )
 			{
-				QEventCenter.Instance.SendEvent( 9033, str );
+				QEventCenter.Instance.SendEvent( QEventType.EVENT_MOMENTS_SUBMIT_RESPONSE_MSG, str );
 			}
 			else if( personalZoneType == 5 )
 			{
-				QEventCenter.Instance.SendEvent( 9034, str );
+				QEventCenter.Instance.SendEvent( QEventType.EVENT_MOMENTS_SUBMIT_RESPONSE_MOMENTS, str );
 			}
 
 

@@ -199,11 +199,11 @@ namespace MELVERIX
 
 			if( personalZoneType == 1 )
 			{
-				QEventCenter.Instance.SendEvent( 9021, str );
+				QEventCenter.Instance.SendEvent( QEventType.EVENT_MOMENTS_SHARE_MOOD, str );
 			}
 			else if( personalZoneType == 2 )
 			{
-				QEventCenter.Instance.SendEvent( 9022, str );
+				QEventCenter.Instance.SendEvent( QEventType.EVENT_MOMENTS_SHARE_MESSAGE, str );
 			}
 
 			// The panel closes after submit whatever the zone type.

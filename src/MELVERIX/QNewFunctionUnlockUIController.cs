@@ -52,12 +52,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(2391, NewFunctionUnlock_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_NEW_FUNCTION_UNLOCK_UPDATE, NewFunctionUnlock_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(2391, NewFunctionUnlock_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_NEW_FUNCTION_UNLOCK_UPDATE, NewFunctionUnlock_Handler);
         }
 
         void NewFunctionUnlock_Handler(object param)
@@ -83,7 +83,7 @@ namespace MELVERIX
                 var t = QFxManager.GetParticleDuration(fx) + 0.2f;
                 // The effect object is passed along so BeforeEffect_2 can destroy it before
                 // showing the icon.
-                QEventCenter.Instance.SendTimerHandlerEvent(1001, BeforeEffect_2, fxInfo.fxObject, t, 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, BeforeEffect_2, fxInfo.fxObject, t, 1);
             }
         }
 
@@ -107,7 +107,7 @@ namespace MELVERIX
                 fx.position = m_Icon.position;
                 QCommon.ChangeParticleRenderQueue(fx, 3005);
                 // The success effect is removed by timer after 10.
-                QEventCenter.Instance.SendTimerHandlerEvent(1001,
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT,
                                                     DestroyGameObject, fxInfo.fxObject, 10, 1);
             }
         }
@@ -206,7 +206,7 @@ namespace MELVERIX
             T.name = "CopyIcon";
 
             CloseCurrentUi();
-            QEventCenter.Instance.SendEvent(2392, T);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_NEW_FUNCTION_UNLOCK_EFFECT, T);
         }
         #endregion
 

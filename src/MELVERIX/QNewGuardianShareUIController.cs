@@ -84,16 +84,16 @@ namespace MELVERIX
         {
             // Every event registered here must be unregistered with the same handler in
             // UnregisterEvent.
-            QEventCenter.Instance.RegisterEvent(1705, UpdateDailyRewardInfo_Handler);
-            QEventCenter.Instance.RegisterEvent(3112, UpdateGuardianKeyData_Handler);
-            QEventCenter.Instance.RegisterEvent(1706, UpdateAssistCount_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_GUARDIAN_UPDATE_DAILY_REWARD, UpdateDailyRewardInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_BAG_DATA, UpdateGuardianKeyData_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_GUARDIAN_UPDATE_ASSIST_COUNT, UpdateAssistCount_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(1705, UpdateDailyRewardInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent(3112, UpdateGuardianKeyData_Handler);
-            QEventCenter.Instance.UnregisterEvent(1706, UpdateAssistCount_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_GUARDIAN_UPDATE_DAILY_REWARD, UpdateDailyRewardInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_BAG_DATA, UpdateGuardianKeyData_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_GUARDIAN_UPDATE_ASSIST_COUNT, UpdateAssistCount_Handler);
         }
 
         private void UpdateGuardianKeyData_Handler(object param)

@@ -35,14 +35,14 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(1411, UpdateTaskDialogSelection_Handler);
-            QEventCenter.Instance.RegisterEvent(2344, UpdateHuntDialogSelection_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TASK_DIALOG_SELECTION, UpdateTaskDialogSelection_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_HUNT_DIALOG_SELECTION, UpdateHuntDialogSelection_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(1411, UpdateTaskDialogSelection_Handler);
-            QEventCenter.Instance.UnregisterEvent(2344, UpdateHuntDialogSelection_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TASK_DIALOG_SELECTION, UpdateTaskDialogSelection_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_HUNT_DIALOG_SELECTION, UpdateHuntDialogSelection_Handler);
         }
 
         private void InitUI()
@@ -95,7 +95,7 @@ namespace MELVERIX
         if (QDialogData.Instance.TargetNpcInfo.NpcId == QHuntData.Instance.m_stHuntVar.NpcId
             && QHuntData.Instance.HasTask()) //狩猎引导便捷对话框，需要判定是否有任务
             {
-                QEventCenter.Instance.SendEvent(2345, nBtnSelectionId);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_HUNT_SELECT_RESULT, nBtnSelectionId);
             }
             else
             {
@@ -106,7 +106,7 @@ namespace MELVERIX
                     string[] dialogSequence = QTaskDataNew.Instance.m_TaskCfg.NextTaskId.Split(';');
                     int nextDialog = int.Parse(dialogSequence[nBtnSelectionId]);
 
-                    QEventCenter.Instance.SendEvent(1409, nextDialog);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_TASK_SELECT_RESULT, nextDialog);
                 }
             }
 

@@ -229,7 +229,7 @@ namespace MELVERIX
             QEventCenter.Instance.UnregisterEvent(QEventType.QPVPLadderArenaPKResponseReceived, new QEventCenter.Event_Handler(this.PKResponse_Handler));
 
             // Removes timer 2306 on teardown so it cannot fire into a destroyed controller.
-            QEventCenter.Instance.RemoveTimerEvent(2306);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_UI_PVP_LADDER_REFRESH_REWARD);
         }
 
         // 请求天梯奖励信息

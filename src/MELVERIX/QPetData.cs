@@ -1076,7 +1076,7 @@ namespace MELVERIX
 
         private void ChangePetNameResponse_Handler(QProtoMessage msg)
         {
-            QEventCenter.Instance.SendEvent(2112, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_CHANGE_NAME, null);
         }
 
         #region 宠物排序
@@ -1767,7 +1767,7 @@ namespace MELVERIX
             }
             else if (skillbookOpt == SkillBookOpt.SkillBook_ManualEquip)
             {
-                QEventCenter.Instance.SendEvent(5106, 2);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_SKILLBOOK_MANUAL_EQUIP, 2);
             }
 
             skillbookOpt = SkillBookOpt.Null;
@@ -1834,7 +1834,7 @@ namespace MELVERIX
 
             QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UPSTAR_SKILLBOOK_SUCCESS);
             /// 带N镶嵌一个1星技能书漂浮字提示
-            QEventCenter.Instance.SendEvent(5108, 4);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_SKILLBOOK_UPSTAR, 4);
 
             skillbookOpt = SkillBookOpt.Null;
             IsNeedRereshAllSkillBook = true;
@@ -1856,7 +1856,7 @@ namespace MELVERIX
         private void ComposeSkillBookResponse_Handler(QProtoMessage msg)
         {
             /// 带N镶嵌一个1星技能书漂浮字提示
-            QEventCenter.Instance.SendEvent(5109, 5);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_SKILLBOOK_COMPOSE, 5);
 
             skillbookOpt = SkillBookOpt.Null;
             IsNeedRereshAllSkillBook = true;

@@ -122,16 +122,16 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(2114, UpdatePetInfo_Handler);
-            QEventCenter.Instance.RegisterEvent(2112, UpdatePetName_Handler);
-            QEventCenter.Instance.RegisterEvent(2136, UpdatePetInfoByPokedex_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_UPDATE_INFO, UpdatePetInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_CHANGE_NAME, UpdatePetName_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_POKEDEX_PET_UI_UPDATE, UpdatePetInfoByPokedex_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(2114, UpdatePetInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent(2112, UpdatePetName_Handler);
-            QEventCenter.Instance.UnregisterEvent(2136, UpdatePetInfoByPokedex_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_UPDATE_INFO, UpdatePetInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_CHANGE_NAME, UpdatePetName_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_POKEDEX_PET_UI_UPDATE, UpdatePetInfoByPokedex_Handler);
         }
 
         protected override void DoAwakeUI()
@@ -1171,7 +1171,7 @@ namespace MELVERIX
             {
                 m_transform.gameObject.SetActive(false);
 
-                QEventCenter.Instance.SendEvent(2115, null);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_CLOSE_PET_INFO_TIPS, null);
                 DestroyPetObj();
             }
         }
@@ -1220,7 +1220,7 @@ namespace MELVERIX
             bCtrl._ownerType = ownerType;
             bCtrl.isShowFashion = isShowFashion;
 
-            QEventCenter.Instance.SendEvent(2114, petDto);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UPDATE_INFO, petDto);
         }
 
         /// <summary>

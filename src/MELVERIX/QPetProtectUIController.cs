@@ -117,11 +117,11 @@ namespace MELVERIX
         {
             // The same handler must be unregistered with the same event id, or this screen keeps
             // receiving updates after it closes.
-            QEventCenter.Instance.RegisterEvent(5270, UpdatePetProtectFromLua_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_PET_PROTECT_FROM_LUA, UpdatePetProtectFromLua_Handler);
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(5270, UpdatePetProtectFromLua_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_PET_PROTECT_FROM_LUA, UpdatePetProtectFromLua_Handler);
         }
 
         private void SetFrontPetList(List<ProtoBuf.PetDto> frontPetList)

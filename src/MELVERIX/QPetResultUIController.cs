@@ -479,7 +479,7 @@ namespace MELVERIX
                                     // after a 0.45 second timer, so the reveal effect plays first;
                                     // the pet data is cached in fields because the timer callback
                                     // receives only a null parameter.
-                                    QEventCenter.Instance.SendTimerHandlerEvent(1001, OnTimerShowPetModel, null, 0.45f, 1);
+                                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, OnTimerShowPetModel, null, 0.45f, 1);
                                 }
                             }
                         }

@@ -111,18 +111,18 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(2102, UpdateSkillBookList_Handler);
-            QEventCenter.Instance.RegisterEvent(2119, EquipSkillBook_Handler);
-            QEventCenter.Instance.RegisterEvent(2120, UnequipSkillBook_Handler);
-            QEventCenter.Instance.RegisterEvent(3111, UpdateDiamondInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_UPDATE_SKILLBOOK_LIST, UpdateSkillBookList_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_EQUIP_SKILLBOOK, EquipSkillBook_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_UNEQUIP_SKILLBOOK, UnequipSkillBook_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_PLAYER_INFO_DATA, UpdateDiamondInfo_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(2102, UpdateSkillBookList_Handler);
-            QEventCenter.Instance.UnregisterEvent(2119, EquipSkillBook_Handler);
-            QEventCenter.Instance.UnregisterEvent(2120, UnequipSkillBook_Handler);
-            QEventCenter.Instance.UnregisterEvent(3111, UpdateDiamondInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_UPDATE_SKILLBOOK_LIST, UpdateSkillBookList_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_EQUIP_SKILLBOOK, EquipSkillBook_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_UNEQUIP_SKILLBOOK, UnequipSkillBook_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_PLAYER_INFO_DATA, UpdateDiamondInfo_Handler);
         }
 
         private void UpdateDiamondInfo_Handler(object param)
@@ -570,7 +570,7 @@ namespace MELVERIX
                 // Wait the particle's own length plus 0.1 s before starting the next effect, so
                 // the two effects do not overlap.
                 float fxDurationTime = QFxManager.GetParticleDuration(iconFillingTrans) + 0.1f;
-                QEventCenter.Instance.SendTimerHandlerEvent(1001, PlayEffect_IcoExplode, null, fxDurationTime, 1);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, PlayEffect_IcoExplode, null, fxDurationTime, 1);
             }
         }
 
@@ -587,7 +587,7 @@ namespace MELVERIX
                 float fxDurationTime = QFxManager.GetParticleDuration(iconTurnTrans) + 0.1f;
                 // After the explode effect finishes, the new book appears in the same slot, as in
                 // the success path.
-                QEventCenter.Instance.SendTimerActionEvent(1001, obj =>
+                QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, obj =>
                 {
                     PlayEffect_LeftIcoAppear();
                 }, null, fxDurationTime, false, 1);
@@ -666,7 +666,7 @@ namespace MELVERIX
             if (unEquipSkillBook != null)
             {
                 QUIManager.Instance.CreateUI("UI_PetSkillBookEquipped");
-                QEventCenter.Instance.SendEvent(2111, unEquipSkillBook);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_SKILLBOOL_EQUIPPED, unEquipSkillBook);
             }
         }
         

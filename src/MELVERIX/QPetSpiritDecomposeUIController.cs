@@ -51,12 +51,12 @@ namespace MELVERIX
         {
             // Event 2126 carries a PetSpiritDto. The handler casts it directly, so any other
             // payload throws.
-            QEventCenter.Instance.RegisterEvent(2126, PetSpiritDecompose_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_SPIRIT_DECOMPOSE, PetSpiritDecompose_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(2126, PetSpiritDecompose_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_SPIRIT_DECOMPOSE, PetSpiritDecompose_Handler);
         }
 
         private void InitUI()

@@ -50,12 +50,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(2122, UpdatePetSpiritInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PET_UPDATE_SPIRIT_INFO, UpdatePetSpiritInfo_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(2122, UpdatePetSpiritInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PET_UPDATE_SPIRIT_INFO, UpdatePetSpiritInfo_Handler);
         }
 
         private void InitUI()
@@ -226,7 +226,7 @@ namespace MELVERIX
             else
             {
                 QUIManager.Instance.CreateUI("UI_PetSpiritDecompose");
-                QEventCenter.Instance.SendEvent(2126, m_PetSpiritDto);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_SPIRIT_DECOMPOSE, m_PetSpiritDto);
             }
         }
 
@@ -255,7 +255,7 @@ namespace MELVERIX
             QUIManager.UI_Instance operationUi = QUIManager.Instance.CreateUI("UI_PetSpiritOperation");
             QPetSpiritOperationUIController controller = operationUi.objRoot.transform.GetComponent<QPetSpiritOperationUIController>();
             controller.OperateEnable = operate_enable;
-            QEventCenter.Instance.SendEvent(2122, dto);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_PET_UPDATE_SPIRIT_INFO, dto);
         }
 
 		private void CloseCurrentUi()

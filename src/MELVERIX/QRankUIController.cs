@@ -184,8 +184,8 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(4004, UpdateRankList_Handler);
-            QEventCenter.Instance.RegisterEvent(2510, GetGuildBasicInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_RANK_UPDATE, UpdateRankList_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_GUILD_BASIC_INFO, GetGuildBasicInfo_Handler);
 
             QMessageService.Instance.RegisterMsg(6014, OnRankInfoResponse_Handler);
             QMessageService.Instance.RegisterMsg(6113, OnGuildFightTopGuildInfoResponse_Handler);
@@ -193,8 +193,8 @@ namespace MELVERIX
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(4004, UpdateRankList_Handler);
-            QEventCenter.Instance.UnregisterEvent(2510, GetGuildBasicInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_RANK_UPDATE, UpdateRankList_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_GUILD_BASIC_INFO, GetGuildBasicInfo_Handler);
 
             QMessageService.Instance.UnregisterMsg(6014, OnRankInfoResponse_Handler, null);
             QMessageService.Instance.UnregisterMsg(6113, OnGuildFightTopGuildInfoResponse_Handler, null);

@@ -629,24 +629,24 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(4003, new QEventCenter.Event_Handler(RechargeClaimReward_Handler));
-            QEventCenter.Instance.RegisterEvent(3346, new QEventCenter.Event_Handler(GetRechargeActivity_Handler));
-            QEventCenter.Instance.RegisterEvent(3502, new QEventCenter.Event_Handler(RechargeWing_Handler));
-            QEventCenter.Instance.RegisterEvent(3507, new QEventCenter.Event_Handler(GetExtraOpenRechargeActivity_Handler));
-            QEventCenter.Instance.RegisterEvent(5040, new QEventCenter.Event_Handler(GetMonthCardReward_Handler));
-            QEventCenter.Instance.RegisterEvent(3508, new QEventCenter.Event_Handler(UpdateTabRemind_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_RECHARGE_CLAIM_REWARD, new QEventCenter.Event_Handler(RechargeClaimReward_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_GET_RECHARGE_ACTIVITY_INFO, new QEventCenter.Event_Handler(GetRechargeActivity_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_VIP_UPDATE_REWARD_RESPONSE, new QEventCenter.Event_Handler(RechargeWing_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_GET_OPEN_RECHARGE_ACTIVITIES, new QEventCenter.Event_Handler(GetExtraOpenRechargeActivity_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_MONTH_CARD_GET_REWARD, new QEventCenter.Event_Handler(GetMonthCardReward_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_TAB_REDMINE, new QEventCenter.Event_Handler(UpdateTabRemind_Handler));
         }
 
         protected override void UnregisterEvent()
         {
             // Handlers are unregistered under the same event ids with new delegates for the same
             // methods, pairing each RegisterEvent call.
-            QEventCenter.Instance.UnregisterEvent(4003, new QEventCenter.Event_Handler(RechargeClaimReward_Handler));
-            QEventCenter.Instance.UnregisterEvent(3346, new QEventCenter.Event_Handler(GetRechargeActivity_Handler));
-            QEventCenter.Instance.UnregisterEvent(3502, new QEventCenter.Event_Handler(RechargeWing_Handler));
-            QEventCenter.Instance.UnregisterEvent(3507, new QEventCenter.Event_Handler(GetExtraOpenRechargeActivity_Handler));
-            QEventCenter.Instance.UnregisterEvent(5040, new QEventCenter.Event_Handler(GetMonthCardReward_Handler));
-            QEventCenter.Instance.UnregisterEvent(3508, new QEventCenter.Event_Handler(UpdateTabRemind_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_RECHARGE_CLAIM_REWARD, new QEventCenter.Event_Handler(RechargeClaimReward_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_GET_RECHARGE_ACTIVITY_INFO, new QEventCenter.Event_Handler(GetRechargeActivity_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_VIP_UPDATE_REWARD_RESPONSE, new QEventCenter.Event_Handler(RechargeWing_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_GET_OPEN_RECHARGE_ACTIVITIES, new QEventCenter.Event_Handler(GetExtraOpenRechargeActivity_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_MONTH_CARD_GET_REWARD, new QEventCenter.Event_Handler(GetMonthCardReward_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_TAB_REDMINE, new QEventCenter.Event_Handler(UpdateTabRemind_Handler));
         }
 
         void UpdateTabRemind_Handler(object param)

@@ -2410,7 +2410,7 @@ namespace MELVERIX
                         ','
                     });
                     float time = QCommon.PlayAnimation(actorBase, currAnimInfo[0], false, -1f, false);
-                    QEventCenter.Instance.SendTimerHandlerEvent(1001, new QEventCenter.Event_Handler(this.PlayAnimation), currAnimInfo[1], time, 1);
+                    QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, new QEventCenter.Event_Handler(this.PlayAnimation), currAnimInfo[1], time, 1);
                 }
             }
         }

@@ -349,7 +349,7 @@ namespace MELVERIX
                     {
                         SetSceneActive(scene, true);
                     }else{
-                        QEventCenter.Instance.RemoveTimerEvent(1001);
+                        QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_DEFAULT);
                         QUIManager.Instance.RemoveUIForChangeScene();
 
                                                 

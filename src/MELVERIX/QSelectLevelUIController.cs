@@ -171,20 +171,20 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(3115, OnUpdataPlayerInfo_Handler);
-            QEventCenter.Instance.RegisterEvent(2001, UpdateLevel_Handler);
-            QEventCenter.Instance.RegisterEvent(2004, UpdataBoxState);
-            QEventCenter.Instance.RegisterEvent(2005, OnChapterBattleCountBuySuccess);
-            QEventCenter.Instance.RegisterEvent(2360, RefreshPrivateChatCount_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_PHYSICALPOWER, OnUpdataPlayerInfo_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LEVEL_UPDATE_CHAPTER, UpdateLevel_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LEVEL_UPDATA_BOX, UpdataBoxState);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LEVEL_BUY_BATTLE_COUNT_SUCCESS, OnChapterBattleCountBuySuccess);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_COUNT, RefreshPrivateChatCount_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(3115, OnUpdataPlayerInfo_Handler);
-            QEventCenter.Instance.UnregisterEvent(2001, UpdateLevel_Handler);
-            QEventCenter.Instance.UnregisterEvent(2004, UpdataBoxState);
-            QEventCenter.Instance.UnregisterEvent(2005, OnChapterBattleCountBuySuccess);
-            QEventCenter.Instance.UnregisterEvent(2360, RefreshPrivateChatCount_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_PHYSICALPOWER, OnUpdataPlayerInfo_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LEVEL_UPDATE_CHAPTER, UpdateLevel_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LEVEL_UPDATA_BOX, UpdataBoxState);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LEVEL_BUY_BATTLE_COUNT_SUCCESS, OnChapterBattleCountBuySuccess);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PRIVATE_CHAT_UPDATE_COUNT, RefreshPrivateChatCount_Handler);
         }
 
         private void UpdateLevel_Handler(object param)

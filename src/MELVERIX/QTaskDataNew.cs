@@ -410,7 +410,7 @@ namespace MELVERIX
                 UpdateSealStep();
                 // With the quest line done every task counts as passed.
                 QTaskFunctionData.Instance.GetUnlockFunctionInfo(m_bAllTaskComplete ? int.MaxValue : TaskId);
-                QEventCenter.Instance.SendEvent(1406, TaskId);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_TASK_UNLOCK_FORMATION_POSITION, TaskId);
             }
             QEventCenter.Instance.SendEvent(QEventType.EVENT_TASK_UPDATE_INFO, null);
             return isNewTask;

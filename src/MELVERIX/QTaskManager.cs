@@ -446,7 +446,7 @@ namespace MELVERIX
                     case TaskType.TASK_CUT_SCENES:
                         // The cutscene is started through the timer event rather than called
                         // directly.
-                        QEventCenter.Instance.SendTimerHandlerEvent(1001, DoCutScenes, null, 0.2f , 1);
+                        QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, DoCutScenes, null, 0.2f , 1);
                         break;
 
                     case TaskType.TASK_CLIENT_SIMULATE_COMBAT:

@@ -135,22 +135,22 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent(2241, UpdateTotemStatus_Handler);
-			QEventCenter.Instance.RegisterEvent(2243, UpdateTotem_Handler);
-			QEventCenter.Instance.RegisterEvent(2244, TotemLoopLeft_Handler);
-			QEventCenter.Instance.RegisterEvent(2245, TotemLoopRight_Handler);
-			QEventCenter.Instance.RegisterEvent(2246, AnimFinished_Handler);
-			QEventCenter.Instance.RegisterEvent(2247, ActionFinished_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_TOTEM_UPDATE_LAYER_STATE, UpdateTotemStatus_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_TOTEM_UPDATE_NODE, UpdateTotem_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_TOTEM_LOOP_LEFT, TotemLoopLeft_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_TOTEM_LOOP_RIGHT, TotemLoopRight_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_TOTEM_NODE_ANIM_FINISHED, AnimFinished_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_TOTEM_NODE_ACTION_FINISHED, ActionFinished_Handler);
 		}
 
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent(2241, UpdateTotemStatus_Handler);
-			QEventCenter.Instance.UnregisterEvent(2243, UpdateTotem_Handler);
-			QEventCenter.Instance.UnregisterEvent(2244, TotemLoopLeft_Handler);
-			QEventCenter.Instance.UnregisterEvent(2245, TotemLoopRight_Handler);
-			QEventCenter.Instance.UnregisterEvent(2246, AnimFinished_Handler);
-			QEventCenter.Instance.UnregisterEvent(2247, ActionFinished_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_TOTEM_UPDATE_LAYER_STATE, UpdateTotemStatus_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_TOTEM_UPDATE_NODE, UpdateTotem_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_TOTEM_LOOP_LEFT, TotemLoopLeft_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_TOTEM_LOOP_RIGHT, TotemLoopRight_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_TOTEM_NODE_ANIM_FINISHED, AnimFinished_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_TOTEM_NODE_ACTION_FINISHED, ActionFinished_Handler);
 		}
 
 		private void LoadModels()
@@ -300,7 +300,7 @@ namespace MELVERIX
 		private void ActionFinished_Handler(object param)
 		{
 			int id = _data.GetOpenableNodeId(currentLoop);
-			QEventCenter.Instance.SendEvent(2242, currentLoop);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TOTEM_UPDATE_UI, currentLoop);
 			ShowUINodeTip(id);
 		}
 
@@ -308,8 +308,8 @@ namespace MELVERIX
 		{
 			// Pending timed anim and action events refer to the previous loop's nodes, so they are
 			// cleared before the loop is switched.
-			QEventCenter.Instance.RemoveTimerEvent(2246);
-			QEventCenter.Instance.RemoveTimerEvent(2247);
+			QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_UI_TOTEM_NODE_ANIM_FINISHED);
+			QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_UI_TOTEM_NODE_ACTION_FINISHED);
 			_data.ResetSignal();
 
 			currentLoop = loopID;
@@ -327,7 +327,7 @@ namespace MELVERIX
 			locator.localPosition = Vector3.zero;
 			m_totemsModels[currentPos].transform.parent = locator;
 
-			QEventCenter.Instance.SendEvent(2242, currentLoop);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TOTEM_UPDATE_UI, currentLoop);
 
 			int id = _data.GetOpenableNodeId(currentLoop);
 			ShowUINodeTip(id);
@@ -340,8 +340,8 @@ namespace MELVERIX
 		{
 			if(_data.isReady)
 			{
-				QEventCenter.Instance.RemoveTimerEvent(2246);
-				QEventCenter.Instance.RemoveTimerEvent(2247);
+				QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_UI_TOTEM_NODE_ANIM_FINISHED);
+				QEventCenter.Instance.RemoveTimerEvent(QEventType.EVENT_UI_TOTEM_NODE_ACTION_FINISHED);
 
 				int invert = left ? -1 : 1;
 				// Adding the count before the modulo keeps the sum non-negative when moving left,
@@ -441,7 +441,7 @@ namespace MELVERIX
 			if (parameters.preserve) {
 				currentLoop = parameters.loop;
 				parameters.locator.localPosition = Vector3.zero;
-				QEventCenter.Instance.SendEvent(2242, parameters.loop);
+				QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TOTEM_UPDATE_UI, parameters.loop);
 				int id = _data.GetOpenableNodeId (currentLoop);
 				ShowUINodeTip (id);
 				_data.SignalReady ();

@@ -136,14 +136,14 @@ namespace MELVERIX
         {
             // UpdateUI_Handler expects an int ring index as its parameter and will throw on any
             // other payload.
-            QEventCenter.Instance.RegisterEvent(2242, new QEventCenter.Event_Handler(UpdateUI_Handler));
-            QEventCenter.Instance.RegisterEvent(3111, new QEventCenter.Event_Handler(UpdatePlayerInfo_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_TOTEM_UPDATE_UI, new QEventCenter.Event_Handler(UpdateUI_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_PLAYER_INFO_DATA, new QEventCenter.Event_Handler(UpdatePlayerInfo_Handler));
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(2242, new QEventCenter.Event_Handler(UpdateUI_Handler));
-            QEventCenter.Instance.UnregisterEvent(3111, new QEventCenter.Event_Handler(UpdatePlayerInfo_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_TOTEM_UPDATE_UI, new QEventCenter.Event_Handler(UpdateUI_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_PLAYER_INFO_DATA, new QEventCenter.Event_Handler(UpdatePlayerInfo_Handler));
         }
 
         private void InitUI()
@@ -387,14 +387,14 @@ namespace MELVERIX
         {
             if (_locked)
                 return;
-            QEventCenter.Instance.SendEvent(2244, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TOTEM_LOOP_LEFT, null);
         }
 
         private void OnClick_BtnRight(GameObject obj)
         {
             if (_locked)
                 return;
-            QEventCenter.Instance.SendEvent(2245, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TOTEM_LOOP_RIGHT, null);
         }
 
         private void OnClick_ChangeLayer(GameObject obj)

@@ -121,18 +121,18 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(2282, new QEventCenter.Event_Handler(this.UpdateItemList_Handler));
-            QEventCenter.Instance.RegisterEvent(2287, new QEventCenter.Event_Handler(this.TradeResponseBuy_Handler));
-            QEventCenter.Instance.RegisterEvent(2291, new QEventCenter.Event_Handler(this.TradeSelectedResult_Handler));
-            QEventCenter.Instance.RegisterEvent(2293, new QEventCenter.Event_Handler(this.UpdateTradeList_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_TRADE_UPDATE_SEARCH_LIST, new QEventCenter.Event_Handler(this.UpdateItemList_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_TRADE_BUY_RESPONSE, new QEventCenter.Event_Handler(this.TradeResponseBuy_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_TRADE_SELECTED_RESULT, new QEventCenter.Event_Handler(this.TradeSelectedResult_Handler));
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_TRADE_UPDATE_LIST, new QEventCenter.Event_Handler(this.UpdateTradeList_Handler));
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(2282, new QEventCenter.Event_Handler(this.UpdateItemList_Handler));
-            QEventCenter.Instance.UnregisterEvent(2287, new QEventCenter.Event_Handler(this.TradeResponseBuy_Handler));
-            QEventCenter.Instance.UnregisterEvent(2291, new QEventCenter.Event_Handler(this.TradeSelectedResult_Handler));
-            QEventCenter.Instance.UnregisterEvent(2293, new QEventCenter.Event_Handler(this.UpdateTradeList_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_TRADE_UPDATE_SEARCH_LIST, new QEventCenter.Event_Handler(this.UpdateItemList_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_TRADE_BUY_RESPONSE, new QEventCenter.Event_Handler(this.TradeResponseBuy_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_TRADE_SELECTED_RESULT, new QEventCenter.Event_Handler(this.TradeSelectedResult_Handler));
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_TRADE_UPDATE_LIST, new QEventCenter.Event_Handler(this.UpdateTradeList_Handler));
         }
 
         /// <summary>
@@ -1677,7 +1677,7 @@ namespace MELVERIX
         {
             int selectBuyGroup = this.data.mInternalData.GetSelectBuyGroup(this.level1MenuIndex, this.level2MenuIndex);
             QUIManager.Instance.CreateUI("UI_TradeSelect");
-            QEventCenter.Instance.SendEvent(2290, selectBuyGroup);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_TRADE_SELECT_BUY, selectBuyGroup);
         }
 
         /// <summary>

@@ -222,7 +222,7 @@ namespace MELVERIX
             // The grid position is reset on a short timer instead of at once, so that it is
             // applied after the expand tween has started. It restores the template's y so that the
             // sub-list is not left scrolled.
-            QEventCenter.Instance.SendTimerActionEvent(1530, target =>
+            QEventCenter.Instance.SendTimerActionEvent(QEventType.EVENT_FIGHT_PLAY_SOUND, target =>
             {
                 Transform transform = (Transform) target;
                 if (transform != null)

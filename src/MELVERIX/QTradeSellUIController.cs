@@ -62,12 +62,12 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(2281, this.UpdateSellingList_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_TRADE_UPDATE_SELL_LIST, this.UpdateSellingList_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(2281, this.UpdateSellingList_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_TRADE_UPDATE_SELL_LIST, this.UpdateSellingList_Handler);
         }
 
         private void InitLang()

@@ -65,16 +65,16 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(3111, this.UpdatePlayerInfoData_Handler);
-            QEventCenter.Instance.RegisterEvent(2431, this.UpdateMarketTab_Handler);
-            QEventCenter.Instance.RegisterEvent(5350, this.RefreshDiamondShow_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_UPDATE_PLAYER_INFO_DATA, this.UpdatePlayerInfoData_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_MARKET_UPDATE_TAB, this.UpdateMarketTab_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_REFRESH_DIAMOND_SHOW, this.RefreshDiamondShow_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(3111, this.UpdatePlayerInfoData_Handler);
-            QEventCenter.Instance.UnregisterEvent(2431, this.UpdateMarketTab_Handler);
-            QEventCenter.Instance.UnregisterEvent(5350, this.RefreshDiamondShow_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_UPDATE_PLAYER_INFO_DATA, this.UpdatePlayerInfoData_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_MARKET_UPDATE_TAB, this.UpdateMarketTab_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_REFRESH_DIAMOND_SHOW, this.RefreshDiamondShow_Handler);
         }
 
         private void InitUI()

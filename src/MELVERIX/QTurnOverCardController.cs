@@ -49,8 +49,8 @@ namespace MELVERIX
             b_register = true;
             UIEventListener.Get(Back).onClick = OnClick_Back;
             UIEventListener.Get(Icon.gameObject).onClick = OnClick_Front;
-            QEventCenter.Instance.RegisterEvent(1902, PickUpCardFinish_Handler);
-            QEventCenter.Instance.RegisterEvent(1905, PickUpRestCards_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_RESULT_PICK_UP_CARD_FORBID, PickUpCardFinish_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_RESULT_PICK_UP_REST_CARD, PickUpRestCards_Handler);
         }
 
         public void UnregisterEvent()
@@ -62,8 +62,8 @@ namespace MELVERIX
             b_unregister = true;
             UIEventListener.Get(Back).onClick = null;
             UIEventListener.Get(Icon.gameObject).onClick = null;
-            QEventCenter.Instance.UnregisterEvent(1902, PickUpCardFinish_Handler);
-            QEventCenter.Instance.UnregisterEvent(1905, PickUpRestCards_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_RESULT_PICK_UP_CARD_FORBID, PickUpCardFinish_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_RESULT_PICK_UP_REST_CARD, PickUpRestCards_Handler);
         }
 
         void PickUpCardFinish_Handler(object param)
@@ -77,17 +77,17 @@ namespace MELVERIX
         void OnClick_CardTips(GameObject obj)
         {
             int index = QCommon.GetIntFromStringEnding(obj.name);
-            QEventCenter.Instance.SendEvent(1906, index);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_RESULT_SHOW_CARD_TIPS, index);
         }
 
         void OnClick_Back(GameObject obj)
         {
             int index = QCommon.GetIntFromStringEnding(obj.name);
-            QEventCenter.Instance.SendEvent(1901, index);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_RESULT_PICK_UP_CARD_START, index);
             // Sent before PickUpCard and before m_Selected is set; every card, this one included,
             // gets 1905 and schedules its own reveal one second later.
-            QEventCenter.Instance.SendEvent(1905);
-            QEventCenter.Instance.SendEvent(1902);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_RESULT_PICK_UP_REST_CARD);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_RESULT_PICK_UP_CARD_FORBID);
             PickUpCard();
             // Set here so this card's reveal ends with the particle effect, and so the delayed
             // TurnOverRestCards skips it.
@@ -99,7 +99,7 @@ namespace MELVERIX
         {
             // One-shot timer of one second, giving the chosen card time to finish its own flip
             // before the others turn.
-            QEventCenter.Instance.SendTimerHandlerEvent(1001, TurnOverRestCards, null, 1f, 1);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, TurnOverRestCards, null, 1f, 1);
         }
 
         void TurnOverRestCards(object param)

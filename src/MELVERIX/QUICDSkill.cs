@@ -250,19 +250,19 @@ namespace MELVERIX
             UIEventListener.Get(gameObject).onPress = OnPress_BtnSkill;
 
             QEventCenter eventCenter = QEventCenter.Instance;
-            eventCenter.RegisterEvent(1567, UpdateActorTolerance_Handler);
-            eventCenter.RegisterEvent(2709, ShowSkillIcon_Handler);
-            eventCenter.RegisterEvent(1513, UseSkillFail_Handler);
-            eventCenter.RegisterEvent(1590, UpdateActorState_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_TOLERANCE, UpdateActorTolerance_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_FIRST_COMBAT_SHOW_SKILL_ICON, ShowSkillIcon_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_FIGHT_USE_SKILL_FAILED, UseSkillFail_Handler);
+            eventCenter.RegisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_STATE, UpdateActorState_Handler);
         }
 
         protected override void UnregisterEvent()
         {
             QEventCenter eventCenter = QEventCenter.Instance;
-            eventCenter.UnregisterEvent(1567, UpdateActorTolerance_Handler);
-            eventCenter.UnregisterEvent(2709, ShowSkillIcon_Handler);
-            eventCenter.UnregisterEvent(1513, UseSkillFail_Handler);
-            eventCenter.UnregisterEvent(1590, UpdateActorState_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_TOLERANCE, UpdateActorTolerance_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_FIRST_COMBAT_SHOW_SKILL_ICON, ShowSkillIcon_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_FIGHT_USE_SKILL_FAILED, UseSkillFail_Handler);
+            eventCenter.UnregisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_STATE, UpdateActorState_Handler);
         }
 
         void InitUI()
@@ -445,7 +445,7 @@ namespace MELVERIX
             {
                 // Timer with a 0.3 s delay: 4.7 is its payload, and DoBeginRealCd unboxes it as a
                 // float.
-                QEventCenter.Instance.SendTimerHandlerEvent(1001, DoBeginRealCd, time - cdLeft, cdLeft);
+                QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, DoBeginRealCd, time - cdLeft, cdLeft);
             }
             else
             {
@@ -589,7 +589,7 @@ namespace MELVERIX
                                         skill_id = _skillId,
                                         position_id = actorController.PositionId
                                     };
-                                    QEventCenter.Instance.SendEvent(1504, push);
+                                    QEventCenter.Instance.SendEvent(QEventType.EVENT_FIGHT_RECEIVE_SKILL, push);
                                 }
                                 else
                                 {
@@ -598,7 +598,7 @@ namespace MELVERIX
                                         HideGuide();
                                     }
 
-                                    QEventCenter.Instance.SendEvent(1503, _skillId);
+                                    QEventCenter.Instance.SendEvent(QEventType.EVENT_FIGHT_SELECT_SKILL, _skillId);
                                 }
                             }
                         }
@@ -642,7 +642,7 @@ namespace MELVERIX
 
             tp.duration = HighLightDuration;
             tp.PlayForward();
-            QEventCenter.Instance.SendTimerHandlerEvent(1001, PlayHightLightEffect_Finished, null, HighLightDuration);
+            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.CORE_DEFAULT, PlayHightLightEffect_Finished, null, HighLightDuration);
         }
 
         void PlayHightLightEffect_Finished(object param)
@@ -758,7 +758,7 @@ namespace MELVERIX
                 var param = new QFightGuideParam();
                 param.type = QFightGuideType.SKILL;
                 param.trans = transform;
-                QEventCenter.Instance.SendEvent(1584, param);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_SHOW_GUIDE, param);
             }
         }
 
@@ -766,7 +766,7 @@ namespace MELVERIX
         {
             if (skillIndex == 0)
             {
-                QEventCenter.Instance.SendEvent(1585, QFightGuideType.SKILL);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_HIDE_GUIDE, QFightGuideType.SKILL);
             }
         }
     }

@@ -159,7 +159,7 @@ namespace MELVERIX
 
                 // wait for the particle effect finish
                 QEventCenter.Instance.SendTimerHandlerEvent(
-                    2271,
+                    QEventType.EVENT_UI_EQUIPMENT_ENHANCE_LEVEL_UP_TIMER,
                     PercentOneByOneWithLeveUp_Finished,
                     null, 0.2f);
 
@@ -181,7 +181,7 @@ namespace MELVERIX
             // runs to enhancedProgress on the new ring.
             Init(enhanceParam.NewMaxNum);
             // change the data 
-            QEventCenter.Instance.SendEvent(2263, enhanceParam);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_EQUIPMENT_ENHANCE_LEVEL_UP, enhanceParam);
             // half-way, change the state
             currentIndex = 0;
             PlayParticleEffect(false);
@@ -227,7 +227,7 @@ namespace MELVERIX
             {
                 CancelInvoke("SetPercentOneByOne");
                 // notify the enhance view that the particle effect have finish
-                QEventCenter.Instance.SendEvent(2264, null);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_EQUIPMENT_ENHANCE_FINISH, null);
             }
         }
 

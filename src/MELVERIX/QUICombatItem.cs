@@ -59,18 +59,18 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent(1559, UseCombatItemFailed_Handler);
-            QEventCenter.Instance.RegisterEvent(1558, PushUseCombatItem_Handler);
-            QEventCenter.Instance.RegisterEvent(1590, UpdateActorState_Handler);
-			QEventCenter.Instance.RegisterEvent(1560, SelectCombatItemTarget_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FIGHT_USE_COMBAT_ITEM_FAILED, UseCombatItemFailed_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FIGHT_PUSH_USE_COMBAT_ITEM, PushUseCombatItem_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_STATE, UpdateActorState_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FIGHT_SELECT_COMBAT_ITEM_TARGET, SelectCombatItemTarget_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent(1559, UseCombatItemFailed_Handler);
-            QEventCenter.Instance.UnregisterEvent(1558, PushUseCombatItem_Handler);
-            QEventCenter.Instance.UnregisterEvent(1590, UpdateActorState_Handler);
-			QEventCenter.Instance.UnregisterEvent(1560, SelectCombatItemTarget_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FIGHT_USE_COMBAT_ITEM_FAILED, UseCombatItemFailed_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FIGHT_PUSH_USE_COMBAT_ITEM, PushUseCombatItem_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_FIGHT_UPDATE_ACTOR_STATE, UpdateActorState_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FIGHT_SELECT_COMBAT_ITEM_TARGET, SelectCombatItemTarget_Handler);
         }
 
         private void InitUI()

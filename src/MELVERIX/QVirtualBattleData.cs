@@ -23,12 +23,12 @@ namespace MELVERIX
         protected override void RegisterMsgHandler()
         {
             QMessageService.Instance.RegisterMsg(6072, PushStartVirtualBattleMatch_Handler);
-            QEventCenter.Instance.RegisterEvent(1047, TickVirtualCountDown_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CORE_VIRTUAL_BATTLE_CUTDOWN, TickVirtualCountDown_Handler);
         }
         protected override void UnregisterMsgHandler()
         {
             QMessageService.Instance.UnregisterMsg(6072, PushStartVirtualBattleMatch_Handler);
-            QEventCenter.Instance.UnregisterEvent(1047, TickVirtualCountDown_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CORE_VIRTUAL_BATTLE_CUTDOWN, TickVirtualCountDown_Handler);
         }
         protected override void DoInit()
         {
@@ -48,7 +48,7 @@ namespace MELVERIX
         public override void Cleanup()
         {
             // Stops the repeating countdown timer started by SetVirtualBattleEvent.
-            QEventCenter.Instance.RemoveTimerEvent(1047);
+            QEventCenter.Instance.RemoveTimerEvent(QEventType.CORE_VIRTUAL_BATTLE_CUTDOWN);
         }
         [ExportToLua]
         public void CloseVirtualBattleUI()
@@ -70,7 +70,7 @@ namespace MELVERIX
             // Seed the countdown before starting the repeating one-second timer, so the first tick
             // decrements a fresh value.
             mCutDownTime = GetCutDownTime();
-            QEventCenter.Instance.SendTimerEvent(1047, null, 1f, false, -1);
+            QEventCenter.Instance.SendTimerEvent(QEventType.CORE_VIRTUAL_BATTLE_CUTDOWN, null, 1f, false, -1);
         }
 
         [ExportToLua]
@@ -103,11 +103,11 @@ namespace MELVERIX
                     // covers a countdown that reaches zero slightly before Para2.
                     if (QYGlobalData.Instance.GetCurrSeconds()+20 > GetTimeByString(Misc.Para2))
                     {
-                        QEventCenter.Instance.SendEvent(3356, false);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_VIRTUAL_BATTLE_REFRESH_STATE, false);
                     }
                     else
                     {
-                        QEventCenter.Instance.SendEvent(3356, true);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_VIRTUAL_BATTLE_REFRESH_STATE, true);
                     }
                 }
             }
@@ -164,7 +164,7 @@ namespace MELVERIX
             }
             // Event 1622 is sent with null here, while SetMatchResult sends it with the match
             // flag.
-            QEventCenter.Instance.SendEvent(1622, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_MAP_SHOW_MATCH_STATE, null);
         }
 
         private int GetTimeByString(string TimeString)
@@ -258,7 +258,7 @@ namespace MELVERIX
             {
                 PlayerPrepareStateList[i].prepare_state = false;
             }
-            QEventCenter.Instance.SendEvent(3361, null);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_VIRTUAL_BATTLE_RESET_STATE, null);
         }
         [ExportToLua]
         public void AddPreareDto(int left_time, bool open_function, int player_id, bool prepare_state)
@@ -311,7 +311,7 @@ namespace MELVERIX
             switch (Push.error)
             {
                 case 0:
-                    QEventCenter.Instance.SendEvent(1622, Push.match);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_MAP_SHOW_MATCH_STATE, Push.match);
                     break;
                 case 1:
                     tempString = QLanguage.GetLangCustom("Team_have_no_prepare");

@@ -155,7 +155,7 @@ namespace MELVERIX
 
 			// Event 3112 and both reminder checks fire on every call, even when the mask is 0 and
 			// nothing was sorted.
-			QEventCenter.Instance.SendEvent(3112);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_UPDATE_BAG_DATA);
             QYEquipmentData.Instance.UpdateEquipmentRemind();
             QSignetData.instance.CheckReminderWhenBagChanged();
 		}
@@ -1472,7 +1472,7 @@ namespace MELVERIX
 				FullTabArray[i] = (count >= BagGoodsCountLimitArray[i]);
 			}
 
-			QEventCenter.Instance.SendEvent(2215);///< 通知底部bag文字是否显示为红色
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_BAG_UPDATE_FULL_STATE);///< 通知底部bag文字是否显示为红色
 		}
 
 		[ExportToLua]

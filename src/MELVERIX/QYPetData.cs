@@ -567,7 +567,7 @@ namespace MELVERIX
                 remindParam.type = QRemindType.Pet_TARGET;
                 remindParam.hasNew = QPetData.Instance.CheckPetTargetCompleted();
                 QNewEventRemindManager.Instance.UpdateRemind(remindParam);
-                QEventCenter.Instance.SendEvent(5251, -1);
+                QEventCenter.Instance.SendEvent(QEventType.EVENT_UPDATE_PET_TARGET, -1);
             }
 
             return necessary_refresh;
