@@ -546,14 +546,14 @@ namespace MELVERIX
                     credit_id = credit_id,
                     count = Count
                 };
-                QMessageService.Instance.SendLogicMsg(5854, msg);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_BUY_CREDIT_ITEM, msg);
             }
         }
 
         public void RequestGetAdvancedPvpInfo()
         {
             GetAdvancedPvpInfoRequest msg = new GetAdvancedPvpInfoRequest();
-            QMessageService.Instance.SendLogicMsg(5852, msg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_ADVANCED_PVP_INFO, msg);
         }
 
         public void RequestGetAdvancedPvpRank(int type)
@@ -561,13 +561,13 @@ namespace MELVERIX
             GetAdvancedPvpRankRequest msg = new GetAdvancedPvpRankRequest {
                 type = type
             };
-            QMessageService.Instance.SendLogicMsg(5853, msg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_ADVANCED_PVP_RANK, msg);
         }
 
         public void RequestGetAdvancedPvpWinners()
         {
             GetAdvancedPvpWinnersRequest msg = new GetAdvancedPvpWinnersRequest();
-            QMessageService.Instance.SendLogicMsg(5855, msg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_ADVANCED_PVP_WINNERS, msg);
         }
 
         public void RequestJoinAdvancedPvpCombat(bool combat)
@@ -575,7 +575,7 @@ namespace MELVERIX
             JoinAdvancedPvpCombatRequest request = new JoinAdvancedPvpCombatRequest {
                 combat = combat
             };
-            QMessageService.Instance.SendLogicMsg(5857, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_JOIN_ADVANCED_PVP_COMBAT, request);
         }
 
         /// <summary>
@@ -593,7 +593,7 @@ namespace MELVERIX
                 is_match = is_match,
                 type = (this.nType == AdvancedPvpType.ADVANCED_PVP_NO) ? this.mSelectType : this.nType
             };
-            QMessageService.Instance.SendLogicMsg(5850, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_MATCH_ADVANCED_PVP, request);
         }
 
         /// <summary>
@@ -621,13 +621,13 @@ namespace MELVERIX
         /// </summary>
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg(5852, new QMessageService.Message_Handler(this.AdvancedPVPInfoResponse_Handler));
-            QMessageService.Instance.RegisterMsg(5850, new QMessageService.Message_Handler(this.MacthAdvancedPvpResponse_Handler));
-            QMessageService.Instance.RegisterMsg(5853, new QMessageService.Message_Handler(this.GetAdvancedPvpRankResponse_Handler));
-            QMessageService.Instance.RegisterMsg(5854, new QMessageService.Message_Handler(this.BuyCreditItemResponse_Handler));
-            QMessageService.Instance.RegisterMsg(5865, new QMessageService.Message_Handler(this.PushFunctionState_Handler));
-            QMessageService.Instance.RegisterMsg(5855, new QMessageService.Message_Handler(this.GetAdvancedPvpWinnersResponse_Handler));
-            QMessageService.Instance.RegisterMsg(5857, new QMessageService.Message_Handler(this.GetJoinAdvancedPVPCombatResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_ADVANCED_PVP_INFO, new QMessageService.Message_Handler(this.AdvancedPVPInfoResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_MATCH_ADVANCED_PVP, new QMessageService.Message_Handler(this.MacthAdvancedPvpResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_ADVANCED_PVP_RANK, new QMessageService.Message_Handler(this.GetAdvancedPvpRankResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_BUY_CREDIT_ITEM, new QMessageService.Message_Handler(this.BuyCreditItemResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_FUNCTION_STATE, new QMessageService.Message_Handler(this.PushFunctionState_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_ADVANCED_PVP_WINNERS, new QMessageService.Message_Handler(this.GetAdvancedPvpWinnersResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_JOIN_ADVANCED_PVP_COMBAT, new QMessageService.Message_Handler(this.GetJoinAdvancedPVPCombatResponse_Handler));
         }
 
         /// <summary>
@@ -636,13 +636,13 @@ namespace MELVERIX
         /// </summary>
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg(5852, new QMessageService.Message_Handler(this.AdvancedPVPInfoResponse_Handler));
-            QMessageService.Instance.UnregisterMsg(5850, new QMessageService.Message_Handler(this.MacthAdvancedPvpResponse_Handler));
-            QMessageService.Instance.UnregisterMsg(5853, new QMessageService.Message_Handler(this.GetAdvancedPvpRankResponse_Handler));
-            QMessageService.Instance.UnregisterMsg(5854, new QMessageService.Message_Handler(this.BuyCreditItemResponse_Handler));
-            QMessageService.Instance.UnregisterMsg(5865, new QMessageService.Message_Handler(this.PushFunctionState_Handler));
-            QMessageService.Instance.UnregisterMsg(5855, new QMessageService.Message_Handler(this.GetAdvancedPvpWinnersResponse_Handler));
-            QMessageService.Instance.UnregisterMsg(5857, new QMessageService.Message_Handler(this.GetJoinAdvancedPVPCombatResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_ADVANCED_PVP_INFO, new QMessageService.Message_Handler(this.AdvancedPVPInfoResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_MATCH_ADVANCED_PVP, new QMessageService.Message_Handler(this.MacthAdvancedPvpResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_ADVANCED_PVP_RANK, new QMessageService.Message_Handler(this.GetAdvancedPvpRankResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_BUY_CREDIT_ITEM, new QMessageService.Message_Handler(this.BuyCreditItemResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_FUNCTION_STATE, new QMessageService.Message_Handler(this.PushFunctionState_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_ADVANCED_PVP_WINNERS, new QMessageService.Message_Handler(this.GetAdvancedPvpWinnersResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_JOIN_ADVANCED_PVP_COMBAT, new QMessageService.Message_Handler(this.GetJoinAdvancedPVPCombatResponse_Handler));
         }
 
         /// <summary>

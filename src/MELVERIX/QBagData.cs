@@ -44,28 +44,28 @@ namespace MELVERIX
 		/// </summary>
 		protected override void RegisterMsgHandler()
 		{
-			QMessageService.Instance.RegisterMsg(1626, new QMessageService.Message_Handler(this.UseMaterialResponse_Handler));
-			QMessageService.Instance.RegisterMsg(1628, new QMessageService.Message_Handler(this.SellItemResponse_Handler));
-			QMessageService.Instance.RegisterMsg(5414, new QMessageService.Message_Handler(this.SellToMarketResponse_Handler));
-			QMessageService.Instance.RegisterMsg(2019, new QMessageService.Message_Handler(this.ComposeGemResponse_Handler));
-			QMessageService.Instance.RegisterMsg(2022, new QMessageService.Message_Handler(this.DecomposeResponse_Handler));
-			QMessageService.Instance.RegisterMsg(6104, new QMessageService.Message_Handler(this.UseTreasureMapResponse_Handler));
-			QMessageService.Instance.RegisterMsg(6105, new QMessageService.Message_Handler(this.TriggerTreasureMapResponse_Handler));
-			QMessageService.Instance.RegisterMsg(5948, new QMessageService.Message_Handler(this.ChangeCombatItemStateResponse_Handler));
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_USE_MATERIAL, new QMessageService.Message_Handler(this.UseMaterialResponse_Handler));
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_SELL_ITEM, new QMessageService.Message_Handler(this.SellItemResponse_Handler));
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_SELL_TO_MARKET, new QMessageService.Message_Handler(this.SellToMarketResponse_Handler));
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_COMPOSE_GEM, new QMessageService.Message_Handler(this.ComposeGemResponse_Handler));
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_DECOMPOSE_GEM, new QMessageService.Message_Handler(this.DecomposeResponse_Handler));
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_USE_TREASURE_MAP, new QMessageService.Message_Handler(this.UseTreasureMapResponse_Handler));
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_TRIGGER_TREASURE_MAP, new QMessageService.Message_Handler(this.TriggerTreasureMapResponse_Handler));
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CHANGE_COMBAT_ITEM_STATE, new QMessageService.Message_Handler(this.ChangeCombatItemStateResponse_Handler));
 			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, new QEventCenter.Event_Handler(this.PlayerDataChange_Handler));
 			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_BAG_USE_ANOTHER_TREASURE_MAP, new QEventCenter.Event_Handler(this.UseAnotherTreasureMap_Handler));
 		}
 
 		protected override void UnregisterMsgHandler()
 		{
-			QMessageService.Instance.UnregisterMsg(1626, new QMessageService.Message_Handler(this.UseMaterialResponse_Handler), null);
-			QMessageService.Instance.UnregisterMsg(1628, new QMessageService.Message_Handler(this.SellItemResponse_Handler), null);
-			QMessageService.Instance.UnregisterMsg(5414, new QMessageService.Message_Handler(this.SellToMarketResponse_Handler), null);
-			QMessageService.Instance.UnregisterMsg(2019, new QMessageService.Message_Handler(this.ComposeGemResponse_Handler), null);
-			QMessageService.Instance.UnregisterMsg(2022, new QMessageService.Message_Handler(this.DecomposeResponse_Handler), null);
-			QMessageService.Instance.UnregisterMsg(6104, new QMessageService.Message_Handler(this.UseTreasureMapResponse_Handler), null);
-			QMessageService.Instance.UnregisterMsg(6105, new QMessageService.Message_Handler(this.TriggerTreasureMapResponse_Handler), null);
-			QMessageService.Instance.UnregisterMsg(5948, new QMessageService.Message_Handler(this.ChangeCombatItemStateResponse_Handler), null);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_USE_MATERIAL, new QMessageService.Message_Handler(this.UseMaterialResponse_Handler), null);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_SELL_ITEM, new QMessageService.Message_Handler(this.SellItemResponse_Handler), null);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_SELL_TO_MARKET, new QMessageService.Message_Handler(this.SellToMarketResponse_Handler), null);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_COMPOSE_GEM, new QMessageService.Message_Handler(this.ComposeGemResponse_Handler), null);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_DECOMPOSE_GEM, new QMessageService.Message_Handler(this.DecomposeResponse_Handler), null);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_USE_TREASURE_MAP, new QMessageService.Message_Handler(this.UseTreasureMapResponse_Handler), null);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_TRIGGER_TREASURE_MAP, new QMessageService.Message_Handler(this.TriggerTreasureMapResponse_Handler), null);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CHANGE_COMBAT_ITEM_STATE, new QMessageService.Message_Handler(this.ChangeCombatItemStateResponse_Handler), null);
 			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, new QEventCenter.Event_Handler(this.PlayerDataChange_Handler));
 			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_BAG_USE_ANOTHER_TREASURE_MAP, new QEventCenter.Event_Handler(this.UseAnotherTreasureMap_Handler));
 		}
@@ -86,7 +86,7 @@ namespace MELVERIX
 				y = y,
 				z = z
 			};
-			QMessageService.Instance.SendLogicMsg(1626, msg);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_USE_MATERIAL, msg);
 		}
 
 		public void RequestFlowerCompound(int cfgId, int num)
@@ -96,7 +96,7 @@ namespace MELVERIX
 				cfg_id = cfgId,
 				compound_num = num
 			};
-			QMessageService.Instance.SendLogicMsg(4318, msg);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_COMPOUND_FLOWER, msg);
 		}
 
 		private void UseMaterialResponse_Handler(QProtoMessage msg)
@@ -112,7 +112,7 @@ namespace MELVERIX
 				cfg_id = cfg_id,
 				compose_num = count
 			};
-			QMessageService.Instance.SendLogicMsg(1630, msg);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_COMPOSE_PET_EGG, msg);
 		}
 
 		public void RequestSellItem(int id, int cfg_id, int count)
@@ -123,7 +123,7 @@ namespace MELVERIX
 				cfg_id = cfg_id,
 				count = count
 			};
-			QMessageService.Instance.SendLogicMsg(1628, msg);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_SELL_ITEM, msg);
 		}
 
 		private void SellItemResponse_Handler(QProtoMessage msg)
@@ -138,7 +138,7 @@ namespace MELVERIX
 				cfg_id = itemId,
 				count = count
 			};
-			QMessageService.Instance.SendLogicMsg(5414, msg);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_SELL_TO_MARKET, msg);
 		}
 
 		private void SellToMarketResponse_Handler(QProtoMessage msg)
@@ -155,7 +155,7 @@ namespace MELVERIX
 				gem_cfg_id = gemCfgId,
 				compose_num = composeCount
 			};
-			QMessageService.Instance.SendLogicMsg(2019, msg);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_COMPOSE_GEM, msg);
 		}
 
 		private void ComposeGemResponse_Handler(QProtoMessage msg)
@@ -171,7 +171,7 @@ namespace MELVERIX
 				gem_cfg_id = gemCfgId,
 				gem_num = count
 			};
-			QMessageService.Instance.SendLogicMsg(2022, msg);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_DECOMPOSE_GEM, msg);
 		}
 
 		private void DecomposeResponse_Handler(QProtoMessage msg)
@@ -186,7 +186,7 @@ namespace MELVERIX
 			{
 				cfg_id = (this.cacheUsedTreasureMapCfgId = cfgId)
 			};
-			QMessageService.Instance.SendLogicMsg(6104, msg);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_USE_TREASURE_MAP, msg);
 		}
 
 		/// <summary>
@@ -246,7 +246,7 @@ namespace MELVERIX
 				{
 					cfg_id = this.cacheUsedTreasureMapCfgId
 				};
-				QMessageService.Instance.SendLogicMsg(6105, msg);
+				QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_TRIGGER_TREASURE_MAP, msg);
 			}
 		}
 
@@ -291,7 +291,7 @@ namespace MELVERIX
 				item_cfg_id = cfgId,
 				is_common = isCommon
 			};
-			QMessageService.Instance.SendLogicMsg(5948, msg);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CHANGE_COMBAT_ITEM_STATE, msg);
 		}
 
 		private void ChangeCombatItemStateResponse_Handler(QProtoMessage msg)

@@ -274,10 +274,10 @@ namespace MELVERIX
         private void RegisterMsgHandler()
         {
 			//global  
-			QMessageService.Instance.RegisterMsg(1246, Handler_LoginChatServerResponse);
-			QMessageService.Instance.RegisterMsg(1234, Handler_ChatPushResponse);
-            QMessageService.Instance.RegisterMsg(1244, Handler_RequestChatVoice);
-        	QMessageService.Instance.RegisterMsg(1248, Handler_GetChatHyperLinkInfo);
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_LOGIN_CHAT_SERVER, Handler_LoginChatServerResponse);
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_RECEIVE_CHAT, Handler_ChatPushResponse);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_CHAT_SOUND, Handler_RequestChatVoice);
+        	QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_CHAT_HYPER_LINK_INFO, Handler_GetChatHyperLinkInfo);
 			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_ONLINE_IN_CHAT, Handler_ChatOnLine);
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_OFFLINE_IN_CHAT, Handler_ChatOffLine);
         	QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_CHAT_VOICE_OVERTIME, Handler_VoiceOverTime);
@@ -287,10 +287,10 @@ namespace MELVERIX
 
         private void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg(1246, Handler_LoginChatServerResponse);
-            QMessageService.Instance.UnregisterMsg(1234, Handler_ChatPushResponse);
-            QMessageService.Instance.UnregisterMsg(1244, Handler_RequestChatVoice);
-            QMessageService.Instance.UnregisterMsg(1248, Handler_GetChatHyperLinkInfo);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_LOGIN_CHAT_SERVER, Handler_LoginChatServerResponse);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_RECEIVE_CHAT, Handler_ChatPushResponse);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_CHAT_SOUND, Handler_RequestChatVoice);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_CHAT_HYPER_LINK_INFO, Handler_GetChatHyperLinkInfo);
 
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_ONLINE_IN_CHAT, Handler_ChatOnLine);
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_OFFLINE_IN_CHAT, Handler_ChatOffLine);
@@ -320,7 +320,7 @@ namespace MELVERIX
             LoginChatServerRequest req = new LoginChatServerRequest();
             req.player_id = QLoginData.Instance.playerId;
             req.identifying_code = QLoginData.Instance.identifyingCode;
-            QMessageService.Instance.SendChatMsg(1246, req);
+            QMessageService.Instance.SendChatMsg((int)MsgIdEnum.MSG_LOGIN_CHAT_SERVER, req);
             // Timer 1226 fires the retry handler after CHAT_LOGIN_RETRY_INV. A successful response
             // removes it, and a failed response only logs, so the timer is what drives the next
             // attempt.
@@ -388,7 +388,7 @@ namespace MELVERIX
                 send_msg.sound = sound; 
             }
 
-            QMessageService.Instance.SendChatMsg(1232, send_msg);
+            QMessageService.Instance.SendChatMsg((int)MsgIdEnum.MSG_SEND_CHAT, send_msg);
 
             // 自己也向自己发送聊天记录 当然屏蔽没有发送成功的情况 
             localControl.AddChatSendHistory(send_msg);
@@ -452,7 +452,7 @@ namespace MELVERIX
                     break;
                 }
             }
-            QMessageService.Instance.SendLogicMsg(1248, req);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_CHAT_HYPER_LINK_INFO, req);
         }
 
         private void Handler_GetChatHyperLinkInfo(QProtoMessage msg)
@@ -472,7 +472,7 @@ namespace MELVERIX
             req.map_id =mapID;
             req.sound_id = soundID;
             req.guild_id = guildID;
-            QMessageService.Instance.SendChatMsg(1244, req);
+            QMessageService.Instance.SendChatMsg((int)MsgIdEnum.MSG_GET_CHAT_SOUND, req);
 			// Only one length is kept. If two voice requests overlap, the clip that arrives is
 			// played with the length of the latest request.
 			_lastRQVoiceLength = soundTimeLength;

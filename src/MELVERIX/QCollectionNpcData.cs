@@ -68,9 +68,9 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg(5211, ResponseGetCollectionNpcList_Handler);       // 收到获得当前采集点NPC列表, 此消息在地图进入OK后采集NPC数据初始化
-            QMessageService.Instance.RegisterMsg(5213, ResponseCollectNpc_Handler);                 // 收到采集NPC点之后
-            QMessageService.Instance.RegisterMsg(5214, PushNpcCollected_Handler);                   // 收到npc点的刷新
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_COLLECTION_NPC_LIST, ResponseGetCollectionNpcList_Handler);       // 收到获得当前采集点NPC列表, 此消息在地图进入OK后采集NPC数据初始化
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_COLLECT_NPC, ResponseCollectNpc_Handler);                 // 收到采集NPC点之后
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.PUSH_NPC_COLLECTED, PushNpcCollected_Handler);                   // 收到npc点的刷新
 
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_COLLECTION_NPC_LOAD_FINISH, LoadNpcFinish_Handler);          // 在加载npc模型结束以后
             // Event 3110 carries pushes for many messages. PlayerDataChange_Handler only acts on
@@ -80,9 +80,9 @@ namespace MELVERIX
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg(5211, ResponseGetCollectionNpcList_Handler);
-            QMessageService.Instance.UnregisterMsg(5213, ResponseCollectNpc_Handler);
-            QMessageService.Instance.UnregisterMsg(5214, PushNpcCollected_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_COLLECTION_NPC_LIST, ResponseGetCollectionNpcList_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_COLLECT_NPC, ResponseCollectNpc_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.PUSH_NPC_COLLECTED, PushNpcCollected_Handler);
 
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_COLLECTION_NPC_LOAD_FINISH, LoadNpcFinish_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, PlayerDataChange_Handler);
@@ -157,7 +157,7 @@ namespace MELVERIX
             {
                 map_id = mapId
             };
-            QMessageService.Instance.SendLogicMsg(5211, msg);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_COLLECTION_NPC_LIST, msg);
         }
 
         /// <summary>
@@ -293,7 +293,7 @@ namespace MELVERIX
             // Only one pending request is remembered. A second request before the reply overwrites
             // it, and progress is credited to the later id.
             m_CurrentCollectNpcCfgId = cfgId;
-            QMessageService.Instance.SendLogicMsg(5213, msg);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_COLLECT_NPC, msg);
         }
 
         /// <summary>

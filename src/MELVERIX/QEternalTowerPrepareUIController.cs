@@ -38,13 +38,13 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QMessageService.Instance.RegisterMsg(5922, ChallengeCombatResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeCombatResponse_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_ETERNAL_TOWER_CHANGE_PET, ChangeFormation_Handler);
         }
 
         protected override void UnregisterEvent()
         {
-            QMessageService.Instance.UnregisterMsg(5922, ChallengeCombatResponse_Handler, null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeCombatResponse_Handler, null);
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_ETERNAL_TOWER_CHANGE_PET, ChangeFormation_Handler);
         }
 

@@ -47,17 +47,17 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg(5844, GetSiginInfoResponse_handler);//获取签到信息回包
-            QMessageService.Instance.RegisterMsg(5843, GetClaimSignInRewardResponse_handler);//领取VIP签到奖励回包
-            QMessageService.Instance.RegisterMsg(5841, GetSiginInResponse_handler);//签到回包
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_SIGN_IN_INFO, GetSiginInfoResponse_handler);//获取签到信息回包
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CLAIM_SIGN_IN_REWARD, GetClaimSignInRewardResponse_handler);//领取VIP签到奖励回包
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_SIGN_IN, GetSiginInResponse_handler);//签到回包
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_PLAYER_CHONG_ZHI, UpdateSiginNew_Handler);
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg(5844, GetSiginInfoResponse_handler, null);//获取签到信息回包
-            QMessageService.Instance.UnregisterMsg(5843, GetClaimSignInRewardResponse_handler, null);//领取VIP签到奖励回包
-            QMessageService.Instance.UnregisterMsg(5841, GetSiginInResponse_handler, null);//签到回包
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_SIGN_IN_INFO, GetSiginInfoResponse_handler, null);//获取签到信息回包
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CLAIM_SIGN_IN_REWARD, GetClaimSignInRewardResponse_handler, null);//领取VIP签到奖励回包
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_SIGN_IN, GetSiginInResponse_handler, null);//签到回包
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_PLAYER_CHONG_ZHI, UpdateSiginNew_Handler);
         }
 
@@ -84,7 +84,7 @@ namespace MELVERIX
         public void RequestGetSignInInfo()
         {
             GetSignInInfoRequest msg = new GetSignInInfoRequest();
-            QMessageService.Instance.SendLogicMsg(5844, msg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_SIGN_IN_INFO, msg);
         }
         //5844
         void GetSiginInfoResponse_handler(QProtoMessage msg)

@@ -163,9 +163,9 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg(6093, new QMessageService.Message_Handler(this.GetFallenWelfareResponse_Handler));
-            QMessageService.Instance.RegisterMsg(6094, new QMessageService.Message_Handler(this.PushFallenWelfare_Handler));
-            QMessageService.Instance.RegisterMsg(6095, new QMessageService.Message_Handler(this.GetFallenWelfareExpResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_FALLEN_WELFARE_ACTIVITY_STATE, new QMessageService.Message_Handler(this.GetFallenWelfareResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_FALLEN_WELFARE_ACTIVITY_STATE, new QMessageService.Message_Handler(this.PushFallenWelfare_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_FALLEN_WELFARE_EXP, new QMessageService.Message_Handler(this.GetFallenWelfareExpResponse_Handler));
         }
 
         public void RequestGetFallenWelfareExp()
@@ -175,14 +175,14 @@ namespace MELVERIX
             if ((QMapData.Instance.IsMapUIAwake || this.CanGetExpInSomeUI) || QYGlobalData.Instance.IsInGuildFightScene)
             {
                 GetFallenWelfareExpRequest msg = new GetFallenWelfareExpRequest();
-                QMessageService.Instance.SendLogicMsg(6095, msg);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_FALLEN_WELFARE_EXP, msg);
             }
         }
 
         public void RequestGetFallenWelfareState()
         {
             GetFallenWelfareActivityStateRequest msg = new GetFallenWelfareActivityStateRequest();
-            QMessageService.Instance.SendLogicMsg(6093, msg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_FALLEN_WELFARE_ACTIVITY_STATE, msg);
         }
 
         public void ShowAutoGainExp(bool isShow, int exp)
@@ -202,9 +202,9 @@ namespace MELVERIX
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg(6093, new QMessageService.Message_Handler(this.GetFallenWelfareResponse_Handler), null);
-            QMessageService.Instance.UnregisterMsg(6094, new QMessageService.Message_Handler(this.PushFallenWelfare_Handler), null);
-            QMessageService.Instance.UnregisterMsg(6095, new QMessageService.Message_Handler(this.GetFallenWelfareExpResponse_Handler), null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_FALLEN_WELFARE_ACTIVITY_STATE, new QMessageService.Message_Handler(this.GetFallenWelfareResponse_Handler), null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_FALLEN_WELFARE_ACTIVITY_STATE, new QMessageService.Message_Handler(this.PushFallenWelfare_Handler), null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_FALLEN_WELFARE_EXP, new QMessageService.Message_Handler(this.GetFallenWelfareExpResponse_Handler), null);
         }
 
         public bool IsFallenWelfareOpened
@@ -321,10 +321,10 @@ namespace MELVERIX
 
             private void RegisterMsgHandler()
             {
-                QMessageService.Instance.RegisterMsg(6097, new QMessageService.Message_Handler(this.GetFallenWelfareBoxResponse_Handler));
-                QMessageService.Instance.RegisterMsg(6096, new QMessageService.Message_Handler(this.PushFallenWelfareBox_Handler));
-                QMessageService.Instance.RegisterMsg(6099, new QMessageService.Message_Handler(this.OpenFallenWelfareBoxResponse_Handler));
-                QMessageService.Instance.RegisterMsg(6098, new QMessageService.Message_Handler(this.PushOpenFallenWelfareBox_Handler));
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_FALLEN_WELFARE_BOX, new QMessageService.Message_Handler(this.GetFallenWelfareBoxResponse_Handler));
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_FALLEN_WELFARE_BOX, new QMessageService.Message_Handler(this.PushFallenWelfareBox_Handler));
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_OPEN_FALLEN_WELFARE_BOX, new QMessageService.Message_Handler(this.OpenFallenWelfareBoxResponse_Handler));
+                QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_OPEN_FALLEN_WELFARE_BOX, new QMessageService.Message_Handler(this.PushOpenFallenWelfareBox_Handler));
             }
 
             private void RemoveAllBox(List<FallenWelfareBoxDto> fallenwelfareAllBox, bool playAnim)
@@ -365,7 +365,7 @@ namespace MELVERIX
                 if (this.extenalData.FallenwelfareMapId == QYGlobalData.Instance.CurrentMapId)
                 {
                     GetFallenWelfareBoxRequest msg = new GetFallenWelfareBoxRequest();
-                    QMessageService.Instance.SendLogicMsg(6097, msg);
+                    QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_FALLEN_WELFARE_BOX, msg);
                 }
             }
 
@@ -379,16 +379,16 @@ namespace MELVERIX
                         typeid = fallenWelfareBox.typeid,
                         position = fallenWelfareBox.position
                     };
-                    QMessageService.Instance.SendLogicMsg(6099, msg);
+                    QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_OPEN_FALLEN_WELFARE_BOX, msg);
                 }
             }
 
             private void UnregisterMsgHandler()
             {
-                QMessageService.Instance.UnregisterMsg(6097, new QMessageService.Message_Handler(this.GetFallenWelfareBoxResponse_Handler), null);
-                QMessageService.Instance.UnregisterMsg(6096, new QMessageService.Message_Handler(this.PushFallenWelfareBox_Handler), null);
-                QMessageService.Instance.UnregisterMsg(6099, new QMessageService.Message_Handler(this.OpenFallenWelfareBoxResponse_Handler), null);
-                QMessageService.Instance.UnregisterMsg(6098, new QMessageService.Message_Handler(this.PushOpenFallenWelfareBox_Handler), null);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_FALLEN_WELFARE_BOX, new QMessageService.Message_Handler(this.GetFallenWelfareBoxResponse_Handler), null);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_FALLEN_WELFARE_BOX, new QMessageService.Message_Handler(this.PushFallenWelfareBox_Handler), null);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_OPEN_FALLEN_WELFARE_BOX, new QMessageService.Message_Handler(this.OpenFallenWelfareBoxResponse_Handler), null);
+                QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_OPEN_FALLEN_WELFARE_BOX, new QMessageService.Message_Handler(this.PushOpenFallenWelfareBox_Handler), null);
             }
         }
     }

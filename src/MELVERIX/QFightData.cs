@@ -569,7 +569,7 @@ namespace MELVERIX
 		private void DoStartCombat()
 		{
 			StartCombatRequest cs_Msg = new StartCombatRequest();
-			QMessageService.Instance.SendLogicMsg(5910, cs_Msg);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_START_COMBAT, cs_Msg);
 		}
 
 		/// <summary>
@@ -711,7 +711,7 @@ namespace MELVERIX
 				return;
 			}
 			ConfirmReceivedStartRoundRequest cs_Msg = new ConfirmReceivedStartRoundRequest();
-			QMessageService.Instance.SendLogicMsg(5930, cs_Msg);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CONFIRM_RECEIVED_START_ROUND, cs_Msg);
 		}
 
 		/// <summary>
@@ -753,7 +753,7 @@ namespace MELVERIX
 			{
 				round_id = RoundId
 			};
-			QMessageService.Instance.SendLogicMsg(5913, cs_Msg);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_END_ROUND, cs_Msg);
 		}
 
 		private void EndRoundResponse_Handler(QProtoMessage msg)
@@ -774,7 +774,7 @@ namespace MELVERIX
 					skill_id = skill_id,
 					main_target_position = MainTargetId
 				};
-				QMessageService.Instance.SendLogicMsg(5914, cs_Msg);
+				QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_USE_SKILL, cs_Msg);
 			}
 		}
 
@@ -808,7 +808,7 @@ namespace MELVERIX
 					item_cfg_id = combatItemCfgId,
 					main_target_position = targetPosId
 				};
-				QMessageService.Instance.SendLogicMsg(5940, cs_Msg);
+				QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_USE_COMBAT_ITEM, cs_Msg);
 			}
 		}
 
@@ -851,7 +851,7 @@ namespace MELVERIX
 				{
 					position = MainTargetId
 				};
-				QMessageService.Instance.SendLogicMsg(5929, cs_Msg);
+				QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CHANGE_MAIN_TARGET, cs_Msg);
 			}
 		}
 		
@@ -861,7 +861,7 @@ namespace MELVERIX
 			{
 				enabled = isHosting
 			};
-			QMessageService.Instance.SendLogicMsg(5919, cs_Msg);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ENABLE_AI, cs_Msg);
 		}
 
 		public void RequestSendBarrage(string _text, int _color_id)
@@ -871,7 +871,7 @@ namespace MELVERIX
 			barrageDto.text = _text;
 			barrageDto.color_id = _color_id;
 			sendBarrageRequest.barrage = barrageDto;
-			QMessageService.Instance.SendLogicMsg(5935, sendBarrageRequest);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_SEND_BARRAGE, sendBarrageRequest);
 		}
 
 		private void PushSendBarrage_Handler(QProtoMessage msg)
@@ -894,7 +894,7 @@ namespace MELVERIX
 			if (!IsCombatOver)
 			{
 				SurrenderRequest cs_Msg = new SurrenderRequest();
-				QMessageService.Instance.SendLogicMsg(5928, cs_Msg);
+				QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_SURRENDER, cs_Msg);
 			}
 		}
 
@@ -1100,7 +1100,7 @@ namespace MELVERIX
 				stage = WaveIndex - 1,
 				join_combat_type = (int)QYGlobalData.Instance.CombatInfo.joinCombatType
 			};
-			QMessageService.Instance.SendLogicMsg(5932, cs_Msg);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_RESUME_COMBAT, cs_Msg);
 		}
 
 		private void ResumeCombat_Handler(QProtoMessage msg)

@@ -60,8 +60,8 @@ namespace MELVERIX
 
 		protected override void RegisterMsgHandler()
 		{
-			QMessageService.Instance.RegisterMsg(1934, GetFormationListResponse_Handler);
-			QMessageService.Instance.RegisterMsg(1936, ChangeFormationListResponse_Handler);
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_FORMATION, GetFormationListResponse_Handler);
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CHANGE_FORMATION, ChangeFormationListResponse_Handler);
 			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TASK_UPDATE_INFO, UpdateTaskInfo_Handler);
 			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, OnNewPetGet_Handler);
 			QEventCenter.Instance.RegisterEvent(QEventType.EVENT_TASK_UNLOCK_FORMATION_POSITION, OnTaskUnlockPosition_Handler);
@@ -70,8 +70,8 @@ namespace MELVERIX
 
 		protected override void UnregisterMsgHandler()
 		{
-			QMessageService.Instance.UnregisterMsg(1934, GetFormationListResponse_Handler);
-			QMessageService.Instance.UnregisterMsg(1936, ChangeFormationListResponse_Handler);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_FORMATION, GetFormationListResponse_Handler);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CHANGE_FORMATION, ChangeFormationListResponse_Handler);
 			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TASK_UPDATE_INFO, UpdateTaskInfo_Handler);
 			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, OnNewPetGet_Handler);
 			QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_TASK_UNLOCK_FORMATION_POSITION, OnTaskUnlockPosition_Handler);
@@ -81,7 +81,7 @@ namespace MELVERIX
 		public void RequestGetFormationList()
 		{
 			GetFormationRequest body = new GetFormationRequest();
-			QMessageService.Instance.SendLogicMsg(1934, body);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_FORMATION, body);
 		}
 
 		private void GetFormationListResponse_Handler(QProtoMessage msg)
@@ -103,7 +103,7 @@ namespace MELVERIX
 				formation_slot_2 = slot2,
 				pet_id = petId
 			};
-			QMessageService.Instance.SendLogicMsg(1936, body);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CHANGE_FORMATION, body);
 		}
 
 		private void ChangeFormationListResponse_Handler(QProtoMessage msg)

@@ -501,7 +501,7 @@ namespace MELVERIX
         public void RequestExitGame()
         {
             ExitRequest request = new ExitRequest();
-            QMessageService.Instance.SendLogicMsg(5614, request);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_EXIT, request);
         }
 
         private void GameInitDone_Handler(object param)

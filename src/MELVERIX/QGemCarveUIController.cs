@@ -82,14 +82,14 @@ namespace MELVERIX
         {
             // 6501 is the refine request and response message; the handler is unregistered under
             // the same id so a closed screen stops receiving replies.
-            QMessageService.Instance.RegisterMsg(6501, CarveGemResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CARVE_GEM, CarveGemResponse_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, UpdatePlayerInfoData_Handler);
         }
 
 
         protected override void UnregisterEvent()
         {
-            QMessageService.Instance.UnregisterMsg(6501, CarveGemResponse_Handler, null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CARVE_GEM, CarveGemResponse_Handler, null);
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_PLAYER_DATA_CHANGE, UpdatePlayerInfoData_Handler);
         }
 
@@ -189,7 +189,7 @@ namespace MELVERIX
             {
                 rec.gem_cfg_id = QYGemData.Instance.carved_gem_cfg.Id;
             }
-            QMessageService.Instance.SendLogicMsg(6501, rec);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CARVE_GEM, rec);
         }
 
         void CarveGemResponse_Handler(QProtoMessage msg)

@@ -65,7 +65,7 @@ namespace MELVERIX
             if (goldenMsgQueue.Count <= MAX_SHOW_COUNT)
             {
                 GetOtherGoldenTouchCriticalInfoRequest cr = new GetOtherGoldenTouchCriticalInfoRequest();
-                QMessageService.Instance.SendLogicMsg(5982, cr);
+                QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_OTHER_GOLDEN_TOUCH_CRITICAL_INFO, cr);
             }
             else
             {
@@ -125,7 +125,7 @@ namespace MELVERIX
         void RequestGoldenTouch()
         {
             GoldenTouchRequest resq = new GoldenTouchRequest();
-            QMessageService.Instance.SendLogicMsg(5984, resq);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GOLDEN_TOUCH, resq);
         }
 
         /// <summary>
@@ -304,8 +304,8 @@ namespace MELVERIX
             // Event 3504 and the direct calls in this file lead to the one-time refresh, which
             // initFlag guards.
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_VIP_LEVEL_CHANG, OnGoldMsgGet_Handler);
-            QMessageService.Instance.RegisterMsg(5984, OnMySelf_GoldenMsgGet_Handler);
-            QMessageService.Instance.RegisterMsg(5982, OnGoldenMsgGet_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GOLDEN_TOUCH, OnMySelf_GoldenMsgGet_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_OTHER_GOLDEN_TOUCH_CRITICAL_INFO, OnGoldenMsgGet_Handler);
         }
 
         protected override void UnregisterEvent()
@@ -313,8 +313,8 @@ namespace MELVERIX
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_GOLDEN_TOUCH_TIME, TickCountDown_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_VIP_LEVEL_CHANG, OnGoldMsgGet_Handler);
 
-            QMessageService.Instance.UnregisterMsg(5984, OnMySelf_GoldenMsgGet_Handler, null);
-            QMessageService.Instance.UnregisterMsg(5982, OnGoldenMsgGet_Handler, null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GOLDEN_TOUCH, OnMySelf_GoldenMsgGet_Handler, null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_OTHER_GOLDEN_TOUCH_CRITICAL_INFO, OnGoldenMsgGet_Handler, null);
         }
 
 

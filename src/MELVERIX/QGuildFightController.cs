@@ -42,13 +42,13 @@ namespace MELVERIX
 		protected override void RegisterEvent()
 		{
 			base.RegisterEvent();
-			QMessageService.Instance.RegisterMsg(5922, ChallengeCombatResponse_Handler);
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeCombatResponse_Handler);
 		}
 
 		protected override void UnregisterEvent()
 		{
 			base.UnregisterEvent();
-			QMessageService.Instance.UnregisterMsg(5922, ChallengeCombatResponse_Handler);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeCombatResponse_Handler);
 		}
 
 		protected override void LoadUI()
@@ -322,7 +322,7 @@ namespace MELVERIX
 			challengeCombatRequest.player_id = id;
 			// Guard pet list is filled into the request before it is sent.
 			QYPetData.Instance.SetProtectPetIdListForCombat(challengeCombatRequest.pet_guard_list);
-			QMessageService.Instance.SendLogicMsg(5922, challengeCombatRequest);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CHALLENGE_COMBAT, challengeCombatRequest);
 		}
 
 		private void ChallengeCombatResponse_Handler(QProtoMessage msg)

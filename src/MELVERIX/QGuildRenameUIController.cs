@@ -94,7 +94,7 @@ namespace MELVERIX
             {
                 new_name = inputGuildRename.value,
             };
-            QMessageService.Instance.SendLogicMsg(5128, request);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_RENAME_GUILD, request);
 
             // The window closes once the request is sent, without waiting for a reply.
             QUIManager.Instance.RemoveUIByName("UI_GuildRename");

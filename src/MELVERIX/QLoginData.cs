@@ -145,36 +145,36 @@ namespace MELVERIX
 
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg(1126, new QMessageService.Message_Handler(PushLoginUpdateQueueWaitNum_Handler));
-            QMessageService.Instance.RegisterMsg(1123, new QMessageService.Message_Handler(PushLoginLsResult_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_LOGIN_UPDATE_QUEUE_WAIT_NUM, new QMessageService.Message_Handler(PushLoginUpdateQueueWaitNum_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_LOGIN_LS_RESULT, new QMessageService.Message_Handler(PushLoginLsResult_Handler));
 
-            QMessageService.Instance.RegisterMsg(1329, new QMessageService.Message_Handler(LoginGsResponse_Handler));
-            QMessageService.Instance.RegisterMsg(1315, new QMessageService.Message_Handler(GetRandomNameResponse_Handler));
-            QMessageService.Instance.RegisterMsg(1316, new QMessageService.Message_Handler(CreateRoleResponse_Handler));
-            QMessageService.Instance.RegisterMsg(1317, new QMessageService.Message_Handler(GetRoleListResponse_Handler));
-            QMessageService.Instance.RegisterMsg(1319, new QMessageService.Message_Handler(EnterGameResponse_Handler));
-            QMessageService.Instance.RegisterMsg(1321, new QMessageService.Message_Handler(DeleteRoleResponse_Handler));
-            QMessageService.Instance.RegisterMsg(1325, new QMessageService.Message_Handler(CancelDeleteRoleResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_LOGIN_GS, new QMessageService.Message_Handler(LoginGsResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_RANDOM_NAME, new QMessageService.Message_Handler(GetRandomNameResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CREATE_PLAYER, new QMessageService.Message_Handler(CreateRoleResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_PLAYER_LIST, new QMessageService.Message_Handler(GetRoleListResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_ENTER_GAME, new QMessageService.Message_Handler(EnterGameResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_DELETE_PLAYER, new QMessageService.Message_Handler(DeleteRoleResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CANCEL_DELETE_PLAYER, new QMessageService.Message_Handler(CancelDeleteRoleResponse_Handler));
 
-            QMessageService.Instance.RegisterMsg(6138, new QMessageService.Message_Handler(GetPlayerDataFinished_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_FINISH_LOAD_PLAYER, new QMessageService.Message_Handler(GetPlayerDataFinished_Handler));
 
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_VIRTUAL_BATTLE_OPEN_UI, new QEventCenter.Event_Handler(VirtualBattleOpenUI_Handler));
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg(1126, new QMessageService.Message_Handler(PushLoginUpdateQueueWaitNum_Handler));
-            QMessageService.Instance.UnregisterMsg(1123, new QMessageService.Message_Handler(PushLoginLsResult_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_LOGIN_UPDATE_QUEUE_WAIT_NUM, new QMessageService.Message_Handler(PushLoginUpdateQueueWaitNum_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_LOGIN_LS_RESULT, new QMessageService.Message_Handler(PushLoginLsResult_Handler));
 
-            QMessageService.Instance.UnregisterMsg(1329, new QMessageService.Message_Handler(LoginGsResponse_Handler));
-            QMessageService.Instance.UnregisterMsg(1315, new QMessageService.Message_Handler(GetRandomNameResponse_Handler));
-            QMessageService.Instance.UnregisterMsg(1316, new QMessageService.Message_Handler(CreateRoleResponse_Handler));
-            QMessageService.Instance.UnregisterMsg(1317, new QMessageService.Message_Handler(GetRoleListResponse_Handler));
-            QMessageService.Instance.UnregisterMsg(1319, new QMessageService.Message_Handler(EnterGameResponse_Handler));
-            QMessageService.Instance.UnregisterMsg(1321, new QMessageService.Message_Handler(DeleteRoleResponse_Handler));
-            QMessageService.Instance.UnregisterMsg(1325, new QMessageService.Message_Handler(CancelDeleteRoleResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_LOGIN_GS, new QMessageService.Message_Handler(LoginGsResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_RANDOM_NAME, new QMessageService.Message_Handler(GetRandomNameResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CREATE_PLAYER, new QMessageService.Message_Handler(CreateRoleResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_PLAYER_LIST, new QMessageService.Message_Handler(GetRoleListResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_ENTER_GAME, new QMessageService.Message_Handler(EnterGameResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_DELETE_PLAYER, new QMessageService.Message_Handler(DeleteRoleResponse_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CANCEL_DELETE_PLAYER, new QMessageService.Message_Handler(CancelDeleteRoleResponse_Handler));
 
-            QMessageService.Instance.UnregisterMsg(6138, new QMessageService.Message_Handler(GetPlayerDataFinished_Handler));
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_FINISH_LOAD_PLAYER, new QMessageService.Message_Handler(GetPlayerDataFinished_Handler));
 
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_VIRTUAL_BATTLE_OPEN_UI, new QEventCenter.Event_Handler(VirtualBattleOpenUI_Handler));
         }
@@ -255,7 +255,7 @@ namespace MELVERIX
 				device_type = DeviceInfoDto.DeviceType.ANDROID
 			};
 
-			QMessageService.Instance.SendLoginMsg(1121, req);
+			QMessageService.Instance.SendLoginMsg((int)MsgIdEnum.MSG_LOGIN_LS, req);
 
 		}
 
@@ -317,7 +317,7 @@ namespace MELVERIX
                 identifying_code = identifyingCode
             };
 
-            QMessageService.Instance.SendLogicMsg(1329, req);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_LOGIN_GS, req);
 		}
 
 		private void LoginGsResponse_Handler(QProtoMessage msg)
@@ -496,7 +496,7 @@ namespace MELVERIX
 				male = male,
 			};
 
-			QMessageService.Instance.SendLogicMsg(1315, req);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_RANDOM_NAME, req);
 		}
 
 		private void GetRandomNameResponse_Handler(QProtoMessage msg)
@@ -518,7 +518,7 @@ namespace MELVERIX
 				profession_id = profession_id
 			};
 
-			QMessageService.Instance.SendLogicMsg(1316, req);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CREATE_PLAYER, req);
 		}
 
 		public void RequestDeleteRole(int playerID)
@@ -528,7 +528,7 @@ namespace MELVERIX
 				player_id = playerID
 			};
 
-			QMessageService.Instance.SendLogicMsg(1321, req);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_DELETE_PLAYER, req);
 		}
 
 		public void RequestCancelDeleteRole(int playerID)
@@ -538,7 +538,7 @@ namespace MELVERIX
 				player_id = playerID
 			};
 
-			QMessageService.Instance.SendLogicMsg(1325, req);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CANCEL_DELETE_PLAYER, req);
 		}
 
 		private void CreateRoleResponse_Handler(QProtoMessage msg)
@@ -584,7 +584,7 @@ namespace MELVERIX
 		public void RequestGetRoleList()
 		{
 			GetPlayerListRequest req = new GetPlayerListRequest();
-			QMessageService.Instance.SendLogicMsg(1317, req);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_PLAYER_LIST, req);
 		}
 
 		public float lastGetRoleListTime = 0.0f;
@@ -613,7 +613,7 @@ namespace MELVERIX
 				player_id = role_id
 			};
 
-			QMessageService.Instance.SendLogicMsg(1319, req);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ENTER_GAME, req);
 
             //默认逻辑是正确的账号角色
 			playerId = role_id;
@@ -688,7 +688,7 @@ namespace MELVERIX
 		public void RequestFinishLoadPlayer()
 		{
 			FinishLoadPlayerRequest req = new FinishLoadPlayerRequest();
-			QMessageService.Instance.SendLogicMsg(6138, req);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_FINISH_LOAD_PLAYER, req);
 		}
 
 		private void GetPlayerDataFinished_Handler(QProtoMessage msg)
@@ -753,7 +753,7 @@ namespace MELVERIX
 		public void RequestChangePlayerRole()
 		{
 			ChangePlayerRoleRequest req = new ChangePlayerRoleRequest();
-			QMessageService.Instance.SendLogicMsg(1247, req);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CHANGE_PLAYER_ROLE, req);
 		}
 
 		/// <summary>

@@ -187,8 +187,8 @@ namespace MELVERIX
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_RANK_UPDATE, UpdateRankList_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_UI_GUILD_BASIC_INFO, GetGuildBasicInfo_Handler);
 
-            QMessageService.Instance.RegisterMsg(6014, OnRankInfoResponse_Handler);
-            QMessageService.Instance.RegisterMsg(6113, OnGuildFightTopGuildInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_RANK_INFO, OnRankInfoResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_GUILD_FIGHT_TOP_GUILD_INFO, OnGuildFightTopGuildInfoResponse_Handler);
         }
 
         protected override void UnregisterEvent()
@@ -196,8 +196,8 @@ namespace MELVERIX
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_RANK_UPDATE, UpdateRankList_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_UI_GUILD_BASIC_INFO, GetGuildBasicInfo_Handler);
 
-            QMessageService.Instance.UnregisterMsg(6014, OnRankInfoResponse_Handler, null);
-            QMessageService.Instance.UnregisterMsg(6113, OnGuildFightTopGuildInfoResponse_Handler, null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_RANK_INFO, OnRankInfoResponse_Handler, null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_GUILD_FIGHT_TOP_GUILD_INFO, OnGuildFightTopGuildInfoResponse_Handler, null);
         }
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace MELVERIX
         {
             GetRankInfoRequest request = new GetRankInfoRequest();
             request.rank_type = rankType;
-            QMessageService.Instance.SendLogicMsg(6014, request);     
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_RANK_INFO, request);     
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace MELVERIX
             GetGuildFightTopGuildInfoRequest request = new GetGuildFightTopGuildInfoRequest();
             // The request type is fixed at 2.
             request.type = 2;
-            QMessageService.Instance.SendLogicMsg(6113, request);     
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_GUILD_FIGHT_TOP_GUILD_INFO, request);     
         }
 
         void OnGuildFightTopGuildInfoResponse_Handler(QProtoMessage msg)

@@ -91,7 +91,7 @@ namespace MELVERIX
 
             // Request and response share message id 4921, which is also the id RegisterEvent
             // listens on.
-            QMessageService.Instance.SendLogicMsg(4921, request);
+            QMessageService.Instance.SendLogicMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_RED_PACKET, request);
         }
 
         /// <summary>
@@ -152,7 +152,7 @@ namespace MELVERIX
         protected override void RegisterEvent()
         {
             //接受领取红包信息
-            QMessageService.Instance.RegisterMsg(4921, GetRedPacketRespone_Handler);
+            QMessageService.Instance.RegisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_RED_PACKET, GetRedPacketRespone_Handler);
             //监听退出军团成功（处理军团红包）
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_GUILD_QUIT_SUCCESS, QuitGuildSuccess_Handler);
         }
@@ -160,7 +160,7 @@ namespace MELVERIX
         protected override void UnregisterEvent()
         {
             //接受领取红包信息
-            QMessageService.Instance.UnregisterMsg(4921, GetRedPacketRespone_Handler);
+            QMessageService.Instance.UnregisterMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_RED_PACKET, GetRedPacketRespone_Handler);
             //监听退出军团成功（处理军团红包）
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_GUILD_QUIT_SUCCESS, QuitGuildSuccess_Handler);
         }

@@ -117,19 +117,19 @@ namespace MELVERIX
         }
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg(1821, new QMessageService.Message_Handler(this.GetSkillInfoResponse_Handler));
-            QMessageService.Instance.RegisterMsg(1829, new QMessageService.Message_Handler(this.ChangeTalentResponse_Handler));
-            QMessageService.Instance.RegisterMsg(1832, new QMessageService.Message_Handler(this.OpenSkillNodeResponse_Handler));
-            QMessageService.Instance.RegisterMsg(1824, new QMessageService.Message_Handler(this.SkillLevelUpResponse_Handler));
-            QMessageService.Instance.RegisterMsg(1826, new QMessageService.Message_Handler(this.ActiveSkillChangeResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_SKILL_INFO, new QMessageService.Message_Handler(this.GetSkillInfoResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CHANGE_TALENT_TYPE, new QMessageService.Message_Handler(this.ChangeTalentResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_OPEN_SKILL_NODE, new QMessageService.Message_Handler(this.OpenSkillNodeResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_LEVEL_UP_SKILL, new QMessageService.Message_Handler(this.SkillLevelUpResponse_Handler));
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_ACTIVE_SKILL_CHANGE, new QMessageService.Message_Handler(this.ActiveSkillChangeResponse_Handler));
         }
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg(1821, new QMessageService.Message_Handler(this.GetSkillInfoResponse_Handler), null);
-            QMessageService.Instance.UnregisterMsg(1829, new QMessageService.Message_Handler(this.ChangeTalentResponse_Handler), null);
-            QMessageService.Instance.UnregisterMsg(1832, new QMessageService.Message_Handler(this.OpenSkillNodeResponse_Handler), null);
-            QMessageService.Instance.UnregisterMsg(1824, new QMessageService.Message_Handler(this.SkillLevelUpResponse_Handler), null);
-            QMessageService.Instance.UnregisterMsg(1826, new QMessageService.Message_Handler(this.ActiveSkillChangeResponse_Handler), null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_SKILL_INFO, new QMessageService.Message_Handler(this.GetSkillInfoResponse_Handler), null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CHANGE_TALENT_TYPE, new QMessageService.Message_Handler(this.ChangeTalentResponse_Handler), null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_OPEN_SKILL_NODE, new QMessageService.Message_Handler(this.OpenSkillNodeResponse_Handler), null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_LEVEL_UP_SKILL, new QMessageService.Message_Handler(this.SkillLevelUpResponse_Handler), null);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_ACTIVE_SKILL_CHANGE, new QMessageService.Message_Handler(this.ActiveSkillChangeResponse_Handler), null);
         }
         public SkillInfoDto SkillInfo
         {
@@ -145,7 +145,7 @@ namespace MELVERIX
         public void RequestSkillInfo()
         {
             GetSkillInfoRequest getSkillInfoRequest = new GetSkillInfoRequest();
-            QMessageService.Instance.SendLogicMsg(1821, getSkillInfoRequest);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_SKILL_INFO, getSkillInfoRequest);
         }
         private void GetSkillInfoResponse_Handler(QProtoMessage msg)
         {
@@ -167,7 +167,7 @@ namespace MELVERIX
             {
                 new_talent_type = type
             };
-            QMessageService.Instance.SendLogicMsg(1829, changeTalentTypeRequest);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CHANGE_TALENT_TYPE, changeTalentTypeRequest);
         }
         private void ChangeTalentResponse_Handler(QProtoMessage msg)
         {
@@ -195,7 +195,7 @@ namespace MELVERIX
             {
                 node_id = this.SkillInfo.learned_skill_node_id + 1
             };
-            QMessageService.Instance.SendLogicMsg(1832, openSkillNodeRequest);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_OPEN_SKILL_NODE, openSkillNodeRequest);
         }
         private void OpenSkillNodeResponse_Handler(QProtoMessage msg)
         {
@@ -226,7 +226,7 @@ namespace MELVERIX
             {
                 activeSkillChangeRequest.talent_type_2_ids.Add(this.changeSkillList2[j]);
             }
-            QMessageService.Instance.SendLogicMsg(1826, activeSkillChangeRequest);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_ACTIVE_SKILL_CHANGE, activeSkillChangeRequest);
         }
         private void ActiveSkillChangeResponse_Handler(QProtoMessage msg)
         {
@@ -272,7 +272,7 @@ namespace MELVERIX
                 QCommon.CreateAutoTips(QLanguage.GetLangCustom("SKILLLEVELUPFAIL"), 3, 1, 0f);
                 return;
             }
-            QMessageService.Instance.SendLogicMsg(1824, levelUpSkillRequest);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_LEVEL_UP_SKILL, levelUpSkillRequest);
         }
         private void SkillLevelUpResponse_Handler(QProtoMessage msg)
         {

@@ -199,7 +199,7 @@ namespace MELVERIX
 			{
 				_data.RequestGetMagicLevel();
 				_waitForData = true;
-				QMessageService.Instance.BeginBlockMsg(2431);
+				QMessageService.Instance.BeginBlockMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_MAGIC_LEVEL);
 			}
 			else
 			{
@@ -218,7 +218,7 @@ namespace MELVERIX
 				// then comes through the status update event instead of a direct call.
 				if(_waitForData)
 				{
-					QMessageService.Instance.EndBlockMsg(2431);
+					QMessageService.Instance.EndBlockMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_MAGIC_LEVEL);
 					_waitForData = false;
 				}
 				else

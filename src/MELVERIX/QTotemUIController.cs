@@ -405,7 +405,7 @@ namespace MELVERIX
             // At the top layer there is nothing to load, and the button only closes the popup.
             if (!_data.IsAtMaxLayer())
             {
-                QMessageService.Instance.EndBlockMsg(2431);
+                QMessageService.Instance.EndBlockMsg((int)ProtoBuf.MsgIdEnum.MSG_GET_MAGIC_LEVEL);
                 _data.RequestGetMagicLevel();
             }
                 

@@ -22,12 +22,12 @@ namespace MELVERIX
 		}
         protected override void RegisterMsgHandler()
         {
-            QMessageService.Instance.RegisterMsg(6072, PushStartVirtualBattleMatch_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.PUSH_START_VIRTUAL_BATTLE_MATCH, PushStartVirtualBattleMatch_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.CORE_VIRTUAL_BATTLE_CUTDOWN, TickVirtualCountDown_Handler);
         }
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg(6072, PushStartVirtualBattleMatch_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.PUSH_START_VIRTUAL_BATTLE_MATCH, PushStartVirtualBattleMatch_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.CORE_VIRTUAL_BATTLE_CUTDOWN, TickVirtualCountDown_Handler);
         }
         protected override void DoInit()

@@ -102,12 +102,12 @@ namespace MELVERIX
 
 		protected override void RegisterMsgHandler()
 		{
-			QMessageService.Instance.RegisterMsg(1618, GetBagResponse_Handler);
+			QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_BAG, GetBagResponse_Handler);
 		}
 
 		protected override void UnregisterMsgHandler()
 		{
-			QMessageService.Instance.UnregisterMsg(1618, GetBagResponse_Handler);
+			QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_BAG, GetBagResponse_Handler);
 		}
 
 		#region network
@@ -127,7 +127,7 @@ namespace MELVERIX
 		public void RequestGetBag()
 		{
 			GetBagRequest request = new GetBagRequest();
-			QMessageService.Instance.SendLogicMsg(1618, request);
+			QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_BAG, request);
 		}
 
 		/// <summary>

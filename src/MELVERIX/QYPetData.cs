@@ -129,24 +129,24 @@ namespace MELVERIX
         protected override void RegisterMsgHandler()
         {
             // 宠物列表（战士、法师、射手、孵化蛋、召唤兽）
-            QMessageService.Instance.RegisterMsg(1719, GetPetListResponse_Handler); 
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_PET_LIST, GetPetListResponse_Handler); 
 
             // 宠物详情
-            QMessageService.Instance.RegisterMsg(1741, GetPetDetailResponse_Handler);
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_GET_PET_DETAIL, GetPetDetailResponse_Handler);
 
             // 宠物仓库中存取宠物
-            QMessageService.Instance.RegisterMsg(1739, ChangePetPlaceResponse_Handler); 
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_CHANGE_PET_PLACE, ChangePetPlaceResponse_Handler); 
 
             // 宠物雇库容购买数量
-            QMessageService.Instance.RegisterMsg(4105, QuicklyBuyResponse_Handler); 
+            QMessageService.Instance.RegisterMsg((int)MsgIdEnum.MSG_QUICKLY_BUY, QuicklyBuyResponse_Handler); 
         }
 
         protected override void UnregisterMsgHandler()
         {
-            QMessageService.Instance.UnregisterMsg(1719, GetPetListResponse_Handler);
-            QMessageService.Instance.UnregisterMsg(1741, GetPetDetailResponse_Handler);
-            QMessageService.Instance.UnregisterMsg(1739, ChangePetPlaceResponse_Handler); 
-            QMessageService.Instance.UnregisterMsg(4105, QuicklyBuyResponse_Handler); 
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_PET_LIST, GetPetListResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_GET_PET_DETAIL, GetPetDetailResponse_Handler);
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_CHANGE_PET_PLACE, ChangePetPlaceResponse_Handler); 
+            QMessageService.Instance.UnregisterMsg((int)MsgIdEnum.MSG_QUICKLY_BUY, QuicklyBuyResponse_Handler); 
         }
 
         private List<PetDto> petList = null;
@@ -287,7 +287,7 @@ namespace MELVERIX
         {
             GetPetListRequest msg = new GetPetListRequest();
             msg.list_type = PetListType.ALL;
-            QMessageService.Instance.SendLogicMsg(1719, msg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_PET_LIST, msg);
         }
 
         /// <summary>
@@ -297,7 +297,7 @@ namespace MELVERIX
         {
             GetPetListRequest msg = new GetPetListRequest();
             msg.list_type = PetListType.NPC;
-            QMessageService.Instance.SendLogicMsg(1719, msg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_PET_LIST, msg);
         }
 
 
@@ -346,7 +346,7 @@ namespace MELVERIX
         {
             GetPetDetailRequest msg = new GetPetDetailRequest();
             msg.pet_id = pet_id;
-            QMessageService.Instance.SendLogicMsg(1741, msg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_GET_PET_DETAIL, msg);
         }
  
         void GetPetDetailResponse_Handler(QProtoMessage msg)
@@ -376,7 +376,7 @@ namespace MELVERIX
             ChangePetPlaceRequest msg = new ChangePetPlaceRequest();
             msg.optionType = optionType;
             msg.pet_id.AddRange(pet_ids);
-            QMessageService.Instance.SendLogicMsg(1739, msg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_CHANGE_PET_PLACE, msg);
           
         }
 
@@ -438,7 +438,7 @@ namespace MELVERIX
         {
             QuicklyBuyRequest msg = new QuicklyBuyRequest();
             msg.buy_type = 12;
-            QMessageService.Instance.SendLogicMsg(4105, msg);
+            QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_QUICKLY_BUY, msg);
         }
 
         void QuicklyBuyResponse_Handler(QProtoMessage msg)
