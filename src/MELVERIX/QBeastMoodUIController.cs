@@ -80,15 +80,15 @@ namespace MELVERIX
 		// 打开UI时注册事件
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent((ushort)QEventType.BEAST_DATA_UPDATE,UpdateBeastMoodUI_Handler);
-			QEventCenter.Instance.RegisterEvent((ushort)QEventType.BEAST_HARDNESS_LEVELUP, MoodLevelUp_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.BEAST_DATA_UPDATE,UpdateBeastMoodUI_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.BEAST_HARDNESS_LEVELUP, MoodLevelUp_Handler);
 		}
 
 		// 界面被关闭时注销事件
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent((ushort)QEventType.BEAST_DATA_UPDATE, UpdateBeastMoodUI_Handler);
-			QEventCenter.Instance.UnregisterEvent((ushort)QEventType.BEAST_HARDNESS_LEVELUP, MoodLevelUp_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.BEAST_DATA_UPDATE, UpdateBeastMoodUI_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.BEAST_HARDNESS_LEVELUP, MoodLevelUp_Handler);
 		}
 
 		// 界面被Close时执行
@@ -362,7 +362,7 @@ namespace MELVERIX
 			QUIManager.Instance.RemoveUIByName("UI_BeastMood");
 			// Sends the mood update event after closing so that other screens refresh from the
 			// cached mood.
-			QEventCenter.Instance.SendEvent((ushort)QEventType.BEAST_DATA_UPDATE, null);
+			QEventCenter.Instance.SendEvent(QEventType.BEAST_DATA_UPDATE, null);
 		}
 
 		private void OnClick_SoulImg(GameObject obj)

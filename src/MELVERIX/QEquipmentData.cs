@@ -157,7 +157,7 @@ namespace MELVERIX
             int progress = response.enhanced_progress;
             // Listeners read these exact key strings, so renaming a key breaks the receiver.
             Dictionary<string, int> dic = new Dictionary<string, int> { { "enhanced_level", enhancedLevel }, { "enhanced_progress", progress } };
-            QEventCenter.Instance.SendEvent((int)MELVERIX.QEventType.EVENT_UI_EQUIPMENT_ENHANCE_SUCCESS, dic);
+            QEventCenter.Instance.SendEvent(MELVERIX.QEventType.EVENT_UI_EQUIPMENT_ENHANCE_SUCCESS, dic);
             QYPlayerInfoData.Instance.EnhanceEquipment(equipment_type, enhancedLevel, progress);
             MELVERIX.QTaskDataNew.Instance.UpdateCountTaskProgress(TaskType.TASK_ENHANCE_EQUIPMENT);
             // Reports the total enhance level across all equipment, not an increment of 1 as the
@@ -182,8 +182,8 @@ namespace MELVERIX
             int equipment_type = response.equipment_type;
             int star = response.star;
             QYPlayerInfoData.Instance.EquipmentRisingStar(equipment_type, star);
-            QEventCenter.Instance.SendEvent((int)MELVERIX.QEventType.EVENT_UI_EQUIPMENT_RISING_STAR_SUCCESS);
-            QEventCenter.Instance.SendEvent((int)MELVERIX.QEventType.REFRESH_EQUIPMENT_MAIN);
+            QEventCenter.Instance.SendEvent(MELVERIX.QEventType.EVENT_UI_EQUIPMENT_RISING_STAR_SUCCESS);
+            QEventCenter.Instance.SendEvent(MELVERIX.QEventType.REFRESH_EQUIPMENT_MAIN);
             // The pet list is refetched only when the new total star count is even. A total of 4
             // triggers the request, a total of 5 does not.
             if (QYPlayerInfoData.Instance.GetEquipmentTotalStar()%2==0)
@@ -206,7 +206,7 @@ namespace MELVERIX
         }
         private void LevelUpEquipmentResponse_Handler(QProtoMessage msg)
         {
-            QEventCenter.Instance.SendEvent((int)MELVERIX.QEventType.EQUIPMENT_UPGRADE);
+            QEventCenter.Instance.SendEvent(MELVERIX.QEventType.EQUIPMENT_UPGRADE);
             QSevenGoalData.Instance.UpdateSevenGoalProgress(QSevenGoalData.SevenGoalType.CUILIAN_EQUIP, 1);
         }
         /// <summary>
@@ -224,7 +224,7 @@ namespace MELVERIX
         }
         private void RefineEquipmentResponse_Handler(QProtoMessage msg)
         {
-            QEventCenter.Instance.SendEvent((int)MELVERIX.QEventType.EVENT_UI_EQUIPMENT_EXREFINE);
+            QEventCenter.Instance.SendEvent(MELVERIX.QEventType.EVENT_UI_EQUIPMENT_EXREFINE);
             QSevenGoalData.Instance.UpdateSevenGoalProgress(QSevenGoalData.SevenGoalType.REFINE_EQUIPMENT, 1);
         }
         /// <summary>
@@ -241,7 +241,7 @@ namespace MELVERIX
         }
         private void SaveEquipmentRefinementResponse_Handler(QProtoMessage msg)
         {
-            QEventCenter.Instance.SendEvent((int)MELVERIX.QEventType.EVENT_UI_EQUIPMENT_EXREFINE_SAVE);
+            QEventCenter.Instance.SendEvent(MELVERIX.QEventType.EVENT_UI_EQUIPMENT_EXREFINE_SAVE);
         }
         /// <summary>
         /// 请求修改成就属性
@@ -312,8 +312,8 @@ namespace MELVERIX
             //使本地数据中装备槽信息正确
             m_OperateEquipmentDto.equipped_gem[OperateGemSlot] = m_OperateGemDto.config_id;
             GetGemList();
-            QEventCenter.Instance.SendEvent((int)MELVERIX.QEventType.EVENT_UI_EQUIPMENT_EQUIP_GEM_SUCCESS);
-            QEventCenter.Instance.SendEvent((int)MELVERIX.QEventType.REFRESH_EQUIPMENT_MAIN);
+            QEventCenter.Instance.SendEvent(MELVERIX.QEventType.EVENT_UI_EQUIPMENT_EQUIP_GEM_SUCCESS);
+            QEventCenter.Instance.SendEvent(MELVERIX.QEventType.REFRESH_EQUIPMENT_MAIN);
 
             QTaskDataNew.Instance.UpdateCountTaskProgress(TaskType.TASK_EMBED_GEM);
             QYEquipmentData.Instance.UpdateEquipmentRemind();
@@ -332,7 +332,7 @@ namespace MELVERIX
         {
             GetGemList();
             m_OperateEquipmentDto.equipped_gem[OperateGemSlot] = 0;
-            QEventCenter.Instance.SendEvent((int)MELVERIX.QEventType.REFRESH_EQUIPMENT_MAIN);
+            QEventCenter.Instance.SendEvent(MELVERIX.QEventType.REFRESH_EQUIPMENT_MAIN);
             QYEquipmentData.Instance.UpdateEquipmentRemind();
         }
 

@@ -77,15 +77,15 @@ namespace MELVERIX
 
 		protected override void RegisterEvent()
 		{
-			QEventCenter.Instance.RegisterEvent((short)QEventType.CHARACTERINFO_BUYDIAMOND_SUCCESS, RefreshDiamondShow_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.CHARACTERINFO_BUYDIAMOND_SUCCESS, RefreshDiamondShow_Handler);
 			//刷新穿透信息
-			QEventCenter.Instance.RegisterEvent((short)QEventType.CARVE_GEM_RESULT, UpdatePlayerInfoData_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.CARVE_GEM_RESULT, UpdatePlayerInfoData_Handler);
 		}
 
 		protected override void UnregisterEvent()
 		{
-			QEventCenter.Instance.UnregisterEvent((short)QEventType.CHARACTERINFO_BUYDIAMOND_SUCCESS, RefreshDiamondShow_Handler);
-			QEventCenter.Instance.UnregisterEvent((short)QEventType.CARVE_GEM_RESULT, UpdatePlayerInfoData_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.CHARACTERINFO_BUYDIAMOND_SUCCESS, RefreshDiamondShow_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.CARVE_GEM_RESULT, UpdatePlayerInfoData_Handler);
 		}
 		/// <summary>
 		/// Updates the player info data handler.
@@ -95,7 +95,7 @@ namespace MELVERIX
 		{
 			// The refresh runs one second after the gem carve result, as a single timed event, so
 			// the equipped gem lists it reads are those after the carve rather than before.
-			QEventCenter.Instance.SendTimerHandlerEvent((short)QEventType.PLAYERUI_SETTINGS_DEFER, UpdatePlayerInfoData, null, 1f, 1);
+			QEventCenter.Instance.SendTimerHandlerEvent(QEventType.PLAYERUI_SETTINGS_DEFER, UpdatePlayerInfoData, null, 1f, 1);
 		}
 		/// <summary>
 		/// Updates the player info data.

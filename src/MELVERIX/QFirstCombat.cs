@@ -233,12 +233,12 @@ namespace MELVERIX
 
         private void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((ushort)QEventType.EVENT_FIRST_COMBAT_START, (QEventCenter.Event_Handler)this.FirstCombatStart_Handler);
-            QEventCenter.Instance.RegisterEvent((ushort)QEventType.EVENT_ROUND_END_END, (QEventCenter.Event_Handler)this.FirstCombatRoundEnd_Handler);
-            QEventCenter.Instance.RegisterEvent((ushort)QEventType.EVENT_DIALOG_REMOVE, (QEventCenter.Event_Handler) FirstCombatRemoveDialog_Handler);
-            QEventCenter.Instance.RegisterEvent((ushort)QEventType.EVENT_LOGIC_ENTER_CUTSCENE, (QEventCenter.Event_Handler)this.EnterCutscene_Handler);
-            QEventCenter.Instance.RegisterEvent((ushort)QEventType.EVENT_LOGIC_EXIT_CUTSCENE, (QEventCenter.Event_Handler)this.ExitCutscene_Handler);
-            QEventCenter.Instance.RegisterEvent((ushort)QEventType.CONTINUE_COMBAT, (QEventCenter.Event_Handler) ContinueCombat_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_FIRST_COMBAT_START, (QEventCenter.Event_Handler)this.FirstCombatStart_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_ROUND_END_END, (QEventCenter.Event_Handler)this.FirstCombatRoundEnd_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_DIALOG_REMOVE, (QEventCenter.Event_Handler) FirstCombatRemoveDialog_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_ENTER_CUTSCENE, (QEventCenter.Event_Handler)this.EnterCutscene_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_LOGIC_EXIT_CUTSCENE, (QEventCenter.Event_Handler)this.ExitCutscene_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.CONTINUE_COMBAT, (QEventCenter.Event_Handler) ContinueCombat_Handler);
         }
 
         /// <summary>
@@ -247,12 +247,12 @@ namespace MELVERIX
         /// </summary>
         private void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((ushort)QEventType.EVENT_FIRST_COMBAT_START, (QEventCenter.Event_Handler)this.FirstCombatStart_Handler);
-            QEventCenter.Instance.UnregisterEvent((ushort)QEventType.EVENT_DIALOG_REMOVE, (QEventCenter.Event_Handler) this.FirstCombatRemoveDialog_Handler);
-            QEventCenter.Instance.UnregisterEvent((ushort)QEventType.EVENT_ROUND_END_END, (QEventCenter.Event_Handler)this.FirstCombatRoundEnd_Handler);
-            QEventCenter.Instance.UnregisterEvent((ushort)QEventType.EVENT_LOGIC_ENTER_CUTSCENE, (QEventCenter.Event_Handler)this.EnterCutscene_Handler);
-            QEventCenter.Instance.UnregisterEvent((ushort)QEventType.EVENT_LOGIC_EXIT_CUTSCENE, (QEventCenter.Event_Handler)this.ExitCutscene_Handler);
-            QEventCenter.Instance.UnregisterEvent((ushort)QEventType.CONTINUE_COMBAT, (QEventCenter.Event_Handler) this.ContinueCombat_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_FIRST_COMBAT_START, (QEventCenter.Event_Handler)this.FirstCombatStart_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_DIALOG_REMOVE, (QEventCenter.Event_Handler) this.FirstCombatRemoveDialog_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_ROUND_END_END, (QEventCenter.Event_Handler)this.FirstCombatRoundEnd_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_ENTER_CUTSCENE, (QEventCenter.Event_Handler)this.EnterCutscene_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_LOGIC_EXIT_CUTSCENE, (QEventCenter.Event_Handler)this.ExitCutscene_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.CONTINUE_COMBAT, (QEventCenter.Event_Handler) this.ContinueCombat_Handler);
         }
 
         /// <summary>
@@ -420,7 +420,7 @@ namespace MELVERIX
                         // A pause with a duration resumes itself once, on a UI timer. With no
                         // duration, it waits for a CONTINUE_COMBAT event.
                         if (duration > 0.01f)
-                            QEventCenter.Instance.SendTimerHandlerEvent((ushort) QEventType.ON_UI_TIMER, ContinueCombat, null, duration, 1);
+                            QEventCenter.Instance.SendTimerHandlerEvent(QEventType.ON_UI_TIMER, ContinueCombat, null, duration, 1);
                         break;
                     }
 
@@ -434,7 +434,7 @@ namespace MELVERIX
                             deathSummonCombaters = new List<DeathSummonCombaterDto>(),
                         };
 
-                        QEventCenter.Instance.SendEvent((ushort)QEventType.EVENT_ROUND_START_END, param);
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_ROUND_START_END, param);
 
                         break;
                     }
@@ -444,7 +444,7 @@ namespace MELVERIX
                         for (int i = 0; i < this.dialogs.Count; i++)
                         {
                             QCombatDialogParam data = this.dialogs[i];
-                            QEventCenter.Instance.SendTimerEvent((ushort)QEventType.EVENT_DIALOG_ADD, data, data.delay, false);
+                            QEventCenter.Instance.SendTimerEvent(QEventType.EVENT_DIALOG_ADD, data, data.delay, false);
                         }
                         break;
                     }
@@ -478,7 +478,7 @@ namespace MELVERIX
 
                 case QFirstCombatTaskType.TYPE_SHOW_SKILL_ICON:
                     {
-                        QEventCenter.Instance.SendEvent((ushort) QEventType.ON_OPEN_SKILL_EDIT_UI);
+                        QEventCenter.Instance.SendEvent(QEventType.ON_OPEN_SKILL_EDIT_UI);
                         break;
                     }
 
@@ -527,7 +527,7 @@ namespace MELVERIX
                     var host_team = new ProtoBuf.CombatTeamDto();
                     host_team.combater.AddRange(host_list);
 
-                    QEventCenter.Instance.SendEvent((ushort)QEventType.USER_CHANGE_COMBAT_WAVE_DATA, host_team);
+                    QEventCenter.Instance.SendEvent(QEventType.USER_CHANGE_COMBAT_WAVE_DATA, host_team);
                     this.waveIndex++;
                     break;
                 }
@@ -702,13 +702,13 @@ namespace MELVERIX
         [ExportToLua]
         public void SelectSkill(int skill_id)
         {
-            QEventCenter.Instance.SendEvent((ushort) QEventType.USER_SELECT_SKILL, skill_id);
+            QEventCenter.Instance.SendEvent(QEventType.USER_SELECT_SKILL, skill_id);
         }
 
         [ExportToLua]
         public void SelectMainTarget(int position_id)
         {
-            QEventCenter.Instance.SendEvent((ushort) QEventType.USER_SELECT_TARGET, position_id);
+            QEventCenter.Instance.SendEvent(QEventType.USER_SELECT_TARGET, position_id);
         }
 
         [ExportToLua]

@@ -178,7 +178,7 @@ namespace MELVERIX
 		{
 			if (QTeamData.Instance.IsInTeam() && HasTask())
 			{
-				QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Already_Accept"), (int)QCommon.TipsType.COMMON, (int)1, 0);
+				QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Already_Accept"), (int)QCommon.TipsType.COMMON, 1, 0);
 				return;
 			}
 
@@ -194,7 +194,7 @@ namespace MELVERIX
 			}
 			else
 			{
-				QCommon.CreateAutoTips(QLanguage.GetLangCustom("Team_Can_Not_Invite"), (int)QCommon.TipsType.COMMON, (int)1, 0);
+				QCommon.CreateAutoTips(QLanguage.GetLangCustom("Team_Can_Not_Invite"), (int)QCommon.TipsType.COMMON, 1, 0);
 			}
 		}
 
@@ -211,7 +211,7 @@ namespace MELVERIX
 			{
 				if(showTips)
 				{
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Not_Enough_Member"), (int)QCommon.TipsType.COMMON, (int)1, 0);
+					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Not_Enough_Member"), (int)QCommon.TipsType.COMMON, 1, 0);
 				}
 				return HuntTeamErrorCode.TeamCountLess;
 
@@ -228,7 +228,7 @@ namespace MELVERIX
 
 					if (showTips)
 					{
-						QCommon.CreateAutoTips(strMsg, (int)QCommon.TipsType.COMMON, (int)1, 0);
+						QCommon.CreateAutoTips(strMsg, (int)QCommon.TipsType.COMMON, 1, 0);
 					}
 					return HuntTeamErrorCode.LvLess;
 				}
@@ -237,7 +237,7 @@ namespace MELVERIX
 				{
 					if (showTips)
 					{
-						QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Member_Offline"), (int)QCommon.TipsType.COMMON, (int)1, 0);
+						QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Member_Offline"), (int)QCommon.TipsType.COMMON, 1, 0);
 					}
 					return HuntTeamErrorCode.MemeberIsOffLine;
 				}
@@ -406,11 +406,11 @@ namespace MELVERIX
 				}
 				else if (resp.fail_type == CombatChallengeFailType.HUNT_TEAMATE_OFFLINE)
 				{
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Team_HuntOffLineTooLong"), (int)QCommon.TipsType.COMMON, (int)1, 0);
+					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Team_HuntOffLineTooLong"), (int)QCommon.TipsType.COMMON, 1, 0);
 				}
 				else
 				{
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Enter_Battle_Error"), (int)QCommon.TipsType.COMMON, (int)1, 0);
+					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Enter_Battle_Error"), (int)QCommon.TipsType.COMMON, 1, 0);
 				}
 			}
 		}
@@ -444,7 +444,7 @@ namespace MELVERIX
 			{
 				if(QTeamData.Instance.IsInTeam() && !QTeamData.Instance.IsTeamLeader())
 				{
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("TeamMember_HuntFail"), (int)QCommon.TipsType.COMMON, (int)1, 0);
+					QCommon.CreateAutoTips(QLanguage.GetLangCustom("TeamMember_HuntFail"), (int)QCommon.TipsType.COMMON, 1, 0);
 				}
 				else
 				{
@@ -477,7 +477,7 @@ namespace MELVERIX
 					}
 					else
 					{
-						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsType.COMMON, (int)1, 0);
+						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsType.COMMON, 1, 0);
 					}
 
 					break;
@@ -488,7 +488,7 @@ namespace MELVERIX
 					}
 					else
 					{
-						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsType.COMMON, (int)1, 0);
+						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsType.COMMON, 1, 0);
 					}
 
 					break;
@@ -500,15 +500,15 @@ namespace MELVERIX
 					}
 					else
 					{
-						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsType.COMMON, (int)1, 0);
+						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsType.COMMON, 1, 0);
 					}
 
 					break;
 				case HuntState.LEVELLESS:
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Not_Enough_Level").Replace("%1", REQUIRED_MIN_LEVEL.ToString()), (int)QCommon.TipsType.COMMON, (int)1, 0);
+					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Not_Enough_Level").Replace("%1", REQUIRED_MIN_LEVEL.ToString()), (int)QCommon.TipsType.COMMON, 1, 0);
 					break;
 				case HuntState.MEMEBEROFFLINE:
-					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Member_Offline"), (int)QCommon.TipsType.COMMON, (int)1, 0);
+					QCommon.CreateAutoTips(QLanguage.GetLangCustom("Hunt_Error_Member_Offline"), (int)QCommon.TipsType.COMMON, 1, 0);
 					break;
 				// Raising MapScene_NavigateHunt reaches HuntNavigate_Handler in this class, which
 				// starts pathfinding to m_stHuntVar.
@@ -522,7 +522,7 @@ namespace MELVERIX
 					}
 					else
 					{
-						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsType.COMMON, (int)1, 0);
+						QCommon.CreateAutoTips(QLanguage.GetLangCustom("TaskTips_HuntNoLeader"), (int)QCommon.TipsType.COMMON, 1, 0);
 					}
 
 					break;

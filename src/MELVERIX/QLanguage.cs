@@ -291,7 +291,7 @@ namespace MELVERIX
 
 			// Language data is complete only at this point. Anything that must wait for text uses
 			// this LanguageInited timer event rather than the return of Init.
-			QEventCenter.Instance.SendTimerEvent(QEventType.CORE_GAME_INIT_DONE, (int)QGameManager.Need_Wait_Language, 0.01f, true);
+			QEventCenter.Instance.SendTimerEvent(QEventType.CORE_GAME_INIT_DONE, QGameManager.Need_Wait_Language, 0.01f, true);
 		}
 
         private static string ConfigPath(GameConfig.CountryType countryType)

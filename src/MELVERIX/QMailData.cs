@@ -274,7 +274,7 @@ namespace MELVERIX
             // AddToMailList and the steps above raised no events. The flag is restored afterwards.
             if (!isLoadNewMails)
             {
-                QEventCenter.Instance.SendEvent(QEventType.MailLoad_OK, (int)2);
+                QEventCenter.Instance.SendEvent(QEventType.MailLoad_OK, 2);
                 isLoadNewMails = true;
             }
 
@@ -390,7 +390,7 @@ namespace MELVERIX
                 {
                     if (!QMailData.instance.isLoadNewMails)
                     {
-                        QEventCenter.Instance.SendEvent(QEventType.MailLoad_OK, (int)1);
+                        QEventCenter.Instance.SendEvent(QEventType.MailLoad_OK, 1);
                         QMailData.instance.isLoadNewMails = true;
                     }
                 }

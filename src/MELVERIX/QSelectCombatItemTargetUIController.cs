@@ -137,7 +137,7 @@ namespace MELVERIX
 			Dictionary<string, object> param = new Dictionary<string, object>();
 			param.Add("cfg_id", combatItemCfg.Id);
 			param.Add("use_ok", useOk);
-            QEventCenter.Instance.SendEvent((ushort)QEventType.EVENT_FIGHT_SELECT_COMBAT_ITEM_TARGET, param);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_FIGHT_SELECT_COMBAT_ITEM_TARGET, param);
         }
 
         /// <summary>

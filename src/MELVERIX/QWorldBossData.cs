@@ -40,7 +40,7 @@ namespace MELVERIX
 				QMessageService.Instance.RegisterMsg((Int32)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeMapWorldBossResponse_Handler);
 				QMessageService.Instance.RegisterMsg((Int32)MsgIdEnum.MSG_INSPIRE_BOSS, GetWorldBossInspire_Handler);
 				QMessageService.Instance.RegisterMsg((Int32)MsgIdEnum.MSG_GET_COMBAT_RESULT, GetCombatResultResponse_Handler);
-				QEventCenter.Instance.RegisterEvent((Int32)QEventType.EEvent_WorldBossFindingPath, WorldBossFindingPathCutDown_Handler);
+				QEventCenter.Instance.RegisterEvent(QEventType.EEvent_WorldBossFindingPath, WorldBossFindingPathCutDown_Handler);
 			}
 
 			private void UnregisterMsgHandler()
@@ -50,14 +50,14 @@ namespace MELVERIX
 				QMessageService.Instance.UnregisterMsg((Int32)MsgIdEnum.MSG_CHALLENGE_COMBAT, ChallengeMapWorldBossResponse_Handler);
 				QMessageService.Instance.UnregisterMsg((Int32)MsgIdEnum.MSG_INSPIRE_BOSS, GetWorldBossInspire_Handler);
 				QMessageService.Instance.UnregisterMsg((Int32)MsgIdEnum.MSG_GET_COMBAT_RESULT, GetCombatResultResponse_Handler);
-				QEventCenter.Instance.UnregisterEvent((Int32)QEventType.EEvent_WorldBossFindingPath, WorldBossFindingPathCutDown_Handler);
+				QEventCenter.Instance.UnregisterEvent(QEventType.EEvent_WorldBossFindingPath, WorldBossFindingPathCutDown_Handler);
 			}
 
 			public void Destroy()
 			{
 				// Stop the pathfinding countdown timer so it cannot fire after the handlers are
 				// gone.
-				QEventCenter.Instance.RemoveTimerEvent((Int32)QEventType.EEvent_WorldBossFindingPath);
+				QEventCenter.Instance.RemoveTimerEvent(QEventType.EEvent_WorldBossFindingPath);
 				UnregisterMsgHandler();
 			}
 
@@ -72,7 +72,7 @@ namespace MELVERIX
 				else
 				{
 					//直接拿上一轮的数据
-					QEventCenter.Instance.SendEvent((Int32)QEventType.UIEvent_WorldBossMessage);
+					QEventCenter.Instance.SendEvent(QEventType.UIEvent_WorldBossMessage);
 				}
 			}
 
@@ -111,7 +111,7 @@ namespace MELVERIX
 				}
 				inspireType = response.inspire_boss_type;
 				inspireBuffCount = response.inspire_buff_count;
-				QEventCenter.Instance.SendEvent((Int32)QEventType.UIEvent_WorldBossMessage);
+				QEventCenter.Instance.SendEvent(QEventType.UIEvent_WorldBossMessage);
 			}
 			
 			//请求击杀排名
@@ -125,7 +125,7 @@ namespace MELVERIX
 			{
 				GetBossPreviousRankInfoResponse response = (GetBossPreviousRankInfoResponse) msg.Msg;
 				rankList = response.previous_rank;
-				QEventCenter.Instance.SendEvent((Int32) QEventType.WORLDBOSS_GETRANKINFO);
+				QEventCenter.Instance.SendEvent(QEventType.WORLDBOSS_GETRANKINFO);
 			}
 
 			//请求挑战世界Boss
@@ -164,8 +164,8 @@ namespace MELVERIX
 			{
 				// The response body is not read. The type sent with the last request is applied.
 				inspireType = tempType;
-				QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_WorldBossInspire);
-				QEventCenter.Instance.SendEvent((Int32)QEventType.UIEvent_WorldBossMessage);
+				QEventCenter.Instance.SendEvent(QEventType.EEvent_WorldBossInspire);
+				QEventCenter.Instance.SendEvent(QEventType.UIEvent_WorldBossMessage);
 			}
 
 			//获取战斗结果
@@ -213,10 +213,10 @@ namespace MELVERIX
 				// negative.
 				if (serverTimeStamp > QWorldBossData.Instance.NextEnterTime)
 				{
-					QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_GoNear);
-					QEventCenter.Instance.RemoveTimerEvent((Int32)QEventType.EEvent_WorldBossFindingPath);
+					QEventCenter.Instance.SendEvent(QEventType.EVENT_WORLDBOSS_GoNear);
+					QEventCenter.Instance.RemoveTimerEvent(QEventType.EEvent_WorldBossFindingPath);
 				}
-				QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_FINDING_PATH_CUTDOWN,
+				QEventCenter.Instance.SendEvent(QEventType.EVENT_WORLDBOSS_FINDING_PATH_CUTDOWN,
 					QWorldBossData.Instance.NextEnterTime - serverTimeStamp);
 			}
 		}
@@ -255,7 +255,7 @@ namespace MELVERIX
 		{
 			// Unlike DestroyInternalData, this tears down the internal data immediately with no
 			// delay.
-			QEventCenter.Instance.RemoveTimerEvent((Int32)QEventType.EEvent_TickWorldBossCountDown);
+			QEventCenter.Instance.RemoveTimerEvent(QEventType.EEvent_TickWorldBossCountDown);
 			if (internalData != null)
 			{
 				internalData.Destroy();
@@ -280,7 +280,7 @@ namespace MELVERIX
 			QMessageService.Instance.RegisterMsg((Int32)MsgIdEnum.MSG_GET_BOSS_OPEN_INFO, GetBossInfo_Handler);
 			QMessageService.Instance.RegisterMsg((Int32)MsgIdEnum.PUSH_END_BOSS_COMBAT, EndBossCombat_Handler);
 			QMessageService.Instance.RegisterMsg((Int32)MsgIdEnum.PUSH_INSPIRE_BOSS, PushInspireBoss_Handler);
-			QEventCenter.Instance.RegisterEvent((Int32)QEventType.EEvent_TickWorldBossCountDown, TickCountDown_Handler);
+			QEventCenter.Instance.RegisterEvent(QEventType.EEvent_TickWorldBossCountDown, TickCountDown_Handler);
 		}
 
 		protected override void UnregisterMsgHandler()
@@ -288,7 +288,7 @@ namespace MELVERIX
 			QMessageService.Instance.UnregisterMsg((Int32)MsgIdEnum.MSG_GET_BOSS_OPEN_INFO, GetBossInfo_Handler);
 			QMessageService.Instance.UnregisterMsg((Int32)MsgIdEnum.PUSH_END_BOSS_COMBAT, EndBossCombat_Handler);
 			QMessageService.Instance.UnregisterMsg((Int32)MsgIdEnum.PUSH_INSPIRE_BOSS, PushInspireBoss_Handler);
-			QEventCenter.Instance.UnregisterEvent((Int32)QEventType.EEvent_TickWorldBossCountDown, TickCountDown_Handler);
+			QEventCenter.Instance.UnregisterEvent(QEventType.EEvent_TickWorldBossCountDown, TickCountDown_Handler);
 		}
 
 		public void CreateInternalData()
@@ -299,7 +299,7 @@ namespace MELVERIX
 			}
 			else
 			{
-				QEventCenter.Instance.RemoveTimerEvent((Int32)QEventType.EEvent_WorldBossDataDestroy);
+				QEventCenter.Instance.RemoveTimerEvent(QEventType.EEvent_WorldBossDataDestroy);
 			}
 
 			// Each CreateInternalData call must be paired with one DestroyInternalData call.
@@ -317,7 +317,7 @@ namespace MELVERIX
 				{
 					// Teardown is delayed 8 seconds, and CreateInternalData cancels this timer.
 					// Reacquiring within that window keeps the same instance and its handlers.
-					QEventCenter.Instance.SendTimerHandlerEvent((Int32)QEventType.EEvent_WorldBossDataDestroy, param =>
+					QEventCenter.Instance.SendTimerHandlerEvent(QEventType.EEvent_WorldBossDataDestroy, param =>
 					{
 						internalData.Destroy();
 						internalData = null;
@@ -346,7 +346,7 @@ namespace MELVERIX
 			// Item and currency changes from the push are applied before the end event, so
 			// listeners see updated data.
 			QYGameDataManager.Instance.UpdateData(push.change);
-			QEventCenter.Instance.SendEvent((Int32) QEventType.EVENT_WORLDBOSS_END);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_WORLDBOSS_END);
 		}
 
 		void PushInspireBoss_Handler(QProtoMessage msg)
@@ -354,7 +354,7 @@ namespace MELVERIX
 			var push = (InspireBossPush) msg.Msg;
 			string content = QLanguage.GetLangCustom("InspirePushDesc");
 			// The localized text uses %1 as the slot for the inspiring player's name.
-			QEventCenter.Instance.SendEvent((Int32)QEventType.EEvent_OpenMessageTips, content.Replace("%1", push.player_name));
+			QEventCenter.Instance.SendEvent(QEventType.EEvent_OpenMessageTips, content.Replace("%1", push.player_name));
 		}
 		
 		//请求开启时间信息
@@ -388,14 +388,14 @@ namespace MELVERIX
 			// start the repeating timer. Any older timer is removed first, so only one ticker runs
 			// at a time.
 			TickCountDown_Handler(null);
-			QEventCenter.Instance.RemoveTimerEvent((Int32)QEventType.EEvent_TickWorldBossCountDown);
+			QEventCenter.Instance.RemoveTimerEvent(QEventType.EEvent_TickWorldBossCountDown);
 			if (worldBossState != WorldBossState.OpenWorldActive)
 			{
-				QEventCenter.Instance.SendTimerEvent((Int32) QEventType.EEvent_TickWorldBossCountDown, null, 1.0f, false);
+				QEventCenter.Instance.SendTimerEvent(QEventType.EEvent_TickWorldBossCountDown, null, 1.0f, false);
 			}
 
 			// 重新显示倒计时窗口
-			QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_OPENINFO_GET);
+			QEventCenter.Instance.SendEvent(QEventType.EVENT_WORLDBOSS_OPENINFO_GET);
 		}
 
 		//每秒更新时间显示
@@ -407,7 +407,7 @@ namespace MELVERIX
 			// StartCountDown, 2000 s ahead NotOpenWorldActive.
 			if (serverTimeStamp >= OpenTime)
 			{
-				QEventCenter.Instance.RemoveTimerEvent((Int32)QEventType.EEvent_TickWorldBossCountDown);
+				QEventCenter.Instance.RemoveTimerEvent(QEventType.EEvent_TickWorldBossCountDown);
 				worldBossState = WorldBossState.OpenWorldActive;
 
 				// The server gave no remaining time, so assume the full 1500 s from now.
@@ -415,12 +415,12 @@ namespace MELVERIX
 				{
 					activeLeftTime = serverTimeStamp + TIME_ACTIVE;
 				}
-				QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_START);
+				QEventCenter.Instance.SendEvent(QEventType.EVENT_WORLDBOSS_START);
 			}
 			else if ((serverTimeStamp + TIME_START_ENTERSCENE) > OpenTime)
 			{
 				worldBossState = WorldBossState.StartEnterWorldBoss;
-				QEventCenter.Instance.SendEvent((Int32)QEventType.WORLDBOSS_PRESTART);
+				QEventCenter.Instance.SendEvent(QEventType.WORLDBOSS_PRESTART);
 			}
 			else if ((serverTimeStamp + TIME_START_COUNTDOWN) > OpenTime)
 			{
@@ -429,7 +429,7 @@ namespace MELVERIX
 					worldBossState = WorldBossState.StartCountDown;
 					// The event is raised only on entering this state. The StartEnterWorldBoss
 					// branch above raises its event on every tick.
-					QEventCenter.Instance.SendEvent((Int32)QEventType.EVENT_WORLDBOSS_TICK_COUNTDOWN);
+					QEventCenter.Instance.SendEvent(QEventType.EVENT_WORLDBOSS_TICK_COUNTDOWN);
 				}
 			}
 			else

@@ -60,22 +60,22 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((ushort)QEventType.WORLDBOSS_PRESTART, OnWorldBossPreStart);
-            QEventCenter.Instance.RegisterEvent((ushort)QEventType.EVENT_WORLDBOSS_START, OnWorldBossStart);
-            QEventCenter.Instance.RegisterEvent((ushort)QEventType.EVENT_WORLDBOSS_TICK_COUNTDOWN, OnWorldBossCountDownStart);
-            QEventCenter.Instance.RegisterEvent((ushort)QEventType.EVENT_WORLDBOSS_END, OnBossEnd_Handler);
-            QEventCenter.Instance.RegisterEvent((ushort)QEventType.EVENT_WORLDBOSS_OPENINFO_GET, OnWorldBossOpenInfoGet_Handler);
-            QEventCenter.Instance.RegisterEvent((ushort)QEventType.WORLDBOSS_GETRANKINFO, SetRankInfo);
+            QEventCenter.Instance.RegisterEvent(QEventType.WORLDBOSS_PRESTART, OnWorldBossPreStart);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_WORLDBOSS_START, OnWorldBossStart);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_WORLDBOSS_TICK_COUNTDOWN, OnWorldBossCountDownStart);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_WORLDBOSS_END, OnBossEnd_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_WORLDBOSS_OPENINFO_GET, OnWorldBossOpenInfoGet_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.WORLDBOSS_GETRANKINFO, SetRankInfo);
         }
 
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((ushort)QEventType.WORLDBOSS_PRESTART, OnWorldBossPreStart);
-            QEventCenter.Instance.UnregisterEvent((ushort)QEventType.EVENT_WORLDBOSS_START, OnWorldBossStart);
-            QEventCenter.Instance.UnregisterEvent((ushort)QEventType.EVENT_WORLDBOSS_TICK_COUNTDOWN, OnWorldBossCountDownStart);
-            QEventCenter.Instance.UnregisterEvent((ushort)QEventType.EVENT_WORLDBOSS_END, OnBossEnd_Handler);
-            QEventCenter.Instance.UnregisterEvent((ushort)QEventType.EVENT_WORLDBOSS_OPENINFO_GET, OnWorldBossOpenInfoGet_Handler);
-            QEventCenter.Instance.UnregisterEvent((ushort)QEventType.WORLDBOSS_GETRANKINFO, SetRankInfo);
+            QEventCenter.Instance.UnregisterEvent(QEventType.WORLDBOSS_PRESTART, OnWorldBossPreStart);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_WORLDBOSS_START, OnWorldBossStart);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_WORLDBOSS_TICK_COUNTDOWN, OnWorldBossCountDownStart);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_WORLDBOSS_END, OnBossEnd_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_WORLDBOSS_OPENINFO_GET, OnWorldBossOpenInfoGet_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.WORLDBOSS_GETRANKINFO, SetRankInfo);
         }
 
         /// <summary>

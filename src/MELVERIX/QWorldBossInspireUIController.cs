@@ -40,11 +40,11 @@ namespace MELVERIX
 
         protected override void RegisterEvent()
         {
-            QEventCenter.Instance.RegisterEvent((ushort)QEventType.EVENT_WORLDBOSS_Inspire_Update, OnInspireUpdate_Hanlder);
+            QEventCenter.Instance.RegisterEvent(QEventType.EVENT_WORLDBOSS_Inspire_Update, OnInspireUpdate_Hanlder);
         }
         protected override void UnregisterEvent()
         {
-            QEventCenter.Instance.UnregisterEvent((ushort)QEventType.EVENT_WORLDBOSS_Inspire_Update, OnInspireUpdate_Hanlder);
+            QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_WORLDBOSS_Inspire_Update, OnInspireUpdate_Hanlder);
         }
 
         private void InitUI()
