@@ -778,7 +778,7 @@ namespace MELVERIX
 
         private bool IsShowBtn()
         {
-            return (QTaskDataNew.IsFunctionUnlock(210044, 0, 0, QTaskDataNew.UnlockType.OnlyId) && (this.PvpStatus != AdvancedPvpStatue.ADVANCED_PVP_STATUE_WAIT_ALL_COMBAT));
+            return (QTaskDataNew.IsFunctionUnlock((int)FunctionId.ADVANCED_PVP, 0, 0, QTaskDataNew.UnlockType.OnlyId) && (this.PvpStatus != AdvancedPvpStatue.ADVANCED_PVP_STATUE_WAIT_ALL_COMBAT));
         }
 
         /// <summary>

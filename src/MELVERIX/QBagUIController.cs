@@ -1087,7 +1087,7 @@ namespace MELVERIX
 
                     break;
                 case (int)QMaterialType.TONGLING_STONE:
-                    if (QTaskDataNew.IsFunctionUnlock(210019, 0, 0, QTaskDataNew.UnlockType.OnlyId))
+                    if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.TONGLING, 0, 0, QTaskDataNew.UnlockType.OnlyId))
                     {
                         QUIManager.Instance.CreateUI("UI_BeastTongling");
                     }

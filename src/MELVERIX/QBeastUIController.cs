@@ -393,7 +393,7 @@ public class QBeastUIController : QBaseController {
 
     private void OnClick_BtnTongling(GameObject obj)
     {
-        if (QTaskDataNew.IsFunctionUnlock(210019))
+        if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.TONGLING))
         {
             QUIManager.Instance.CreateUI("UI_BeastTongling");
         }

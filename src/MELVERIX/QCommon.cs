@@ -1991,7 +1991,7 @@ namespace MELVERIX
                         MiscCfg unlockCfg = CfgManager.GetConfigById<MiscCfg>(640006);
                         if (unlockCfg != null)
                         {
-                            bool isUnlock = QTaskDataNew.IsFunctionUnlock(210061, int.Parse(unlockCfg.Para1), 0, QTaskDataNew.UnlockType.OnlyPlayerLv);
+                            bool isUnlock = QTaskDataNew.IsFunctionUnlock((int)FunctionId.ANSWER_QUESTION, int.Parse(unlockCfg.Para1), 0, QTaskDataNew.UnlockType.OnlyPlayerLv);
                             if (isUnlock)
                             {
                                 QUIManager.Instance.CreateUI("UI_AnswerQuestion");

@@ -624,16 +624,16 @@ public class QGameModeManager
             case FunctionId.WORLD_BOSS:
                 // These four functions check a fixed unlock id rather than their own FunctionId
                 // value, and show no tip when still locked.
-                isUnlock = QTaskDataNew.IsFunctionUnlock(210033, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+                isUnlock = QTaskDataNew.IsFunctionUnlock((int)FunctionId.WORLD_BOSS, 0, 0, QTaskDataNew.UnlockType.OnlyId);
                 break;
             case FunctionId.GUILD:
-                isUnlock = QTaskDataNew.IsFunctionUnlock(210017, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+                isUnlock = QTaskDataNew.IsFunctionUnlock((int)FunctionId.GUILD, 0, 0, QTaskDataNew.UnlockType.OnlyId);
                 break;
             case FunctionId.PVP:
-                isUnlock = QTaskDataNew.IsFunctionUnlock(210021, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+                isUnlock = QTaskDataNew.IsFunctionUnlock((int)FunctionId.PVP, 0, 0, QTaskDataNew.UnlockType.OnlyId);
                 break;
             case FunctionId.LUCKY_TRIP:
-                isUnlock = QTaskDataNew.IsFunctionUnlock(210014, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+                isUnlock = QTaskDataNew.IsFunctionUnlock((int)FunctionId.LUCKY_TRIP, 0, 0, QTaskDataNew.UnlockType.OnlyId);
                 break;
             // Exploring in team mode is refused here with its own tip. TEAM_MODE also lists
             // EXPLORE as forbidden, so this tip replaces the generic forbidden one.

@@ -54,7 +54,7 @@ namespace MELVERIX
                     // While function 210081 is locked, the daemon row shows a "not open" shade and
                     // lock. Once it is unlocked, it is shaded only while the player is below the
                     // guardian's DemonOpenLevel.
-                    if (QTaskDataNew.IsFunctionUnlock(210081, 0, 0, QTaskDataNew.UnlockType.OnlyId))
+                    if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.DAEMON_GUARDIAN, 0, 0, QTaskDataNew.UnlockType.OnlyId))
                     {
                         if (DemonModeVisible == false)
                         {

@@ -693,23 +693,23 @@ namespace MELVERIX
 
 		private void GetPlayerDataFinished_Handler(QProtoMessage msg)
 		{
-			if (QTaskDataNew.IsFunctionUnlock(210039))
+			if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.SEVEN_DAYS))
 			{
 				QSevenGoalData.Instance.RequestSevenInfo();
 			}
 			
-			if (QTaskDataNew.IsFunctionUnlock(210043))
+			if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.DAY_SIGN))
 			{
 		        QEveryDayData.Instance.RequestGetSignInInfo();
 			}
 			
-			if (QTaskDataNew.IsFunctionUnlock(210044))
+			if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.ADVANCED_PVP))
 			{
 				QAdvancedPVPData.Instance.RequestGetAdvancedPvpInfo();
 				QAdvancedPVPData.Instance.RequestGetAdvancedPvpWinners();
 			}
 
-			if (QTaskDataNew.IsFunctionUnlock(210055))
+			if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.RECHARGEBONUS))
 			{
 				QRechargeBonusData.Instance.RequestGetRechargeActivityInfo();
 			}

@@ -104,9 +104,9 @@ namespace MELVERIX
 
             // Unlock flags are read once when the panel is created, so they do not change while it
             // is open.
-            UnlockEvolution = QTaskDataNew.IsFunctionUnlock(210005, 0, 0, QTaskDataNew.UnlockType.OnlyId);
-            UnlockSkillBook = QTaskDataNew.IsFunctionUnlock(210007, 0, 0, QTaskDataNew.UnlockType.OnlyId);
-            UnlockSpirit = QTaskDataNew.IsFunctionUnlock(210008, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+            UnlockEvolution = QTaskDataNew.IsFunctionUnlock((int)FunctionId.PET_EVOLUTION, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+            UnlockSkillBook = QTaskDataNew.IsFunctionUnlock((int)FunctionId.PET_SKILLBOOK, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+            UnlockSpirit = QTaskDataNew.IsFunctionUnlock((int)FunctionId.PET_SPIRIT, 0, 0, QTaskDataNew.UnlockType.OnlyId);
 
             InitUI();
         }
@@ -618,7 +618,7 @@ namespace MELVERIX
         /// </summary>
         private void UpdateSpiritInfo()
         {
-            if (QTaskDataNew.IsFunctionUnlock(210008, 0, 0, QTaskDataNew.UnlockType.OnlyId) || 
+            if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.PET_SPIRIT, 0, 0, QTaskDataNew.UnlockType.OnlyId) || 
                 QPlayerInfoData.Instance.OtherPlayerInfo != null  || 
                 isInChat)
             {

@@ -78,9 +78,9 @@ namespace MELVERIX
         {
             // Unlocks are checked by function id once per open. Formation is enabled in
             // UpdatePetList, because it also needs pets.
-            UnlockFormation = QTaskDataNew.IsFunctionUnlock(210009, 0, 0, QTaskDataNew.UnlockType.OnlyId);
-            UnlockCompose = QTaskDataNew.IsFunctionUnlock(210006, 0, 0, QTaskDataNew.UnlockType.OnlyId);
-            UnlockPokedex = QTaskDataNew.IsFunctionUnlock(210070, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+            UnlockFormation = QTaskDataNew.IsFunctionUnlock((int)FunctionId.FORMATION, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+            UnlockCompose = QTaskDataNew.IsFunctionUnlock((int)FunctionId.PET_COMPOSE, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+            UnlockPokedex = QTaskDataNew.IsFunctionUnlock((int)FunctionId.POKEDEX_SHOW, 0, 0, QTaskDataNew.UnlockType.OnlyId);
 
             BtnCompose.isEnabled = UnlockCompose;
             BtnPokedex.isEnabled = UnlockPokedex;

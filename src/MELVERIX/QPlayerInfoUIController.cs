@@ -287,7 +287,7 @@ namespace MELVERIX
             this.TotalStarCount = this.BtnTotalStar.Find("Count").GetComponent<UILabel>();
 
             this.BtnSignet = transform.Find("BtnSignet");
-            QCommon.SetBtnEnabled(BtnSignet, QTaskDataNew.IsFunctionUnlock(210060, 0, 0, QTaskDataNew.UnlockType.OnlyId));
+            QCommon.SetBtnEnabled(BtnSignet, QTaskDataNew.IsFunctionUnlock((int)FunctionId.SIGNET, 0, 0, QTaskDataNew.UnlockType.OnlyId));
 
             this.TopMine = transform.Find("TopMine");
             this.MyName = this.TopMine.Find("PlayerName").GetComponent<UILabel>();
@@ -486,7 +486,7 @@ namespace MELVERIX
                 equipmentOperation.gameObject.SetActive(true);
                 QCommon.SetBtnEnabled(this._btnRefineTouch, this.equipmentData.EquipmentOperationOpenState[QEquipmentOperationType.REFINE]);
                 QCommon.SetBtnEnabled(this._btnGemTouch, this.equipmentData.EquipmentOperationOpenState[QEquipmentOperationType.EQUIP_GEM]);
-                QCommon.SetBtnEnabled(BtnChangeTalent.transform, QTaskDataNew.IsFunctionUnlock(210011, 0, 0, QTaskDataNew.UnlockType.OnlyId));
+                QCommon.SetBtnEnabled(BtnChangeTalent.transform, QTaskDataNew.IsFunctionUnlock((int)FunctionId.SKILL, 0, 0, QTaskDataNew.UnlockType.OnlyId));
             }
             else
             {

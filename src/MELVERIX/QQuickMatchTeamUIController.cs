@@ -187,8 +187,8 @@ namespace MELVERIX
 			
 			// Tab 2 and its content are shown only after function 210081 is unlocked. InitMatchDic
 			// uses the same check to decide whether to fill list 2.
-			Tabs[2].gameObject.SetActive(QTaskDataNew.IsFunctionUnlock(210081, 0, 0, QTaskDataNew.UnlockType.OnlyId));
-			Contents[2].gameObject.SetActive(QTaskDataNew.IsFunctionUnlock(210081, 0, 0, QTaskDataNew.UnlockType.OnlyId));
+			Tabs[2].gameObject.SetActive(QTaskDataNew.IsFunctionUnlock((int)FunctionId.DAEMON_GUARDIAN, 0, 0, QTaskDataNew.UnlockType.OnlyId));
+			Contents[2].gameObject.SetActive(QTaskDataNew.IsFunctionUnlock((int)FunctionId.DAEMON_GUARDIAN, 0, 0, QTaskDataNew.UnlockType.OnlyId));
 		}
 		
 		/// <summary>
@@ -221,7 +221,7 @@ namespace MELVERIX
 					// A daemon row also needs the player to reach cfg.DemonOpenLevel and needs a
 					// DemonModle value above zero. It copies the selection state of the normal
 					// row.
-					if (QTaskDataNew.IsFunctionUnlock(210081, 0, 0, QTaskDataNew.UnlockType.OnlyId) && QYPlayerInfoData.Instance.IsLevelEnough(cfg.DemonOpenLevel) && cfg.DemonModle > 0)
+					if (QTaskDataNew.IsFunctionUnlock((int)FunctionId.DAEMON_GUARDIAN, 0, 0, QTaskDataNew.UnlockType.OnlyId) && QYPlayerInfoData.Instance.IsLevelEnough(cfg.DemonOpenLevel) && cfg.DemonModle > 0)
 					{
 						MatchDic[2].Add(new QuickMatchTeamParam(){value = ms.dto.cfg_id, selected = choosen});
 					}

@@ -228,7 +228,7 @@ namespace MELVERIX
             // always follow, and the countdown and survive time restart.
             if (LastTime <= 0)
             {
-                if (QGameManager.Instance.GameState == QGameState.IN_GAME && QTaskDataNew.IsFunctionUnlock(210034))
+                if (QGameManager.Instance.GameState == QGameState.IN_GAME && QTaskDataNew.IsFunctionUnlock((int)FunctionId.REFRESH_MONSTER))
                 {
                     string Text = QLanguage.GetLangCustom("wild_Monster_Already_Refersh");
                     QEventCenter.Instance.SendEvent(QEventType.QEvent_NoticePush, Text);

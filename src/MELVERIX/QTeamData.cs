@@ -1160,7 +1160,7 @@ namespace MELVERIX
         public bool InviteJoinTeam(int player_id)
         {
             bool success = false;
-            if (!QTaskDataNew.IsFunctionUnlock(210022, 0, 0, QTaskDataNew.UnlockType.OnlyId))
+            if (!QTaskDataNew.IsFunctionUnlock((int)FunctionId.TEAM, 0, 0, QTaskDataNew.UnlockType.OnlyId))
             {
                 QCommon.CreateAutoTips(QLanguage.GetLangCustom("Team_OwnTeamNotOpen"), 3, 1);
             }

@@ -141,7 +141,7 @@ namespace MELVERIX
                 {
                     // The boss map's visibility is replaced by whether function 210033 is
                     // unlocked, overriding the unlock check above.
-                    var B = QTaskDataNew.IsFunctionUnlock(210033, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+                    var B = QTaskDataNew.IsFunctionUnlock((int)FunctionId.WORLD_BOSS, 0, 0, QTaskDataNew.UnlockType.OnlyId);
 
                     Transform CutDownBtn = ((GameObject)GameObject.Instantiate(mCutDownTemplate.gameObject)).transform;
                     CutDownBtn.gameObject.SetActive(true);

@@ -633,11 +633,11 @@ namespace MELVERIX
 
         public void RefreshEquipmentOperationOpenState()
         {
-            EquipmentOperationOpenState[QEquipmentOperationType.STRENGTH] = QTaskDataNew.IsFunctionUnlock(210001, 0, 0, QTaskDataNew.UnlockType.OnlyId);
-            EquipmentOperationOpenState[QEquipmentOperationType.CUILIAN] = QTaskDataNew.IsFunctionUnlock(210002, 0, 0, QTaskDataNew.UnlockType.OnlyId);
-            EquipmentOperationOpenState[QEquipmentOperationType.EQUIP_GEM] = QTaskDataNew.IsFunctionUnlock(210004, 0, 0, QTaskDataNew.UnlockType.OnlyId);
-            EquipmentOperationOpenState[QEquipmentOperationType.REFINE] = QTaskDataNew.IsFunctionUnlock(210003, 0, 0, QTaskDataNew.UnlockType.OnlyId);
-            EquipmentOperationOpenState[QEquipmentOperationType.RISING_STAR] = QTaskDataNew.IsFunctionUnlock(210052, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+            EquipmentOperationOpenState[QEquipmentOperationType.STRENGTH] = QTaskDataNew.IsFunctionUnlock((int)FunctionId.EQUIPMENT_Enhance, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+            EquipmentOperationOpenState[QEquipmentOperationType.CUILIAN] = QTaskDataNew.IsFunctionUnlock((int)FunctionId.EQUIPMENT_CuiLian, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+            EquipmentOperationOpenState[QEquipmentOperationType.EQUIP_GEM] = QTaskDataNew.IsFunctionUnlock((int)FunctionId.EQUIPMENT_Gem, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+            EquipmentOperationOpenState[QEquipmentOperationType.REFINE] = QTaskDataNew.IsFunctionUnlock((int)FunctionId.EQUIPMENT_XiLian, 0, 0, QTaskDataNew.UnlockType.OnlyId);
+            EquipmentOperationOpenState[QEquipmentOperationType.RISING_STAR] = QTaskDataNew.IsFunctionUnlock((int)FunctionId.EQUIPMENT_RisingStar, 0, 0, QTaskDataNew.UnlockType.OnlyId);
             // CHANGE_NEW has no unlock check and is added here through the indexer; DoInit leaves
             // it out.
             EquipmentOperationOpenState[QEquipmentOperationType.CHANGE_NEW] = true;
