@@ -190,12 +190,12 @@ namespace MELVERIX
             this.prefabBagItemList.gameObject.SetActive(false);
             // The templates for the small marks on an item cell (signet, skill book, gem, pet
             // fragment). Cells clone them lazily in GetSubItem.
-            Transform transform2 = parent.FindChild("TemplateSubItem");
-            this.prefabSubItem_SI = transform2.FindChild("Signet");
-            this.prefabSubItem_SB = transform2.FindChild("PlayerSkillBook");
-            this.prefabSubItem_SBS = transform2.FindChild("SkillBookSymbol");
-            this.prefabSubItem_GM = transform2.FindChild("GemMark");
-            this.prefabSubItem_PF = transform2.FindChild("PetFragement");
+            Transform subItemTemplateTrans = parent.FindChild("TemplateSubItem");
+            this.prefabSubItem_SI = subItemTemplateTrans.FindChild("Signet");
+            this.prefabSubItem_SB = subItemTemplateTrans.FindChild("PlayerSkillBook");
+            this.prefabSubItem_SBS = subItemTemplateTrans.FindChild("SkillBookSymbol");
+            this.prefabSubItem_GM = subItemTemplateTrans.FindChild("GemMark");
+            this.prefabSubItem_PF = subItemTemplateTrans.FindChild("PetFragement");
             this.prefabSubItem_SI.gameObject.SetActive(false);
             this.prefabSubItem_SB.gameObject.SetActive(false);
             this.prefabSubItem_GM.gameObject.SetActive(false);
@@ -204,168 +204,168 @@ namespace MELVERIX
             // The single highlight object. It is moved under whichever cell is selected, not
             // cloned per cell.
             this.highLightTemplate = parent.FindChild("TemplateHighLight");
-            Transform transform3 = parent.FindChild("BtnHelp_1");
-            UIEventListener.Get(transform3.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickBtnHelp);
+            Transform btnHelpTrans = parent.FindChild("BtnHelp_1");
+            UIEventListener.Get(btnHelpTrans.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickBtnHelp);
             UILabel component = parent.FindChild("LabelTitle").GetComponent<UILabel>();
             // Tab objects are renamed "Tab_0".."Tab_4" so that OnClick_Tab can read the tab index
             // from the trailing number of the name.
             for (int j = 0; j < this.Tabs.Length; j++)
             {
-                Transform transform4 = parent.FindChild("Tab" + j);
-                transform4.name = "Tab_" + j;
-                this.Tabs[j] = transform4.GetComponent<UIToggle>();
+                Transform tabTrans = parent.FindChild("Tab" + j);
+                tabTrans.name = "Tab_" + j;
+                this.Tabs[j] = tabTrans.GetComponent<UIToggle>();
                 UIEventListener.Get(this.Tabs[j].gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_Tab);
-                this.TabNames[j] = transform4.FindChild("Label").GetComponent<UILabel>();
-                this.TabNewStateArray[j] = transform4.FindChild("State");
+                this.TabNames[j] = tabTrans.FindChild("Label").GetComponent<UILabel>();
+                this.TabNewStateArray[j] = tabTrans.FindChild("State");
                 this.TabNewStateArray[j].gameObject.SetActive(false);
-                this.TabFullStateArray[j] = transform4.FindChild("Full");
+                this.TabFullStateArray[j] = tabTrans.FindChild("Full");
                 this.TabFullStateArray[j].gameObject.SetActive(false);
             }
             // Each row template holds exactly four item cells. The rest of the class assumes four
             // items per row (index / 4 and index % 4).
-            UIGrid component2 = this.prefabBagItemList.FindChild("Grid").GetComponent<UIGrid>();
+            UIGrid rowTemplateGrid = this.prefabBagItemList.FindChild("Grid").GetComponent<UIGrid>();
             for (int k = 0; k < 4; k++)
             {
-                Transform transform5 = UnityEngine.Object.Instantiate<GameObject>(this.prefabBagItem.gameObject).transform;
+                Transform cellTrans = UnityEngine.Object.Instantiate<GameObject>(this.prefabBagItem.gameObject).transform;
                 // Cell names are replaced in OnItemChange with "Item_" + flat index.
                 // DisplayItem(Transform) parses that name.
-                transform5.name = k.ToString();
-                transform5.parent = component2.transform;
-                transform5.LocalNormalize();
-                transform5.gameObject.SetActive(true);
+                cellTrans.name = k.ToString();
+                cellTrans.parent = rowTemplateGrid.transform;
+                cellTrans.LocalNormalize();
+                cellTrans.gameObject.SetActive(true);
             }
             // Asks NGUI to lay out the four cells on its next update. The template is then hidden
             // again.
-            component2.repositionNow = true;
+            rowTemplateGrid.repositionNow = true;
             this.prefabBagItemList.gameObject.SetActive(false);
-            Transform transform6 = parent.FindChild("Content");
-            this.TotalCount = transform6.FindChild("TotalCount");
+            Transform contentTrans = parent.FindChild("Content");
+            this.TotalCount = contentTrans.FindChild("TotalCount");
             this.TotalCountLabel = this.TotalCount.FindChild("Label").GetComponent<UILabel>();
             this.TotalCountLabel.text = string.Empty;
             this.TotalCountFullDesc = this.TotalCount.FindChild("Desc").GetComponent<UILabel>();
             this.TotalCountFullDesc.gameObject.SetActive(false);
-            this.Grids = transform6.FindChild("List/Grid").GetComponent<UIGrid>();
-            this.ScrollViews = transform6.FindChild("List").GetComponent<UIScrollView>();
+            this.Grids = contentTrans.FindChild("List/Grid").GetComponent<UIGrid>();
+            this.ScrollViews = contentTrans.FindChild("List").GetComponent<UIScrollView>();
             this.NoItem = parent.FindChild("NoItem");
             this.EquipmentInfo = parent.FindChild("EquipmentInfo");
             this.RedPacketInfo = parent.FindChild("RedPacketInfo");
-            Transform transform7 = this.RedPacketInfo.FindChild("BaseInfo");
-            this.RedPacketInfoIcon = transform7.FindChild("Icon");
-            this.RedPacketName = transform7.FindChild("Name").GetComponent<UILabel>();
-            this.RedPacketDesc1 = transform7.FindChild("PropertyDesc1").GetComponent<UILabel>();
-            this.RedPacketDesc2 = transform7.FindChild("PropertyDesc2").GetComponent<UILabel>();
-            this.RedPacketDesc = transform7.FindChild("Desc").GetComponent<UILabel>();
-            this.RedPacketDesc3 = transform7.FindChild("PropertyDesc3").GetComponent<UILabel>();
-            Transform transform8 = this.EquipmentInfo.FindChild("BaseInfo");
-            this.EquipmentInfo_Icon = transform8.FindChild("Icon").GetComponent<UISprite>();
-            this.EquipmentInfo_Name = transform8.FindChild("Name").GetComponent<UILabel>();
-            this.EquipmentInfo_Type = transform8.FindChild("Type").GetComponent<UILabel>();
-            this.EquipmentInfo_Level = transform8.FindChild("Level").GetComponent<UILabel>();
-            this.EquipmentInfo_Desc = transform8.FindChild("Desc").GetComponent<UILabel>();
-            this.EquipmentInfo_StrengthName = transform8.FindChild("StrengthName").GetComponent<UILabel>();
-            this.EquipmentInfo_StrengthValue = transform8.FindChild("StrengthValue").GetComponent<UILabel>();
-            this.EquipmentInfo_Prop1Name = transform8.FindChild("Prop1Name").GetComponent<UILabel>();
-            this.EquipmentInfo_Prop1Value = transform8.FindChild("Prop1Value").GetComponent<UILabel>();
-            this.EquipmentInfo_Prop2Name = transform8.FindChild("Prop2Name").GetComponent<UILabel>();
-            this.EquipmentInfo_Prop2Value = transform8.FindChild("Prop2Value").GetComponent<UILabel>();
+            Transform redPacketBaseTrans = this.RedPacketInfo.FindChild("BaseInfo");
+            this.RedPacketInfoIcon = redPacketBaseTrans.FindChild("Icon");
+            this.RedPacketName = redPacketBaseTrans.FindChild("Name").GetComponent<UILabel>();
+            this.RedPacketDesc1 = redPacketBaseTrans.FindChild("PropertyDesc1").GetComponent<UILabel>();
+            this.RedPacketDesc2 = redPacketBaseTrans.FindChild("PropertyDesc2").GetComponent<UILabel>();
+            this.RedPacketDesc = redPacketBaseTrans.FindChild("Desc").GetComponent<UILabel>();
+            this.RedPacketDesc3 = redPacketBaseTrans.FindChild("PropertyDesc3").GetComponent<UILabel>();
+            Transform baseInfoTrans = this.EquipmentInfo.FindChild("BaseInfo");
+            this.EquipmentInfo_Icon = baseInfoTrans.FindChild("Icon").GetComponent<UISprite>();
+            this.EquipmentInfo_Name = baseInfoTrans.FindChild("Name").GetComponent<UILabel>();
+            this.EquipmentInfo_Type = baseInfoTrans.FindChild("Type").GetComponent<UILabel>();
+            this.EquipmentInfo_Level = baseInfoTrans.FindChild("Level").GetComponent<UILabel>();
+            this.EquipmentInfo_Desc = baseInfoTrans.FindChild("Desc").GetComponent<UILabel>();
+            this.EquipmentInfo_StrengthName = baseInfoTrans.FindChild("StrengthName").GetComponent<UILabel>();
+            this.EquipmentInfo_StrengthValue = baseInfoTrans.FindChild("StrengthValue").GetComponent<UILabel>();
+            this.EquipmentInfo_Prop1Name = baseInfoTrans.FindChild("Prop1Name").GetComponent<UILabel>();
+            this.EquipmentInfo_Prop1Value = baseInfoTrans.FindChild("Prop1Value").GetComponent<UILabel>();
+            this.EquipmentInfo_Prop2Name = baseInfoTrans.FindChild("Prop2Name").GetComponent<UILabel>();
+            this.EquipmentInfo_Prop2Value = baseInfoTrans.FindChild("Prop2Value").GetComponent<UILabel>();
             this.EquipmentInfo_XiLian = this.EquipmentInfo.FindChild("XiLian");
             this.EquipmentInfo_XiLian_XLName = this.EquipmentInfo_XiLian.FindChild("XLName").GetComponent<UILabel>();
             this.EquipmentInfo_XiLian.FindChild("XLValue").GetComponent<UILabel>();
             // There are four refine property labels, matching XL_NUM. They start hidden and only
             // the rows the equipment has are shown.
-            for (int num5 = 0; num5 < 4; num5++)
+            for (int xlPropIndex = 0; xlPropIndex < 4; xlPropIndex++)
             {
-                this.EquipmentInfo_XiLian_PropNames[num5] = this.EquipmentInfo_XiLian.FindChild("Prop" + (num5 + 1) + "Name").GetComponent<UILabel>();
-                this.EquipmentInfo_XiLian_PropNames[num5].gameObject.SetActive(false);
+                this.EquipmentInfo_XiLian_PropNames[xlPropIndex] = this.EquipmentInfo_XiLian.FindChild("Prop" + (xlPropIndex + 1) + "Name").GetComponent<UILabel>();
+                this.EquipmentInfo_XiLian_PropNames[xlPropIndex].gameObject.SetActive(false);
             }
             // Remembers where the refine block sits. When an equipment item cannot be refined,
             // DisplayEquimpmentInfo moves the gem block to this spot so no gap is left.
             this.EquipmentXLPos = new Vector3(this.EquipmentInfo_XiLian.localPosition.x, this.EquipmentInfo_XiLian.localPosition.y, 0f);
             this.EquipmentInfo_Gem = this.EquipmentInfo.FindChild("Gem");
-            UILabel label2 = this.EquipmentInfo_Gem.FindChild("Title").GetComponent<UILabel>();
-            label2.text = QLanguage.GetLangCustom("Common_Gem");
+            UILabel gemTitleLabel = this.EquipmentInfo_Gem.FindChild("Title").GetComponent<UILabel>();
+            gemTitleLabel.text = QLanguage.GetLangCustom("Common_Gem");
             this.EquipmentInfo_Gem.FindChild("Desc").GetComponent<UILabel>();
             // There are three gem slots. Each icon is renamed "Gem_" + config id when shown, and
             // the click handler reads that number back.
-            for (int num6 = 0; num6 < this.EquipmentInfo_Gem_Icons.Length; num6++)
+            for (int gemIndex = 0; gemIndex < this.EquipmentInfo_Gem_Icons.Length; gemIndex++)
             {
-                this.EquipmentInfo_Gem_Icons[num6] = this.EquipmentInfo_Gem.FindChild("Icon" + num6).GetComponent<UISprite>();
-                this.EquipmentInfo_Gem_Icon_Qualitys[num6] = this.EquipmentInfo_Gem_Icons[num6].transform.FindChild("Border").GetComponent<UISprite>();
-                UIEventListener.Get(this.EquipmentInfo_Gem_Icons[num6].gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_EquipmentGem);
+                this.EquipmentInfo_Gem_Icons[gemIndex] = this.EquipmentInfo_Gem.FindChild("Icon" + gemIndex).GetComponent<UISprite>();
+                this.EquipmentInfo_Gem_Icon_Qualitys[gemIndex] = this.EquipmentInfo_Gem_Icons[gemIndex].transform.FindChild("Border").GetComponent<UISprite>();
+                UIEventListener.Get(this.EquipmentInfo_Gem_Icons[gemIndex].gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_EquipmentGem);
             }
             // The gem block's own position, used when the refine block is visible above it.
             this.EquipmentGemPos = new Vector3(this.EquipmentInfo_Gem.localPosition.x, this.EquipmentInfo_Gem.localPosition.y, 0f);
             this.SpecialEquipmentInfo = parent.FindChild("SpecialEquipmentInfo");
             this.GiftInfo = parent.FindChild("GiftInfo");
             this.GiftInfo.gameObject.SetActive(false);
-            transform8 = this.GiftInfo.FindChild("BaseInfo");
-            this.GiftInfo_Icon = transform8.FindChild("Icon").GetComponent<UISprite>();
-            this.GiftInfo_Name = transform8.FindChild("Name").GetComponent<UILabel>();
-            this.GiftInfo_Type = transform8.FindChild("Type").GetComponent<UILabel>();
-            this.GiftInfo_Level = transform8.FindChild("Level").GetComponent<UILabel>();
-            this.GiftInfo_Desc = transform8.FindChild("Desc").GetComponent<UILabel>();
-            Transform transform12 = this.GiftInfo.FindChild("Gift");
-            transform12.FindChild("Desc").GetComponent<UILabel>();
+            baseInfoTrans = this.GiftInfo.FindChild("BaseInfo");
+            this.GiftInfo_Icon = baseInfoTrans.FindChild("Icon").GetComponent<UISprite>();
+            this.GiftInfo_Name = baseInfoTrans.FindChild("Name").GetComponent<UILabel>();
+            this.GiftInfo_Type = baseInfoTrans.FindChild("Type").GetComponent<UILabel>();
+            this.GiftInfo_Level = baseInfoTrans.FindChild("Level").GetComponent<UILabel>();
+            this.GiftInfo_Desc = baseInfoTrans.FindChild("Desc").GetComponent<UILabel>();
+            Transform giftTrans = this.GiftInfo.FindChild("Gift");
+            giftTrans.FindChild("Desc").GetComponent<UILabel>();
             // The gift reward icon is a template. DisplayGiftInfo clones it once per reward and
             // positions the clones in a row.
-            this.GiftInfo_Gift_Icon_Prefab = transform12.FindChild("Icon").gameObject;
+            this.GiftInfo_Gift_Icon_Prefab = giftTrans.FindChild("Icon").gameObject;
             this.GiftInfo.FindChild("GainWay").GetComponent<UILabel>();
             this.CommonInfo = parent.FindChild("CommonInfo");
             this.CommonInfo.gameObject.SetActive(false);
-            transform8 = this.CommonInfo.FindChild("BaseInfo");
-            this.CommonInfoIcon = transform8.FindChild("Icon");
-            this.CommonInfo_Name = transform8.FindChild("Name").GetComponent<UILabel>();
-            this.CommonInfo_Type = transform8.FindChild("Type").GetComponent<UILabel>();
-            this.CommonInfo_Level = transform8.FindChild("Level").GetComponent<UILabel>();
-            this.CommonInfo_Desc = transform8.FindChild("Desc").GetComponent<UILabel>();
-            this.CommonInfo_NeedCount = transform8.FindChild("NeedCount").GetComponent<UILabel>();
+            baseInfoTrans = this.CommonInfo.FindChild("BaseInfo");
+            this.CommonInfoIcon = baseInfoTrans.FindChild("Icon");
+            this.CommonInfo_Name = baseInfoTrans.FindChild("Name").GetComponent<UILabel>();
+            this.CommonInfo_Type = baseInfoTrans.FindChild("Type").GetComponent<UILabel>();
+            this.CommonInfo_Level = baseInfoTrans.FindChild("Level").GetComponent<UILabel>();
+            this.CommonInfo_Desc = baseInfoTrans.FindChild("Desc").GetComponent<UILabel>();
+            this.CommonInfo_NeedCount = baseInfoTrans.FindChild("NeedCount").GetComponent<UILabel>();
             this.CommonInfo_GainWay = this.CommonInfo.FindChild("GainWay");
             this.PetSpiritInfo = parent.FindChild("PetSpiritInfo");
             this.PetSpiritInfo.gameObject.SetActive(false);
-            transform8 = this.PetSpiritInfo.FindChild("BaseInfo");
-            this.PetSpiritInfo_Name = transform8.FindChild("Name").GetComponent<UILabel>();
-            this.PetSpiritInfo_Icon = transform8.FindChild("Icon").GetComponent<UISprite>();
+            baseInfoTrans = this.PetSpiritInfo.FindChild("BaseInfo");
+            this.PetSpiritInfo_Name = baseInfoTrans.FindChild("Name").GetComponent<UILabel>();
+            this.PetSpiritInfo_Icon = baseInfoTrans.FindChild("Icon").GetComponent<UISprite>();
             this.PetSpiritInfo_Border = this.PetSpiritInfo_Icon.transform.FindChild("Border").GetComponent<UISprite>();
             this.PetSpiritInfo_Bind = this.PetSpiritInfo_Icon.transform.FindChild("Bind");
-            this.PetSpiritInfo_Desc = transform8.FindChild("Desc").GetComponent<UILabel>();
-            this.PetSpiritInfo_RequiredQLevel = transform8.FindChild("RequiedQualificationLevel").GetComponent<UILabel>();
+            this.PetSpiritInfo_Desc = baseInfoTrans.FindChild("Desc").GetComponent<UILabel>();
+            this.PetSpiritInfo_RequiredQLevel = baseInfoTrans.FindChild("RequiedQualificationLevel").GetComponent<UILabel>();
             this.PetSpiritInfo_RequiredQLevel.transform.FindChild("Count").gameObject.SetActive(false);
-            Transform transform14 = this.PetSpiritInfo.FindChild("Properties");
-            this.PetSpiritInfo_Prop_Potential = transform14.FindChild("Potential/Value").GetComponent<UILabel>();
+            Transform propertiesTrans = this.PetSpiritInfo.FindChild("Properties");
+            this.PetSpiritInfo_Prop_Potential = propertiesTrans.FindChild("Potential/Value").GetComponent<UILabel>();
             // Three pet spirit property rows. DisplayPetSpiritInfo shows only as many as the
             // spirit has properties.
-            for (int num7 = 0; num7 < this.PetSpiritInfo_PropTrans.Length; num7++)
+            for (int propIndex = 0; propIndex < this.PetSpiritInfo_PropTrans.Length; propIndex++)
             {
-                this.PetSpiritInfo_PropTrans[num7] = transform14.FindChild("Prop" + num7);
+                this.PetSpiritInfo_PropTrans[propIndex] = propertiesTrans.FindChild("Prop" + propIndex);
             }
-            Transform transform15 = this.PetSpiritInfo.FindChild("Skill");
-            for (int num8 = 0; num8 < this.PetSpiritInfo_SkillIcon.Length; num8++)
+            Transform skillTrans = this.PetSpiritInfo.FindChild("Skill");
+            for (int skillIndex = 0; skillIndex < this.PetSpiritInfo_SkillIcon.Length; skillIndex++)
             {
                 // Skill icons get the name "Icon_" + skill id at display time.
                 // OnClickTips_BtnSkillTips parses that id, and an id of 0 means no tips.
-                this.PetSpiritInfo_SkillIcon[num8] = transform15.FindChild("Skill_" + num8).GetComponent<UISprite>();
-                this.PetSpiritInfo_SkillDesc[num8] = this.PetSpiritInfo_SkillIcon[num8].transform.FindChild("Desc").GetComponent<UILabel>();
-                this.PetSpiritInfo_SkillIcon[num8].transform.name = "Icon_" + 0;
-                UIEventListener.Get(this.PetSpiritInfo_SkillIcon[num8].gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickTips_BtnSkillTips);
+                this.PetSpiritInfo_SkillIcon[skillIndex] = skillTrans.FindChild("Skill_" + skillIndex).GetComponent<UISprite>();
+                this.PetSpiritInfo_SkillDesc[skillIndex] = this.PetSpiritInfo_SkillIcon[skillIndex].transform.FindChild("Desc").GetComponent<UILabel>();
+                this.PetSpiritInfo_SkillIcon[skillIndex].transform.name = "Icon_" + 0;
+                UIEventListener.Get(this.PetSpiritInfo_SkillIcon[skillIndex].gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickTips_BtnSkillTips);
             }
             this.SignetInfo = parent.FindChild("SignetInfo");
-            transform8 = this.SignetInfo.FindChild("BaseInfo");
-            this.SignetInfo_Name = transform8.FindChild("Name").GetComponent<UILabel>();
-            this.SignetInfo_Icon = transform8.FindChild("Icon").GetComponent<UISprite>();
-            this.SignetInfo_Border = transform8.FindChild("Icon/Border").GetComponent<UISprite>();
-            this.SignetInfo_Weight = transform8.FindChild("Weight").GetComponent<UILabel>();
-            this.SignetInfo_Desc = transform8.FindChild("Desc").GetComponent<UILabel>();
-            for (int num9 = 0; num9 < 3; num9++)
+            baseInfoTrans = this.SignetInfo.FindChild("BaseInfo");
+            this.SignetInfo_Name = baseInfoTrans.FindChild("Name").GetComponent<UILabel>();
+            this.SignetInfo_Icon = baseInfoTrans.FindChild("Icon").GetComponent<UISprite>();
+            this.SignetInfo_Border = baseInfoTrans.FindChild("Icon/Border").GetComponent<UISprite>();
+            this.SignetInfo_Weight = baseInfoTrans.FindChild("Weight").GetComponent<UILabel>();
+            this.SignetInfo_Desc = baseInfoTrans.FindChild("Desc").GetComponent<UILabel>();
+            for (int attrIndex = 0; attrIndex < 3; attrIndex++)
             {
-                this.SignetInfo_Attr[num9] = transform8.FindChild("Attr_" + (num9 + 1)).GetComponent<UILabel>();
+                this.SignetInfo_Attr[attrIndex] = baseInfoTrans.FindChild("Attr_" + (attrIndex + 1)).GetComponent<UILabel>();
             }
             // Four shared action buttons. Each Display routine renames them, relabels them and
             // rebinds their click, filling from slot 0 upward.
-            Transform parent2 = parent.FindChild("Btns");
-            for (int num10 = 0; num10 < this.Buttons.Length; num10++)
+            Transform btnsTrans = parent.FindChild("Btns");
+            for (int btnIndex = 0; btnIndex < this.Buttons.Length; btnIndex++)
             {
-                this.Buttons[num10] = parent2.FindChild("Btn" + (num10 + 1)).gameObject;
-                this.Buttons[num10].SetActive(false);
+                this.Buttons[btnIndex] = btnsTrans.FindChild("Btn" + (btnIndex + 1)).gameObject;
+                this.Buttons[btnIndex].SetActive(false);
             }
             this.NoItem.gameObject.SetActive(false);
             this.GiftInfo_Gift_Icon_Prefab.SetActive(false);
@@ -379,19 +379,19 @@ namespace MELVERIX
             // GetItemCountByBagType and InitBagItem: common, equipment, material, crystal core
             // group, gem.
             string[] strArray = new string[] { "Bag_Common", "Common_Equip", "Bag_Material", "Bag_CrystalNucleus", "Common_Gem" };
-            UILabel label3 = parent.FindChild("LabelTitle").GetComponent<UILabel>();
-            label3.text = QLanguage.GetLangWithSpace("PetDeposit_BAG", 2);
-            for (int num11 = 0; num11 < this.TabNames.Length; num11++)
+            UILabel titleLabel = parent.FindChild("LabelTitle").GetComponent<UILabel>();
+            titleLabel.text = QLanguage.GetLangWithSpace("PetDeposit_BAG", 2);
+            for (int tabIndex = 0; tabIndex < this.TabNames.Length; tabIndex++)
             {
-                this.TabNames[num11].text = QLanguage.GetLangCustom(strArray[num11]);
+                this.TabNames[tabIndex].text = QLanguage.GetLangCustom(strArray[tabIndex]);
             }
-            UILabel label4 = this.NoItem.FindChild("Label").GetComponent<UILabel>();
-            label4.text = QLanguage.GetLangCustom("Bag_ItemTips");
-            UILabel label5 = transform14.FindChild("Potential").GetComponent<UILabel>();
-            label5.text = QLanguage.GetLangCustom("Common_Potencial");
+            UILabel noItemLabel = this.NoItem.FindChild("Label").GetComponent<UILabel>();
+            noItemLabel.text = QLanguage.GetLangCustom("Bag_ItemTips");
+            UILabel potentialLabel = propertiesTrans.FindChild("Potential").GetComponent<UILabel>();
+            potentialLabel.text = QLanguage.GetLangCustom("Common_Potencial");
             this.TotalCountFullDesc.text = QLanguage.GetLangCustom("Bag_FullDesc");
-            UILabel label6 = this.GiftInfo.FindChild("Gift/Desc").GetComponent<UILabel>();
-            label6.text = QLanguage.GetLangCustom("Bag_OpenGiftDesc");
+            UILabel giftDescLabel = this.GiftInfo.FindChild("Gift/Desc").GetComponent<UILabel>();
+            giftDescLabel.text = QLanguage.GetLangCustom("Bag_OpenGiftDesc");
         }
 
         /// <summary>
@@ -502,12 +502,12 @@ namespace MELVERIX
                     Transform child = comp.transform.GetChild(i);
                     // Converts the row and column to the flat item index. For example, row 2, cell
                     // 3 gives 2 * 4 + 3 = 11.
-                    int num3 = (index * 4) + i;
-                    if (num3 < list.Count)
+                    int itemIndex = (index * 4) + i;
+                    if (itemIndex < list.Count)
                     {
                         child.gameObject.SetActive(true);
-                        child.name = "Item_" + num3;
-                        this.SetItem(child, num3);
+                        child.name = "Item_" + itemIndex;
+                        this.SetItem(child, itemIndex);
                         // The handler is reassigned on every rebind. Because the cell name now
                         // carries the new index, a click always resolves to the item shown.
                         UIEventListener.Get(child.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_Item);
@@ -518,7 +518,7 @@ namespace MELVERIX
                             // hidden so it does not stay on a recycled cell showing another item.
                             if (gridLoop.GetUsedCellList().ContainsKey(this.selectedBagItem.index / 4))
                             {
-                                if (this.selectedBagItem.index == num3)
+                                if (this.selectedBagItem.index == itemIndex)
                                 {
                                     this.SetItemHighLight(child);
                                 }
@@ -662,7 +662,7 @@ namespace MELVERIX
             int id = 0;
             int cfgId = 0;
             int count = 0;
-            object obj2 = null;
+            object itemCfg = null;
             CommonBagItem item = commonBagItemDic[ActiveTabId][index];
             // The case numbers are raw config type values, the same ones SetItem matches by
             // QConfigType name. Material types 7 and 8 are shown with the gift panel and type 22
@@ -688,7 +688,7 @@ namespace MELVERIX
                     id = materialDto.id;
                     cfgId = materialDto.config_id;
                     count = materialDto.count;
-                    obj2 = configById;
+                    itemCfg = configById;
                     break;
 
                 case 1:
@@ -698,7 +698,7 @@ namespace MELVERIX
                     id = equipmentDto.id;
                     cfgId = equipmentDto.config_id;
                     count = 1;
-                    obj2 = cfg;
+                    itemCfg = cfg;
                     break;
                 case 4:
                     SkillBookDto skillBookDto = item.skillBookDto;
@@ -707,7 +707,7 @@ namespace MELVERIX
                     id = skillBookDto.id;
                     cfgId = skillBookDto.config_id;
                     count = 1;
-                    obj2 = skillBookCfg;
+                    itemCfg = skillBookCfg;
                     break;
                 case 7:
                     {
@@ -717,7 +717,7 @@ namespace MELVERIX
                         id = minimalPetSpiritDto.id;
                         cfgId = minimalPetSpiritDto.cfg_id;
                         count = 1;
-                        obj2 = petSpiritCfg;
+                        itemCfg = petSpiritCfg;
                         break;
                     }
                 case 11:
@@ -728,7 +728,7 @@ namespace MELVERIX
                         id = minimalSignetDto.id;
                         cfgId = minimalSignetDto.cfgId;
                         count = 1;
-                        obj2 = signetMainCfg;
+                        itemCfg = signetMainCfg;
                         break;
                     }
                 case 3:
@@ -742,7 +742,7 @@ namespace MELVERIX
                         id = gemDto.config_id;
                         cfgId = gemDto.config_id;
                         count = gemDto.count;
-                        obj2 = gemCfg;
+                        itemCfg = gemCfg;
                         break;
                     }
                 case 12:
@@ -753,7 +753,7 @@ namespace MELVERIX
                         id = combatItemDto.id;
                         cfgId = combatItemDto.config_id;
                         count = combatItemDto.count;
-                        obj2 = combatItemCfg;
+                        itemCfg = combatItemCfg;
                         break;
                     }
                 default:
@@ -765,7 +765,7 @@ namespace MELVERIX
             this.selectedBagItem.id = id;
             this.selectedBagItem.cfg_id = cfgId;
             this.selectedBagItem.count = count;
-            this.selectedBagItem.cfg = obj2;
+            this.selectedBagItem.cfg = itemCfg;
         }
 
 
@@ -848,8 +848,8 @@ namespace MELVERIX
             int oriIndex = -1;
             if (this.selectedBagItem != null)
             {
-                int num2 = commonBagItemDic[ActiveTabId].Count;
-                for (int i = 0; i < num2; i++)
+                int itemCount = commonBagItemDic[ActiveTabId].Count;
+                for (int i = 0; i < itemCount; i++)
                 {
                     if (selectedBagItem.id == commonBagItemDic[ActiveTabId][i].id)
                     {
@@ -861,11 +861,11 @@ namespace MELVERIX
                 }
                 if (oriIndex == -1)
                 {
-                    if (selectedBagItem.index < num2)
+                    if (selectedBagItem.index < itemCount)
                     {
                         oriIndex = selectedBagItem.index;
                     }
-                    else if (selectedBagItem.index - 1 < num2)
+                    else if (selectedBagItem.index - 1 < itemCount)
                     {
                         oriIndex = selectedBagItem.index - 1;
                     }
@@ -952,8 +952,8 @@ namespace MELVERIX
             }
             else
             {
-                string text = QLanguage.GetLangCustom("Equipment_Role_Level").Replace("%1", "" + cfg.RequiredLevel);
-                QCommon.CreateAutoTips(text, 3, 1, 0);
+                string tips = QLanguage.GetLangCustom("Equipment_Role_Level").Replace("%1", "" + cfg.RequiredLevel);
+                QCommon.CreateAutoTips(tips, 3, 1, 0);
             }
         }
 
@@ -967,27 +967,27 @@ namespace MELVERIX
 
             MaterialCfg cfg = (MaterialCfg)selectedBagItem.cfg;
             QMaterialType type = QCommon.GetMaterialTypeByCfgId(cfg.Id);
-            bool flag = true;
+            bool canOpen = true;
             if (QYPlayerInfoData.Instance.Level < cfg.RequiredPlayerLevel)
             {
-                flag = false;
-                string text = QLanguage.GetLangCustom("Equipment_Role_Level").Replace("%1", cfg.RequiredPlayerLevel.ToString());
-                QCommon.CreateAutoTips(text, 1, 1, 0);
+                canOpen = false;
+                string tips = QLanguage.GetLangCustom("Equipment_Role_Level").Replace("%1", cfg.RequiredPlayerLevel.ToString());
+                QCommon.CreateAutoTips(tips, 1, 1, 0);
             }
             else if (type == QMaterialType.PET_EGG)
             {
                 if (QPetData.Instance.IsPetCountMax())
                 {
-                    flag = false;
+                    canOpen = false;
                     QCommon.CreateAutoTips(QLanguage.GetLangCustom("Pet_NumMax"), 1, 1, 0);
                 }
             }
             else if (QYBagData.Instance.IsAnyBagFull())
             {
-                flag = false;
+                canOpen = false;
                 QCommon.CreateBagFullTipsUI();
             }
-            if (flag)
+            if (canOpen)
             {
                 int count = selectedBagItem.count;
                 int _index = selectedBagItem.id;
@@ -1055,8 +1055,8 @@ namespace MELVERIX
             MaterialCfg cfg = (MaterialCfg)selectedBagItem.cfg;
             if (!QYPlayerInfoData.Instance.IsLevelEnough(cfg.RequiredPlayerLevel))
             {
-                string text = QLanguage.GetLangCustom("Bag_Item_Require_Level").Replace("%1", cfg.RequiredPlayerLevel.ToString());
-                QCommon.CreateAutoTips(text, 3, 1, 0);
+                string tips = QLanguage.GetLangCustom("Bag_Item_Require_Level").Replace("%1", cfg.RequiredPlayerLevel.ToString());
+                QCommon.CreateAutoTips(tips, 3, 1, 0);
                 return;
             }
             switch (cfg.ItemType)
@@ -1483,8 +1483,8 @@ namespace MELVERIX
                 }
                 else
                 {
-                    string text = QLanguage.GetLangCustom("Gem_Compose_Fail_Not_Enough");
-                    QCommon.CreateAutoTips(text, 3, 1, 0);
+                    string tips = QLanguage.GetLangCustom("Gem_Compose_Fail_Not_Enough");
+                    QCommon.CreateAutoTips(tips, 3, 1, 0);
                 }
 
             }
@@ -1560,13 +1560,13 @@ namespace MELVERIX
             // Each equipment type owns two neighbouring bonus columns. For example, EquipType 3
             // reads columns 5 and 6 for the two properties. At level 0 both bonuses stay 0.
             int cfgId = ((cfg.EquipType - 1) * 2) + 1;
-            int num2 = 0;
-            int num3 = 0;
+            int prop1Bonus = 0;
+            int prop2Bonus = 0;
             if (num > 0)
             {
                 EquipmentEnhancePropertyCfg configById = CfgManager.GetConfigById<EquipmentEnhancePropertyCfg>(num);
-                num2 = CfgManager.GetEquipmentEnhancePropertyValue(configById, cfgId);
-                num3 = CfgManager.GetEquipmentEnhancePropertyValue(configById, cfgId + 1);
+                prop1Bonus = CfgManager.GetEquipmentEnhancePropertyValue(configById, cfgId);
+                prop2Bonus = CfgManager.GetEquipmentEnhancePropertyValue(configById, cfgId + 1);
             }
 
             // A property type of 0 means the slot is unused, so its name and value are hidden. The
@@ -1575,13 +1575,13 @@ namespace MELVERIX
             this.EquipmentInfo_Prop1Name.gameObject.SetActive(isActive);
             this.EquipmentInfo_Prop1Value.gameObject.SetActive(isActive);
             this.EquipmentInfo_Prop1Name.text = isActive ? QLanguage.GetPropertyType(cfg.PropertyType1) : string.Empty;
-            this.EquipmentInfo_Prop1Value.text = isActive ? string.Empty + cfg.PropertyValue1 + " [00ff00]" + ((num2 == 0 ? string.Empty : ("+" + num2))) + "[-]" : string.Empty;
+            this.EquipmentInfo_Prop1Value.text = isActive ? string.Empty + cfg.PropertyValue1 + " [00ff00]" + ((prop1Bonus == 0 ? string.Empty : ("+" + prop1Bonus))) + "[-]" : string.Empty;
 
             isActive = cfg.PropertyType2 != 0;
             this.EquipmentInfo_Prop2Name.gameObject.SetActive(isActive);
             this.EquipmentInfo_Prop2Value.gameObject.SetActive(isActive);
             this.EquipmentInfo_Prop2Name.text = isActive ? QLanguage.GetPropertyType(cfg.PropertyType2) : string.Empty;
-            this.EquipmentInfo_Prop2Value.text = isActive ? string.Empty + cfg.PropertyValue2 + " [00ff00]" + ((num3 == 0 ? string.Empty : ("+" + num3))) + "[-]" : string.Empty;
+            this.EquipmentInfo_Prop2Value.text = isActive ? string.Empty + cfg.PropertyValue2 + " [00ff00]" + ((prop2Bonus == 0 ? string.Empty : ("+" + prop2Bonus))) + "[-]" : string.Empty;
 
             // 是否锻造
             this.EquipmentInfo_XiLian.gameObject.SetActive(cfg.RefineType == 1);
@@ -2091,8 +2091,8 @@ namespace MELVERIX
             CommonInfo_Name.color = QCommon.GetQualityColor(itemconfig.Quality);
             CommonInfo_Type.text = string.Empty;
             SkillBookCfg _sCfg = CfgManager.GetConfigById<SkillBookCfg>(skillbook.config_id);
-            string text = QLanguage.GetLangCustom("Common_FuWen_Level") + " " + (_sCfg.Max > 0 ? "MAX" : skillbook.star.ToString());
-            CommonInfo_Level.text = text;
+            string levelText = QLanguage.GetLangCustom("Common_FuWen_Level") + " " + (_sCfg.Max > 0 ? "MAX" : skillbook.star.ToString());
+            CommonInfo_Level.text = levelText;
             CommonInfo_Desc.text = QLanguage.GetLang(LangConfig.SKILLBOOK_PARA2, itemconfig.Id).Replace("%1", CfgManager.GetSkillBookTipsPercent(itemconfig, skillbook.star).ToString());
             CommonInfo_NeedCount.text = string.Empty;
             CommonInfo_GainWay.gameObject.SetActive(false);
@@ -2218,9 +2218,9 @@ namespace MELVERIX
             this.PetSpiritInfo_Name.color = QCommon.GetQualityColor(cfg.Quality);
             this.PetSpiritInfo_Desc.text = QLanguage.GetLang(LangConfig.PETSPIRITDESC_DESC, cfg.PetSpiritDesc);
 
-            string text = QLanguage.GetLangCustom("PetSpirit_RequiredQualityLevel");
-            text = text.Replace("%1", QLanguage.GetLangCustom("Common_Level_Backup") + cfg.RequireQualityLvl);
-            this.PetSpiritInfo_RequiredQLevel.text = text;
+            string requiredLevelText = QLanguage.GetLangCustom("PetSpirit_RequiredQualityLevel");
+            requiredLevelText = requiredLevelText.Replace("%1", QLanguage.GetLangCustom("Common_Level_Backup") + cfg.RequireQualityLvl);
+            this.PetSpiritInfo_RequiredQLevel.text = requiredLevelText;
 
             this.PetSpiritInfo_Prop_Potential.text = "" + pet_spirit.potential + "/" + cfg.MaxPotential;
             // 以下表示取消默认显示
@@ -2389,15 +2389,15 @@ namespace MELVERIX
         }
 
         /// <summary>
-        /// Sizes and centres the first num buttons and hides the rest. With fewer than four,
+        /// Sizes and centres the first btnCount buttons and hides the rest. With fewer than four,
         /// buttons are 130 wide: two sit at -80 and 80, three at -135, 0 and 135. Four buttons at
         /// width 100 sit at -156, -52, 52 and 156. With 0 buttons all are hidden.
         /// </summary>
-        private void SetBtnPos(int num)
+        private void SetBtnPos(int btnCount)
         {
             int _space = 30;
             Vector3 _pos = Vector3.zero;
-            if (num < 4)
+            if (btnCount < 4)
             {
                 for (int i = 0; i < 4; i++)
                 {
@@ -2414,7 +2414,7 @@ namespace MELVERIX
                 }
             }
 
-            switch (num)
+            switch (btnCount)
             {
                 case 1:
                     Buttons[0].transform.localPosition = Vector3.zero;
@@ -2441,7 +2441,7 @@ namespace MELVERIX
 
             for (int i = 0; i < 4; i++)
             {
-                Buttons[i].SetActive(i < num);
+                Buttons[i].SetActive(i < btnCount);
             }
         }
 
