@@ -56,11 +56,11 @@ namespace MELVERIX
             {
                 if (Model.Length > 0)
                 {
-                    int num = Model.IndexOf('#');
-                    if (num >= 0)
+                    int hashIndex = Model.IndexOf('#');
+                    if (hashIndex >= 0)
                     {
-                        InitEquipmentModelStruct(ref ModelStructH, Model.Substring(0, num));
-                        InitEquipmentModelStruct(ref ModelStructL, Model.Substring(num + 1));
+                        InitEquipmentModelStruct(ref ModelStructH, Model.Substring(0, hashIndex));
+                        InitEquipmentModelStruct(ref ModelStructL, Model.Substring(hashIndex + 1));
                     }
                     else
                     {
@@ -80,28 +80,28 @@ namespace MELVERIX
         private void InitEquipmentModelStruct(ref EquipmentModelStruct mdStruct, string str)
         {
             mdStruct = new EquipmentModelStruct();
-            int num = str.IndexOf(';');
-            string text = (num >= 0) ? str.Substring(0, num) : str;
+            int semicolonIndex = str.IndexOf(';');
+            string baseDesc = (semicolonIndex >= 0) ? str.Substring(0, semicolonIndex) : str;
             if (EquipType == 1)
             {
                 // The weapon base must hold at least two comma-separated names, left then right.
-                // With fewer, array[1] throws.
-                string[] array = text.Split(new char[]
+                // With fewer, weaponNames[1] throws.
+                string[] weaponNames = baseDesc.Split(new char[]
                 {
                     ',',
                 });
-                mdStruct.LeftWeapon = array[0];
-                mdStruct.RightWeapon = array[1];
+                mdStruct.LeftWeapon = weaponNames[0];
+                mdStruct.RightWeapon = weaponNames[1];
                 AnimationFxStruct[] fx = null;
                 // The effect part is wrapped in one leading and one trailing character, which are
                 // cut off. For "x,y;(fx)" the tail is "(fx)" and "fx" is passed on. Tails shorter
                 // than 2 characters leave Fx null.
-                if (num >= 0)
+                if (semicolonIndex >= 0)
                 {
-                    string text2 = str.Substring(num + 1);
-                    if (text2.Length >= 2)
+                    string fxTail = str.Substring(semicolonIndex + 1);
+                    if (fxTail.Length >= 2)
                     {
-                        AnimationCfg.InitAnimationFx(ref fx, text2.Substring(1, text2.Length - 2));
+                        AnimationCfg.InitAnimationFx(ref fx, fxTail.Substring(1, fxTail.Length - 2));
                     }
                     mdStruct.Fx = fx;
                 }
@@ -110,37 +110,37 @@ namespace MELVERIX
             {
                 // The base must be a plain integer, or int.Parse throws. Effects are optional:
                 // each early return keeps Clothes set and leaves Fx and Fx2 null.
-                int nClothes = int.Parse(text);
+                int nClothes = int.Parse(baseDesc);
                 mdStruct.Clothes = nClothes;
-                int num2 = str.IndexOf('(');
-                if (num2 < 0)
+                int fxOpenIndex = str.IndexOf('(');
+                if (fxOpenIndex < 0)
                 {
                     return;
                 }
                 // Two "(...);" groups are expected in order, and the second ");" must end the
                 // string exactly. For "7;(a);(b);" Fx gets "a" and Fx2 gets "b". Any deviation
                 // skips both effect lists.
-                int num3 = str.IndexOf(");", num2, StringComparison.Ordinal);
-                if (num3 < 0)
+                int fxCloseIndex = str.IndexOf(");", fxOpenIndex, StringComparison.Ordinal);
+                if (fxCloseIndex < 0)
                 {
                     return;
                 }
-                int num4 = str.IndexOf('(', num3);
-                if (num4 < 0)
+                int fx2OpenIndex = str.IndexOf('(', fxCloseIndex);
+                if (fx2OpenIndex < 0)
                 {
                     return;
                 }
-                int num5 = str.IndexOf(");", num4, StringComparison.Ordinal);
-                if (num5 < 0 || num5 != str.Length - 2)
+                int fx2CloseIndex = str.IndexOf(");", fx2OpenIndex, StringComparison.Ordinal);
+                if (fx2CloseIndex < 0 || fx2CloseIndex != str.Length - 2)
                 {
                     return;
                 }
-                AnimationFxStruct[] fx2 = null;
-                AnimationCfg.InitAnimationFx(ref fx2, str.Substring(num2 + 1, num3 - num2 - 1));
-                mdStruct.Fx = fx2;
-                AnimationFxStruct[] fx3 = null;
-                AnimationCfg.InitAnimationFx(ref fx3, str.Substring(num4 + 1, num5 - num4 - 1));
-                mdStruct.Fx2 = fx3;
+                AnimationFxStruct[] firstFx = null;
+                AnimationCfg.InitAnimationFx(ref firstFx, str.Substring(fxOpenIndex + 1, fxCloseIndex - fxOpenIndex - 1));
+                mdStruct.Fx = firstFx;
+                AnimationFxStruct[] secondFx = null;
+                AnimationCfg.InitAnimationFx(ref secondFx, str.Substring(fx2OpenIndex + 1, fx2CloseIndex - fx2OpenIndex - 1));
+                mdStruct.Fx2 = secondFx;
             }
         }
     }
@@ -176,61 +176,61 @@ namespace MELVERIX
         {
             if (Fog.Length > 0)
             {
-                string[] array = Fog.Split(new char[]
+                string[] fogIds = Fog.Split(new char[]
                 {
                     ';',
                 }, StringSplitOptions.RemoveEmptyEntries);
-                listFogId = new int[array.Length];
-                for (int i = 0; i < array.Length; i++)
+                listFogId = new int[fogIds.Length];
+                for (int i = 0; i < fogIds.Length; i++)
                 {
-                    listFogId[i] = int.Parse(array[i]);
+                    listFogId[i] = int.Parse(fogIds[i]);
                 }
             }
             if (PlayerNumber.Length > 0)
             {
-                string[] array2 = PlayerNumber.Split(new char[]
+                string[] playerNumbers = PlayerNumber.Split(new char[]
                 {
                     ';',
                 }, StringSplitOptions.RemoveEmptyEntries);
-                listPlayerNumber = new int[array2.Length];
-                for (int j = 0; j < array2.Length; j++)
+                listPlayerNumber = new int[playerNumbers.Length];
+                for (int j = 0; j < playerNumbers.Length; j++)
                 {
-                    listPlayerNumber[j] = int.Parse(array2[j]);
+                    listPlayerNumber[j] = int.Parse(playerNumbers[j]);
                 }
             }
             if (!string.IsNullOrEmpty(Respawn))
             {
-                string[] array3 = Respawn.Split(new char[]
+                string[] respawnIds = Respawn.Split(new char[]
                 {
                     ';',
                 }, StringSplitOptions.RemoveEmptyEntries);
-                if (array3 != null)
+                if (respawnIds != null)
                 {
-                    listRespawnId = new int[array3.Length];
-                    for (int k = 0; k < array3.Length; k++)
+                    listRespawnId = new int[respawnIds.Length];
+                    for (int k = 0; k < respawnIds.Length; k++)
                     {
-                        listRespawnId[k] = int.Parse(array3[k]);
+                        listRespawnId[k] = int.Parse(respawnIds[k]);
                     }
                 }
             }
             if (!string.IsNullOrEmpty(RespawnPos))
             {
-                string[] array4 = RespawnPos.Split(new char[]
+                string[] respawnPosList = RespawnPos.Split(new char[]
                 {
                     ';',
                 }, StringSplitOptions.RemoveEmptyEntries);
-                if (array4 != null)
+                if (respawnPosList != null)
                 {
-                    listRespawnPos = new Vector3[array4.Length];
-                    for (int l = 0; l < array4.Length; l++)
+                    listRespawnPos = new Vector3[respawnPosList.Length];
+                    for (int l = 0; l < respawnPosList.Length; l++)
                     {
                         // Each respawn position is "x,y,z" and needs at least three parts.
                         // Positions are separated by ';'.
-                        string[] array5 = array4[l].Split(new char[]
+                        string[] coords = respawnPosList[l].Split(new char[]
                         {
                             ',',
                         }, StringSplitOptions.RemoveEmptyEntries);
-                        listRespawnPos[l] = new Vector3(float.Parse(array5[0]), float.Parse(array5[1]), float.Parse(array5[2]));
+                        listRespawnPos[l] = new Vector3(float.Parse(coords[0]), float.Parse(coords[1]), float.Parse(coords[2]));
                     }
                 }
             }
@@ -272,11 +272,11 @@ namespace MELVERIX
                 }
                 else
                 {
-                    List<MapPeopleStruct> value = new List<MapPeopleStruct>
+                    List<MapPeopleStruct> newList = new List<MapPeopleStruct>
                     {
                         mapPeopleStruct
                     };
-                    list = value;
+                    list = newList;
                     NpcLocationCfg.DicMapNpc[(int)MapId] = list;
                 }
             }
@@ -289,11 +289,11 @@ namespace MELVERIX
                 }
                 else
                 {
-                    List<MapPeopleStruct> value2 = new List<MapPeopleStruct>
+                    List<MapPeopleStruct> newList = new List<MapPeopleStruct>
                     {
                         mapPeopleStruct
                     };
-                    list = value2;
+                    list = newList;
                     NpcLocationCfg.DicMapMonster[(int)MapId] = list;
                 }
             }
@@ -327,46 +327,46 @@ namespace MELVERIX
         {
             if (this.Path.Length > 0)
             {
-                string[] array = this.Path.Split(new char[]
+                string[] segments = this.Path.Split(new char[]
                 {
                     ';'
                 });
-                this.mNpcPathStructList = new List<PatrolNpcPath>(array.Length);
-                for (int i = 0; i < array.Length; i++)
+                this.mNpcPathStructList = new List<PatrolNpcPath>(segments.Length);
+                for (int i = 0; i < segments.Length; i++)
                 {
-                    string[] array2 = array[i].Split(new char[]
+                    string[] segmentParts = segments[i].Split(new char[]
                     {
                         '*'
                     });
                     // A segment with fewer than three '*' parts, or a detail with fewer than four
                     // ',' parts, throws here.
-                    string[] array3 = array2[2].Substring(1, array2[2].Length - 2).Split(new char[]
+                    string[] details = segmentParts[2].Substring(1, segmentParts[2].Length - 2).Split(new char[]
                     {
                         ':'
                     });
                     PatrolNpcPath patrolNpcPath = new PatrolNpcPath();
-                    patrolNpcPath.startPoint = int.Parse(array2[0]);
-                    patrolNpcPath.stayTime = float.Parse(array2[1]);
-                    patrolNpcPath.pathStructList = new List<PatrolNpcPathDetail>(array3.Length);
-                    for (int j = 0; j < array3.Length; j++)
+                    patrolNpcPath.startPoint = int.Parse(segmentParts[0]);
+                    patrolNpcPath.stayTime = float.Parse(segmentParts[1]);
+                    patrolNpcPath.pathStructList = new List<PatrolNpcPathDetail>(details.Length);
+                    for (int j = 0; j < details.Length; j++)
                     {
-                        string[] array4 = array3[j].Split(new char[]
+                        string[] detailParts = details[j].Split(new char[]
                         {
                             ','
                         });
-                        string[] array5 = array4[3].Split(new char[]
+                        string[] points = detailParts[3].Split(new char[]
                         {
                             '$'
                         });
                         PatrolNpcPathDetail patrolNpcPathDetail = new PatrolNpcPathDetail();
-                        patrolNpcPathDetail.Gailv = array4[0];
-                        patrolNpcPathDetail.AnimationName = array4[1];
-                        patrolNpcPathDetail.Speed = float.Parse(array4[2]);
-                        patrolNpcPathDetail.InFlectionPoint = new List<int>(array5.Length);
+                        patrolNpcPathDetail.Gailv = detailParts[0];
+                        patrolNpcPathDetail.AnimationName = detailParts[1];
+                        patrolNpcPathDetail.Speed = float.Parse(detailParts[2]);
+                        patrolNpcPathDetail.InFlectionPoint = new List<int>(points.Length);
                         List<int> inFlectionPoint = patrolNpcPathDetail.InFlectionPoint;
-                        for (int k = 0; k < array5.Length; k++)
+                        for (int k = 0; k < points.Length; k++)
                         {
-                            inFlectionPoint.Add(int.Parse(array5[k]));
+                            inFlectionPoint.Add(int.Parse(points[k]));
                         }
                         patrolNpcPath.pathStructList.Add(patrolNpcPathDetail);
                     }
@@ -378,45 +378,45 @@ namespace MELVERIX
             // anim,fx,fxDelay,fxDisappear,disappear,respawnDelay. Other types keep only anim.
             if (!string.IsNullOrEmpty(this.Click))
             {
-                string[] array6 = this.Click.Split(new char[]
+                string[] reactEntries = this.Click.Split(new char[]
                 {
                     ';'
                 });
-                if (array6.Length > 0)
+                if (reactEntries.Length > 0)
                 {
-                    this.mNpcReactStructList = new List<PatrolNPCReactTerm>(array6.Length);
-                    for (int l = 0; l < array6.Length; l++)
+                    this.mNpcReactStructList = new List<PatrolNPCReactTerm>(reactEntries.Length);
+                    for (int l = 0; l < reactEntries.Length; l++)
                     {
-                        string[] array7 = array6[l].Split(new char[]
+                        string[] reactParts = reactEntries[l].Split(new char[]
                         {
                             '*'
                         });
-                        string[] array8 = array7[2].Substring(1, array7[2].Length - 2).Split(new char[]
+                        string[] bodyParts = reactParts[2].Substring(1, reactParts[2].Length - 2).Split(new char[]
                         {
                             ','
                         });
                         PatrolNPCReactTerm patrolNPCReactTerm = new PatrolNPCReactTerm();
-                        patrolNPCReactTerm.percent = float.Parse(array7[0]);
-                        patrolNPCReactTerm.type = int.Parse(array7[1]);
+                        patrolNPCReactTerm.percent = float.Parse(reactParts[0]);
+                        patrolNPCReactTerm.type = int.Parse(reactParts[1]);
                         // Each pass reads the same fixed indexes, so repeating it yields the same
                         // values as a single pass.
-                        for (int m = 0; m < array8.Length; m++)
+                        for (int m = 0; m < bodyParts.Length; m++)
                         {
-                            patrolNPCReactTerm.anim = array8[0];
+                            patrolNPCReactTerm.anim = bodyParts[0];
                             if (patrolNPCReactTerm.type == 1)
                             {
-                                patrolNPCReactTerm.speed = float.Parse(array8[1]);
-                                patrolNPCReactTerm.fxID = int.Parse(array8[2]);
-                                patrolNPCReactTerm.fxDelay = float.Parse(array8[3]);
-                                patrolNPCReactTerm.fxDispear = float.Parse(array8[4]);
+                                patrolNPCReactTerm.speed = float.Parse(bodyParts[1]);
+                                patrolNPCReactTerm.fxID = int.Parse(bodyParts[2]);
+                                patrolNPCReactTerm.fxDelay = float.Parse(bodyParts[3]);
+                                patrolNPCReactTerm.fxDispear = float.Parse(bodyParts[4]);
                             }
                             if (patrolNPCReactTerm.type == 2)
                             {
-                                patrolNPCReactTerm.fxID = int.Parse(array8[1]);
-                                patrolNPCReactTerm.fxDelay = float.Parse(array8[2]);
-                                patrolNPCReactTerm.fxDispear = float.Parse(array8[3]);
-                                patrolNPCReactTerm.disappear = float.Parse(array8[4]);
-                                patrolNPCReactTerm.respwanDelay = float.Parse(array8[5]);
+                                patrolNPCReactTerm.fxID = int.Parse(bodyParts[1]);
+                                patrolNPCReactTerm.fxDelay = float.Parse(bodyParts[2]);
+                                patrolNPCReactTerm.fxDispear = float.Parse(bodyParts[3]);
+                                patrolNPCReactTerm.disappear = float.Parse(bodyParts[4]);
+                                patrolNPCReactTerm.respwanDelay = float.Parse(bodyParts[5]);
                             }
                         }
                         this.mNpcReactStructList.Add(patrolNPCReactTerm);
@@ -461,19 +461,19 @@ namespace MELVERIX
         /// </summary>
         public override void ParseSelfClass()
         {
-            string[] array = this.Armour.Split(new char[]
+            string[] armourIds = this.Armour.Split(new char[]
             {
                 ';'
             });
-            string[] array2 = this.Icon.Split(new char[]
+            string[] iconIds = this.Icon.Split(new char[]
             {
                 ';'
             });
             this.DicIcon = new SortedList<int, short>(8);
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < armourIds.Length; i++)
             {
-                int key = int.Parse(array[i]);
-                short value = short.Parse(array2[i]);
+                int key = int.Parse(armourIds[i]);
+                short value = short.Parse(iconIds[i]);
                 this.DicIcon.Add(key, value);
             }
             this.Armour = null;
@@ -492,17 +492,17 @@ namespace MELVERIX
         {
             // Only an exact "a,b,c" triple is kept. Any other count leaves _Shake null while still
             // discarding the raw string.
-            string[] array = this.Shake.Split(new char[]
+            string[] shakeParts = this.Shake.Split(new char[]
             {
                 ','
             });
-            if (array.Length == 3)
+            if (shakeParts.Length == 3)
             {
                 this._Shake = new float[]
                 {
-                    float.Parse(array[0]),
-                    float.Parse(array[1]),
-                    float.Parse(array[2])
+                    float.Parse(shakeParts[0]),
+                    float.Parse(shakeParts[1]),
+                    float.Parse(shakeParts[2])
                 };
             }
             this.Shake = null;
@@ -565,22 +565,22 @@ namespace MELVERIX
             // one.
             if (this.MoveToOffset.Length > 0)
             {
-                string[] array = this.MoveToOffset.Split(new char[]
+                string[] offsetParts = this.MoveToOffset.Split(new char[]
                 {
                     ','
                 });
-                this._MoveToOffset = new SkillMoveOffsetStruct(int.Parse(array[0]), float.Parse(array[1]), float.Parse(array[2]));
+                this._MoveToOffset = new SkillMoveOffsetStruct(int.Parse(offsetParts[0]), float.Parse(offsetParts[1]), float.Parse(offsetParts[2]));
             }
             if (this.AttackAction.Length > 0)
             {
-                string[] array2 = this.AttackAction.Split(new char[]
+                string[] actionParts = this.AttackAction.Split(new char[]
                 {
                     ','
                 });
-                // A single-part AttackAction passes this check but has no array2[1], so it throws.
-                if (array2.Length <= 2)
+                // A single-part AttackAction passes this check but has no actionParts[1], so it throws.
+                if (actionParts.Length <= 2)
                 {
-                    this._AttackAction = new ActionStruct(array2[0], float.Parse(array2[1]));
+                    this._AttackAction = new ActionStruct(actionParts[0], float.Parse(actionParts[1]));
                 }
             }
             this.InitAttackedDisplay(ref this._HurtID, this.HurtID);
@@ -616,20 +616,20 @@ namespace MELVERIX
         {
             if (str.Length > 0)
             {
-                string[] array = str.Split(new char[]
+                string[] entries = str.Split(new char[]
                 {
             ';'
                 });
-                if (array.Length > 0)
+                if (entries.Length > 0)
                 {
-                    hurtNotification = new HurtNotificationStruct[array.Length];
-                    for (int i = 0; i < array.Length; i++)
+                    hurtNotification = new HurtNotificationStruct[entries.Length];
+                    for (int i = 0; i < entries.Length; i++)
                     {
-                        string[] array2 = array[i].Split(new char[]
+                        string[] parts = entries[i].Split(new char[]
                         {
                     ','
                         });
-                        hurtNotification[i] = new HurtNotificationStruct(float.Parse(array2[0]), float.Parse(array2[1]));
+                        hurtNotification[i] = new HurtNotificationStruct(float.Parse(parts[0]), float.Parse(parts[1]));
                     }
                 }
             }
@@ -642,20 +642,20 @@ namespace MELVERIX
         {
             if (str.Length > 0)
             {
-                string[] array = str.Split(new char[]
+                string[] entries = str.Split(new char[]
                 {
             ';'
                 });
-                if (array.Length > 0)
+                if (entries.Length > 0)
                 {
-                    skillEffects = new SkillEffectStruct[array.Length];
-                    for (int i = 0; i < array.Length; i++)
+                    skillEffects = new SkillEffectStruct[entries.Length];
+                    for (int i = 0; i < entries.Length; i++)
                     {
-                        string[] array2 = array[i].Split(new char[]
+                        string[] parts = entries[i].Split(new char[]
                         {
                     ','
                         });
-                        skillEffects[i] = new SkillEffectStruct(int.Parse(array2[0]), float.Parse(array2[1]), float.Parse(array2[2]));
+                        skillEffects[i] = new SkillEffectStruct(int.Parse(parts[0]), float.Parse(parts[1]), float.Parse(parts[2]));
                     }
                 }
             }
@@ -665,11 +665,11 @@ namespace MELVERIX
         {
             if (str.Length > 0)
             {
-                string[] array = str.Split(new char[]
+                string[] parts = str.Split(new char[]
                 {
             ','
                 });
-                move = new MoveStruct(array[0], float.Parse(array[1]));
+                move = new MoveStruct(parts[0], float.Parse(parts[1]));
             }
         }
 
@@ -681,18 +681,18 @@ namespace MELVERIX
         {
             if (str.Length > 0)
             {
-                string[] array = str.Split(new char[]
+                string[] entries = str.Split(new char[]
                 {
             ';'
                 });
-                attackedDisplay = new AttackedDisplayStruct[array.Length];
-                for (int i = 0; i < array.Length; i++)
+                attackedDisplay = new AttackedDisplayStruct[entries.Length];
+                for (int i = 0; i < entries.Length; i++)
                 {
-                    string[] array2 = array[i].Split(new char[]
+                    string[] parts = entries[i].Split(new char[]
                     {
                 ','
                     });
-                    attackedDisplay[i] = new AttackedDisplayStruct(float.Parse(array2[0]), int.Parse(array2[1]));
+                    attackedDisplay[i] = new AttackedDisplayStruct(float.Parse(parts[0]), int.Parse(parts[1]));
                 }
             }
         }
@@ -701,20 +701,20 @@ namespace MELVERIX
         {
             if (str.Length > 0)
             {
-                string[] array = str.Split(new char[]
+                string[] entries = str.Split(new char[]
                 {
             ';'
                 });
-                if (array.Length > 0)
+                if (entries.Length > 0)
                 {
-                    attackedDisplayShakes = new CameraShakeStruct[array.Length];
-                    for (int i = 0; i < array.Length; i++)
+                    attackedDisplayShakes = new CameraShakeStruct[entries.Length];
+                    for (int i = 0; i < entries.Length; i++)
                     {
-                        string[] array2 = array[i].Split(new char[]
+                        string[] parts = entries[i].Split(new char[]
                         {
                     ','
                         });
-                        attackedDisplayShakes[i] = new CameraShakeStruct(int.Parse(array2[0]), float.Parse(array2[1]));
+                        attackedDisplayShakes[i] = new CameraShakeStruct(int.Parse(parts[0]), float.Parse(parts[1]));
                     }
                 }
             }
@@ -730,45 +730,45 @@ namespace MELVERIX
         {
             if (str.Length > 0)
             {
-                string[] array = str.Split(new string[]
+                string[] groups = str.Split(new string[]
                 {
                     ");",
                 }, StringSplitOptions.RemoveEmptyEntries);
-                if (array.Length > 0)
+                if (groups.Length > 0)
                 {
-                    cameraStruct = new ChangeCameraStruct[array.Length];
-                    for (int i = 0; i < array.Length; i++)
+                    cameraStruct = new ChangeCameraStruct[groups.Length];
+                    for (int i = 0; i < groups.Length; i++)
                     {
-                        string[] array2 = array[i].Split(new string[]
+                        string[] groupParts = groups[i].Split(new string[]
                         {
                             ",(",
                         }, StringSplitOptions.RemoveEmptyEntries);
-                        float time = float.Parse(array2[0]);
-                        string[] array3 = array2[1].Split(new char[]
+                        float time = float.Parse(groupParts[0]);
+                        string[] itemEntries = groupParts[1].Split(new char[]
                         {
                             ';'
                         });
-                        ChangeCameraItem[] array4 = null;
-                        if (array3.Length > 0)
+                        ChangeCameraItem[] items = null;
+                        if (itemEntries.Length > 0)
                         {
-                            array4 = new ChangeCameraItem[array3.Length];
-                            for (int j = 0; j < array3.Length; j++)
+                            items = new ChangeCameraItem[itemEntries.Length];
+                            for (int j = 0; j < itemEntries.Length; j++)
                             {
                                 // Only the very last item still carries the ')' that was not
                                 // followed by ';', so that item alone has one trailing character
                                 // cut. A string ending in ");" leaves no ')' there, so nothing is cut.
-                                if (i == array.Length - 1 && j == array3.Length - 1 && array3[j].EndsWith(")", StringComparison.Ordinal))
+                                if (i == groups.Length - 1 && j == itemEntries.Length - 1 && itemEntries[j].EndsWith(")", StringComparison.Ordinal))
                                 {
-                                    array3[j] = array3[j].Substring(0, array3[j].Length - 1);
+                                    itemEntries[j] = itemEntries[j].Substring(0, itemEntries[j].Length - 1);
                                 }
-                                string[] array5 = array3[j].Split(new char[]
+                                string[] itemParts = itemEntries[j].Split(new char[]
                                 {
                                     ',',
                                 });
-                                array4[j] = new ChangeCameraItem(int.Parse(array5[0]), float.Parse(array5[1]), float.Parse(array5[2]), float.Parse(array5[3]));
+                                items[j] = new ChangeCameraItem(int.Parse(itemParts[0]), float.Parse(itemParts[1]), float.Parse(itemParts[2]), float.Parse(itemParts[3]));
                             }
                         }
-                        cameraStruct[i] = new ChangeCameraStruct(time, array4);
+                        cameraStruct[i] = new ChangeCameraStruct(time, items);
                     }
                 }
             }
@@ -780,38 +780,38 @@ namespace MELVERIX
         /// </summary>
         private void InitEudemonsAction(ref BeastActionStruct[] eudemonsAction, string str)
         {
-            bool flag = false;
+            bool isBeastAction = false;
             if (str.Contains(";"))
             {
-                flag = true;
+                isBeastAction = true;
             }
             else
             {
-                string[] array = str.Split(new char[]
+                string[] parts = str.Split(new char[]
                 {
                     ','
                 });
-                if (array.Length >= 3)
+                if (parts.Length >= 3)
                 {
-                    flag = true;
+                    isBeastAction = true;
                 }
             }
-            if (flag)
+            if (isBeastAction)
             {
-                string[] array2 = str.Split(new char[]
+                string[] entries = str.Split(new char[]
                 {
             ';'
                 });
-                if (array2.Length > 0)
+                if (entries.Length > 0)
                 {
-                    eudemonsAction = new BeastActionStruct[array2.Length];
-                    for (int i = 0; i < array2.Length; i++)
+                    eudemonsAction = new BeastActionStruct[entries.Length];
+                    for (int i = 0; i < entries.Length; i++)
                     {
-                        string[] array3 = array2[i].Split(new char[]
+                        string[] entryParts = entries[i].Split(new char[]
                         {
                     ','
                         });
-                        eudemonsAction[i] = new BeastActionStruct(int.Parse(array3[0]), float.Parse(array3[1]), array3[2]);
+                        eudemonsAction[i] = new BeastActionStruct(int.Parse(entryParts[0]), float.Parse(entryParts[1]), entryParts[2]);
                     }
                 }
             }
@@ -833,23 +833,23 @@ namespace MELVERIX
             // list is left empty rather than null.
             if (ItemCost.Length > 0 && ItemCost.Trim() != "0")
             {
-                string[] array = ItemCost.Split(new char[]
+                string[] entries = ItemCost.Split(new char[]
                 {
                     ';'
                 });
-                if (array.Length > 0)
+                if (entries.Length > 0)
                 {
-                    for (int i = 0; i < array.Length; i++)
+                    for (int i = 0; i < entries.Length; i++)
                     {
-                        string[] array2 = array[i].Split(new char[]
+                        string[] parts = entries[i].Split(new char[]
                         {
                             ','
                         });
                         // Each ';' entry is "configId,count". Both parts must parse as integers.
                         listItemCost.Add(new QDropParam
                         {
-                            ConfigId = int.Parse(array2[0]),
-                            Count = int.Parse(array2[1])
+                            ConfigId = int.Parse(parts[0]),
+                            Count = int.Parse(parts[1])
                         });
                     }
                 }
@@ -900,23 +900,23 @@ namespace MELVERIX
         /// </summary>
         public override void ParseSelfClass()
         {
-            string[] array = this.Position.Split(new char[]
+            string[] entries = this.Position.Split(new char[]
             {
                 ';'
             });
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < entries.Length; i++)
             {
-                string[] array2 = array[i].Split(new char[]
+                string[] parts = entries[i].Split(new char[]
                 {
                     ','
                 });
                 WingCfgPosStruct empty = new WingCfgPosStruct();
-                int.TryParse(array2[0], out empty.id);
-                empty.bone = array2[1];
-                float.TryParse(array2[2], out empty.offsetX);
-                float.TryParse(array2[3], out empty.offsetY);
-                float.TryParse(array2[4], out empty.offsetZ);
-                float.TryParse(array2[5], out empty.scale);
+                int.TryParse(parts[0], out empty.id);
+                empty.bone = parts[1];
+                float.TryParse(parts[2], out empty.offsetX);
+                float.TryParse(parts[3], out empty.offsetY);
+                float.TryParse(parts[4], out empty.offsetZ);
+                float.TryParse(parts[5], out empty.scale);
                 this.posList.Add(empty);
             }
             this.Position = null;
@@ -936,18 +936,18 @@ namespace MELVERIX
         /// </summary>
         public override void ParseSelfClass()
         {
-            string[] array = this.MaterialNeed.Split(new char[]
+            string[] entries = this.MaterialNeed.Split(new char[]
             {
                 ';'
             });
-            for (int i = 0; i < array.Length; i++)
+            for (int i = 0; i < entries.Length; i++)
             {
-                string[] array2 = array[i].Split(new char[]
+                string[] parts = entries[i].Split(new char[]
                 {
                     ','
                 });
-                int configId = int.Parse(array2[0]);
-                int count = int.Parse(array2[1]);
+                int configId = int.Parse(parts[0]);
+                int count = int.Parse(parts[1]);
                 this.NeedMaterialList.Add(new QDropParam
                 {
                     ConfigId = configId,
@@ -988,25 +988,25 @@ namespace MELVERIX
         {
             if (!string.IsNullOrEmpty(this.GainExp))
             {
-                string[] array = this.GainExp.Split(new char[]
+                string[] expMapIds = this.GainExp.Split(new char[]
                 {
                     ';'
                 });
-                for (int i = 0; i < array.Length; i++)
+                for (int i = 0; i < expMapIds.Length; i++)
                 {
-                    this.DropExpMapList.Add(int.Parse(array[i]));
+                    this.DropExpMapList.Add(int.Parse(expMapIds[i]));
                 }
                 this.GainExp = null;
             }
             if (!string.IsNullOrEmpty(this.WorldLvl))
             {
-                string[] array2 = this.WorldLvl.Split(new char[]
+                string[] worldLvAreas = this.WorldLvl.Split(new char[]
                 {
                     ';'
                 });
-                for (int i = 0; i < array2.Length; i++)
+                for (int i = 0; i < worldLvAreas.Length; i++)
                 {
-                    this.WorldLvAreaList.Add(int.Parse(array2[i]));
+                    this.WorldLvAreaList.Add(int.Parse(worldLvAreas[i]));
                 }
                 this.WorldLvl = null;
             }
@@ -1026,22 +1026,22 @@ namespace MELVERIX
         {
             if (!string.IsNullOrEmpty(SkilldisplayId))
             {
-                string[] array = SkilldisplayId.Split(new char[]
+                string[] entries = SkilldisplayId.Split(new char[]
                 {
                     ';'
                 });
-                if (array.Length > 0)
+                if (entries.Length > 0)
                 {
-                    for (int i = 0; i < array.Length; i++)
+                    for (int i = 0; i < entries.Length; i++)
                     {
-                        string[] array2 = array[i].Split(new char[]
+                        string[] parts = entries[i].Split(new char[]
                         {
                             ','
                         });
-                        if (array2.Length == 2)
+                        if (parts.Length == 2)
                         {
-                            int key = int.Parse(array2[0]);
-                            int value = int.Parse(array2[1]);
+                            int key = int.Parse(parts[0]);
+                            int value = int.Parse(parts[1]);
                             if (!SkillShowTypeToDisplayIdDic.ContainsKey(key))
                             {
                                 SkillShowTypeToDisplayIdDic.Add(key, value);
