@@ -144,47 +144,47 @@ namespace MELVERIX
 
 		private void InitUI()
 		{
-			Transform transform = base.transform.Find("Root/Panel");
+			Transform panelTrans = base.transform.Find("Root/Panel");
 			// The tips overlay is loaded as a separate prefab and put under this panel; its
 			// anchors have to use this screen's camera, or they line up to the wrong view.
-			Transform transform2 = QUIManager.Instance.LoadUI("UI_CityRuinsTips").transform;
-			transform2.name = "CityRuins";
-			transform2.parent = transform;
-			transform2.LocalNormalize();
-			Camera component = base.transform.Find("Root/Camera").GetComponent<Camera>();
-			UIAnchor component2 = transform2.Find("Anchor_TL").GetComponent<UIAnchor>();
-			UIAnchor component3 = transform2.Find("Anchor_TR").GetComponent<UIAnchor>();
-			UIAnchor component4 = transform2.Find("Anchor_BR").GetComponent<UIAnchor>();
-			component2.uiCamera = component;
-			component3.uiCamera = component;
-			component4.uiCamera = component;
-			transform2.gameObject.SetActive(true);
-			Transform transform3 = transform2.Find("Anchor_TL/CityRuinsInfo");
-			this.TimeLeftCtrller = transform3.Find("TimeLeft/Label").GetComponent<QCountDownLabelController>();
-			this.BoxRefreshCountDownCtrller = transform3.Find("Box/Label").GetComponent<QCountDownLabelController>();
+			Transform tipsTrans = QUIManager.Instance.LoadUI("UI_CityRuinsTips").transform;
+			tipsTrans.name = "CityRuins";
+			tipsTrans.parent = panelTrans;
+			tipsTrans.LocalNormalize();
+			Camera rootCamera = base.transform.Find("Root/Camera").GetComponent<Camera>();
+			UIAnchor anchorTL = tipsTrans.Find("Anchor_TL").GetComponent<UIAnchor>();
+			UIAnchor anchorTR = tipsTrans.Find("Anchor_TR").GetComponent<UIAnchor>();
+			UIAnchor anchorBR = tipsTrans.Find("Anchor_BR").GetComponent<UIAnchor>();
+			anchorTL.uiCamera = rootCamera;
+			anchorTR.uiCamera = rootCamera;
+			anchorBR.uiCamera = rootCamera;
+			tipsTrans.gameObject.SetActive(true);
+			Transform infoTrans = tipsTrans.Find("Anchor_TL/CityRuinsInfo");
+			this.TimeLeftCtrller = infoTrans.Find("TimeLeft/Label").GetComponent<QCountDownLabelController>();
+			this.BoxRefreshCountDownCtrller = infoTrans.Find("Box/Label").GetComponent<QCountDownLabelController>();
 			this.BoxRefreshCountDownLabel = this.BoxRefreshCountDownCtrller.transform.GetComponent<UILabel>();
-			this.BoxRefreshDesc = transform3.Find("Box/RefreshDesc").GetComponent<UILabel>();
-			this.MonsterRefreshCountDownCtrller = transform3.Find("Monster/Label").GetComponent<QCountDownLabelController>();
+			this.BoxRefreshDesc = infoTrans.Find("Box/RefreshDesc").GetComponent<UILabel>();
+			this.MonsterRefreshCountDownCtrller = infoTrans.Find("Monster/Label").GetComponent<QCountDownLabelController>();
 			this.MonsterRefreshCountDownLabel = this.MonsterRefreshCountDownCtrller.transform.GetComponent<UILabel>();
-			this.MonsterRefreshDesc = transform3.Find("Monster/RefreshDesc").GetComponent<UILabel>();
-			this.BtnShowInfo = transform3.Find("BtnShowInfo");
-			this.AllInfo = transform3.Find("AllInfo");
+			this.MonsterRefreshDesc = infoTrans.Find("Monster/RefreshDesc").GetComponent<UILabel>();
+			this.BtnShowInfo = infoTrans.Find("BtnShowInfo");
+			this.AllInfo = infoTrans.Find("AllInfo");
 			this.AllInfoGrid = this.AllInfo.Find("List/Grid").GetComponent<UIGrid>();
 			this.TemplateItem = this.AllInfoGrid.transform.Find("TemplateItem");
 			this.TemplateItem.gameObject.SetActive(false);
-			this.PartInfo = transform3.Find("PartInfo");
-			Transform transform4 = transform2.Find("Anchor_TR/CityRuinsKey");
-			this.BtnCityRuinsHelp = transform4.Find("BtnHelp");
-			this.BtnCityRuinsBuyKey = transform4.Find("BtnBuyKey");
-			this.CityRuinsKeyCount = transform4.Find("Count").GetComponent<UILabel>();
-			UILabel component5 = transform.Find("M_Anchor_TR/Info/MapName").GetComponent<UILabel>();
-			Transform transform5 = transform2.Find("Anchor_BR/CityRuinsLayer");
-			this.BtnCityRuinsUpLayer = transform5.Find("BtnPreLayer");
-			this.BtnCityRuinsDownLayer = transform5.Find("BtnNextLayer");
-			this.ExitCountdown = transform2.Find("ExitCountdown").GetComponent<UILabel>();
+			this.PartInfo = infoTrans.Find("PartInfo");
+			Transform keyTrans = tipsTrans.Find("Anchor_TR/CityRuinsKey");
+			this.BtnCityRuinsHelp = keyTrans.Find("BtnHelp");
+			this.BtnCityRuinsBuyKey = keyTrans.Find("BtnBuyKey");
+			this.CityRuinsKeyCount = keyTrans.Find("Count").GetComponent<UILabel>();
+			UILabel mapNameLabel = panelTrans.Find("M_Anchor_TR/Info/MapName").GetComponent<UILabel>();
+			Transform layerTrans = tipsTrans.Find("Anchor_BR/CityRuinsLayer");
+			this.BtnCityRuinsUpLayer = layerTrans.Find("BtnPreLayer");
+			this.BtnCityRuinsDownLayer = layerTrans.Find("BtnNextLayer");
+			this.ExitCountdown = tipsTrans.Find("ExitCountdown").GetComponent<UILabel>();
 			this.ExitCountdown.gameObject.SetActive(false);
-			this.EndCountdown = transform2.Find("EndCountdown").GetComponent<UILabel>();
-			transform2.Find("EndCountdown/Label").GetComponent<UILabel>().text = QLanguage.GetLangCustom("CityRuins_Will_End_Desc");
+			this.EndCountdown = tipsTrans.Find("EndCountdown").GetComponent<UILabel>();
+			tipsTrans.Find("EndCountdown/Label").GetComponent<UILabel>().text = QLanguage.GetLangCustom("CityRuins_Will_End_Desc");
 			this.EndCountdown.gameObject.SetActive(false);
 			// Floors go from 1 to 4: up is blocked on floor 4 and down on floor 1.
 			QCommon.SetBtnEnabled(this.BtnCityRuinsUpLayer, QYGlobalData.Instance.CityRuinsLayer < 4);
@@ -192,9 +192,9 @@ namespace MELVERIX
 			this.CityRuinsKeyCount.text = this.data.KeyCount.ToString();
 			// NGUI colour tags: red for PvP floors and green for safe ones. The trailing "[-]"
 			// closes the colour, and the bracketed mode name is added after the map name.
-			string text = " " + ((this.curCityRuinsCfg.IsPvp != 1) ? "[00ff00][" : "[ff0000][");
-			string text2 = QLanguage.GetLangCustom((this.curCityRuinsCfg.IsPvp != 1) ? "CityRuins_ModeSafe" : "CityRuins_ModePk") + "][-]";
-			component5.text = component5.text + text + text2;
+			string modeColorTag = " " + ((this.curCityRuinsCfg.IsPvp != 1) ? "[00ff00][" : "[ff0000][");
+			string modeName = QLanguage.GetLangCustom((this.curCityRuinsCfg.IsPvp != 1) ? "CityRuins_ModeSafe" : "CityRuins_ModePk") + "][-]";
+			mapNameLabel.text = mapNameLabel.text + modeColorTag + modeName;
 			this.TimeLeftCtrller.SetCountDownTimeAux(QActivitySummaryData.Instance.GetLeftCloseTime(210054), QCountDownLabelController.ShowTimeType.Normal, false);
 			// Builds the event log from the records already held before any 4104 update arrives.
 			this.UpdateRecordList_Handler(null);
@@ -250,14 +250,14 @@ namespace MELVERIX
 			this.recordObjList.Clear();
 			for (int i = 0; i < this.data.RecordList.Count; i++)
 			{
-				Transform transform = UnityEngine.Object.Instantiate(this.TemplateItem.gameObject).transform;
-				transform.gameObject.SetActive(true);
-				transform.name = "Item" + i;
-				transform.parent = this.AllInfoGrid.transform;
-				transform.LocalNormalize();
-				UILabel component = transform.Find("Label").GetComponent<UILabel>();
-				component.text = this.data.RecordList[i];
-				this.recordObjList.Add(transform);
+				Transform itemTrans = UnityEngine.Object.Instantiate(this.TemplateItem.gameObject).transform;
+				itemTrans.gameObject.SetActive(true);
+				itemTrans.name = "Item" + i;
+				itemTrans.parent = this.AllInfoGrid.transform;
+				itemTrans.LocalNormalize();
+				UILabel recordLabel = itemTrans.Find("Label").GetComponent<UILabel>();
+				recordLabel.text = this.data.RecordList[i];
+				this.recordObjList.Add(itemTrans);
 			}
 			this.AllInfoGrid.repositionNow = true;
 		}
@@ -406,8 +406,8 @@ namespace MELVERIX
 				if (!this.data.isInExiting && this.TimeLeftCtrller.timeCount <= 10)
 				{
 					this.EndCountdown.gameObject.SetActive(true);
-					int num = Mathf.Max(0, this.TimeLeftCtrller.timeCount);
-					this.EndCountdown.text = num.ToString();
+					int secondsLeft = Mathf.Max(0, this.TimeLeftCtrller.timeCount);
+					this.EndCountdown.text = secondsLeft.ToString();
 					this.WillEnd = true;
 				}
 				if (this.data.isInExiting)
