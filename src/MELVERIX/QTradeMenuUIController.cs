@@ -48,9 +48,9 @@ namespace MELVERIX
             this.MarketGroupList.Sort((group1, group2) => group1 - group2);
             for (int k = 0; k < configList.Count; k++)
             {
-                MarketItemCfg cfg2 = (MarketItemCfg) configList[k];
-                int group = cfg2.Group;
-                int key = cfg2.Type;
+                MarketItemCfg itemCfg = (MarketItemCfg) configList[k];
+                int group = itemCfg.Group;
+                int key = itemCfg.Type;
                 List<int> list;
                 // Types are collected per group without duplicates, in the order they first appear
                 // in the config. That order becomes the order of the sub-entries.
@@ -87,12 +87,12 @@ namespace MELVERIX
             for (int n = 0; n < this.MarketGroupList.Count; n++)
             {
                 this.LEVEL_2_MENU.Add(new List<string>());
-                int num6 = this.MarketGroupList[n];
-                for (int num7 = 0; num7 < this.MarketTypeDic[num6].Count; num7++)
+                int group = this.MarketGroupList[n];
+                for (int typeIndex = 0; typeIndex < this.MarketTypeDic[group].Count; typeIndex++)
                 {
-                    int num8 = this.MarketTypeDic[num6][num7];
-                    int num9 = 250000 + (num6 * 100) + num8;
-                    this.LEVEL_2_MENU[n].Add(QLanguage.GetLang(LangConfig.MISC_DESC1, num9));
+                    int marketType = this.MarketTypeDic[group][typeIndex];
+                    int langId = 250000 + (group * 100) + marketType;
+                    this.LEVEL_2_MENU[n].Add(QLanguage.GetLang(LangConfig.MISC_DESC1, langId));
                 }
             }
             this.LEVEL_3_MENU = new List<List<string>>();
@@ -201,13 +201,13 @@ namespace MELVERIX
             // The index is read from the trailing number of the object name "Level1MenuItem_<i>"
             // set in InitUI. It must match the positions in _Level1MenuPlayTweenList and the keys
             // of _Level2MenuItemDic.
-            int num = QCommon.GetIntFromStringEnding(obj.name);
+            int menuIndex = QCommon.GetIntFromStringEnding(obj.name);
             for (int i = 0; i < this._Level1MenuPlayTweenList.Count; i++)
             {
                 // Every other category is collapsed by playing its tween in reverse. All tweens,
                 // including the clicked one, are then set back to Toggle, so the next click on any
                 // header flips its current state.
-                if (i != num)
+                if (i != menuIndex)
                 {
                     this._Level1MenuPlayTweenList[i].playDirection = AnimationOrTween.Direction.Reverse;
                     this._Level1MenuPlayTweenList[i].Play(true);
@@ -218,16 +218,16 @@ namespace MELVERIX
             // Opening a category also selects its first sub-entry, so the owner receives the
             // level-1 callback first and then a level-2 callback for entry 0. A category with no
             // sub-entries would throw here.
-            this.OnClick_Level2MenuItem(this._Level2MenuItemDic[num][0].gameObject);
+            this.OnClick_Level2MenuItem(this._Level2MenuItemDic[menuIndex][0].gameObject);
             // The grid position is reset on a short timer instead of at once, so that it is
             // applied after the expand tween has started. It restores the template's y so that the
             // sub-list is not left scrolled.
             QEventCenter.Instance.SendTimerActionEvent(QEventType.EVENT_FIGHT_PLAY_SOUND, target =>
             {
-                Transform transform = (Transform) target;
-                if (transform != null)
+                Transform menuItemTrans = (Transform) target;
+                if (menuItemTrans != null)
                 {
-                    transform.Find("Tween/Grid").transform.localPosition = new Vector3(0f, this._gridPos.y, 0f);
+                    menuItemTrans.Find("Tween/Grid").transform.localPosition = new Vector3(0f, this._gridPos.y, 0f);
                 }
             }, obj.transform, 0.05f, false, 1);
         }
@@ -345,53 +345,53 @@ namespace MELVERIX
         {
             // The template stays hidden and is only cloned. Its grid position is saved so that it
             // can be restored when a category is opened.
-            UITable component = base.transform.Find("List/Table").GetComponent<UITable>();
-            Transform template = component.transform.Find("Template_Level1MenuItem");
+            UITable menuTable = base.transform.Find("List/Table").GetComponent<UITable>();
+            Transform template = menuTable.transform.Find("Template_Level1MenuItem");
             template.gameObject.SetActive(false);
             this._gridPos = template.Find("Tween/Grid").transform.localPosition;
             this._Level1MenuPlayTweenList.Clear();
             this._Level2MenuItemDic.Clear();
             for (int i = 0; i < this.LEVEL_1_MENU.Count; i++)
             {
-                Transform transform3 = ((GameObject) UnityEngine.Object.Instantiate(template.gameObject)).transform;
-                transform3.gameObject.SetActive(true);
-                transform3.name = "Level1MenuItem_" + i;
-                transform3.parent = component.transform;
-                UnityExtension.LocalNormalize(transform3);
+                Transform level1Trans = ((GameObject) UnityEngine.Object.Instantiate(template.gameObject)).transform;
+                level1Trans.gameObject.SetActive(true);
+                level1Trans.name = "Level1MenuItem_" + i;
+                level1Trans.parent = menuTable.transform;
+                UnityExtension.LocalNormalize(level1Trans);
                 if (i == 0)
                 {
-                    this._NowSelect1MenuItemObj = transform3.gameObject;
+                    this._NowSelect1MenuItemObj = level1Trans.gameObject;
                 }
-                UIEventListener.Get(transform3.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_Level1MenuItem);
-                UIPlayTween item = transform3.GetComponent<UIPlayTween>();
+                UIEventListener.Get(level1Trans.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_Level1MenuItem);
+                UIPlayTween item = level1Trans.GetComponent<UIPlayTween>();
                 this._Level1MenuPlayTweenList.Add(item);
-                UILabel label = transform3.Find("Label").GetComponent<UILabel>();
+                UILabel label = level1Trans.Find("Label").GetComponent<UILabel>();
                 label.text = this.LEVEL_1_MENU[i];
-                UIGrid grid = transform3.Find("Tween/Grid").GetComponent<UIGrid>();
+                UIGrid grid = level1Trans.Find("Tween/Grid").GetComponent<UIGrid>();
                 // This is reassigned for every category, so after the loop the highlight points at
                 // the last category's instance. OnClick_Level2MenuItem reparents that one object
                 // wherever it is needed.
                 this._Level2MenuItemHighLight = grid.transform.Find("Level2MenuItemHighLight");
-                Transform template2 = grid.transform.Find("Template_Level2MenuItem");
-                template2.gameObject.SetActive(false);
+                Transform level2Template = grid.transform.Find("Template_Level2MenuItem");
+                level2Template.gameObject.SetActive(false);
                 this._Level2MenuItemDic.Add(i, new List<Transform>());
                 for (int j = 0; j < this.LEVEL_2_MENU[i].Count; j++)
                 {
-                    Transform transform4 = ((GameObject) UnityEngine.Object.Instantiate(template2.gameObject)).transform;
-                    transform4.gameObject.SetActive(true);
+                    Transform level2Trans = ((GameObject) UnityEngine.Object.Instantiate(level2Template.gameObject)).transform;
+                    level2Trans.gameObject.SetActive(true);
                     // The name encodes category and entry as i*100+j; for example, category 2
                     // entry 5 gives "Level2MenuItem_205". This holds only while a category has
                     // fewer than 100 entries, and the owner can decode the name.
-                    transform4.name = "Level2MenuItem_" + ((i * 100) + j);
-                    transform4.parent = grid.transform;
-                    UnityExtension.LocalNormalize(transform4);
+                    level2Trans.name = "Level2MenuItem_" + ((i * 100) + j);
+                    level2Trans.parent = grid.transform;
+                    UnityExtension.LocalNormalize(level2Trans);
                     // Entries are stacked by hand at multiples of cellHeight, starting at 0 and
                     // going downward. The entry at j=3 with a cellHeight of 40 sits at y=-120.
-                    transform4.localPosition = new Vector3(0f, -grid.cellHeight * j, 0f);
-                    UIEventListener.Get(transform4.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_Level2MenuItem);
-                    this._Level2MenuItemDic[i].Add(transform4);
-                    UILabel label3 = transform4.Find("Label").GetComponent<UILabel>();
-                    label3.text = this.LEVEL_2_MENU[i][j];
+                    level2Trans.localPosition = new Vector3(0f, -grid.cellHeight * j, 0f);
+                    UIEventListener.Get(level2Trans.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_Level2MenuItem);
+                    this._Level2MenuItemDic[i].Add(level2Trans);
+                    UILabel level2Label = level2Trans.Find("Label").GetComponent<UILabel>();
+                    level2Label.text = this.LEVEL_2_MENU[i][j];
                     if (this._selecetType == 0)
                     {
                         // In trade mode, the first sub-entry of every category except index 2 gets
@@ -399,17 +399,17 @@ namespace MELVERIX
                         // GameConfig.TradeCommonList omits a category.
                         if ((i != 2) && (j == 0))
                         {
-                            transform4.Find("Bg3").gameObject.SetActive(true);
+                            level2Trans.Find("Bg3").gameObject.SetActive(true);
                         }
                         else
                         {
-                            transform4.Find("Bg3").gameObject.SetActive(false);
+                            level2Trans.Find("Bg3").gameObject.SetActive(false);
                         }
                     }
                 }
             }
             // Asks the UITable to lay out the new children again on its next update.
-            component.repositionNow = true;
+            menuTable.repositionNow = true;
         }
 
         /// <summary>
