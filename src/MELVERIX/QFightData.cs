@@ -213,39 +213,39 @@ namespace MELVERIX
 
 			// Entries are separated by ';' and each one is "type,param,content". A non-numeric
 			// type or param, or an entry with fewer than two fields, throws.
-			string[] array = combatInfo.combatCfg.Dialog.Split(';');
-			if (array.Length <= 0)
+			string[] entries = combatInfo.combatCfg.Dialog.Split(';');
+			if (entries.Length <= 0)
 			{
 				return;
 			}
 
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < entries.Length; i++)
 			{
-				string[] array2 = array[i].Split(',');
-				if (array2.Length <= 0)
+				string[] fields = entries[i].Split(',');
+				if (fields.Length <= 0)
 				{
 					continue;
 				}
 
-				int num = int.Parse(array2[0]);
-				int num2 = int.Parse(array2[1]);
+				int dialogType = int.Parse(fields[0]);
+				int dialogParam = int.Parse(fields[1]);
 				// The content is everything after the first two fields, so it may itself contain
 				// commas. For example, "3,101,Hi, there" gives type 3, param 101 and content "Hi,
 				// there".
-				string text = array2[0] + "," + array2[1] + ",";
-				string text2 = array[i].Substring(text.Length, array[i].Length - text.Length);
-				QDebug.Log(num + ", " + num2 + ", " + text2);
-				if (num != 4)
+				string fieldsPrefix = fields[0] + "," + fields[1] + ",";
+				string content = entries[i].Substring(fieldsPrefix.Length, entries[i].Length - fieldsPrefix.Length);
+				QDebug.Log(dialogType + ", " + dialogParam + ", " + content);
+				if (dialogType != 4)
 				{
-					if (combatDialogDic.ContainsKey(num))
+					if (combatDialogDic.ContainsKey(dialogType))
 					{
-						combatDialogDic[num].Add(new DialogStruct(num2, text2));
+						combatDialogDic[dialogType].Add(new DialogStruct(dialogParam, content));
 					}
 					else
 					{
-						combatDialogDic[num] = new List<DialogStruct>
+						combatDialogDic[dialogType] = new List<DialogStruct>
 						{
-							new DialogStruct(num2, text2)
+							new DialogStruct(dialogParam, content)
 						};
 					}
 					continue;
@@ -254,25 +254,25 @@ namespace MELVERIX
 				// Type 4 content holds '#'-separated pieces. The first character of each piece is
 				// the wave type digit, the second character is skipped, and the rest is the
 				// piece's content.
-				string[] array3 = text2.Split('#');
-				if (array3.Length <= 0)
+				string[] pieces = content.Split('#');
+				if (pieces.Length <= 0)
 				{
 					continue;
 				}
 
-				for (int j = 0; j < array3.Length; j++)
+				for (int j = 0; j < pieces.Length; j++)
 				{
-					int num3 = int.Parse(array3[j].Substring(0, 1));
-					string param = array3[j].Substring(2, array3[j].Length - 2);
-					if (combatDialogDic.ContainsKey(num))
+					int waveType = int.Parse(pieces[j].Substring(0, 1));
+					string param = pieces[j].Substring(2, pieces[j].Length - 2);
+					if (combatDialogDic.ContainsKey(dialogType))
 					{
-						combatDialogDic[num].Add(new DialogStruct(num2, param, num3));
+						combatDialogDic[dialogType].Add(new DialogStruct(dialogParam, param, waveType));
 					}
 					else
 					{
-						combatDialogDic[num] = new List<DialogStruct>
+						combatDialogDic[dialogType] = new List<DialogStruct>
 						{
-							new DialogStruct(num2, param, num3)
+							new DialogStruct(dialogParam, param, waveType)
 						};
 					}
 				}
@@ -286,18 +286,18 @@ namespace MELVERIX
 			// combats or in the first combat.
 			if (!IsWatchingMode() && combatDialogDic.ContainsKey(insertType) && (RealPlayerCount == 1 || (QFirstCombat.CombatInstance != null)))
 			{
-				int num = -1;
+				int entryIndex = -1;
 				switch (insertType)
 				{
 				// Type 1 plays only when the param is 1, which callers pass as WaveIndex.
 				case 1:
 					if (insertParam == 1)
 					{
-						num = 0;
+						entryIndex = 0;
 					}
 					break;
 				case 2:
-					num = 0;
+					entryIndex = 0;
 					break;
 				// Types 3 and 4 take the first entry whose Param matches and that has not played
 				// yet. Marking it below makes each entry play once.
@@ -307,28 +307,28 @@ namespace MELVERIX
 					{
 						if (insertParam == combatDialogDic[insertType][i].Param && !combatDialogDic[insertType][i].IsMarked)
 						{
-							num = i;
+							entryIndex = i;
 							break;
 						}
 					}
 					break;
 				}
 
-				if (num >= 0 && num < combatDialogDic[insertType].Count)
+				if (entryIndex >= 0 && entryIndex < combatDialogDic[insertType].Count)
 				{
-					combatDialogDic[insertType][num].IsMarked = true;
+					combatDialogDic[insertType][entryIndex].IsMarked = true;
 					result = true;
-					int waveType = combatDialogDic[insertType][num].WaveType;
+					int waveType = combatDialogDic[insertType][entryIndex].WaveType;
 					// Type 4 entries that are not wave type 2 are monster actions, not dialog UI.
 					if (insertType == 4 && waveType != 2)
 					{
-						DoMonsterOperation(waveType, combatDialogDic[insertType][num].Content, callbackParam);
+						DoMonsterOperation(waveType, combatDialogDic[insertType][entryIndex].Content, callbackParam);
 					}
 					else
 					{
 						QUIManager.UI_Instance uI_Instance = QUIManager.Instance.CreateUI("UI_CombatDialog");
 						QCombatDialogUIController component = uI_Instance.objRoot.GetComponent<QCombatDialogUIController>();
-						component.SetType(insertType, combatDialogDic[insertType][num].Content, callbackParam);
+						component.SetType(insertType, combatDialogDic[insertType][entryIndex].Content, callbackParam);
 					}
 				}
 			}
@@ -355,17 +355,17 @@ namespace MELVERIX
 				return;
 			}
 
-			string[] array = param.Split(',');
-			if (array.Length <= 0)
+			string[] fields = param.Split(',');
+			if (fields.Length <= 0)
 			{
 				return;
 			}
 
-			int monsterId = int.Parse(array[0]);
-			string animName = array[1];
-			float actionDelayTime = float.Parse(array[2]);
-			float duration = float.Parse(array[3]);
-			Dictionary<string, object> param2 = new Dictionary<string, object>
+			int monsterId = int.Parse(fields[0]);
+			string animName = fields[1];
+			float actionDelayTime = float.Parse(fields[2]);
+			float duration = float.Parse(fields[3]);
+			Dictionary<string, object> actParams = new Dictionary<string, object>
 			{
 				{
 					"monsterId",
@@ -391,25 +391,25 @@ namespace MELVERIX
 			QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, delegate(object o)
 			{
 				Dictionary<string, object> dictionary = (Dictionary<string, object>) o;
-				int num2 = (int)dictionary["monsterId"];
-				string animName2 = (string)dictionary["animName"];
-				float duration2 = (float)dictionary["duration"];
-				object param3 = dictionary["param"];
-				int num3 = (int)dictionary["waveType"];
+				int actMonsterId = (int)dictionary["monsterId"];
+				string actAnimName = (string)dictionary["animName"];
+				float actDuration = (float)dictionary["duration"];
+				object actCallbackParam = dictionary["param"];
+				int actWaveType = (int)dictionary["waveType"];
 				// If the id is not in DialogMonsterDic, nothing runs, including the follow-up
 				// step.
-				if (fightController.DialogMonsterDic.ContainsKey(num2))
+				if (fightController.DialogMonsterDic.ContainsKey(actMonsterId))
 				{
-					QCombatMonsterNpcParam qCombatMonsterNpcParam = fightController.DialogMonsterDic[num2];
-					switch (num3)
+					QCombatMonsterNpcParam qCombatMonsterNpcParam = fightController.DialogMonsterDic[actMonsterId];
+					switch (actWaveType)
 					{
 					case 1:
-						QCommon.PlayFadeAnimation(qCombatMonsterNpcParam.actorBase, animName2, qCombatMonsterNpcParam.idle);
+						QCommon.PlayFadeAnimation(qCombatMonsterNpcParam.actorBase, actAnimName, qCombatMonsterNpcParam.idle);
 						break;
 					case 3:
 						qCombatMonsterNpcParam.actorBase.Instance.SetActive(true);
 						qCombatMonsterNpcParam.headInfo.gameObject.SetActive(true);
-						QCommon.PlayFadeAnimation(qCombatMonsterNpcParam.actorBase, animName2, qCombatMonsterNpcParam.idle);
+						QCommon.PlayFadeAnimation(qCombatMonsterNpcParam.actorBase, actAnimName, qCombatMonsterNpcParam.idle);
 						break;
 					case 4:
 						qCombatMonsterNpcParam.actorBase.Instance.SetActive(false);
@@ -422,9 +422,9 @@ namespace MELVERIX
 						{
 							QEventCenter.Instance.SendEvent(QEventType.START_NEXT_WAVE_COMBAT, o1);
 						}
-					}, param3, duration2);
+					}, actCallbackParam, actDuration);
 				}
-			}, param2, actionDelayTime);
+			}, actParams, actionDelayTime);
 		}
 
 		/// <summary>
@@ -1334,16 +1334,16 @@ namespace MELVERIX
 		/// </summary>
 		public bool IsInHostTeam(int position_id)
 		{
-			bool flag = false;
+			bool isHost = false;
 			if (NeedSwitchView)
 			{
-				flag = position_id >= 6;
+				isHost = position_id >= 6;
 			}
 			else
 			{
-				flag = position_id < 6;
+				isHost = position_id < 6;
 			}
-			return flag;
+			return isHost;
 		}
 
 		public bool HasGuide(QFightGuideType type)
@@ -1449,19 +1449,19 @@ namespace MELVERIX
 		public bool CanEscape()
 		{
 			QCombatInfo combatInfo = QYGlobalData.Instance.CombatInfo;
-			bool flag = CfgManager.CanEscapeInCombat(combatInfo.combatCfg);
-			if (flag)
+			bool canEscape = CfgManager.CanEscapeInCombat(combatInfo.combatCfg);
+			if (canEscape)
 			{
 				if (QFirstCombat.CombatInstance == null && combatInfo.combatType != CombatType.COMBAT_REAL_PVP && combatInfo.combatType != CombatType.COMBAT_TREASURE_MAP && combatInfo.combatType != CombatType.COMBAT_HUNT && QTeamData.Instance.IsTeamLeaderOrNoTeam())
 				{
-					flag = true;
+					canEscape = true;
 				}
 				else
 				{
-					flag = false;
+					canEscape = false;
 				}
 			}
-			return flag;
+			return canEscape;
 		}
 
 		public void ResetCombatTimeScale()
