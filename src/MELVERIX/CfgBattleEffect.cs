@@ -44,17 +44,17 @@ namespace MELVERIX
             if (SkyboxTime.Length > 0)
             {
                 // SkyboxTime is "skyboxId,delay".
-                string[] str = SkyboxTime.Split(',');
-                Skybox = str[0];
-                SkyboxDelay = float.Parse(str[1]);
+                string[] parts = SkyboxTime.Split(',');
+                Skybox = parts[0];
+                SkyboxDelay = float.Parse(parts[1]);
             }
 
             if (CameraRestore.Length > 0)
             {
                 // CameraRestore is "delay,time".
-                string[] str = CameraRestore.Split(',');
-                CameraRestoreDelay = float.Parse(str[0]);
-                CameraRestoreTime = float.Parse(str[1]);
+                string[] parts = CameraRestore.Split(',');
+                CameraRestoreDelay = float.Parse(parts[0]);
+                CameraRestoreTime = float.Parse(parts[1]);
             }
 
             InitActorAction(ref listActorAction, Action);
@@ -72,13 +72,13 @@ namespace MELVERIX
                     float[] probability = new float[strs.Length];
                     for(int i=0;i<strs.Length;i++)
                     {
-                        string[] str = strs[i].Split(',');
-                        int id = int.Parse(str[0]);
+                        string[] parts = strs[i].Split(',');
+                        int id = int.Parse(parts[0]);
                         soundCfg[i] = CfgManager.GetConfigById<SoundCfg>(id);
-                        fadeInTime[i] = float.Parse(str[1]);
-                        fadeOutTime[i] = float.Parse(str[2]);
-                        loop[i] = int.Parse(str[3]) == 1;
-                        probability[i] = float.Parse(str[4]);
+                        fadeInTime[i] = float.Parse(parts[1]);
+                        fadeOutTime[i] = float.Parse(parts[2]);
+                        loop[i] = int.Parse(parts[3]) == 1;
+                        probability[i] = float.Parse(parts[4]);
                     }
 
                     // The scene name is a fixed placeholder; lookups go by Id.
@@ -110,15 +110,15 @@ namespace MELVERIX
                     actorEffect = new EffectStruct[strs.Length];
                     for (int i = 0; i < strs.Length; i++)
                     {
-                        string[] str2 = strs[i].Split(',');
+                        string[] parts = strs[i].Split(',');
                         actorEffect[i] = new EffectStruct()
                         {
-                            pos = int.Parse(str2[0]),
-                            fxName = str2[1],
-                            delay = float.Parse(str2[9]),
-                            offset = new float[] { float.Parse(str2[2]), float.Parse(str2[3]), float.Parse(str2[4]) },
-                            rotation = new float[] { float.Parse(str2[5]), float.Parse(str2[6]), float.Parse(str2[7]) },
-                            scale = float.Parse(str2[8]),
+                            pos = int.Parse(parts[0]),
+                            fxName = parts[1],
+                            delay = float.Parse(parts[9]),
+                            offset = new float[] { float.Parse(parts[2]), float.Parse(parts[3]), float.Parse(parts[4]) },
+                            rotation = new float[] { float.Parse(parts[5]), float.Parse(parts[6]), float.Parse(parts[7]) },
+                            scale = float.Parse(parts[8]),
                         };
                     }
                 }
@@ -138,12 +138,12 @@ namespace MELVERIX
                     actorAction = new ActorActionStruct[strs.Length];
                     for (int i = 0; i < strs.Length; i++)
                     {
-                        string[] str2 = strs[i].Split(',');
+                        string[] parts = strs[i].Split(',');
                         actorAction[i] = new ActorActionStruct()
                         {
-                            pos = int.Parse(str2[0]),
-                            actionName = str2[1],
-                            delay = float.Parse(str2[2])
+                            pos = int.Parse(parts[0]),
+                            actionName = parts[1],
+                            delay = float.Parse(parts[2])
                         };
                     }
                 }
@@ -163,11 +163,11 @@ namespace MELVERIX
                     cameraPath = new CameraPathStruct[strs.Length];
                     for (int i = 0; i < strs.Length; i++)
                     {
-                        string[] str2 = strs[i].Split(',');
+                        string[] parts = strs[i].Split(',');
                         cameraPath[i] = new CameraPathStruct()
                         {
-                            pathName = str2[0],
-                            delay = float.Parse(str2[1])
+                            pathName = parts[0],
+                            delay = float.Parse(parts[1])
                         };
                     }
                 }
@@ -187,8 +187,8 @@ namespace MELVERIX
                     attackedDisplayShakes = new CameraShakeStruct[strs.Length];
                     for (int i = 0; i < strs.Length; i++)
                     {
-                        string[] str2 = strs[i].Split(',');
-                        attackedDisplayShakes[i] = new CameraShakeStruct(int.Parse(str2[0]), float.Parse(str2[1]));
+                        string[] parts = strs[i].Split(',');
+                        attackedDisplayShakes[i] = new CameraShakeStruct(int.Parse(parts[0]), float.Parse(parts[1]));
                     }
                 }
             }
