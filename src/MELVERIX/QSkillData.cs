@@ -236,13 +236,13 @@ namespace MELVERIX
             this.skillListInfo[1][0].Clear();
             for (int i = 0; i < this.changeSkillList1.Count; i++)
             {
-                QSkillData.QSkillStruct value = new QSkillData.QSkillStruct(this.changeSkillList1[i], true);
-                this.skillListInfo[0][0][this.changeSkillList1[i] / 10] = value;
+                QSkillData.QSkillStruct set1Skill = new QSkillData.QSkillStruct(this.changeSkillList1[i], true);
+                this.skillListInfo[0][0][this.changeSkillList1[i] / 10] = set1Skill;
             }
             for (int j = 0; j < this.changeSkillList2.Count; j++)
             {
-                QSkillData.QSkillStruct value2 = new QSkillData.QSkillStruct(this.changeSkillList2[j], true);
-                this.skillListInfo[1][0][this.changeSkillList2[j] / 10] = value2;
+                QSkillData.QSkillStruct set2Skill = new QSkillData.QSkillStruct(this.changeSkillList2[j], true);
+                this.skillListInfo[1][0][this.changeSkillList2[j] / 10] = set2Skill;
             }
         }
         public void RequestSkillLevelUp(QSkillData.QSkillStruct _skillStruct)
@@ -466,8 +466,8 @@ namespace MELVERIX
             SkillLvUpCfg configById = CfgManager.GetConfigById<SkillLvUpCfg>(skillId, false);
             // Shared skills (Talent 0) are read from set 0, which holds them too. The SortedList
             // indexer throws if the key is absent.
-            int num = System.Math.Max(0, configById.Talent - 1);
-            return this.skillListInfo[num][(int)configById.Type][skillId / 10];
+            int setIndex = System.Math.Max(0, configById.Talent - 1);
+            return this.skillListInfo[setIndex][(int)configById.Type][skillId / 10];
         }
         [ExportToLua]
         public QSkillData.QSkillInfoStruct GetSkillInfoStruct(int skillId)
@@ -534,12 +534,12 @@ namespace MELVERIX
         }
         private void AddSkillToDict(int _skillId, bool _isActive, SortedList<int, QSkillData.QSkillStruct> _dict, bool _isForce = false)
         {
-            int num = _skillId / 10;
+            int skillKey = _skillId / 10;
             // Forced adds always overwrite, so if two levels of one skill arrive in
             // learned_skills, the later one wins.
             if (_isForce)
             {
-                _dict[num] = new QSkillData.QSkillStruct(_skillId, _isActive);
+                _dict[skillKey] = new QSkillData.QSkillStruct(_skillId, _isActive);
             }
             else
             {
@@ -547,11 +547,11 @@ namespace MELVERIX
                 // Without force the lowest cfgId per key is kept: adding 100012 over 100011 is
                 // ignored, adding 100011 over 100012 replaces it. This leaves the first level as
                 // the not-yet-learned placeholder.
-                if (_dict.TryGetValue(num, out qSkillStruct) && qSkillStruct.cfgId < _skillId)
+                if (_dict.TryGetValue(skillKey, out qSkillStruct) && qSkillStruct.cfgId < _skillId)
                 {
                     return;
                 }
-                _dict[num] = new QSkillData.QSkillStruct(_skillId, _isActive);
+                _dict[skillKey] = new QSkillData.QSkillStruct(_skillId, _isActive);
             }
         }
         private void UpdataSkillListInfo()
@@ -572,36 +572,36 @@ namespace MELVERIX
             }
             for (int j = 0; j < (int)this.skill_info.front_active_skill_1.Count; j++)
             {
-                int cfg_id2 = (int)this.skill_info.front_active_skill_1[j];
-                SkillLvUpCfg configById2 = CfgManager.GetConfigById<SkillLvUpCfg>(cfg_id2, false);
-                this.AddSkillToDict(configById2.Id, true, this.skillListInfo[0][0], true);
+                int cfg_id = (int)this.skill_info.front_active_skill_1[j];
+                SkillLvUpCfg configById = CfgManager.GetConfigById<SkillLvUpCfg>(cfg_id, false);
+                this.AddSkillToDict(configById.Id, true, this.skillListInfo[0][0], true);
             }
             for (int k = 0; k < (int)this.skill_info.front_active_skill_2.Count; k++)
             {
-                int cfg_id3 = (int)this.skill_info.front_active_skill_2[k];
-                SkillLvUpCfg configById3 = CfgManager.GetConfigById<SkillLvUpCfg>(cfg_id3, false);
-                this.AddSkillToDict(configById3.Id, true, this.skillListInfo[1][0], true);
+                int cfg_id = (int)this.skill_info.front_active_skill_2[k];
+                SkillLvUpCfg configById = CfgManager.GetConfigById<SkillLvUpCfg>(cfg_id, false);
+                this.AddSkillToDict(configById.Id, true, this.skillListInfo[1][0], true);
             }
         }
         private void InitSkillListInfo()
         {
             this.skillListInfo = new List<List<SortedList<int, QSkillData.QSkillStruct>>>();
-            List<SortedList<int, QSkillData.QSkillStruct>> list = new List<SortedList<int, QSkillData.QSkillStruct>>();
-            SortedList<int, QSkillData.QSkillStruct> item = new SortedList<int, QSkillData.QSkillStruct>();
-            SortedList<int, QSkillData.QSkillStruct> item2 = new SortedList<int, QSkillData.QSkillStruct>();
-            SortedList<int, QSkillData.QSkillStruct> item3 = new SortedList<int, QSkillData.QSkillStruct>();
-            list.Add(item);
-            list.Add(item2);
-            list.Add(item3);
-            List<SortedList<int, QSkillData.QSkillStruct>> list2 = new List<SortedList<int, QSkillData.QSkillStruct>>();
-            SortedList<int, QSkillData.QSkillStruct> item4 = new SortedList<int, QSkillData.QSkillStruct>();
-            SortedList<int, QSkillData.QSkillStruct> item5 = new SortedList<int, QSkillData.QSkillStruct>();
-            SortedList<int, QSkillData.QSkillStruct> item6 = new SortedList<int, QSkillData.QSkillStruct>();
-            list2.Add(item4);
-            list2.Add(item5);
-            list2.Add(item6);
-            this.skillListInfo.Add(list);
-            this.skillListInfo.Add(list2);
+            List<SortedList<int, QSkillData.QSkillStruct>> set1 = new List<SortedList<int, QSkillData.QSkillStruct>>();
+            SortedList<int, QSkillData.QSkillStruct> set1Slot0 = new SortedList<int, QSkillData.QSkillStruct>();
+            SortedList<int, QSkillData.QSkillStruct> set1Slot1 = new SortedList<int, QSkillData.QSkillStruct>();
+            SortedList<int, QSkillData.QSkillStruct> set1Slot2 = new SortedList<int, QSkillData.QSkillStruct>();
+            set1.Add(set1Slot0);
+            set1.Add(set1Slot1);
+            set1.Add(set1Slot2);
+            List<SortedList<int, QSkillData.QSkillStruct>> set2 = new List<SortedList<int, QSkillData.QSkillStruct>>();
+            SortedList<int, QSkillData.QSkillStruct> set2Slot0 = new SortedList<int, QSkillData.QSkillStruct>();
+            SortedList<int, QSkillData.QSkillStruct> set2Slot1 = new SortedList<int, QSkillData.QSkillStruct>();
+            SortedList<int, QSkillData.QSkillStruct> set2Slot2 = new SortedList<int, QSkillData.QSkillStruct>();
+            set2.Add(set2Slot0);
+            set2.Add(set2Slot1);
+            set2.Add(set2Slot2);
+            this.skillListInfo.Add(set1);
+            this.skillListInfo.Add(set2);
             IList<CfgBase> config = CfgManager.GetConfig<SkillLvUpCfg>();
             if (config != null)
             {
@@ -657,7 +657,7 @@ namespace MELVERIX
         /// </summary>
         private int CheckHasSkillToUpgrade()
         {
-            int num = 0;
+            int talentMask = 0;
             if (this.skillListInfo != null)
             {
                 for (int i = 0; i < this.skillListInfo.Count; i++)
@@ -673,19 +673,19 @@ namespace MELVERIX
                                 if (skillStatus == QSkillData.StatusType.CanUpgrade)
                                 {
                                     SkillLvUpCfg configById = CfgManager.GetConfigById<SkillLvUpCfg>(current.Value.cfgId, false);
-                                    int num2 = configById.Talent;
-                                    if (num2 == 0)
+                                    int talentBits = configById.Talent;
+                                    if (talentBits == 0)
                                     {
-                                        num2 = 3;
+                                        talentBits = 3;
                                     }
-                                    num |= num2;
+                                    talentMask |= talentBits;
                                 }
                             }
                         }
                     }
                 }
             }
-            return num;
+            return talentMask;
         }
         /// <summary>
         /// Fails on the first cost entry that the bag holds fewer of than Count. An empty cost list
@@ -697,9 +697,9 @@ namespace MELVERIX
             for (int i = 0; i < count; i++)
             {
                 QDropParam qDropParam = cfg.listItemCost[i];
-                int num = QYBagData.Instance.GetGoodsCountInBag(qDropParam.ConfigId);
-                num = System.Math.Min(num, qDropParam.Count);
-                if (num < qDropParam.Count)
+                int countInBag = QYBagData.Instance.GetGoodsCountInBag(qDropParam.ConfigId);
+                countInBag = System.Math.Min(countInBag, qDropParam.Count);
+                if (countInBag < qDropParam.Count)
                 {
                     return false;
                 }
@@ -708,16 +708,16 @@ namespace MELVERIX
         }
         public void CheckHasNewSkillRemind()
         {
-            int num = this.CheckHasSkillToUpgrade();
-            bool flag = num != 0;
+            int upgradeMask = this.CheckHasSkillToUpgrade();
+            bool hasRemind = upgradeMask != 0;
             // The reminder is on if any skill can be upgraded or the next node can open.
             // CheckCanOpenNextNode also refreshes m_CanOpenNextNode.
-            flag = (this.CheckCanOpenNextNode() == 0 || flag);
-            QEventCenter.Instance.SendEvent(QEventType.UPDATE_HAS_SKILL_TO_UPGRADE, num);
+            hasRemind = (this.CheckCanOpenNextNode() == 0 || hasRemind);
+            QEventCenter.Instance.SendEvent(QEventType.UPDATE_HAS_SKILL_TO_UPGRADE, upgradeMask);
             QNewEventRemindManager.Instance.UpdateRemind(new QRemindParam
             {
                 type = QRemindType.SKILL,
-                hasNew = flag
+                hasNew = hasRemind
             });
         }
         /// <summary>
@@ -726,34 +726,33 @@ namespace MELVERIX
         /// </summary>
         public int GetLearnSkillCount()
         {
-            int num = 0;
+            int set1Count = 0;
             using (IEnumerator<KeyValuePair<int, QSkillData.QSkillStruct>> enumerator = this.skillListInfo[0][1].GetEnumerator())
             {
                 while (enumerator.MoveNext())
                 {
                     KeyValuePair<int, QSkillData.QSkillStruct> current = enumerator.Current;
-                    QSkillData.QSkillStruct value = current.Value;
-                    if (value.isActive)
+                    QSkillData.QSkillStruct skill = current.Value;
+                    if (skill.isActive)
                     {
-                        num++;
+                        set1Count++;
                     }
                 }
             }
-            int num2 = 0;
-            using (IEnumerator<KeyValuePair<int, QSkillData.QSkillStruct>> enumerator2 = this.skillListInfo[1][1].GetEnumerator())
+            int set2Count = 0;
+            using (IEnumerator<KeyValuePair<int, QSkillData.QSkillStruct>> enumerator = this.skillListInfo[1][1].GetEnumerator())
             {
-                while (enumerator2.MoveNext())
+                while (enumerator.MoveNext())
                 {
-                    KeyValuePair<int, QSkillData.QSkillStruct> current2 = enumerator2.Current;
-                    QSkillData.QSkillStruct value2 = current2.Value;
-                    if (value2.isActive)
+                    KeyValuePair<int, QSkillData.QSkillStruct> current = enumerator.Current;
+                    QSkillData.QSkillStruct skill = current.Value;
+                    if (skill.isActive)
                     {
-                        num2++;
+                        set2Count++;
                     }
                 }
             }
-            int num3 = UnityEngine.Mathf.Max(num, num2);
-            return num3;
+            return UnityEngine.Mathf.Max(set1Count, set2Count);
         }
     }
 }
