@@ -88,15 +88,15 @@ namespace MELVERIX
 			List<CfgBase> list = new List<CfgBase>(CfgManager.GetConfig<GemCfg>());
 			list1 = list.FindAll( ( cfg ) =>
 			                     {
-				GemCfg cfg2 = (GemCfg)cfg;
+				GemCfg candidate = (GemCfg)cfg;
 				// Both level bounds are inclusive, so levels 2 and 10 are listed.
-				return cfg2.Type == 1 && cfg2.MainProperty == gem_cfg.MainProperty && (minlv <= cfg2.GemLv && cfg2.GemLv <= maxlv);
+				return candidate.Type == 1 && candidate.MainProperty == gem_cfg.MainProperty && (minlv <= candidate.GemLv && candidate.GemLv <= maxlv);
 			} );
 			SortList(list1);
 			list2 = list.FindAll( ( cfg ) =>
 			                     {
-				GemCfg cfg2 = (GemCfg)cfg;
-				return cfg2.Type == 2 && cfg2.MainProperty == gem_cfg.MainProperty && (minlv <= cfg2.GemLv && cfg2.GemLv <= maxlv);
+				GemCfg candidate = (GemCfg)cfg;
+				return candidate.Type == 2 && candidate.MainProperty == gem_cfg.MainProperty && (minlv <= candidate.GemLv && candidate.GemLv <= maxlv);
 			} );
 			SortList(list2);
 			
