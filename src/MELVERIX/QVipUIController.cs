@@ -67,26 +67,26 @@ namespace MELVERIX
 
                 if (vipCfg != null)
                 {
-                    ItemInfo mItemInfo1 = new ItemInfo();                                             
+                    ItemInfo itemInfo = new ItemInfo();                                             
                     // FreeItem and BuyItem are read as "cfgId;count". Any other number of parts
                     // leaves that pack's fields at 0. A non-numeric part makes int.Parse throw
                     // here.
-                    string[] str1 = vipCfg.FreeItem.Split(';');
-                    if (str1.Length == 2)
+                    string[] freeItemParts = vipCfg.FreeItem.Split(';');
+                    if (freeItemParts.Length == 2)
                     {
-                        mItemInfo1.itemFreeCfgid = int.Parse(str1[0]);
-                        mItemInfo1.itemFreeNum = int.Parse(str1[1]);
+                        itemInfo.itemFreeCfgid = int.Parse(freeItemParts[0]);
+                        itemInfo.itemFreeNum = int.Parse(freeItemParts[1]);
                     }
-                    string[] str2 = vipCfg.BuyItem.Split(';');
-                    if (str2.Length == 2)
+                    string[] buyItemParts = vipCfg.BuyItem.Split(';');
+                    if (buyItemParts.Length == 2)
                     {
-                        mItemInfo1.itemBuyItemCfgid = int.Parse(str2[0]);
-                        mItemInfo1.itemBuyItemNum = int.Parse(str2[1]);
+                        itemInfo.itemBuyItemCfgid = int.Parse(buyItemParts[0]);
+                        itemInfo.itemBuyItemNum = int.Parse(buyItemParts[1]);
                     }
                     // One entry per config row. getItemInfoByVipId returns the first match, so a
                     // duplicate id is never reached.
-                    mItemInfo1.vipId = vipCfg.Id;
-                    mItemInfo.Add(mItemInfo1);
+                    itemInfo.vipId = vipCfg.Id;
+                    mItemInfo.Add(itemInfo);
                 }
             }
 
@@ -362,15 +362,15 @@ namespace MELVERIX
         {
             int i = vipLevel;
 
-            string str = QLanguage.GetLangCustom("Vip_Title");
-            str = str.Replace("%1", vipLevel.ToString());
-            string str2 = QLanguage.GetLangCustom("Vip_Note");
-            str2 = str2.Replace("%1", i.ToString());
+            string titleText = QLanguage.GetLangCustom("Vip_Title");
+            titleText = titleText.Replace("%1", vipLevel.ToString());
+            string noteText = QLanguage.GetLangCustom("Vip_Note");
+            noteText = noteText.Replace("%1", i.ToString());
 
             // Language entries for level i are indexed at i + 1, the same offset as the config
             // ids.
             mNoteLable.text = QLanguage.GetLang(LangConfig.VIP_DESCTITLE, i+1);
-            LblTitle.text = str;
+            LblTitle.text = titleText;
             // The note is hidden only when the player is already at the top level, whatever level
             // is being browsed.
             mNoteLable.gameObject.SetActive(!(QYPlayerInfoData.Instance.VipLevel == GameConfig.MaxVipLevel));
