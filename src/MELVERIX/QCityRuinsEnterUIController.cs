@@ -38,25 +38,25 @@ namespace MELVERIX
 
 		private void InitUI()
 		{
-			Transform transform = base.transform.Find("Root/Panel");
-			this.BtnEnter = transform.Find("BtnEnter");
-			Transform transform2 = transform.Find("BtnExit");
-			Transform transform3 = transform.Find("BtnHelp");
+			Transform panelTrans = base.transform.Find("Root/Panel");
+			this.BtnEnter = panelTrans.Find("BtnEnter");
+			Transform btnExitTrans = panelTrans.Find("BtnExit");
+			Transform btnHelpTrans = panelTrans.Find("BtnHelp");
 			UIEventListener.Get(this.BtnEnter.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_BtnEnter);
-			UIEventListener.Get(transform2.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_BtnExit);
-			UIEventListener.Get(transform3.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_BtnHelp);
-			this.OpenTimeDesc = transform.Find("Desc/Label").GetComponent<UILabel>();
-			Transform transform4 = transform.Find("Countdown");
-			this.OpenState = transform4.Find("OpenState").GetComponent<UISprite>();
-			this.OpenStateDesc = transform4.Find("OpenStateDesc").GetComponent<UILabel>();
-			this.CountdownLabel = transform4.Find("CountdownLabel").GetComponent<QCountDownLabelController>();
+			UIEventListener.Get(btnExitTrans.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_BtnExit);
+			UIEventListener.Get(btnHelpTrans.gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_BtnHelp);
+			this.OpenTimeDesc = panelTrans.Find("Desc/Label").GetComponent<UILabel>();
+			Transform countdownTrans = panelTrans.Find("Countdown");
+			this.OpenState = countdownTrans.Find("OpenState").GetComponent<UISprite>();
+			this.OpenStateDesc = countdownTrans.Find("OpenStateDesc").GetComponent<UILabel>();
+			this.CountdownLabel = countdownTrans.Find("CountdownLabel").GetComponent<QCountDownLabelController>();
 			// Runs before the button labels are set, so the state, countdown and enter button are
 			// already right on the first frame.
 			this.UpdateState();
-			UILabel component = this.BtnEnter.Find("Label").GetComponent<UILabel>();
-			component.text = QLanguage.GetLangWithSpace("CityRuins_GetInto", 1);
-			UILabel component2 = transform3.Find("note").GetComponent<UILabel>();
-			component2.text = QLanguage.GetLangCustom("CityRuins_Help");
+			UILabel enterLabel = this.BtnEnter.Find("Label").GetComponent<UILabel>();
+			enterLabel.text = QLanguage.GetLangWithSpace("CityRuins_GetInto", 1);
+			UILabel helpNoteLabel = btnHelpTrans.Find("note").GetComponent<UILabel>();
+			helpNoteLabel.text = QLanguage.GetLangCustom("CityRuins_Help");
 		}
 
 		private void UpdateCityRuinsState_Handler(object param)
