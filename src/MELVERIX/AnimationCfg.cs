@@ -173,11 +173,11 @@ namespace MELVERIX
                 fx = new AnimationFxStruct[strs.Length];
                 for (int i = 0; i < strs.Length; i++)
                 {
-                    string[] str2 = strs[i].Split(',');
-                    fx[i] = new AnimationFxStruct(str2[0], new float[] { float.Parse(str2[1]), float.Parse(str2[2]), float.Parse(str2[3]) },
-                        new float[] { float.Parse(str2[4]), float.Parse(str2[5]), float.Parse(str2[6]) },
-                        new float[] { float.Parse(str2[7]), float.Parse(str2[8]), float.Parse(str2[9]) },
-                        str2[10]);
+                    string[] parts = strs[i].Split(',');
+                    fx[i] = new AnimationFxStruct(parts[0], new float[] { float.Parse(parts[1]), float.Parse(parts[2]), float.Parse(parts[3]) },
+                        new float[] { float.Parse(parts[4]), float.Parse(parts[5]), float.Parse(parts[6]) },
+                        new float[] { float.Parse(parts[7]), float.Parse(parts[8]), float.Parse(parts[9]) },
+                        parts[10]);
                 }
             }
         }

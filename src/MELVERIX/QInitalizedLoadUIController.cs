@@ -276,19 +276,19 @@ namespace MELVERIX
             int versionPatch = ver % 100;
             string strShowVersion = string.Format("v{0}.{1}.{2}", versionMajor, versionMinor, versionPatch);
             QGameManager.EChannelType channel = QGameManager.GetChannelType();
-            string str = string.Empty, str1 = string.Empty;
+            string contentText = string.Empty, btnText = string.Empty;
             // For these channel types the dialog text and button label are left empty.
             if (channel == QGameManager.EChannelType.IOS_QUDAO || channel == QGameManager.EChannelType.ANDROID_QUDAO)
             {
             }
             else
             {
-                str = "  大陸發生異變，需安裝新版本 " + strShowVersion + "\n才能繼續玩耍哦。更新後立領全民福利！\n請點擊【更新】前往升級版本。";
-                str1 = "更新";
+                contentText = "  大陸發生異變，需安裝新版本 " + strShowVersion + "\n才能繼續玩耍哦。更新後立領全民福利！\n請點擊【更新】前往升級版本。";
+                btnText = "更新";
             }
 
-            updateContent.text = str;
-            updateBtn.text = str1;
+            updateContent.text = contentText;
+            updateBtn.text = btnText;
         }
 
         private void OnUpdateVersion(GameObject obj)
@@ -304,13 +304,12 @@ namespace MELVERIX
         private void ResourceNotReach_Handler(object param)
         {
             // A non-string param gives null here, and the Equals call below then throws.
-            string str = param as string;
-            string str1 = "(" + str + ")";
-            label.text = str1;
+            string resName = param as string;
+            label.text = "(" + resName + ")";
 
             // Only these three names open the warning panel, but the message text is set in every
             // case.
-            if (str.Equals("version") || str.Equals("md5.txt") || str.Equals("server"))
+            if (resName.Equals("version") || resName.Equals("md5.txt") || resName.Equals("server"))
                 networkPanel.gameObject.SetActive(true);
             networkContent.text = "您的網絡不給力啊！請檢查網絡連接！";
         }

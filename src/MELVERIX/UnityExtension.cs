@@ -162,10 +162,10 @@ namespace MELVERIX
          /// </summary>
          public static float DistanceSq(this Vector3 a, Vector3 b)
          {
-             float num = a.x - b.x;
-             float num2 = a.y - b.y;
-             float num3 = a.z - b.z;
-             return num * num + num2 * num2 + num3 * num3;
+             float dx = a.x - b.x;
+             float dy = a.y - b.y;
+             float dz = a.z - b.z;
+             return dx * dx + dy * dy + dz * dz;
          }
 
          /// <summary>
@@ -174,10 +174,10 @@ namespace MELVERIX
          /// <param name="hWeight">高度差权重</param>
          public static float DistanceSq(this Vector3 a, Vector3 b, float hWeight)
          {
-             float num = a.x - b.x;
-             float num2 = a.y - b.y;
-             float num3 = a.z - b.z;
-             return num * num + num2 * num2 * hWeight + num3 * num3;
+             float dx = a.x - b.x;
+             float dy = a.y - b.y;
+             float dz = a.z - b.z;
+             return dx * dx + dy * dy * hWeight + dz * dz;
          }
         
 
