@@ -1880,7 +1880,7 @@ namespace MELVERIX
             }
         }
 
-        private void UpdateSelectedDepositOrUnDepositPet(List<PetDto> list, List<SimplePetDto> list1)
+        private void UpdateSelectedDepositOrUnDepositPet(List<PetDto> petList, List<SimplePetDto> depositList)
         {
             // Selection location: 0 means none, 1 means in PetList, 2 means in DepositPetList.
             // Later matches overwrite earlier ones, so the last selected entry found decides the
@@ -1895,11 +1895,11 @@ namespace MELVERIX
             {
                 DepositOrUnDepositPetBase ptb = SelectedDepositOrUnDepositPet[i];
 
-                if (list != null)
+                if (petList != null)
                 {
-                    for (var j = 0; j < list.Count; j++)
+                    for (var j = 0; j < petList.Count; j++)
                     {
-                        if (ptb.petDto != null && ptb.petDto.pet_id == list[j].pet_id)
+                        if (ptb.petDto != null && ptb.petDto.pet_id == petList[j].pet_id)
                         {
                             SelectedDepositOrUnDeposit = 1;
                             ptb.index = j;
@@ -1907,11 +1907,11 @@ namespace MELVERIX
                     }
                 }
 
-                if (list1 != null)
+                if (depositList != null)
                 {
-                    for (int j = 0; j < list1.Count; j++)
+                    for (int j = 0; j < depositList.Count; j++)
                     {
-                        if (ptb.simPetDto != null && ptb.simPetDto.pet_id == list1[j].pet_id)
+                        if (ptb.simPetDto != null && ptb.simPetDto.pet_id == depositList[j].pet_id)
                         {
                             SelectedDepositOrUnDeposit = 2;
                             ptb.index = j;

@@ -428,8 +428,8 @@ namespace MELVERIX
                 bool is_same_type_book = QPetData.Instance.SameEquippedTypeSkillbook();
                 if (is_same_type_book)
                 {
-                    string text1 = QLanguage.GetLangCustom("Pet_Operation_Equip_SameSkillBook");
-                    QCommon.CreateCommonPopup(text1, 
+                    string popupText = QLanguage.GetLangCustom("Pet_Operation_Equip_SameSkillBook");
+                    QCommon.CreateCommonPopup(popupText, 
                         new List<string>{ QLanguage.GetLangCustom("Common_Cancel"), QLanguage.GetLangCustom("Common_OK")}, new List<QCommonPopupUIController.Callback>{null, new QCommonPopupUIController.Callback(ExecuteEquipSkillBook)}, 
                         (int)QCommonPopupUIController.PopupType.NO_LINK_NO_NCR, null,null, false);
                 }
@@ -448,9 +448,9 @@ namespace MELVERIX
             //如果需要消耗钻石并需要弹框确认
             if (tips_cost && cost_cnt > 0)
             {
-                string text = QLanguage.GetLangCustom("Pet_Operation_Equip_SkillBook");
-                string text1 = text.Replace("%1", cost);
-                QCommon.CreateCommonPopup(text1, 
+                string popupFormat = QLanguage.GetLangCustom("Pet_Operation_Equip_SkillBook");
+                string popupText = popupFormat.Replace("%1", cost);
+                QCommon.CreateCommonPopup(popupText, 
                     new List<string>{ QLanguage.GetLangCustom("Common_Cancel"), QLanguage.GetLangCustom("Common_OK")}, new List<QCommonPopupUIController.Callback>{null, new QCommonPopupUIController.Callback(callback_EquipCost)}, 
                     (int)QCommonPopupUIController.PopupType.NO_LINK_NO_NCR, null,null, false);
             }

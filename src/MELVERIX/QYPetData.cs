@@ -235,9 +235,9 @@ namespace MELVERIX
                 // not stable, so pets equal on every key may change order.
                 exceptSlimeAPetList.Sort(delegate(PetDto pet1, PetDto pet2)
                 {
-                    int flag1 = pet1.formation_slot != -1 ? 1 : 0;
-                    int flag2 = pet2.formation_slot != -1 ? 1 : 0;
-                    if (flag1 == flag2)
+                    int pet1InFormation = pet1.formation_slot != -1 ? 1 : 0;
+                    int pet2InFormation = pet2.formation_slot != -1 ? 1 : 0;
+                    if (pet1InFormation == pet2InFormation)
                     {
                         if (pet1.qualification_level == pet2.qualification_level)
                         {
@@ -268,7 +268,7 @@ namespace MELVERIX
                     }
                     else
                     {
-                        return flag2 - flag1;
+                        return pet2InFormation - pet1InFormation;
                     }
                 });
             }
