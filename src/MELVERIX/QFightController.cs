@@ -964,10 +964,10 @@ namespace MELVERIX
                     this.ActorControllerArray[i] = null;
                 }
             }
-            Dictionary<String, object> data1 = new Dictionary<string, object> { { "is_boss", false } };
+            Dictionary<String, object> noBossParam = new Dictionary<string, object> { { "is_boss", false } };
             // Event 1569 with is_boss false clears the boss display before the new guests are
             // created. CreateActor sends it again for any new boss.
-            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_DISPLAY_BOSS_HP, data1);
+            QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_DISPLAY_BOSS_HP, noBossParam);
 
             // 卡莉
             CreateSpecialGuardian10();
@@ -1197,9 +1197,9 @@ namespace MELVERIX
             {
                 actor.gameObject.SetActive(true);
                 float interval = actor.PlayAction(act.actionName, false);
-                QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (System.Object obj1) => 
+                QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (System.Object target) => 
                 {
-                    QActorController actCtrl = (QActorController)obj1;
+                    QActorController actCtrl = (QActorController)target;
                     if (actCtrl != null)
                     {
                         actCtrl.EnterState(FSMState.Fight_Idle, false);
@@ -1358,14 +1358,14 @@ namespace MELVERIX
                 if (fa.IsBoss)
                 {
                     fa.BossHpType = (QBossHpType)isBoss;
-                    Dictionary<String, object> data2 = new Dictionary<string, object>
+                    Dictionary<String, object> bossParam = new Dictionary<string, object>
                     {
                         {"is_boss", true},
                         {"boss_hp_type", fa.BossHpType},
                         {"boss_name", name},
                         { "is_multi_stage", fa.MultiStageHp.Count > 0}
                     };
-                    QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_DISPLAY_BOSS_HP, data2);
+                    QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_DISPLAY_BOSS_HP, bossParam);
                 }
 
                 // Both the shown and the real progress start from the server's initial value, so
@@ -1613,25 +1613,25 @@ namespace MELVERIX
                                 // 初次必然播一次
                                 QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_COMBAT_PROLOGUE, (System.Object obj) => 
                                 {
-                                    Dictionary<String, object> parm1 = (Dictionary<String, object>)obj;
-                                    float interval1 = (float)parm1["interval"];
-                                    Int32 type1 = (Int32)parm1["type"];
-                                    if (type1 == 1)
+                                    Dictionary<String, object> prologueParam = (Dictionary<String, object>)obj;
+                                    float prologueInterval = (float)prologueParam["interval"];
+                                    Int32 prologueType = (Int32)prologueParam["type"];
+                                    if (prologueType == 1)
                                     {
 
-                                        QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_COMBAT_PROLOGUE, (System.Object obj1) =>
+                                        QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_COMBAT_PROLOGUE, (System.Object dialogArg) =>
                                         {
-                                            Dictionary<String, object> parm2 = (Dictionary<String, object>)obj1;
-                                            QFightActorController actor = (QFightActorController)parm2["actor"];
-                                            string ctx1 = (string)parm2["ctx"];
-                                            float duration1 = (float)parm2["duration"];
-                                            actor.HeadInfo.ShowDialog(true, duration1, ctx1);
+                                            Dictionary<String, object> dialogParam = (Dictionary<String, object>)dialogArg;
+                                            QFightActorController actor = (QFightActorController)dialogParam["actor"];
+                                            string dialogText = (string)dialogParam["ctx"];
+                                            float dialogDuration = (float)dialogParam["duration"];
+                                            actor.HeadInfo.ShowDialog(true, dialogDuration, dialogText);
 
-                                        }, parm1, interval1, false, interval1 > 0.01f ? -1 : 1);
+                                        }, prologueParam, prologueInterval, false, prologueInterval > 0.01f ? -1 : 1);
                                     }
-                                    else if (type1 == 2)
+                                    else if (prologueType == 2)
                                     {
-                                        QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_SHOW_SPECIAL_PROLOGUE, parm1);
+                                        QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_SHOW_SPECIAL_PROLOGUE, prologueParam);
                                     }
                                 }, parm, delayTime, false, 1);
                             }
