@@ -262,19 +262,19 @@ namespace MELVERIX
 
         void PlayEffect()
         {
-            QFxManager.FxInfo obj = QFxManager.Instance.CreateFx("8_CW_ronglian_01", 3, transUiFx, Vector3.zero, Quaternion.identity, true, 5);
-            if (obj != null && obj.fxObject != null)
+            QFxManager.FxInfo firstFx = QFxManager.Instance.CreateFx("8_CW_ronglian_01", 3, transUiFx, Vector3.zero, Quaternion.identity, true, 5);
+            if (firstFx != null && firstFx.fxObject != null)
             {
-                var trans = obj.fxObject.transform;
+                var trans = firstFx.fxObject.transform;
                 // The render queue is raised so the particles draw over the NGUI widgets. The same
                 // value is used for every effect on this screen.
                 QCommon.ChangeParticleRenderQueue(trans, 3005);
                 trans.position = mTitle.position;
             }
-            QFxManager.FxInfo obj1 = QFxManager.Instance.CreateFx("8_CW_ronglian_02", 3, transUiFx, Vector3.zero, Quaternion.identity, true, 5);
-            if (obj1 != null && obj1.fxObject != null)
+            QFxManager.FxInfo secondFx = QFxManager.Instance.CreateFx("8_CW_ronglian_02", 3, transUiFx, Vector3.zero, Quaternion.identity, true, 5);
+            if (secondFx != null && secondFx.fxObject != null)
             {
-                var trans = obj1.fxObject.transform;
+                var trans = secondFx.fxObject.transform;
                 QCommon.ChangeParticleRenderQueue(trans, 3005);
                 trans.position = mTitle.position;
             }

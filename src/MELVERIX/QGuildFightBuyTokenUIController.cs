@@ -42,28 +42,28 @@ namespace MELVERIX
 		{
 			// Labels are filled once here from QGuildFightData; later changes to token count or
 			// cost are not reflected while the dialog stays open.
-			Transform transform = base.transform.Find("Root/Panel");
-			Transform transform2 = transform.Find("BtnClose");
-			UIEventListener.Get(transform2.gameObject).onClick = OnClick_BtnExit;
-			BtnBuy = transform.Find("BtnBuy");
+			Transform panelTrans = base.transform.Find("Root/Panel");
+			Transform btnCloseTrans = panelTrans.Find("BtnClose");
+			UIEventListener.Get(btnCloseTrans.gameObject).onClick = OnClick_BtnExit;
+			BtnBuy = panelTrans.Find("BtnBuy");
 			UIEventListener.Get(BtnBuy.gameObject).onClick = OnClick_BtnBuy;
-			BtnRecharge = transform.Find("BtnRecharge");
+			BtnRecharge = panelTrans.Find("BtnRecharge");
 			UIEventListener.Get(BtnRecharge.gameObject).onClick = OnClick_BtnRecharge;
-			lbl_Count = transform.Find("Count").GetComponent<UILabel>();
+			lbl_Count = panelTrans.Find("Count").GetComponent<UILabel>();
 			int tokenCount = QGuildFightData.Instance.TokenCount;
 			lbl_Count.text = tokenCount.ToString();
-			lbl_Cost = transform.Find("Cost/Label").GetComponent<UILabel>();
+			lbl_Cost = panelTrans.Find("Cost/Label").GetComponent<UILabel>();
 			int tokenCost = QGuildFightData.Instance.TokenCost;
 			lbl_Cost.text = tokenCost.ToString();
-			lbl_limitCount = transform.Find("LimitCount").GetComponent<UILabel>();
-			lbl_Tip1 = transform.Find("Tip1").GetComponent<UILabel>();
+			lbl_limitCount = panelTrans.Find("LimitCount").GetComponent<UILabel>();
+			lbl_Tip1 = panelTrans.Find("Tip1").GetComponent<UILabel>();
 			lbl_Tip1.text = QLanguage.GetLangCustom("Diamond_Token");
-			lbl_Tip2 = transform.Find("Tip2").GetComponent<UILabel>();
+			lbl_Tip2 = panelTrans.Find("Tip2").GetComponent<UILabel>();
 			lbl_Tip2.text = QLanguage.GetLangCustom("Diamond_Token_Des");
-			UILabel component = BtnBuy.Find("Label").GetComponent<UILabel>();
-			component.text = QLanguage.GetLangCustom("Common_Buy");
-			component = BtnRecharge.Find("Label").GetComponent<UILabel>();
-			component.text = QLanguage.GetLangCustom("Quick_Buy_Btn_Recharge");
+			UILabel btnLabel = BtnBuy.Find("Label").GetComponent<UILabel>();
+			btnLabel.text = QLanguage.GetLangCustom("Common_Buy");
+			btnLabel = BtnRecharge.Find("Label").GetComponent<UILabel>();
+			btnLabel.text = QLanguage.GetLangCustom("Quick_Buy_Btn_Recharge");
 		}
 
 		/// <summary>

@@ -68,31 +68,31 @@ namespace MELVERIX
 
         private void SetItemState(Transform item, PetDto dto, int index)
         {
-            Transform transform = item.Find("Icon");
-            UILabel component = item.Find("Name").GetComponent<UILabel>();
-            UILabel label2 = item.Find("CombatEffect/Count").GetComponent<UILabel>();
-            UILabel label3 = item.Find("Skillbook").GetComponent<UILabel>();
+            Transform iconTrans = item.Find("Icon");
+            UILabel nameLabel = item.Find("Name").GetComponent<UILabel>();
+            UILabel combatEffectLabel = item.Find("CombatEffect/Count").GetComponent<UILabel>();
+            UILabel featureLabel = item.Find("Skillbook").GetComponent<UILabel>();
             // This overwrites the SkillBook_Name text that InitUI set on the template.
-            label3.text = QLanguage.GetLangCustom("Pet_Feature");
-            UILabel label4 = item.Find("Skillbook/Count").GetComponent<UILabel>();
+            featureLabel.text = QLanguage.GetLangCustom("Pet_Feature");
+            UILabel featureCountLabel = item.Find("Skillbook/Count").GetComponent<UILabel>();
             UISprite sprite = item.Find("Type").GetComponent<UISprite>();
-            GameObject gameObject = item.Find("BtnChange").gameObject;
+            GameObject btnChangeObj = item.Find("BtnChange").gameObject;
             // Renaming the button encodes the index that OnClick_BtnChange reads back from the
             // name ending.
-            gameObject.name = "BtnChange_" + index;
-            Transform transform2 = item.Find("Formation");
+            btnChangeObj.name = "BtnChange_" + index;
+            Transform formationTrans = item.Find("Formation");
             PetCfg configById = CfgManager.GetConfigById<PetCfg>(dto.cfg_id, false);
-            QCommon.SetCommonPetSprite(transform, configById, true);
-            QCommon.SetGoodsName(component, QCommon.GetPetName(dto), configById.Quality);
-            label2.text = ((int) QYPetData.Instance.GetPetCombatEffectById(dto.pet_id)).ToString();
+            QCommon.SetCommonPetSprite(iconTrans, configById, true);
+            QCommon.SetGoodsName(nameLabel, QCommon.GetPetName(dto), configById.Quality);
+            combatEffectLabel.text = ((int) QYPetData.Instance.GetPetCombatEffectById(dto.pet_id)).ToString();
             // Shows the count as active/total, for example 2/5 when two of five features are
             // active.
-            label4.text = QPetData.Instance.GetActiveFeatureNum(dto.features) + "/" + dto.features.Count;
+            featureCountLabel.text = QPetData.Instance.GetActiveFeatureNum(dto.features) + "/" + dto.features.Count;
             sprite.spriteName = "ele_icon0" + configById.Type;
             // Formation marker shows only when formation_slot is zero or greater. A negative slot
             // means the pet is in no formation.
-            transform2.gameObject.SetActive(dto.formation_slot >= 0);
-            UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClick_BtnChange);
+            formationTrans.gameObject.SetActive(dto.formation_slot >= 0);
+            UIEventListener.Get(btnChangeObj).onClick = new UIEventListener.VoidDelegate(this.OnClick_BtnChange);
         }
 
         private void UpdatePetList()
