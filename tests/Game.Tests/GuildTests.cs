@@ -144,6 +144,8 @@ namespace Game.Tests
                     play.WaitFor(red + "/SrcName", 20);
                     Assert.Equal("Hero1", play.Label(red + "/SrcName"));
                     Assert.Null(hero1.Material(222001));
+                    // The sender's glamour tip goes first: a tip shown while it is up keeps its remaining second.
+                    play.Until(() => play.Label(Tip) == null, 20, "the sender's tip stays");
                     string uuid = bob.Read<CreateGuildRedPacketPush>(MsgIdEnum.PUSH_CREATE_GUILD_RED_PACKET).uuid;
                     bob.Send(MsgIdEnum.MSG_GET_RED_PACKET, new GetRedPacketRequest { uuid = uuid });
                     Assert.Equal(0, bob.Read<GetRedPacketResponse>(MsgIdEnum.MSG_GET_RED_PACKET).result);
