@@ -137,6 +137,8 @@ namespace Game.Tests
                 Assert.Equal("0/1", play.Label(list + "3/ProgressBar/Count"));
                 play.Do("click " + list + "0/BtnClaim");
                 play.Until(() => role.AchievementStars.ContainsKey(2));
+                // The client sends no second claim before the first one's answer, which puts out the claimed row's glow.
+                play.Until(() => !play.Shown(list + "0/Reward/Item_0/Effect"));
                 play.Do("click " + list + "1/BtnClaim");
                 play.Until(() => role.AchievementStars.ContainsKey(1));
                 play.Until(() => play.Label(Coin) == "5110");
