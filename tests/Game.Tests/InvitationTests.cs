@@ -71,6 +71,9 @@ namespace Game.Tests
                     }
                     StandInServer.State.Role leader = Role(play), member = Role(play, "bob");
                     play.Until(() => state.TeamOf(member.Id) != null && state.TeamOf(member.Id).Leader == leader.Id);
+                    // Both programs have the match's answer, which closes every screen but the map, before they open one.
+                    foreach (var p in new[] { play, bob })
+                        p.Until(() => p.Command("lua return MELVERIX.QTeamData.Instance:IsInTeam()") == "true\n");
 
                     // The member opening the activity himself: the team mode forbids it (the code's tip).
                     bob.Do("click " + Hud + "Btn_211002");
