@@ -309,10 +309,14 @@ namespace Game.Tests
                 play.WaitFor("UI/UI_Beast/Root/Panel/Right/Tongling/BtnTongling");
                 play.Do("click UI/UI_Beast/Root/Panel/Right/Tongling/BtnTongling");
                 play.WaitFor(Try);
+                const string Progress = "UI/UI_BeastTongling/Root/Panel/Left/Circle/Percent";
                 for (int left = 2; left >= 0; left--)
                 {
+                    string before = play.Label(Progress);
                     play.Do("click " + Try);
                     play.Until(() => { lock (play.Server.State) return (Material(role, Handlers.Stone)?.count ?? 0) == left; });
+                    // The code tries again only after the answer, which moves the progress.
+                    play.Until(() => play.Label(Progress) != before);
                 }
                 // The fourth try finds no stone: the quick-buy window says how many are missing; its button (to the
                 // shop, a Lua screen) closes it.
