@@ -171,10 +171,13 @@ namespace Game.Tests
                     TipShown(play, "上架5分鐘後才能下架");
                     var second = play.Server.State.Listings.Single().Item;
                     Assert.Equal(TradeItemStatus.TRADE_ITEM_SELLING, second.status);
-                    second.publish_time -= 301;
+                    var shownLeft = System.TimeSpan.Parse(play.Label(mine + "/PropValue3"));
+                    // Ten minutes older (the client's clock, kept by its frames, may run behind the server's).
+                    second.publish_time -= 600;
                     play.Do("click " + Trade + "MainTab0");
                     play.Do("click " + Trade + "MainTab1");
-                    play.WaitFor(mine);
+                    // The list comes again from the server before the listing is taken down.
+                    play.Until(() => System.TimeSpan.TryParse(play.Label(mine + "/PropValue3") ?? "", out var left) && left <= shownLeft - System.TimeSpan.FromSeconds(600));
                     play.Do("click " + mine);
                     play.Do("click " + mine + "/Btns/BtnTakeDown_0");
                     play.Until(() => second.status == TradeItemStatus.TRADE_ITEM_TAKEN_DOWN);
