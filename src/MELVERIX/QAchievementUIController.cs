@@ -190,9 +190,7 @@ public class QAchievementUIController : QBaseController
 	
 	private void UpdateAchievementList(int list_type, List<AchievementUnit> unit_list)
 	{
-		// An empty list returns early, leaving the total point label and that grid unchanged.
-		if(unit_list.Count==0) 
-			return;
+		// An empty list still updates its grid, so the rows of the last units leave it.
 		lblTotalPoint.text = data.TotalPoint.ToString();
 		m_GridLoop[list_type].UpdateDataSource(unit_list.Count);
 	}

@@ -153,6 +153,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheLastAchievementClaimedToItsThirdStarLeavesItsListEmpty()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                var role = play.Server.State.Accounts["alice"].Roles[0];
+                // The others claimed to their third star already; the level reaches all three stars of the last.
+                role.Level = 10;
+                foreach (int id in new[] { 2, 3, 4 }) role.AchievementStars[id] = 3;
+                const string list = "UI/UI_Achievement/Root/Panel/Content0/List/Grid/";
+                OpenFromMore(play, 210035);
+                play.WaitFor(list + "0/Name");
+                Assert.False(play.Shown(list + "1/Name"));
+                play.Do("click " + list + "0/BtnClaim");
+                play.Until(() => role.AchievementStars.ContainsKey(1));
+                // Its row goes with it: the list is empty.
+                play.Until(() => !play.Shown(list + "0/Name"), 5);
+            }
+        }
+
+        [Fact]
         public void AchievementReachedWhileItsScreenIsOpenShowsTheNextTargetAndTheSamePoints()
         {
             using (var play = new Play())
