@@ -335,6 +335,8 @@ namespace MELVERIX
         {
             public int ReferenceCount;
             public MailDto m_SelectedMailDto;
+            // The mails the last open-attachment request named; its answer names none.
+            List<int> m_OpenAttachmentMailIds = new List<int>();
 
             public InternalData()
             {
@@ -450,9 +452,10 @@ namespace MELVERIX
                 else
                 {
                     // m_SelectedMailDto must be set first. The same holds for RequestMarkReadMails
-                    // and both response handlers.
+                    // and its response handler.
                     req.mail_id.Add(m_SelectedMailDto.id);
                 }
+                m_OpenAttachmentMailIds = req.mail_id;
 
                 QMessageService.Instance.SendLogicMsg((int)MsgIdEnum.MSG_OPEN_ATTACHMENT, req);
             }
@@ -498,10 +501,12 @@ namespace MELVERIX
                 }
                 else
                 {
-                    // Whichever request form was sent, only m_SelectedMailDto and its list entry
-                    // are updated here.
-                    m_SelectedMailDto.has_attachment = false;
-                    MarkOpenAttachment(m_SelectedMailDto.id);
+                    // Every mail the request named is cleared: the selected one, or all those
+                    // collected at once.
+                    foreach (int id in m_OpenAttachmentMailIds)
+                    {
+                        MarkOpenAttachment(id);
+                    }
                     QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_MAIL_OPEN_ATTACHMENT);
                     Instance.CheckHaveUnreadMails();
                 }

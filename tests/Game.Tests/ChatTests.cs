@@ -208,4 +208,28 @@ namespace Game.Tests
             }
         }
     }
+
+    /// <summary>Collecting every mail's attachment at once, which no screen offers: QMailData over the game's own link
+    /// logged in to the server stand-in in this process.</summary>
+    public class MailDataTests : LuaGame
+    {
+        [Fact]
+        public void CollectingAllAttachmentsClearsEveryMailCollected()
+        {
+            // The game link logged in as a role; the bag whose room the collection checks, empty.
+            var alice = EnterGame();
+            QYBagData.Instance.BagGoods = new QBagGoods();
+            var data = QMailData.Instance;
+            data.CreateInternalData();
+            data.RequestMailInfo();
+            Pump(() => data.totalMailCount == 3);
+            data.internalData.GetMailListData();
+            Pump(() => data.m_MailList.Count == 3);
+            // The gift is selected; the stones are collected with it.
+            data.internalData.m_SelectedMailDto = data.m_MailList.Single(m => m.id == 1);
+            data.internalData.RequestOpenAttachment(true);
+            Pump(() => alice.Mails.All(m => m.Items.Count == 0));
+            Pump(() => data.m_MailList.All(m => !m.has_attachment));
+        }
+    }
 }
