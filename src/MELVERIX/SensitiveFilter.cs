@@ -183,10 +183,9 @@ namespace MELVERIX
 					if (d1.ContainsKey(c)) {
 
 						l = d1[c];
-						res += c;
 						foreach (string s in l) {
 							if (MatchString(src, index + 2, s)) {
-								res += s;
+								res += c + s;
 								return true;
 							}
 						}
