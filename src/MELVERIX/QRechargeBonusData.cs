@@ -652,8 +652,9 @@ namespace MELVERIX
         [ExportToLuaAttribute]
         public RechargeActivityDto GetExtraRechargeActivityDtoByID(int actiID)
         {
-            // Returns null whenever the inner data is absent, even if openedActivities is filled.
-            if (internalData == null)
+            // Returns null whenever the inner data is absent, even if openedActivities is filled,
+            // and while the opened-activities reply has not arrived.
+            if (internalData == null || openedActivities == null)
             {
                 return null;
             }

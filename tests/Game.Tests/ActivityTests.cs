@@ -256,6 +256,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ARechargeActivityLookedUpBeforeTheOpenListHasComeIsNoneThenFound()
+        {
+            EnterGame();
+            // The recharge screens' data is made before the list of opened activities has come: nothing is found yet.
+            Run("local d = MELVERIX.QRechargeBonusData.Instance\n" +
+                "d:CreateInternalData()\n" +
+                "early = d:GetExtraRechargeActivityDtoByID(1001) == nil");
+            Assert.True(mgr.GetConst<bool>("early", false));
+            QRechargeBonusData.Instance.RequestGetExtraOpenRechargeActivities();
+            Pump(() => QRechargeBonusData.Instance.openedActivities != null);
+            Assert.Equal("累計充值", QRechargeBonusData.Instance.GetExtraRechargeActivityDtoByID(1001).activity_name);
+        }
+
+        [Fact]
         public void TheRechargeScreenListsTheGoodsAndBuyingPaysNothing()
         {
             var role = EnterGame();
