@@ -157,7 +157,7 @@ namespace MELVERIX
                     RecordList.Clear();
                     if (null != QYGlobalData.Instance.CurrentMap)
                     {
-                        QSceneManager.Instance.ChangeScene((int) EScene.Map);
+                        QSceneManager.Instance.ChangeScene((int) EScene.Map, -1, 0);
                     }
                 }
             }
