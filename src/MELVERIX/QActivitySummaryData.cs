@@ -170,6 +170,7 @@ namespace MELVERIX
         {
             ActivitySummaryDic.Clear();
             Activity2SummaryList.Clear();
+            isGuildFightUnlock = true;
             IList<CfgBase> summaryList = CfgManager.GetConfig<ActivitySummaryCfg>();
             List<ActivitySummaryCfg> showList = new List<ActivitySummaryCfg>();
             // Server-listed timing configs are added first. That way the LimitTime pass below can
@@ -212,7 +213,7 @@ namespace MELVERIX
                         showList.Add(cfg);
                         // Guild fight reaches this point only when it comes from the config
                         // fallback rather than the server list. The flag is cleared here and set
-                        // true again only in the constructor.
+                        // true again at the start of each rebuild.
                         if (cfg.MiscId == (int)FunctionId.GUILD_FIGHT)
                         {
                             isGuildFightUnlock = false;

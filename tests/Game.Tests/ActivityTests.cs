@@ -256,6 +256,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GuildFightListedByALaterTimingReplyIsNoLongerHeldLocked()
+        {
+            EnterGame();
+            // The server runs the welfare only: the guild fight's line comes from its row, held locked.
+            QActivitySummaryData.Instance.RequestGetTimingActivityOpenInfo();
+            Pump(() => QActivitySummaryData.Instance.FindParamByFunctionId(210059) != null);
+            Assert.False(QActivitySummaryData.Instance.isGuildFightUnlock);
+            // A later reply (as the daily reset asks again) lists the guild fight's row.
+            StandInServer.State.Schedule[0] = 210062;
+            try
+            {
+                QActivitySummaryData.Instance.RequestGetTimingActivityOpenInfo();
+                Pump(() => QActivitySummaryData.Instance.FindParamByFunctionId(210059).Cfg.Id == 210059);
+                Assert.True(QActivitySummaryData.Instance.isGuildFightUnlock);
+            }
+            finally { StandInServer.State.Schedule[0] = 310059; }
+        }
+
+        [Fact]
         public void ARechargeActivityLookedUpBeforeTheOpenListHasComeIsNoneThenFound()
         {
             EnterGame();
