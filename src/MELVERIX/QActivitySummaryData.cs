@@ -98,7 +98,7 @@ namespace MELVERIX
             QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_GM_OPEN_ACTIVITY_INFO, PushOpenAcyivityInfo_Handler);
             QMessageService.Instance.RegisterMsg((UInt16)MsgIdEnum.PUSH_PURCHARSE_PROCESS, PushPurchaseProcess_Handler);
             QEventCenter.Instance.RegisterEvent(QEventType.EVENT_PURCHASE_GIFT_BAG_UNLOCK, PurchaseGiftBagUnlock_Handler);
-            QEventCenter.Instance.RegisterEvent(QEventType.ANSWER_QUESTION_UPDATE, PlayerLevelUp_Handler);
+            QEventCenter.Instance.RegisterEvent(QEventType.GetNewPlayerLevel, PlayerLevelUp_Handler);
         }
 
         protected override void UnregisterMsgHandler()
@@ -116,7 +116,7 @@ namespace MELVERIX
             QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_GM_OPEN_ACTIVITY_INFO, PushOpenAcyivityInfo_Handler);
             QMessageService.Instance.UnregisterMsg((UInt16)MsgIdEnum.PUSH_PURCHARSE_PROCESS, PushPurchaseProcess_Handler);
             QEventCenter.Instance.UnregisterEvent(QEventType.EVENT_PURCHASE_GIFT_BAG_UNLOCK, PurchaseGiftBagUnlock_Handler);
-            QEventCenter.Instance.UnregisterEvent(QEventType.ANSWER_QUESTION_UPDATE, PlayerLevelUp_Handler);
+            QEventCenter.Instance.UnregisterEvent(QEventType.GetNewPlayerLevel, PlayerLevelUp_Handler);
         }
 
         /// <summary>
@@ -547,7 +547,7 @@ namespace MELVERIX
         }
 
         /// <summary>
-        /// This is registered for ANSWER_QUESTION_UPDATE, and the event argument must be a boxed
+        /// This is registered for GetNewPlayerLevel, and the event argument must be a boxed
         /// int level. Only an exact match with a required level triggers a refresh, so a level that
         /// skips past the threshold does not.
         /// </summary>
@@ -559,9 +559,9 @@ namespace MELVERIX
             {
                 if (!activitySummaryParam.isUnlock)
                 {
-                    // Here the first OpenType field is compared with the player level.
+                    // OpenType is "id;level": its second field is compared with the player level.
                     string[] condition = activitySummaryParam.Cfg.OpenType.Split(';');
-                    int requireLv = int.Parse(condition[0]);
+                    int requireLv = condition.Length > 1 ? int.Parse(condition[1]) : 0;
                     if (level == requireLv)
                     {
                         RequestGetEternalTowerCurrTower();
