@@ -106,7 +106,7 @@ namespace MELVERIX
 		}
 
 		/// <summary>
-		/// 用于过滤的火属性符文
+		/// 用于过滤的攻击属性符文
 		/// </summary>
 		bool AttrType1
 		{
@@ -114,7 +114,7 @@ namespace MELVERIX
 		}
 
 		/// <summary>
-		/// 用于过滤的风属性符文
+		/// 用于过滤的防御属性符文
 		/// </summary>
 		bool AttrType2
 		{
@@ -122,7 +122,7 @@ namespace MELVERIX
 		}
 
 		/// <summary>
-		/// 用于过滤的地属性符文
+		/// 用于过滤的生命属性符文
 		/// </summary>
 		bool AttrType3
 		{
@@ -170,17 +170,17 @@ namespace MELVERIX
 			// 3. 属性类型
 			if (AttrType1)
 			{
-				// The first element option maps to the HP attribute value, not to a separate fire
-				// value.
-				_param.types.Add((int)ProtoBuf.SignetAttributeType.SIGNET_ATTRIBUTE_HP);
+				// Attribute 2 is attack, 3 defence and 1 life (SIGNETDESC_TITLE), the order of the
+				// options' labels.
+				_param.types.Add((int)ProtoBuf.SignetAttributeType.SIGNET_ATTRIBUTE_WIND);
 			}
 			if (AttrType2)
 			{
-				_param.types.Add((int)ProtoBuf.SignetAttributeType.SIGNET_ATTRIBUTE_WIND);
+				_param.types.Add((int)ProtoBuf.SignetAttributeType.SIGNET_ATTRIBUTE_EARTH);
 			}
 			if (AttrType3)
 			{
-				_param.types.Add((int)ProtoBuf.SignetAttributeType.SIGNET_ATTRIBUTE_EARTH);
+				_param.types.Add((int)ProtoBuf.SignetAttributeType.SIGNET_ATTRIBUTE_HP);
 			}
 		}
 

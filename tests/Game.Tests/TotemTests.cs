@@ -153,6 +153,31 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The filter's first type option, labelled attack, keeps the one fire signet of attack (the other two
+        /// are of life).</summary>
+        [Fact]
+        public void TheSignetFilterForAttackKeepsTheAttackSignet()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                play.WaitFor(Hud + "Btn_211001");
+                play.Do("click " + Hud + "Btn_211001");
+                play.Do("click " + Info + "Left/BtnSignet");
+                play.WaitFor(Signet + "RightBottom/List/Grid/UItem_3");
+                play.Do("click " + Signet + "Button_Filter");
+                Assert.Equal("攻擊", play.Label(Signet + "OptionPanel/Toggle_7/Label"));
+                play.Do("click " + Signet + "OptionPanel/Toggle_7");
+                play.Do("click " + Signet + "OptionPanel/Button_OK");
+                play.Do("wait 1");
+                string[] shown = play.Dump().Split('\n').Select(l => l.TrimEnd('\r'))
+                    .Where(l => System.Text.RegularExpressions.Regex.IsMatch(l, "RightBottom/List/Grid/UItem_\\d+$")).ToArray();
+                Assert.Single(shown);
+                play.Do("click " + shown[0]);
+                Assert.Equal("攻擊 +20", play.Label(Signet + "LeftBottom/BaseInfo/Label_Attribute_1"));
+            }
+        }
+
         [Fact]
         public void TheProfileShowsTheRolesNumbersAndPhysicalPowerIsBoughtBelowItsLimit()
         {
