@@ -302,20 +302,22 @@ namespace MELVERIX
             _oldStart = _startIndex;
             _oldEndIndex = _endIndex;
 
-            if (IsVertical())
+            if (IsVertical() || IsHorizontal())
             {
                 // The scroll distance is measured from the resting position plus the clip
-                // softness, so the softness band counts as already scrolled.
-                float moveDis = _scrollViewTrans.localPosition.y - _scrollViewZeroPos.y + _scrollViewPanel.clipSoftness.y;
+                // softness, so the softness band counts as already scrolled. A horizontal grid
+                // uses x (axis 0) throughout, and its view moves left as it scrolls on.
+                int axis = IsVertical() ? 1 : 0;
+                float moveDis = (axis == 1 ? 1f : -1f) * (_scrollViewTrans.localPosition[axis] - _scrollViewZeroPos[axis]) + _scrollViewPanel.clipSoftness[axis];
                 moveDis = Math.Max(0f, moveDis);
             
-                float dis = _scrollViewPanel.clipSoftness.y;
+                float dis = _scrollViewPanel.clipSoftness[axis];
                 _startIndex = 0;
                 // Walks the cached sizes until the scrolled distance is covered; this measures
                 // each newly reached cell as a side effect.
                 while (dis < moveDis && _startIndex < _maxCount)
                 {
-                    dis += GetCellSize(_startIndex).y;
+                    dis += GetCellSize(_startIndex)[axis];
                     _startIndex++;
                 }
                 if (!_update)    // else 补充： 正常修改方式是遍历这两个数组，然后滚动时将数组里已经超过范围的数据取出来放到_freeCellList中，然后往显示的绘制，
@@ -324,12 +326,12 @@ namespace MELVERIX
                 {
                     float newDis = dis;
                     // During a plain drag, the end grows by one cell when the current range falls
-                    // short of the bottom edge of the view.
+                    // short of the far (bottom or right) edge of the view.
                     for (int i = _startIndex; i <= _oldEndIndex; i++)
                     {
-                        newDis += GetCellSize(i).y;
+                        newDis += GetCellSize(i)[axis];
                     }
-                    if (newDis < moveDis + _panelSize.y)
+                    if (newDis < moveDis + _panelSize[axis])
                     {
                         _endIndex++;
                         if (_endIndex >= _maxCount)
@@ -350,14 +352,14 @@ namespace MELVERIX
                         // this is near the end of the list.
                         bool lastPage = _endIndex >= _maxCount - _usedCellList.Count - _freeCellList.Count - 1; //就一页
                         // 先将第一个取出来
-                        dis -= GetCellSize(_endIndex).y;
+                        dis -= GetCellSize(_endIndex)[axis];
                         ReleaseAllCells();
-                        while (dis < (moveDis + _panelSize.y) && _endIndex < _maxCount)
+                        while (dis < (moveDis + _panelSize[axis]) && _endIndex < _maxCount)
                         {
                             // 再开始往多放元素
                             CellInfo info = GetFreeCell();
                             PlaceCell(info, _endIndex);
-                            dis += GetCellSize(_endIndex).y;
+                            dis += GetCellSize(_endIndex)[axis];
                             _endIndex++;
                         }                                                                  // 这个暂时用来解决向下不能刷新的bug
                         // Near the end, the leftover pooled cells are placed above the start so

@@ -65,5 +65,36 @@ namespace Game.Tests
             QUIManager.Destroy();
             PlayerLoopStandIn.Reset();
         }
+
+        /// <summary>A loop grid laid out horizontally (cells 100 wide, a view 300 wide) places its first cells from the
+        /// start, and the next ones as the view is dragged left.</summary>
+        [Fact]
+        public void AHorizontalLoopGridPlacesItsCellsAndFollowsADrag()
+        {
+            PlayerLoopStandIn.Reset();
+            GameObject view = new GameObject("View");
+            UIPanel panel = view.AddComponent<UIPanel>();
+            panel.clipping = UIDrawCall.Clipping.SoftClip;
+            panel.baseClipRegion = new Vector4(0f, 0f, 300f, 100f);
+            UIScrollView scroll = view.AddComponent<UIScrollView>();
+            GameObject gridObject = new GameObject("Grid");
+            gridObject.transform.parent = view.transform;
+            gridObject.AddComponent<UIGrid>().arrangement = UIGrid.Arrangement.Horizontal;
+            QGridLoopEx grid = gridObject.AddComponent<QGridLoopEx>();
+            UIWidget template = new GameObject("Cell").AddComponent<UIWidget>();
+            template.width = 100;
+            template.height = 100;
+            grid.SetDelegate(cell => cell.transCell.name = "Cell_" + cell.index, null);
+
+            grid.Init(10, template.transform);
+            Assert.Equal(100f, grid.GetUsedCell(1).transCell.localPosition.x);
+            Assert.NotNull(grid.GetUsedCell(2));
+            Assert.Null(grid.GetUsedCell(4));
+            scroll.MoveRelative(new Vector3(-150f, 0f, 0f));
+            scroll.onDraging(Vector3.zero);
+            Assert.Equal(400f, grid.GetUsedCell(4).transCell.localPosition.x);
+            Assert.Null(grid.GetUsedCell(0));
+            PlayerLoopStandIn.Reset();
+        }
     }
 }
