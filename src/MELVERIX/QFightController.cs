@@ -49,6 +49,7 @@ namespace MELVERIX
         private Transform respawns;
         private Transform effect;
         private bool isPlayingChangeSpecialScene;
+        private ActorBase specialGuardian10Actor;
         private QFxManager.FxInfo Fx_SkillTargetSelected;
 
         class QWatcherParam
@@ -969,9 +970,6 @@ namespace MELVERIX
             // created. CreateActor sends it again for any new boss.
             QEventCenter.Instance.SendEvent(QEventType.EVENT_UI_FIGHT_DISPLAY_BOSS_HP, noBossParam);
 
-            // 卡莉
-            CreateSpecialGuardian10();
-
             // create new guest actors
             InitDtoActors(null, guest_list);
             for (Int32 i = 0; i < guest_list.Count; i++)
@@ -979,6 +977,9 @@ namespace MELVERIX
                 QFightActorController fa = this.CreateActor(guest_list[i]);
                 fa.gameObject.SetActive(true);
             }
+
+            // 卡莉
+            CreateSpecialGuardian10();
         }
 
         public BattleEffectCfg GetSpecialSceneEffect()
@@ -1234,9 +1235,12 @@ namespace MELVERIX
                     // 1. create self monster
                     int self_monsterId = int.Parse(miscCfg.Para1);
                     // Slot 9 is hard-coded for this decorative monster. No controller is
-                    // registered for it, so it cannot be targeted.
+                    // registered for it, so it cannot be targeted. The one made for the previous
+                    // guests is released first, so a rebuild of the guests does not stack another.
                     int positionId = 9;
+                    QActorManager.Instance.ReleaseActor(specialGuardian10Actor);
                     ActorBase monsterActor = QActorManager.Instance.CreateActor((int)QActorType.MONSTER, self_monsterId, AnimationCullingType.AlwaysAnimate, 0);
+                    specialGuardian10Actor = monsterActor;
                     QCommon.PlayAnimation(monsterActor, "ice_idle", true);
                     MonsterDescCfg monsterDesc = (MonsterDescCfg)monsterActor.Config;
                     float scale = monsterDesc.Scale;
