@@ -2184,9 +2184,7 @@ namespace MELVERIX
                                 (CachedSpecialSkillEffectDic.ContainsKey(10011)
                                     && CachedSpecialSkillEffectDic[10011] == null))
                             {
-                                // Uses Add even when the key holds a null entry, so a null entry
-                                // already stored under 10011 makes this throw.
-                                CachedSpecialSkillEffectDic.Add(10011, paramNew.fxInfo.fxObject);
+                                CachedSpecialSkillEffectDic[10011] = paramNew.fxInfo.fxObject;
                             }
                         }
                     }
