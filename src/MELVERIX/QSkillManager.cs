@@ -3263,12 +3263,12 @@ namespace MELVERIX
                     for (int i = 0; i < loopEffect.Count; i++)
                     {
                         SkillEffectStruct effect = loopEffect[i];
-                        // Only this copy's delay changes; the param is also timed by delay_time,
-                        // so the extra delay counts twice unless the handler ignores DelayTime.
-                        effect.DelayTime += delay_time;
+                        // The entry is the buff config's own, so the extra delay is added to a
+                        // local and the config is left as it is.
+                        float delay = effect.DelayTime + delay_time;
                         QShowEffectParam paramNew = ObjectPool<QShowEffectParam>.Get();
                         paramNew.Reset(1, actor, actor, effect);
-                        QEventCenter.Instance.SendTimerEvent(QEventType.EVENT_SKILL_SHOW_EFFECT, paramNew, delay_time);
+                        QEventCenter.Instance.SendTimerEvent(QEventType.EVENT_SKILL_SHOW_EFFECT, paramNew, delay);
                     }
                 }
             }
