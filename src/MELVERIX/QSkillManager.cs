@@ -1025,7 +1025,7 @@ namespace MELVERIX
             // Grardian9SpecialBuffList works as a queue: when this attack creates a monster, the
             // head buff is removed and the next one is applied, so the list shrinks by one each
             // time until one is left.
-            if (skillEmitter.actorScr != null && skillEmitter.actorScr.Grardian9SpecialBuffList.Count > 1)
+            if (skillEmitter.actorScr != null && buffTargets != null && skillEmitter.actorScr.Grardian9SpecialBuffList.Count > 1)
             {
                 bool hasMonsterAdd = false;
                 for (int i = 0; i < buffTargets.Count; ++i)
