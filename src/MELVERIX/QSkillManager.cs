@@ -487,8 +487,9 @@ namespace MELVERIX
         private void LoadBeast(BeastCfg beastCfg)
         {
             QActorController actorBeast = null;
-            // If the beast cannot be built or played, it is destroyed and the round is ended after
-            // 2 s so the fight does not stall; buffs and syncs in finally run either way.
+            // If the beast has no model, or cannot be built or played (it is then destroyed), the
+            // round is ended after 2 s so the fight does not stall; buffs and syncs in finally run
+            // either way.
             try
             {
                 AnimationCfg animationCfg = CfgManager.GetConfigById<AnimationCfg>((int)beastCfg.Model);
@@ -510,6 +511,10 @@ namespace MELVERIX
                     Call_CameraShake(skillDisplayCfg._CameraShake);
                     Call_AttackedAction();
                     Call_AttackedHurt();
+                }
+                else
+                {
+                    QEventCenter.Instance.SendTimerActionEvent(QEventType.SKILL_NAME_DELAY, (o) => { QFightData.Instance.RequestEndRound(this.isTriggerDeathSummonBuff); }, null, 2f);
                 }
             }
             catch (System.Exception)
