@@ -219,18 +219,22 @@ namespace MELVERIX
                 }
 
                 // The timer destroys the object and returns the FxInfo to ObjectPool, so the
-                // caller must not touch it after durationTime.
-                QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (o) =>
+                // caller must not touch it after durationTime. A looping effect (-1 from
+                // GetParticleDuration) has no end, so it gets no timer and plays on.
+                if (durationTime > 0f)
                 {
-
-                    var fx = o as FxInfo;
-                    if (fx != null)
+                    QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (o) =>
                     {
-                        DestroyFx(fx);
-                        ObjectPool<FxInfo>.Free(fx);
-                    }
 
-                }, go, durationTime);
+                        var fx = o as FxInfo;
+                        if (fx != null)
+                        {
+                            DestroyFx(fx);
+                            ObjectPool<FxInfo>.Free(fx);
+                        }
+
+                    }, go, durationTime);
+                }
             }
 
             if (fxType == 3)
@@ -280,16 +284,21 @@ namespace MELVERIX
                     durationTime = GetParticleDuration(go.fxObject.transform) + 0.5f;
                 }
 
-                QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (o) =>
+                // A looping effect (-1 from GetParticleDuration) has no end, so it gets no timer
+                // and plays on.
+                if (durationTime > 0f)
                 {
-
-                    var fx = o as FxInfo;
-                    if (fx != null)
+                    QEventCenter.Instance.SendTimerActionEvent(QEventType.CORE_DEFAULT, (o) =>
                     {
-                        ReleaseFx(fx);
-                    }
 
-                }, go, durationTime);
+                        var fx = o as FxInfo;
+                        if (fx != null)
+                        {
+                            ReleaseFx(fx);
+                        }
+
+                    }, go, durationTime);
+                }
             }
             return go;
         }
