@@ -230,9 +230,10 @@ namespace MELVERIX
             {
                 float delaySeconds = QCommon.PlayAnimation(characterModels[0], actStr);
                 IsPlayAnimation = true;
-                // Cancels a pending showcase finish so it cannot switch to idle mid-skill; the
-                // isSPAnimPlaying flag is not cleared though.
+                // Cancels a pending showcase finish so it cannot switch to idle mid-skill, and
+                // clears its flag so later showcases for slot 0 can play.
                 QEventCenter.Instance.RemoveTimerEvent(QEventType.ID_TIMER_CHANGEPROFILE_SPECIAL_POS0);
+                isSPAnimPlaying[0] = false;
                 // Overwrites RecycleList; RemoveParticle above already destroyed the previous
                 // effects, so none are lost.
                 RecycleList = QActorManager.Instance.CreateActorFx(characterModels[0], characterModels[0].AnimConfig, DefaultFX);
@@ -289,8 +290,8 @@ namespace MELVERIX
         /// <param name="posID"></param>
         private void ShowSpecialPos(int posID, int animID)
         {
-            // One showcase per position at a time; the flag is cleared by OnSpecialPosFinished or
-            // ClearCharacters, so a tap during playback is ignored.
+            // One showcase per position at a time; the flag is cleared by OnSpecialPosFinished, a
+            // skill click (slot 0) or ClearCharacters, so a tap during playback is ignored.
             if (isSPAnimPlaying[posID]) return;
             if (characterModels[posID] == null) return;
 
