@@ -341,14 +341,11 @@ namespace MELVERIX
         }
 
         /// <summary>
-        /// The baseline is taken again from the currently saved properties before each save
-        /// request. The totals shown at the end therefore compare against the state just before the
-        /// latest save.
+        /// The baseline stays the one StartAutoRefine took, so the totals shown at the end compare
+        /// against the state before the whole run.
         /// </summary>
         private void DoSave()
         {
-            this.SetAttInitialValue();
-
             this._data.RequestSaveEquipmentRefinement(this._data.EquippedEquipments[
                         this._data.SelectedEquipmentIndex].id, true);
         }

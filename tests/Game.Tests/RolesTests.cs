@@ -216,6 +216,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnAutoRefineRunShowsTheGainOfAllItsRefinements()
+        {
+            using (var play = new Play())
+            {
+                play.ToMap();
+                SwordOperation(play, 0);
+                const string Ex = "UI/UI_EquipmentExRefine/Root/Panel/";
+                play.Do("click " + Op + "EquipmentRefine/Right/RefineInfo/BtnExRefine");
+                play.WaitFor(Ex + "BtnRefine");
+                play.Do("click " + Ex + "BtnRefine");
+                // Five refinements, each saved; the sword had none before, so the run gained all it keeps.
+                play.Until(() => play.Label(Ex + "FlyInTips/Tip(Clone)/Label_Info") == "命中+40 暴擊+40 破擊+20 ", 40);
+                Assert.Equal(new[] { "7:30", "7:10", "5:40", "10:20" },
+                    Read(play, r => r.Bag.equipment.First(e => e.equipped).saved_refined_property.Select(p => p.property_id + ":" + p.value).ToArray()));
+            }
+        }
+
+        [Fact]
         public void APetsDetailsOpenFromTheDepotForAStoredPetAndOneInTheBag()
         {
             using (var play = new Play())
