@@ -941,7 +941,7 @@ namespace MELVERIX
         private void UpdateFrontTotalCombatEffect()
         {
             // The guardian list and its PetProtectAddPet* bonuses must be rebuilt first, because
-            // each front pet's power below includes those bonuses.
+            // each front pet's power below includes those bonuses; it is cached again with them.
             UpdatePetProtectList();
             PetFrontTotalCombatEffect = 0;
             QPetData dataPet = QPetData.Instance;
@@ -950,7 +950,8 @@ namespace MELVERIX
                 PetDto dto = PetList[i];
                 if (dataPet.IsPetFront(dto))
                 {
-                    PetFrontTotalCombatEffect += CalculatePetCombatEffect(dto);
+                    DicPetCombatEffect[dto.pet_id] = CalculatePetCombatEffect(dto);
+                    PetFrontTotalCombatEffect += DicPetCombatEffect[dto.pet_id];
                 }
             }
         }
