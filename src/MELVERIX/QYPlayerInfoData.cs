@@ -607,16 +607,16 @@ namespace MELVERIX
                 return _playerInfo != null ? _playerInfo.vip_level : 0;
             }
 
-            // The event is raised before the new level is stored, so listeners reading VipLevel
-            // during it see the old value. Setting the same level raises nothing.
+            // The event is raised after the new level is stored, so listeners reading VipLevel
+            // during it see the new value. Setting the same level raises nothing.
             set
             {
                 if (_playerInfo != null)
                 {
                     if (_playerInfo.vip_level != value)
                     {
-                        QEventCenter.Instance.SendEvent(QEventType.EVENT_VIP_LEVEL_CHANG);
                         _playerInfo.vip_level = value;
+                        QEventCenter.Instance.SendEvent(QEventType.EVENT_VIP_LEVEL_CHANG);
                     }
                 }
             }
